@@ -1,0 +1,56 @@
+using Talretec.Controls;
+using Talretec.Controls.Dialogs;
+using Talretec.Controls.Drawing;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+
+using HwordApp;
+using EditorAppModule;
+using TalretecParameterSetModule;
+
+namespace Hword.Actor.Chart
+{
+    /// <summary>
+    /// Sets where the value axis crosses the category axis, from a three-item list.
+    /// </summary>
+    class AxisCrossesCategoryActor : HwordSelectEditableActor
+    {
+        protected override TalretecParameterSet OnGetParameterSet(int groupIndex, int itemIndex)
+        {
+            if (itemIndex == -1)
+            {
+                return null;
+            }
+
+            TalretecParameterSet chartSet = new TalretecParameterSet(SetId);
+            TalretecParameterSet top3Set = new TalretecParameterSet(0xA007);
+
+            // List index 0 maps to code 0, index 1 to code 3, and any other index to code 1.
+            int position = 0;
+            if (itemIndex == 0)
+            {
+                position = 0;
+            }
+            else if (itemIndex == 1)
+            {
+                position = 3;
+            }
+            else
+            {
+                position = 1;
+            }
+
+            TalretecParameterSet drawingSet = new TalretecParameterSet(0xA007);   
+            drawingSet.SetUInt(0xA009, 9, position);
+            top3Set.SetItemSet(0xA001, drawingSet);
+            chartSet.SetItemSet(0xA007, top3Set);
+
+            drawingSet.Dispose();
+            drawingSet = null;
+            top3Set.Dispose();
+            top3Set = null;
+            // The nested sets are already disposed. The caller owns chartSet and must dispose it.
+            return chartSet;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Talretec.Controls;
+using HwordFrameModule;
+using TalretecParameterSetModule;
+using HwordAppModule;
+using Talretec.Controls.Views;
+
+namespace Hword.Actor.Edit
+{
+	/// <summary>
+	/// 형태 선택 하기
+	/// </summary>
+	class IntersectSelectionActor : HwordActor
+	{
+	}
+}

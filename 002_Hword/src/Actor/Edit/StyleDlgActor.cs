@@ -1,0 +1,17 @@
+using Hword.Dlg;
+using Talretec.Office.Dlg;
+using HwordConst;
+using Hword.Style;
+using TalretecBaseModule;
+using HwordFrameModule;
+using Talretec.Controls;
+
+namespace Hword.Actor.Edit
+{
+	/// <summary>
+	/// 스타일 대화상자 액터
+	/// </summary>
+	class StyleDlgActor : HwordDlgActor
+	{
+	}
+}

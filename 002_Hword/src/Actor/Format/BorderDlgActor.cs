@@ -1,0 +1,21 @@
+using Talretec.Foundation.Diagnostics;
+using Talretec.Foundation.UI;
+using Talretec.Office.Dlg;
+using Hword.Doc.Runtime;
+using Hword.Dlg;
+using Hword.Util;
+using Hword.Util.Cons;
+
+namespace Hword.Actor.Format
+{
+    class BorderDlgActor : BorderBase
+    {
+        /// <summary>
+        /// Dialog item 0 = 0 picks the paragraph border and shading path in ToEngineSet.
+        /// </summary>
+        protected override void OnUpdateDlgSet(TalretecParameterSetModule.TalretecParameterSet dlgSet)
+        {
+            dlgSet.SetInt(0, 5, 0);
+        }
+    }
+}

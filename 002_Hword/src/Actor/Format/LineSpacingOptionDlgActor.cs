@@ -1,0 +1,19 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Office.Dlg;
+
+using TalretecParameterSetModule;
+
+
+using Hword.Dlg;
+
+
+namespace Hword.Actor.Format
+{
+    /// <summary>
+    /// 行距选项对话框对应Actor
+    /// </summary>
+    internal class LineSpacingOptionDlgActor : ParaDlgActor
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Hword.Dlg;
+
+namespace Hword.Actor.Format
+{
+	/// <summary>
+	/// Behaviour comes entirely from BorderBase.
+	/// </summary>
+	internal class ShadingDlgActor : BorderBase
+	{
+	}
+}

@@ -1,0 +1,52 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+
+
+using Talretec.Office.Dlg;
+
+
+
+using Hword.Util;
+
+
+namespace Hword.Actor.Format
+{
+    /// <summary>
+    /// 排版中字体颜色ColorButton对应Actor
+    /// </summary>
+    internal class TextColorActor : HwordColorButtonActor
+    {
+
+        #region 构造函数
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public TextColorActor()
+            : base(HwordDefine.Default.FrameProperty.PROPERTY_TEXT_COLOR, "")
+        {
+
+        }
+        #endregion
+
+        #region 接口函数
+        /// <summary>
+        /// 将ColorInfo对象转换成ParameterSet对象的回调函数
+        /// </summary>
+        /// <param name="colorInfo">ColorInfo对象</param>
+        /// <returns>ParameterSet对象</returns>
+        protected override TalretecParameterSetModule.TalretecParameterSet OnToParameterSet(ColorInfo colorInfo)
+        {
+            // The colour is wrapped as a sub-set under item 523 in a character-shape set.
+            // SetItemSet is followed by Dispose of the sub-set, so this code relies on the set
+            // keeping its own copy.
+            TalretecParameterSetModule.TalretecParameterSet theSet = HwordParameterSetUtil.ToColorParameterSet(colorInfo);
+
+            TalretecParameterSetModule.TalretecParameterSet set = new TalretecParameterSetModule.TalretecParameterSet(1);
+            set.SetItemSet(523, theSet);
+            theSet.Dispose();
+            theSet = null;
+            return set;
+        }
+        #endregion
+    }
+}

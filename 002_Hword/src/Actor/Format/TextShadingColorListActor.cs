@@ -1,0 +1,52 @@
+using Talretec.Controls;
+
+
+
+using Talretec.Office.Dlg;
+using Talretec.Controls.Widgets;
+
+
+
+using Hword.Util;
+
+
+namespace Hword.Actor.Format
+{
+    /// <summary>
+    /// 排版中文字底纹颜色ComBoList对应Actor
+    /// </summary>
+    internal class TextShadingColorListActor : HwordColorPickerActor
+    {
+
+        #region 构造函数
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public TextShadingColorListActor()
+            : base(HwordDefine.Default.FrameProperty.PROPERTY_SHADE_COLOR)
+        {
+
+        }
+        #endregion
+
+        #region 接口函数
+        /// <summary>
+        /// 将ColorInfo对象转换成ParameterSet对象的回调函数
+        /// </summary>
+        /// <param name="colorInfo">ColorInfo对象</param>
+        /// <returns>ParameterSet对象</returns>
+        protected override TalretecParameterSetModule.TalretecParameterSet OnToParameterSet(ColorInfo colorInfo)
+        {
+            // Shading colour goes under item 536, the same as TextShadingActor.
+            TalretecParameterSetModule.TalretecParameterSet theSet = HwordParameterSetUtil.ToColorParameterSet(colorInfo);
+
+            TalretecParameterSetModule.TalretecParameterSet set = new TalretecParameterSetModule.TalretecParameterSet(1);
+            set.SetItemSet(536, theSet);
+            theSet.Dispose();
+            theSet = null;
+            return set;
+        }
+        #endregion
+
+    }
+}

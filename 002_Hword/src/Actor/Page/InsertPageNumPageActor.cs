@@ -1,0 +1,37 @@
+using Talretec.Controls.Widgets;
+using TalretecOfficeModule.Actor;
+using HwordAppModule.Actor;
+using HwordDefine;
+using HwordDefine.Actor;
+using HwordDefine.Type;
+using System.Collections.Generic;
+
+namespace Hword.Actor.Page
+{
+    /// <summary>
+    /// Same handling as the top gallery, but for the in-page page-number gallery, forwarding with
+    /// group id 54311.
+    /// </summary>
+    class InsertPageNumPageActor : HwordSelectEditableActor
+    {
+        protected override bool OnRun(Talretec.Controls.RunEventArgs args)
+        {
+            HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
+            if (frame == null)
+                return false;
+
+            List s = args.Sender as List;
+            if (s == null)
+                return false;
+
+            int num = s.SelectedIndex;
+            // Negative index means no list item is selected, so nothing is inserted and false is
+            // returned.
+            if (num < 0)
+                return false;
+
+            return HwordAppModule.HwordFrameWidgetEventHandleHelper.OnGroupItemSelected(frame.FrameProxy, 54311,
+                                0, num, false);
+        }
+    }
+}

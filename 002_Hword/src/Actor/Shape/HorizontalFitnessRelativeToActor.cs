@@ -1,0 +1,61 @@
+using Hwd.Controls.Widgets;
+
+using TalretecParameterSetModule;
+using static HwordDefine.HwordCoreDef;
+using static HwordApp.ParameterDefine.HwordGlobalShapeDef;
+using static HwordDefine.HwordVariantDef;
+
+namespace Hword.Actor.Shape
+{
+    /// <summary>
+    /// 수평 방향 맞춤 기준 위치 콤보에 대한 이벤트 처리
+    /// </summary>
+    internal class HorizontalFitnessRelativeToActor : HwordSelectEditableActor
+    {
+        #region Override Functions(HwordSelectEditableActor)
+
+        /// <summary>
+        /// 수평 방향 맞춤 기준 위치 콤보 박스에서 선택할 때 호출됨
+        /// </summary>
+        /// <param name="groupIndex">그룹 인덱스</param>
+        /// <param name="itemIndex">아이템 인덱스</param>
+        /// <returns>파라미터 셋</returns>
+        protected override TalretecParameterSetModule.TalretecParameterSet OnGetParameterSet(int groupIndex, int itemIndex)
+        {
+	        TalretecParameterSet paraset = new TalretecParameterSet((int)EHwordElementType.HwordNodeProp);
+	        AnchorValue value = AnchorValue.ANCHOR_MARGIN;
+	        // Combo items 0 to 7 map to anchor values in this order; any other index keeps the
+	        // margin anchor.
+	        switch (itemIndex)
+	        {
+	            case 0:
+	                value = AnchorValue.ANCHOR_MARGIN;
+	                break;
+	            case 1:
+	                value = AnchorValue.ANCHOR_PAGE;
+	                break;
+	            case 2:
+	                value = AnchorValue.ANCHOR_COLUMN;
+	                break;
+	            case 3:
+	                value = AnchorValue.ANCHOR_TEXT;
+	                break;
+	            case 4:
+	                value = AnchorValue.ANCHOR_MARGIN_LEFT;
+	                break;
+	            case 5:
+	                value = AnchorValue.ANCHOR_MARGIN_RIGHT;
+	                break;
+	            case 6:
+	                value = AnchorValue.ANCHOR_MARGIN_INSIDE;
+	                break;
+	            case 7:
+	                value = AnchorValue.ANCHOR_MARGIN_OUTSIDE;
+	                break;
+	        }
+	        paraset.SetInt(P_HO_SHPDLG_RELATIVEFROM, EHwordParameterType.PrmComboBox_Sel, (int)value);
+            return paraset;
+        }
+        #endregion
+    }
+}

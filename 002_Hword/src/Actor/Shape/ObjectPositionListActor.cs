@@ -1,0 +1,6 @@
+namespace Hword.Actor.Shape
+{
+	class ObjectPositionListActor : HwordSelectEditableActor
+	{
+	}
+}

@@ -1,0 +1,78 @@
+using Talretec.Controls;
+using Talretec.Foundation.Interface;
+using Hword.Actor;
+using HwordAppModule;
+using HwordDefine;
+using TalretecParameterSetModule;
+
+namespace Hword.Actor.Shape
+{
+    /// <summary>
+    /// Sends the glow transparency. Frames get a fraction and shapes get the inverted percentage.
+    /// </summary>
+    class ShapeGlowTransparencyActor : HwordFrameActor
+    {
+        /// <summary>
+        /// 单击按钮触发选中项修改当前文字属性消息
+        /// </summary>
+        /// <param name="args">运行事件数据参数</param>
+        /// <returns></returns>
+        protected override bool OnRun(RunEventArgs args)
+        {
+            HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
+            if (frame == null)
+            {
+                return false;
+            }
+
+            // 预览操作，不做响应
+            if (CommandTypeUtil.IsPrevious(args.CommandType))
+            {
+                return false;
+            }
+
+            HwordUIHelper uiHelper = frame.FrameProxy.GetUIHelper();
+            if (uiHelper == null)
+            {
+                return false;
+            }
+
+            double value = 0;
+            if (args.Sender is ITalretecNumberEditable)
+            {
+                value = (args.Sender as ITalretecNumberEditable).Value;
+            }
+
+            HwordMarkerProxy markerProxy = frame.Marker;
+            SelectionType selectionType = markerProxy.GetSelectionType();
+
+            bool result = false;
+
+            // 贴接图文框设置消息
+            if (selectionType == SelectionType.SELECTION_FRAME)
+            {
+                TalretecParameterSet parameter = new TalretecParameterSet(32791);
+
+                // For a frame the percentage becomes a fraction, so 40 is sent as 0.4.
+                parameter.SetFloat(40962, 10, System.Convert.ToSingle(value / 100));
+                result = frame.ExecuteSetAction(55124, parameter);
+
+                parameter.Dispose();
+                parameter = null;
+            }
+            else // 设置文字图形消息
+            {
+                TalretecParameterSet parameter = new TalretecParameterSet(34);
+
+                // For a shape the value is rounded and inverted, so 40 becomes 60.
+                parameter.SetDouble(594, 11, (100 - System.Math.Round(value)));
+                result = frame.ExecuteSetAction(55622, parameter);
+
+                parameter.Dispose();
+                parameter = null;
+            }
+
+            return result;
+        }
+    }
+}

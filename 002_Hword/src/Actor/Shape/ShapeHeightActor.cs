@@ -1,0 +1,47 @@
+using Talretec.Controls;
+using Talretec.Foundation.Interface;
+using TalretecParameterSetModule;
+using Hword.Util;
+using HwordAppModule;
+using HwordDefine.Default;
+
+namespace Hword.Actor.Shape
+{
+    class ShapeHeightActor : HwordNumberEditableActor
+    {
+        #region Override
+
+        /// <summary>
+        /// Packs the height as a float size item.
+        /// </summary>
+        protected override TalretecParameterSet OnGetParameterSet(double value)
+        {
+            TalretecParameterSet set = new TalretecParameterSet(SetId);
+            set.SetFloat((int)TalretecActionSet.kSetObjSize, (int)TalretecSizeItemID.kHeight, (float)value);
+            return set;
+        }
+
+        protected override bool OnRun(RunEventArgs args)
+        {
+            HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
+            if (frame == null)
+            {
+                return false;
+            }
+
+            if (args.CommandType == CommandType.kPrevious)
+            {
+                return false;
+            }
+
+            ITalretecNumberEditable number = args.Sender as ITalretecNumberEditable;
+            if (number == null)
+            {
+                return false;
+            }
+
+            return HwordFrameWidgetEventHandleHelper.OnSpinChange(frame.FrameProxy, ActionId, number.Value);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,44 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+using TalretecParameterSetModule;
+using Hword.Util;
+using HwordAppModule;
+using HwordDefine.Default;
+
+
+namespace Hword.Actor.Shape
+{
+    class TextOutlineEmptyActor : HwordActionFrameActor
+    {
+        /// <summary>
+        /// Stores a no-fill outline with white as the remembered colour in the application
+        /// property, then runs the base action.
+        /// </summary>
+        protected override bool OnRun(RunEventArgs args)
+        {
+            ColorInfo colorInfo = new ColorInfo(System.Windows.Media.Color.FromRgb(255, 255, 255));
+            TalretecParameterSet set1 = new TalretecParameterSet((int)TalretecShapeItemID.kOutlineFill);
+            TalretecParameterSet set2 = new TalretecParameterSet((int)TalretecFillItemID.kNoFill);
+            TalretecParameterSet set3 = HwordParameterSetUtil.ToColorParameterSet(colorInfo);
+            // The nesting is outline fill, then fill type, then colour. The child sets are
+            // disposed once they have been attached to their parents.
+            set1.SetItemSet((int)TalretecShapeItemID.kOutlineFill, set2);
+            set2.SetItemSet((int)TalretecColorItemID.kColor, set3);
+            set3.Dispose();
+            set3 = null;
+            set2.Dispose();
+            set2 = null;
+            HwordApp.Instance.AppProperty.SetProperty(FrameProperty.PROPERTY_TEXT_OUTLINE_COLOR, set1);
+            return base.OnRun(args);
+        }
+    }
+
+    /// <summary>
+    /// Same behaviour as TextOutlineColorActor, registered under a different command.
+    /// </summary>
+    class TextOutlineZoneHeaderColorActor : TextOutlineColorActor
+	{
+
+	}
+}

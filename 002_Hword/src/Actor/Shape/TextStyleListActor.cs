@@ -1,0 +1,17 @@
+using Talretec.Foundation.Interface;
+using TalretecParameterSetModule;
+using Hword.Util;
+using HwordAppModule;
+using HwordDefine.Default;
+
+
+namespace Hword.Actor.Shape
+{
+	/// <summary>
+	/// All behaviour is inherited from the selectable-list base.
+	/// </summary>
+	class TextStyleListActor : HwordSelectEditableActor
+	{
+		
+	}
+}

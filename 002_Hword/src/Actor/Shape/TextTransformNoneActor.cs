@@ -1,0 +1,9 @@
+namespace Hword.Actor.Shape
+{
+    /// <summary>
+    /// All behaviour is inherited.
+    /// </summary>
+    class TextTransformNoneActor : HwordActionFrameActor
+    {
+    }
+}

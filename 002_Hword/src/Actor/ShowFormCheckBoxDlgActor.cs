@@ -1,0 +1,20 @@
+namespace Hword.Actor
+{
+    /// <summary>
+    /// Form check-box dialog; it adds nothing to the base popup and leaves both parameter sets
+    /// unchanged.
+    /// </summary>
+    class ShowFormCheckBoxDlgActor : HwordDlgActor
+    {
+        protected override int OnPopup(ref TalretecParameterSetModule.TalretecParameterSet engineSet)
+        {
+            return base.OnPopup(ref engineSet);
+        }
+        protected override void OnUpdateDlgSet(TalretecParameterSetModule.TalretecParameterSet dlgSet)
+        {
+        }
+        protected override void OnUpdateEngineSet(TalretecParameterSetModule.TalretecParameterSet engineSet)
+        {
+        }
+    }
+}

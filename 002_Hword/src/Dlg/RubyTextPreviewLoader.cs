@@ -1,0 +1,38 @@
+using Talretec.Frame;
+using Talretec.Frame.Loader;
+using System.Xml;
+
+namespace Hword.Dlg
+{
+    /// <summary>
+    /// Same as ParaDlgPreviewLoader, but builds a RubyTextPreview for RubyTextPreview elements.
+    /// </summary>
+    public class RubyTextPreviewLoader : ViewLoader
+    {
+        public RubyTextPreviewLoader(FrameEngine frameEngine) : base(frameEngine) { }
+        public override Talretec.Controls.Views.View Load(XmlNode node,
+                                                     Talretec.Controls.ContainerType containerType = Talretec.Controls.ContainerType.None,
+                                                     params object[] args)
+        {
+            // Any node other than a RubyTextPreview element yields null, so another loader can try
+            // to handle it.
+            if (node == null || node.Name != "RubyTextPreview")
+            {
+                return null;
+            }
+
+            RubyTextPreview preview = new RubyTextPreview(FrameEngine.ControlEngine);
+            SetWidgetAttrs(preview, node);
+
+            // 设置边框
+            var hasBorder = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.HasBorder]);
+            // BorderVisibility is set only when the HasBorder attribute is present; otherwise the
+            // default stays.
+            if (hasBorder.HasValue)
+            {
+                preview.BorderVisibility = hasBorder.Value;
+            }
+            return preview;
+        }
+    }
+}

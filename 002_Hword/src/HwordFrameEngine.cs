@@ -1,0 +1,141 @@
+using Talretec.Frame;
+using Talretec.Frame.Loader;
+using Talretec.Office.Controls;
+using Talretec.Office.Controls.Manager;
+using HwordAppModule;
+
+namespace Hword
+{
+    /// <summary>
+    /// Word processor frame engine: registers dialog preview loaders, workspace and context-menu
+    /// factories, and sets which commands are shown according to framework options.
+    /// </summary>
+    public class HwordFrameEngine : FrameEngine
+    {
+        public HwordWaterMarkPreviewUtil WaterMarkPreviewUtil { get; private set; }
+        /// <summary>
+        /// Creates a fresh engine of this same derived type, so callers of the base factory get an
+        /// HwordFrameEngine.
+        /// </summary>
+        public override FrameEngine Create()
+        {
+            return new HwordFrameEngine();
+        }
+        public override bool Init(string productName, string versionName, string appName, string uxXmlName = null, string skinName = null, string cultureName = null, string helpMainUrl = null)
+        {
+            // Base initialisation runs first, since the registrations below use UxXmlLoader,
+            // ControlEngine and CommandManager.
+            base.Init(productName, versionName, appName, uxXmlName, skinName, cultureName, helpMainUrl);
+
+            //联机预览
+            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "FontDlgPreview", new Dlg.FontDlgPreviewLoader(this));
+            // Each preview loader is keyed by the name used in the dialog UX XML; renaming a key
+            // here without the XML leaves that dialog's preview unbound.
+            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "SetupPaperDlgPreview", new Dlg.SetupPaperDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "ParaNumberStyleDlgPreview", new Dlg.ParaNumberStyleDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "RubyTextPreview", new Dlg.RubyTextPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "ParaDlgPreview", new Dlg.ParaDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "BorderDlgPreview", new Dlg.BorderDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "PageBorderDlgPreview", new Dlg.PageBorderDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "ShadingDlgPreview", new Dlg.ShadingDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "MultiLevelListDlgPreview", new Dlg.MultiLevelListDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "ChangeTextDirectionDlgPreview", new Dlg.ChangeTextDirectionDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "BulletDlgPreview", new Dlg.BulletDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "TwoLinesInOneDlgPreview", new Dlg.TwoLinesInOneDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "CombineCharsDlgPreview", new Dlg.CombineCharsDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "ColumnConfigDlgPreview", new Dlg.ColumnConfigDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "StyleDlgPreview", new Dlg.StyleDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "FileTemplateDlgPreview", new Dlg.FileTemplateDlgPreviewLoader(this));
+
+
+            // 注册工作区的Item工厂
+            UxXmlLoader.RegisterWorkspaceItemFactory(new HwordWorkspaceItemFactory());
+
+            // 注册右键菜单的工厂
+            ControlEngine.ContextMenuManager.RegisterFactory(new ContextMenuFactory(ControlEngine));
+
+            // 注册controls库和模块的旧控件
+            LoaderRegister.Register(this);
+
+            // 默认隐藏AI相关的菜单 BUG#68762【优先级 低】将右键菜单和上下文菜单中的“搜索此文本”相关菜单做隐藏处理
+            CommandManager.SetIsCustom("OfficeTalkWorkspace", false);
+            //AI翻译功能
+            CommandManager.SetIsCustom("TranslatePara", false);
+            // Translation commands are hidden unconditionally; nothing later in this method turns
+            // them back on.
+            CommandManager.SetIsCustom("TranslateButton", false);
+            CommandManager.SetIsCustom("TranslateDoc", false);
+            CommandManager.SetIsCustom("TranslatePara", false);
+            CommandManager.SetIsCustom("TranslateText", false);
+
+            //禁用在线服务
+            if (HwordApp.Framework.IsOption("DisableOnlineService"))
+            {
+                // With online services disabled, cloud storage dialogs, sending and the mail-merge
+                // commands are hidden together.
+                CommandManager.SetIsCustom("Online", false);
+                CommandManager.SetIsCustom("MellevanConnectDlg", false);
+                CommandManager.SetIsCustom("DropboxDlg", false);
+                CommandManager.SetIsCustom("GoogleDriveDlg", false);
+                CommandManager.SetIsCustom("YandexDiskDlg", false);
+                CommandManager.SetIsCustom("SendButton", false);
+                CommandManager.SetIsCustom("InsertMergeFieldButton", false);
+                CommandManager.SetIsCustom("Rules", false);
+                CommandManager.SetIsCustom("MoveRecord", false);
+            }
+
+            // BugBoard is set explicitly in both branches, so its visibility always follows the
+            // option rather than any earlier state.
+            if (HwordApp.Framework.IsOption("EnableBugBoard"))
+            {
+                CommandManager.SetIsCustom("BugBoard", true);
+            }
+            else
+            {
+                CommandManager.SetIsCustom("BugBoard", false);
+            }
+
+            //界面多语言 BUG#68751【优先级 低】TalroTo-多语言
+            if (HwordApp.Framework.IsOption("TalroTo"))
+            {
+                // Under the TalroTo option the language dialog is shown while several other
+                // commands are hidden.
+                CommandManager.SetIsCustom("LanguageDlg", true);
+                CommandManager.SetIsCustom("DropboxDlg", false);
+                CommandManager.SetIsCustom("DownloadThemes", false);
+                CommandManager.SetIsCustom("CollapseTalroTo", false);
+                CommandManager.SetIsCustom("DocStatisticsDlg", false);
+            }
+            else
+            {
+                CommandManager.SetIsCustom("LanguageDlg", false);
+            }
+
+            //隐藏部分菜单 BUG#69263【优先级 低】Mini-善用了去除第三方服务依赖导致功能不可用的功能接口
+            if (HwordApp.Framework.IsOption("TalroTo") && HwordApp.Framework.IsOption("LightSize"))
+            {
+                //快捷菜单功能
+                CommandManager.SetIsCustom("SearchDic", false);
+                //在线服务
+                CommandManager.SetIsCustom("Online", false);
+                // The TalroTo plus LightSize combination hides these services even when
+                // DisableOnlineService is not set; hiding a command twice is harmless.
+                CommandManager.SetIsCustom("MellevanConnectDlg", false);
+                CommandManager.SetIsCustom("DropboxDlg", false);
+                CommandManager.SetIsCustom("GoogleDriveDlg", false);
+                CommandManager.SetIsCustom("YandexDiskDlg", false);
+                //插入/产品库
+                CommandManager.SetIsCustom("InsertClipartDlg", false);
+                //图片编辑/人像照片
+                CommandManager.SetIsCustom("EditPicHanPhoto", false);
+                //插入并填充/产品库
+                CommandManager.SetIsCustom("FillInsertClipartDlg", false);
+                //工具/词典
+                CommandManager.SetIsCustom("DicDlg", false);
+            }
+
+            // Always reports success; the base Init result is not passed on.
+            return true;
+        }
+    }
+}

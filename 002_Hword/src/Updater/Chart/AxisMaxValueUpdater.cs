@@ -1,0 +1,67 @@
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+using HwordDefine;
+
+namespace Hword.Updater.Chart
+{
+	internal class AxisMaxValueUpdater : HwordUpdater
+	{
+		/// <summary>
+		/// Shows the axis maximum and disables the edit box while the maximum is automatic.
+		/// </summary>
+		protected override void OnUpdate(Widget widget, int flag)
+		{
+			if (null == widget)
+			{
+				return;
+			}
+			var helper = HwordFrame.GetUIHelper();
+			if (null == helper)
+			{
+				return;
+			}
+			var editable = widget as ITalretecTextEditable;
+			if (null == editable)
+			{
+				return;
+			}
+			var set = helper.GetParameterSet(HwordAppModule.ParameterType.eChartFormatAxisParam);
+			if (null == set)
+			{
+				return;
+			}
+			if (!set.ItemExist((int)EChartFormatAxisParamId.EChartFormatAxisParamId_Value))
+			{
+				return;
+			}
+			var itemSetValue = set.GetItemSet((int)EChartFormatAxisParamId.EChartFormatAxisParamId_Value);
+			bool f = false;
+			// A missing AutoMax item counts as not automatic, so the box stays editable.
+			if (itemSetValue.ItemExist((int)EChartAxisValueParamId.EChartAxisValueParamId_AutoMax) &&
+				1 == itemSetValue.GetUInt((int)EChartAxisValueParamId.EChartAxisValueParamId_AutoMax))
+			{
+				f = true;
+			}
+			if (f)
+			{
+				editable.IsEnabled = false;
+			}
+			else
+			{
+				editable.IsEnabled = true;
+			}
+			// A missing maximum is shown as 0.
+			double v = 0.0;
+			if (itemSetValue.ItemExist((int)EChartAxisValueParamId.EChartAxisValueParamId_MaxValue))
+			{
+				v = itemSetValue.GetDouble((int)EChartAxisValueParamId.EChartAxisValueParamId_MaxValue);
+			}
+			// Formats with the current culture, so the decimal separator follows the locale.
+			editable.Text = v.ToString();
+			itemSetValue.Dispose();
+			itemSetValue = null;
+			set.Dispose();
+			set = null;
+		}
+	}
+}

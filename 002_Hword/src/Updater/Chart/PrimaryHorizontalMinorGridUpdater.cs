@@ -1,0 +1,9 @@
+namespace Hword.Updater.Chart
+{
+	/// <summary>
+	/// Adds nothing to ChartVisibleUpdater; the widget id decides what it shows.
+	/// </summary>
+	internal class PrimaryHorizontalMinorGridUpdater : ChartVisibleUpdater
+	{
+	}
+}

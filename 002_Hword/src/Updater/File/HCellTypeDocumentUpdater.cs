@@ -1,0 +1,12 @@
+namespace Hword.Updater.File
+{
+    internal class HCellTypeDocumentUpdater : TypeDocumentBaseUpdater
+    {
+        public HCellTypeDocumentUpdater()
+        {
+            DocType = ".xls";
+            // Lowercased to match the lowercase comparison in the base class.
+            fileName = "Table".ToLower();
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using System.Text;
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using TalretecOfficeModule;
+
+namespace Hword.Updater.File
+{
+    class LogInDropboxDlgUpdater : HwordUpdater
+    {
+        /// <summary>
+        /// The caption follows the session state: log out when a Dropbox session exists, log in
+        /// otherwise.
+        /// </summary>
+        protected override void OnUpdate(Widget widget, int flag)
+        {
+            base.OnUpdate(widget, flag);
+
+            Button button = widget as Button;
+            TalretecCloudServiceUtilProxy cloudProxy = new TalretecCloudServiceUtilProxy(CloudServiceType.Dropbox);
+
+            if(cloudProxy.FindSession())
+            {
+                button.Caption = HwordApp.ControlEngine.StringManager.GetString("IDS_LogOutDropbox");
+                // Only the log-in caption gets an ellipsis, since it opens further interaction.
+                button.IsElipsis = false;
+            }
+            else
+            {
+                button.Caption = HwordApp.ControlEngine.StringManager.GetString("IDS_LogInDropbox");
+                button.IsElipsis = true;
+            }
+
+            // The proxy is disposed on every path that reaches this line.
+            cloudProxy.Dispose();
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using TalretecOfficeModule;
+
+using Talretec.Foundation.Interface.AttrType;
+
+
+namespace Hword.Updater.File
+{
+    class LogInGoogleDriveDlgUpdater : HwordUpdater
+    {
+        /// <summary>
+        /// The caption follows the session state: log out when a Google Drive session exists, log
+        /// in otherwise.
+        /// </summary>
+        protected override void OnUpdate(Widget widget, int flag)
+        {
+            base.OnUpdate(widget, flag);
+
+            Button button = widget as Button;
+            TalretecCloudServiceUtilProxy cloudProxy = new TalretecCloudServiceUtilProxy(CloudServiceType.GoogleDrive);
+
+            if(cloudProxy.FindSession())
+            {
+                button.Caption = HwordApp.ControlEngine.StringManager.GetString("IDS_LogOutGoogleDrive");
+                // Only the log-in caption gets an ellipsis, since it opens further interaction.
+                button.IsElipsis = false;
+            }
+            else
+            {
+                button.Caption = HwordApp.ControlEngine.StringManager.GetString("IDS_LogInGoogleDrive");
+                button.IsElipsis = true;
+            }
+
+            // The proxy is disposed on every path that reaches this line.
+            cloudProxy.Dispose();
+        }
+    }
+}

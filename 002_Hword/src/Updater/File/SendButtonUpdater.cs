@@ -1,0 +1,14 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+
+using Talretec.Foundation.Interface.AttrType;
+
+namespace Hword.Updater.File
+{
+    /// <summary>
+    /// Adds no behaviour of its own; everything comes from CollapseDisableOnlineServiceUpdater.
+    /// </summary>
+    class SendButtonUpdater : CollapseDisableOnlineServiceUpdater
+    {
+    }
+}

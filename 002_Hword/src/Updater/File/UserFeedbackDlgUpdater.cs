@@ -1,0 +1,9 @@
+namespace Hword.Updater.File
+{
+    /// <summary>
+    /// All behaviour comes from CollapseDisableOnlineOrTalroToUpdater.
+    /// </summary>
+    internal class UserFeedbackDlgUpdater : CollapseDisableOnlineOrTalroToUpdater
+    {
+    }
+}

@@ -1,0 +1,29 @@
+using Talretec.Controls;
+using Talretec.Controls.Views;
+using Talretec.Controls.Widgets;
+using Talretec.Office.Controls.Widgets;
+using Hword.Command;
+using HwordAppModule;
+
+
+namespace Hword.Updater.Page
+{
+    /// <summary>
+    /// Enabled whenever there is any selection at all.
+    /// </summary>
+    class EditHeaderUpdater : HwordUpdater
+    {
+        protected override bool OnIsEnabled()
+        {
+            HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
+            HwordMarkerProxy marker = HwordFrameManager.Instance.ActiveFrame.Marker;
+            if (marker == null)
+                return false;
+
+            SelectionType sel = marker.GetSelectionType();
+            if (sel == SelectionType.selNone)
+                return false;
+            return true;
+        }
+    }
+}

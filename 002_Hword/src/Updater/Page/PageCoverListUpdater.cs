@@ -1,0 +1,33 @@
+using Talretec.Foundation;
+using Talretec.Controls.Panels;
+using Talretec.Controls.Widgets;
+using Talretec.Core;
+using HwordAppModule;
+
+namespace Hword.Updater.Page
+{
+	class PageCoverListUpdater : HwordListOwnerDrawUpdater
+	{
+		public PageCoverListUpdater() : base()
+		{
+			// Preview images are half of 256 by 336, i.e. 128 by 168.
+			ImageWidth = 256 / 2;
+			ImageHeight = 336 / 2;
+		}
+
+		/// <summary>
+		/// The list always shows 4 items and never marks one as selected.
+		/// </summary>
+		protected override int OnGetItemCount(string id)
+		{
+			int item_count = 4;
+
+			return item_count;
+		}
+
+		protected override int OnGetSelectedIndex(string id)
+		{
+			return -1;
+		}
+	}
+}

@@ -1,0 +1,45 @@
+using System;
+using Talretec.Foundation.UI;
+using Talretec.Foundation.Interface;
+using Talretec.Export.Foundation.Delegate;
+using Hword.Foundation.Global.Cmd;
+using HC = Talretec.Controls;
+using HwordAppModule;
+
+namespace Hword.Updater.Picture
+{
+  /// <summary>
+  /// 图片亮度数字框自动的更新器
+  /// </summary>
+  class PictureBrightnessUpdater : HwordUpdater
+  {
+    /// <summary>
+    /// 更新数字框
+    /// </summary>
+    /// <param name="widget">ITalretecUI实例</param>
+    /// <param name="flag">刷新目标标志</param>
+    protected override void OnUpdate(HC.Widgets.Widget widget, int flag)
+    {
+      ITalretecNumberEditable numberEditable = widget as ITalretecNumberEditable;
+      HwordUIHelper hUIHelper = HwordFrame.GetUIHelper();
+
+      if (hUIHelper == null)
+      {
+        return;
+      }
+
+      TalretecParameterSetModule.TalretecParameterSet tmpSet = hUIHelper.GetParameterSet(ParameterType.Common, -1, -1);
+
+      // The stored value is scaled by 100 before display, e.g. 0.25 shows as 25.
+      if (tmpSet.ItemExist(Hword.Define.HwordDefine.Default.Attribute.BRIGHTNESS))
+      {
+        numberEditable.IsDontCare = false;
+        numberEditable.Value = tmpSet.GetFloat(Hword.Define.HwordDefine.Default.Attribute.BRIGHTNESS) * 100;
+      }
+      else
+      {
+        numberEditable.IsDontCare = false;
+      }
+    }
+	} // class PictureBrightnessUpdater 
+} // namespace Hword.Updater.Picture

@@ -1,0 +1,20 @@
+using Talretec.Foundation;
+using Talretec.Office.Controls.Widgets;
+using Talretec.Office.Util;
+
+using TalretecParameterSetModule;
+using HwordAppModule;
+
+namespace Hword.Updater.Shape
+{
+	/// <summary>
+	/// Colour picker for a gradient stop of a shape fill, bound to the InGrdFillColor parameter.
+	/// </summary>
+	class GradationStopColorPickerUpdater : HwordColorPickerUpdater
+	{
+		public GradationStopColorPickerUpdater() : base(ParameterType.InGrdFillColor)
+		{
+		}
+
+	}
+}

@@ -1,0 +1,71 @@
+using System.Windows;
+using Hword.Properties;
+using Hword.Updater.Inform;
+using Talretec.Foundation.Model;
+using Talretec.Foundation.View;
+using Talretec.Controls.Decorations;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Controller;
+using Talretec.Foundation.Interface;
+using Talretec.Foundation.Model.Effect;
+using Talretec.Controls.Panels;
+using HwordAppModule;
+using HwordAppModule.Constants;
+using HwordAppModule.Infrastructure;
+using HwordAppModule.Infrastructure.Talretec;
+using HwordAppModule.Infrastructure.Office.View;
+using HwordAppModule.Infrastructure.Typography;
+using HwordAppModule.Infrastructure.Controller.ContentControl;
+using Hword.Util;
+
+
+namespace Hword.Updater.Shape
+{
+    /// <summary>
+    /// Owner-drawn list of 45x45 word-art thumbnails with a fixed count of 20; the selection is
+    /// taken from the glow index of the current chart or shape.
+    /// </summary>
+    class InsertWordshopListUpdater : HwordListOwnerDrawUpdater
+    {
+        #region public member
+
+        public InsertWordshopListUpdater()
+            : base()
+        {
+            ImageWidth = 45;
+            ImageHeight = 45;
+        }
+        #endregion
+
+        #region protected member
+
+        protected override int OnGetItemCount(string id)
+        {
+            // The count is fixed and does not depend on the list id.
+            return 20;
+        }
+
+        protected override int OnGetSelectedIndex(string id)
+        {
+            HwordUIHelper uiHelper = HwordFrame.GetUIHelper();
+            if (null == uiHelper)
+            {
+                // Minus one means no item is selected when there is no UI helper.
+                return -1;
+            }
+
+            HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
+            HwordMarkerProxy marker = frame.Marker;
+            SelectionType stype = marker.GetSelectionType();
+            if (SelectionType.hspst_chart == stype)
+            {
+               return uiHelper.GetChartShapeGlowIndex();
+            }
+            else
+            {
+                return uiHelper.GetShapeGlowIndex();
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,25 @@
+using Talretec.Foundation;
+using Talretec.Foundation.Interface;
+using Talretec.Controls.Parameters;
+using Talretec.Controls.Panels;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Views;
+using Talretec.Office.Controls.Widgets;
+
+using TalretecParameterSetModule;
+using HwordAppModule;
+
+namespace Hword.Updater.Shape
+{
+	/// <summary>
+	/// Reflection header; all logic is the shared effect update with the reflection action id.
+	/// </summary>
+	class ShapeReflectionZoneHeaderUpdater : ShapeEffectZoneHeaderUpdater
+	{
+
+		public ShapeReflectionZoneHeaderUpdater() : base((int)ActionID.SHAPE_REFLECTION)
+		{
+		}
+
+	}
+}

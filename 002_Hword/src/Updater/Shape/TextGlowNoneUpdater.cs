@@ -1,0 +1,6 @@
+namespace Hword.Updater.Shape
+{
+    class TextGlowNoneUpdater : ShapeEffectNoneUpdater
+    {
+    }
+}

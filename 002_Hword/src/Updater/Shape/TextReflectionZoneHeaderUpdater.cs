@@ -1,0 +1,10 @@
+namespace Hword.Updater.Shape
+{
+    class TextReflectionZoneHeaderUpdater : TextEffectZoneUpdater
+    {
+        public TextReflectionZoneHeaderUpdater()
+        {
+            texEffectId = 45751;
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using TalretecParameterSetModule;
+using AppModule = HwordAppModule;
+
+namespace Hword.Updater.Shape
+{
+    /// <summary>
+    /// Text outer-shadow angle, read as a float by the base GetValue.
+    /// </summary>
+    class TextShadowAngleUpdater : TextEffectBaseUpdater
+    {
+        public TextShadowAngleUpdater()
+        {
+            this.SetId = ConstantParameters.PARAMID_QUICKSTYLE_OUTERSHADOW_ANGLE;
+        }
+        protected override TalretecParameterSet CreateTalretecParameterSet(ref AppModule.HwordUIHelper uiHelper)
+        {
+            TalretecParameterSet result = uiHelper.GetParameterSet(AppModule.ParameterType.TextOuterShadowEffect
+                , (int)AppModule.HwordTextArtEffectType.OUTE_EFFECT_DRAG_SHADOW_OUTER_PREDEFINITE, 6);
+            return result;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Hword.Updater.Shape
+{
+    /// <summary>
+    /// Text shadow "none" button that uses the shared behaviour.
+    /// </summary>
+    class TextShadowNoneUpdater : ShapeEffectNoneUpdater
+    {
+    }
+}

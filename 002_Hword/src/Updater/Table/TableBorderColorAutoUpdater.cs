@@ -1,0 +1,51 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Data;
+using Talretec.Controls.Views;
+using Talretec.Foundation;
+using Talretec.Foundation.Logger;
+using Talretec.Text.Data;
+using TalretecParameterSetModule;
+using HwordAppModule;
+using ApplicationDataModule;
+using ApplicationManager;
+using Talretec.Controls.Widgets.Operational;
+
+using Talretec.UI;
+using Talretec.Controls.Widgets.Formatting;
+using TalretecGlobalModule;
+
+using Hword.Dialog.Property;
+using Talretec.Office.Util;
+using Talretec.Controls.Widgets.Formatting.Props;
+using Talretec.Foundation.Interface;
+using Talretec.Office.UI.Properties;
+
+namespace Hword.Updater.Table
+{
+    /// <summary>
+    /// Checks the automatic-colour button when the table border colour set converts to no colour.
+    /// </summary>
+    class TableBorderColorAutoUpdater : HwordUpdater
+    {
+        protected override void OnUpdate(Widget widget, int flag)
+        {
+            Button colorButton = widget as Button;
+
+            HwordUIHelper uiHelper = HwordFrame.GetUIHelper();
+            if (uiHelper == null)
+                return;
+
+            // Both indexes are passed as -1 to this call.
+            TalretecParameterSet paramSet = uiHelper.GetParameterSet(ParameterType.PARAM_TYPE_TABLE_BORDER_COLOR, -1, -1);
+            ColorInfo color = ParameterSetUtil.ToColorInfo(paramSet);
+
+            if (colorButton != null)
+            {
+                // A null colour means automatic. The parameter set is still fetched for non-button
+                // widgets.
+                colorButton.IsChecked = color == null;
+            }
+        }
+    }
+}

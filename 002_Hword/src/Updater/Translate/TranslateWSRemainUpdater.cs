@@ -1,0 +1,17 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation;
+
+namespace Hword.Updater.Translate
+{
+    /// <summary>
+    /// Always hides the remaining-amount widget.
+    /// </summary>
+    class TranslateWSRemainUpdater : HwordUpdater
+    {
+        protected override void OnVisible(Widget widget)
+        {
+            widget.Visibility = AttrType.Visibility.ONLY;
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using Talretec.Controls;
+using Talretec.Controls.Efx;
+using Talretec.Controls.Widgets.Operational;
+
+namespace Hword.Updater.View
+{
+    /// <summary>
+    /// Checked only when the view is split neither by column nor by row.
+    /// </summary>
+    class SplitScreenNoneUpdater : HwordCheckableUpdater
+    {
+        protected override bool OnIsChecked()
+        {
+            HwordFrameView frameView = HwordFrameManager.Instance.ActiveFrame.FrameView;
+
+            return (!frameView.IsColumnSplitted && !frameView.IsRowSplitted);
+        }
+    }
+}

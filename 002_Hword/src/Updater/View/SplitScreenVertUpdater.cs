@@ -1,0 +1,19 @@
+using Talretec.Controls;
+using Talretec.Controls.Efx;
+using Talretec.Controls.Widgets.Operational;
+
+namespace Hword.Updater.View
+{
+    /// <summary>
+    /// Checked only for a column split without a row split.
+    /// </summary>
+    class SplitScreenVertUpdater : HwordCheckableUpdater
+    {
+        protected override bool OnIsChecked()
+        {
+            HwordFrameView frameView = HwordFrameManager.Instance.ActiveFrame.FrameView;
+
+            return (frameView.IsColumnSplitted && !frameView.IsRowSplitted);
+        }
+    }
+}

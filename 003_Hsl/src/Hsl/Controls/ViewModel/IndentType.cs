@@ -1,0 +1,22 @@
+namespace Hsl.Controls.ViewModel
+{
+    /// <summary>
+    /// 들여쓰기 형식
+    /// </summary>
+    public enum IndentType
+    {
+        /// <summary>
+        /// None is zero, so a new field of this type reads as None.
+        /// </summary>
+        None,
+        /// <summary>
+        /// 시작 공백
+        /// </summary>
+        Space,
+        Tab,
+        /// <summary>
+        /// 시작 공백, 탭 공백만 있는 탭 페이스터
+        /// </summary>
+        All
+    }
+}

@@ -1,0 +1,37 @@
+using Talretec.Controls;
+
+namespace MathEditor.Actor.EquationPreset
+{
+    class EquationScriptUIActor : MathEditorSelectEditableActor
+    {
+        protected override bool OnRun(RunEventArgs args)
+        {
+            bool result = OnRunGroupItem(args, (int)UpdateCode.W_EQUATION_SCRIPT_UI);
+
+            if (result)
+            {
+                MathEditorApp.UpdaterManager.Update(
+                  (int)MathEditorApp.UpdaterID.aIDU_EQUATION_MAIN,
+                  Talretec.Controls.Views.FrameWindow.UpdatePriority.High);
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Group indices must match the frame's script groups. An unknown Id returns -1.
+        /// </summary>
+        protected override int OnGetGroupIndex(string id)
+        {
+            if (id == "IDC_SubAndSuperscripts")
+            {
+                return 0;
+            }
+            if (id == "IDC_CommonSubAndSuperscripts")
+            {
+                return 1;
+            }
+            return -1;
+        }
+    }
+}

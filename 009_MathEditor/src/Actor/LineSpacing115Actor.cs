@@ -1,0 +1,11 @@
+using Talretec.Controls;
+
+namespace MathEditor.Actor
+{
+    /// <summary>
+    /// Runs the inherited command dispatch unchanged.
+    /// </summary>
+    class LineSpacing115Actor : MathEditorActor
+    {
+    }
+}

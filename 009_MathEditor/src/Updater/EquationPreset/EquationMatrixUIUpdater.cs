@@ -1,0 +1,75 @@
+using MathEditor;
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+
+namespace MathEditor.Updater.EquationPreset
+{
+    /// <summary>
+    /// 预置矩阵公式的Updater
+    /// </summary>
+    internal class EquationMatrixUIUpdater : MathEditorListOwnerDrawUpdater
+    {
+        public EquationMatrixUIUpdater()
+        {
+            // Matrix cells are taller than the others, 108 by 80 units, scaled for DPI.
+            ImageWidth = 108;
+            ImageHeight = 80;
+            ApplyDPI = true;
+        }
+
+        protected override int OnGetItemCount(string id)
+        {
+            var uiHelper = MathEditorApp.Instance.Frame.GetUIHelper();
+
+            if (null == uiHelper)
+                return 0;
+
+            int groupIndex = GetGroupIndex(id);
+            // An unknown list id gives a count of 0, so that list gets no items.
+            if (groupIndex < 0) return 0;
+
+            return uiHelper.GetMathPresetItemCount(54876, groupIndex);
+        }
+
+        protected override int OnGetGroupIndex(string id)
+        {
+            return GetGroupIndex(id);
+        }
+
+        private int GetGroupIndex(string id)
+        {
+            // Groups 0 to 4 follow the proxy's order, from empty to sparse matrices; any other id
+            // gives -1.
+            if (id == "IDC_EmptyMatrices")
+            {
+                return 0;
+            }
+            else if (id == "IDC_Dots")
+            {
+                return 1;
+            }
+            else if (id == "IDC_IdentityMatrices")
+            {
+                return 2;
+            }
+            else if (id == "IDC_MatricesWidthBrackets")
+            {
+                return 3;
+            }
+            else if (id == "IDC_SparseMatrices")
+            {
+                return 4;
+            }
+            else
+            {
+                return -1;
+            }
+        }
+
+        protected override int OnGetSelectedIndex(string id)
+        {
+            // No item is ever shown as selected in a preset gallery.
+            return -1;
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Automation.Peers;
+
+namespace Talretec.Controls.Native
+{
+    /// <summary>
+    /// Peer for the slider; the name combines caption, current value and mnemonic.
+    /// </summary>
+    public class SliderImplAutomationPeer : FrameworkElementAutomationPeer
+    {
+        public SliderImplAutomationPeer(SliderImpl owner)
+            : base(owner)
+        {
+        }
+
+        protected override string GetClassNameCore()
+        {
+            return "SliderImpl";
+        }
+
+        protected override AutomationControlType GetAutomationControlTypeCore()
+        {
+            return AutomationControlType.Slider;
+        }
+
+        protected override string GetNameCore()
+        {
+            SliderImpl sliderImpl = Owner as SliderImpl;
+            if (sliderImpl == null)
+            {
+                return string.Empty;
+            }
+
+            // Value is a double, so its text is never empty; text2 is always appended.
+            string text = ((!string.IsNullOrEmpty(sliderImpl.Caption)) ? sliderImpl.Caption : string.Empty);
+            string text2 = ((!string.IsNullOrEmpty(sliderImpl.Value.ToString())) ? sliderImpl.Value.ToString() : string.Empty);
+            string text3 = ((!string.IsNullOrEmpty(sliderImpl.Mnemonic)) ? sliderImpl.Mnemonic : string.Empty);
+            System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
+            if (!string.IsNullOrEmpty(text))
+            {
+                // Example: caption "Zoom", value 50, mnemonic Z gives "Zoom : 50 ALT+Z".
+                stringBuilder.Append(string.Format("{0} : ", text));
+            }
+
+            if (!string.IsNullOrEmpty(text2))
+            {
+                stringBuilder.Append(string.Format("{0} ", text2));
+            }
+
+            if (!string.IsNullOrEmpty(text3))
+            {
+                stringBuilder.Append(string.Format("ALT+{0}", text3));
+            }
+            return stringBuilder.ToString();
+        }
+
+        protected override List<AutomationPeer> GetChildrenCore()
+        {
+            return null;
+        }
+    }
+}

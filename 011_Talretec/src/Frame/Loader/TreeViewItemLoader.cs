@@ -1,0 +1,47 @@
+using System.Xml;
+using Talretec.Controls;
+using Talretec.Controls.Views;
+using Talretec.Controls.Widgets;
+
+namespace Talretec.Frame.Loader
+{
+  /// <summary>
+  /// Builds a tree item and loads its child elements recursively as nested items.
+  /// </summary>
+  internal sealed class TreeViewItemLoader : ViewLoader
+  {
+    public TreeViewItemLoader(FrameEngine frameEngine) : base(frameEngine)
+    {
+    }
+
+    public override Talretec.Controls.Views.View Load(
+      XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
+    {
+      Talretec.Controls.Widgets.TreeViewItem treeViewItem = Talretec.Controls.Widgets.TreeViewItem.Create(this.FrameEngine.ControlEngine);
+      string caption = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType);
+      // The outMenu flag set by GetImage is shared by both image lookups and never read
+      // afterwards.
+      bool outMenu = false;
+      Talretec.Controls.Image image1 = this.GetImage(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Image], ref outMenu);
+      Talretec.Controls.Image image2 = this.GetImage(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.SelectedImage], ref outMenu);
+      bool? nullable = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsChecked]);
+      Loader.SetWidgetAttrs((Widget) treeViewItem, node);
+      if (caption != null)
+        treeViewItem.Caption = caption;
+      if (image1 != null)
+        treeViewItem.Image = image1;
+      if (image2 != null)
+        treeViewItem.SelectedImage = image2;
+      if (nullable.HasValue)
+        treeViewItem.IsChecked = new bool?(nullable.Value);
+      if (Loader.HasChildNodes(node))
+      {
+        // Every child is loaded without a name check, and any result that is not a TreeViewItem is
+        // added as null.
+        foreach (XmlNode childNode in node.ChildNodes)
+          treeViewItem.AddItem(this.FrameEngine.UxXmlLoader.LoadView(childNode) as Talretec.Controls.Widgets.TreeViewItem);
+      }
+      return (Talretec.Controls.Views.View) treeViewItem;
+    }
+  }
+}

@@ -1,0 +1,139 @@
+using Show;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System;
+
+namespace HslAppModule
+{
+  /// <summary>
+  /// Wrapper class CHslPresentatorMainView, CHslNewPresentatorNoteView
+  /// </summary>
+  public class HslPresenterViewProxy : IDisposable
+  {
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool IsSupportScroll(int bar)
+    {
+      CHslNewPresentatorNoteView* model = m_NoteView;
+      
+      // Without a note view no scrolling is supported.
+      return  ((null != model) ? ((0 != Module1.dnz(model, bar)) ? 1 : 0) : 0) != 0;
+    }
+    public unsafe void OnScroll(int bar, int commandType, int pos)
+    {
+      uint num;
+      CHslNewPresentatorNoteView* model = m_NoteView;
+      
+      if (null != model)
+      {
+        // Bar 0 places the command in the low byte with 0xFF in the high byte; other bars put it
+        // in the high byte with 0xFF low. For command 3: bar 0 gives 0xFF03, bar 1 gives 0x03FF.
+        if (bar == 0)
+        {
+          num = unchecked((byte) commandType) | 0xFF00u;
+        }
+        else
+        {
+          num = (unchecked((ushort) (((byte) commandType) << 8))) | 0xFFu;
+        }
+        Module1.doa(model, num, (uint) pos, 1);
+      }
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool IsTransitionDelay()
+    {
+      CHslPresentatorMainView* model = m_ShowView;
+      return  ((null != model) ? ((0 != Module1.dbx(model)) ? 1 : 0) : 0) != 0;
+    }
+    public unsafe int GetZoomValue()
+    {
+      CHslNewPresentatorNoteView* model = m_NoteView;
+      // Without a note view the zoom is reported as 100.
+      return  (null != model) ? (int) Module1.dnv(model) : 100;
+    }
+    public unsafe CHslFramePresentator* GetNativePresenter()
+    {
+      HslPresenterProxy model = m_Presenter;
+      return  null != model ? model.GetNativePresenter() : null;
+    }
+    public unsafe Show.IHslMarker* GetNativeMarker()
+    {
+      Show.CHslFramePresentator* model;
+      HslPresenterProxy model2 = m_Presenter;
+      if (null != model2)
+      {
+        model = model2.GetNativePresenter();
+        if (null != model)
+        {
+          return Module1.duq(model);
+        }
+      }
+      return null;
+    }
+    public unsafe Show.IHslFrameShowManager*  GetNativeFrameShowManager()
+    {
+      Show.CHslFramePresentator* model;
+      HslPresenterProxy model2 = m_Presenter;
+      if (null != model2)
+      {
+        model = model2.GetNativePresenter();
+        if (null != model)
+        {
+          return Module1.dus(model);
+        }
+      }
+      return null;
+    }
+    #region IDisposable
+    [HandleProcessCorruptedStateExceptions]
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    {
+      if (A_0)
+      {
+        // free managed resources
+    
+        m_Presenter = null;
+        // The presenter reference is dropped before native cleanup, and the native cleanup runs on
+        // both dispose paths.
+        DisposeUnmanaged();
+      }
+      else
+      {
+        // unmanaged resources
+        DisposeUnmanaged();
+      }
+    }
+
+    // Dispose() calls Dispose(true)
+    public void Dispose()
+    {
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+    #endregion
+    #region private method
+    private void DisposeManaged()
+    {
+      m_Presenter = null;
+      DisposeUnmanaged();
+    }
+    private unsafe void DisposeUnmanaged()
+    {
+      HslViewScrollSiteProxy* model = m_NativeViewScrollSite;
+      
+      if (null != model)
+      {
+        // The scroll site pointer is not cleared after this call, so a second Dispose repeats it.
+        Module1.caf(model, 1);
+      }
+    }
+    #endregion
+
+    #region private variables
+    private unsafe CHslPresentatorMainView* m_ShowView;
+    private unsafe CHslNewPresentatorNoteView* m_NoteView;
+    private int m_ViewStyle;
+    private HslPresenterProxy m_Presenter;
+    private unsafe HslViewScrollSiteProxy* m_NativeViewScrollSite;
+    #endregion
+  }
+}

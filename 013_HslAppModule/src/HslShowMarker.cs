@@ -1,0 +1,78 @@
+using System.Runtime.InteropServices;
+using System;
+using System.Runtime.ExceptionServices;
+
+namespace HslAppModule
+{
+  /// <summary>
+  /// Summary description for HslShowMarker.
+  /// </summary>
+  public class HslShowMarker : IDisposable
+  {
+    /// <summary>
+    /// Holds a native show marker pointer without taking ownership; disposing only clears the field
+    /// and never releases the native object.
+    /// </summary>
+    public unsafe HslShowMarker(Show.IHslShowMarker*  native)
+    {
+      m_Native = native;
+    }
+    public unsafe Show.IHslShowMarker*  GetNativeMarker()
+    {
+      return  m_Native;
+    }
+    #region IDisposable
+    [HandleProcessCorruptedStateExceptions]
+    protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    {
+      // Both branches only drop the reference, so disposing from a finalizer or explicitly has the
+      // same effect.
+      if (A_0)
+      {
+        // free managed resources
+    
+        if (null != m_Native)
+        {
+          m_Native = null;
+        }
+      }
+      else
+      {
+        // unmanaged resources
+        if (null != m_Native)
+        {
+          m_Native = null;
+        }
+      }
+    }
+
+    // Dispose() calls Dispose(true)
+    public void Dispose()
+    {
+      // Dispose may be called more than once; the null check keeps later calls harmless.
+      Dispose(true);
+      GC.SuppressFinalize(this);
+    }
+    #endregion
+    #region private method
+    private unsafe void DisposeManaged()
+    {
+      if (null != m_Native)
+      {
+        m_Native = null;
+      }
+    }
+    private unsafe void DisposeUnmanaged()
+    {
+      if (null != m_Native)
+      {
+        m_Native = null;
+      }
+    }
+    #endregion
+
+    #region private variables
+    private unsafe Show.IHslShowMarker* m_Native;
+    #endregion
+  }
+}

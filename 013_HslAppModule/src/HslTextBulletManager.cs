@@ -1,0 +1,9 @@
+namespace HslAppModule
+{
+  /// <summary>
+  /// Summary description for HslTextBulletManager.
+  /// </summary>
+  public class HslTextBulletManager
+  {
+  }
+}

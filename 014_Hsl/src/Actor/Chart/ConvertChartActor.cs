@@ -1,0 +1,19 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using HslAppModule;
+using HslAppModule.Widgets;
+using TalretecOfficeModule;
+using TalretecParameterSetModule;
+
+namespace Hsl.Actor.Chart
+{
+    /// <summary>
+    /// Has no behaviour of its own; everything comes from the base actor.
+    /// </summary>
+    class ConvertChartActor : HslActor
+    {
+        public ConvertChartActor()
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using TalretecParameterSetModule;
+using Hsl.Define;
+using Talretec.Controls;
+using HslAppModule;
+
+namespace Hsl.Actor.DesignMG {
+    /// <summary>
+    /// Adds no behaviour; everything comes from HslSelectEditableActor.
+    /// </summary>
+    class ApplyBackgroundSelectPageActor : HslSelectEditableActor {
+        
+    }
+}

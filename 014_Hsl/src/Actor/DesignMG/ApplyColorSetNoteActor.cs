@@ -1,0 +1,13 @@
+using TalretecParameterSetModule;
+using Hsl.Define;
+using Talretec.Controls;
+using HslAppModule;
+using Hsl.State;
+using Talretec.Controls.Views;
+namespace Hsl.Actor.DesignMG {
+    /// <summary>
+    /// Adds no behaviour; everything comes from ApplyColorSetAgreePageActor.
+    /// </summary>
+    class ApplyColorSetNoteActor : ApplyColorSetAgreePageActor {
+    }
+}

@@ -1,0 +1,11 @@
+using TalretecParameterSetModule;
+using Hsl.Define;
+using Talretec.Controls;
+using HslAppModule;
+namespace Hsl.Actor.DesignMG {
+    /// <summary>
+    /// Adds no behaviour; everything comes from ApplyEffectAgreePageActor.
+    /// </summary>
+    class ApplyEffectAllMasterActor : ApplyEffectAgreePageActor {
+    }
+}

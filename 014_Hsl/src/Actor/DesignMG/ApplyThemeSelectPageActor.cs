@@ -1,0 +1,12 @@
+using TalretecParameterSetModule;
+using Hsl.Define;
+using Talretec.Controls;
+using HslAppModule;
+using Talretec.Controls.Views;
+namespace Hsl.Actor.DesignMG {
+    /// <summary>
+    /// Adds no behaviour; everything comes from ApplyThemeAgreePageActor.
+    /// </summary>
+    class ApplyThemeSelectPageActor : ApplyThemeAgreePageActor {
+    }
+}

@@ -1,0 +1,9 @@
+using TalretecParameterSetModule;
+
+namespace Hsl.Actor.Diagram
+{
+    // 고정 바로가기 : 다이어그램(문단입력) - Shift + Tab 
+    class DiagramShiftTabShortcutActor : HslActor
+    {
+    }
+}

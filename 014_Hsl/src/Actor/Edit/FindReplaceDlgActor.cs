@@ -1,0 +1,16 @@
+using Talretec.Controls;
+using Talretec.Office.Dlg;
+using TalretecParameterSetModule;
+using UIAppModule;
+using Hsl.App.Actor;
+using HslAppModule;
+
+namespace Hsl.Actor.Edit
+{
+    /// <summary>
+    /// Declares no members; runs exactly like FindDlgActor.
+    /// </summary>
+    internal class FindReplaceDlgActor : FindDlgActor
+    {
+    }
+}

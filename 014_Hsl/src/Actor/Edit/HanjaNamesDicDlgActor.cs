@@ -1,0 +1,16 @@
+using Talretec.Controls;
+using HslAppModule;
+using TalretecBaseModule;
+using TalretecParameterSetModule;
+using System.Windows.Interop;
+using Hsl.App.Actor;
+
+namespace Hsl.Actor.Edit
+{
+    /// <summary>
+    /// Declares no overrides; all behavior comes from HslActor.
+    /// </summary>
+    internal class HanjaNamesDicDlgActor : HslActor
+    {
+    }
+}

@@ -1,0 +1,21 @@
+using Talretec.Controls;
+using Hsl.App.Actor;
+using HslAppModule;
+using TalretecParameterSetModule;
+
+namespace Hsl.Actor.Edit
+{
+    /// <summary>
+    /// Only the default parameter set differs from HslActor.
+    /// </summary>
+    internal class InsertAllSlideThemeDesignActor : HslActor
+    {
+
+        protected override bool OnGetDefault(ref TalretecParameterSet set)
+        {
+            // Default is -1 stored as unsigned, which is all bits set.
+            set.SetUInt(28673, PropertyType.UnsignedInteger, -1);
+            return true;
+        }
+    }
+}

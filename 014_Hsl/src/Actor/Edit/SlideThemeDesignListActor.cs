@@ -1,0 +1,37 @@
+using System.Windows;
+using Talretec.Controls;
+using HslAppModule;
+using TalretecParameterSetModule;
+using Hsl.App.Actor;
+
+namespace Hsl.Actor.Edit
+{
+    /// <summary>
+    /// List ids are group numbers; an id that is not numeric gives -1.
+    /// </summary>
+    internal class SlideThemeDesignListActor : HslSelectEditableActor
+    {
+        public SlideThemeDesignListActor()
+            : base()
+        {
+
+            ParameterType = HslAppModule.ParameterType.OWNER;
+        }
+
+        protected override int OnGetGroupIndex(string id)
+        {
+
+            var ret = 0;
+
+            // TryParse sets ret to 0 on failure, so the explicit -1 is needed.
+            if (int.TryParse(id, out ret) == false)
+            {
+                return -1;
+            }
+            else
+            {
+                return ret;
+            }
+        }
+    }
+}

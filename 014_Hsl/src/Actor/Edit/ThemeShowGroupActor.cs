@@ -1,0 +1,14 @@
+using Talretec.Controls;
+using HslAppModule;
+using TalretecParameterSetModule;
+using Hsl.App.Actor;
+
+namespace Hsl.Actor.Edit
+{
+    /// <summary>
+    /// Declares no overrides; all behavior comes from HslActor.
+    /// </summary>
+    internal class ThemeShowGroupActor : HslActor
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows;
+using Talretec.Controls;
+using Hsl.App;
+using Hsl.App.Actor;
+using HslAppModule;
+
+namespace Hsl.Actor.Edit
+{
+    /// <summary>
+    /// Declares no overrides; all behavior comes from HslActor.
+    /// </summary>
+    internal class UpDownFontActor : HslActor
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using Talretec.Actors;
+using TalretecParameterSetModule;
+
+
+namespace Hsl.Actor.File
+{
+	/// <summary>
+	/// Relies entirely on base actor behaviour.
+	/// </summary>
+	class ConvertBrailleSelectedActor : HslActor
+	{
+	}
+}

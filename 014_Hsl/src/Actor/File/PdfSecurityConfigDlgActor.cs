@@ -1,0 +1,8 @@
+namespace Hsl.Actor.File
+{
+    //PDF변환 보안
+    class PdfSecurityConfigDlgActor : HslDlgActor
+    {
+    }
+
+}

@@ -1,0 +1,10 @@
+using TalretecParameterSetModule;
+using HslAppModule;
+using Hsl.Define;
+
+namespace Hsl.Actor.Format
+{
+    class ToggleParaNumberActor : HslActor
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Hsl.Define;
+
+namespace Hsl.Actor.Insert
+{
+    /// <summary>
+    /// Behaves exactly as InsertVideoDlgActor, since it adds no members.
+    /// </summary>
+    class ModifyVideoPathDlgActor : InsertVideoDlgActor
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Hsl.Actor.Insert
+{
+    /// <summary>
+    /// Actor with no members of its own; all behavior is inherited from HslActor.
+    /// </summary>
+    class OpenHyperlinkActor : HslActor
+    {
+    }
+}

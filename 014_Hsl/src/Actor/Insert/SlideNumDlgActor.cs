@@ -1,0 +1,12 @@
+namespace Hsl.Actor.Insert
+{
+    /// <summary>
+    /// Has no members of its own; its behaviour comes wholly from HslActor.
+    /// </summary>
+    class SlideNumDlgActor:HslActor
+    {
+        public SlideNumDlgActor()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using TalretecParameterSetModule;
+using HslAppModule;
+
+namespace Hsl.Actor.SlideShow
+{
+    /// <summary>
+    /// Adds no members; all behavior comes from the HslActor base class.
+    /// </summary>
+    internal class HideSlideActor : HslActor
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using TalretecParameterSetModule;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Widgets.Compositions;
+using Talretec.Office.Dlg;
+using HslAppModule;
+
+
+namespace Hsl.Actor.SlideShow
+{
+    /// <summary>
+    /// Adds no members; all behavior comes from the HslActor base class.
+    /// </summary>
+    internal class RehearsalRepeatActor : HslActor
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using TalretecParameterSetModule;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Views;
+using HslAppModule;
+using HPlay;
+using HPlay.PptAnimation;
+
+
+namespace Hsl.Actor.SlideShow
+{
+    /// <summary>
+    /// Adds no members; all behavior comes from the HslActor base class.
+    /// </summary>
+    internal class ShowEmpasisEffectStopActor : HslActor
+    {
+    }
+}

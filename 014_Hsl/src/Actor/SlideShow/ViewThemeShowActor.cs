@@ -1,0 +1,14 @@
+using TalretecParameterSetModule;
+using Talretec.Controls.Widgets;
+using Talretec.Office.Dlg;
+using HslAppModule;
+
+namespace Hsl.Actor.SlideShow
+{
+    /// <summary>
+    /// Adds no members; all behavior comes from the HslActor base class.
+    /// </summary>
+    internal class ViewThemeShowActor : HslActor
+    {
+    }
+}

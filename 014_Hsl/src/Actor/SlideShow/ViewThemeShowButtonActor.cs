@@ -1,0 +1,16 @@
+using TalretecParameterSetModule;
+using Talretec.Controls.Widgets;
+using Talretec.Office.Dlg;
+using HslAppModule;
+using Talretec.Controls;
+using Talretec.Controls.Views;
+
+namespace Hsl.Actor.SlideShow
+{
+    /// <summary>
+    /// Adds no members; all behavior comes from ViewThemeShowActor.
+    /// </summary>
+    internal class ViewThemeShowButtonActor : ViewThemeShowActor
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using TalretecParameterSetModule;
+using Hsl.Define.HslDef;
+using Talretec.Foundation.Interface;
+
+namespace Hsl.Actor.Table
+{
+    class CellWidthActor : HslNumberEditableActor
+    {
+        protected override TalretecParameterSet OnGetParameterSet(double value)
+        {
+            TalretecParameterSet set = new TalretecParameterSet(SetId);
+            // Narrowed to float for item 16384. The same layout is used by CellHeightActor.
+            set.SetFloat(16384, 10, (float)value);
+            return set;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Talretec.Controls.Views;
+using Talretec.Foundation.Interface;
+using Hsl.Define.HslDef;
+using Talretec.Office.Dlg;
+using TalretecParameterSetModule;
+
+namespace Hsl.Actor.Table
+{
+    /// <summary>
+    /// Adds no members; all behavior comes from HslActor.
+    /// </summary>
+    class CtrlTabShortcutActor : Hsl.Actor.HslActor
+    {
+    }
+}

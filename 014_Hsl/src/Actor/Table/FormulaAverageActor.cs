@@ -1,0 +1,12 @@
+using Hsl.Define.HslDef;
+using Talretec.Foundation.Interface;
+
+namespace Hsl.Actor.Table
+{
+	/// <summary>
+	/// Adds no members; all behavior comes from HslActor.
+	/// </summary>
+	class FormulaAverageActor : Hsl.Actor.HslActor
+	{
+    }
+}

@@ -1,0 +1,13 @@
+using Hsl.Define.HslDef;
+using Talretec.Foundation.Interface;
+using TalretecParameterSetModule;
+
+namespace Hsl.Actor.Table
+{
+    /// <summary>
+    /// Adds no members; all behavior comes from HslActor.
+    /// </summary>
+    class SelectCellBlockExtActor : Hsl.Actor.HslActor
+    {
+    }
+}

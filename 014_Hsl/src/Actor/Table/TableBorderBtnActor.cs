@@ -1,0 +1,19 @@
+using Talretec.Controls.Views;
+using Talretec.Foundation.Interface;
+using Hsl.Define;
+using Hsl.Define.HslDef;
+using Hsl.Dlg;
+using TalretecParameterSetModule;
+using Talretec.Office.Dlg;
+using Hsl;
+using TalretecOfficeModule;
+
+namespace Hsl.Actor.Table
+{
+    /// <summary>
+    /// Adds no members; the border parameter mapping comes from TableZoneHeaderActor.
+    /// </summary>
+    class TableBorderBtnActor : Hsl.Actor.Table.TableZoneHeaderActor
+	{
+    }
+}

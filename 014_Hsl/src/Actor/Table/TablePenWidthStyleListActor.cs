@@ -1,0 +1,17 @@
+using Talretec.Resource;
+using Talretec.Foundation.Interface;
+using Hsl.Define.HslDef;
+using Hsl.Define;
+using TalretecParameterSetModule;
+using Talretec.Controls;
+using TalretecResModule;
+
+namespace Hsl.Actor.Table
+{
+    /// <summary>
+    /// Adds no members; all behavior comes from PenWidthStyleListActor.
+    /// </summary>
+    class TablePenWidthStyleListActor : Hsl.Actor.Shape.PenWidthStyleListActor
+    {
+    }
+}

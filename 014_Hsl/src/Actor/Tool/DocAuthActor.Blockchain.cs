@@ -1,0 +1,19 @@
+using System.IO.Packaging;
+
+using TalretecLicenseModule;
+using TalretecBlockChainModule;
+using Talretec.Controls;
+using TalretecParameterSetModule;
+using Hsl.Define.HslDef;
+using Hsl.Dlg;
+using Talretec.Office.Dlg;
+
+namespace Hsl.Actor.Tool
+{
+	/// <summary>
+	/// Adds no members; all behavior comes from HslActor.
+	/// </summary>
+	class DocAuthBlockchainActor : HslActor
+	{
+    }
+}

@@ -1,0 +1,19 @@
+using Hsl.Define.HslDef;
+using Hsl.Dlg;
+
+using Talretec.Controls;
+using Talretec.Controls.Views;
+using Talretec.Foundation.Interface;
+using Talretec.Office.Dlg;
+using TalretecParameterSetModule;
+
+namespace Hsl.Actor.Tool
+{
+	/// <summary>
+	/// Adds no members; all behavior comes from HslDlgActor.
+	/// </summary>
+	class DocAuthUpdateDlgActor : HslDlgActor
+	{
+
+    }
+}

@@ -1,0 +1,14 @@
+using Talretec.Controls;
+using Talretec.Office.Display.Interface;
+using Talretec.Office.Shapes.Memo;
+using TalretecParameterSetModule;
+
+namespace Hsl.Actor.Tool
+{
+    /// <summary>
+    /// 서식 기능의 메모 편집(Hsl.Define.HslActionType.ACTION_MODIFY_MEMO_PROPERTY)에 대한 액터
+    /// </summary>
+	internal class EditMemoActor : HslActor
+	{
+	}
+}

@@ -1,0 +1,13 @@
+using Talretec.Controls;
+using Hsl.Define;
+using TalretecParameterSetModule;
+
+namespace Hsl.Actor.Tool
+{
+    /// <summary>
+	/// 서식 기능의 메모 배경 목록 Actor(Hsl.Define.HslActionType.ACTION_MODIFY_MEMO_PROPERTY, Hsl.Define.HslDef.MemoModifyType.MODIFY_MEMO_PROPERTY_BACKGROUND)에 대한 Actor
+    /// </summary>
+	internal class MemoBackgroundListActor : HslSelectEditableActor
+	{
+	}
+}

@@ -1,0 +1,121 @@
+using Hsl.Dlg;
+using Talretec.Office.Dlg;
+
+namespace Hsl.Actor.Tool
+{
+    /// <summary>
+    /// Dialog for clearing search history. The settings dialog runs it as a nested actor.
+    /// </summary>
+    class RemoveSearchHistoryDlgActor : HslDlgActor
+    {
+        public RemoveSearchHistoryDlgActor()
+        {
+        }
+
+        protected override IParameterSetConverter OnCreateParameterSetConverter()
+        {
+            return new RemoveSearchHistoryDlgParameterSetConvert(0, SetId);
+        }
+
+        class RemoveSearchHistoryDlgParameterSetConvert : Talretec.Office.Dlg.IParameterSetConverter
+        {
+            private int dlgSetId;
+            private int engineSetId;
+
+            public RemoveSearchHistoryDlgParameterSetConvert(int dlgSetId, int engineSetId)
+            {
+                this.dlgSetId = dlgSetId;
+                this.engineSetId = engineSetId;
+            }
+
+            public Talretec.Controls.ParameterSetModule.TalretecParameterSet ToDlgSet(Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet)
+            {
+                Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(dlgSetId);//创建新的dlgset
+
+                Talretec.Controls.ParameterSetModule.TalretecParameterArray engineParamSetArray = engineSet.GetItemArray(40961);
+                if (engineParamSetArray != null)
+                {
+                    int engineParamSetArrayLength = engineParamSetArray.GetCount();
+                    Talretec.Controls.ParameterSetModule.TalretecParameterArray dlgParamSetArray = new Talretec.Controls.ParameterSetModule.TalretecParameterArray(engineParamSetArrayLength);
+                    // Under TalroTo the array is one slot shorter, because engine entry 5 is
+                    // skipped below. This assumes the engine array has more than 5 entries. If it
+                    // has fewer, the last slot stays empty.
+                    if (((Talretec.Controls.Framework)(HslApp.Framework)).IsOption("TalroTo"))
+                    {
+                        dlgParamSetArray = new Talretec.Controls.ParameterSetModule.TalretecParameterArray(engineParamSetArrayLength - 1);
+                    }
+                    Talretec.Controls.ParameterSetModule.TalretecParameterSet engineParamSet = null;//这里创建engine ParameterSet 比如engineParamSet
+
+                    // This separate index keeps the dialog array packed with no gaps when an entry
+                    // is skipped.
+                    int dlgArrayCount = 0;
+                    for (int i = 0; i < engineParamSetArrayLength; ++i)
+                    {
+                        if (!((Talretec.Controls.Framework)(HslApp.Framework)).IsOption("TalroTo") || i != 5)
+                        {
+                            Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgParamSet = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(1);
+
+                            engineParamSet = engineParamSetArray.GetItemSet(i);//engine parameter取出来了。
+                            // Query text and type are copied only when present, so an entry can be
+                            // empty.
+                            if (engineParamSet.ItemExist(40963))
+                            {
+                                string strQuery = engineParamSet.GetString(40963);
+                                dlgParamSet.SetString(2, strQuery);
+                            }
+                            if (engineParamSet.ItemExist(40964))
+                            {
+                                int queryType = engineParamSet.GetInt(40964);
+                                dlgParamSet.SetInt(3, 5, queryType);
+                            }
+                            dlgParamSetArray.SetItemSet(dlgArrayCount, dlgParamSet);
+                            dlgArrayCount++;
+                        }
+
+                    }
+
+                    dlgSet.SetItemArray(0, dlgParamSetArray);
+                    // Item 5 is only set when the history array exists.
+                    dlgSet.SetInt(5, 5, engineSet.GetInt(40966));
+                }
+                return dlgSet;
+            }
+
+            public Talretec.Controls.ParameterSetModule.TalretecParameterSet ToEngineSet(Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet)
+            {
+                // No entry is skipped on the way back. Under TalroTo the engine gets one fewer
+                // entry than it supplied.
+                Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(engineSetId);//创建engine的成员变量SetID
+
+                Talretec.Controls.ParameterSetModule.TalretecParameterArray dlgParamSet = dlgSet.GetItemArray(0);
+                if (dlgParamSet != null)
+                {
+                    Talretec.Controls.ParameterSetModule.TalretecParameterArray engineParamSetArray = new Talretec.Controls.ParameterSetModule.TalretecParameterArray(dlgParamSet.GetCount());
+                    Talretec.Controls.ParameterSetModule.TalretecParameterSet engineParamSet = null;
+                    for (int i = 0; i < dlgParamSet.GetCount(); ++i)
+                    {
+                        Talretec.Controls.ParameterSetModule.TalretecParameterSet sParamSet = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(40962);
+                        engineParamSet = dlgParamSet.GetItemSet(i);//获取dlg的参数
+                        if (engineParamSet.ItemExist(2))
+                        {
+                            string strQuery = engineParamSet.GetString(2);//图形库检索文字
+                            sParamSet.SetString(40963, strQuery);
+                        }
+                        if (engineParamSet.ItemExist(3))
+                        {
+                            int queryType = engineParamSet.GetInt(3);//图形库检索类型
+                            sParamSet.SetInt(40964, 5, queryType);
+                        }
+
+                        engineParamSetArray.SetItemSet(i, sParamSet);
+                    }
+                    // The array is written to 40960, while ToDlgSet reads from 40961.
+                    engineSet.SetItemArray(40960, engineParamSetArray);
+                }
+                engineSet.SetInt(40965, 5, dlgSet.GetInt(4));//最后检索位置
+                engineSet.SetInt(40966, 5, dlgSet.GetInt(5));//每次不入力的状态
+                return engineSet;
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Hsl.Define.HslDef;
+using TalretecGlobalIDStudy;
+
+namespace Hsl.Actor.Tool
+{
+	/// <summary>
+	/// Adds no members; all behavior comes from HslActor.
+	/// </summary>
+	class RunHcmSetUIActor : HslActor
+	{
+    }
+}

@@ -1,0 +1,13 @@
+using Talretec.Controls;
+using Hsl.Define;
+using TalretecParameterSetModule;
+
+namespace Hsl.Actor.Transition
+{
+    /// <summary>
+	/// 전환 기능의 다음 시간 후(Hsl.Define.HslActionType.ACTION_SET_ENTITY_ANIM, Hsl.Define.HslDef.EntityActionType.TRANSITION_START)에 대한 라디오 버튼 액터
+	/// </summary>
+	internal class TransitionAfterTimeActor : HslActor
+	{
+	}
+}

@@ -1,0 +1,20 @@
+using Talretec.Controls;
+using Hsl.Define.HslAnimationDef;
+
+namespace Hsl.Dlg
+{
+    /// <summary>
+    /// アニメーション消えるダイアログ
+    /// </summary>
+    internal sealed class AnimationFinishEtcDlg : AnimationEtcBaseDlg
+    {
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        /// <param name="engine"></param>
+        public AnimationFinishEtcDlg(Engine engine)
+            : base(engine, "hshow_animation_finish_etc_dlg.xml", AnimationType.AnimationTypeDisappear)
+        {
+        }
+    }
+}

@@ -1,0 +1,312 @@
+using System;
+using System.Collections.Generic;
+using Talretec.Controls;
+using Talretec.Controls.Views;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+using Talretec.Office.Dlg;
+using TalretecParameterSetModule;
+
+namespace Hsl.Dlg;
+
+/// <summary>
+/// Dialog that chooses which slides go into the web-page export: item 0 is the target mode, where 2
+/// is a page range and 3 is a custom show.
+/// </summary>
+internal class SaveHtmlOptionDlg : ParameterSetDlg
+{
+    private List<string> m_ConfigTitleList { get; set; }
+
+    public SaveHtmlOptionDlg(Talretec.Controls.Engine engine)
+        : base(engine, "hshow_save_web_setting_dlg.xml")
+    {
+        m_ConfigTitleList = new List<string>();
+    }
+
+    protected override void OnInitDialog()
+    {
+        base.OnInitDialog();
+        // The title list has to be filled before InitControl, so the custom-show combo gets its
+        // entries and the radio can be disabled when the list is empty.
+        MakeConfigTitleList();
+        InitControl();
+        SetupBinder();
+        InitCommanding();
+    }
+
+    protected override void OnOK()
+    {
+        int num = base.Set.GetUInt(0);
+        // Only the range mode needs checking; if the range is invalid an error is shown and the
+        // dialog stays open.
+        if (num == 2)
+        {
+            Edit edit = Find("IDC_Range") as Edit;
+            if (edit == null)
+            {
+                return;
+            }
+
+            base.Set.GetUInt(3);
+            if (!SetPageRange(edit.Text))
+            {
+                string @string = HslApp.StringManager.GetString("IDS_ERR_PAGE_RANGE");
+                MessageBox.Show(HslApp.ControlEngine, @string,
+                    HslApp.ControlEngine.StringManager.AppName);
+                return;
+            }
+        }
+
+        base.OnOK();
+    }
+
+    private void InitControl()
+    {
+        InitTargetControl();
+        InitCustomShowCombo();
+    }
+
+    private void MakeConfigTitleList()
+    {
+        TalretecParameterArray itemArray = base.Set.GetItemArray(5);
+        int count = itemArray.GetCount();
+        for (int i = 0; i < count; i++)
+        {
+            string @string = itemArray.GetString(i);
+            m_ConfigTitleList.Add(@string);
+        }
+    }
+
+    private void InitTargetControl()
+    {
+        int num = base.Set.GetUInt(0);
+        Edit edit = Find("IDC_Range") as Edit;
+        if (edit == null)
+        {
+            return;
+        }
+
+        Combo combo = Find("IDC_Custom") as Combo;
+        if (combo == null)
+        {
+            return;
+        }
+
+        edit.IsEnabled = false;
+        combo.IsEnabled = false;
+        switch (num)
+        {
+            case 2:
+                edit.IsEnabled = true;
+                break;
+            case 3:
+                combo.IsEnabled = true;
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Parses text such as "1,3-5" into 1, 3, 4, 5 and writes the pages to item 4. Empty pieces
+    /// between commas are skipped; a reversed range such as "5-3" adds nothing but still passes.
+    /// </summary>
+    private bool SetPageRange(string rangeStr)
+    {
+        string[] array = rangeStr.Split(new char[1] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+        List<int> list = new List<int>();
+        if (array == null || array.Length == 0)
+        {
+            return false;
+        }
+
+        for (int i = 0; i < array.Length; i++)
+        {
+            string text = array[i];
+            if (text.Contains("-"))
+            {
+                // Only the first '-' splits the piece, so in "1-2-3" the right part "2-3" fails
+                // the number check.
+                int num = text.IndexOf("-");
+                string text2 = text.Substring(0, num);
+                string text3 = text.Substring(num + 1);
+                if (IsValidNumber(text2) && IsValidNumber(text3))
+                {
+                    int num2 = Convert.ToInt32(text3);
+                    for (int j = Convert.ToInt32(text2); j <= num2; j++)
+                    {
+                        list.Add(j);
+                    }
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            else if (IsValidNumber(text))
+            {
+                list.Add(Convert.ToInt32(text));
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        // The array is built only after every piece has passed, so item 4 is left unchanged
+        // whenever parsing fails.
+        TalretecParameterArray talretecParameterArray = new TalretecParameterArray(list.Count);
+        for (int k = 0; k < list.Count; k++)
+        {
+            talretecParameterArray.SetUInt(k, 8, list[k]);
+        }
+
+        base.Set.SetItemArray(4, talretecParameterArray);
+        return true;
+    }
+
+    /// <summary>
+    /// True only for a non-empty string of digits whose value is between 1 and the total page count
+    /// in item 3.
+    /// </summary>
+    private bool IsValidNumber(string splitStr)
+    {
+        if (splitStr.Length == 0)
+        {
+            return false;
+        }
+
+        for (int i = 0; i < splitStr.Length; i++)
+        {
+            // char.IsNumber also accepts non-ASCII digits, and Convert.ToInt32 may then throw;
+            // very long digit strings can overflow it as well.
+            if (!char.IsNumber(splitStr[i]))
+            {
+                return false;
+            }
+        }
+
+        int num = base.Set.GetUInt(3);
+        int num2 = Convert.ToInt32(splitStr);
+        if (num2 > num || num2 == 0)
+        {
+            return false;
+        }
+
+        return true;
+    }
+
+    private void InitCustomShowCombo()
+    {
+        Combo combo = Find("IDC_Custom") as Combo;
+        if (combo == null)
+        {
+            return;
+        }
+
+        Radio radio = Find("IDC_CustomRadio") as Radio;
+        if (radio == null)
+        {
+            return;
+        }
+
+        int num = m_ConfigTitleList.Count;
+        if (num != 0)
+        {
+            for (int i = 0; i < num; i++)
+            {
+                Data data = new Data(m_ConfigTitleList[i]);
+                combo.Add(data);
+            }
+        }
+        else
+        {
+            // With no custom shows there is nothing to pick, so the custom option is turned off.
+            radio.IsEnabled = false;
+        }
+    }
+
+    private void SetupBinder()
+    {
+        ITalretecSelectEditable commitable =
+            Find("IDC_Target") as ITalretecSelectEditable;
+        if (commitable != null)
+        {
+            Binder.BindSelect(commitable, base.Set, 0, 6);
+        }
+
+        ITalretecTextEditable commitable2 =
+            Find("IDC_Range") as ITalretecTextEditable;
+        if (commitable2 != null)
+        {
+            Binder.BindEdit(commitable2, base.Set, 1);
+        }
+
+        ITalretecSelectEditable commitable3 =
+            Find("IDC_Custom") as ITalretecSelectEditable;
+        if (commitable3 != null)
+        {
+            Binder.BindSelect(commitable3, base.Set, 2, 8);
+        }
+    }
+
+    private void InitCommanding()
+    {
+        if (Find("IDC_Target") is Radio radio)
+        {
+            radio.BindCommanding += Target_BindCommanding;
+        }
+    }
+
+    private void Target_BindCommanding(object? sender, EventArgs e)
+    {
+        ITalretecSelectable talretecSelectable = sender as ITalretecSelectable;
+        if (talretecSelectable == null)
+        {
+            return;
+        }
+
+        Edit edit = Find("IDC_Range") as Edit;
+        if (edit == null)
+        {
+            return;
+        }
+
+        Combo combo = Find("IDC_Custom") as Combo;
+        if (combo == null)
+        {
+            return;
+        }
+
+        edit.IsEnabled = false;
+        combo.IsEnabled = false;
+        // Uses the same index meaning as InitTargetControl: 2 enables the range edit, 3 enables
+        // the custom combo.
+        switch (talretecSelectable.SelectedIndex)
+        {
+            case 2:
+                edit.IsEnabled = true;
+                break;
+            case 3:
+                combo.IsEnabled = true;
+                break;
+        }
+    }
+
+    public enum SetId
+    {
+        Main
+    }
+
+    /// <summary>
+    /// Values are the Set item indices; None is -1 so that IDC_Target starts at 0.
+    /// </summary>
+    public enum ItemId
+    {
+        None = -1,
+        IDC_Target,
+        IDC_Range,
+        IDC_Custom,
+        IDC_TotalPageCount,
+        IDC_PageArray,
+        IDC_ConfigTitleArray
+    }
+}

@@ -1,0 +1,28 @@
+using Talretec.Foundation.Interface;
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Views;
+
+namespace Hsl.Updater.Chart
+{
+    /// <summary>
+    /// The title button mirrors its first child's visibility. If it has no children, the current
+    /// state is kept.
+    /// </summary>
+    class ChartAxisTitleButtonUpdater : ChartVisibleUpdater
+    {
+        protected override void OnVisible(Widget widget)
+        {
+            Talretec.Controls.Widgets.Button btn = widget as Talretec.Controls.Widgets.Button;
+            if (btn == null) return;
+
+            if (btn.Children.Count == 0)
+                return;
+
+            if (btn.Children[0].Visibility == AttrType.Visibility.VISIBLE)
+                widget.Visibility = AttrType.Visibility.VISIBLE;
+            else
+                widget.Visibility = AttrType.Visibility.HIDDEN;
+        }
+    }
+}

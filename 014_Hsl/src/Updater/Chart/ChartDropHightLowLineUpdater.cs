@@ -1,0 +1,13 @@
+using Talretec.Controls.Views;
+using Talretec.Foundation.Base;
+using Talretec.Foundation.UI;
+using Talretec;
+namespace Hsl.Updater.Chart
+{
+	/// <summary>
+	/// Uses the chart visible base behaviour unchanged.
+	/// </summary>
+	internal class ChartDropHightLowLineUpdater : ChartVisibleUpdater
+	{
+	}
+}

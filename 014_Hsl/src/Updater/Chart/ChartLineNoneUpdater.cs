@@ -1,0 +1,14 @@
+using Talretec.Controls.Views;
+using Talretec.Foundation.Base;
+using Talretec.Foundation.UI;
+using Talretec;
+using Talretec.Foundation.Interface;
+namespace Hsl.Updater.Chart
+{
+	/// <summary>
+	/// Uses the chart visible base behaviour unchanged.
+	/// </summary>
+	internal class ChartLineNoneUpdater : ChartVisibleUpdater
+	{
+	}
+}

@@ -1,0 +1,17 @@
+using Talretec.Foundation.Interface;
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Views;
+using OfficeChartModule;
+using HslAppModule;
+using System.Windows;
+
+namespace Hsl.Updater.Chart
+{
+    /// <summary>
+    /// Base updater behaviour only.
+    /// </summary>
+    class ChartObjectPropertyDlgUpdater : HslUpdater
+    {
+    }
+}

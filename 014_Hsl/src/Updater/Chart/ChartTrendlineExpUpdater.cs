@@ -1,0 +1,12 @@
+using Talretec.Controls.Views;
+using Talretec.Foundation.Base;
+using Talretec.Foundation.UI;
+namespace Hsl.Updater.Chart
+{
+	/// <summary>
+	/// Uses the checkable base behaviour unchanged.
+	/// </summary>
+	internal class ChartTrendlineExpUpdater : HslCheckableUpdater
+	{
+	}
+}

@@ -1,0 +1,61 @@
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+using TalretecParameterSetModule;
+
+namespace Hsl.Updater.Chart
+{
+    /// <summary>
+    /// Shows the major unit as text and disables the box when the major-unit automatic flag is 1.
+    /// </summary>
+    class MajorUnitUpdater : HslUpdater
+    {
+        protected override void OnUpdate(Widget widget, int flag)
+        {
+            if (widget == null)
+                return;
+            HslFrame hslFrame = HslApp.Instance.Current;
+            if (hslFrame == null)
+                return;
+            HslAppModule.HslUIHelper uiHelper = hslFrame.GetUIHelper();
+            if (uiHelper == null)
+                return;
+            ITalretecTextEditable textEditable = widget as ITalretecTextEditable;
+            if (textEditable == null)
+                return;
+            TalretecParameterSet chartSet = uiHelper.GetChartSet(HslAppModule.ParameterType.ValueMajorGridLine);
+            if (chartSet == null)
+                return;
+            // Both the value and the flag must exist. If either is missing, the box keeps whatever
+            // it showed before.
+            if (!chartSet.ItemExist(40965))
+            {
+                chartSet.Dispose();
+                chartSet = null;
+                return;
+            }
+            if (!chartSet.ItemExist(40964))
+            {
+                chartSet.Dispose();
+                chartSet = null;
+                return;
+            }
+
+            bool b = false;
+            if (chartSet.GetUInt(40964) == 1)
+                b = true;
+
+            if (b)
+                textEditable.IsEnabled = false;
+            else
+                textEditable.IsEnabled = true;
+            
+            // The number is formatted with the current culture, so the decimal separator follows
+            // the user's locale.
+            double data = chartSet.GetDouble(40965);
+            textEditable.Text = data.ToString();
+                        
+            chartSet.Dispose();
+            chartSet = null;
+        }
+    }
+}

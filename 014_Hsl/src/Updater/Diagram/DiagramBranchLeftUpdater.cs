@@ -1,0 +1,10 @@
+using Talretec.Controls.Widgets;
+
+namespace Hsl.Updater.Diagram
+{
+    //====================================================================
+    // IDC_DiagramBranchLeft
+    internal class DiagramBranchLeftUpdater : HslUpdater
+    {
+    }//class
+}

@@ -1,0 +1,12 @@
+using Hsl.Define;
+using Hsl.Messenger;
+
+namespace Hsl.Updater.Format
+{
+    /// <summary>
+    /// Uses the default HslUpdater behaviour with no overrides.
+    /// </summary>
+    class ApplyBackgroundAllMasterUpdater : HslUpdater
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using Talretec.Controls.Views;
+using Talretec.Controls.Widgets;
+using Hsl.Command;
+using HslAppModule;
+using TalretecOfficeModule;
+using Talretec.Foundation.Interface;
+
+namespace Hsl.Updater.Frame
+{
+    //====================================================================
+    // IDC_M_TalretecSpaceDocShareDlg
+    internal class TalretecSpaceDocShareDlgUpdater : HslUpdater
+    {
+    }
+}

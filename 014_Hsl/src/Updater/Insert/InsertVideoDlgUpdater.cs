@@ -1,0 +1,12 @@
+using Talretec.Controls;
+using Talretec.Controls.Widgets;
+
+namespace Hsl.Updater.Insert
+{
+    /// <summary>
+    /// Relies entirely on the base updater's behaviour.
+    /// </summary>
+    class InsertVideoDlgUpdater : HslUpdater
+    {
+    }
+}

@@ -1,0 +1,31 @@
+using Talretec.Controls.Widgets;
+using Talretec.Controls;
+
+namespace Hsl.Updater.Master
+{
+    class HandoutDirectionButtonUpdater : HslUpdater
+    {
+        /// <summary>
+        /// Enabled only when the base allows it and the frame enables the print direction action.
+        /// </summary>
+        protected override bool OnIsEnabled()
+        {
+            if (!base.OnIsEnabled())
+                return false;
+
+            HslFrame frame = HslApp.Instance.Current;
+            if (frame == null)
+                return false;
+
+            return frame.IsEnabledAction((int)HslAppModule.ActionID.ACTION_INSERT_PRINT_DIRECTION, true);
+        }
+
+        /// <summary>
+        /// Names this command for the DRM check. The string must stay in step with that check.
+        /// </summary>
+        protected override string GetDRMCommandName()
+        {
+            return "HandoutDirectionButton"; ;
+        }
+    }
+}

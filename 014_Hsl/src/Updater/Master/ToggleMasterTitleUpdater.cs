@@ -1,0 +1,15 @@
+using Talretec.Controls.Widgets;
+
+namespace Hsl.Updater.Master
+{
+	/// <summary>
+	/// Overrides IsDisableUpdate to return true unconditionally.
+	/// </summary>
+	class ToggleMasterTitleUpdater : HslCheckableUpdater
+	{
+		protected override bool IsDisableUpdate()
+		{
+			return true;
+		}
+	}
+}

@@ -1,0 +1,36 @@
+using Talretec.Foundation.Nio;
+using Talretec.Foundation.Interface;
+using Talretec.Foundation.Data;
+using Talretec.Foundation;
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Render;
+using Talretec.Controls.Views;
+using Talretec.Controls.Styles;
+using Talretec.Controls;
+using Talretec.Util;
+
+using HslAppModule;
+
+
+namespace Hsl.Updater.Picture
+{
+    /// <summary>
+    /// Reports the selected art effect index for a select-editable widget, or -1 when there is no
+    /// current frame or no UI helper.
+    /// </summary>
+    class PictureArtEffectListUpdater : HslSelectEditableUpdater
+    {
+        protected override int OnGetSelectedIndex(string id)
+        {
+            HslFrame frame = HslApp.Instance.Current;
+            if (frame == null)
+                return -1;
+
+            HslUIHelper uiHelper = frame.GetUIHelper() as HslUIHelper;
+            if (uiHelper == null)
+                return -1;
+
+            return uiHelper.GetPictrueArtEffectIndex();
+        }
+    }
+}

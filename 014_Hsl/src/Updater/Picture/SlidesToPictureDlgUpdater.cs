@@ -1,0 +1,11 @@
+using Talretec.Controls.Widgets;
+
+namespace Hsl.Updater.Picture
+{
+    /// <summary>
+    /// Relies entirely on the base updater's behaviour.
+    /// </summary>
+    class SlidesToPictureDlgUpdater : HslUpdater
+    {
+    }
+}

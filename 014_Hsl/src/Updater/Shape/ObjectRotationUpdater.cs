@@ -1,0 +1,18 @@
+using System.Windows;
+
+using Talretec.Controls.Widgets;
+using Talretec.Foundation;
+using Talretec.Foundation.Interface;
+using Talretec.Updater;
+
+using HslAppModule;
+
+namespace Hsl.Updater.Shape
+{
+    /// <summary>
+    /// Uses the base number-editable behaviour unchanged.
+    /// </summary>
+    class ObjectRotationUpdater : HslNumberEditableUpdater
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Hsl.Updater.Shape
+{
+    /// <summary>
+    /// Placeholder navigation command that keeps base behaviour.
+    /// </summary>
+    class SelectNextPlaceholderUpdater : HslUpdater
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace Hsl.Updater.StatusBar;
+
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Views;
+using Talretec.Foundation.Interface;
+using HslAppModule;
+
+/// <summary>
+/// View button with all behavior from StatusBarViewModeUpdater.
+/// </summary>
+internal class StatusBarViewNormalUpdater : StatusBarViewModeUpdater
+{
+}

@@ -1,0 +1,12 @@
+namespace Hsl.Updater.StatusBar;
+
+using Talretec.Controls.Widgets;
+using Talretec.Controls.Views;
+using Talretec.Foundation.Interface;
+
+/// <summary>
+/// View button with all behavior from StatusBarViewModeUpdater.
+/// </summary>
+internal class StatusBarViewSorterUpdater : StatusBarViewModeUpdater
+{
+}

@@ -1,0 +1,12 @@
+namespace Hsl.Updater.UserCatalog
+{
+    /// <summary>
+    /// Adds nothing to its HslUpdater base behaviour.
+    /// </summary>
+    class RemoveUsertCatalogItemUpdater : HslUpdater
+    {
+        public RemoveUsertCatalogItemUpdater() : base()
+        {
+        }
+    }
+}

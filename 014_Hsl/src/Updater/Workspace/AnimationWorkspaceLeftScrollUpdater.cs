@@ -1,0 +1,10 @@
+namespace Hsl.Updater.Workspace
+{
+    /// <summary>
+    /// Uses the base checks only.
+    /// </summary>
+    class AnimationWorkspaceLeftScrollUpdater : AnimationWorkspaceButtonBase
+    {
+
+    }
+}
