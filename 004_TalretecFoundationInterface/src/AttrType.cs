@@ -39,7 +39,12 @@ namespace Talretec.Foundation.Interface
             /// <summary>
             /// 위젯의 Dock 위치를 우측으로 정의합니다.
             /// </summary>
-            Right
+            Right,
+
+            /// <summary>
+            /// Both sides, left and right.
+            /// </summary>
+            All
         };
 
         /// <summary>
@@ -91,7 +96,10 @@ namespace Talretec.Foundation.Interface
             /// <summary>
             /// 위젯의 세로축 Align 방식을 하단이라고 정의합니다.
             /// </summary>
-            Bottom
+            Bottom,
+
+            // The name the frame loaders and controls use for Middle.
+            Center = Middle
         };
 
         /// <summary>
@@ -117,7 +125,12 @@ namespace Talretec.Foundation.Interface
             /// <summary>
             /// 위젯의 출력 상태를 Collapse 로 정의합니다.
             /// </summary>
-            Collapse
+            Collapse,
+
+            // The WPF-style names the controls use for Show, Hide and Collapse.
+            Visible = Show,
+            Hidden = Hide,
+            Collapsed = Collapse
         }
     }
 }
