@@ -20,6 +20,15 @@ namespace HslAppModule
       m_Presenter = presenter;
     }
 
+    /// <summary>
+    /// Takes the presenter's show navigator, through which the page queries below answer.
+    /// </summary>
+    public unsafe void InitNativeView()
+    {
+      CHslFramePresentator* model = GetNativePresenter();
+      m_pNaviagtor = (null != model) ? model->Navigator : null;
+    }
+
     #region  IHslUpdateThumbnailSiteCli
     public virtual int  GetMasterPageIndex(string pageGuid)
     {

@@ -10,6 +10,49 @@ namespace HslAppModule
   /// </summary>
   public class HslPresenterViewProxy : IDisposable
   {
+    /// <summary>
+    /// The views are not made here: InitNativeView asks the presenter for the view of this style
+    /// and its window. The scroll site is the native face of the managed scroll view.
+    /// </summary>
+    public unsafe HslPresenterViewProxy(HslPresenterProxy presenter, int viewStyle, IHslViewScrollSiteCli viewScrollSite)
+    {
+      m_Presenter = presenter;
+      m_ViewStyle = viewStyle;
+      m_NativeViewScrollSite = Module1.CreateViewScrollSite(viewScrollSite);
+    }
+    /// <summary>
+    /// Makes the native view of the given style as a child of the parent window and returns its
+    /// window; without a presenter there is no view and the handle is zero.
+    /// </summary>
+    public unsafe IntPtr InitNativeView(int viewStyle, IntPtr hParent, int x, int y)
+    {
+      CHslFramePresentator* model = GetNativePresenter();
+
+      if (null == model)
+      {
+        return IntPtr.Zero;
+      }
+      m_Window = Module1.CreatePresenterView(model, viewStyle, (HWND__*) hParent.ToPointer(), x, y);
+      m_ShowView = model->MainView;
+      m_NoteView = model->NoteView;
+      return new IntPtr((void*) m_Window);
+    }
+    /// <summary>
+    /// Takes the view of the given style and its window down; the proxy then reports the
+    /// no-view fallbacks.
+    /// </summary>
+    public unsafe void Destroy(int viewStyle)
+    {
+      CHslFramePresentator* model = GetNativePresenter();
+
+      if (null != model)
+      {
+        Module1.DestroyPresenterView(model, viewStyle, m_Window);
+      }
+      m_Window = null;
+      m_ShowView = null;
+      m_NoteView = null;
+    }
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe bool IsSupportScroll(int bar)
     {
@@ -134,6 +177,7 @@ namespace HslAppModule
     private int m_ViewStyle;
     private HslPresenterProxy m_Presenter;
     private unsafe HslViewScrollSiteProxy* m_NativeViewScrollSite;
+    private unsafe HWND__* m_Window;
     #endregion
   }
 }

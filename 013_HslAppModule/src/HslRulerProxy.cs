@@ -68,6 +68,11 @@ namespace HslAppModule
     {
       return  m_Native;
     }
+    private unsafe IHslRuler*  InitRuler(HslViewProxy viewProxy, int style)
+    {
+      // Without a view there is no ruler to wrap.
+      return  (null != viewProxy) ? viewProxy.GetNativeRuler(style) : null;
+    }
     #endregion
 
     #region private variables

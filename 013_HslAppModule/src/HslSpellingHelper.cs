@@ -46,6 +46,10 @@ namespace HslAppModule
     {
       eac();
     }
+    private unsafe void eac()
+    {
+      m_Subject = null;
+    }
     #endregion
 
     #region private variables

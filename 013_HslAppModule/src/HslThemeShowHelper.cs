@@ -11,6 +11,13 @@ namespace HslAppModule
   public class HslThemeShowHelper : IDisposable
   {
     /// <summary>
+    /// Makes the native helper (88 bytes), which DisposeUnmanaged frees.
+    /// </summary>
+    public unsafe HslThemeShowHelper()
+    {
+      m_Impl = Module1.New<CHslThemeShowHelper>();
+    }
+    /// <summary>
     /// The helper pointer is never checked for null, so none of these calls may run after Dispose.
     /// </summary>
     public unsafe int GetExtTransitionTypeCount()

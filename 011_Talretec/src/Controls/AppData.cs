@@ -1,12 +1,10 @@
 using Talretec.Base.Type;
-using Talretec.Control.Utility;
 using Talretec.Controls.AppDownload;
-using Talretec.Controls.Resource;
 using Talretec.Foundation.Interface;
 using System;
 using System.Linq;
 using System.Windows;
-using Image = Talretec.Controls.Resource.Image;
+using Image = Talretec.Controls.Image;
 
 namespace Talretec.Controls
 {

@@ -7,8 +7,6 @@ using System.Collections.ObjectModel;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Widgets.Types;
-using Talretec.Presenter;
 using System.Windows;
 
 namespace Talretec.Controls

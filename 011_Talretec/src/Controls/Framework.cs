@@ -5,11 +5,9 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Threading;
-using Talretec.Controls.Interface.MoAppAutomation;
-using Talretec.Controls.Interface.PluginInterface;
 using Talretec.Controls.Manager;
 using ExtendToolTip = Talretec.Controls.Native.ExtendToolTip;
-using UnitType = Talretec.Controls.Native.UnitType;
+using UnitType = Talretec.Controls.UnitType;
 using FrameWindow = Talretec.Controls.Views.FrameWindow;
 
 namespace Talretec.Controls {

@@ -1,6 +1,6 @@
 using System.IO;
 using System.Text;
-using ImageResource = Talretec.Controls.Resource.Image;
+using ImageResource = Talretec.Controls.Image;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Native;
 using System;

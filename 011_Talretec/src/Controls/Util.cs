@@ -11,6 +11,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using System.Windows.Media.Imaging;
+using Grid = System.Windows.Controls.Grid;
 
 namespace Talretec.Controls
 {

@@ -1,17 +1,14 @@
 using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Native;
-using Talretec.Controls.Properties;
 using Talretec.Controls.Views;
 using Talretec.Foundation.UI.Addin;
 using Talretec.Frame.Loader;
-using Talretec.Frame.Parser;
 using Talretec.SplashScreen;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
-using System.Net.Http;
 using System.Text;
 using System.Windows;
 using System.Windows.Media;

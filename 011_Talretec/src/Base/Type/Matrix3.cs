@@ -2,9 +2,6 @@ using System;
 using System.Windows.Controls;
 using System.Security.Cryptography;
 
-using Talretec.Base.IO;
-using Code = Talretec.Base.Code;
-using Talretec.Base.Xml;
 
 namespace Talretec.Base.Type
 {

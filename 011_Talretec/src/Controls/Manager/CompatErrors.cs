@@ -5,7 +5,6 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Widgets.Remote;
 
 namespace Talretec.Controls.Manager
 {

@@ -1,5 +1,4 @@
 using System;
-using Talretec.Controls.WorkSpaceDefine;
 
 namespace Talretec.Controls.Manager
 {

@@ -10,8 +10,6 @@ namespace Talretec.Controls.Manager
     using Talretec.Controls.Views;
 
     using Talretec.Foundation.UI.Addin;
-    using Talretec.Foundation.UI.Commands;
-    using Talretec.Foundation.UI.Frames;
 
     #endregion
     

@@ -8,12 +8,10 @@ using System.Text;
 using System.Linq;
 using System.Windows.Media;
 using System.Globalization;
-using Talretec.Converter;
 using Talretec.Util;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using System.Collections.Generic;
-using Talretec.Controls.Resource;
 
 namespace Talretec.Controls.Manager
 {

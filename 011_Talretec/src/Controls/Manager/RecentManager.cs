@@ -12,7 +12,7 @@ using System.Windows.Shell;
 using System.Xml;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 using Talretec.Util;
 
 namespace Talretec.Controls.Manager

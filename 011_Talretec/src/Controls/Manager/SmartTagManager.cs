@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Controls.Primitives;
 
 using Talretec.Controls.Views;
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 
 using SmartTag = Talretec.Controls.Views.SmartTag;
 using Visibility = Talretec.Foundation.Interface.AttrType.Visibility;

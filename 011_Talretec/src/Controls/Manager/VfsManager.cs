@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Net.NetworkInformation;
-using Talretec.Foundation.Interface.MVC;
-using Talretec.Service.HOSI;
 using Talretec.Util;
 
 namespace Talretec.Controls.Manager

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
-using Talretec.Controls.Util;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Util;

@@ -20,6 +20,7 @@ namespace Talretec.Controls.Native
     using Point = System.Windows.Point;
     using Pen = System.Windows.Media.Pen;
     using PixelFormat = System.Drawing.Imaging.PixelFormat;
+    using Image = Talretec.Controls.Image;
 
     /// <summary>
     /// Full-screen modal overlay that shows a frozen screenshot, dims everything outside the

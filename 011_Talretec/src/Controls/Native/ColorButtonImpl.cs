@@ -6,6 +6,7 @@ using System.Windows.Data;
 using System.Windows.Media;
 
 using Talretec.Controls.Widgets;
+using Border = System.Windows.Controls.Border;
 
 namespace Talretec.Controls.Native
 {

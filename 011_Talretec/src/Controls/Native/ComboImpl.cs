@@ -45,7 +45,7 @@ namespace Talretec.Controls.Native
         /// <summary>
         /// 콤보가 속한 프임워크 엔진
         /// </summary>
-        public Talretec.Controls.Native.Engine Engine
+        public Talretec.Controls.Engine Engine
         {
             get;
             set;

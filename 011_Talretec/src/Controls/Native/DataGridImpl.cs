@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Automation.Peers;
+using DataGrid = System.Windows.Controls.DataGrid;
 
 namespace Talretec.Controls.Native
 {

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Markup;
 using System.Windows.Input;
 using Talretec.Controls.Widgets;
+using DatePicker = System.Windows.Controls.DatePicker;
 
 namespace Talretec.Controls.Native
 {

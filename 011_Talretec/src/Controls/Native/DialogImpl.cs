@@ -9,10 +9,9 @@ namespace Talretec.Controls.Native
 	using System.Windows.Data;
 	using System.Windows.Input;
 	using System.Windows.Interop;
-	using Microsoft.Windows.Shell;
+	using System.Windows.Shell;
 
 	using Talretec.Foundation;
-    using Talretec.Foundation.Xml;
 	using Talretec.Util;
 
 	/// <summary>Interop for Dialog box

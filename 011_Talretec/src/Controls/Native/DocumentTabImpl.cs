@@ -18,6 +18,8 @@ namespace Talretec.Controls.Native
     using Point = System.Windows.Point;
     using Button = System.Windows.Controls.Button;
     using Talretec.Controls.Views;
+    using Border = System.Windows.Controls.Border;
+    using GridSplitter = System.Windows.Controls.GridSplitter;
     #endregion
 
     #region TabCtlNative

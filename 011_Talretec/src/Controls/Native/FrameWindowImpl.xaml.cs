@@ -1,9 +1,8 @@
 #region NameSpace
 
-using Talretec.Controls.Interop;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
-using Microsoft.Windows.Shell;
+using System.Windows.Shell;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -26,6 +25,7 @@ using System.Windows.Automation.Provider;
 using Talretec.Controls.Widgets;
 using System.Windows.Automation;
 using Talretec.Util;
+using Border = System.Windows.Controls.Border;
 
 #endregion
 

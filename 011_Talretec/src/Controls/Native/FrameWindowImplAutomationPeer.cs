@@ -3,10 +3,7 @@ using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Collections.Generic;
-using Talretec.Controls.Docking;
 using Talretec.Controls.Native;
-using Talretec.Controls.Primitives;
-using Talretec.Interface;
 
 
 namespace Talretec.Controls.Native

@@ -9,6 +9,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Talretec.Controls.Widgets;
 using Math = System.Math;
+using Border = System.Windows.Controls.Border;
 
 namespace Talretec.Controls.Native
 {

@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Talretec.Controls.Widgets;
 using Size = System.Windows.Size;
+using GridSplitter = System.Windows.Controls.GridSplitter;
 
 namespace Talretec.Controls.Native
 {

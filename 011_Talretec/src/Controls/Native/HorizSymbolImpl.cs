@@ -12,8 +12,8 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Util;
 using Microsoft.Win32;
-using MouseBtn = Talretec.Controls.Widgets.MouseBtn;
 using Size = System.Windows.Size;
+using Border = System.Windows.Controls.Border;
 
 namespace Talretec.Controls.Native
 {

@@ -7,7 +7,7 @@ namespace Talretec.Controls.Native
     using System.Windows.Automation.Peers;
 
     using System.IO;
-    using Image = Talretec.Controls.Widgets.Image;
+    using Image = Talretec.Controls.Image;
     using Talretec.Controls.Widgets;
     using Talretec.Controls.Panels;
     using Talretec.Foundation.Interface;

@@ -16,6 +16,8 @@ using Binding = System.Windows.Data.Binding;
 using Cursors = System.Windows.Input.Cursors;
 using FrameworkElement = System.Windows.FrameworkElement;
 using MouseEventArgs = System.Windows.Input.MouseEventArgs;
+using Border = System.Windows.Controls.Border;
+using RepeatButton = System.Windows.Controls.Primitives.RepeatButton;
 
 namespace Talretec.Controls.Native
 {

@@ -13,6 +13,8 @@ using System.Windows.Media;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
+using ListView = System.Windows.Controls.ListView;
+using ContextMenu = System.Windows.Controls.ContextMenu;
 
 namespace Talretec.Controls.Native
 {

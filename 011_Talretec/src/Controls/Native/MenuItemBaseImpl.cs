@@ -8,9 +8,7 @@ using System.Windows.Automation.Provider;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using Talretec.Core.Data;
 using Talretec.Util;
-using TalretecBaseApplication;
 
 namespace Talretec.Controls.Native
 {

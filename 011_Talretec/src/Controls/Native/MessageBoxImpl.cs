@@ -1,7 +1,6 @@
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Log;
 using System;
 using System.ComponentModel;
 using System.Reflection;

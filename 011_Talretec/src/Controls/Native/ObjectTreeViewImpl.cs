@@ -11,6 +11,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Util;
 using Size = System.Double;
 using MouseEventArgs = System.Windows.Input.MouseEventArgs;
+using TreeViewItem = System.Windows.Controls.TreeViewItem;
 
 namespace Talretec.Controls.Native
 {

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Controls.Primitives;
 using Talretec.Controls.Widgets;
+using Border = System.Windows.Controls.Border;
 
 namespace Talretec.Controls.Native
 {

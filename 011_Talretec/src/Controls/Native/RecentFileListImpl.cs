@@ -14,7 +14,6 @@ using Talretec.Controls.Manager;
 using System.Windows.Documents;
 using System.Windows.Automation.Peers;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Log;
 
 namespace Talretec.Controls.Native
 {

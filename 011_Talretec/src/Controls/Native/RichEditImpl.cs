@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
+using Border = System.Windows.Controls.Border;
 
 namespace Talretec.Controls.Native
 {

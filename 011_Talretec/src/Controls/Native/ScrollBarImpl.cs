@@ -3,6 +3,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using RepeatButton = System.Windows.Controls.Primitives.RepeatButton;
+using ScrollBar = System.Windows.Controls.Primitives.ScrollBar;
 
 namespace Talretec.Controls.Native
 {

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
+using Slider = System.Windows.Controls.Slider;
 
 namespace Talretec.Controls.Native
 {

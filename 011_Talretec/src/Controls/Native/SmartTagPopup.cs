@@ -1,6 +1,5 @@
 namespace Talretec.Controls.Native
 {
-    using Talretec.Foundation.Log;
     using System;
     using System.Reflection;
     using System.Windows;

@@ -11,8 +11,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
-using Talretec.Interop.WordAPI;
 using Talretec.Controls.Widgets;
+using RepeatButton = System.Windows.Controls.Primitives.RepeatButton;
 
 
 namespace Talretec.Controls.Native

@@ -9,9 +9,9 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
-using Talretec.Controls.Interface;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
+using Border = System.Windows.Controls.Border;
 
 namespace Talretec.Controls.Native
 {

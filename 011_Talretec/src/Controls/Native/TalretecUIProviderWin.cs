@@ -8,6 +8,8 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Shapes;
 using Talretec.Controls.Widgets;
+using Border = System.Windows.Controls.Border;
+using GridSplitter = System.Windows.Controls.GridSplitter;
 
 namespace Talretec.Controls.Native
 {

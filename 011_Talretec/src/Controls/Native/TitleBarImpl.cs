@@ -7,6 +7,7 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
+using Border = System.Windows.Controls.Border;
 
 namespace Talretec.Controls.Native {
   [TemplatePart( Name = "PART_Fold", Type = typeof( TitleButtonImpl ) )]

@@ -5,7 +5,6 @@ namespace Talretec.Controls.Native
     using System.Windows.Automation.Peers;
     using System.Windows.Controls;
     using Talretec.Controls.Panels;
-    using Talretec.Controls.Panels.Native;
 
     /// <summary>
     /// Content control that hosts tool box content in a PanelScroll template part and owns a Linear

@@ -8,11 +8,11 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Media.Animation;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Native.Attribute;
 using System.Windows.Input;
 using System.ComponentModel;
 using System.Collections.Specialized;
 using System.Windows.Automation.Peers;
+using TreeViewItem = System.Windows.Controls.TreeViewItem;
 
 namespace Talretec.Controls.Native
 {

@@ -12,7 +12,7 @@ using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 
 using Panel = Talretec.Controls.Panels.Panel;
 using Dock = Talretec.Foundation.Interface.AttrType.Dock;
@@ -413,12 +413,12 @@ namespace Talretec.Controls.Native
             if (this.isOpen)
             {
                 if (this.IsSelected)
-                    return Visibility.Selected;
+                    return Visibility.Visible;
                 else
-                    return Visibility.Normal;
+                    return Visibility.Hidden;
             }
 
-            return Visibility.Invisible;
+            return Visibility.Collapsed;
         }
 
         /// <summary>
@@ -428,8 +428,8 @@ namespace Talretec.Controls.Native
         {
             bool oldValue = this.isOpen;
 
-            if ((value == Visibility.Selected)
-                        || (value == Visibility.Normal))
+            if ((value == Visibility.Visible)
+                        || (value == Visibility.Hidden))
             {
                 isOpen = true;
 

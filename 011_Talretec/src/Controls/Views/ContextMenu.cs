@@ -6,13 +6,10 @@ using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
-using Talretec.Controls.Commanding;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Native;
-using Talretec.Controls.Properties;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Extension;
 using AttrType = Talretec.Foundation.Interface.AttrType;
 using Talretec.Controls;
 

@@ -41,7 +41,7 @@ namespace Talretec.Controls.Views
         private OleInPlaceViewWindow oleInPlaceView;
         private List<View> appendedMnemonicItems;
         private bool? preLoaded_IsEmbeddingStyle;
-        private Microsoft.Windows.Shell.WindowChrome prevChrome;
+        private System.Windows.Shell.WindowChrome prevChrome;
         private int updateFlag;
         private bool isEnableInitOleInPlace;
         public bool disposed;

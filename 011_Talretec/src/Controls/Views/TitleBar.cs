@@ -2,7 +2,6 @@ using System.Windows;
 using Talretec.Controls.Native;
 using Talretec.Controls.Panels;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Extension;
 using Talretec.Controls.Widgets;
 
 namespace Talretec.Controls.Views

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Common.DataAccessLayer;
 using Talretec.Controls.Native;
 using System.Xml;
 using Talretec.Controls.Widgets;

@@ -1,4 +1,3 @@
-using Talretec.Application;
 using Talretec.Controls.Native;
 using Talretec.Foundation.Interface;
 using Talretec.Util;

@@ -1,4 +1,3 @@
-using Talretec.Application;
 using Talretec.Controls.Native;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Native;

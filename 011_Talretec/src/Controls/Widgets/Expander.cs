@@ -4,7 +4,6 @@ using System.Windows;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
-using Talretec.Foundation.Event;
 using Talretec.Foundation.Interface;
 
 namespace Talretec.Controls.Widgets

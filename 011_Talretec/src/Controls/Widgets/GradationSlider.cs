@@ -427,7 +427,7 @@ namespace Talretec.Controls.Widgets
         /// <summary>
         /// 선택된 색스케일의 속성값을 설정한다.
         /// </summary>
-        public void SetSelectedGradientStop(Views.ColorInfo colorInfo, double offset)
+        public void SetSelectedGradientStop(ColorInfo colorInfo, double offset)
         {
             // This targets whichever stop is selected at call time. The alpha argument is NaN, not
             // a value taken from colorInfo.

@@ -1,8 +1,6 @@
 using System.Windows.Controls;
 using Talretec.Controls;
-using Talretec.Controls.Utils;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Actor;
 using Talretec.Controls.Native;
 using System.Windows;
 using System.Windows.Media;

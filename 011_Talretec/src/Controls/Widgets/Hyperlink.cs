@@ -1,4 +1,3 @@
-using Talretec.Controls.Interface;
 using Talretec.Controls.Native;
 using System;
 using System.Windows;

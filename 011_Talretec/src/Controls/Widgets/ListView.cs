@@ -8,7 +8,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Talretec.Foundation.Kernel;
 
 namespace Talretec.Controls.Widgets
 {

@@ -9,7 +9,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Controls.Manager;
-using Talretec.Controls.Interface;
 
 namespace Talretec.Controls.Widgets
 {

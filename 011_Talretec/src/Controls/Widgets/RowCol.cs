@@ -4,9 +4,7 @@ using System.Text;
 using System.Windows.Input;
 using System.Windows.Controls;
 using Talretec.Controls;
-using Talretec.Controls.Utils;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Actor;
 using Talretec.Controls.Native;
 using System.Windows;
 

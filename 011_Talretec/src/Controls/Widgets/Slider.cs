@@ -230,7 +230,7 @@ namespace Talretec.Controls.Widgets
 
         #region ITalretecMnemonic
 
-        public override IMnemonicContainer DoMnemonic()
+        public override Manager.IMnemonicContainer DoMnemonic()
         {
             GetImpl().Focus();
             return base.DoMnemonic();

@@ -1,6 +1,4 @@
-using Talretec.Controls.Converters;
 using Talretec.Controls.Manager;
-using Talretec.Controls.Manager.EventArgs;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;

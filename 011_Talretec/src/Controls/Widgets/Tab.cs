@@ -5,11 +5,8 @@ using System.Linq;
 using System.Windows.Input;
 using System.Windows.Controls;
 using Talretec.Controls;
-using Talretec.Controls.Utils;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Actor;
 using Talretec.Controls.Native;
-using Talretec.Controls.Properties;
 using System.Windows;
 
 namespace Talretec.Controls.Widgets

@@ -24,7 +24,7 @@ namespace Talretec.Controls.Widgets
             }
             set { GetImpl().Caption = value; }
         }
-        public Widgets.Image Image
+        public Image Image
         {
             get
             {
@@ -32,7 +32,7 @@ namespace Talretec.Controls.Widgets
             }
             set { GetImpl().Image = value; }
         }
-        public Widgets.Image SelectedImage
+        public Image SelectedImage
         {
             get
             {

@@ -4,11 +4,8 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using Talretec.Controls.Native;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Interface.Widgets;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Talretec.Controls.Widgets.TreeExtended;
-using Talretec.Controls.Interface.Widgets;
 
 namespace Talretec.Controls.Widgets
 {

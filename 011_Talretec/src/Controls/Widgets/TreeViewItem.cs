@@ -5,7 +5,6 @@ using System.Windows.Input;
 using Talretec.Base.Type;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Native;
-using Talretec.Foundation.Event;
 using Talretec.Foundation.Interface;
 
 namespace Talretec.Controls.Widgets

@@ -1,8 +1,7 @@
 using System;
 
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Manager.Compat;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Native;

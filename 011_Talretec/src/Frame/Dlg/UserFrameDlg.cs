@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Media;
 
 using Talretec.Controls;
-using Talretec.Controls.Drawing;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;

@@ -11,7 +11,6 @@ using Talretec.Controls.Views;
 using System.IO;
 using System.Windows.Markup;
 using Microsoft.Win32;
-using Talretec.Controls.Tasks;
 using Talretec.Controls.Manager;
 
 namespace Talretec.Frame.Dlg

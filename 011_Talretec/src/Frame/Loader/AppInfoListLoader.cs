@@ -23,7 +23,7 @@ namespace Talretec.Frame.Loader
                 return (Talretec.Controls.Views.View)null;
             Talretec.Controls.Widgets.AppInfoList appInfoList = Talretec.Controls.Widgets.AppInfoList.Create(this.FrameEngine.ControlEngine);
             Command command = this.FrameEngine.CommandManager.GetCommand(Loader.ConvertString(node.Attributes[Talretec.Frame.UxXml.AttributeName.Command]));
-            Loader.SetWidgetAttrs((Widget)appInfoList, node);
+            SetWidgetAttrs((Widget)appInfoList, node);
             appInfoList.CommandRef = command;
             return (Talretec.Controls.Views.View)appInfoList;
         }

@@ -19,12 +19,12 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             Talretec.Controls.Widgets.AttributeGrid attributeGrid = Talretec.Controls.Widgets.AttributeGrid.Create(this.FrameEngine.ControlEngine);
-            Loader.SetCommand((Widget)attributeGrid, node);
+            SetCommand((Widget)attributeGrid, node);
             bool? nullable1 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsGroup]);
             bool? nullable2 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsSort]);
             double? nullable3 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultWidth]);
             double? nullable4 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultHeight]);
-            Loader.SetWidgetAttrs((Widget)attributeGrid, node);
+            SetWidgetAttrs((Widget)attributeGrid, node);
             attributeGrid.ContainerType = containerType;
             // DefaultWidth and DefaultHeight take the nullable itself, so a present value is
             // passed through unchanged.

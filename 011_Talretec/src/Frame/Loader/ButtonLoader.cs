@@ -1,5 +1,5 @@
 using System.Windows;
-using System.Xml ;
+using System.Xml;
 
 using Talretec.Foundation.Interface;
 using Talretec.Util;
@@ -9,7 +9,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Frame;
 using Talretec.Frame.UxXml;
-using Talretec.Framework;
 
 namespace Talretec.Frame.Loader
 {
@@ -241,4 +240,189 @@ namespace Talretec.Frame.Loader
 			return button;
 		}
 	}
+
+    /// <summary>
+    /// <see cref="RepeatButton"/> 형식 관련 사용자 인터페이스 위젯 로딩에 대해 정의합니다.
+    /// </summary>
+    /// <createdate>2010-08-24</createdate>
+    internal sealed class RepeatButtonLoader : ButtonLoader
+    {
+        /// <summary>
+        /// 새로운 인터페이스 자료형과 UI <see cref="Element"/>를 로드하는 인터페이스 <see cref="Loader"/>를 멤버로 가지지 않는 <see cref="FrameEngine"/> 엔진을 사용하여 <see cref="RepeatButtonLoader"/>의 새로운 인스턴스를 초기화합니다.
+        /// </summary>
+        /// <param name="frameEngine">UI <see cref="Element"/>를 로딩하기 위해 사용되는 <see cref="FrameEngine"/>를 지정합니다.</param>
+        public RepeatButtonLoader(FrameEngine frameEngine) : base(frameEngine)
+        { 
+        }
+        
+        /// <summary>
+        /// 지정한 <see cref="XmlNode"/> 노드를 사용하여 지정한 인터페이스의 자료형과 UI <see cref="Element"/>를 로드합니다. 선택적으로 지정한 컨테이너 형식을 사용합니다.
+        /// </summary>
+        /// <param name="node">인터페이스 자료형과 UI <see cref="Element"/>를 로드하기 위해 사용되는 <see cref="XmlNode"/>를 지정합니다.</param>
+        /// <param name="containerType">인터페이스 자료형과 UI <see cref="Element"/>를 로드하기 위해 사용되는 <see cref="ContainerType"/>을 지정합니다.</param>
+        /// <param name="args">인터페이스 자료형과 UI <see cref="Element"/>를 로드하기 위해 필요한 선택적인 인수의 배열을 지정합니다.</param>
+        /// <returns>로드한 <see cref="Widget"/>에 대한 <see cref="View"/> 값을 반환합니다.</returns>
+        /// <createdate>2010-08-24</createdate>
+        public override Controls.Views.View Load(System.Xml.XmlNode node, Controls.ContainerType containerType = Controls.ContainerType.None, params object[] args)
+        {
+            // A single ILazyView argument means the caller already holds the view. This branch
+            // only fills in that view's children and never creates a new repeat button.
+            if (args.Length == 1 && args[0] is Controls.Views.ILazyView)
+            {
+                Controls.Views.ILazyView lazyView = args[0] as Controls.Views.ILazyView;
+
+                // HasChildNodes guards the loop, so a node without children returns the lazy view
+                // with its child list untouched.
+                if (ViewLoader.HasChildNodes(node))
+                {
+                    foreach (XmlNode childNode in node.ChildNodes)
+                    {
+                        // Compatibility option elements are settings of this node, not views.
+                        // Loading them as children would add unwanted entries to the lazy view.
+                        if (childNode.Name == UxXml.ElementName.CompatOptions)
+                            continue;
+
+                        // Each child is loaded with this node's container type, so nested views
+                        // lay out as if they sat in the same container. Children are added in
+                        // document order.
+                        lazyView.Children.Add(this.FrameEngine.UxXmlLoader.LoadView(childNode, containerType));
+                    }
+                }
+
+                return lazyView as Controls.Views.View;
+            }
+
+            // This path runs when no lazy view was supplied. The attributes are then applied to a
+            // freshly created widget.
+            Controls.Widgets.RepeatButton repeatButton = Controls.Widgets.RepeatButton.Create(this.FrameEngine.ControlEngine);
+
+            // The caller's container type is passed through unchanged, so the same button looks
+            // different in, for example, a toolbar and a dialog.
+            LoadAttr(repeatButton, containerType, node);
+
+            return repeatButton;
+        }
+    }
+
+    /// <summary>
+    /// <see cref="RightCaptionButton"/> 형식 관련 사용자 인터페이스 위젯 로딩에 대해 정의합니다.
+    /// </summary>
+    /// <createdate>2010-10-04</createdate>
+    internal sealed class RightCaptionButtonLoader : ButtonLoader
+    {
+        /// <summary>
+        /// 새로운 인터페이스 자료형과 UI <see cref="Element"/>를 로드하는 인터페이스 <see cref="Loader"/>를 멤버로 가지지 않는 <see cref="FrameEngine"/> 엔진을 사용하여 <see cref="RightCaptionButtonLoader"/>의 새로운 인스턴스를 초기화합니다.
+        /// </summary>
+        /// <param name="frameEngine">UI <see cref="Element"/>를 로딩하기 위해 사용되는 <see cref="FrameEngine"/>를 지정합니다.</param>
+        public RightCaptionButtonLoader(FrameEngine frameEngine) : base(frameEngine)
+        { 
+        }
+        
+        /// <summary>
+        /// 지정한 <see cref="XmlNode"/> 노드를 사용하여 지정한 인터페이스의 자료형과 UI <see cref="Element"/>를 로드합니다. 선택적으로 지정한 컨테이너 형식을 사용합니다.
+        /// </summary>
+        /// <param name="node">인터페이스 자료형과 UI <see cref="Element"/>를 로드하기 위해 사용되는 <see cref="XmlNode"/>를 지정합니다.</param>
+        /// <param name="containerType">인터페이스 자료형과 UI <see cref="Element"/>를 로드하기 위해 사용되는 <see cref="ContainerType"/>을 지정합니다.</param>
+        /// <param name="args">인터페이스 자료형과 UI <see cref="Element"/>를 로드하기 위해 필요한 선택적인 인수의 배열을 지정합니다.</param>
+        /// <returns>로드한 <see cref="Widget"/>에 대한 <see cref="View"/> 값을 반환합니다.</returns>
+        /// <createdate>2010-10-04</createdate>
+        public override Controls.Views.View Load(System.Xml.XmlNode node, Controls.ContainerType containerType = Controls.ContainerType.None, params object[] args)
+        {
+            // Same lazy path as the repeat button. A single ILazyView argument gets only its
+            // children filled, and no right-caption button is created.
+            if (args.Length == 1 && args[0] is Controls.Views.ILazyView)
+            {
+                Controls.Views.ILazyView lazyView = args[0] as Controls.Views.ILazyView;
+
+                // A node without children returns the lazy view unchanged.
+                if (ViewLoader.HasChildNodes(node))
+                {
+                    foreach (XmlNode childNode in node.ChildNodes)
+                    {
+                        // Compatibility option elements configure the node itself and are never
+                        // loaded as child views.
+                        if (childNode.Name == UxXml.ElementName.CompatOptions)
+                            continue;
+
+                        // Children keep this node's container type and are appended in document
+                        // order.
+                        lazyView.Children.Add(this.FrameEngine.UxXmlLoader.LoadView(childNode, containerType));
+                    }
+                }
+
+                return lazyView as Controls.Views.View;
+            }
+
+            // Without a lazy view argument, a new right-caption button is built and configured
+            // from the attributes.
+            Controls.Widgets.RightCaptionButton rightButton = Controls.Widgets.RightCaptionButton.Create(this.FrameEngine.ControlEngine);
+
+            LoadAttr(rightButton, containerType, node);
+
+            return rightButton;
+        }
+    }
+
+    /// <summary>
+    /// <see cref="DialogButton"/> 형식 관련 사용자 인터페이스 위젯 로딩에 대해 정의합니다.
+    /// </summary>
+    /// <createdate>2010-08-29</createdate>
+    internal sealed class DialogButtonLoader : ButtonLoader
+    {
+        /// <summary>
+        /// 새로운 인터페이스 자료형과 UI <see cref="Element"/>를 로드하는 인터페이스 <see cref="Loader"/>를 멤버로 가지지 않는 <see cref="FrameEngine"/> 엔진을 사용하여 <see cref="DialogButtonLoader"/>의 새로운 인스턴스를 초기화합니다.
+        /// </summary>
+        /// <param name="frameEngine">UI <see cref="Element"/>를 로딩하기 위해 사용되는 <see cref="FrameEngine"/>를 지정합니다.</param>
+        public DialogButtonLoader(FrameEngine frameEngine) : base(frameEngine)
+        { 
+        }
+        
+        /// <summary>
+        /// 지정한 <see cref="XmlNode"/> 노드를 사용하여 지정한 인터페이스의 자료형과 UI <see cref="Element"/>를 로드합니다. 선택적으로 지정한 컨테이너 형식을 사용합니다.
+        /// </summary>
+        /// <param name="node">인터페이스 자료형과 UI <see cref="Element"/>를 로드하기 위해 사용되는 <see cref="XmlNode"/>를 지정합니다.</param>
+        /// <param name="containerType">인터페이스 자료형과 UI <see cref="Element"/>를 로드하기 위해 사용되는 <see cref="ContainerType"/>을 지정합니다.</param>
+        /// <param name="args">인터페이스 자료형과 UI <see cref="Element"/>를 로드하기 위해 필요한 선택적인 인수의 배열을 지정합니다.</param>
+        /// <returns>로드한 <see cref="Widget"/>에 대한 <see cref="View"/> 값을 반환합니다.</returns>
+        /// <createdate>2010-08-29</createdate>
+        public override Controls.Views.View Load(System.Xml.XmlNode node, Controls.ContainerType containerType = Controls.ContainerType.None, params object[] args)
+        {
+            // Lazy path for dialog buttons. Unlike the other button loaders, this loop has no
+            // compatibility option check, so every child node is passed to LoadView.
+            if (args.Length == 1 && args[0] is Controls.Views.ILazyView)
+            {
+                Controls.Views.ILazyView lazyView = args[0] as Controls.Views.ILazyView;
+
+                if (ViewLoader.HasChildNodes(node))
+                {
+                    foreach (XmlNode childNode in node.ChildNodes)
+                    {
+                        // Children are loaded with the caller's container type. Only the widget
+                        // created below is forced to the dialog button container type.
+                        lazyView.Children.Add(this.FrameEngine.UxXmlLoader.LoadView(childNode, containerType));
+                    }
+                }
+
+                return lazyView as Controls.Views.View;
+            }
+
+            Controls.Widgets.DialogButton dialogButton = Controls.Widgets.DialogButton.Create(this.FrameEngine.ControlEngine);
+
+            // The container type is always DialogButton here, whatever the caller passed. Dialog
+            // buttons therefore never take toolbar or menu styling from their parent.
+            LoadAttr(dialogButton, Controls.ContainerType.DialogButton, node);
+
+            // IsDefault is applied after LoadAttr, so this attribute takes precedence over
+            // anything LoadAttr set on the same property.
+            bool? isDefault = Loader.ConvertNullableBool(node.Attributes[UxXml.AttributeName.IsDefault]);
+
+            // When the attribute is absent, the widget's own default for IsDefault is left as is.
+            if (isDefault != null)
+            {
+                dialogButton.IsDefault = (bool)isDefault;
+            }
+
+            return dialogButton;
+        }
+    }
 }

@@ -18,10 +18,10 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             Talretec.Controls.Widgets.DataGrid dataGrid = Talretec.Controls.Widgets.DataGrid.Create(this.FrameEngine.ControlEngine);
-            Loader.SetCommand((Widget)dataGrid, node);
+            SetCommand((Widget)dataGrid, node);
             // Here the common attributes are applied before the default size is even parsed, so
             // that order differs from the attribute grid.
-            Loader.SetWidgetAttrs((Widget)dataGrid, node);
+            SetWidgetAttrs((Widget)dataGrid, node);
             double? nullable1 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultWidth]);
             double? nullable2 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultHeight]);
             if (nullable1.HasValue)

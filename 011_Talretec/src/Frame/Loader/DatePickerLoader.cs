@@ -18,8 +18,8 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             Talretec.Controls.Widgets.DatePicker datePicker = Talretec.Controls.Widgets.DatePicker.Create(this.FrameEngine.ControlEngine);
-            Loader.SetCommand((Widget)datePicker, node);
-            Loader.SetWidgetAttrs((Widget)datePicker, node);
+            SetCommand((Widget)datePicker, node);
+            SetWidgetAttrs((Widget)datePicker, node);
             return (Talretec.Controls.Views.View)datePicker;
         }
     }

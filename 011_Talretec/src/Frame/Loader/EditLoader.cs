@@ -5,10 +5,7 @@ using System.Xml;
 
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Actions;
-using Talretec.Controls.Actions.Conditions;
 using Talretec.Controls.Panels;
-using Talretec.Controls.Configuration;
 using Talretec.Controls.Native;
 
 using Talretec.Frame.UxXml;

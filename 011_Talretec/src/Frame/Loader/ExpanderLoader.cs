@@ -24,22 +24,22 @@ namespace Talretec.Frame.Loader
       {
         // Content is loaded only when there is exactly one child element; zero or several children
         // leave the expander empty.
-        if (Loader.HasChildNodes(node) && node.ChildNodes.Count == 1)
+        if (HasChildNodes(node) && node.ChildNodes.Count == 1)
         {
           XmlNode node1 = node.ChildNodes[0];
-          if (Loader.IsCommandItem(node1) || Loader.IsPanel(node1) || Loader.IsWidget(node1))
+          if (IsCommandItem(node1) || IsPanel(node1) || IsWidget(node1))
             lazyView.Children.Add(this.FrameEngine.UxXmlLoader.LoadView(node1, containerType));
         }
         return lazyView as Talretec.Controls.Views.View;
       }
       Talretec.Controls.Widgets.Expander elem = Talretec.Controls.Widgets.Expander.Create(this.FrameEngine.ControlEngine);
-      Loader.SetCommand((Widget) elem, node);
+      SetCommand((Widget) elem, node);
       string caption = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType);
       bool? nullable1 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsExpand]);
       bool? nullable2 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsChecked]);
       bool? nullable3 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsSupportAni]);
       bool? nullable4 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsForcedUpdate]);
-      Loader.SetWidgetAttrs((Widget) elem, node);
+      SetWidgetAttrs((Widget) elem, node);
       elem.ContainerType = containerType;
       if (caption != null)
         elem.Caption = caption;
@@ -53,18 +53,18 @@ namespace Talretec.Frame.Loader
         elem.IsForcedUpdate = nullable4.Value;
       // A collapsed expander stores its own outer XML so the child can be built later through the
       // lazy path above.
-      if (Loader.HasChildNodes(node) && node.ChildNodes.Count == 1)
+      if (HasChildNodes(node) && node.ChildNodes.Count == 1)
       {
         // IsExpand is read after the attribute was applied, so a missing attribute falls back to
         // the widget's default.
         if (elem.IsExpand)
         {
           XmlNode node1 = node.ChildNodes[0];
-          if (Loader.IsCommandItem(node1) || Loader.IsPanel(node1) || Loader.IsWidget(node1))
+          if (IsCommandItem(node1) || IsPanel(node1) || IsWidget(node1))
             elem.Child = this.FrameEngine.UxXmlLoader.LoadView(node1, containerType);
         }
         else
-          ViewLoader.SetLazyViewInfo(elem, node.OuterXml);
+          SetLazyViewInfo(elem, node.OuterXml);
       }
       return (Talretec.Controls.Views.View) elem;
     }

@@ -25,7 +25,7 @@ namespace Talretec.Frame.Loader
             string caption = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType);
             string str = Loader.ConvertString(node.Attributes[Talretec.Frame.UxXml.AttributeName.Updater]);
             bool? nullable4 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsRadioOwner]);
-            Loader.SetWidgetAttrs((Widget)groupBox, node);
+            SetWidgetAttrs((Widget)groupBox, node);
             groupBox.ContainerType = containerType;
             if (nullable1.HasValue)
                 groupBox.Vert = nullable1.Value;

@@ -11,10 +11,7 @@ using Talretec.Controls.Manager;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
 using Talretec.Frame.UxXml;
-using Talretec.Frame.UxXml.Document;
-using Talretec.Foundation.Interface.AttrType;
-using Talretec.Foundation.Type;
-using EventHandler = Talretec.Controls.EventHandler;
+using static Talretec.Foundation.Interface.AttrType;
 using Visibility = Talretec.Foundation.Interface.AttrType.Visibility;
 using ScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility;
 

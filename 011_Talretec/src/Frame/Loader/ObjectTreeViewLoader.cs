@@ -19,14 +19,14 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             Talretec.Controls.Widgets.ObjectTreeView objectTreeView = Talretec.Controls.Widgets.ObjectTreeView.Create(this.FrameEngine.ControlEngine);
-            Loader.SetCommand((Widget)objectTreeView, node);
+            SetCommand((Widget)objectTreeView, node);
             double? nullable1 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultWidth]);
             double? nullable2 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultHeight]);
             string caption = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType);
             // Selection mode is always assigned, because the conversion returns a plain value
             // rather than a nullable one.
             ListSelectionMode selectionMode = Loader.ConvertSelectionMode(node.Attributes[Talretec.Frame.UxXml.AttributeName.SelectionMode]);
-            Loader.SetWidgetAttrs((Widget)objectTreeView, node);
+            SetWidgetAttrs((Widget)objectTreeView, node);
             objectTreeView.ContainerType = containerType;
             if (caption != null)
                 objectTreeView.Caption = caption;
@@ -35,7 +35,7 @@ namespace Talretec.Frame.Loader
             if (nullable2.HasValue)
                 objectTreeView.DefaultHeight = nullable2;
             objectTreeView.SelectionMode = selectionMode;
-            if (Loader.HasChildNodes(node))
+            if (HasChildNodes(node))
             {
                 foreach (XmlNode childNode in node.ChildNodes)
                 {

@@ -19,9 +19,9 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
     {
       Talretec.Controls.Widgets.RecentFileList recentFileList = Talretec.Controls.Widgets.RecentFileList.Create(this.FrameEngine.ControlEngine, containerType);
-      Loader.SetCommand((Widget) recentFileList, node);
+      SetCommand((Widget) recentFileList, node);
       string caption = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType);
-      Loader.SetWidgetAttrs((Widget) recentFileList, node);
+      SetWidgetAttrs((Widget) recentFileList, node);
       // An empty caption is applied; only null leaves the default.
       if (caption != null)
         recentFileList.Caption = caption;

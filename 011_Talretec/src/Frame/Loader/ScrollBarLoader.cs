@@ -20,7 +20,7 @@ namespace Talretec.Frame.Loader
         {
             Talretec.Controls.Widgets.ScrollBar scrollBar = Talretec.Controls.Widgets.ScrollBar.Create(this.FrameEngine.ControlEngine);
             bool? nullable = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsVert]);
-            Loader.SetWidgetAttrs((Widget)scrollBar, node);
+            SetWidgetAttrs((Widget)scrollBar, node);
             if (nullable.HasValue)
                 scrollBar.Vert = nullable.Value;
             return (Talretec.Controls.Views.View)scrollBar;

@@ -19,7 +19,7 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             Talretec.Controls.Widgets.Symbol symbol = Talretec.Controls.Widgets.Symbol.Create(this.FrameEngine.ControlEngine);
-            Loader.SetCommand((Widget)symbol, node);
+            SetCommand((Widget)symbol, node);
             // Looked up separately from SetCommand because the caption lookup below is given this
             // command.
             Command command = this.FrameEngine.CommandManager.GetCommand(Loader.ConvertString(node.Attributes[Talretec.Frame.UxXml.AttributeName.Command]));
@@ -41,7 +41,7 @@ namespace Talretec.Frame.Loader
             string caption2 = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType, command);
             // Common widget attributes are applied before the specific ones, so the specific
             // setters below win where both touch the same property.
-            Loader.SetWidgetAttrs((Widget)symbol, node);
+            SetWidgetAttrs((Widget)symbol, node);
             symbol.ContainerType = containerType;
             if (nullable1.HasValue)
                 symbol.IsGrid = nullable1.Value;

@@ -18,8 +18,8 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             Talretec.Controls.Widgets.VisibilityList visibilityList = Talretec.Controls.Widgets.VisibilityList.Create(this.FrameEngine.ControlEngine);
-            Loader.SetCommand((Widget)visibilityList, node);
-            Loader.SetWidgetAttrs((Widget)visibilityList, node);
+            SetCommand((Widget)visibilityList, node);
+            SetWidgetAttrs((Widget)visibilityList, node);
             // With no current frame, or before the panels exist, the list is returned with nothing
             // to toggle, so loading order against frame setup matters.
             if (this.FrameEngine.FrameManager.CurrentFrame != null)

@@ -1,7 +1,7 @@
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 using Talretec.Frame.UxXml;
 using System.Xml;
 

@@ -1,6 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Views;
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 using Talretec.Frame.UxXml;
 using System.Xml;
 

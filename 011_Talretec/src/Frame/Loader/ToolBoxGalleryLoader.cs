@@ -29,7 +29,7 @@ namespace Talretec.Frame.Loader
       double? nullable6 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.ItemHeight]);
       ItemsAlignType? nullable7 = Loader.ConvertItemsAlign(node.Attributes[Talretec.Frame.UxXml.AttributeName.ItemsAlign]);
       Color? nullable8 = Loader.ConvertColor(node.Attributes[Talretec.Frame.UxXml.AttributeName.ItemBackground]);
-      Loader.SetWidgetAttrs((Widget) toolBoxGallery, node);
+      SetWidgetAttrs((Widget) toolBoxGallery, node);
       this.SetHelpToolTip((Widget) toolBoxGallery, containerType);
       if (nullable1.HasValue)
         toolBoxGallery.ColCount = nullable1.Value;
@@ -51,7 +51,7 @@ namespace Talretec.Frame.Loader
         toolBoxGallery.ItemsAlign = nullable7.Value;
       if (nullable8.HasValue)
         toolBoxGallery.ItemBackground = nullable8.Value;
-      if (Loader.HasChildNodes(node))
+      if (HasChildNodes(node))
       {
         foreach (XmlNode childNode in node.ChildNodes)
           toolBoxGallery.Add(this.FrameEngine.UxXmlLoader.LoadView(childNode, ContainerType.Submenu) as Talretec.Controls.Widgets.Widget);

@@ -25,7 +25,7 @@ namespace Talretec.Frame.Loader
       Talretec.Controls.Image image1 = this.GetImage(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Image], ref outMenu);
       Talretec.Controls.Image image2 = this.GetImage(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.SelectedImage], ref outMenu);
       bool? nullable = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsChecked]);
-      Loader.SetWidgetAttrs((Widget) treeViewItem, node);
+      SetWidgetAttrs((Widget) treeViewItem, node);
       if (caption != null)
         treeViewItem.Caption = caption;
       if (image1 != null)
@@ -34,7 +34,7 @@ namespace Talretec.Frame.Loader
         treeViewItem.SelectedImage = image2;
       if (nullable.HasValue)
         treeViewItem.IsChecked = new bool?(nullable.Value);
-      if (Loader.HasChildNodes(node))
+      if (HasChildNodes(node))
       {
         // Every child is loaded without a name check, and any result that is not a TreeViewItem is
         // added as null.

@@ -18,17 +18,17 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
     {
       Talretec.Controls.Widgets.TreeView treeView = Talretec.Controls.Widgets.TreeView.Create(this.FrameEngine.ControlEngine);
-      Loader.SetCommand((Widget) treeView, node);
+      SetCommand((Widget) treeView, node);
       double? nullable1 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultWidth]);
       double? nullable2 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultHeight]);
-      Loader.SetWidgetAttrs((Widget) treeView, node);
+      SetWidgetAttrs((Widget) treeView, node);
       treeView.ContainerType = containerType;
       if (nullable1.HasValue)
         treeView.DefaultWidth = nullable1;
       if (nullable2.HasValue)
         treeView.DefaultHeight = nullable2;
       TreeAgent treeAgent = (TreeAgent) null;
-      if (Loader.HasChildNodes(node))
+      if (HasChildNodes(node))
       {
         foreach (XmlNode childNode in node.ChildNodes)
         {
@@ -38,7 +38,7 @@ namespace Talretec.Frame.Loader
           {
             treeAgent = TreeAgent.Create(this.FrameEngine.ControlEngine, treeView);
             Command command = this.FrameEngine.CommandManager.GetCommand(Loader.ConvertString(childNode.Attributes[Talretec.Frame.UxXml.AttributeName.Command]));
-            Loader.SetWidgetAttrs((Widget) treeAgent, childNode);
+            SetWidgetAttrs((Widget) treeAgent, childNode);
             treeAgent.CommandRef = command;
           }
           // Items load with the default container type, not the tree's own; other element names

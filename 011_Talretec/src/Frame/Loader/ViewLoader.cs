@@ -4,7 +4,7 @@ using Talretec.Controls.Native;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 using Talretec.Frame.UxXml;
 using System;
 using System.Collections.Generic;

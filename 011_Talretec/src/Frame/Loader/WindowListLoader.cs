@@ -18,8 +18,8 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             Talretec.Controls.Widgets.WindowList windowList = Talretec.Controls.Widgets.WindowList.Create(this.FrameEngine.ControlEngine);
-            Loader.SetCommand((Widget)windowList, node);
-            Loader.SetWidgetAttrs((Widget)windowList, node);
+            SetCommand((Widget)windowList, node);
+            SetWidgetAttrs((Widget)windowList, node);
             return (Talretec.Controls.Views.View)windowList;
         }
     }

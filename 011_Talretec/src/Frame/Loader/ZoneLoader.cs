@@ -23,7 +23,7 @@ namespace Talretec.Frame.Loader
             // then the loop stops.
             if (args.Length == 1 && args[0] is ILazyView lazyView)
             {
-                if (Loader.HasChildNodes(node))
+                if (HasChildNodes(node))
                 {
                     foreach (XmlNode childNode in node.ChildNodes)
                     {
@@ -32,7 +32,7 @@ namespace Talretec.Frame.Loader
                         if (childNode.Name == UxXml.ElementName.Body && childNode.HasChildNodes && childNode.ChildNodes.Count == 1)
                         {
                             XmlNode bodyNode = childNode.ChildNodes[0];
-                            if (Loader.IsCommandItem(bodyNode) || Loader.IsPanel(bodyNode) || Loader.IsWidget(bodyNode))
+                            if (IsCommandItem(bodyNode) || IsPanel(bodyNode) || IsWidget(bodyNode))
                             {
                                 lazyView.Children.Add(this.FrameEngine.UxXmlLoader.LoadView(bodyNode, containerType));
                                 break;
@@ -47,7 +47,7 @@ namespace Talretec.Frame.Loader
             bool? nullable = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsExpand]);
             HeaderStyle? headerStyle = Loader.ConvertHeaderStyle(node.Attributes[Talretec.Frame.UxXml.AttributeName.HeaderStyle]);
             string str = Loader.ConvertString(node.Attributes[Talretec.Frame.UxXml.AttributeName.Updater]);
-            Loader.SetWidgetAttrs((Widget)zone, node);
+            SetWidgetAttrs((Widget)zone, node);
             zone.ContainerType = containerType;
             if (caption1 != null)
                 zone.Caption = caption1;
@@ -59,7 +59,7 @@ namespace Talretec.Frame.Loader
             // looking one up.
             if (!string.IsNullOrEmpty(str))
                 zone.Updater = this.FrameEngine.ControlEngine.UpdaterManager.GetAt(str);
-            if (Loader.HasChildNodes(node))
+            if (HasChildNodes(node))
             {
                 foreach (XmlNode childNode in node.ChildNodes)
                 {
@@ -77,11 +77,11 @@ namespace Talretec.Frame.Loader
                         if (zone.IsExpanded)
                         {
                             XmlNode bodyNode = childNode.ChildNodes[0];
-                            if (Loader.IsCommandItem(bodyNode) || Loader.IsPanel(bodyNode) || Loader.IsWidget(bodyNode))
+                            if (IsCommandItem(bodyNode) || IsPanel(bodyNode) || IsWidget(bodyNode))
                                 zone.Body = this.FrameEngine.UxXmlLoader.LoadView(bodyNode, containerType);
                         }
                         else
-                            ViewLoader.SetLazyViewInfo(zone, node.OuterXml);
+                            SetLazyViewInfo(zone, node.OuterXml);
                     }
                 }
             }

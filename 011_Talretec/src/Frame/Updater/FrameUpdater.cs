@@ -1,13 +1,10 @@
 using Talretec.Controls;
-using Talretec.Controls.Managers;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using System.Text;
 using Talretec.Controls.Manager;
 using System.Windows;
-using Talretec.Controls.UI;
-using Talretec.Foundation.Interface.Vo;
 
 namespace Talretec.Frame.Updater
 {

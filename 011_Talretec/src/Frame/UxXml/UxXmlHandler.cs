@@ -8,7 +8,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.XPath;
 using Talretec.Controls;
-using Talretec.Frame.Ux;
 
 namespace Talretec.Frame.UxXml
 {

@@ -38,7 +38,11 @@ namespace HShow.Controls.PlugIn
         Dialog,
         UserControl,
         Both,
-        None
+        None,
+        // The names the host's plug-in workspace uses for the same modes.
+        Plain = Dialog,
+        Control = UserControl,
+        Custom = Both
     }
 
     /// <summary>

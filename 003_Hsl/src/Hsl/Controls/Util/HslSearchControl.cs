@@ -7,7 +7,7 @@ namespace Hsl.Controls.Util
 	/// <summary>
 	/// WPF용 템플릿의 컨트롤을 찾을 때 사용
 	/// </summary>
-	public sealed class HslSearchControl
+	public static class HslSearchControl
 	{
 		/// <summary>
 		/// 부모 컨트롤을 탐색할 때 사용 그 외, OwnerControl을 사용할 수 있음.
@@ -76,7 +76,7 @@ namespace Hsl.Controls.Util
 		/// <summary>
 		/// XAML에서 정의된 x:name을 통한 검사 방식
 		/// </summary>
-		public static Visual GetDescendantByName(FrameworkElement element, string name)
+		public static Visual GetDescendantByName(this FrameworkElement element, string name)
 		{
 			if (element == null)
 			{

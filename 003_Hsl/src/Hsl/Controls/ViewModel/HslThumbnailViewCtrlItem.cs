@@ -1,3 +1,4 @@
+using Lannelia.Controls.ViewModel;
 using Talretec.Controls;
 
 namespace Hsl.Controls.ViewModel
@@ -55,7 +56,7 @@ namespace Hsl.Controls.ViewModel
 			}
 		}
 
-		public HslSectionItem Section
+		public LanneliaSectionItem Section
 		{
 			get;
 			set;

@@ -10,6 +10,23 @@ namespace Hsl.Controls.Widget
 		/// </summary>
 		normal = 0,
 		media_play,
-		media_pause
+		media_pause,
+		// The timeline's button kinds (Boutonの処理タイプ), on the same values.
+		/// <summary>
+		/// Bouton(+)
+		/// </summary>
+		Add = 0,
+		/// <summary>
+		/// Bouton(-)
+		/// </summary>
+		Drop = 1,
+		/// <summary>
+		/// Bouton(マーク)
+		/// </summary>
+		Mark = 2,
+		/// <summary>
+		///Bouton(Delterte)
+		/// </summary>
+		Delete = 3
 	}
 }

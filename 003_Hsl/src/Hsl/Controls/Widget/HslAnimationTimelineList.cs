@@ -1,3 +1,4 @@
+using Lannelia.Controls.Widget;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,7 +9,7 @@ namespace Hsl.Controls.Widget
 {
     /// <summary>
     /// Widget wrapper around a lazily created HslAnimationTimelineListImpl. Each row is an
-    /// HslAnimationTimelineListItem, and its data is always read from TimeLineBarDatas[0].
+    /// LanneliaAnimationTimelineListItem, and its data is always read from TimeLineBarDatas[0].
     /// </summary>
     public class HslAnimationTimelineList : Talretec.Controls.Widgets.Widget
     {
@@ -135,7 +136,7 @@ namespace Hsl.Controls.Widget
             return base.DoMnemonic();
         }
 
-        public void AddItem(HslAnimationTimelineListItem item)
+        public void AddItem(LanneliaAnimationTimelineListItem item)
         {
             // Item changes are bracketed by the impl's IsEventLock. The flag returns to false only
             // on normal return.
@@ -143,7 +144,7 @@ namespace Hsl.Controls.Widget
             this.GetImpl().Items.Add(item);
             this.GetImpl().IsEventLock = false;
         }
-        public void InsertItem(int index, HslAnimationTimelineListItem item)
+        public void InsertItem(int index, LanneliaAnimationTimelineListItem item)
         {
             this.GetImpl().IsEventLock = true;
             this.GetImpl().Items.Insert(index, item);
@@ -162,7 +163,7 @@ namespace Hsl.Controls.Widget
             int nItemCount = this.GetCount();
             if (index >= 0 && index < nItemCount)
             {
-                HslAnimationTimelineListItem item = this.GetImpl().Items[index] as HslAnimationTimelineListItem;
+                LanneliaAnimationTimelineListItem item = this.GetImpl().Items[index] as LanneliaAnimationTimelineListItem;
                 if (item != null)
                 {
                     item.Dispose();
@@ -181,14 +182,14 @@ namespace Hsl.Controls.Widget
         /// <summary>
         /// Returns null for an out-of-range index or an entry that is not a row.
         /// </summary>
-        public HslAnimationTimelineListItem GetItem(int index)
+        public LanneliaAnimationTimelineListItem GetItem(int index)
         {
             if(index < 0 || index >= this.GetImpl().Items.Count)
             {
                 return null;
             }
 
-            return this.GetImpl().Items[index] as HslAnimationTimelineListItem;
+            return this.GetImpl().Items[index] as LanneliaAnimationTimelineListItem;
         }
 
         /// <summary>
@@ -198,7 +199,7 @@ namespace Hsl.Controls.Widget
         {
             this.GetImpl().IsEventLock = true;
 
-            foreach(HslAnimationTimelineListItem item in this.GetImpl().Items)
+            foreach(LanneliaAnimationTimelineListItem item in this.GetImpl().Items)
             {
                 if(item != null)
                 {
@@ -226,9 +227,9 @@ namespace Hsl.Controls.Widget
             if (index >= 0 && index < nItemCount)
             {
                 object obj = this.GetImpl().Items[index];
-                if (obj is HslAnimationTimelineListItem)
+                if (obj is LanneliaAnimationTimelineListItem)
                 {
-                    return (obj as HslAnimationTimelineListItem).TimeLineBarDatas[0];
+                    return (obj as LanneliaAnimationTimelineListItem).TimeLineBarDatas[0];
                 }
             }
 
@@ -247,7 +248,7 @@ namespace Hsl.Controls.Widget
             }
 
             int top_index = GetCount() - 1;
-            foreach (HslAnimationTimelineListItem item in this.GetImpl().SelectedItems)
+            foreach (LanneliaAnimationTimelineListItem item in this.GetImpl().SelectedItems)
             {
                 int item_index = this.GetImpl().Items.IndexOf(item);
                 if (top_index > item_index) top_index = item_index;
@@ -267,7 +268,7 @@ namespace Hsl.Controls.Widget
             }
 
             int bottom_index = 0;                       
-            foreach (HslAnimationTimelineListItem item in this.GetImpl().SelectedItems)
+            foreach (LanneliaAnimationTimelineListItem item in this.GetImpl().SelectedItems)
             {
                 int item_index = this.GetImpl().Items.IndexOf(item);
                 if (bottom_index < item_index) bottom_index = item_index;
@@ -285,7 +286,7 @@ namespace Hsl.Controls.Widget
             int nIndex = 0;
             foreach (object li in this.GetImpl().Items)
             {               
-                HslTimeLineContextButtonImpl button = ((HslAnimationTimelineListItem)li).GetTimelineContextButton();
+                HslTimeLineContextButtonImpl button = ((LanneliaAnimationTimelineListItem)li).GetTimelineContextButton();
                 if ((button != null) && (button.Visibility == Visibility.Visible))
                 {
                     return nIndex;
@@ -307,7 +308,7 @@ namespace Hsl.Controls.Widget
             int nCount = GetCount();
             if (index >= 0 && index < nCount)
             {
-                HslAnimationTimelineListItem item = this.GetImpl().Items[index] as HslAnimationTimelineListItem;
+                LanneliaAnimationTimelineListItem item = this.GetImpl().Items[index] as LanneliaAnimationTimelineListItem;
                 if (item != null)
                 {
                     if(item.IsFocused == false)
@@ -379,7 +380,7 @@ namespace Hsl.Controls.Widget
 
             List<int> selectInts = new List<int>();
             int nIndex = 0;
-            foreach (HslAnimationTimelineListItem listItem in item.Items)
+            foreach (LanneliaAnimationTimelineListItem listItem in item.Items)
             {
                 foreach (KeyValuePair<int, int> pair in selectItems)
                 {
@@ -426,7 +427,7 @@ namespace Hsl.Controls.Widget
         {
             if (this.GetCount() > 0)
             {
-                HslAnimationTimelineListItem item = (HslAnimationTimelineListItem)this.GetImpl().Items.GetItemAt(0);
+                LanneliaAnimationTimelineListItem item = (LanneliaAnimationTimelineListItem)this.GetImpl().Items.GetItemAt(0);
                 return item.GetTimelineControl().GetMyScrollOffset();
             }
 
@@ -444,7 +445,7 @@ namespace Hsl.Controls.Widget
             {
                 for (int i = 0; i < this.GetCount(); i++)
                 {
-                    HslAnimationTimelineListItem item = (HslAnimationTimelineListItem)this.GetImpl().Items.GetItemAt(i);
+                    LanneliaAnimationTimelineListItem item = (LanneliaAnimationTimelineListItem)this.GetImpl().Items.GetItemAt(i);
                     if (item != null)
                     {
                         HslTimeLineControl timeline = item.GetTimelineControl();
@@ -511,9 +512,9 @@ namespace Hsl.Controls.Widget
             if (nCount > 0)
             {
                 object obj = this.GetImpl().Items.GetItemAt(nCount - 1);
-                if (obj is HslAnimationTimelineListItem)
+                if (obj is LanneliaAnimationTimelineListItem)
                 {
-                    return (obj as HslAnimationTimelineListItem).TimeLineBarDatas[0].ProgressIndex;
+                    return (obj as LanneliaAnimationTimelineListItem).TimeLineBarDatas[0].ProgressIndex;
                 }
             }
 
@@ -533,7 +534,7 @@ namespace Hsl.Controls.Widget
             {
                 for (int i = 0; i < this.GetCount(); i++)
                 {
-                    HslAnimationTimelineListItem item = (HslAnimationTimelineListItem)this.GetImpl().Items.GetItemAt(i);
+                    LanneliaAnimationTimelineListItem item = (LanneliaAnimationTimelineListItem)this.GetImpl().Items.GetItemAt(i);
                     if (item != null)
                     {
                         if (item.GetTimelineControl() != null)
@@ -556,7 +557,7 @@ namespace Hsl.Controls.Widget
             {
                 for (int i = 0; i < this.GetCount(); i++)
                 {
-                    HslAnimationTimelineListItem item = (HslAnimationTimelineListItem)this.GetImpl().Items.GetItemAt(i);
+                    LanneliaAnimationTimelineListItem item = (LanneliaAnimationTimelineListItem)this.GetImpl().Items.GetItemAt(i);
                     if (item != null)
                     {
                         if (item.GetTimelineControl() != null)
@@ -581,7 +582,7 @@ namespace Hsl.Controls.Widget
         {
             if (this.GetCount() > 0)
             {
-                HslAnimationTimelineListItem item = (HslAnimationTimelineListItem)this.GetImpl().Items.GetItemAt(0);
+                LanneliaAnimationTimelineListItem item = (LanneliaAnimationTimelineListItem)this.GetImpl().Items.GetItemAt(0);
                 if (item != null)
                 {
                     return item.GetSecondsScale();
@@ -845,7 +846,7 @@ namespace Hsl.Controls.Widget
         /// </summary>
         public void ChangeTimelineVisible(bool bShow)
         {
-            foreach (HslAnimationTimelineListItem item in this.GetImpl().Items)
+            foreach (LanneliaAnimationTimelineListItem item in this.GetImpl().Items)
             {
                 if (item.GetScroll() != null)
                 {
@@ -895,7 +896,7 @@ namespace Hsl.Controls.Widget
             {
                 for (int i = 0; i < nCount; i++)
                 {                    
-                    HslAnimationTimelineListItem item = (HslAnimationTimelineListItem)this.GetImpl().Items.GetItemAt(i);
+                    LanneliaAnimationTimelineListItem item = (LanneliaAnimationTimelineListItem)this.GetImpl().Items.GetItemAt(i);
                     if (item != null)
                     {
                         if(item.GetTimelineControl()!=null)
@@ -941,7 +942,7 @@ namespace Hsl.Controls.Widget
             {
                 for (int i = 0; i < this.GetCount(); i++)
                 {
-                    HslAnimationTimelineListItem item = (HslAnimationTimelineListItem)this.GetImpl().Items.GetItemAt(i);
+                    LanneliaAnimationTimelineListItem item = (LanneliaAnimationTimelineListItem)this.GetImpl().Items.GetItemAt(i);
                     if (item != null)
                     {
                         if (item.GetTimelineControl() != null)

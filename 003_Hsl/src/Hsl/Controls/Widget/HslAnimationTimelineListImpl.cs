@@ -1,4 +1,4 @@
-using HShow.Controls.ViewModel;
+using Lannelia.Controls.Widget;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
 using System;
@@ -24,13 +24,13 @@ namespace Hsl.Controls.Widget
     private ITimeLineNotify? m_Notifier;
     private HslAnimationTimelineRuler? m_Ruler;
     private Talretec.Controls.Widgets.Button? m_PlayButton;
-    private HslAnimationScrollViewer? scrollViewer;
+    private LanneliaAnimationScrollViewer? scrollViewer;
     private bool IsPressedShiftOrCtrl;
     private ExtendToolTip? toolTip;
     private Point? m_LButtonDownStartPoint;
     private MouseMoveStyle m_MouseMoveStyle;
     private AdornerLayer? m_CaretAdornerLayer;
-    private HslTimeLineCaretAdorner? m_CaretAdorner;
+    private LanneliaThumbnailCaretAdorner? m_CaretAdorner;
     private WrapperSelectorAutomationPeer? automationPeer;
     private bool disposed;
 
@@ -72,7 +72,7 @@ namespace Hsl.Controls.Widget
     {
       // The peer is cached so every request returns the same one, and Dispose releases it.
       if (this.automationPeer == null)
-        this.automationPeer = (WrapperSelectorAutomationPeer) new HslAnimationTimelineListImplAutomationPeer(this);
+        this.automationPeer = (WrapperSelectorAutomationPeer) new LanneliaAnimationTimelineListImplAutomationPeer(this);
       return (AutomationPeer) this.automationPeer;
     }
 
@@ -95,7 +95,7 @@ namespace Hsl.Controls.Widget
         this.InsertData = (HslTimeLineInsertData) null;
         this.m_LButtonDownStartPoint = new Point?();
         this.m_CaretAdornerLayer = (AdornerLayer) null;
-        this.m_CaretAdorner = (HslTimeLineCaretAdorner) null;
+        this.m_CaretAdorner = (LanneliaThumbnailCaretAdorner) null;
         this.m_MoveData = (HslTimeLineMoveData) null;
         if (this.SelectionMode == System.Windows.Controls.SelectionMode.Single)
           this.SelectedItem = (object) null;
@@ -104,7 +104,7 @@ namespace Hsl.Controls.Widget
         // Rows are disposed before the collection is cleared.
         if (this.Items != null)
         {
-          foreach (HslAnimationTimelineListItem animationTimelineListItem in (System.Collections.IEnumerable) this.Items)
+          foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in (System.Collections.IEnumerable) this.Items)
           {
             if (animationTimelineListItem != null)
               animationTimelineListItem.Dispose();
@@ -113,7 +113,7 @@ namespace Hsl.Controls.Widget
         }
         this.automationPeer?.Dispose();
         this.automationPeer = (WrapperSelectorAutomationPeer) null;
-        this.scrollViewer = (HslAnimationScrollViewer) null;
+        this.scrollViewer = (LanneliaAnimationScrollViewer) null;
         this.toolTip.IsOpen = false;
         this.toolTip?.Dispose();
         this.toolTip = (ExtendToolTip) null;
@@ -126,7 +126,7 @@ namespace Hsl.Controls.Widget
       base.OnApplyTemplate();
       // Set here so Extended selection applies whatever the template or style specifies.
       this.SelectionMode = System.Windows.Controls.SelectionMode.Extended;
-      this.scrollViewer = this.GetTemplateChild("PART_ScrollViewer") as HslAnimationScrollViewer;
+      this.scrollViewer = this.GetTemplateChild("PART_ScrollViewer") as LanneliaAnimationScrollViewer;
     }
 
     public void SetRuler(HslAnimationTimelineRuler ruler) => this.m_Ruler = ruler;
@@ -144,7 +144,7 @@ namespace Hsl.Controls.Widget
     /// </summary>
     public uint GetCurrentContextMenuItemNodeType()
     {
-      foreach (HslAnimationTimelineListItem animationTimelineListItem in (System.Collections.IEnumerable) this.Items)
+      foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in (System.Collections.IEnumerable) this.Items)
       {
         if (animationTimelineListItem.GetTimelineControl() != null)
         {
@@ -156,7 +156,7 @@ namespace Hsl.Controls.Widget
       return 0;
     }
 
-    private Rect GetItemRect(HslAnimationTimelineListItem item)
+    private Rect GetItemRect(LanneliaAnimationTimelineListItem item)
     {
       // Returns an empty Rect for hidden items or when the transform fails.
       if (item == null || !item.IsVisible)
@@ -173,10 +173,10 @@ namespace Hsl.Controls.Widget
       return itemRect;
     }
 
-    public List<HslAnimationTimelineListItem> GetEffectGroupItems(int listIndex)
+    public List<LanneliaAnimationTimelineListItem> GetEffectGroupItems(int listIndex)
     {
-      List<HslAnimationTimelineListItem> effectGroupItems = new List<HslAnimationTimelineListItem>();
-      foreach (HslAnimationTimelineListItem animationTimelineListItem in (System.Collections.IEnumerable) this.Items)
+      List<LanneliaAnimationTimelineListItem> effectGroupItems = new List<LanneliaAnimationTimelineListItem>();
+      foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in (System.Collections.IEnumerable) this.Items)
       {
         if (animationTimelineListItem.TimeLineBarDatas[0].ListIndex == listIndex)
           effectGroupItems.Add(animationTimelineListItem);
@@ -217,13 +217,13 @@ namespace Hsl.Controls.Widget
       // Caption priority: a running preview shows cancel, then no selection, one row, or several
       // rows.
       if (this.IsAnimationPreviewRun)
-        str = HslControlEngineSite.Instance.Engine.StringManager.GetString("IDS_CancelTranslate", false);
+        str = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_CancelTranslate", false);
       else if (this.SelectedItems.Count == 0)
-        str = HslControlEngineSite.Instance.Engine.StringManager.GetString("IDS_WS_ANIM_PLAY_ALL", false);
+        str = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_WS_ANIM_PLAY_ALL", false);
       else if (this.SelectedItems.Count == 1)
-        str = HslControlEngineSite.Instance.Engine.StringManager.GetString("IDS_WS_ANIM_PLAY_FROM", false);
+        str = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_WS_ANIM_PLAY_FROM", false);
       else
-        str = HslControlEngineSite.Instance.Engine.StringManager.GetString("IDS_WS_ANIM_PLAY_SELECT", false);
+        str = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_WS_ANIM_PLAY_SELECT", false);
       this.m_PlayButton.Caption = str;
       this.m_PlayButton.ToolTip = (object) str;
     }
@@ -337,7 +337,7 @@ namespace Hsl.Controls.Widget
           // inside a multi-selection selects only that row.
           if (this.SelectedItems.Count > 1)
           {
-            HslAnimationTimelineListItem container = ItemsControl.ContainerFromElement((ItemsControl) this, e.OriginalSource as DependencyObject) as HslAnimationTimelineListItem;
+            LanneliaAnimationTimelineListItem container = ItemsControl.ContainerFromElement((ItemsControl) this, e.OriginalSource as DependencyObject) as LanneliaAnimationTimelineListItem;
             if (!this.IsPressedShiftOrCtrl && this.SelectedItems.Contains((object) container))
               this.SelectCurrentItem(container);
           }
@@ -355,7 +355,7 @@ namespace Hsl.Controls.Widget
         this.IsPressedShiftOrCtrl = false;
         if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift) || Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl))
           this.IsPressedShiftOrCtrl = true;
-        HslAnimationTimelineListItem container = ItemsControl.ContainerFromElement((ItemsControl) this, e.OriginalSource as DependencyObject) as HslAnimationTimelineListItem;
+        LanneliaAnimationTimelineListItem container = ItemsControl.ContainerFromElement((ItemsControl) this, e.OriginalSource as DependencyObject) as LanneliaAnimationTimelineListItem;
         // With several rows selected, a plain click on an already selected row keeps the selection
         // so the group can be dragged. The mouse-up handler collapses it to that row if no drag
         // happened.
@@ -382,7 +382,7 @@ namespace Hsl.Controls.Widget
       {
         // Rows with LayoutType 1 and SlideType 2 or 3 get neither a selection change nor a context
         // menu from a right-click.
-        if (!(ItemsControl.ContainerFromElement((ItemsControl) this, e.OriginalSource as DependencyObject) is HslAnimationTimelineListItem container) || container.TimeLineBarDatas[0].LayoutType == 1U && ((int) container.TimeLineBarDatas[0].SlideType == 2 || (int) container.TimeLineBarDatas[0].SlideType == 3))
+        if (!(ItemsControl.ContainerFromElement((ItemsControl) this, e.OriginalSource as DependencyObject) is LanneliaAnimationTimelineListItem container) || container.TimeLineBarDatas[0].LayoutType == 1U && ((int) container.TimeLineBarDatas[0].SlideType == 2 || (int) container.TimeLineBarDatas[0].SlideType == 3))
           return;
         if (this.SelectedItems.Count > 1)
         {
@@ -404,7 +404,7 @@ namespace Hsl.Controls.Widget
     private void SelectedItemEventHandler(object sender, RoutedEventArgs e)
     {
       int num = -1;
-      foreach (HslAnimationTimelineListItem animationTimelineListItem in (System.Collections.IEnumerable) this.Items)
+      foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in (System.Collections.IEnumerable) this.Items)
       {
         if (animationTimelineListItem != null)
         {
@@ -424,7 +424,7 @@ namespace Hsl.Controls.Widget
       if (this.SelectedItems != null)
       {
         int num1 = 0;
-        foreach (HslAnimationTimelineListItem selectedItem in (System.Collections.IEnumerable) this.SelectedItems)
+        foreach (LanneliaAnimationTimelineListItem selectedItem in (System.Collections.IEnumerable) this.SelectedItems)
         {
           HslTimeLineContextButtonImpl timelineContextButton1 = selectedItem.GetTimelineContextButton();
           if (timelineContextButton1 != null)
@@ -456,7 +456,7 @@ namespace Hsl.Controls.Widget
             this.ResetScrollPos(selectedItem);
         }
       }
-      foreach (HslAnimationTimelineListItem effectGroupItem in this.GetEffectGroupItems(num))
+      foreach (LanneliaAnimationTimelineListItem effectGroupItem in this.GetEffectGroupItems(num))
       {
         HslTimeLineControl timelineControl = effectGroupItem.GetTimelineControl();
         timelineControl?.drawGuideline(true);
@@ -477,7 +477,7 @@ namespace Hsl.Controls.Widget
     /// Returns false without scrolling when there is no scroll viewer or when a scroll animation is
     /// already running.
     /// </summary>
-    private bool ResetScrollPos(HslAnimationTimelineListItem item)
+    private bool ResetScrollPos(LanneliaAnimationTimelineListItem item)
     {
       if (this.scrollViewer == null || item == null || this.scrollViewer.IsAnimateVerticalScroll || this.scrollViewer.IsAnimateHorizontalScroll)
         return false;
@@ -563,7 +563,7 @@ namespace Hsl.Controls.Widget
       }
     }
 
-    public void SelectCurrentItem(HslAnimationTimelineListItem item)
+    public void SelectCurrentItem(LanneliaAnimationTimelineListItem item)
     {
       if (item == null)
       {
@@ -593,7 +593,7 @@ namespace Hsl.Controls.Widget
       // The notifier receives the selected rows' indices in ascending order, whatever order they
       // were selected in.
       List<int> intList = new List<int>();
-      foreach (HslAnimationTimelineListItem selectedItem in (System.Collections.IEnumerable) this.SelectedItems)
+      foreach (LanneliaAnimationTimelineListItem selectedItem in (System.Collections.IEnumerable) this.SelectedItems)
         intList.Add(this.Items.IndexOf((object) selectedItem));
       intList.Sort();
       this.m_Notifier.NotifyChangeOrder(intList, moveIndex);
@@ -601,10 +601,10 @@ namespace Hsl.Controls.Widget
 
     private HslTimeLineMoveData GetMoveItem(Point pt)
     {
-      List<HslAnimationTimelineListItem> visibleItems = this.GetVisibleItems();
+      List<LanneliaAnimationTimelineListItem> visibleItems = this.GetVisibleItems();
       if (visibleItems == null)
         return new HslTimeLineMoveData();
-      foreach (HslAnimationTimelineListItem animationTimelineListItem in visibleItems)
+      foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in visibleItems)
       {
         if (animationTimelineListItem != null)
         {
@@ -670,12 +670,12 @@ namespace Hsl.Controls.Widget
           // An index one past the end is drawn on the last row.
           if (this.Items.Count == this.m_MoveData.ItemIndex)
             --index;
-          if (!(this.Items[index] is HslAnimationTimelineListItem element))
+          if (!(this.Items[index] is LanneliaAnimationTimelineListItem element))
             return;
           this.m_CaretAdornerLayer = AdornerLayer.GetAdornerLayer((Visual) element);
           if (this.m_CaretAdornerLayer == null)
             return;
-          this.m_CaretAdorner = new HslTimeLineCaretAdorner(element, new Point(0.0, 0.0));
+          this.m_CaretAdorner = new LanneliaThumbnailCaretAdorner(element, new Point(0.0, 0.0));
           // IsEnd places the caret below the row, for drops in its lower half.
           this.m_CaretAdorner.IsEnd = !this.m_MoveData.IsTop;
           this.m_CaretAdornerLayer.Add((Adorner) this.m_CaretAdorner);
@@ -692,7 +692,7 @@ namespace Hsl.Controls.Widget
       if (this.m_CaretAdornerLayer != null && this.m_CaretAdorner != null)
       {
         this.m_CaretAdornerLayer.Remove((Adorner) this.m_CaretAdorner);
-        this.m_CaretAdorner = (HslTimeLineCaretAdorner) null;
+        this.m_CaretAdorner = (LanneliaThumbnailCaretAdorner) null;
       }
       if (!isClearData)
         return;
@@ -704,11 +704,11 @@ namespace Hsl.Controls.Widget
     /// Stops at the first invisible row after a visible run, so visible rows are taken to be
     /// contiguous.
     /// </summary>
-    private List<HslAnimationTimelineListItem> GetVisibleItems()
+    private List<LanneliaAnimationTimelineListItem> GetVisibleItems()
     {
-      List<HslAnimationTimelineListItem> visibleItems = new List<HslAnimationTimelineListItem>();
+      List<LanneliaAnimationTimelineListItem> visibleItems = new List<LanneliaAnimationTimelineListItem>();
       bool flag = false;
-      foreach (HslAnimationTimelineListItem animationTimelineListItem in (System.Collections.IEnumerable) this.Items)
+      foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in (System.Collections.IEnumerable) this.Items)
       {
         if (animationTimelineListItem != null)
         {
@@ -724,7 +724,7 @@ namespace Hsl.Controls.Widget
       return visibleItems;
     }
 
-    private bool IsVisibleItem(HslAnimationTimelineListItem item)
+    private bool IsVisibleItem(LanneliaAnimationTimelineListItem item)
     {
       if (item == null || !item.IsVisible)
         return false;

@@ -1,3 +1,5 @@
+using Lannelia.Controls.Widget;
+using Lannelia.Controls.ViewModel;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -16,13 +18,13 @@ namespace Hsl.Controls.Widget
         {
             // The view model is both Content and DataContext, so the template and its bindings
             // both see it.
-            viewModel = new HslCenterRulerViewModel(HslControlEngineSite.Instance.Engine);
+            viewModel = new LanneliaCenterRulerViewModel(LanneliaControlEngineSite.Instance.Engine);
             this.Content = this.viewModel;
             this.DataContext = this.viewModel;
         }
 
-        HslCenterRulerViewModel viewModel = null;
-        public HslCenterRulerViewModel ViewModel
+        LanneliaCenterRulerViewModel viewModel = null;
+        public LanneliaCenterRulerViewModel ViewModel
         {
             get { return this.viewModel; }
         }

@@ -1,3 +1,5 @@
+using Lannelia.Controls.ViewModel;
+using Lannelia.Controls.Widget;
 #region Namespaces
 
 using System;
@@ -26,19 +28,19 @@ namespace Hsl.Controls.Widget
         private ImageImpl spaceIndentImage;
         private ImageImpl tabIndentImage;
         private ImageImpl allIndentImage;
-        private HslUserTabCanvas userTabCanvas;
-        private HslRulerStandardTabCanvas standardTabCanvas;
+        private LanneliaUserTabCanvas userTabCanvas;
+        private LanneliaRulerStandardTabCanvas standardTabCanvas;
         public static readonly DependencyProperty ViewModelProperty
             = DependencyProperty.Register("ViewModel",
-                                       typeof(HslRulerViewModel),
+                                       typeof(LanneliaRulerViewModel),
                                        typeof(HslHorizontalRulerCtrl), new PropertyMetadata(null));
         #endregion
 
         #region 公共属性
 
-        public HslRulerViewModel ViewModel
+        public LanneliaRulerViewModel ViewModel
         {
-            get { return (HslRulerViewModel)GetValue(ViewModelProperty); }
+            get { return (LanneliaRulerViewModel)GetValue(ViewModelProperty); }
             set { SetValue(ViewModelProperty, value); }
         }
         #endregion
@@ -108,7 +110,7 @@ namespace Hsl.Controls.Widget
         {
             // Each ruler creates its own ViewModel from the shared engine instance, and Dispose
             // disposes it.
-            this.ViewModel = new Hsl.Controls.ViewModel.HslRulerViewModel(HslControlEngineSite.Instance.Engine, false);
+            this.ViewModel = new Hsl.Controls.ViewModel.LanneliaRulerViewModel(LanneliaControlEngineSite.Instance.Engine, false);
         }
 
         public void Dispose()
@@ -155,13 +157,13 @@ namespace Hsl.Controls.Widget
                 allIndentImage.MouseLeftButtonDown += allIndentImage_MouseLeftButtonDown;
             }
             // 注册编辑用户制表符事件
-            userTabCanvas = this.GetDescendantByName("PART_UserTab") as HslUserTabCanvas;
+            userTabCanvas = this.GetDescendantByName("PART_UserTab") as LanneliaUserTabCanvas;
             if (userTabCanvas != null)
             {
                 userTabCanvas.ClickUserTabImage += userTabCanvas_ClickUserTabImage;
             }
             // 编辑标准制表符控件
-            standardTabCanvas = this.GetDescendantByName("PART_StarndardTab") as HslRulerStandardTabCanvas;
+            standardTabCanvas = this.GetDescendantByName("PART_StarndardTab") as LanneliaRulerStandardTabCanvas;
             if (standardTabCanvas != null)
             {
                 standardTabCanvas.StartStandardTab += standardTabCanvas_StartStandardTab;
@@ -210,7 +212,7 @@ namespace Hsl.Controls.Widget
             if (ClickUserTab != null)
             {
                 Point p = e.GetPosition(this);
-                HslChangeUserTabEventArgs arg = new HslChangeUserTabEventArgs()
+                LanneliaChangeUserTabEventArgs arg = new LanneliaChangeUserTabEventArgs()
                 {
                     Position = p.X
                 };
@@ -245,7 +247,7 @@ namespace Hsl.Controls.Widget
         /// </summary>
         private int editUserTabIndex = -1;
 
-        private void userTabCanvas_ClickUserTabImage(object sender, HslChangeUserTabEventArgs e)
+        private void userTabCanvas_ClickUserTabImage(object sender, LanneliaChangeUserTabEventArgs e)
         {
             this.CaptureMouse();
             if (ClickUserTabImage != null)
@@ -262,7 +264,7 @@ namespace Hsl.Controls.Widget
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void standardTabCanvas_StartStandardTab(object sender, HslChangeStandardTabEventArgs e)
+        private void standardTabCanvas_StartStandardTab(object sender, LanneliaChangeStandardTabEventArgs e)
         {
             this.CaptureMouse();
             // Setting ModifyStandardTabType here is what makes the MouseMove and MouseUp branches
@@ -285,7 +287,7 @@ namespace Hsl.Controls.Widget
             this.ViewModel.SpaceIndentMovePos = this.ViewModel.SpaceIndentPos;
             if (StartMoveIndent != null)
             {
-                var args = new HslChangeIndentEventArgs()
+                var args = new LanneliaChangeIndentEventArgs()
                 {
                     IndentType = IndentType.Space,
                     Position = this.ViewModel.SpaceIndentMovePos
@@ -314,7 +316,7 @@ namespace Hsl.Controls.Widget
             this.ViewModel.TabIndentMovePos = this.ViewModel.TabIndentPos;
             if (StartMoveIndent != null)
             {
-                var args = new HslChangeIndentEventArgs()
+                var args = new LanneliaChangeIndentEventArgs()
                 {
                     IndentType = IndentType.Tab,
                     Position = this.ViewModel.TabIndentMovePos
@@ -344,7 +346,7 @@ namespace Hsl.Controls.Widget
             this.ViewModel.TabIndentMovePos = this.ViewModel.TabIndentPos;
             if (StartMoveIndent != null)
             {
-                var args = new HslChangeIndentEventArgs()
+                var args = new LanneliaChangeIndentEventArgs()
                 {
                     IndentType = IndentType.All,
                     Position = this.ViewModel.TabIndentMovePos
@@ -404,7 +406,7 @@ namespace Hsl.Controls.Widget
                 }
                 if (MouseMoveIndent != null)
                 {
-                    HslChangeIndentEventArgs arg = new HslChangeIndentEventArgs()
+                    LanneliaChangeIndentEventArgs arg = new LanneliaChangeIndentEventArgs()
                     {
                         IndentType = this.ViewModel.ModifyIndentType,
                         Position = x
@@ -442,7 +444,7 @@ namespace Hsl.Controls.Widget
                     // Position is set only when the pointer is inside the widened band; outside it
                     // the handler still runs, with IsAddUserTab false and Position left at its
                     // default.
-                    HslChangeUserTabEventArgs arg = new HslChangeUserTabEventArgs();
+                    LanneliaChangeUserTabEventArgs arg = new LanneliaChangeUserTabEventArgs();
                     if (screenRect.Contains(point))
                     {
                         arg.Position = x;
@@ -472,7 +474,7 @@ namespace Hsl.Controls.Widget
                 this.ViewModel.TabStandardMovePos = x;
                 if (MoveStandardTab != null)
                 {
-                    HslChangeStandardTabEventArgs arg = new HslChangeStandardTabEventArgs()
+                    LanneliaChangeStandardTabEventArgs arg = new LanneliaChangeStandardTabEventArgs()
                     {
                         Position = this.ViewModel.TabStandardMovePos
                     };
@@ -511,7 +513,7 @@ namespace Hsl.Controls.Widget
                 }
                 if (ChangeIndent != null)
                 {
-                    HslChangeIndentEventArgs arg = new HslChangeIndentEventArgs()
+                    LanneliaChangeIndentEventArgs arg = new LanneliaChangeIndentEventArgs()
                     {
                         IndentType = this.ViewModel.ModifyIndentType,
                         Position = x
@@ -529,7 +531,7 @@ namespace Hsl.Controls.Widget
                 if (InsertUserTab != null)
                 {
                     Point p = e.GetPosition(this);
-                    HslChangeUserTabEventArgs arg = new HslChangeUserTabEventArgs();
+                    LanneliaChangeUserTabEventArgs arg = new LanneliaChangeUserTabEventArgs();
                     // The raw, unclamped pointer X is reported here, unlike the clamped value sent
                     // during the move.
                     arg.Position = p.X;
@@ -558,7 +560,7 @@ namespace Hsl.Controls.Widget
                 this.ViewModel.TabStandardMovePos = x;
                 if (ChangeStandardTab != null)
                 {
-                    HslChangeStandardTabEventArgs arg = new HslChangeStandardTabEventArgs()
+                    LanneliaChangeStandardTabEventArgs arg = new LanneliaChangeStandardTabEventArgs()
                     {
                         Position = this.ViewModel.TabStandardMovePos
                     };
@@ -894,20 +896,20 @@ namespace Hsl.Controls.Widget
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        public delegate void ChangeIndentHandler(object sender, HslChangeIndentEventArgs e);
+        public delegate void ChangeIndentHandler(object sender, LanneliaChangeIndentEventArgs e);
         /// <summary>
         /// 制表符改变委托
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        public delegate void ChangeUserTabHandler(object sender, HslChangeUserTabEventArgs e);
+        public delegate void ChangeUserTabHandler(object sender, LanneliaChangeUserTabEventArgs e);
 
         /// <summary>
         /// 标准制表符改变委托
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        public delegate void ChangeStandartTabHandler(object sender, HslChangeStandardTabEventArgs e);
+        public delegate void ChangeStandartTabHandler(object sender, LanneliaChangeStandardTabEventArgs e);
         #endregion
     }
 }

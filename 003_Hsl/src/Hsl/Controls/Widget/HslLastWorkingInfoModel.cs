@@ -1,3 +1,4 @@
+using Lannelia.Controls.Widget;
 using System;
 using System.ComponentModel;
 
@@ -48,12 +49,12 @@ namespace Hsl.Controls.Widget
         private bool disposed = false;
 
         /// <summary>
-        /// HslControlEngineSite.Instance.Engine must be set up before a model is created. The slide
+        /// LanneliaControlEngineSite.Instance.Engine must be set up before a model is created. The slide
         /// name and date start as empty strings rather than null.
         /// </summary>
         public HslLastWorkingInfoModel()
         {
-            MainLastMessage = HslControlEngineSite.Instance.Engine.StringManager.GetString("IDS_LastWorkingInfoCtrl_LastReadMsg", false);
+            MainLastMessage = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_LastWorkingInfoCtrl_LastReadMsg", false);
             SlideName = "";
             LastWorkingDate = "";
         }

@@ -1,3 +1,4 @@
+using Lannelia.Controls.Widget;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -111,12 +112,12 @@ namespace Hsl.Controls.Widget
         /// </summary>
         public HslSmartTagModel()
         {
-            SourceImage = HslControlEngineSite.Instance.Engine.ImageManager.GetImage("smarttag_original.png");
-            TargetImage = HslControlEngineSite.Instance.Engine.ImageManager.GetImage("smarttag_original.png");
-            TextImage = HslControlEngineSite.Instance.Engine.ImageManager.GetImage("smarttag_original.png");
-            SourceTooltip = HslControlEngineSite.Instance.Engine.StringManager.GetString("IDS_ORIGINAL_INSTANT_OPTION_TOOLTIP");
-            TargetTooltip = HslControlEngineSite.Instance.Engine.StringManager.GetString("IDS_CURRENT_INSTANT_OPTION_TOOLTIP");
-            TextTooltip = HslControlEngineSite.Instance.Engine.StringManager.GetString("IDS_ONLY_TEXT_INSTANT_OPTION_TOOLTIP");
+            SourceImage = LanneliaControlEngineSite.Instance.Engine.ImageManager.GetImage("smarttag_original.png");
+            TargetImage = LanneliaControlEngineSite.Instance.Engine.ImageManager.GetImage("smarttag_original.png");
+            TextImage = LanneliaControlEngineSite.Instance.Engine.ImageManager.GetImage("smarttag_original.png");
+            SourceTooltip = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_ORIGINAL_INSTANT_OPTION_TOOLTIP");
+            TargetTooltip = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_CURRENT_INSTANT_OPTION_TOOLTIP");
+            TextTooltip = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_ONLY_TEXT_INSTANT_OPTION_TOOLTIP");
         }
 
         #region IDisposable Support
@@ -223,7 +224,7 @@ namespace Hsl.Controls.Widget
                 default:
                     return;
             }
-            HslControlEngineSite.Instance.Engine.ActorManager.Run(actorName);
+            LanneliaControlEngineSite.Instance.Engine.ActorManager.Run(actorName);
         }
     }
 

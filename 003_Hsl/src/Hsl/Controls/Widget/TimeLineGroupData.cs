@@ -2,28 +2,6 @@ using System;
 namespace Hsl.Controls.Widget
 {
     /// <summary>
-    /// Boutonの処理タイプ
-    /// </summary>
-    public enum ButtonIconType:int
-    {
-        /// <summary>
-        /// Bouton(+)
-        /// </summary>
-        Add = 0,
-        /// <summary>
-        /// Bouton(-)
-        /// </summary>
-        Drop = 1,
-        /// <summary>
-        /// Bouton(マーク)
-        /// </summary>
-        Mark = 2,
-        /// <summary>
-        ///Bouton(Delterte)
-        /// </summary> 
-        Delete = 3
-    }
-    /// <summary>
     /// Record for one timeline entry. It has value equality over the fields listed in Equals.
     /// </summary>
     public class TimeLineData :ITimeLineDataItem

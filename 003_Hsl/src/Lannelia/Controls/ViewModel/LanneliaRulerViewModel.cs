@@ -1,3 +1,4 @@
+using Hsl.Controls.ViewModel;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

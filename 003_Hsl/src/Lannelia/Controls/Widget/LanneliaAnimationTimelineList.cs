@@ -1,3 +1,4 @@
+using Hsl.Controls.Widget;
 using Talretec.Controls.Native;
 using System.Collections.Generic;
 using System.Windows;
@@ -48,14 +49,14 @@ namespace Lannelia.Controls.Widget
 
     public class LanneliaAnimationTimelineListImplAutomationPeer : WrapperSelectorAutomationPeer
     {
-        public LanneliaAnimationTimelineListImplAutomationPeer(LanneliaAnimationTimelineListImpl owner)
+        public LanneliaAnimationTimelineListImplAutomationPeer(HslAnimationTimelineListImpl owner)
             : base(owner, typeof(LanneliaAnimationTimelineListDataAutomationPeer))
         {
         }
 
         protected override string GetClassNameCore()
         {
-            return "LanneliaAnimationTimelineListImpl";
+            return "HslAnimationTimelineListImpl";
         }
 
         protected override string GetNameCore()

@@ -1,3 +1,4 @@
+using Hsl.Controls.Widget;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
@@ -7,7 +8,7 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Automation.Peers;
 
-using Lannelia.Controls.Util;
+using Hsl.Controls.Util;
 using Lannelia.Controls.Widget;
 using Talretec.Controls;
 using Talretec.Controls.Native;
@@ -23,14 +24,14 @@ namespace Lannelia.Controls.Widget
         private static readonly DateTime currentDate = new DateTime(2016, 1, 1, 0, 0, 0);
 
         private ScrollViewer scroll = null;
-        private LanneliaTimeLineControl timelineControl = null;
+        private HslTimeLineControl timelineControl = null;
         private StackPanel linkTargetPannel = null;
         private StackPanel groupPannel = null;
         private StackPanel timelineBorder = null;
         private Button groupButton = null;
         private System.Windows.Controls.Image arrowImage = null;
         private Grid listItemGrid = null;
-        public LanneliaTimeLineContextButtonImpl timelineContext { get; set; }
+        public HslTimeLineContextButtonImpl timelineContext { get; set; }
         public TimeLineData[] TimeLineBarDatas { get; set; }
         public ITimeLineNotify Notifier { get; set; }
         public double UnitSize { get; set; }
@@ -258,8 +259,8 @@ namespace Lannelia.Controls.Widget
             base.OnApplyTemplate();
 
             scroll = this.GetTemplateChild("FoundMe") as ScrollViewer;
-            timelineControl = this.GetTemplateChild("TimeLineControl") as LanneliaTimeLineControl;
-            timelineContext = this.GetTemplateChild("TimelineContextButton") as LanneliaTimeLineContextButtonImpl;
+            timelineControl = this.GetTemplateChild("TimeLineControl") as HslTimeLineControl;
+            timelineContext = this.GetTemplateChild("TimelineContextButton") as HslTimeLineContextButtonImpl;
             timelineBorder = this.GetTemplateChild("TimelineBorder") as StackPanel;
             linkTargetPannel = this.GetTemplateChild("LinkTargetPannel") as StackPanel;
             groupButton = this.GetTemplateChild("ExpanderButton") as Button;
@@ -556,9 +557,9 @@ namespace Lannelia.Controls.Widget
             Notifier.Notify_PopUp_Dialog(id);
         }
 
-        private LanneliaAnimationTimelineListImpl GetTimelineList()
+        private HslAnimationTimelineListImpl GetTimelineList()
         {
-            return LanneliaSearchControl.GetParent(this, typeof(LanneliaAnimationTimelineListImpl), true) as LanneliaAnimationTimelineListImpl;
+            return HslSearchControl.GetParent(this, typeof(HslAnimationTimelineListImpl), true) as HslAnimationTimelineListImpl;
         }
 
         public ScrollViewer GetScroll()
@@ -576,28 +577,28 @@ namespace Lannelia.Controls.Widget
         /// If the template has not been applied yet, UpdateLayout forces it so the named part can
         /// be found.
         /// </summary>
-        public LanneliaTimeLineControl GetTimelineControl()
+        public HslTimeLineControl GetTimelineControl()
         {
             if (this.timelineControl == null)
             {
-                this.timelineControl = this.GetTemplateChild("TimeLineControl") as LanneliaTimeLineControl;
+                this.timelineControl = this.GetTemplateChild("TimeLineControl") as HslTimeLineControl;
             }
 
 
             if (timelineControl == null)
             {
                 this.UpdateLayout();
-                this.timelineControl = this.GetTemplateChild("TimeLineControl") as LanneliaTimeLineControl;
+                this.timelineControl = this.GetTemplateChild("TimeLineControl") as HslTimeLineControl;
             }
 
             return this.timelineControl;
         }
 
-        public LanneliaTimeLineContextButtonImpl GetTimelineContextButton()
+        public HslTimeLineContextButtonImpl GetTimelineContextButton()
         {
             if (this.timelineContext == null)
             {
-                this.timelineContext = this.GetTemplateChild("TimelineContextButton") as LanneliaTimeLineContextButtonImpl;
+                this.timelineContext = this.GetTemplateChild("TimelineContextButton") as HslTimeLineContextButtonImpl;
             }
 
             return this.timelineContext;
@@ -656,7 +657,7 @@ namespace Lannelia.Controls.Widget
                 return;
             }
             
-            LanneliaAnimationTimelineListImpl frame = GetTimelineList();
+            HslAnimationTimelineListImpl frame = GetTimelineList();
 
             if (frame == null)
             {
@@ -689,7 +690,7 @@ namespace Lannelia.Controls.Widget
                 return;
             }
 
-            LanneliaAnimationTimelineListImpl timelineList = GetTimelineList();
+            HslAnimationTimelineListImpl timelineList = GetTimelineList();
             if (timelineList == null)
             {
                 return;
@@ -899,7 +900,7 @@ namespace Lannelia.Controls.Widget
 
             for (int i = 0; i < count; i++)
             {
-                LanneliaTimeLineBarControl item = this.timelineControl.GetTimeLineBarControlAt(i);
+                HslTimeLineBarControl item = this.timelineControl.GetTimeLineBarControlAt(i);
                 if (item != null)
                 {
                     item.DrawBackground(true, false, e.NewSize.Width);

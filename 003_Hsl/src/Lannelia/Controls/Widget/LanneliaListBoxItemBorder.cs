@@ -1,8 +1,9 @@
+using Hsl.Controls.ViewModel;
 using System;
 using System.Windows.Controls;
 
 using Lannelia.Controls.ViewModel;
-using Lannelia.Controls.Util;
+using Hsl.Controls.Util;
 
 namespace Lannelia.Controls.Widget
 {
@@ -42,7 +43,7 @@ namespace Lannelia.Controls.Widget
 
 		protected void LanneliaListBoxItemBorder_ToolTipOpening(object sender, ToolTipEventArgs e)
 		{
-			LanneliaThumbnailViewCtrlItem thumbnailViewCtrlItem = this.DataContext as LanneliaThumbnailViewCtrlItem;
+			HslThumbnailViewCtrlItem thumbnailViewCtrlItem = this.DataContext as HslThumbnailViewCtrlItem;
 
 			if (thumbnailViewCtrlItem == null)
 				return;
@@ -53,7 +54,7 @@ namespace Lannelia.Controls.Widget
 			{
 				// The tooltip text comes from the enclosing thumbnail view by page GUID; with no
 				// such ancestor the caption stays empty.
-				LanneliaThumbnailViewCtrl parentThumbnailViewCtrl = LanneliaSearchControl.GetParent(this, typeof(LanneliaThumbnailViewCtrl), true) as LanneliaThumbnailViewCtrl;
+				LanneliaThumbnailViewCtrl parentThumbnailViewCtrl = HslSearchControl.GetParent(this, typeof(LanneliaThumbnailViewCtrl), true) as LanneliaThumbnailViewCtrl;
 
 				if (parentThumbnailViewCtrl != null)
 				{

@@ -1,3 +1,4 @@
+using Hsl.Controls.Widget;
 using System.Windows;
 using System.Windows.Media;
 using Talretec.Controls;
@@ -10,7 +11,7 @@ namespace Lannelia.Controls.Widget
     /// </summary>
     public class LanneliaPreviewAlbum : OwnerDrawWidget
     {
-        public ILanneliaPreviewAlbum DrawPreviewIntf { get; set; }
+        public IHslPreviewAlbum DrawPreviewIntf { get; set; }
         public int PageIndex { get; set; } = -1;
         public string AlbumId { get; set; }
 

@@ -1,3 +1,4 @@
+using Hsl.Controls.Widget;
 using System.Windows;
 using System.Windows.Media;
 using Talretec.Controls;
@@ -10,7 +11,7 @@ namespace Lannelia.Controls.Widget
     /// </summary>
     public class LanneliaPreviewAudioWave : OwnerDrawWidget
     {
-        public ILanneliaDrawPreviewAudioWave DrawPreviewIntf { get; set; }
+        public IHslDrawPreviewAudioWave DrawPreviewIntf { get; set; }
 
         public LanneliaPreviewAudioWave(Engine engine) : base(engine)
         {

@@ -1,3 +1,4 @@
+using Hsl.Controls.Widget;
 using System.Windows;
 using System.Windows.Media;
 using Talretec.Controls;
@@ -10,7 +11,7 @@ namespace Lannelia.Controls.Widget
     /// </summary>
     public class LanneliaPreviewFontPage : OwnerDrawWidget
     {
-        public ILanneliaDrawPreviewFontPage DrawPreviewIntf { get; set; }
+        public IHslDrawPreviewFontPage DrawPreviewIntf { get; set; }
 
         public LanneliaPreviewFontPage(Engine engine) : base(engine)
         {

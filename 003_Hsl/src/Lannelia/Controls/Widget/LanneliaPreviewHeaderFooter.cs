@@ -1,3 +1,4 @@
+using Hsl.Controls.Widget;
 using System.Windows;
 using System.Windows.Media;
 using Talretec.Controls;
@@ -11,7 +12,7 @@ namespace Lannelia.Controls.Widget
     /// </summary>
     public class LanneliaPreviewHeaderFooter : OwnerDrawWidget
     {
-        public ILanneliaDrawPreviewHeaderFooter DrawPreviewIntf { get; set; }
+        public IHslDrawPreviewHeaderFooter DrawPreviewIntf { get; set; }
         public int ActiveIndex { get; set; } = -1;
         public bool IsHeader { get; set; } = false;
         public bool IsFooter { get; set; } = false;

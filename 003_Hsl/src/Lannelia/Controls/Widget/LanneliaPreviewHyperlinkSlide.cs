@@ -1,3 +1,4 @@
+using Hsl.Controls.Widget;
 using System.Windows;
 using System.Windows.Media;
 using Talretec.Controls;
@@ -11,7 +12,7 @@ namespace Lannelia.Controls.Widget
     /// </summary>
     public class LanneliaPreviewHyperlinkSlide : OwnerDrawWidget
     {
-        public ILanneliaDrawPreviewHyperlinkSlide DrawPreviewIntf { get; set; }
+        public IHslDrawPreviewHyperlinkSlide DrawPreviewIntf { get; set; }
         public int PageIndex { get; set; } = -1;
 
         public LanneliaPreviewHyperlinkSlide(Engine engine) : base(engine)

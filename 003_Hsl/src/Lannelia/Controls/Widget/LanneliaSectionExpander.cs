@@ -1,3 +1,5 @@
+using Hsl.Controls.Widget;
+using Hsl.Controls.ViewModel;
 using System;
 using System.Linq;
 using System.Windows;
@@ -9,7 +11,7 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 
 using Lannelia.Controls.ViewModel;
-using Lannelia.Controls.Util;
+using Hsl.Controls.Util;
 
 namespace Lannelia.Controls.Widget
 {
@@ -94,7 +96,7 @@ namespace Lannelia.Controls.Widget
         {
             base.OnApplyTemplate();
 
-            ThumbnailViewCtrl = LanneliaSearchControl.GetParent(this, typeof(LanneliaThumbnailViewCtrl), true) as LanneliaThumbnailViewCtrl;
+            ThumbnailViewCtrl = HslSearchControl.GetParent(this, typeof(LanneliaThumbnailViewCtrl), true) as LanneliaThumbnailViewCtrl;
 
             PartHeaderBorder = this.GetTemplateChild("PART_HeaderBorder") as FrameworkElement;
             PartHeader = this.GetTemplateChild("PART_Header") as FrameworkElement;
@@ -250,7 +252,7 @@ namespace Lannelia.Controls.Widget
                 var point = e.GetPosition(this);
                 var borderRect = PartHeaderBorder.TransformToAncestor(this).TransformBounds(new Rect(new Point(0, 0), PartHeaderBorder.RenderSize));
 
-                LanneliaThumbnailInsertData insertData;
+                HslThumbnailInsertData insertData;
 
                 // A click above the border places the cursor at the end of the previous section.
                 // Example: above section 2's border, the cursor goes into section 1 after its N
@@ -271,7 +273,7 @@ namespace Lannelia.Controls.Widget
                             thumbnailIndex = 0;
                     }
 
-                    insertData = new LanneliaThumbnailInsertData(sectionIndex, thumbnailIndex, true);
+                    insertData = new HslThumbnailInsertData(sectionIndex, thumbnailIndex, true);
                 }
                 else if(borderRect.Bottom < point.Y)
                 {
@@ -287,7 +289,7 @@ namespace Lannelia.Controls.Widget
                     if (thumbnailIndex < 0)
                         thumbnailIndex = 0;
 
-                    insertData = new LanneliaThumbnailInsertData(sectionIndex, thumbnailIndex, true);
+                    insertData = new HslThumbnailInsertData(sectionIndex, thumbnailIndex, true);
                 }
                 else
                 {
@@ -382,7 +384,7 @@ namespace Lannelia.Controls.Widget
                 var point = e.GetPosition(this);
                 var borderRect = PartHeaderBorder.TransformToAncestor(this).TransformBounds(new Rect(new Point(0, 0), PartHeaderBorder.RenderSize));
 
-                LanneliaThumbnailInsertData insertData = new LanneliaThumbnailInsertData(-1, -1, false);
+                HslThumbnailInsertData insertData = new HslThumbnailInsertData(-1, -1, false);
 
 
                 bool checkInsertCursor = false;
@@ -402,7 +404,7 @@ namespace Lannelia.Controls.Widget
                             thumbnailIndex = 0;
                     }
 
-                    insertData = new LanneliaThumbnailInsertData(sectionIndex, thumbnailIndex, true);
+                    insertData = new HslThumbnailInsertData(sectionIndex, thumbnailIndex, true);
                     checkInsertCursor = true;
                 }
                 else if (borderRect.Bottom < point.Y)
@@ -417,7 +419,7 @@ namespace Lannelia.Controls.Widget
                     if (thumbnailIndex < 0)
                         thumbnailIndex = 0;
 
-                    insertData = new LanneliaThumbnailInsertData(sectionIndex, thumbnailIndex, true);
+                    insertData = new HslThumbnailInsertData(sectionIndex, thumbnailIndex, true);
                     checkInsertCursor = true;
                 }
 
@@ -559,13 +561,13 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         private void CheckExpander()
         {
-            LanneliaThumbnailViewCtrlPanel panel = LanneliaSearchControl.GetParent(this, typeof(LanneliaThumbnailViewCtrlPanel), true) as LanneliaThumbnailViewCtrlPanel;
+            LanneliaThumbnailViewCtrlPanel panel = HslSearchControl.GetParent(this, typeof(LanneliaThumbnailViewCtrlPanel), true) as LanneliaThumbnailViewCtrlPanel;
 
             if (panel != null)
             {
                 foreach (object o in panel.Children)
                 {
-                    LanneliaSectionExpander expander = LanneliaSearchControl.GetDescendantByType((UIElement)o, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                    LanneliaSectionExpander expander = HslSearchControl.GetDescendantByType((UIElement)o, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                     if (expander != null)
                     {
                         expander.IsChecked = false;

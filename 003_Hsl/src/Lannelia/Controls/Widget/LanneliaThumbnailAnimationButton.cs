@@ -1,9 +1,11 @@
+using Hsl.Controls.Widget;
+using Hsl.Controls.ViewModel;
 using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Lannelia.Controls.ViewModel;
-using Lannelia.Controls.Util;
+using Hsl.Controls.Util;
 
 namespace Lannelia.Controls.Widget
 {
@@ -64,18 +66,18 @@ namespace Lannelia.Controls.Widget
 			if (visual == null)
 				return;
 
-			ILanneliaThumbnailEventHandler eventHandler = LanneliaSearchControl.GetParent(this, typeof(LanneliaThumbnailViewCtrl), true) as ILanneliaThumbnailEventHandler;
+			IHslThumbnailEventHandler eventHandler = HslSearchControl.GetParent(this, typeof(LanneliaThumbnailViewCtrl), true) as IHslThumbnailEventHandler;
 
 			if (eventHandler != null)
 			{
-				LanneliaThumbnailListBoxItem parentItem = LanneliaSearchControl.GetParent(visual, typeof(LanneliaThumbnailListBoxItem), true) as LanneliaThumbnailListBoxItem;
+				LanneliaThumbnailListBoxItem parentItem = HslSearchControl.GetParent(visual, typeof(LanneliaThumbnailListBoxItem), true) as LanneliaThumbnailListBoxItem;
 
 				if (parentItem == null)
 					return;
 
 				// List items carry the thumbnail in Content, while tree items carry it in
 				// DataContext.
-				LanneliaThumbnailItemBase item = parentItem.Content as LanneliaThumbnailItemBase;
+				HslThumbnailItemBase item = parentItem.Content as HslThumbnailItemBase;
 
 				if (item != null)
 				{
@@ -86,16 +88,16 @@ namespace Lannelia.Controls.Widget
 			{
 				// Reached only when no list view is above the button; if neither host is found,
 				// the click is ignored.
-				eventHandler = LanneliaSearchControl.GetParent(this, typeof(LanneliaThumbnailTreeViewCtrl), true) as ILanneliaThumbnailEventHandler;
+				eventHandler = HslSearchControl.GetParent(this, typeof(LanneliaThumbnailTreeViewCtrl), true) as IHslThumbnailEventHandler;
 
 				if (eventHandler != null)
 				{
-					LanneliaThumbnailTreeViewItem parentItem = LanneliaSearchControl.GetParent(visual, typeof(LanneliaThumbnailTreeViewItem), true) as LanneliaThumbnailTreeViewItem;
+					LanneliaThumbnailTreeViewItem parentItem = HslSearchControl.GetParent(visual, typeof(LanneliaThumbnailTreeViewItem), true) as LanneliaThumbnailTreeViewItem;
 
 					if (parentItem == null)
 						return;
 
-					LanneliaThumbnailItemBase item = parentItem.DataContext as LanneliaThumbnailItemBase;
+					HslThumbnailItemBase item = parentItem.DataContext as HslThumbnailItemBase;
 
 					if (item != null)
 					{

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Documents;
 
-using Lannelia.Controls.Util;
+using Hsl.Controls.Util;
 using System.Windows.Media.Animation;
 
 namespace Lannelia.Controls.Widget
@@ -43,22 +43,22 @@ namespace Lannelia.Controls.Widget
 
 			// Width source search order: thumbnail panel, then any Panel, then the outermost
 			// StackPanel; a null result makes OnRender use the adorner's own width.
-			parentCtrl = LanneliaSearchControl.GetParent(uiElement, typeof(LanneliaThumbnailViewCtrlPanel), true) as LanneliaThumbnailViewCtrlPanel;
+			parentCtrl = HslSearchControl.GetParent(uiElement, typeof(LanneliaThumbnailViewCtrlPanel), true) as LanneliaThumbnailViewCtrlPanel;
 
 			if (parentCtrl == null)
 			{
-				parentCtrl = LanneliaSearchControl.GetParent(uiElement, typeof(Panel), true) as Panel;
+				parentCtrl = HslSearchControl.GetParent(uiElement, typeof(Panel), true) as Panel;
 
 				if (parentCtrl == null)
 				{
-					FrameworkElement stackPanel = LanneliaSearchControl.GetParent(uiElement, typeof(StackPanel), true) as StackPanel;
+					FrameworkElement stackPanel = HslSearchControl.GetParent(uiElement, typeof(StackPanel), true) as StackPanel;
 
 					// Walks upward so the topmost StackPanel of the chain becomes the width
 					// reference.
 					while (stackPanel != null)
 					{
 						parentCtrl = stackPanel as StackPanel;
-						stackPanel = LanneliaSearchControl.GetParent(parentCtrl, typeof(StackPanel), false) as StackPanel;
+						stackPanel = HslSearchControl.GetParent(parentCtrl, typeof(StackPanel), false) as StackPanel;
 					}
 				}
 

@@ -1,4 +1,6 @@
-using Lannelia.Controls.Util;
+using Hsl.Controls.ViewModel;
+using Hsl.Controls.Widget;
+using Hsl.Controls.Util;
 using Lannelia.Controls.ViewModel;
 using System;
 using System.Collections.Generic;
@@ -16,7 +18,7 @@ namespace Lannelia.Controls.Widget
     /// <summary>
     /// 타일뷰 콘트롤 클래스
     /// </summary>
-    public class LanneliaThumbnailTreeViewCtrl : TreeView, IDisposable, ILanneliaThumbnailEventHandler
+    public class LanneliaThumbnailTreeViewCtrl : TreeView, IDisposable, IHslThumbnailEventHandler
     {
         #region UI element
 
@@ -36,7 +38,7 @@ namespace Lannelia.Controls.Widget
 
         #region Properties
 
-        public LanneliaThumbnailTreeViewCtrlItems ThumbnailItems
+        public HslThumbnailTreeViewCtrlItems ThumbnailItems
         {
             get;
             set;
@@ -48,19 +50,19 @@ namespace Lannelia.Controls.Widget
             set;
         }
 
-        public ILanneliaThumbnailTreeViewCtrlSite ViewSite
+        public IHslThumbnailTreeViewCtrlSite ViewSite
         {
             get;
             set;
         }
 
-        public LanneliaThumbnailInsertData InsertData
+        public HslThumbnailInsertData InsertData
         {
             get;
             set;
         }
 
-        public LanneliaThumbnailViewZoomModel ZoomModel
+        public HslThumbnailViewZoomModel ZoomModel
         {
             get;
             private set;
@@ -122,10 +124,10 @@ namespace Lannelia.Controls.Widget
         {
             m_ScrollViewer = null;
             m_RootPartPanel = null;
-            ThumbnailItems = new LanneliaThumbnailTreeViewCtrlItems();
+            ThumbnailItems = new HslThumbnailTreeViewCtrlItems();
             IsEventLock = false;
             ViewSite = null;
-            ZoomModel = new LanneliaThumbnailViewZoomModel();
+            ZoomModel = new HslThumbnailViewZoomModel();
             m_Margin = new LanneliaThumbnailMasterItemMargin();
             m_MoveSelectItem = null;
 
@@ -221,7 +223,7 @@ namespace Lannelia.Controls.Widget
 
                 if (ThumbnailItems != null)
                 {
-                    foreach (LanneliaThumbnailTreeItem item in ThumbnailItems)
+                    foreach (HslThumbnailTreeItem item in ThumbnailItems)
                     {
                         item.Dispose();
                     }
@@ -241,14 +243,14 @@ namespace Lannelia.Controls.Widget
 
         #endregion 
 
-        #region ILanneliaThumbnailEventHandler
+        #region IHslThumbnailEventHandler
 
         /// <summary>
         /// Handles a press on an item. Shift wins over Ctrl when both are held. Only a single-click
         /// press arms m_MoveSelectItem for dragging, so a double click never starts a drag. The
-        /// armed item is null when the item is not a LanneliaThumbnailTreeItem.
+        /// armed item is null when the item is not a HslThumbnailTreeItem.
         /// </summary>
-        public bool OnMouseButtonDown(LanneliaThumbnailItemBase item, MouseButtonEventArgs e)
+        public bool OnMouseButtonDown(HslThumbnailItemBase item, MouseButtonEventArgs e)
         {
             if (item == null)
             {
@@ -273,7 +275,7 @@ namespace Lannelia.Controls.Widget
 
             if (e.ClickCount == 1 && e.ButtonState == MouseButtonState.Pressed)
             {
-                m_MoveSelectItem = item as LanneliaThumbnailTreeItem;
+                m_MoveSelectItem = item as HslThumbnailTreeItem;
             }
 
             return true;
@@ -284,7 +286,7 @@ namespace Lannelia.Controls.Widget
         /// just pressed gets a Default selection sent again for its page. Returns false when
         /// nothing was sent.
         /// </summary>
-        public bool OnMouseLeftLButtonUp(LanneliaThumbnailItemBase item)
+        public bool OnMouseLeftLButtonUp(HslThumbnailItemBase item)
         {
             if (item == null)
             {
@@ -299,7 +301,7 @@ namespace Lannelia.Controls.Widget
                     !Keyboard.IsKeyDown(Key.LeftCtrl) && 
                     !Keyboard.IsKeyDown(Key.RightCtrl))
                 {
-                    LanneliaThumbnailTreeItem treeItem = item as LanneliaThumbnailTreeItem;
+                    HslThumbnailTreeItem treeItem = item as HslThumbnailTreeItem;
                     if (treeItem == null)
                     {
                         return false;
@@ -317,7 +319,7 @@ namespace Lannelia.Controls.Widget
             return false;
         }
 
-        public bool OnMouseEnterImage(LanneliaThumbnailItemBase item)
+        public bool OnMouseEnterImage(HslThumbnailItemBase item)
         {
             if (item == null)
             {
@@ -328,7 +330,7 @@ namespace Lannelia.Controls.Widget
             return true;
         }
 
-        public bool OnMouseLeaveImage(LanneliaThumbnailItemBase item)
+        public bool OnMouseLeaveImage(HslThumbnailItemBase item)
         {
             if (item == null)
             {
@@ -354,9 +356,9 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="item">Thumbnail 항목 객체</param>
         /// <returns></returns>
-        public bool OnClickAnimationIcon(LanneliaThumbnailItemBase item)
+        public bool OnClickAnimationIcon(HslThumbnailItemBase item)
         {
-            LanneliaThumbnailTreeItem tItem = item as LanneliaThumbnailTreeItem;
+            HslThumbnailTreeItem tItem = item as HslThumbnailTreeItem;
             if (tItem == null)
             {
                 return false;
@@ -470,7 +472,7 @@ namespace Lannelia.Controls.Widget
 		{
             IsCancelDrag = false;
 
-            LanneliaThumbnailInsertData insertData = GetInsertIndex(e.GetPosition(m_ScrollViewer));
+            HslThumbnailInsertData insertData = GetInsertIndex(e.GetPosition(m_ScrollViewer));
             OnMouseDownInsertCursor(insertData);
         }
 
@@ -569,7 +571,7 @@ namespace Lannelia.Controls.Widget
                 {
                     // Outside the panel InsertData is cleared, but m_MoveData keeps its last
                     // value. The release check in MouseLeftButtonUp prevents a drop there.
-                    InsertData = new LanneliaThumbnailInsertData(-1, -1, false);
+                    InsertData = new HslThumbnailInsertData(-1, -1, false);
                     SetCursor(3);	// No drop
                 }
             }
@@ -759,7 +761,7 @@ namespace Lannelia.Controls.Widget
         /// The event lock is held while the collection changes, so On* events raised during the
         /// change are dropped. Nothing happens before the template has set ItemsSource.
         /// </summary>
-        public void AddItem(LanneliaThumbnailTreeItem item)
+        public void AddItem(HslThumbnailTreeItem item)
         {
             if (ItemsSource == null)
             {
@@ -777,7 +779,7 @@ namespace Lannelia.Controls.Widget
         /// <summary>
         /// An index equal to Count appends; anything outside 0..Count is ignored.
         /// </summary>
-        public void InsertItem(LanneliaThumbnailTreeItem item, int index)
+        public void InsertItem(HslThumbnailTreeItem item, int index)
         {
             if (ItemsSource == null)
             {
@@ -800,7 +802,7 @@ namespace Lannelia.Controls.Widget
         /// <summary>
         /// An item not in the collection stays out, but still gets IsAnimationEffect cleared.
         /// </summary>
-        public void MoveItem(LanneliaThumbnailTreeItem item, int index)
+        public void MoveItem(HslThumbnailTreeItem item, int index)
         {
             RemoveCaretAdorner(true);
 
@@ -822,7 +824,7 @@ namespace Lannelia.Controls.Widget
             IsEventLock = false;
         }
 
-        public void SetItem(LanneliaThumbnailTreeItem item, int index)
+        public void SetItem(HslThumbnailTreeItem item, int index)
         {
             RemoveCaretAdorner(true);
 
@@ -840,7 +842,7 @@ namespace Lannelia.Controls.Widget
             IsEventLock = false;
         }
 
-        public void RemoveItem(LanneliaThumbnailTreeItem item)
+        public void RemoveItem(HslThumbnailTreeItem item)
         {
             RemoveCaretAdorner(true);
 
@@ -875,7 +877,7 @@ namespace Lannelia.Controls.Widget
 
             // Leaving the loop right after Remove is required, because changing the collection
             // during foreach invalidates the enumerator. Only the first match is removed.
-            foreach (LanneliaThumbnailTreeItem item in ThumbnailItems)
+            foreach (HslThumbnailTreeItem item in ThumbnailItems)
             {
                 if (item.PageGUID == pageID)
                 {
@@ -908,7 +910,7 @@ namespace Lannelia.Controls.Widget
             IsEventLock = true;
             if (isDispose)
             {
-                foreach (LanneliaThumbnailTreeItem item in ThumbnailItems)
+                foreach (HslThumbnailTreeItem item in ThumbnailItems)
                 {
                     item.Dispose();
                 }
@@ -937,7 +939,7 @@ namespace Lannelia.Controls.Widget
         /// layout. With masters A (2 layouts) and B (3 layouts), B is 3 and B's second layout is 3
         /// + 1 + 1 = 5. A layout with no MasterItem gives -1.
         /// </summary>
-        public int IndexOf(LanneliaThumbnailTreeItem item)
+        public int IndexOf(HslThumbnailTreeItem item)
         {
             if (ItemsSource == null)
             {
@@ -985,12 +987,12 @@ namespace Lannelia.Controls.Widget
         /// the index falls inside one. With A holding 2 layouts, index 4 leaves 1 inside B, so B's
         /// layout 0 is returned. An index past the last block gives null.
         /// </summary>
-        public LanneliaThumbnailTreeItem GetItemAt(int index)
+        public HslThumbnailTreeItem GetItemAt(int index)
         {
             int itemIndex = index;
             int sectionItem = 0;
 
-            foreach (LanneliaThumbnailTreeItem item in ThumbnailItems)
+            foreach (HslThumbnailTreeItem item in ThumbnailItems)
             {
                 sectionItem = item.Layouts.Count + 1;
                 if (sectionItem > itemIndex)
@@ -1013,14 +1015,14 @@ namespace Lannelia.Controls.Widget
             return null;
         }
 
-        public LanneliaThumbnailTreeItem GetItemAt(string pageID)
+        public HslThumbnailTreeItem GetItemAt(string pageID)
         {
             if (ThumbnailItems == null)
             {
                 return null;
             }
 
-            foreach (LanneliaThumbnailTreeItem item in ThumbnailItems)
+            foreach (HslThumbnailTreeItem item in ThumbnailItems)
             {
                 if (item.PageGUID == pageID)
                 {
@@ -1039,7 +1041,7 @@ namespace Lannelia.Controls.Widget
         {
             int index = 0;
 
-            foreach (LanneliaThumbnailTreeItem item in ThumbnailItems)
+            foreach (HslThumbnailTreeItem item in ThumbnailItems)
             {
                 index += item.Layouts.Count + 1;
             }
@@ -1060,7 +1062,7 @@ namespace Lannelia.Controls.Widget
             }
 
             Size size = new Size(0, 0);
-            LanneliaThumbnailTreeItem item = GetItemAt(itemIndex);
+            HslThumbnailTreeItem item = GetItemAt(itemIndex);
             if (item != null)
             {
                 if (item.IsLayout && m_LayoutItemSize != Size.Empty)
@@ -1084,7 +1086,7 @@ namespace Lannelia.Controls.Widget
         /// so the walk stops at the first invisible one after a visible one. Masters without a
         /// realized container are skipped.
         /// </summary>
-        public List<LanneliaThumbnailItemBase> GetVisibleItems()
+        public List<HslThumbnailItemBase> GetVisibleItems()
         {
             if (m_ScrollViewer == null)
             {
@@ -1097,10 +1099,10 @@ namespace Lannelia.Controls.Widget
             }
 
             bool isEnd = false;
-            List<LanneliaThumbnailItemBase> retItem = new List<LanneliaThumbnailItemBase>();
+            List<HslThumbnailItemBase> retItem = new List<HslThumbnailItemBase>();
 
             bool isFirst = false;
-            foreach (LanneliaThumbnailTreeItem item in ThumbnailItems)
+            foreach (HslThumbnailTreeItem item in ThumbnailItems)
             {
                 if (item == null)
                 {
@@ -1163,7 +1165,7 @@ namespace Lannelia.Controls.Widget
         /// isOnlyContent the content row must be visible; otherwise any part of the container,
         /// layouts included, counts.
         /// </summary>
-        public List<LanneliaThumbnailItemBase> GetVisibleMasterItems(bool isOnlyContent)
+        public List<HslThumbnailItemBase> GetVisibleMasterItems(bool isOnlyContent)
         {
             if (m_ScrollViewer == null)
             {
@@ -1175,10 +1177,10 @@ namespace Lannelia.Controls.Widget
                 return null;
             }
 
-            List<LanneliaThumbnailItemBase> retItem = new List<LanneliaThumbnailItemBase>();
+            List<HslThumbnailItemBase> retItem = new List<HslThumbnailItemBase>();
 
             bool isFirst = false;
-            foreach (LanneliaThumbnailTreeItem masterItem in ThumbnailItems)
+            foreach (HslThumbnailTreeItem masterItem in ThumbnailItems)
             {
                 if (masterItem == null)
                 {
@@ -1419,14 +1421,14 @@ namespace Lannelia.Controls.Widget
         /// <summary>
         /// Insert position before the item (isUp) or after it: a layout at 4 gives 4 or 5.
         /// </summary>
-        public LanneliaThumbnailInsertData GetInsertIndex(LanneliaThumbnailTreeItem item, bool isUp)
+        public HslThumbnailInsertData GetInsertIndex(HslThumbnailTreeItem item, bool isUp)
         {
             int index = IndexOf(item);
             if (!isUp)
             {
                 index += 1;
             }
-            return new LanneliaThumbnailInsertData(-1, index, true);
+            return new HslThumbnailInsertData(-1, index, true);
         }
 
         /// <summary>
@@ -1434,7 +1436,7 @@ namespace Lannelia.Controls.Widget
         /// method does not store the new position; RemoveCaretAdorner(true) resets InsertData to
         /// invalid.
         /// </summary>
-        public void OnMouseDownInsertCursor(LanneliaThumbnailInsertData insertData)
+        public void OnMouseDownInsertCursor(HslThumbnailInsertData insertData)
         {
             bool isEvent = false;
             if (!insertData.Equals(InsertData))
@@ -1501,7 +1503,7 @@ namespace Lannelia.Controls.Widget
         /// <summary>
         /// Only layout items are reported, each with its index inside its master.
         /// </summary>
-        public void LoadedItem(LanneliaThumbnailTreeItem item)
+        public void LoadedItem(HslThumbnailTreeItem item)
         {
             if (item == null)
             {
@@ -1616,7 +1618,7 @@ namespace Lannelia.Controls.Widget
                 // Measures only the first master with a realized container and that master's first
                 // realized child. Every other master and layout is taken to share these sizes,
                 // which GetItemRect, GetItemSize and GetVisibleThumbnailIndex rely on.
-                foreach (LanneliaThumbnailTreeItem item in ThumbnailItems)
+                foreach (HslThumbnailTreeItem item in ThumbnailItems)
                 {
                     if (item.IsLayout)
                     {
@@ -1627,7 +1629,7 @@ namespace Lannelia.Controls.Widget
                     if (viewItem != null)
                     {
                         // Number Area 크기 계산
-                        Grid infoPane = LanneliaSearchControl.GetDescendantByName(viewItem, "InfoPane") as Grid;
+                        Grid infoPane = HslSearchControl.GetDescendantByName(viewItem, "InfoPane") as Grid;
                         if (infoPane != null)
                         {
                             // The number area width is taken only when wider than the skin
@@ -1741,7 +1743,7 @@ namespace Lannelia.Controls.Widget
 
             for (int i = 0; i <= itemIndex; i++)
             {
-                LanneliaThumbnailTreeItem item = GetItemAt(i);
+                HslThumbnailTreeItem item = GetItemAt(i);
                 if (item != null)
                 {
                     double height = 0;
@@ -1796,7 +1798,7 @@ namespace Lannelia.Controls.Widget
 
         private LanneliaThumbnailTreeViewItem GetViewItem(int index)
         {
-            LanneliaThumbnailTreeItem item = GetItemAt(index);
+            HslThumbnailTreeItem item = GetItemAt(index);
             if (item == null)
             {
                 return null;
@@ -1805,7 +1807,7 @@ namespace Lannelia.Controls.Widget
             return GetViewItem(item);
         }
 
-        private LanneliaThumbnailTreeViewItem GetViewItem(LanneliaThumbnailTreeItem item)
+        private LanneliaThumbnailTreeViewItem GetViewItem(HslThumbnailTreeItem item)
         {
             if (item == null)
             {
@@ -1841,15 +1843,15 @@ namespace Lannelia.Controls.Widget
         /// master's layouts. A point on the content row itself is not an insert position for that
         /// master.
         /// </summary>
-        private LanneliaThumbnailInsertData GetInsertIndex(Point pt)
+        private HslThumbnailInsertData GetInsertIndex(Point pt)
         {
-            List<LanneliaThumbnailItemBase> item = GetVisibleMasterItems(false);
+            List<HslThumbnailItemBase> item = GetVisibleMasterItems(false);
             if (item == null)
             {
-                return new LanneliaThumbnailInsertData(-1, -1, false);
+                return new HslThumbnailInsertData(-1, -1, false);
             }
 
-            foreach (LanneliaThumbnailTreeItem masterItem in item)
+            foreach (HslThumbnailTreeItem masterItem in item)
             {
                 if (masterItem != null)
                 {
@@ -1866,14 +1868,14 @@ namespace Lannelia.Controls.Widget
 
                             if (contentRect.Top > pt.Y)
                             {
-                                return new LanneliaThumbnailInsertData(-1, index, true);
+                                return new HslThumbnailInsertData(-1, index, true);
                             }
                             else if (contentRect.Bottom < pt.Y)
                             {
                                 // Skips the master slot and all its layouts: a master at 3 with 2
                                 // layouts yields 6.
                                 index += masterItem.Layouts.Count + 1;
-                                return new LanneliaThumbnailInsertData(-1, index, true);
+                                return new HslThumbnailInsertData(-1, index, true);
                             }
                             else
                             {
@@ -1889,7 +1891,7 @@ namespace Lannelia.Controls.Widget
                             rt.Y = 0;
                             if (rt.Contains(pt))
                             {
-                                return new LanneliaThumbnailInsertData(-1, 0, true);
+                                return new HslThumbnailInsertData(-1, 0, true);
                             }
                         }
                     }
@@ -1897,7 +1899,7 @@ namespace Lannelia.Controls.Widget
             }
 
             // A point that matched no master gives the end position, GetItemCount().
-            return new LanneliaThumbnailInsertData(-1, GetItemCount(), true);
+            return new HslThumbnailInsertData(-1, GetItemCount(), true);
         }
 
         /// <summary>
@@ -1914,8 +1916,8 @@ namespace Lannelia.Controls.Widget
 
             if (isClearData)
             {
-                InsertData = new LanneliaThumbnailInsertData(-1, -1, false);
-                m_MoveData = new LanneliaThumbnailMoveData(-1, false, false, false);
+                InsertData = new HslThumbnailInsertData(-1, -1, false);
+                m_MoveData = new HslThumbnailMoveData(-1, false, false, false);
             }
         }
 
@@ -1924,9 +1926,9 @@ namespace Lannelia.Controls.Widget
         private Point? m_LButtonDownStartPoint;
         private DispatcherTimer m_AutoScrollTimer;
         private Point m_MousePosition;
-        private LanneliaThumbnailMoveData m_MoveData;
+        private HslThumbnailMoveData m_MoveData;
 
-        private LanneliaThumbnailTreeItem m_MoveSelectItem;
+        private HslThumbnailTreeItem m_MoveSelectItem;
         private MouseMoveStyle m_MouseMoveStyle;
 
         private bool m_DragCopyState = false;
@@ -1985,15 +1987,15 @@ namespace Lannelia.Controls.Widget
         /// becomes "before the next flat slot", so the drop lands ahead of its first layout, or
         /// ahead of the next master when it has none.
         /// </summary>
-        private LanneliaThumbnailMoveData GetMoveItem(Point pt)
+        private HslThumbnailMoveData GetMoveItem(Point pt)
         {
-            List<LanneliaThumbnailItemBase> item = GetVisibleItems();
+            List<HslThumbnailItemBase> item = GetVisibleItems();
             if(item == null)
             {
-                return new LanneliaThumbnailMoveData();
+                return new HslThumbnailMoveData();
             }
 
-            foreach (LanneliaThumbnailTreeItem tItem in item)
+            foreach (HslThumbnailTreeItem tItem in item)
             {
                 if (tItem != null)
                 {
@@ -2024,7 +2026,7 @@ namespace Lannelia.Controls.Widget
                                 isTop = true;
                             }
 
-                            LanneliaThumbnailMoveData moveData = new LanneliaThumbnailMoveData(index, isTop, true);
+                            HslThumbnailMoveData moveData = new HslThumbnailMoveData(index, isTop, true);
                             // IsUpdate is cleared when the drop index equals the current one.
                             // UpdateMoveAdorner then keeps the existing caret instead of
                             // rebuilding it on every mouse move.
@@ -2041,7 +2043,7 @@ namespace Lannelia.Controls.Widget
 
             // A point in a gap between hit areas, or with nothing visible, returns default move
             // data.
-            return new LanneliaThumbnailMoveData();
+            return new HslThumbnailMoveData();
         }
 
         /// <summary>
@@ -2155,7 +2157,7 @@ namespace Lannelia.Controls.Widget
         /// layout at 5 hit in its lower half gives 6. This always returns -1 outside a drag, so two
         /// results compared outside a drag are always equal.
         /// </summary>
-        private int GetDragInsertIndex(LanneliaThumbnailMoveData moveData)
+        private int GetDragInsertIndex(HslThumbnailMoveData moveData)
         {
             if (m_MouseMoveStyle != MouseMoveStyle.Drag)
             {
@@ -2221,7 +2223,7 @@ namespace Lannelia.Controls.Widget
             int maxIndex = GetItemCount();
             for (int index = 0; index < maxIndex; index++)
             {
-                LanneliaThumbnailTreeItem item = GetItemAt(index);
+                HslThumbnailTreeItem item = GetItemAt(index);
                 if (item != null)
                 {
                     double height = 0;

@@ -1,5 +1,6 @@
-using Lannelia.Controls.Models;
-using Lannelia.Controls.Util;
+using Hsl.Controls.ViewModel;
+using Hsl.Controls.Widget;
+using Hsl.Controls.Util;
 using Lannelia.Controls.ViewModel;
 using Talretec.Controls.Views;
 using System;
@@ -29,7 +30,7 @@ namespace Lannelia.Controls.Widget
     /// Selection, Drag). Host-facing events are suppressed while IsEventLock is true.
     /// </summary>
     [TemplatePart(Name = "PART_ScrollViewer", Type = typeof(LanneliaAnimationScrollViewer))]
-    public class LanneliaThumbnailViewCtrl : ListBox, IDisposable, ILanneliaThumbnailEventHandler
+    public class LanneliaThumbnailViewCtrl : ListBox, IDisposable, IHslThumbnailEventHandler
     {
         #region 멤버 변수 선언
 
@@ -42,7 +43,7 @@ namespace Lannelia.Controls.Widget
         /// <summary>최상위 패널</summary>
         FrameworkElement m_RootPartPanel = null;
         /// <summary>패널</summary>
-        ILanneliaReorderPanel m_PartInnerWrapPanel = null;
+        IHslReorderPanel m_PartInnerWrapPanel = null;
         LanneliaThumbnailItemMargin m_Margin;
 
         // 마우스 아이템 이동 관련
@@ -82,11 +83,11 @@ namespace Lannelia.Controls.Widget
         /// <summary>아이템 마우스 왼쪽버튼 눌렸을때의 위치</summary>
         Point? m_LButtonDownStartPoint = null;
         /// <summary>아이템 마우스 왼쪽버튼 선택된 아이템</summary>
-        LanneliaThumbnailViewCtrlItem m_ButtonDownItem = null;
+        HslThumbnailViewCtrlItem m_ButtonDownItem = null;
 
         // 드래그&드랍 관련
         /// <summary>슬라이드 이동  아이템</summary>
-        List<KeyValuePair<int, LanneliaThumbnailViewCtrlItem>> m_MoveItems;
+        List<KeyValuePair<int, HslThumbnailViewCtrlItem>> m_MoveItems;
         /// <summary>슬라이드 구역 이동 아이템</summary>
         LanneliaSectionItem m_MoveSectionItem;
         /// <summary>슬라이드 이동 단독 아이템</summary>
@@ -96,7 +97,7 @@ namespace Lannelia.Controls.Widget
         /// <summary>구역 이동 시작 위치</summary>
         int m_DragSectionStartIndex;
         /// <summary>슬라이드 이동 아이템 시작 패널</summary>
-        ILanneliaReorderPanel m_DragOriginPartInnerWrapPanel;
+        IHslReorderPanel m_DragOriginPartInnerWrapPanel;
         /// <summary>드래그 아이템 시작 번호 (Section Index별 계산)</summary>
         int m_DragStartIndex = -1;
         /// <summary>구역 이동여부</summary>
@@ -131,7 +132,7 @@ namespace Lannelia.Controls.Widget
         /**** 이하 내부 변수 모아놓기 ****/
         private bool m_CancelDrag = false;
         private FrameworkElement m_MoveSelectItem = null;
-        private LanneliaThumbnailViewCtrlItem m_MoveDummyItem = null;
+        private HslThumbnailViewCtrlItem m_MoveDummyItem = null;
         /// <summary>
         /// While true, the root panel is told to skip measuring its children. See the setter for
         /// how measuring resumes.
@@ -159,13 +160,13 @@ namespace Lannelia.Controls.Widget
         /// is created lazily with page index -1 and flagged IsMove. It is removed from the list
         /// when the drag ends, but the object is reused for later drags.
         /// </summary>
-        public LanneliaThumbnailViewCtrlItem MoveDummyItem
+        public HslThumbnailViewCtrlItem MoveDummyItem
         {
             get
             {
                 if (m_MoveDummyItem == null)
                 {
-                    m_MoveDummyItem = new LanneliaThumbnailViewCtrlItem(LanneliaControlEngineSite.Instance.Engine, "", -1, false, false, LanneliaThumbnailItemBase.ItemStyle.Default);
+                    m_MoveDummyItem = new HslThumbnailViewCtrlItem(LanneliaControlEngineSite.Instance.Engine, "", -1, false, false, HslThumbnailItemBase.ItemStyle.Default);
                     m_MoveDummyItem.IsMove = true;
                 }
                 return m_MoveDummyItem;
@@ -178,7 +179,7 @@ namespace Lannelia.Controls.Widget
 
         #region Public 인터페이스 선언
 
-        public LanneliaThumbnailViewCtrlItems ThumbnailItems { get; set; }
+        public HslThumbnailViewCtrlItems ThumbnailItems { get; set; }
 
         public FrameworkElement MoveSelectItem
         {
@@ -193,10 +194,10 @@ namespace Lannelia.Controls.Widget
         }
 
         public bool IsEventLock { get; set; }
-        public ILanneliaThumbnailViewCtrlSite ViewSite { set; get; }
+        public IHslThumbnailViewCtrlSite ViewSite { set; get; }
 
-        public LanneliaThumbnailInsertData InsertData { get; set; }
-        public LanneliaThumbnailViewZoomModel ZoomModel { private set; get; }
+        public HslThumbnailInsertData InsertData { get; set; }
+        public HslThumbnailViewZoomModel ZoomModel { private set; get; }
         public InsertBarStyle InsertBarType { get; set; }
         public bool IsEnableDrag { get; set; }
         public bool IsSupportSelection { get; set; }
@@ -222,7 +223,7 @@ namespace Lannelia.Controls.Widget
                 m_IsStopMeasureVirtualPanel = value;
                 if (m_RootPartPanel != null)
                 {
-                    ILanneliaThumbnailPanel virtualizingPanel = m_RootPartPanel as ILanneliaThumbnailPanel;
+                    IHslThumbnailPanel virtualizingPanel = m_RootPartPanel as IHslThumbnailPanel;
                     if (virtualizingPanel != null)
                     {
                         virtualizingPanel.IsStopMeasureChild = value;
@@ -239,16 +240,16 @@ namespace Lannelia.Controls.Widget
         public int TotalPageNumber { get; set; }
 
         /// <summary>새로운 아이템</summary>
-        LanneliaThumbnailViewCtrlItem newItem = null;
+        HslThumbnailViewCtrlItem newItem = null;
 
         /// <summary>
         /// The trailing "new slide" entry at the end of the list, created lazily. GetCount excludes
         /// it when IsExistNewItem is true. Clear and Dispose handle it separately from ordinary
         /// pages.
         /// </summary>
-        public LanneliaThumbnailViewCtrlItem NewItem
+        public HslThumbnailViewCtrlItem NewItem
         {
-            get { if (newItem == null) newItem = new LanneliaThumbnailViewCtrlItem(LanneliaControlEngineSite.Instance.Engine, "", -1, false, true, LanneliaThumbnailItemBase.ItemStyle.Default); return newItem; }
+            get { if (newItem == null) newItem = new HslThumbnailViewCtrlItem(LanneliaControlEngineSite.Instance.Engine, "", -1, false, true, HslThumbnailItemBase.ItemStyle.Default); return newItem; }
             private set { newItem = value; }
         }
 
@@ -320,11 +321,11 @@ namespace Lannelia.Controls.Widget
             IsSection = false;
             ViewSite = null;
             SectionItems = new ObservableCollection<LanneliaSectionItem>();
-            ThumbnailItems = new LanneliaThumbnailViewCtrlItems();
+            ThumbnailItems = new HslThumbnailViewCtrlItems();
 
             CollectionView = new ListCollectionView(ThumbnailItems);
             IsEventLock = false;
-            ZoomModel = new LanneliaThumbnailViewZoomModel();
+            ZoomModel = new HslThumbnailViewZoomModel();
             this.m_Margin = new LanneliaThumbnailItemMargin();
             InsertBarType = InsertBarStyle.Horizontal;
             IsEnableDrag = true;
@@ -380,7 +381,7 @@ namespace Lannelia.Controls.Widget
                 // type and becomes the scrolling panel.
                 if (m_RootPartPanel.GetType().Name == "ItemsPresenter")
                 {
-                    LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(m_RootPartPanel, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+                    LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(m_RootPartPanel, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
                     if (panel != null)
                     {
                         panel.ScrollOwner = _scrollViewer;
@@ -391,7 +392,7 @@ namespace Lannelia.Controls.Widget
                 // Presenter style lays the thumbnails out in a horizontal strip.
                 if (this.ThumbnailItemStyle == ItemStyle.Presenter)
                 {
-                    ILanneliaThumbnailPanel virtualizingPanel = m_RootPartPanel as ILanneliaThumbnailPanel;
+                    IHslThumbnailPanel virtualizingPanel = m_RootPartPanel as IHslThumbnailPanel;
                     if (virtualizingPanel != null)
                     {
                         virtualizingPanel.Orientation = Orientation.Horizontal;
@@ -489,7 +490,7 @@ namespace Lannelia.Controls.Widget
 
                 if (ThumbnailItems != null)
                 {
-                    foreach (LanneliaThumbnailViewCtrlItem item in ThumbnailItems)
+                    foreach (HslThumbnailViewCtrlItem item in ThumbnailItems)
                     {
                         item.Dispose();
                     }
@@ -543,7 +544,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="item">마우스 오버 아이템</param>
         /// <param name="e">마우스 이벤트 인자</param>
-        public bool OnMouseButtonDown(LanneliaThumbnailItemBase item, MouseButtonEventArgs e)
+        public bool OnMouseButtonDown(HslThumbnailItemBase item, MouseButtonEventArgs e)
         {
             // 마우스 다운 이벤트 방어코드
             if (item == null) return false;
@@ -615,7 +616,7 @@ namespace Lannelia.Controls.Widget
         /// 아이템 마우스 이벤트 핸들러 - 선택상태 없음 변경 처리
         /// </summary>
         /// <param name="item">마우스 오버 아이템</param>
-        public bool OnMouseLeftLButtonUp(LanneliaThumbnailItemBase item)
+        public bool OnMouseLeftLButtonUp(HslThumbnailItemBase item)
         {
             if (item == null)
             {
@@ -629,7 +630,7 @@ namespace Lannelia.Controls.Widget
             {
                 if (item.IsNew)
                 {
-                    LanneliaThumbnailInsertData insertData = new LanneliaThumbnailInsertData();
+                    HslThumbnailInsertData insertData = new HslThumbnailInsertData();
                     insertData.IsValid = true;
                     if (IsGrouping)
                     {
@@ -641,7 +642,7 @@ namespace Lannelia.Controls.Widget
                             insertData.IsValid = false;
                         else
                         {
-                            LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+                            LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
                             if (panel != null && panel.Children.Count > 0)
                             {
                                 // Indexes the panel's children by section index. This assumes
@@ -649,7 +650,7 @@ namespace Lannelia.Controls.Widget
                                 GroupItem groupItem = panel.Children[insertData.SectionIndex] as GroupItem;
                                 if (groupItem != null)
                                 {
-                                    LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                                    LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                                     if (expander != null)
                                     {
                                         CollectionViewGroup collectionViewGroup = expander.DataContext as CollectionViewGroup;
@@ -703,7 +704,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="item">마우스 오버 아이템</param>
         /// <returns>true : 핸들링 됨 / false : 핸들링 안됨</returns>
-        public bool OnMouseEnterImage(LanneliaThumbnailItemBase item)
+        public bool OnMouseEnterImage(HslThumbnailItemBase item)
         {
             // 마우스 오버 이벤트 방어코드
             if (item == null)
@@ -723,7 +724,7 @@ namespace Lannelia.Controls.Widget
                 case MouseMoveStyle.Selection:
                     if (this.InsertData.IsValid)
                     {
-                        LanneliaThumbnailViewCtrlItem myItem = item as LanneliaThumbnailViewCtrlItem;
+                        HslThumbnailViewCtrlItem myItem = item as HslThumbnailViewCtrlItem;
                         if (myItem == null)
                         {
                             return false;
@@ -737,7 +738,7 @@ namespace Lannelia.Controls.Widget
                         AddSelectType type = AddSelectType.Shift; // 추가 선택 모드
                         if (nowIndex >= insertCorsorIndex) // 추가
                         {
-                            LanneliaThumbnailViewCtrlItem insert = GetItemAt(insertCorsorIndex);
+                            HslThumbnailViewCtrlItem insert = GetItemAt(insertCorsorIndex);
                             if (insert != null)
                             {
                                 OnExecuteAddSelectPage(AddSelectType.Default, insert.PageGUID);
@@ -761,7 +762,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="item">마우스 오버 아이템</param>
         /// <returns>true : 핸들링 됨 / false : 핸들링 안됨</returns>
-        public bool OnMouseLeaveImage(LanneliaThumbnailItemBase item)
+        public bool OnMouseLeaveImage(HslThumbnailItemBase item)
         {
             // 마우스 오버 이벤트 방어코드
             if (item == null)
@@ -801,10 +802,10 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="item"></param>
         /// <returns></returns>
-        public bool OnClickAnimationIcon(LanneliaThumbnailItemBase item)
+        public bool OnClickAnimationIcon(HslThumbnailItemBase item)
         {
             // 마우스 오버 이벤트 방어코드
-            LanneliaThumbnailViewCtrlItem _item = item as LanneliaThumbnailViewCtrlItem;
+            HslThumbnailViewCtrlItem _item = item as HslThumbnailViewCtrlItem;
             if (_item == null)
                 return false;
 
@@ -873,12 +874,12 @@ namespace Lannelia.Controls.Widget
 
             if (IsGrouping)
             {
-                LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+                LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
                 if (panel != null && panel.Children.Count > 0)
                 {
                     foreach (GroupItem groupItem in panel.Children)
                     {
-                        LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                        LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                         if (expander != null)
                         {
                             expander.IsChecked = false;
@@ -926,7 +927,7 @@ namespace Lannelia.Controls.Widget
 
                     if (rect.Contains(pt))
                     {
-                        m_ButtonDownItem = listBoxItem.Content as LanneliaThumbnailViewCtrlItem;
+                        m_ButtonDownItem = listBoxItem.Content as HslThumbnailViewCtrlItem;
                     }
                 }
             }
@@ -958,7 +959,7 @@ namespace Lannelia.Controls.Widget
 
                     if (rect.Contains(pt))
                     {
-                        var item = listBoxItem.Content as LanneliaThumbnailViewCtrlItem;
+                        var item = listBoxItem.Content as HslThumbnailViewCtrlItem;
                         if (item != null && m_ButtonDownItem == item)
                         {
                             if (OnMouseLeftLButtonUp(item)) e.Handled = true;
@@ -1003,7 +1004,7 @@ namespace Lannelia.Controls.Widget
                 if (listBoxItem != null)
                 {
                     var itemRect = GetItemRect(listBoxItem);
-                    var thumbnail = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByName(listBoxItem, "ImagePane") as Visual;
+                    var thumbnail = Hsl.Controls.Util.HslSearchControl.GetDescendantByName(listBoxItem, "ImagePane") as Visual;
                     if (thumbnail != null)
                     {
                         var rect = GetItemRect(thumbnail as UIElement);
@@ -1019,7 +1020,7 @@ namespace Lannelia.Controls.Widget
 
                         if (itemRect.Contains(pt))
                         {
-                            var item = listBoxItem.Content as LanneliaThumbnailViewCtrlItem;
+                            var item = listBoxItem.Content as HslThumbnailViewCtrlItem;
                             if (item != null)
                             {
                                 if (OnMouseButtonDown(item, e)) e.Handled = true;
@@ -1042,7 +1043,7 @@ namespace Lannelia.Controls.Widget
 
                     if (rect.Contains(pt))
                     {
-                        var item = listBoxItem.Content as LanneliaThumbnailViewCtrlItem;
+                        var item = listBoxItem.Content as HslThumbnailViewCtrlItem;
                         if (item != null)
                         {
                             if (OnMouseButtonDown(item, e)) e.Handled = true;
@@ -1060,7 +1061,7 @@ namespace Lannelia.Controls.Widget
                 pt.X -= m_RootPartPanel.Margin.Left;
                 pt.Y -= m_RootPartPanel.Margin.Top;
 
-                LanneliaThumbnailInsertData insertData = GetInsertIndex(pt);
+                HslThumbnailInsertData insertData = GetInsertIndex(pt);
                 // The caret is removed and re-reported only when the computed insert position
                 // differs from the current one, so repeated clicks on the same gap do not fire
                 // extra events.
@@ -1125,13 +1126,13 @@ namespace Lannelia.Controls.Widget
                         // Finds the current index of the dragged section by walking the GroupItems
                         // until the expander whose group matches m_MoveSectionItem.
                         int moveSectionIndex = -1;
-                        LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+                        LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
                         if (panel != null && panel.Children.Count > 0)
                         {
                             foreach (GroupItem groupItem in panel.Children)
                             {
                                 moveSectionIndex++;
-                                LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                                LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                                 CollectionViewGroup collectionViewGroup = expander.DataContext as CollectionViewGroup;
                                 if (collectionViewGroup != null)
                                 {
@@ -1280,7 +1281,7 @@ namespace Lannelia.Controls.Widget
                         if (this.IsGrouping)
                         {
                             //오버된 곳을 찾는다.
-                            LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+                            LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
                             if (panel != null && panel.Children.Count > 0)
                             {
                                 int moveSectionIndex = 0;
@@ -1301,7 +1302,7 @@ namespace Lannelia.Controls.Widget
                                         {
                                             continue;
                                         }
-                                        LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                                        LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
 
                                         // 섹션 윗부분 끝부분 확인
                                         Rect sectionExpanderHeaderRect = GetItemRect(expander.PartHeaderContent);
@@ -1405,13 +1406,13 @@ namespace Lannelia.Controls.Widget
                             {
                                 if (m_MoveSelectItem is ListBoxItem)
                                 {
-                                    LanneliaThumbnailViewCtrlItem item = m_MoveSelectItem.DataContext as LanneliaThumbnailViewCtrlItem;
+                                    HslThumbnailViewCtrlItem item = m_MoveSelectItem.DataContext as HslThumbnailViewCtrlItem;
                                     if (item == null)
                                     {
                                         return;
                                     }
 
-                                    LanneliaThumbnailImage image = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(m_MoveSelectItem, typeof(LanneliaThumbnailImage)) as LanneliaThumbnailImage;
+                                    LanneliaThumbnailImage image = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(m_MoveSelectItem, typeof(LanneliaThumbnailImage)) as LanneliaThumbnailImage;
                                     if (image == null)
                                     {
                                         return;
@@ -1436,7 +1437,7 @@ namespace Lannelia.Controls.Widget
                                         // state is restored in EndDrag.
                                         SaveSectionCollapse();
                                         Rect rect = GetItemRect(expander.PartHeaderContent as UIElement);
-                                        TextBlock text = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(expander.PartHeaderContent, typeof(TextBlock)) as TextBlock;
+                                        TextBlock text = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(expander.PartHeaderContent, typeof(TextBlock)) as TextBlock;
                                         BeginSectionDrag(e, rect, text.Text);
                                     }
                                 }
@@ -1648,7 +1649,7 @@ namespace Lannelia.Controls.Widget
         {
             if (m_RootPartPanel != null)
             {
-                ILanneliaThumbnailPanel virtualizingPanel = this.m_RootPartPanel as ILanneliaThumbnailPanel;
+                IHslThumbnailPanel virtualizingPanel = this.m_RootPartPanel as IHslThumbnailPanel;
                 if (virtualizingPanel != null)
                 {
                     virtualizingPanel.InitItemSize();
@@ -1666,7 +1667,7 @@ namespace Lannelia.Controls.Widget
         /// 슬라이드 썸네일 항목 추가
         /// </summary>
         /// <param name="item">추가할 아이템</param>
-        public void AddItem(LanneliaThumbnailViewCtrlItem item)
+        public void AddItem(HslThumbnailViewCtrlItem item)
         {
             if (this.ItemsSource == null) return;
 
@@ -1684,7 +1685,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="item">삽입할 아이템</param>
         /// <param name="insertIndex">삽입 위치</param>
-        public void InsertItem(LanneliaThumbnailViewCtrlItem item, int insertIndex)
+        public void InsertItem(HslThumbnailViewCtrlItem item, int insertIndex)
         {
             if (this.ItemsSource == null) return;
 
@@ -1707,7 +1708,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="item">Find 할 아이템</param>
         /// <returns>Index 번호</returns>
-        public int IndexOf(LanneliaThumbnailViewCtrlItem item)
+        public int IndexOf(HslThumbnailViewCtrlItem item)
         {
             if (this.ItemsSource == null) return -1;
             if (this.ThumbnailItems == null) return -1;
@@ -1719,7 +1720,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="item">이동할 아이템</param>
         /// <param name="index">이동 위치</param>
-        public void MoveItem(LanneliaThumbnailViewCtrlItem item, int index)
+        public void MoveItem(HslThumbnailViewCtrlItem item, int index)
         {
             RemoveCaretAdorner(true);
             if (this.ItemsSource == null) return;
@@ -1743,7 +1744,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="item">교체할 아이템</param>
         /// <param name="index">교체 위치</param>
-        public void SetItem(LanneliaThumbnailViewCtrlItem item, int index)
+        public void SetItem(HslThumbnailViewCtrlItem item, int index)
         {
             RemoveCaretAdorner(true);
             if (this.ItemsSource == null) return;
@@ -1762,7 +1763,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="index">Index 번호</param>
         /// <returns>추출한 아이템</returns>
-        public LanneliaThumbnailViewCtrlItem GetItemAt(int index)
+        public HslThumbnailViewCtrlItem GetItemAt(int index)
         {
             if (this.ItemsSource == null) return null;
             if (this.ThumbnailItems == null) return null;
@@ -1771,7 +1772,7 @@ namespace Lannelia.Controls.Widget
             return this.ThumbnailItems[index];
         }
 
-        public LanneliaThumbnailViewCtrlItem GetItemAt(string pageID)
+        public HslThumbnailViewCtrlItem GetItemAt(string pageID)
         {
             if (this.ItemsSource == null) return null;
             if (this.ThumbnailItems == null) return null;
@@ -1817,7 +1818,7 @@ namespace Lannelia.Controls.Widget
             ListBoxItem listItem = this.ItemContainerGenerator.ContainerFromItem(item) as ListBoxItem;
             if (listItem == null) return new Size(0, 0);
 
-            var thumbnail = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByName(listItem, "ImagePane") as UIElement;
+            var thumbnail = Hsl.Controls.Util.HslSearchControl.GetDescendantByName(listItem, "ImagePane") as UIElement;
             if (thumbnail != null)
             {
                 var rect = thumbnail.RenderSize;
@@ -1918,7 +1919,7 @@ namespace Lannelia.Controls.Widget
         /// 슬라이드 제거
         /// </summary>
         /// <param name="item"></param>
-        public void RemoveItem(LanneliaThumbnailViewCtrlItem item)
+        public void RemoveItem(HslThumbnailViewCtrlItem item)
         {
             RemoveCaretAdorner(true);
             if (this.ItemsSource == null) return;
@@ -2005,10 +2006,10 @@ namespace Lannelia.Controls.Widget
             {
                 if (section.Guid == sectionGuid)
                 {
-                    LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+                    LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
                     if (panel != null && panel.Children.Count > index)
                     {
-                        LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(panel.Children[index], typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                        LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(panel.Children[index], typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                         if (expander != null)
                         {
                             CollectionViewGroup collectionViewGroup = expander.DataContext as CollectionViewGroup;
@@ -2028,22 +2029,22 @@ namespace Lannelia.Controls.Widget
         /// Position of the item inside its section's group. If the item is not found, this returns
         /// the group size, or 0 when the group cannot be resolved.
         /// </summary>
-        public int IndexOfAtSection(int sectionIndex, LanneliaThumbnailViewCtrlItem item)
+        public int IndexOfAtSection(int sectionIndex, HslThumbnailViewCtrlItem item)
         {
             if (!IsGrouping) return 0;
             if (item == null) return 0;
             if (SectionItems.Count == 0) return 0;
             int findIndex = 0;
-            LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+            LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
             if (panel != null && panel.Children.Count > sectionIndex)
             {
-                LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(panel.Children[sectionIndex], typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(panel.Children[sectionIndex], typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                 if (expander != null)
                 {
                     CollectionViewGroup collectionViewGroup = expander.DataContext as CollectionViewGroup;
                     if (collectionViewGroup != null)
                     {
-                        foreach (LanneliaThumbnailViewCtrlItem findItem in collectionViewGroup.Items)
+                        foreach (HslThumbnailViewCtrlItem findItem in collectionViewGroup.Items)
                         {
                             if (findItem == item)
                             {
@@ -2068,12 +2069,12 @@ namespace Lannelia.Controls.Widget
             if (SectionItems.Count == 0) return -1;
 
             int pageIndex = indexAtSection;
-            LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+            LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
             if (panel != null && panel.Children.Count > sectionIndex)
             {
                 for (int i = 0; i < sectionIndex; i++)
                 {
-                    LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(panel.Children[i], typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                    LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(panel.Children[i], typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                     if (expander != null)
                     {
                         CollectionViewGroup collectionViewGroup = expander.DataContext as CollectionViewGroup;
@@ -2096,7 +2097,7 @@ namespace Lannelia.Controls.Widget
             IsEventLock = true;
             if (this.IsGrouping)
             {
-                LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+                LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
                 if (panel != null && panel.Children.Count > 0)
                 {
                     int index = 0;
@@ -2107,7 +2108,7 @@ namespace Lannelia.Controls.Widget
                         // only happen on the last element.
                         if (isExistNewItem && index == panel.Children.Count - 1) continue;
 
-                        LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                        LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                         if (expander != null)
                         {
                             expander.IsEventLock = true;
@@ -2131,13 +2132,13 @@ namespace Lannelia.Controls.Widget
             IsEventLock = true;
             if (CollectionView.GroupDescriptions.Count > 0)
             {
-                LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+                LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
                 if (panel != null && panel.Children.Count > 0)
                 {
                     int index = 0;
                     foreach (GroupItem groupItem in panel.Children)
                     {
-                        LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                        LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                         if (expander != null)
                         {
                             bool selectTarget = false;
@@ -2162,7 +2163,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="selectedItems">상태 정보 플래그 리스트</param>
         /// <returns>true : 상태 변경 / false : 상태 동일</returns>
-        public bool SetSelectedItems(IList<LanneliaThumbnailViewCtrlItem> selectedItems)
+        public bool SetSelectedItems(IList<HslThumbnailViewCtrlItem> selectedItems)
         {
             // base.SetSelectedItems is Selector's protected bulk-select, used here under the lock
             // so the host is not told about its own request.
@@ -2183,7 +2184,7 @@ namespace Lannelia.Controls.Widget
             if (this.ThumbnailItems.Count == 0) return false;
 
             IsEventLock = true;
-            List<LanneliaThumbnailViewCtrlItem> selectedItems = new List<LanneliaThumbnailViewCtrlItem>();
+            List<HslThumbnailViewCtrlItem> selectedItems = new List<HslThumbnailViewCtrlItem>();
             foreach (var item in indexs)
             {
                 // Only indices past the end are skipped. A negative index still reaches the
@@ -2214,7 +2215,7 @@ namespace Lannelia.Controls.Widget
             }
 
             if (!IsGrouping) return;
-            LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+            LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
             if (panel == null)
             {
                 return;
@@ -2231,7 +2232,7 @@ namespace Lannelia.Controls.Widget
                 return;
             }
 
-            LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+            LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
             if (expander != null)
             {
                 expander.IsEventLock = true;
@@ -2310,7 +2311,7 @@ namespace Lannelia.Controls.Widget
         /// 보이는 Viewer 내 아이템 반환
         /// </summary>
         /// <returns></returns>
-        public List<LanneliaThumbnailItemBase> GetVisibleItems()
+        public List<HslThumbnailItemBase> GetVisibleItems()
         {
             // Null means nothing is measurable yet, either because the viewer is missing or no
             // range is visible. Callers treat that as "no insert position".
@@ -2324,10 +2325,10 @@ namespace Lannelia.Controls.Widget
                 return null;
             }
 
-            var items = new List<LanneliaThumbnailItemBase>();
+            var items = new List<HslThumbnailItemBase>();
             for (int index = visibleIndex.Key; index <= visibleIndex.Value; index++)
             {
-                items.Add((LanneliaThumbnailItemBase)GetItemAt(index));
+                items.Add((HslThumbnailItemBase)GetItemAt(index));
             }
             return items;
         }
@@ -2342,10 +2343,10 @@ namespace Lannelia.Controls.Widget
             int min = -1;
             int max = -1;
 
-            ILanneliaThumbnailPanel panel = null;
+            IHslThumbnailPanel panel = null;
             if (m_RootPartPanel != null)
             {
-                panel = m_RootPartPanel as ILanneliaThumbnailPanel;
+                panel = m_RootPartPanel as IHslThumbnailPanel;
             }
             if (panel == null)
             {
@@ -2381,10 +2382,10 @@ namespace Lannelia.Controls.Widget
             {
                 if (InsertData.SectionIndex != -1)
                 {
-                    LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+                    LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
                     if (panel != null && panel.Children.Count > InsertData.SectionIndex)
                     {
-                        LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(panel.Children[InsertData.SectionIndex], typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                        LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(panel.Children[InsertData.SectionIndex], typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                         if (expander != null)
                         {
                             // 그룹 - 그룹 상단, 빈 그룹
@@ -2744,7 +2745,7 @@ namespace Lannelia.Controls.Widget
 
             if (isClearData)
             {
-                InsertData = new LanneliaThumbnailInsertData(-1, -1, false);
+                InsertData = new HslThumbnailInsertData(-1, -1, false);
             }
         }
 
@@ -2783,10 +2784,10 @@ namespace Lannelia.Controls.Widget
                 smartTag.IsAutoPosition = true;
             }
 
-            ILanneliaThumbnailPanel panel = null;
+            IHslThumbnailPanel panel = null;
             if (m_RootPartPanel != null)
             {
-                panel = this.m_RootPartPanel as ILanneliaThumbnailPanel;
+                panel = this.m_RootPartPanel as IHslThumbnailPanel;
             }
             if (panel != null)
             {
@@ -3115,7 +3116,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="pt">지정 위치</param>
         /// <returns></returns>
-        LanneliaThumbnailInsertData GetInsertIndex(Point pt)
+        HslThumbnailInsertData GetInsertIndex(Point pt)
         {
             if (this.IsGrouping)
             {
@@ -3133,7 +3134,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="pt">지정 위치</param>
         /// <returns></returns>
-        LanneliaThumbnailInsertData GetInsertIndexSection(Point pt)
+        HslThumbnailInsertData GetInsertIndexSection(Point pt)
         {
             if (InsertBarType == InsertBarStyle.Horizontal)
             {
@@ -3150,12 +3151,12 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="pt">지정 위치</param>
         /// <returns></returns>
-        LanneliaThumbnailInsertData GetHorizontalInsertIndexSection(Point pt)
+        HslThumbnailInsertData GetHorizontalInsertIndexSection(Point pt)
         {
             // 구역별 보기 상태
             int sectionIndex = 0;
 
-            LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+            LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
             if (panel != null && panel.Children.Count > 0)
             {
                 foreach (GroupItem groupItem in panel.Children)
@@ -3182,22 +3183,22 @@ namespace Lannelia.Controls.Widget
 
                     if (isLast && rect.Bottom < pt.Y)
                     {
-                        LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                        LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                         if (expander != null)
                         {
                             CollectionViewGroup collectionViewGroup = expander.DataContext as CollectionViewGroup;
                             if (collectionViewGroup == null)
                             {
-                                return new LanneliaThumbnailInsertData(sectionIndex, 0, true);
+                                return new HslThumbnailInsertData(sectionIndex, 0, true);
                             }
 
-                            return new LanneliaThumbnailInsertData(sectionIndex, collectionViewGroup.ItemCount, true);
+                            return new HslThumbnailInsertData(sectionIndex, collectionViewGroup.ItemCount, true);
                         }
                     }
 
                     if (rect.Contains(pt))
                     {
-                        LanneliaSectionExpander sep = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                        LanneliaSectionExpander sep = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                         if (sep != null)
                         {
                             Rect partRect = GetItemRect(sep.PartHeaderBorder);
@@ -3210,7 +3211,7 @@ namespace Lannelia.Controls.Widget
                                 checkRect.Size = new Size(checkRect.Size.Width, 17);
                                 if (checkRect.Contains(pt))
                                 {
-                                    return new LanneliaThumbnailInsertData(sectionIndex, -1, true);
+                                    return new HslThumbnailInsertData(sectionIndex, -1, true);
                                 }
                             }
                             checkRect = partRect;
@@ -3218,13 +3219,13 @@ namespace Lannelia.Controls.Widget
                             CollectionViewGroup collectionViewGroup = sep.DataContext as CollectionViewGroup;
                             if (collectionViewGroup == null)
                             {
-                                return new LanneliaThumbnailInsertData(sectionIndex, 0, true);
+                                return new HslThumbnailInsertData(sectionIndex, 0, true);
                             }
 
                             if (sep.IsExpanded)
                             {
                                 int index = 0;
-                                foreach (LanneliaThumbnailViewCtrlItem item in collectionViewGroup.Items)
+                                foreach (HslThumbnailViewCtrlItem item in collectionViewGroup.Items)
                                 {
                                     if (item == null)
                                     {
@@ -3249,14 +3250,14 @@ namespace Lannelia.Controls.Widget
                                         // is used for the gap before each item.
                                         if (isLastThumbnail && itemRect.Bottom - 7 < pt.Y)
                                         {
-                                            return new LanneliaThumbnailInsertData(sectionIndex, index + 1, true);
+                                            return new HslThumbnailInsertData(sectionIndex, index + 1, true);
                                         }
 
                                         itemRect.Location = new Point(itemRect.Location.X, itemRect.Location.Y - 7);
                                         itemRect.Size = new Size(itemRect.Size.Width, 14);
                                         if (itemRect.Contains(pt))
                                         {
-                                            return new LanneliaThumbnailInsertData(sectionIndex, index, true);
+                                            return new HslThumbnailInsertData(sectionIndex, index, true);
                                         }
                                     }
                                     index++;
@@ -3265,7 +3266,7 @@ namespace Lannelia.Controls.Widget
                                 checkRect.Size = new Size(checkRect.Size.Width, 25);
                                 if (checkRect.Contains(pt))
                                 {
-                                    return new LanneliaThumbnailInsertData(sectionIndex, 0, true);
+                                    return new HslThumbnailInsertData(sectionIndex, 0, true);
                                 }
                             }
                             else
@@ -3274,12 +3275,12 @@ namespace Lannelia.Controls.Widget
                                 checkRect.Size = new Size(checkRect.Size.Width, 16);
                                 if (checkRect.Contains(pt))
                                 {
-                                    return new LanneliaThumbnailInsertData(sectionIndex, collectionViewGroup.ItemCount, true);
+                                    return new HslThumbnailInsertData(sectionIndex, collectionViewGroup.ItemCount, true);
                                 }
 
                                 if (isLast)
                                 {
-                                    return new LanneliaThumbnailInsertData(sectionIndex, collectionViewGroup.ItemCount, true);
+                                    return new HslThumbnailInsertData(sectionIndex, collectionViewGroup.ItemCount, true);
                                 }
                             }
                         }
@@ -3289,7 +3290,7 @@ namespace Lannelia.Controls.Widget
                 }
             }
 
-            return new LanneliaThumbnailInsertData(-1, -1, false);
+            return new HslThumbnailInsertData(-1, -1, false);
         }
 
         /// <summary>
@@ -3297,12 +3298,12 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="pt">지정 위치</param>
         /// <returns></returns>
-        LanneliaThumbnailInsertData GetVerticalInsertIndexSection(Point pt)
+        HslThumbnailInsertData GetVerticalInsertIndexSection(Point pt)
         {
             // 구역별 보기 상태
             int sectionIndex = 0;
 
-            LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+            LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
             if (panel != null && panel.Children.Count > 0)
             {
                 foreach (GroupItem groupItem in panel.Children)
@@ -3312,22 +3313,22 @@ namespace Lannelia.Controls.Widget
 
                     if (groupItem == panel.Children[panel.Children.Count - 1] && rect.Bottom < pt.Y)
                     {
-                        LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                        LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                         if (expander != null)
                         {
                             CollectionViewGroup collectionViewGroup = expander.DataContext as CollectionViewGroup;
                             if (collectionViewGroup == null)
                             {
-                                return new LanneliaThumbnailInsertData(sectionIndex, 0, true);
+                                return new HslThumbnailInsertData(sectionIndex, 0, true);
                             }
 
-                            return new LanneliaThumbnailInsertData(sectionIndex, collectionViewGroup.ItemCount, true);
+                            return new HslThumbnailInsertData(sectionIndex, collectionViewGroup.ItemCount, true);
                         }
                     }
 
                     if (rect.Contains(pt))
                     {
-                        LanneliaSectionExpander sep = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                        LanneliaSectionExpander sep = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                         if (sep != null)
                         {
                             Rect partRect = GetItemRect(sep.PartHeaderContent);
@@ -3342,7 +3343,7 @@ namespace Lannelia.Controls.Widget
                                     // Unlike the horizontal variant, the band above the first
                                     // section gives an invalid position instead of "before
                                     // everything".
-                                    return new LanneliaThumbnailInsertData(-1, -1, false);
+                                    return new HslThumbnailInsertData(-1, -1, false);
                                 }
                             }
                             checkRect = partRect;
@@ -3350,19 +3351,19 @@ namespace Lannelia.Controls.Widget
                             CollectionViewGroup collectionViewGroup = sep.DataContext as CollectionViewGroup;
                             if (collectionViewGroup == null)
                             {
-                                return new LanneliaThumbnailInsertData(sectionIndex, 0, true);
+                                return new HslThumbnailInsertData(sectionIndex, 0, true);
                             }
 
                             if (collectionViewGroup.ItemCount == 0)
                             {
-                                return new LanneliaThumbnailInsertData(sectionIndex, 0, true);
+                                return new HslThumbnailInsertData(sectionIndex, 0, true);
                             }
 
                             if (sep.IsExpanded)
                             {
                                 Rect preLeftRect = new Rect(0, 0, 0, 0);
                                 int index = collectionViewGroup.ItemCount - 1;
-                                foreach (LanneliaThumbnailViewCtrlItem item in collectionViewGroup.Items.Reverse())
+                                foreach (HslThumbnailViewCtrlItem item in collectionViewGroup.Items.Reverse())
                                 {
                                     if (item == null)
                                     {
@@ -3381,7 +3382,7 @@ namespace Lannelia.Controls.Widget
 
                                             if (leftInsertRect.Contains(pt))
                                             {
-                                                return new LanneliaThumbnailInsertData(sectionIndex, index, true);
+                                                return new HslThumbnailInsertData(sectionIndex, index, true);
                                             }
                                             else
                                             {
@@ -3392,7 +3393,7 @@ namespace Lannelia.Controls.Widget
                                                 {
                                                     IsEndInsertData = true;
                                                 }
-                                                return new LanneliaThumbnailInsertData(sectionIndex, index + 1, true);
+                                                return new HslThumbnailInsertData(sectionIndex, index + 1, true);
                                             }
                                         }
                                         else
@@ -3403,7 +3404,7 @@ namespace Lannelia.Controls.Widget
                                             if (itemRect.Contains(pt))
                                             {
                                                 IsEndInsertData = true;
-                                                return new LanneliaThumbnailInsertData(sectionIndex, index + 1, true);
+                                                return new HslThumbnailInsertData(sectionIndex, index + 1, true);
                                             }
                                             else
                                             {
@@ -3420,7 +3421,7 @@ namespace Lannelia.Controls.Widget
                                 checkRect.Size = new Size(checkRect.Size.Width, 16);
                                 if (checkRect.Contains(pt))
                                 {
-                                    return new LanneliaThumbnailInsertData(sectionIndex, collectionViewGroup.ItemCount, true);
+                                    return new HslThumbnailInsertData(sectionIndex, collectionViewGroup.ItemCount, true);
                                 }
                             }
                         }
@@ -3430,7 +3431,7 @@ namespace Lannelia.Controls.Widget
                 }
             }
 
-            return new LanneliaThumbnailInsertData(-1, -1, false);
+            return new HslThumbnailInsertData(-1, -1, false);
         }
         #endregion Section Insert Calc Function
 
@@ -3440,7 +3441,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="pt">지정 위치</param>
         /// <returns></returns>
-        LanneliaThumbnailInsertData GetInsertIndexThumbnail(Point pt)
+        HslThumbnailInsertData GetInsertIndexThumbnail(Point pt)
         {
             if (InsertBarType == InsertBarStyle.Horizontal)
             {
@@ -3457,12 +3458,12 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="pt">지정 위치</param>
         /// <returns></returns>
-        LanneliaThumbnailInsertData GetHorizontalInsertIndexThumbnail(Point pt)
+        HslThumbnailInsertData GetHorizontalInsertIndexThumbnail(Point pt)
         {
-            List<LanneliaThumbnailItemBase> items = GetVisibleItems();
+            List<HslThumbnailItemBase> items = GetVisibleItems();
             if (items == null)
             {
-                return new LanneliaThumbnailInsertData(-1, -1, false);
+                return new HslThumbnailInsertData(-1, -1, false);
             }
 
             // 마지막 아이템 기록
@@ -3472,7 +3473,7 @@ namespace Lannelia.Controls.Widget
                 lastIndex--;
             }
 
-            foreach (LanneliaThumbnailViewCtrlItem item in items)
+            foreach (HslThumbnailViewCtrlItem item in items)
             {
                 if (item == null) continue;
                 if (item.IsNew) continue;
@@ -3489,24 +3490,24 @@ namespace Lannelia.Controls.Widget
                     Rect itemRect = GetItemRect(lbitem);
                     if (IndexOf(item) == 0 && itemRect.Y > pt.Y)
                     {
-                        return new LanneliaThumbnailInsertData(-1, 0, true);
+                        return new HslThumbnailInsertData(-1, 0, true);
                     }
 
                     if (isLast && itemRect.Bottom - 7 < pt.Y)
                     {
-                        return new LanneliaThumbnailInsertData(-1, IndexOf(item) + 1, true);
+                        return new HslThumbnailInsertData(-1, IndexOf(item) + 1, true);
                     }
 
                     itemRect.Location = new Point(itemRect.Location.X, itemRect.Location.Y - 7);
                     itemRect.Size = new Size(itemRect.Size.Width, 14);
                     if (itemRect.Contains(pt))
                     {
-                        return new LanneliaThumbnailInsertData(-1, IndexOf(item), true);
+                        return new HslThumbnailInsertData(-1, IndexOf(item), true);
                     }
                 }
             }
 
-            return new LanneliaThumbnailInsertData(-1, -1, false);
+            return new HslThumbnailInsertData(-1, -1, false);
         }
 
         /// <summary>
@@ -3514,16 +3515,16 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="pt">지정 위치</param>
         /// <returns></returns>
-        LanneliaThumbnailInsertData GetVerticalInsertIndexThumbnail(Point pt)
+        HslThumbnailInsertData GetVerticalInsertIndexThumbnail(Point pt)
         {
-            List<LanneliaThumbnailItemBase> items = GetVisibleItems();
+            List<HslThumbnailItemBase> items = GetVisibleItems();
             if (items == null)
             {
-                return new LanneliaThumbnailInsertData(-1, -1, false);
+                return new HslThumbnailInsertData(-1, -1, false);
             }
 
             Rect preLeftRect = new Rect(0, 0, 0, 0);
-            foreach (LanneliaThumbnailViewCtrlItem item in Enumerable.Reverse(items))
+            foreach (HslThumbnailViewCtrlItem item in Enumerable.Reverse(items))
             {
                 if (item == null) continue;
 
@@ -3539,7 +3540,7 @@ namespace Lannelia.Controls.Widget
 
                         if (leftInsertRect.Contains(pt))
                         {
-                            return new LanneliaThumbnailInsertData(-1, IndexOf(item), true);
+                            return new HslThumbnailInsertData(-1, IndexOf(item), true);
                         }
                         else
                         {
@@ -3547,7 +3548,7 @@ namespace Lannelia.Controls.Widget
                             {
                                 IsEndInsertData = true;
                             }
-                            return new LanneliaThumbnailInsertData(-1, IndexOf(item) + 1, true);
+                            return new HslThumbnailInsertData(-1, IndexOf(item) + 1, true);
                         }
                     }
                     else if (itemRect.X < itemRect.Width && itemRect.X > 0)
@@ -3556,7 +3557,7 @@ namespace Lannelia.Controls.Widget
                         itemRect.X = 0;
                         if (itemRect.Contains(pt))
                         {
-                            return new LanneliaThumbnailInsertData(-1, IndexOf(item), true);
+                            return new HslThumbnailInsertData(-1, IndexOf(item), true);
                         }
                     }
 
@@ -3568,7 +3569,7 @@ namespace Lannelia.Controls.Widget
                         if (itemRect.Contains(pt))
                         {
                             IsEndInsertData = true;
-                            return new LanneliaThumbnailInsertData(-1, IndexOf(item) + 1, true);
+                            return new HslThumbnailInsertData(-1, IndexOf(item) + 1, true);
                         }
                     }
                     preLeftRect = itemRect;
@@ -3577,8 +3578,8 @@ namespace Lannelia.Controls.Widget
 
             // When no zone matched, the caret falls after the last visible item. For example,
             // visible items starting at index 4, with 6 visible, give 10.
-            int index = this.IndexOf(items[0] as LanneliaThumbnailViewCtrlItem) + items.Count;
-            return new LanneliaThumbnailInsertData(-1, index, true);
+            int index = this.IndexOf(items[0] as HslThumbnailViewCtrlItem) + items.Count;
+            return new HslThumbnailInsertData(-1, index, true);
         }
         #endregion Thumbnail Insert Calc Function
         #endregion Insert Calc Function
@@ -3590,7 +3591,7 @@ namespace Lannelia.Controls.Widget
         {
             if (m_MoveSelectItem == null) return;
 
-            m_PartInnerWrapPanel = Lannelia.Controls.Util.LanneliaSearchControl.GetParent(m_MoveSelectItem, typeof(LanneliaThumbnailViewCtrlVirtualizingPanel), true) as ILanneliaReorderPanel;
+            m_PartInnerWrapPanel = Hsl.Controls.Util.HslSearchControl.GetParent(m_MoveSelectItem, typeof(LanneliaThumbnailViewCtrlVirtualizingPanel), true) as IHslReorderPanel;
 
             if (m_PartInnerWrapPanel == null) return;
 
@@ -3601,7 +3602,7 @@ namespace Lannelia.Controls.Widget
             m_DragOriginPartInnerWrapPanel = m_PartInnerWrapPanel;
             m_DragStartIndex = -1;
 
-            LanneliaThumbnailViewCtrlItem mItem = m_MoveSelectItem.DataContext as LanneliaThumbnailViewCtrlItem;
+            HslThumbnailViewCtrlItem mItem = m_MoveSelectItem.DataContext as HslThumbnailViewCtrlItem;
             int originalIndex = IndexOf(mItem);
             // In sections, the reorder panel works with positions inside the section, so the local
             // start index and the section's flat start offset are recorded here.
@@ -3661,10 +3662,10 @@ namespace Lannelia.Controls.Widget
         {
             if (m_MoveSelectItem == null) return;
 
-            m_PartInnerWrapPanel = Lannelia.Controls.Util.LanneliaSearchControl.GetParent(m_MoveSelectItem, typeof(LanneliaThumbnailViewCtrlVirtualizingPanel), true) as ILanneliaReorderPanel;
+            m_PartInnerWrapPanel = Hsl.Controls.Util.HslSearchControl.GetParent(m_MoveSelectItem, typeof(LanneliaThumbnailViewCtrlVirtualizingPanel), true) as IHslReorderPanel;
             if (m_PartInnerWrapPanel == null)
             {
-                m_PartInnerWrapPanel = Lannelia.Controls.Util.LanneliaSearchControl.GetParent(m_MoveSelectItem, typeof(LanneliaThumbnailViewCtrlPanel), true) as ILanneliaReorderPanel;
+                m_PartInnerWrapPanel = Hsl.Controls.Util.HslSearchControl.GetParent(m_MoveSelectItem, typeof(LanneliaThumbnailViewCtrlPanel), true) as IHslReorderPanel;
                 if (m_PartInnerWrapPanel == null)
                 {
                     return;
@@ -3693,14 +3694,14 @@ namespace Lannelia.Controls.Widget
             int moveSectionIndex = -1;
             GroupItem slbitem = null;
             LanneliaSectionExpander findItem = null;
-            LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+            LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
             if (panel != null && panel.Children.Count > 0)
             {
                 foreach (GroupItem groupItem in panel.Children)
                 {
                     moveSectionIndex++;
 
-                    LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                    LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
 
                     CollectionViewGroup collectionViewGroup = expander.DataContext as CollectionViewGroup;
                     if (collectionViewGroup == null)
@@ -3765,12 +3766,12 @@ namespace Lannelia.Controls.Widget
             if (m_IsSectionDrag)
             {
                 LanneliaSectionExpander findItem = null;
-                LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+                LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
                 if (panel != null && panel.Children.Count > 0)
                 {
                     foreach (GroupItem groupItem in panel.Children)
                     {
-                        LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                        LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
 
                         CollectionViewGroup collectionViewGroup = expander.DataContext as CollectionViewGroup;
                         if (collectionViewGroup == null)
@@ -3855,11 +3856,11 @@ namespace Lannelia.Controls.Widget
             if (this.ItemsSource == null) return;
             if (this.ThumbnailItems == null) return;
 
-            if (m_MoveItems == null) m_MoveItems = new List<KeyValuePair<int, LanneliaThumbnailViewCtrlItem>>();
-            foreach (LanneliaThumbnailViewCtrlItem item in this.SelectedItems)
+            if (m_MoveItems == null) m_MoveItems = new List<KeyValuePair<int, HslThumbnailViewCtrlItem>>();
+            foreach (HslThumbnailViewCtrlItem item in this.SelectedItems)
             {
                 int index = ThumbnailItems.IndexOf(item);
-                m_MoveItems.Add(new KeyValuePair<int, LanneliaThumbnailViewCtrlItem>(index, item));
+                m_MoveItems.Add(new KeyValuePair<int, HslThumbnailViewCtrlItem>(index, item));
             }
 
             IsEventLock = true;
@@ -3868,14 +3869,14 @@ namespace Lannelia.Controls.Widget
             var me = m_MoveSelectItem as ListBoxItem;
             if (me != null)
             {
-                var hme = me.DataContext as LanneliaThumbnailViewCtrlItem;
+                var hme = me.DataContext as HslThumbnailViewCtrlItem;
                 if (hme != null)
                 {
                     moveItemIndex = ThumbnailItems.IndexOf(hme);
                     CopyPropertyMoveDummyItem(hme);
                 }
             }
-            foreach (KeyValuePair<int, LanneliaThumbnailViewCtrlItem> val in m_MoveItems)
+            foreach (KeyValuePair<int, HslThumbnailViewCtrlItem> val in m_MoveItems)
             {
                 this.ThumbnailItems.Remove(val.Value);
             }
@@ -3890,7 +3891,7 @@ namespace Lannelia.Controls.Widget
             IsEventLock = false;
         }
 
-        void CopyPropertyMoveDummyItem(LanneliaThumbnailViewCtrlItem item)
+        void CopyPropertyMoveDummyItem(HslThumbnailViewCtrlItem item)
         {
             if (MoveDummyItem == null || item == null)
             {
@@ -3941,7 +3942,7 @@ namespace Lannelia.Controls.Widget
             {
                 return false;
             }
-            LanneliaThumbnailViewCtrlVirtualizingPanel finditem = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(groupItem, typeof(LanneliaThumbnailViewCtrlVirtualizingPanel)) as LanneliaThumbnailViewCtrlVirtualizingPanel;
+            LanneliaThumbnailViewCtrlVirtualizingPanel finditem = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaThumbnailViewCtrlVirtualizingPanel)) as LanneliaThumbnailViewCtrlVirtualizingPanel;
             if (m_PartInnerWrapPanel == finditem)
             {
                 return false;
@@ -4023,7 +4024,7 @@ namespace Lannelia.Controls.Widget
             m_PartInnerWrapPanel = m_DragOriginPartInnerWrapPanel;
 
             int sectionIndex = -1;
-            foreach (KeyValuePair<int, LanneliaThumbnailViewCtrlItem> val in m_MoveItems)
+            foreach (KeyValuePair<int, HslThumbnailViewCtrlItem> val in m_MoveItems)
             {
                 if (val.Value.Section == null)
                 {
@@ -4058,8 +4059,8 @@ namespace Lannelia.Controls.Widget
             RemoveItem(MoveDummyItem);
             if (m_MoveItems != null && m_MoveItems.Count > 0)
             {
-                List<LanneliaThumbnailViewCtrlItem> items = new List<LanneliaThumbnailViewCtrlItem>();
-                foreach (KeyValuePair<int, LanneliaThumbnailViewCtrlItem> val in m_MoveItems)
+                List<HslThumbnailViewCtrlItem> items = new List<HslThumbnailViewCtrlItem>();
+                foreach (KeyValuePair<int, HslThumbnailViewCtrlItem> val in m_MoveItems)
                 {
                     InsertItem(val.Value, val.Key);
                     items.Add(val.Value);
@@ -4082,8 +4083,8 @@ namespace Lannelia.Controls.Widget
             if (m_MoveItems != null && m_MoveItems.Count > 0)
             {
                 int dragIndex = this.ThumbnailItems.IndexOf(MoveDummyItem);
-                List<LanneliaThumbnailViewCtrlItem> items = new List<LanneliaThumbnailViewCtrlItem>();
-                foreach (KeyValuePair<int, LanneliaThumbnailViewCtrlItem> val in m_MoveItems)
+                List<HslThumbnailViewCtrlItem> items = new List<HslThumbnailViewCtrlItem>();
+                foreach (KeyValuePair<int, HslThumbnailViewCtrlItem> val in m_MoveItems)
                 {
                     int index = val.Key;
                     if (val.Key > dragIndex)
@@ -4108,7 +4109,7 @@ namespace Lannelia.Controls.Widget
         {
             if (m_MoveItems != null)
             {
-                foreach (KeyValuePair<int, LanneliaThumbnailViewCtrlItem> val in m_MoveItems)
+                foreach (KeyValuePair<int, HslThumbnailViewCtrlItem> val in m_MoveItems)
                 {
                     this.ThumbnailItems.Remove(val.Value);
                 }
@@ -4169,10 +4170,10 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         int GetItemCountPerCol()
         {
-            ILanneliaThumbnailPanel panel = null;
+            IHslThumbnailPanel panel = null;
             if (m_RootPartPanel != null)
             {
-                panel = this.m_RootPartPanel as ILanneliaThumbnailPanel;
+                panel = this.m_RootPartPanel as IHslThumbnailPanel;
             }
             if (panel == null)
             {
@@ -4194,7 +4195,7 @@ namespace Lannelia.Controls.Widget
             // 그룹 보기 상태
             if (this.IsGrouping)
             {
-                LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+                LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
                 if (panel != null)
                 {
                     for (int index = 0; index < sectionIndex; index++)
@@ -4305,7 +4306,7 @@ namespace Lannelia.Controls.Widget
                 var lbitem = this.ItemContainerGenerator.ContainerFromItem(ThumbnailItems[0]) as ListBoxItem;
                 if (lbitem != null)
                 {
-                    var rect = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByName(lbitem, "InfoPane") as Grid;
+                    var rect = Hsl.Controls.Util.HslSearchControl.GetDescendantByName(lbitem, "InfoPane") as Grid;
                     if (rect != null)
                     {
                         if (rect.ActualWidth > ItemNumberMinWidth)
@@ -4334,7 +4335,7 @@ namespace Lannelia.Controls.Widget
         {
             if (!IsGrouping) return;
 
-            var panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+            var panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
             if (panel == null) return;
 
             if (panel.Children.Count == 0) return;
@@ -4342,7 +4343,7 @@ namespace Lannelia.Controls.Widget
             m_RestoreExpanded = new List<KeyValuePair<string, bool>>();
             foreach (GroupItem groupItem in panel.Children)
             {
-                LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                 if (expander != null)
                 {
                     CollectionViewGroup collectionViewGroup = expander.DataContext as CollectionViewGroup;
@@ -4367,14 +4368,14 @@ namespace Lannelia.Controls.Widget
             if (!IsGrouping) return;
             if (m_RestoreExpanded == null) return;
 
-            var panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+            var panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
             if (panel == null) return;
 
             if (panel.Children.Count == 0) return;
 
             foreach (GroupItem groupItem in panel.Children)
             {
-                LanneliaSectionExpander expander = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                LanneliaSectionExpander expander = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                 if (expander != null)
                 {
                     CollectionViewGroup collection = expander.DataContext as CollectionViewGroup;
@@ -4437,7 +4438,7 @@ namespace Lannelia.Controls.Widget
                     }
                     else
                     {
-                        LanneliaThumbnailViewCtrlItem thumbnailItem = collectionViewGroup.Items[collectionViewGroup.ItemCount - 1] as LanneliaThumbnailViewCtrlItem;
+                        HslThumbnailViewCtrlItem thumbnailItem = collectionViewGroup.Items[collectionViewGroup.ItemCount - 1] as HslThumbnailViewCtrlItem;
                         if (thumbnailItem != null)
                         {
                             OnExecuteAddSelectPage(AddSelectType.Default, thumbnailItem.PageGUID);
@@ -4471,7 +4472,7 @@ namespace Lannelia.Controls.Widget
                     }
                     else
                     {
-                        LanneliaThumbnailViewCtrlItem thumbnailItem = collectionViewGroup.Items[0] as LanneliaThumbnailViewCtrlItem;
+                        HslThumbnailViewCtrlItem thumbnailItem = collectionViewGroup.Items[0] as HslThumbnailViewCtrlItem;
                         if (thumbnailItem != null)
                         {
                             OnExecuteAddSelectPage(AddSelectType.Default, thumbnailItem.PageGUID);
@@ -4497,7 +4498,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         void GotoWorkPageGroup(bool isUp)
         {
-            LanneliaThumbnailViewCtrlPanel panel = Lannelia.Controls.Util.LanneliaSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
+            LanneliaThumbnailViewCtrlPanel panel = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(this, typeof(LanneliaThumbnailViewCtrlPanel)) as LanneliaThumbnailViewCtrlPanel;
             if (panel == null) return;
 
             int selectSectionIndex = ViewSite.GetSelectSlideSectionIndex();
@@ -4510,7 +4511,7 @@ namespace Lannelia.Controls.Widget
             int pageIndex = ViewSite.GetWorkingPageIndex();
             if (pageIndex == -1) return;
 
-            LanneliaThumbnailViewCtrlItem findItem = GetItemAt(pageIndex);
+            HslThumbnailViewCtrlItem findItem = GetItemAt(pageIndex);
             if (findItem == null) return;
             if (findItem.Section == null) return;
 
@@ -4523,7 +4524,7 @@ namespace Lannelia.Controls.Widget
             {
                 if (m_RootPartPanel != null)
                 {
-                    ILanneliaThumbnailPanel virtualizingPanel = this.m_RootPartPanel as ILanneliaThumbnailPanel;
+                    IHslThumbnailPanel virtualizingPanel = this.m_RootPartPanel as IHslThumbnailPanel;
                     if (virtualizingPanel != null)
                     {
                         itemCountPerRow = virtualizingPanel.GetItemCountPerRow(sectionIndex, false);
@@ -4556,7 +4557,7 @@ namespace Lannelia.Controls.Widget
                     pageIndex = ConvertPageIndex(sectionIndex, findIndex);
                     if (pageIndex >= 0)
                     {
-                        LanneliaThumbnailViewCtrlItem findPageItem = GetItemAt(pageIndex);
+                        HslThumbnailViewCtrlItem findPageItem = GetItemAt(pageIndex);
                         if (findPageItem != null)
                         {
                             OnExecuteAddSelectPage(AddSelectType.Default, findPageItem.PageGUID);
@@ -4621,7 +4622,7 @@ namespace Lannelia.Controls.Widget
 
                     if (pageIndex >= 0)
                     {
-                        LanneliaThumbnailViewCtrlItem findPageItem = GetItemAt(pageIndex);
+                        HslThumbnailViewCtrlItem findPageItem = GetItemAt(pageIndex);
                         if (findPageItem != null)
                         {
                             OnExecuteAddSelectPage(AddSelectType.Default, findPageItem.PageGUID);
@@ -4651,7 +4652,7 @@ namespace Lannelia.Controls.Widget
             {
                 if (m_RootPartPanel != null)
                 {
-                    ILanneliaThumbnailPanel virtualizingPanel = this.m_RootPartPanel as ILanneliaThumbnailPanel;
+                    IHslThumbnailPanel virtualizingPanel = this.m_RootPartPanel as IHslThumbnailPanel;
                     if (virtualizingPanel != null)
                     {
                         itemCountPerRow = virtualizingPanel.GetItemCountPerRow(0, false);
@@ -4675,7 +4676,7 @@ namespace Lannelia.Controls.Widget
 
                 if (pageIndex >= 0)
                 {
-                    LanneliaThumbnailViewCtrlItem findPageItem = GetItemAt(pageIndex);
+                    HslThumbnailViewCtrlItem findPageItem = GetItemAt(pageIndex);
                     if (findPageItem != null)
                     {
                         OnExecuteAddSelectPage(AddSelectType.Default, findPageItem.PageGUID);
@@ -4691,7 +4692,7 @@ namespace Lannelia.Controls.Widget
 
                 if (pageIndex < this.GetCount())
                 {
-                    LanneliaThumbnailViewCtrlItem findPageItem = GetItemAt(pageIndex);
+                    HslThumbnailViewCtrlItem findPageItem = GetItemAt(pageIndex);
                     if (findPageItem != null)
                     {
                         OnExecuteAddSelectPage(AddSelectType.Default, findPageItem.PageGUID);
@@ -4719,7 +4720,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         /// <param name="insertData"></param>
         /// <returns></returns>
-        int GetInsertCursorIndex(LanneliaThumbnailInsertData insertData)
+        int GetInsertCursorIndex(HslThumbnailInsertData insertData)
         {
             if (insertData.IsValid == false) return -1;
 
@@ -4776,10 +4777,10 @@ namespace Lannelia.Controls.Widget
                 return true;
             }
 
-            ILanneliaThumbnailPanel panel = null;
+            IHslThumbnailPanel panel = null;
             if (m_RootPartPanel != null)
             {
-                panel = this.m_RootPartPanel as ILanneliaThumbnailPanel;
+                panel = this.m_RootPartPanel as IHslThumbnailPanel;
             }
             if (panel == null)
             {
@@ -4923,7 +4924,7 @@ namespace Lannelia.Controls.Widget
         {
             if (!isExistNewItem)
             {
-                LanneliaThumbnailViewCtrlItem item = NewItem;
+                HslThumbnailViewCtrlItem item = NewItem;
                 item.TotalPageNumber = this.TotalPageNumber;
                 AddItem(item);
                 isExistNewItem = true;

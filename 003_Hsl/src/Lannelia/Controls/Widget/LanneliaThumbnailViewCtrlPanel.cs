@@ -1,3 +1,4 @@
+using Hsl.Controls.Widget;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,11 +9,11 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using Lannelia.Controls.Util;
+using Hsl.Controls.Util;
 
 namespace Lannelia.Controls.Widget
 {
-    public interface ILanneliaReorderPanel
+    public interface IHslReorderPanel
     {
         void StartReordering(UIElement dragObject, int startIndex, bool isValidChildCache, bool isExistNewItem);
 
@@ -31,14 +32,14 @@ namespace Lannelia.Controls.Widget
     /// Stacks section children in Order sequence and animates each to its slot. During a drag, the
     /// dragged child's Order follows the pointer and the others are renumbered around it.
     /// </summary>
-    public class LanneliaThumbnailViewCtrlPanel : Panel, ILanneliaReorderPanel, ILanneliaThumbnailPanel, IDisposable
+    public class LanneliaThumbnailViewCtrlPanel : Panel, IHslReorderPanel, IHslThumbnailPanel, IDisposable
     {
-        #region ILanneliaReorderPanel Members
+        #region IHslReorderPanel Members
         private bool m_IsStartReordering;
         private UIElement m_DragObject;
         private Size[] m_ChildMeasures;
         private Size? m_CacheChildMeasure;
-        private readonly ILanneliaThumbnailLayoutStrategy m_LayoutStrategy = new LanneliaThumbnailLayoutStrategy();
+        private readonly IHslThumbnailLayoutStrategy m_LayoutStrategy = new LanneliaThumbnailLayoutStrategy();
         private bool m_ValidChildMeasuresCache;
         #endregion
 
@@ -729,7 +730,7 @@ namespace Lannelia.Controls.Widget
             if (child == null)
                 return null;
 
-            return LanneliaSearchControl.GetDescendantByType(child, typeof(LanneliaThumbnailViewCtrlVirtualizingPanel)) as LanneliaThumbnailViewCtrlVirtualizingPanel;
+            return HslSearchControl.GetDescendantByType(child, typeof(LanneliaThumbnailViewCtrlVirtualizingPanel)) as LanneliaThumbnailViewCtrlVirtualizingPanel;
         }
 
         private Rect GetItemRect(UIElement child)

@@ -1,3 +1,4 @@
+using Hsl.Controls.Widget;
 using System;
 using System.Linq;
 using System.Windows;
@@ -14,7 +15,7 @@ namespace Lannelia.Controls.Widget
     /// While a drag runs, children are laid out by their attached Order instead of by child
     /// position, and each one animates from Position toward DesiredPosition.
     /// </summary>
-    internal class LanneliaThumbnailViewCtrlVirtualizingPanel : LanneliaVirtualizingPanel, ILanneliaReorderPanel
+    internal class LanneliaThumbnailViewCtrlVirtualizingPanel : LanneliaVirtualizingPanel, IHslReorderPanel
     {
         /// <summary>
         /// Order -1 means unassigned and such children are skipped in layout. Changing Order
@@ -37,7 +38,7 @@ namespace Lannelia.Controls.Widget
         private int m_DragObjectIndex = -1;
         private UIElement m_DragObject = null;
         private int m_StartIndex = -1;
-        private readonly ILanneliaThumbnailLayoutStrategy m_LayoutStrategy = new LanneliaThumbnailLayoutStrategy();
+        private readonly IHslThumbnailLayoutStrategy m_LayoutStrategy = new LanneliaThumbnailLayoutStrategy();
         private bool m_IsStartReordering = false;
         private bool m_ValidChildMeasuresCache = false;
         private Size[] m_ChildMeasures = null;

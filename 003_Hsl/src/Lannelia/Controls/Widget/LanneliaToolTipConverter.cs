@@ -7,7 +7,7 @@ using System.Windows.Media;
 using System.Collections.ObjectModel;
 
 using Lannelia.Controls.ViewModel;
-using Lannelia.Controls.Util;
+using Hsl.Controls.Util;
 using Talretec.Controls;
 
 namespace Lannelia.Controls.Widget
@@ -333,7 +333,7 @@ namespace Lannelia.Controls.Widget
             }
 
             // Uses the first TextBlock below the line's parent Grid as the index label.
-            TextBlock indexTextBlock = LanneliaSearchControl.GetDescendantByType(parent, typeof(TextBlock)) as TextBlock;
+            TextBlock indexTextBlock = HslSearchControl.GetDescendantByType(parent, typeof(TextBlock)) as TextBlock;
             if (indexTextBlock == null)
             {
                 return lineDefaultStartX;

@@ -1,7 +1,8 @@
+using Hsl.Controls.ViewModel;
 namespace Lannelia.Controls.Widget
 {
     using Lannelia.Controls.ViewModel;
-    using Lannelia.Controls.Util;
+    using Hsl.Controls.Util;
     using System;
     using System.Linq;
     using System.Windows;

@@ -1,3 +1,4 @@
+using Hsl.Controls.ViewModel;
 namespace Lannelia.Controls.Widget
 {
     using Talretec.Controls.Native;

@@ -1,3 +1,4 @@
+using Hsl.Controls.ViewModel;
 namespace Lannelia.Controls.Widget
 {
     using System;
@@ -8,7 +9,7 @@ namespace Lannelia.Controls.Widget
     using Talretec.Controls;
     using Talretec.Controls.Native;
     using Lannelia.Controls.ViewModel;
-    using Lannelia.Controls.Util;
+    using Hsl.Controls.Util;
 
     public class LanneliaVerticalRulerCtrl : ContentControl, IDisposable
     {
@@ -222,34 +223,34 @@ namespace Lannelia.Controls.Widget
             base.OnApplyTemplate();
             // Template parts are looked up by name; any part that is missing stays null and is
             // skipped.
-            innerRuler = LanneliaSearchControl.GetDescendantByName(this, "PART_Inner") as LanneliaVerticalRulerInner;
-            objectRectangle = LanneliaSearchControl.GetDescendantByName(this, "PART_Object") as System.Windows.Shapes.Rectangle;
+            innerRuler = HslSearchControl.GetDescendantByName(this, "PART_Inner") as LanneliaVerticalRulerInner;
+            objectRectangle = HslSearchControl.GetDescendantByName(this, "PART_Object") as System.Windows.Shapes.Rectangle;
             if (objectRectangle != null)
             {
                 objectRectangle.MouseLeftButtonDown += new MouseButtonEventHandler(objectRectangle_MouseLeftButtonDown);
                 objectRectangle.MouseLeftButtonUp += new MouseButtonEventHandler(objectRectangle_MouseLeftButtonUp);
             }
-            spaceIndentImage = LanneliaSearchControl.GetDescendantByName(this, "Part_SpaceIndentImage") as ImageImpl;
+            spaceIndentImage = HslSearchControl.GetDescendantByName(this, "Part_SpaceIndentImage") as ImageImpl;
             if (spaceIndentImage != null)
             {
                 spaceIndentImage.MouseLeftButtonDown += new MouseButtonEventHandler(spaceIndentImage_MouseLeftButtonDown);
             }
-            tabIndentImage = LanneliaSearchControl.GetDescendantByName(this, "Part_TabIndentImage") as ImageImpl;
+            tabIndentImage = HslSearchControl.GetDescendantByName(this, "Part_TabIndentImage") as ImageImpl;
             if (tabIndentImage != null)
             {
                 tabIndentImage.MouseLeftButtonDown += new MouseButtonEventHandler(tabIndentImage_MouseLeftButtonDown);
             }
-            allIndentImage = LanneliaSearchControl.GetDescendantByName(this, "Part_AllIndentImage") as ImageImpl;
+            allIndentImage = HslSearchControl.GetDescendantByName(this, "Part_AllIndentImage") as ImageImpl;
             if (allIndentImage != null)
             {
                 allIndentImage.MouseLeftButtonDown += new MouseButtonEventHandler(allIndentImage_MouseLeftButtonDown);
             }
-            userTabCanvas = LanneliaSearchControl.GetDescendantByName(this, "PART_UserTab") as LanneliaUserTabCanvas;
+            userTabCanvas = HslSearchControl.GetDescendantByName(this, "PART_UserTab") as LanneliaUserTabCanvas;
             if(userTabCanvas != null)
             {
                 userTabCanvas.ClickUserTabImage += new LanneliaUserTabCanvas.ChangeUserTabHandler(userTabCanvas_ClickUserTabImage);
             }
-            standardTabCanvas = LanneliaSearchControl.GetDescendantByName(this, "PART_StarndardTab") as LanneliaRulerStandardTabCanvas;
+            standardTabCanvas = HslSearchControl.GetDescendantByName(this, "PART_StarndardTab") as LanneliaRulerStandardTabCanvas;
             if (standardTabCanvas != null)
             {
                 standardTabCanvas.StartStandardTab += new LanneliaRulerStandardTabCanvas.ChangeStandartTabHandler(standardTabCanvas_StartStandardTab);

@@ -1,3 +1,5 @@
+using Hsl.Controls.ViewModel;
+using Hsl.Controls.Widget;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +17,7 @@ namespace Lannelia.Controls.Widget
     /// <summary>
     /// 重写IScrollInfo的VirtualizingPanel类
     /// </summary>
-    class LanneliaVirtualizingPanel : VirtualizingPanel, IScrollInfo, ILanneliaThumbnailPanel, IDisposable
+    class LanneliaVirtualizingPanel : VirtualizingPanel, IScrollInfo, IHslThumbnailPanel, IDisposable
     {
         public Size ItemSize
         {
@@ -1068,7 +1070,7 @@ namespace Lannelia.Controls.Widget
                             LanneliaThumbnailListBoxItem listboxItem = Children[0] as LanneliaThumbnailListBoxItem;
                             if (listboxItem != null)
                             {
-                                LanneliaThumbnailViewCtrlItem item = listboxItem.Content as LanneliaThumbnailViewCtrlItem;
+                                HslThumbnailViewCtrlItem item = listboxItem.Content as HslThumbnailViewCtrlItem;
                                 if (item != null && item.IsNew)
                                 {
                                     RemoveInternalChildRange(0, 1);

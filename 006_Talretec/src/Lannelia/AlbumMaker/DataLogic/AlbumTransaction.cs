@@ -8,10 +8,8 @@ using Lannelia.AlbumMaker.Model;
 using Lannelia.AlbumMaker.Service;
 using Lannelia.AlbumMaker.Util;
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
@@ -20,6 +18,10 @@ using Image = Lannelia.AlbumMaker.Model.Image;
 
 namespace Lannelia.AlbumMaker.DataLogic
 {
+    // Inside the namespace so that List<T> and Stream are the framework's, not Talretec.Base.Type's.
+    using System.Collections.Generic;
+    using System.IO;
+
     /// <summary>
     /// 사진첩 트랜잭션.
     /// </summary>

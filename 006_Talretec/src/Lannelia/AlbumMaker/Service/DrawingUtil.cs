@@ -1,3 +1,6 @@
+// Outside the namespace so that Size, Point and Rect are WPF's, not Talretec.Base.Type's.
+using Talretec.Base.Type;
+
 namespace Lannelia.AlbumMaker.Service
 {
     using System;
@@ -8,7 +11,6 @@ namespace Lannelia.AlbumMaker.Service
     using System.Windows.Media.Imaging;
     using System.Windows.Resources;
 
-    using Talretec.Base.Type;
     using Talretec.Controls.Manager;
     using Talretec.Office.Util;
 

@@ -1,3 +1,6 @@
+// Outside the namespace so that Size, Point and Rect are WPF's, not Talretec.Base.Type's.
+using Talretec.Base.Type;
+
 namespace Lannelia.AlbumMaker.Util
 {
     using System;
@@ -6,7 +9,6 @@ namespace Lannelia.AlbumMaker.Util
     using System.Windows.Media;
     using System.Windows.Media.Imaging;
 
-    using Talretec.Base.Type;
     using Talretec.Office.Util;
 
     using Lannelia.AlbumMaker.Manager;

@@ -1,5 +1,4 @@
 using Talretec.Base.Type;
-using Talretec;
 using Talretec.Office.Util;
 using Talretec.IO;
 using Talretec.Model.Drawing;

@@ -144,7 +144,7 @@ namespace Talretec.Filter.Drawing
         private void WriteGeometry(Geometry geometry)
         {
             if (geometry == null) return;
-            if (geometry.Type != eGeometryType.None)
+            if (geometry.Type != eShapeType.none)
             {
                 Writer.StartElement(
                     DrawingMLPrefix,

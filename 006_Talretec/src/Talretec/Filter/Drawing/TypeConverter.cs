@@ -69,9 +69,8 @@ namespace Talretec.Filter.Drawing
 
     public static string ToString(byte r, byte g, byte b)
     {
-      // {0:X} has no fixed width, so bytes below 16 give one digit: (10, 0, 255) gives "A0FF", not
-      // six characters.
-      return String.Format("{0:X}{1:X}{2:X}", r, g, b);
+      // Two hex digits per byte, as srgbClr's val requires: (10, 0, 255) gives "0A00FF".
+      return String.Format("{0:X2}{1:X2}{2:X2}", r, g, b);
     }
     
     public static string ToString(eSystemType val)

@@ -1,7 +1,6 @@
 using System;
 
 using Talretec.Base.Type;
-using Talretec.Office.Type;
 
 namespace Talretec.Model.Drawing
 {

@@ -1,5 +1,4 @@
 using Talretec.Base.Type;
-using Talretec.Base.TypeConvert;
 
 namespace Talretec.Model.Drawing
 {

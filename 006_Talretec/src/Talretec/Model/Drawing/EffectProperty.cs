@@ -1,8 +1,6 @@
 using System;
 
 using Talretec.Base.Type;
-using Talretec.Base.Logging;
-using Talretec.Office.Type;
 
 namespace Talretec.Model.Drawing
 {
@@ -34,7 +32,8 @@ namespace Talretec.Model.Drawing
     clrRepl,
     hsl,
     tint,
-    prstShdw
+    prstShdw,
+    none
   }
 
   /// <summary>

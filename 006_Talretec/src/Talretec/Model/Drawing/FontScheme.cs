@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using Talretec.Base.Type;
-using Talretec.Base.TypeConvert;
 
 namespace Talretec.Model.Drawing
 {

@@ -1,6 +1,5 @@
 using System;
 using Talretec.Base.Type;
-using Talretec.Base.TypeConvert;
 
 namespace Talretec.Model.Drawing
 {

@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using Talretec.Base.Type;
-using Talretec.Base.TypeConvert;
 
 namespace Talretec.Model.Drawing
 {

@@ -2,7 +2,6 @@ using System;
 using Talretec.Model.Drawing;
 using Talretec.Office.Util;
 using Talretec.Base.Type;
-using Fraction = Talretec.Base.Type.Fraction<int>;
 using Color = Talretec.Model.Drawing.Color;
 
 namespace Talretec.Model.Drawing

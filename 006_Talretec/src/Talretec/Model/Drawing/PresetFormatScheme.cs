@@ -2,7 +2,6 @@ using System;
 using Talretec.Office.Util;
 using Talretec.Base.Type;
 using Talretec.Model.Drawing;
-using Fraction = Talretec.Base.Type.Fraction<int>;
 using Color = Talretec.Model.Drawing.Color;
 
 

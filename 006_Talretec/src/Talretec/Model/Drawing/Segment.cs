@@ -3,16 +3,17 @@ using System;
 namespace Talretec.Model.Drawing
 {
   /// <summary>
-  /// Path commands. The members other than unknown match DrawingML path element names.
+  /// Path commands; the writer turns start, line, arc and bezier into the DrawingML elements
+  /// moveTo, lnTo, arcTo and cubicBezTo.
   /// </summary>
   public enum eSegmentType
   {
     unknown,
-    moveTo,
-    lnTo,
-    arcTo,
+    start,
+    line,
+    arc,
     quadBezTo,
-    cubicBezTo,
+    bezier,
     close,
   }
 

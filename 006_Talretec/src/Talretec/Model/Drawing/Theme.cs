@@ -43,16 +43,6 @@ namespace Talretec.Model.Drawing
     tx2
   }
 
-  public enum eColorType
-  {
-    srgbClr,
-    schemeClr,
-    sysClr,
-    prstClr,
-    scrgbClr,
-    hslClr,
-  }
-
   /// <summary>
   /// Colour transforms applied on top of a base colour, written by name.
   /// </summary>

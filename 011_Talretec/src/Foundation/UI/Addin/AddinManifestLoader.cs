@@ -7,6 +7,7 @@ using System.Web;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Frame.Loader;
+using UxXml = Talretec.Frame.UxXml;
 using Talretec.Frame;
 using System.IO;
 using System.Reflection;

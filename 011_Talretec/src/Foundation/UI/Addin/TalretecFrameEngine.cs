@@ -9,7 +9,7 @@ using Talretec.Frame;
 using Talretec.Frame.UxXml;
 
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 
 namespace Talretec.Foundation.UI.Addin
 {

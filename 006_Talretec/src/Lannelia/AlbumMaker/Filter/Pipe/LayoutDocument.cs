@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Xml;
 using System.IO;
 using System.Windows;
@@ -10,6 +9,9 @@ using Talretec.Base.Type;
 
 namespace Lannelia.AlbumMaker.Filter.Pipe
 {
+    // Inside the namespace so that List<T> is the framework's, not Talretec.Base.Type's.
+    using System.Collections.Generic;
+
     /// <summary>
     /// Reads the built-in frames, stickers and album layouts; nothing is ever written back.
     /// </summary>

@@ -1,0 +1,33 @@
+namespace Talretec.Controls
+{
+    /// <summary>
+    /// Kind of container a widget is loaded into; loaders, actors and impls branch on it.
+    /// </summary>
+    public enum ContainerType
+    {
+        None,
+        Submenu,
+        SubmenuPanel,
+        Dialog,
+        DialogButton,
+        ToolBar,
+        ToolBox,
+        ToolBoxSmall,
+        ToolBoxHorizSmall,
+        Workspace,
+        Launcher,
+        StatusBar,
+        HelpToolTip,
+        SmartTag,
+        TitleBar,
+        TitleIcon,
+        MenuBar,
+        Panel,
+        ColorPicker,
+        AttributeGrid,
+        Zone,
+        MessageBox,
+        Popup,
+        DocumentTab
+    }
+}

@@ -1,0 +1,9 @@
+namespace Talretec.Controls.Manager
+{
+    /// <summary>
+    /// Receives compatibility-mode changes.
+    /// </summary>
+    public interface ICompatListener
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Talretec.Controls.Native
+{
+    /// <summary>
+    /// Page a colour picker shows.
+    /// </summary>
+    public enum ColorPickerStyle
+    {
+        DefaultPalette,
+        StandardPalette,
+        Spectrum
+    }
+}

@@ -1,0 +1,11 @@
+namespace Talretec.Controls.Native
+{
+    /// <summary>
+    /// Side a header is placed on.
+    /// </summary>
+    public enum HeaderStyle
+    {
+        Bottom,
+        Right
+    }
+}

@@ -1,0 +1,13 @@
+namespace Talretec.Controls.Widgets
+{
+    /// <summary>
+    /// Selection behaviour of a list.
+    /// </summary>
+    public enum ListSelectionMode
+    {
+        Single,
+        Multiple,
+        Extended,
+        Disable
+    }
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Windows;
+using Talretec.Controls.Native;
+using Talretec.Foundation.Interface;
+using Talretec.Util;
+
+namespace Talretec.Controls.Widgets
+{
+    /// <summary>
+    /// Shows an already created browser window inside the widget tree: the browser's own window
+    /// is made a child of the host window that WPF gives the widget.
+    /// </summary>
+    public sealed class WebView : Widget
+    {
+        private HwndHostWidgetImpl impl;
+        private TalretecWebBrowserProxy browserProxy;
+        private bool disposed;
+
+        private WebView(Engine engine)
+            : base(engine)
+        {
+        }
+
+        public static WebView Create(Engine engine, string id, TalretecWebBrowserProxy browserProxy)
+        {
+            WebView view = new WebView(engine);
+            view.Init();
+            view.Id = id;
+            view.browserProxy = browserProxy;
+            return view;
+        }
+
+        public override bool IsSupportMnemonic
+        {
+            get { return false; }
+        }
+
+        public override ITalretecView Find(string id, bool descendant)
+        {
+            return this.Id == id ? this : null;
+        }
+
+        public override FrameworkElement GetNativeImpl()
+        {
+            if (this.impl == null)
+            {
+                this.impl = new HwndHostWidgetImpl();
+                this.impl.OnBuildWindowCore += Impl_OnBuildWindowCore;
+            }
+
+            return this.impl;
+        }
+
+        private void Impl_OnBuildWindowCore(object sender, BuildWindowCoreEventArgs e)
+        {
+            if (this.browserProxy == null || !this.browserProxy.IsLoaded())
+                return;
+
+            IntPtr browserHandle = this.browserProxy.getBrowserHandle(this.browserProxy.browserObj);
+            if (browserHandle == IntPtr.Zero)
+                return;
+
+            NativeMethods.SetParent(browserHandle, e.HwndParent.Handle);
+            e.NativeHandle = browserHandle;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (this.disposed)
+                return;
+
+            if (disposing)
+            {
+                if (this.impl != null)
+                {
+                    this.impl.OnBuildWindowCore -= Impl_OnBuildWindowCore;
+                    this.impl.Dispose();
+                    this.impl = null;
+                }
+
+                this.browserProxy = null;
+            }
+
+            base.Dispose(disposing);
+            this.disposed = true;
+        }
+    }
+}

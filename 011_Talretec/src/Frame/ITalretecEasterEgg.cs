@@ -1,0 +1,13 @@
+using System;
+
+namespace Talretec.Frame
+{
+    /// <summary>
+    /// The event theme a FrameEngine may carry (see FrameEngine.InitEasterEgg). FrameManager asks
+    /// for its theme name when the UxXml changes, so the theme and its skin switch together.
+    /// </summary>
+    public interface ITalretecEasterEgg : IDisposable
+    {
+        string GetThemeName();
+    }
+}

@@ -1,0 +1,14 @@
+namespace Talretec.Office.Shape
+{
+    /// <summary>
+    /// Item ids of the shape property sets the engine hands the updaters: the transformation set
+    /// carries the picture's original size, the brush set its data set, which carries the colour.
+    /// </summary>
+    public static class ParameterId
+    {
+        public const int OriginalImageWidth = 0x5001;
+        public const int OriginalImageHeight = 0x5002;
+        public const int BrushData = 0x5003;
+        public const int ColorInfo = 0x5004;
+    }
+}

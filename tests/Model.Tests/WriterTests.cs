@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using Path = System.IO.Path;
+using Talretec.Base.Type;
+using Talretec.Filter.Presentation;
+using Talretec.Model.Drawing;
+using Talretec.Model.Presentation;
+using Talretec.Office.Util;
+using Xunit;
+
+namespace Model.Tests
+{
+    public class WriterTests
+    {
+        [Fact]
+        public void SaveWritesSlideShapesFillsThemeAndImageIntoThePackage()
+        {
+            string folder = TestFiles.NewFolder();
+            string png = TestFiles.Png(folder, "photo.png", 8, 6, System.Drawing.Color.Blue);
+
+            Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));
+            Shape shape = Shape.Create(eShapeType.ellipse, Transformation.Create(Rect.Create(914400, 457200, 1828800, 914400), Degree.Create(90)));
+            shape.Brush = SolidBrush.Create(Color.CreateFromRgb(255, 10, 0));
+            doc.Slides[0].Forms.Add(shape, true);
+            doc.Slides[0].Forms.Add(Picture.CreateFromFile(true, png, Transformation.Create(Rect.Create(0, 0, 914400, 685800), null)), true);
+
+            string package = Path.Combine(folder, "out.pptx");
+            Writer.Create(doc).Save(package);
+
+            string types = TestFiles.Part(package, "[Content_Types].xml");
+            Assert.Contains("/ppt/slides/slide1.xml", types);
+            Assert.Contains("Extension=\"png\"", types);
+            Assert.Contains("sldSz cx=\"9144000\" cy=\"6858000\" type=\"screen4x3\"", TestFiles.Part(package, "ppt/presentation.xml"));
+
+            string slide = TestFiles.Part(package, "ppt/slides/slide1.xml");
+            Assert.Contains("prst=\"ellipse\"", slide);
+            Assert.Contains("<a:srgbClr val=\"FF0A00\"", slide);
+            Assert.Contains("<a:off x=\"914400\" y=\"457200\"", slide);
+            Assert.Contains("<a:ext cx=\"1828800\" cy=\"914400\"", slide);
+            Assert.Contains("rot=\"5400000\"", slide);
+            Assert.Contains("<a:blip r:embed=", slide);
+
+            string rels = TestFiles.Part(package, "ppt/slides/_rels/slide1.xml.rels");
+            Assert.Contains("Target=\"../slideLayouts/slideLayout1.xml\"", rels);
+            Assert.Contains("Target=\"../media/image1.png\"", rels);
+            Assert.Equal(File.ReadAllBytes(png), TestFiles.PartBytes(package, "ppt/media/image1.png"));
+
+            string theme = TestFiles.Part(package, "ppt/theme/theme1.xml");
+            Assert.Contains("<a:clrScheme", theme);
+            Assert.Contains("typeface=\"Arial\"", theme);
+            Assert.Contains("Target=\"../theme/theme1.xml\"", TestFiles.Part(package, "ppt/slideMasters/_rels/slideMaster1.xml.rels"));
+        }
+
+        [Fact]
+        public void SaveRefusesAFolderThatDoesNotExist()
+        {
+            Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));
+            string package = Path.Combine(TestFiles.NewFolder(), "missing", "out.pptx");
+
+            Assert.ThrowsAny<Exception>(() => Writer.Create(doc).Save(package));
+            Assert.False(File.Exists(package));
+        }
+    }
+}
