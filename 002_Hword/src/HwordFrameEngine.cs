@@ -2,6 +2,7 @@ using Talretec.Frame;
 using Talretec.Frame.Loader;
 using Talretec.Office.Controls;
 using Talretec.Office.Controls.Manager;
+using Talretec.Office.Dlg;
 using HwordAppModule;
 
 namespace Hword
@@ -13,6 +14,22 @@ namespace Hword
     public class HwordFrameEngine : FrameEngine
     {
         public HwordWaterMarkPreviewUtil WaterMarkPreviewUtil { get; private set; }
+
+        /// <summary>
+        /// The word processor's own command factory, office control engine and framework, actor
+        /// factory and managers are registered before Init, which reads them.
+        /// </summary>
+        public HwordFrameEngine()
+            : base(false)
+        {
+            CommandManager.CommandFactory = new HwordCommandFactory();
+            CommandManager.AppCommandManager = new HwordCommandManager();
+            ControlEngine = new OfficeDlgControlEngine(new HwordOfficeFramework(), false, false, false, false, false);
+            ControlEngine.ActorManager.ActorFactory = new Actor.HwordActorFactory();
+            ControlEngine.ContextMenuManager = new HwordContextMenuManager(ControlEngine);
+            ControlEngine.RecentManager = new HwordRecentManager();
+            (ControlEngine as OfficeControlEngine).TalretecSpaceConfigManager = new HwordSpaceConfigManager();
+        }
         /// <summary>
         /// Creates a fresh engine of this same derived type, so callers of the base factory get an
         /// HwordFrameEngine.
@@ -26,6 +43,7 @@ namespace Hword
             // Base initialisation runs first, since the registrations below use UxXmlLoader,
             // ControlEngine and CommandManager.
             base.Init(productName, versionName, appName, uxXmlName, skinName, cultureName, helpMainUrl);
+            WaterMarkPreviewUtil = new HwordWaterMarkPreviewUtil(this);
 
             //联机预览
             UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "FontDlgPreview", new Dlg.FontDlgPreviewLoader(this));

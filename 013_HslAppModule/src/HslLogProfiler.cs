@@ -1,6 +1,7 @@
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System;
+using System.Diagnostics;
 
 namespace HslAppModule
 {
@@ -20,6 +21,14 @@ namespace HslAppModule
         s_instance = new HslLogProfiler();
       }
       return  s_instance;
+    }
+    /// <summary>
+    /// Writes a step of the start-up to the trace, with the milliseconds since the profiler was
+    /// first asked for.
+    /// </summary>
+    public void Log(string message)
+    {
+      Trace.WriteLine(string.Format("[HslLogProfiler] {0,6} ms {1}", m_Watch.ElapsedMilliseconds, message));
     }
     #region IDisposable
     /// <summary>
@@ -48,6 +57,7 @@ namespace HslAppModule
 
     #region private variables
     private static HslLogProfiler s_instance = null;
+    private readonly Stopwatch m_Watch = Stopwatch.StartNew();
     #endregion
   }
 }

@@ -29,6 +29,25 @@ namespace HslAppModule
       m_pNaviagtor = (null != model) ? model->Navigator : null;
     }
 
+    /// <summary>
+    /// Page height over width; 0 without a navigator.
+    /// </summary>
+    public unsafe float GetPageSizeRatio()
+    {
+      CHslShowNavigator* model = m_pNaviagtor;
+      return (null != model) ? model->PageSizeRatio : 0.0f;
+    }
+    public unsafe string GetPageGUID(int pageIndex)
+    {
+      CHslShowNavigator* model = m_pNaviagtor;
+      return (null != model && pageIndex >= 0) ? model->GetPageGuid((uint) pageIndex) : null;
+    }
+    public unsafe int GetPageIndex(string pageGuid)
+    {
+      CHslShowNavigator* model = m_pNaviagtor;
+      return (null != model) ? model->GetPageIndex(pageGuid) : -1;
+    }
+
     #region  IHslUpdateThumbnailSiteCli
     public virtual int  GetMasterPageIndex(string pageGuid)
     {

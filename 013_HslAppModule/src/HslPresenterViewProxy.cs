@@ -93,6 +93,80 @@ namespace HslAppModule
       // Without a note view the zoom is reported as 100.
       return  (null != model) ? (int) Module1.dnv(model) : 100;
     }
+    public unsafe void SetFocus()
+    {
+      Module1.SetViewFocus(m_Window);
+    }
+    public unsafe void ChangePage(int pageIndex)
+    {
+      CHslPresentatorMainView* model = m_ShowView;
+
+      if (null != model)
+      {
+        model->ChangePage(pageIndex);
+      }
+    }
+    /// <summary>
+    /// Without a slide view there is no page, and it counts as a null page.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool IsNullPage()
+    {
+      CHslPresentatorMainView* model = m_ShowView;
+      return (null == model) || model->IsNullPage();
+    }
+    /// <summary>
+    /// The presenter's clock texts; null without a slide view. The timer's title is the time the
+    /// presentation has run.
+    /// </summary>
+    public unsafe string GetTimerTitle()
+    {
+      return (null != m_ShowView) ? m_ShowView->GetPresentationTimeString() : null;
+    }
+    public unsafe string GetCurrentTimeString()
+    {
+      return (null != m_ShowView) ? m_ShowView->GetCurrentTimeString() : null;
+    }
+    public unsafe string GetTransitionTimeString()
+    {
+      return (null != m_ShowView) ? m_ShowView->GetTransitionTimeString() : null;
+    }
+    public unsafe string GetPresentationTimeString()
+    {
+      return (null != m_ShowView) ? m_ShowView->GetPresentationTimeString() : null;
+    }
+    public unsafe string GetPresentationSlide()
+    {
+      return (null != m_ShowView) ? m_ShowView->GetPresentationSlide() : null;
+    }
+    public unsafe string GetTotalPageCount()
+    {
+      return (null != m_ShowView) ? m_ShowView->GetTotalPageCount() : null;
+    }
+    /// <summary>
+    /// The note view zooms in and out by 10 percent; without a note view nothing happens.
+    /// </summary>
+    public unsafe void SetZoomIn()
+    {
+      if (null != m_NoteView)
+      {
+        m_NoteView->SetZoom((int) m_NoteView->Zoom + 10);
+      }
+    }
+    public unsafe void SetZoomOut()
+    {
+      if (null != m_NoteView)
+      {
+        m_NoteView->SetZoom((int) m_NoteView->Zoom - 10);
+      }
+    }
+    public unsafe void SetZoomValue(int zoom)
+    {
+      if (null != m_NoteView)
+      {
+        m_NoteView->SetZoom(zoom);
+      }
+    }
     public unsafe CHslFramePresentator* GetNativePresenter()
     {
       HslPresenterProxy model = m_Presenter;

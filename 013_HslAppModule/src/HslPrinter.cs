@@ -88,6 +88,15 @@ namespace HslAppModule
         Module1.dqg(m_Native, (short) copies);
       }
     }
+    /// <summary>
+    /// Whether the printer is the "print to PDF" entry that the program adds to the list.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool IsSelectedExtPrintToPDF()
+    {
+      CHslPrinter* model = m_Native;
+      return  (null != model) && (0 != model->IsPDF);
+    }
     public unsafe short GetDefaultSource(ref short defaultSource)
     {
       CHslPrinter* model;

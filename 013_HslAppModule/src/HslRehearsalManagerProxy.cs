@@ -18,6 +18,93 @@ namespace HslAppModule
       m_Native = native;
       m_Site = null;
     }
+    public unsafe void Activate()
+    {
+      if (null != m_Native)
+      {
+        m_Native->Activate();
+      }
+    }
+    public unsafe void Deactivate()
+    {
+      if (null != m_Native)
+      {
+        m_Native->Deactivate();
+      }
+    }
+    public unsafe void NotifyStartShow()
+    {
+      if (null != m_Native)
+      {
+        m_Native->NotifyStartShow();
+      }
+    }
+    /// <summary>
+    /// Rehearsal time of the current page and of the whole show, in milliseconds; 0 without a
+    /// manager.
+    /// </summary>
+    public unsafe uint GetRehearsalTime()
+    {
+      return (null != m_Native) ? m_Native->GetRehearsalTime() : 0;
+    }
+    public unsafe uint GetRehearsalTotalTime()
+    {
+      return (null != m_Native) ? m_Native->GetRehearsalTotalTime() : 0;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool IsReheasalPause()
+    {
+      return (null != m_Native) && m_Native->IsPause();
+    }
+    public unsafe string GetNoteString(int pageIndex)
+    {
+      return (null != m_Native) ? m_Native->GetNoteString(pageIndex) : null;
+    }
+    public unsafe int GetRecordState()
+    {
+      return (null != m_Native) ? m_Native->RecordState : 0;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool IsRecording()
+    {
+      return (null != m_Native) && (0 != m_Native->RecordState);
+    }
+    public unsafe uint GetNarrationType()
+    {
+      return (null != m_Native) ? m_Native->NarrationType : 0;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool IsConnectCamera()
+    {
+      return (null != m_Native) && m_Native->IsConnectCamera();
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool IsConnectMic()
+    {
+      return (null != m_Native) && m_Native->IsConnectMic();
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool IsPreviewCamera()
+    {
+      return (null != m_Native) && m_Native->IsPreviewCamera();
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool IsSavingData()
+    {
+      return (null != m_Native) && m_Native->IsSavingData();
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool IsCreateMovie()
+    {
+      return (null != m_Native) && (0 != m_Native->IsCreateMovie);
+    }
+    public unsafe void SetCreateMovieProperty([MarshalAs(UnmanagedType.U1)] bool isCreate, string filePath)
+    {
+      if (null != m_Native)
+      {
+        m_Native->SetCreateMovieProperty(isCreate, filePath);
+      }
+    }
     #region IDisposable
     [HandleProcessCorruptedStateExceptions]
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)

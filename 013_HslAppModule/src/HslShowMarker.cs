@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using System;
+using System.Collections.Generic;
 using System.Runtime.ExceptionServices;
 
 namespace HslAppModule
@@ -20,6 +21,46 @@ namespace HslAppModule
     public unsafe Show.IHslShowMarker*  GetNativeMarker()
     {
       return  m_Native;
+    }
+    public unsafe int GetNavigatorPageCount()
+    {
+      return (null != m_Native) ? m_Native->PageCount : 0;
+    }
+    public unsafe int GetCurrentNavigatorDocumentIndex()
+    {
+      return (null != m_Native) ? m_Native->DocumentIndex : -1;
+    }
+    /// <summary>
+    /// Titles of the documents and names of the pages the show can go to; null without a marker.
+    /// </summary>
+    public unsafe List<string> GetNavigatorDocumentTitles()
+    {
+      return (null != m_Native) ? new List<string>(m_Native->GetLists().DocumentTitles) : null;
+    }
+    public unsafe List<string> GetNavigatorPageNames()
+    {
+      return (null != m_Native) ? new List<string>(m_Native->GetLists().PageNames) : null;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool IsExistEnableEraseInk()
+    {
+      return (null != m_Native) && (0 != m_Native->HasErasableInk);
+    }
+    /// <summary>
+    /// Whether there is a page before the current one to go back to.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool IsGoToFirstPageIndex()
+    {
+      return (null != m_Native) && (m_Native->PageIndex > 0);
+    }
+    /// <summary>
+    /// Past the last page the show shows an empty (null) page.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool IsNullPage()
+    {
+      return (null != m_Native) && (m_Native->PageIndex >= m_Native->PageCount);
     }
     #region IDisposable
     [HandleProcessCorruptedStateExceptions]

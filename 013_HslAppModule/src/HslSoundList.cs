@@ -1,5 +1,7 @@
 using System.Runtime.InteropServices;
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Runtime.ExceptionServices;
 
 namespace HslAppModule
@@ -52,6 +54,78 @@ namespace HslAppModule
       // The two words are end and begin of a vector of 4-byte entries, so the byte difference
       // shifted right by 2 gives the count, e.g. (0x140 - 0x100) >> 2 = 16.
       return  (int) (*(uint*) ((nint) model + 4) - *(uint*) model) >> 2;
+    }
+    /// <summary>
+    /// File names of the user's sounds, in list order; empty without a list.
+    /// </summary>
+    public unsafe List<string> GetUserSoundNames()
+    {
+      List<string> names = new List<string>();
+      if (null != m_UserSoundList)
+      {
+        foreach (string path in m_UserSoundList->GetPaths())
+        {
+          names.Add(Path.GetFileName(path));
+        }
+      }
+      return  names;
+    }
+    /// <summary>
+    /// The full path of a user sound given by file name; a name that is no user sound comes back
+    /// as it was.
+    /// </summary>
+    public unsafe string GetUserSoundPath(string fileName)
+    {
+      if (null != m_UserSoundList)
+      {
+        foreach (string path in m_UserSoundList->GetPaths())
+        {
+          if (string.Equals(Path.GetFileName(path), fileName, StringComparison.OrdinalIgnoreCase))
+          {
+            return  path;
+          }
+        }
+      }
+      return  fileName;
+    }
+    /// <summary>
+    /// The id under which the engine has cached a user sound: its place in the list plus one, or
+    /// 0 when it is not a cached user sound.
+    /// </summary>
+    public unsafe int GetUserSoundCacheIndex(string path)
+    {
+      return  (null != m_UserSoundList) ? m_UserSoundList->GetPaths().IndexOf(path) + 1 : 0;
+    }
+    public unsafe void InsertExternalSoundItem(string path, [MarshalAs(UnmanagedType.U1)] bool isChanged)
+    {
+      if (null != m_UserSoundList)
+      {
+        m_UserSoundList->Insert(path, isChanged);
+      }
+    }
+    /// <summary>
+    /// Names of the built-in sounds (their file names without extension), in list order.
+    /// </summary>
+    public unsafe List<string> GetSoundNames()
+    {
+      List<string> names = new List<string>();
+      foreach (string fileName in Module1.dth(Module1.dti())->GetFileNames())
+      {
+        names.Add(Path.GetFileNameWithoutExtension(fileName));
+      }
+      return  names;
+    }
+    public unsafe string GetSoundFileName(int index)
+    {
+      List<string> fileNames = Module1.dth(Module1.dti())->GetFileNames();
+      return  (index >= 0 && index < fileNames.Count) ? fileNames[index] : null;
+    }
+    /// <summary>
+    /// Place of a built-in sound in the list, by file name; -1 when it is not built in.
+    /// </summary>
+    public unsafe int GetItemIndexSoundList(string fileName)
+    {
+      return  Module1.dth(Module1.dti())->GetFileNames().FindIndex(name => string.Equals(name, fileName, StringComparison.OrdinalIgnoreCase));
     }
     #region IDisposable
     [HandleProcessCorruptedStateExceptions]

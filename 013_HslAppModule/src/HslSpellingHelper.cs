@@ -1,6 +1,7 @@
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System;
+using System.Collections.Generic;
 
 namespace HslAppModule
 {
@@ -9,6 +10,115 @@ namespace HslAppModule
   /// </summary>
   public partial class HslSpellingHelper : IDisposable
   {
+    /// <summary>
+    /// Checks the spelling of the frame's document, through the document's check subject.
+    /// </summary>
+    public unsafe HslSpellingHelper(HslFrameProxy frame)
+    {
+      m_Subject = (null != frame) ? frame.GetNativeSpellCheckSubject() : null;
+    }
+    /// <summary>
+    /// Where the check stands; below 0 when it has ended (or without a subject).
+    /// </summary>
+    public unsafe int GetCurState()
+    {
+      return  (null != m_Subject) ? m_Subject->CurState : -1;
+    }
+    /// <summary>
+    /// Starts again from the top of the document.
+    /// </summary>
+    public unsafe void OnStartFromCeiling()
+    {
+      if (null != m_Subject)
+      {
+        m_Subject->Next();
+      }
+    }
+    public unsafe void OnSkip([MarshalAs(UnmanagedType.U1)] bool isReStart)
+    {
+      if (null != m_Subject)
+      {
+        m_Subject->Next();
+      }
+    }
+    public unsafe void OnSkipAll()
+    {
+      if (null != m_Subject)
+      {
+        m_Subject->SkipAll();
+      }
+    }
+    /// <summary>
+    /// Replaces the misspelt word (or every one like it) and goes on to the next.
+    /// </summary>
+    public unsafe void OnReplace(string replaceWord)
+    {
+      if (null != m_Subject)
+      {
+        m_Subject->Replace(replaceWord, false);
+      }
+    }
+    public unsafe void OnReplaceAll(string replaceWord)
+    {
+      if (null != m_Subject)
+      {
+        m_Subject->Replace(replaceWord, true);
+      }
+    }
+    /// <summary>
+    /// Adds the misspelt word to the user dictionary; false when there is no word to add.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool OnInsertDic()
+    {
+      return  (null != m_Subject) && m_Subject->InsertDic();
+    }
+    public unsafe void OnExit()
+    {
+      if (null != m_Subject)
+      {
+        m_Subject->CurState = -1;
+      }
+    }
+    public unsafe string GetErrorWord()
+    {
+      return  (null != m_Subject) ? m_Subject->GetState().ErrorWord : null;
+    }
+    public unsafe string GetErrorAttr()
+    {
+      return  (null != m_Subject) ? m_Subject->GetState().ErrorAttr : null;
+    }
+    public unsafe int GetErrorDepthType()
+    {
+      return  (null != m_Subject) ? m_Subject->ErrorDepthType : -1;
+    }
+    /// <summary>
+    /// Whether there is help (an explanation) for the current error.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe bool IsErrorHelp()
+    {
+      return  (null != m_Subject) && (0 != m_Subject->HelpInfo);
+    }
+    public unsafe void SetSearchOrder(int order)
+    {
+      if (null != m_Subject)
+      {
+        m_Subject->SearchOrder = order;
+      }
+    }
+    public unsafe int GetSearchOrder()
+    {
+      return  (null != m_Subject) ? m_Subject->SearchOrder : -1;
+    }
+    public unsafe int GetSuggestionCount()
+    {
+      return  (null != m_Subject) ? m_Subject->GetState().Suggestions.Count : 0;
+    }
+    public unsafe IList<string> GetSuggestionWordList()
+    {
+      return  (null != m_Subject) ? new List<string>(m_Subject->GetState().Suggestions) : null;
+    }
 
     public unsafe int GetHelpInfo()
     {

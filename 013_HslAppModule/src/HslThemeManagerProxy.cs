@@ -12,6 +12,19 @@ namespace HslAppModule
   public class HslThemeManagerProxy : IDisposable
   {
     /// <summary>
+    /// Wraps the theme manager of the marker's document; with no marker (no document open) the
+    /// proxy makes a manager of its own, which it destroys when disposed.
+    /// </summary>
+    public unsafe HslThemeManagerProxy(HslMarker marker)
+    {
+      m_Native = (null != marker) ? marker.GetNativeThemeManager() : null;
+      if (null == m_Native)
+      {
+        m_Native = Module1.CreateThemeManager();
+        m_IsCreate = true;
+      }
+    }
+    /// <summary>
     /// Every call dereferences m_Native without a null check, so these must not run after Dispose.
     /// </summary>
     public unsafe int GetDefaultThemeIndex()
@@ -37,6 +50,29 @@ namespace HslAppModule
     public unsafe string GetThemePath(ThemeType type, int index)
     {
       return  MarshalUtil.ToNetString(Module1.duy((ThemeManager*) m_Native, (ThemeManager.ThemeType) type, (uint) index));
+    }
+    public unsafe string GetRealThemeName(ThemeType type, int index)
+    {
+      return  MarshalUtil.ToNetString(Module1.ThemeRealName((ThemeManager*) m_Native, (ThemeManager.ThemeType) type, (uint) index));
+    }
+    public unsafe string GetThemeImagePath(ThemeType type, int index)
+    {
+      return  MarshalUtil.ToNetString(Module1.ThemeImagePath((ThemeManager*) m_Native, (ThemeManager.ThemeType) type, (uint) index));
+    }
+    /// <summary>
+    /// A bitmap handle of the theme's thumbnail at the given size; zero when none is made.
+    /// </summary>
+    public unsafe IntPtr GetThemeThumbnailImage(ThemeType type, int index, int width, int height)
+    {
+      return  Module1.ThemeThumbnailImage((ThemeManager*) m_Native, (ThemeManager.ThemeType) type, (uint) index, width, height);
+    }
+    /// <summary>
+    /// Reads the groups flagged by OnFlagLoadTheme again; isChanged tells whether the lists
+    /// changed.
+    /// </summary>
+    public unsafe void ReloadTheme(ref bool isChanged)
+    {
+      isChanged = Module1.ReloadTheme((ThemeManager*) m_Native);
     }
     #region Destructor & Constructor
     [HandleProcessCorruptedStateExceptions]

@@ -83,6 +83,14 @@ namespace HslAppModule
         Module1.cxy(m_Impl, model, (HWND__*) hWnd.ToPointer(), width, height);
       }
     }
+    /// <summary>
+    /// Draws the preview of the skin (a custom skin's file when a path is given) into the device
+    /// context.
+    /// </summary>
+    public unsafe void DrawPreview(IntPtr hdc, int width, int height, string skinPath)
+    {
+      Module1.DrawThemeShowPreview(m_Impl, hdc, width, height, skinPath);
+    }
     public unsafe void StopPreview()
     {
       Module1.cxz(m_Impl);

@@ -16,6 +16,11 @@ namespace HslAppModule
     {
       return  m_EngineWSItem;
     }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    public unsafe bool IsUsable()
+    {
+      return (null != m_EngineWSItem) && (0 != m_EngineWSItem->IsUsable);
+    }
     #region private variables
     private unsafe IHslWSItem* m_EngineWSItem;
     #endregion

@@ -4,7 +4,6 @@ using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
-using Talretec.Controls.Layouts;
 
 namespace Hsl
 {

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using TalretecCoreModule;
 using TalretecParameterSetModule;
 using HwpCtrlEngineModule;
 

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using TalretecCoreModule;
 using TalretecParameterSetModule;
 using HwpCtrlEngineModule;
 
@@ -199,7 +198,7 @@ namespace Hsl
             {
                 protected override bool OnExecute(TalretecParameterSet set)
                 {
-                    if (Framework.InfoMessage((string)HslApp.StringManager.GetString("IDS_UserCatalogConfirm", ContainerType.STRING_MESSAGE), HslApp.StringManager.GetString("IDS_UserCatalog", ContainerType.STRING_WORKFLOW), (int)Talretec.Controls.MessageBoxOptions.YesNo) == (int)Talretec.Controls.DialogResult.DIALOG_RESULT_YES)
+                    if (Framework.InfoMessage((string)HslApp.StringManager.GetString("IDS_UserCatalogConfirm", ContainerType.MessageBox), HslApp.StringManager.GetString("IDS_UserCatalog", ContainerType.None), (int)Talretec.Controls.MessageBoxOptions.YesNo) == (int)Talretec.Controls.DialogResult.DIALOG_RESULT_YES)
                     {
                         Linear savedLinear = HslApp.FrameManager.CurrentFrame.WorkspaceManager.Find("IDC_UserCatalogLinear", true) as Linear;
 
@@ -285,7 +284,7 @@ namespace Hsl
 
                     set.SetItemSet((int)UserCatalogSetID.ID_P_USERCATALOG_RECORD, itemSet);
                     set.SetUInt((int)CommonSetId.ID_P_COMP_ID, (int)HwpCtrlParameterSetType.TALRETEC_PARAMETER_POINTER, linear.GetHashCode());
-                    set.SetString((int)CommonSetId.ID_P_STRING, (string)HslApp.StringManager.GetString("IDS_UserCatalog", ContainerType.STRING_APP));
+                    set.SetString((int)CommonSetId.ID_P_STRING, (string)HslApp.StringManager.GetString("IDS_UserCatalog", ContainerType.None));
 
                     Framework.Update((int)Hsl.Define.HslDef.UpdateViewFlag.VIEW_SINGLE_DOC);
 
@@ -409,7 +408,7 @@ namespace Hsl
                     itemSet.SetUInt((int)UserCatalogSetID.ID_P_USERCATALOG_ITEM, (int)HwpCtrlParameterSetType.TALRETEC_PARAMETER_UINT, 0);
 
                     set.SetItemSet((int)UserCatalogSetID.ID_P_USERCATALOG_RECORD, itemSet);
-                    set.SetString((int)CommonSetId.ID_P_STRING, (string)HslApp.StringManager.GetString("IDS_UserCatalog", ContainerType.STRING_APP));
+                    set.SetString((int)CommonSetId.ID_P_STRING, (string)HslApp.StringManager.GetString("IDS_UserCatalog", ContainerType.None));
 
                     return true;
                 }

@@ -386,7 +386,7 @@ namespace Hsl {
 		/// <param name="commandParser"></param>
 		/// <returns></returns>
 		public static bool PreProcessShellCommand(HslCommandParser commandParser) {
-			switch (commandParser.HslShellCommand) {
+			switch ((HslCommandParser.HslShellCommandType)commandParser.HslShellCommand) {
 				case HslCommandParser.HslShellCommandType.HSL_REGSERVER:		//実行ファイル自己をシェルサーバーとして実行
 					bool isOnce = false;
 					// For a test app the registration is done in once mode.
@@ -422,7 +422,7 @@ namespace Hsl {
 		public bool ProcessShellCommand(HslCommandParser commandParser, bool isShowLauncher) {
 			bool ret = false;
 
-			switch (commandParser.HslShellCommand) {
+			switch ((HslCommandParser.HslShellCommandType)commandParser.HslShellCommand) {
 				case HslCommandParser.HslShellCommandType.HSL_OPEN:				//指定したファイルを開く
 					// When the launcher is shown, no blank document is made and the command counts
 					// as done.
@@ -549,9 +549,9 @@ namespace Hsl {
 					ret = HslFileManager.Instance.ExportJsonDocument(commandParser.HslSourcePath, commandParser.DestPath, commandParser.DocID, commandParser.IsDB, commandParser.IsCollection);
 					//連携用ライブラリを呼び出してる都合で、CLIから呼び出されても、メッセージボックスを表示して通知を行う
 					if (!ret) {
-						Talretec.Controls.MessageBox.Show(ControlEngine, "Fail: Export Json", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Error);
+						Talretec.Controls.MessageBox.Show(ControlEngine, "Fail: Export Json", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Error);
 					} else {
-						Talretec.Controls.MessageBox.Show(ControlEngine, "Success: Export Json", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Error);
+						Talretec.Controls.MessageBox.Show(ControlEngine, "Success: Export Json", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Error);
 					}
 					break;
 				case HslCommandParser.HslShellCommandType.HSL_IMPORT_JSON:		// Jsonから取り込み
@@ -573,45 +573,45 @@ namespace Hsl {
 					ret = HslFileManager.Instance.ImportJsonDocument(sourceFileName, zipFileName, extractDir, commandParser.DocID, commandParser.IsDB, commandParser.IsCollection);
 					//連携用ライブラリを呼び出してる都合で、CLIから呼び出されても、メッセージボックスを表示して通知を行う
 					if (!ret) {
-						Talretec.Controls.MessageBox.Show(ControlEngine, "Fail: Import Json", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Error);
+						Talretec.Controls.MessageBox.Show(ControlEngine, "Fail: Import Json", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Error);
 					} else {
-						Talretec.Controls.MessageBox.Show(ControlEngine, "Success: Import Json", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Error);
+						Talretec.Controls.MessageBox.Show(ControlEngine, "Success: Import Json", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Error);
 					}
 					break;
 				case HslCommandParser.HslShellCommandType.HSL_EXPORT_HTML:		// Htmlに変換
 					ret = HslFileManager.Instance.ExportHtml(commandParser.HslSourcePath, commandParser.DestPath);
 					//連携用ライブラリを呼び出してる都合で、CLIから呼び出されても、メッセージボックスを表示して通知を行う
 					if (!ret) {
-						Talretec.Controls.MessageBox.Show(ControlEngine, "Fail: Export Html", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Error);
+						Talretec.Controls.MessageBox.Show(ControlEngine, "Fail: Export Html", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Error);
 					} else {
-						Talretec.Controls.MessageBox.Show(ControlEngine, "Success: Export Html", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Error);
+						Talretec.Controls.MessageBox.Show(ControlEngine, "Success: Export Html", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Error);
 					}
 					break;
 				case HslCommandParser.HslShellCommandType.HSL_EXPORT_IMAGE:		// ImageType指定
 					ret = HslFileManager.Instance.ExportImage(commandParser.HslSourcePath, commandParser.DestPath, commandParser.ImageType, commandParser.Resolution, commandParser.ImageWidth, commandParser.ImageHeight);
 					//連携用ライブラリを呼び出してる都合で、CLIから呼び出されても、メッセージボックスを表示して通知を行う
 					if (!ret) {
-						Talretec.Controls.MessageBox.Show(ControlEngine, "Fail: Export Image", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Error);
+						Talretec.Controls.MessageBox.Show(ControlEngine, "Fail: Export Image", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Error);
 					} else {
-						Talretec.Controls.MessageBox.Show(ControlEngine, "Success: Export Image", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Error);
+						Talretec.Controls.MessageBox.Show(ControlEngine, "Success: Export Image", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Error);
 					}
 					break;
 				case HslCommandParser.HslShellCommandType.HSL_EXPORT_TEXT:		// Textに変換
 					ret = HslFileManager.Instance.ExportText(commandParser.HslSourcePath, commandParser.DestPath);
 					//連携用ライブラリを呼び出してる都合で、CLIから呼び出されても、メッセージボックスを表示して通知を行う
 					if (!ret) {
-						Talretec.Controls.MessageBox.Show(ControlEngine, "Fail: Export Text", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Error);
+						Talretec.Controls.MessageBox.Show(ControlEngine, "Fail: Export Text", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Error);
 					} else {
-						Talretec.Controls.MessageBox.Show(ControlEngine, "Success: Export Text", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Error);
+						Talretec.Controls.MessageBox.Show(ControlEngine, "Success: Export Text", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Error);
 					}
 					break;
 				case HslCommandParser.HslShellCommandType.HSL_EXPORT_PDF:		// Pdfに変換
 					ret = HslFileManager.Instance.ExportPdf(commandParser.HslSourcePath, commandParser.DestPath);
 					//連携用ライブラリを呼び出してる都合で、CLIから呼び出されても、メッセージボックスを表示して通知を行う
 					if (!ret) {
-						Talretec.Controls.MessageBox.Show(ControlEngine, "Fail: Export Pdf", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Error);
+						Talretec.Controls.MessageBox.Show(ControlEngine, "Fail: Export Pdf", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Error);
 					} else {
-						Talretec.Controls.MessageBox.Show(ControlEngine, "Success: Export Pdf", "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Error);
+						Talretec.Controls.MessageBox.Show(ControlEngine, "Success: Export Pdf", "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Error);
 					}
 					break;
 				// Unknown commands are reported as unhandled.
@@ -668,7 +668,7 @@ namespace Hsl {
 			if (FrameManager.GetCount() >= 30) {
 
 				// 最大起動可能数
-				Talretec.Controls.MessageBox.Show(ControlEngine, StringManager.GetString("IDS_TALRETEC_BASE_ERROR_TOOMANY_WINDOW", false), "", Talretec.Controls.MessageBox.ButtonStyle.OK, Talretec.Controls.MessageBox.IconStyle.Error);
+				Talretec.Controls.MessageBox.Show(ControlEngine, StringManager.GetString("IDS_TALRETEC_BASE_ERROR_TOOMANY_WINDOW", false), "", Talretec.Controls.MessageBox.ButtonStyle.Ok, Talretec.Controls.MessageBox.IconStyle.Error);
 				LastError = HslDef.FrameErrorType.TooManyWindow;
 				return null;
 			}
@@ -924,8 +924,8 @@ namespace Hsl {
 				Talretec.Controls.MessageBox.Show(ControlEngine
 											, StringManager.GetString(resKey)
 											, StringManager.GetString("IDS_TASKTITLE")
-											, Talretec.Controls.MessageBox.ButtonStyle.OK
-											, Talretec.Controls.MessageBox.IconStyle.Alert);
+											, Talretec.Controls.MessageBox.ButtonStyle.Ok
+											, Talretec.Controls.MessageBox.IconStyle.Warning);
 			} else {
 				path = filePath;
 			}

@@ -8,7 +8,6 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Threading;
 using Bt = Talretec.Builder.Task;
-using Const = Talretec.Const;
 using HslDef = Hsl.Define.HslDef;
 
 namespace Hsl {

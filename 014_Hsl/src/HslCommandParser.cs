@@ -1,4 +1,3 @@
-using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 
@@ -46,6 +45,27 @@ namespace Hsl
 
             /// <summary>문서 내보내기 PDF</summary>
             ExportPdf = 25,
+
+            // The names HslApp's start-up switches use for the same codes: no command opens a new
+            // document, file open opens the files listed (a new document when there are none),
+            // and the base parser's codes for print, registration, OLE and automation.
+            HSL_OPEN = 0,
+            HSL_OPENS = CommandFileOpen,
+            HSL_PRINT = CommandPrint,
+            HSL_PRINTTO = CommandPrintTo,
+            HSL_EMBEDDED = CommandEmbedded,
+            HSL_AUTOMATION = ShellCommandType.appAutomated,
+            HSL_REGSERVER = ShellCommandType.AppRegister,
+            HSL_UNREGSERVER = ShellCommandType.AppUnregister,
+            HSL_EXIT = Exit,
+            HSL_SHOW = FileOpenSlideShow,
+            HSL_SILENTSHOW = 26,
+            HSL_EXPORT_JSON = ExportJson,
+            HSL_IMPORT_JSON = ImportJson,
+            HSL_EXPORT_HTML = ExportHtml,
+            HSL_EXPORT_IMAGE = ExportImage,
+            HSL_EXPORT_TEXT = ExportText,
+            HSL_EXPORT_PDF = ExportPdf,
         } // end enum HslShellCommandType
 
         /// <summary>

@@ -219,7 +219,7 @@ namespace Hsl
             foreach (string title in list)
             {
                 Button button = Button.Create(HslApp.ControlEngine);
-                button.ContainerType = ContainerType.ToolSet;
+                button.ContainerType = ContainerType.Submenu;
                 button.Caption = title;
                 // Each Id is the position of its entry in the list as text, 0, 1, 2 and so on, so
                 // a click maps back to that index.
@@ -256,7 +256,7 @@ namespace Hsl
             foreach (string packageName in list)
             {
                 Button button = Button.Create(HslApp.ControlEngine);
-                button.ContainerType = ContainerType.ToolSet;
+                button.ContainerType = ContainerType.Submenu;
                 button.Caption = packageName;
                 button.Id = string.Format("{0}", index++);
                 menuItem.Add(button, "NavigatorPageList");

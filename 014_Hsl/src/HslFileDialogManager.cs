@@ -5,10 +5,8 @@ using System.Drawing;
 using System.Windows;
 using System.Collections.Generic;
 using Talretec.Util;
-using TalretecBaseModule = Talretec.Office.UI.Base;
 using HslAppModule;
 using TalretecOfficeModule;
-using TalretecFoundationModule;
 
 namespace Hsl
 {

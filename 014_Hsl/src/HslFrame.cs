@@ -18,41 +18,30 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Manager;
-using Talretec.Controls.Docking;
-using Talretec.Controls.Layout;
 using Talretec.Foundation.Interface;
 
-using Hsl.Resources;
-using Hsl.Custom.NamedPipe;
-using Hsl.Custom.ChatBot;
-using Hsl.Custom.User;
 using Hsl.Layout;
-using Hsl.Manager;
 using Hsl.Define;
-using Hsl.Core;
-using Hsl.NamedPipe;
 using Hsl.Controls;
 using Hsl.Controls.Widget;
 using Hsl.ShowType;
 using Hsl.Presenter;
-using Hsl.Player;
 using Hsl.Show.Recorder;
 using Hsl.Dlg;
 
 using Talretec.Office.Controls;
 using Talretec.Office.Controls.Widgets;
 using Talretec.Office.Util;
-using Talretec.Office.Settings;
 
 using HslAppModule;
 
 using HShow.Controls;
 
-using TalretecCoreModule;
-using TalretecGraphicModule;
 using TalretecParameterSetModule;
 using Hsl.Util;
 using Hsl.View;
+using HslThumbnailViewCtrl = Lannelia.Controls.Widget.LanneliaThumbnailViewCtrl;
+using HslThumbnailTreeViewCtrl = Lannelia.Controls.Widget.LanneliaThumbnailTreeViewCtrl;
 
 using static Hsl.Define.HslDef;
 

@@ -24,6 +24,13 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
+using HslCommentTreeView = Lannelia.Controls.Widget.LanneliaCommentTreeView;
+using HslPreviewAlbum = Lannelia.Controls.Widget.LanneliaPreviewAlbum;
+using HslPreviewAudioWave = Lannelia.Controls.Widget.LanneliaPreviewAudioWave;
+using HslPreviewFontPage = Lannelia.Controls.Widget.LanneliaPreviewFontPage;
+using HslPreviewHeaderFooter = Lannelia.Controls.Widget.LanneliaPreviewHeaderFooter;
+using HslPreviewHyperlinkSlide = Lannelia.Controls.Widget.LanneliaPreviewHyperlinkSlide;
+using HslPreviewStampImage = Lannelia.Controls.Widget.LanneliaPreviewStampImage;
 
 namespace Hsl
 {

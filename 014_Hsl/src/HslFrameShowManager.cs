@@ -1,6 +1,5 @@
 using System;
 using Hsl.Show.Recorder;
-using Hsl.RemoteControl;
 using Hsl.ShowType;
 using Talretec.Controls.Views;
 using System.Windows.Threading;

@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Native;
-using Talretec.Foundation.Interface.AttrType;
-using Talretec.Controls.Events;
 
 namespace Hsl
 {

@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Talretec.Controls.ProgressDlg;
 using HslAppModule;
 using TalretecOfficeModule;
 using System;

@@ -1,6 +1,5 @@
 using Hsl;
 using HslAppModule;
-using Talretec.Office.UI;
 using System;
 using System.ComponentModel;
 

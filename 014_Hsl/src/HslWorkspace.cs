@@ -129,12 +129,12 @@ namespace Hsl
 			{
 				if (isShow)
 				{
-					ws.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE;
+					ws.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
 					// Show가 Visible로 보이게 만들어 주는 역할, Hide 상태라면 Show 상태인 Visible로 변경하는 것
 					return;
 				}
 
-				ws.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.HIDDEN;
+				ws.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.Hidden;
 				// Show는 Visible이지만, MFC에서 Show가 Hidden과 같은 상태이기 때문에 WPF에서도 그대로 적용되게 만든 것
 			}
 		}
@@ -158,7 +158,7 @@ namespace Hsl
 				// 반대로 가시가 아니라고 생각힐 수 있는 Hidden과 Hide는 같은 상태인데 숨겨진 상태를 뜻함
 				// IsVisible은 가시성 여부를 확인하는 것이므로, Visible 상태가 아니면 false를 결과값으로 출력
 
-				if (ws.VisibilityStatus != Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE)
+				if (ws.VisibilityStatus != Talretec.Foundation.Interface.AttrType.Visibility.Visible)
 				{
 					return false;
 				}

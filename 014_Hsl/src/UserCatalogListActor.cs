@@ -5,15 +5,10 @@ using System.Windows.Forms;
 
 using Talretec.Controls.Views;
 using Talretec.Controls;
-using Talretec.Controls.Speech;
 using Talretec.Controls.Widgets;
-using TalretecCoreModule;
 using TalretecParameterSetModule;
 using HwpCtrlEngineModule;
-using Talretec.Office.UI.Insert;
 using Talretec.Controls.Panels;
-using Talretec.Controls.Layouts;
-using HslTalretecSimpleCompoundFileModule;
 
 using Hsl.Define;
 using Hsl.Define.HslID;

@@ -157,3 +157,48 @@ namespace Office.Tests
         }
     }
 }
+
+namespace Office.Tests
+{
+    using Talretec.Office.Dlg;
+    using Xunit;
+
+    public class EditExtSiteTests
+    {
+        private readonly OfficeEditExtSite site = new OfficeEditExtSite(null);
+
+        [Fact]
+        public void SyllablesStillBeingComposedArePrefixes()
+        {
+            Assert.True(site.IsTypingPrefix("한글", "한"));
+            Assert.True(site.IsTypingPrefix("한글", "하"));
+            Assert.True(site.IsTypingPrefix("한글", "ㅎ"));
+            // A final consonant typed last may become the next syllable's initial.
+            Assert.True(site.IsTypingPrefix("하나", "한"));
+            Assert.True(site.IsTypingPrefix("anything", ""));
+        }
+
+        [Fact]
+        public void OtherTextIsNoPrefix()
+        {
+            Assert.False(site.IsTypingPrefix("한글", "호"));
+            Assert.False(site.IsTypingPrefix("한글", "ㄱ"));
+            Assert.False(site.IsTypingPrefix("하다", "한"));
+            Assert.False(site.IsTypingPrefix("한", "한글"));
+            Assert.False(site.IsTypingPrefix(null, "a"));
+        }
+    }
+
+    public class ChatBotUtilTests
+    {
+        [Fact]
+        public void ArgumentsBecomeNameValuePairs()
+        {
+            var args = ChatBotUtil.CreateDicByText("text=hello%20world&lang=ko;flag");
+            Assert.Equal("hello world", args["text"]);
+            Assert.Equal("ko", args["lang"]);
+            Assert.Equal(string.Empty, args["flag"]);
+            Assert.Empty(ChatBotUtil.CreateDicByText(null));
+        }
+    }
+}

@@ -10,7 +10,7 @@ using Talretec.Office.Util;
 using Microsoft.Win32;
 using HwordAppModule;
 using Hword.Dlg;
-using static Hword.HwordDefine;
+using HwordDefine;
 
 namespace Hword.Actor
 {

@@ -383,7 +383,7 @@ namespace Hword.Dlg
                 return;
 
             // Only the left view's find highlight is switched.
-            HwordAppView view = (HwordAppView)activeFrame.FrameView.GetView(DocumentTabItem.ViewPos.Left);
+            HwordAppView view = (HwordAppView)activeFrame.FrameView.GetView(DocumentTabItem.ViewPos.LeftTop);
             if (view != null)
                 view.ViewHost.ViewProxy.SetDrawFindArea(isHighlight);
         }

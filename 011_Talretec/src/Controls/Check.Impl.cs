@@ -419,7 +419,7 @@ namespace Talretec.Controls
             InnerCheckButton.Mnemonic = Mnemonic;
 
             // PART_Panel is optional and must be a Border. Otherwise no mouse handler is attached.
-            partPanel = GetTemplateChild("PART_Panel") as Border;
+            partPanel = GetTemplateChild("PART_Panel") as System.Windows.Controls.Border;
             if (partPanel != null)
             {
                 partPanel.MouseDown += partPanel_MouseDown;

@@ -176,6 +176,20 @@ namespace Talretec.Controls
         /// </summary>
         public string GetSubCaption()
         {
+            return GetSubAttribute("caption", ContainerType.None);
+        }
+
+        /// <summary>
+        /// Description of the widget the command is shown as, looked up like GetSubCaption among
+        /// the tooltip strings.
+        /// </summary>
+        public string GetSubDesc()
+        {
+            return GetSubAttribute("desc", ContainerType.HelpToolTip);
+        }
+
+        private string GetSubAttribute(string name, ContainerType containerType)
+        {
             string text = this.XmlText;
             if (string.IsNullOrEmpty(text))
                 return string.Empty;
@@ -192,13 +206,13 @@ namespace Talretec.Controls
 
             foreach (XmlNode node in doc.DocumentElement.ChildNodes)
             {
-                XmlAttribute attr = node.Attributes != null ? node.Attributes["caption"] : null;
+                XmlAttribute attr = node.Attributes != null ? node.Attributes[name] : null;
                 if (attr == null || string.IsNullOrEmpty(attr.Value))
                     continue;
 
                 string value = attr.Value;
                 if (value.StartsWith("{") && value.EndsWith("}") && this.Engine != null && this.Engine.StringManager != null)
-                    return this.Engine.StringManager.GetString(value.Substring(1, value.Length - 2));
+                    return this.Engine.StringManager.GetString(value.Substring(1, value.Length - 2), containerType);
 
                 return value;
             }

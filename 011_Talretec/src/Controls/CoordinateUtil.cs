@@ -9,7 +9,7 @@ namespace Talretec.Controls
     /// <summary>
     ///   坐标转换（逻辑坐标与物理坐标）
     /// </summary>
-    public sealed class CoordinateUtil
+    public static class CoordinateUtil
     {
         private static readonly Point emptyPoint;
         private static readonly Rect emptyRect;
@@ -136,6 +136,15 @@ namespace Talretec.Controls
             return pixelPoint;
         }
 
+        /// <summary>
+        ///   Pixel length to DIP on the horizontal factor (the one callers use for sizes of images
+        ///   and zones, where both factors are equal on a square-pixel screen).
+        /// </summary>
+        public static double PixelToDip(double pixel)
+        {
+            return PixelToDip(pixel, true);
+        }
+
         public static double PixelToDip(double pixel, bool isWidth)
         {
             if (CheckDpiFactor())
@@ -174,7 +183,7 @@ namespace Talretec.Controls
         /// <summary>
         ///   逻辑坐标（WPF DIP）转换物理坐标（像素）
         /// </summary>
-        public static Rect DipRectToPixelRect(Rect dipRect)
+        public static Rect DipRectToPixelRect(this Rect dipRect)
         {
             if (CheckDpiFactor())
             {
@@ -191,7 +200,7 @@ namespace Talretec.Controls
         /// <summary>
         ///   逻辑坐标（WPF DIP）转换物理坐标（像素）
         /// </summary>
-        public static Point DipPointToPixelPoint(Point dipPoint)
+        public static Point DipPointToPixelPoint(this Point dipPoint)
         {
             if (CheckDpiFactor())
             {
@@ -231,7 +240,7 @@ namespace Talretec.Controls
         /// <summary>
         ///   获取控件上指定位置在屏幕上的位置（逻辑单位）
         /// </summary>
-        public static Point GetScreenPoint(FrameworkElement control, Point dipPoint)
+        public static Point GetScreenPoint(this FrameworkElement control, Point dipPoint)
         {
             if (control == null)
             {
@@ -245,7 +254,7 @@ namespace Talretec.Controls
         /// <summary>
         ///   获取控件在屏幕中的矩形（逻辑单位）
         /// </summary>
-        public static Rect GetScreenRect(FrameworkElement control)
+        public static Rect GetScreenRect(this FrameworkElement control)
         {
             if (control == null)
             {
@@ -395,7 +404,7 @@ namespace Talretec.Controls
         /// <summary>
         ///   获得一个位于所有显示器中的矩形(逻辑坐标DIP)
         /// </summary>
-        public static Rect GetWorkingRect(Rect dipRect)
+        public static Rect GetWorkingRect(this Rect dipRect)
         {
             bool hasMonitor = NativeMethods.GetSystemMetrics(SystemMetric.SM_CMONITORS) != 0;
 

@@ -16,7 +16,7 @@ namespace Talretec.Controls {
 	/// menus, smart tags, skin values and stored options. Because it derives from
 	/// MarshalByRefObject, callers in other application domains reach it through a proxy.
 	/// </summary>
-	public class Framework : MarshalByRefObject {
+	public class Framework : MarshalByRefObject, TalretecBaseModule.IStringSiteCli, TalretecOfficeModule.IOfficeFrameworkSiteCli {
 		private AppSplashHideDelegate appSplashHide = null;
 		public AppSplashHideDelegate AppSplashHide { get { return appSplashHide; } }
 

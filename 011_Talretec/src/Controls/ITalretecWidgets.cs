@@ -5,13 +5,6 @@ using Talretec.Foundation.Interface;
 namespace Talretec.Controls
 {
     /// <summary>
-    /// A widget whose text the program reads and sets (edit, combo, password, rich edit).
-    /// </summary>
-    public interface ITalretecTextEditable : ITalretecTextable, ITalretecCommanding
-    {
-    }
-
-    /// <summary>
     /// The Edit widget as the program sees it.
     /// </summary>
     public interface ITalretecEdit : ITalretecWidget, ITalretecTextEditable

@@ -9,5 +9,8 @@ namespace Talretec.Frame
     public interface ITalretecEasterEgg : IDisposable
     {
         string GetThemeName();
+
+        /// <summary>Whether the event theme has been started (UserConfigDlg offers it only then).</summary>
+        bool IsStarted { get; }
     }
 }

@@ -3,7 +3,7 @@ using System.Reflection;
 
 namespace Talretec.Util
 {
-    public sealed class ReflectionUtil
+    public static class ReflectionUtil
     {
         /// <summary>
         /// Matches the simple type name only, with no namespace, and creates the first match
@@ -51,7 +51,7 @@ namespace Talretec.Util
             property.SetValue(view, Convert.ChangeType(value, property.PropertyType), null);
         }
 
-        public static object GetProperty(Controls.Views.View view, string propertyName)
+        public static object GetProperty(this Controls.Views.View view, string propertyName)
         {
             Type achievedType = view.GetType();
             if (achievedType == null) { return null; }

@@ -388,8 +388,8 @@ namespace Hsl.Actor
                 if(args.Sender is Talretec.Controls.Widgets.Check)
                 {
                     Talretec.Controls.ContainerType type = (args.Sender as Talretec.Controls.Widgets.Check).ContainerType;
-                    if(type == Talretec.Controls.ContainerType.RIBBON || type == Talretec.Controls.ContainerType.TOOLBAR
-                        || type == Talretec.Controls.ContainerType.MENU || type == Talretec.Controls.ContainerType.CONTEXTMENU)
+                    if(type == Talretec.Controls.ContainerType.ToolBox || type == Talretec.Controls.ContainerType.ToolBar
+                        || type == Talretec.Controls.ContainerType.MenuBar || type == Talretec.Controls.ContainerType.Submenu)
                     {
                         focusToMain = true;
                     }
@@ -873,8 +873,8 @@ namespace Hsl.Actor
                 if (args.Sender is Talretec.Controls.Widgets.Check)
                 {
                     Talretec.Controls.ContainerType type = (args.Sender as Talretec.Controls.Widgets.Check).ContainerType;
-                    if (type == Talretec.Controls.ContainerType.RIBBON || type == Talretec.Controls.ContainerType.TOOLBAR
-                        || type == Talretec.Controls.ContainerType.MENU || type == Talretec.Controls.ContainerType.CONTEXTMENU)
+                    if (type == Talretec.Controls.ContainerType.ToolBox || type == Talretec.Controls.ContainerType.ToolBar
+                        || type == Talretec.Controls.ContainerType.MenuBar || type == Talretec.Controls.ContainerType.Submenu)
                     {
                         focusToMain = true;
                     }
@@ -1112,7 +1112,7 @@ namespace Hsl.Actor
             {
                 return;
             }
-            workspaceitem.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE;
+            workspaceitem.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
         }
 
         protected virtual void OnSelectTab(Talretec.Controls.Views.WorkspaceItem workspaceitem)
@@ -1130,8 +1130,8 @@ namespace Hsl.Actor
             }
 
             // Any state other than HIDDEN toggles to HIDDEN.
-            workspaceitem.VisibilityStatus = (workspaceitem.VisibilityStatus == Talretec.Foundation.Interface.AttrType.Visibility.HIDDEN) ?
-                Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE : Talretec.Foundation.Interface.AttrType.Visibility.HIDDEN;
+            workspaceitem.VisibilityStatus = (workspaceitem.VisibilityStatus == Talretec.Foundation.Interface.AttrType.Visibility.Hidden) ?
+                Talretec.Foundation.Interface.AttrType.Visibility.Visible : Talretec.Foundation.Interface.AttrType.Visibility.Hidden;
         }
     }
 

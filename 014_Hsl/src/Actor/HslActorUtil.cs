@@ -4,20 +4,11 @@ using TalretecParameterSetModule;
 using Hsl.Actor.Workspace;
 using Hsl.Controls;
 using Hsl.Controls.Widget;
-using Hsl.Controls.Widget.Setting;
-using Hsl.Controls.Window.Sheet;
-using Hsl.Define.HslDef;
 using HslAppModule;
-using HslMath;
-using Talretec.Office.UI;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Hsl.Controls.Window.Shape;
 using Talretec.Office.Util;
-using Talretec.Office.Util.Modules;
-using Hsl.Cmnd.Insert;
-using Hsl.Define.HslDef.Menu;
 using System.Windows.Forms;
 
 namespace Hsl.Actor

@@ -1,9 +1,7 @@
 using TalretecParameterSetModule;
 using Talretec.Controls.Widgets;
-using Talretec.Office.UI;
-using Talretec.Office.UI.Modules;
 using Talretec.Office.Util;
-using Hsl.Define.HslDef;
+using static Hsl.Define.HslDef;
 using HslAppModule;
 
 

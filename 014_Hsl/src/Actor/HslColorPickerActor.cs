@@ -1,5 +1,5 @@
 using Talretec.Controls.Widgets;
-using Hsl.Define.HslDef;
+using static Hsl.Define.HslDef;
 
 namespace Hsl.Actor
 {

@@ -1,4 +1,3 @@
-using HnOffice.API.Core;
 using System;
 
 namespace Hsl.Define

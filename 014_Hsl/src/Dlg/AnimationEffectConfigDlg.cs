@@ -3733,9 +3733,9 @@ namespace Hsl.Dlg
                 return;
             }
 
-            HslAppModule.HslFileDialogManager.HslFileDialogInfo fDialog = null;
+            Hsl.HslFileDialogManager.HslFileDialogInfo fDialog = null;
 
-            if (HslAppModule.HslFileDialogManager.Instance.OnPopupDialog(HslAppModule.HslFileDialogManager.Type.OpenWaveSound, "",
+            if (Hsl.HslFileDialogManager.Instance.OnPopupDialog(Hsl.HslFileDialogManager.Type.OpenWaveSound, "",
                 out fDialog, true, false, this.GetHandle(), null, null, null))
             {
                 if (fDialog == null)

@@ -6,10 +6,9 @@ using Hsl.Define;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Dlg;
-using Hsl.Define.HslAnimationDef;
 using Talretec.Foundation.Interface;
 using HslAppModule;
-using Hsl.Define.HslDef;
+using static Hsl.Define.HslDef;
 
 namespace Hsl.Dlg
 {

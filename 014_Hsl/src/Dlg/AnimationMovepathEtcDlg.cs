@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Hsl.Define.HslAnimationDef;
 
 namespace Hsl.Dlg
 {

@@ -2,6 +2,7 @@ using Talretec.Controls.Views;
 using Hsl.Controls.Widget;
 using System;
 using System.Collections.Generic;
+using HslAnimationTimelineListItem = Lannelia.Controls.Widget.LanneliaAnimationTimelineListItem;
 
 namespace Hsl.Dlg
 {

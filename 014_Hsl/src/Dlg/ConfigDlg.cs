@@ -13,28 +13,21 @@ using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Foundation;
-using Talretec.Foundation.Controls;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
-using Talretec.Office.Render;
 
-using TalretecDspUtil;
 
 using TalretecOfficeModule;
 using TalretecParameterSetModule;
 
 using Hsl.Define;
-using Hsl.Widgets;
 
 using Button = Talretec.Controls.Widgets.Button;
 using Label = Talretec.Controls.Widgets.Label;
-using Window = Talretec.Controls.Views.Window;
 using MessageBox = Talretec.Controls.MessageBox;
 using Pen = System.Windows.Media.Pen;
 using Rectangle = System.Windows.Shapes.Rectangle;
 
-using HSP = Talretec.Office.Attribute.TalretecShowParameterSetModule.TalretecShowParameterSet;
-using HslString = Hsl.Define.HslString;
 
 namespace Hsl.Dlg
 {

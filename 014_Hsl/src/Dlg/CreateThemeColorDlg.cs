@@ -694,7 +694,7 @@ namespace Hsl.Dlg
             list.IsFixColCount = true;
             list.Style = ListItemStyle.Default_no_img;
             list.ItemSizeStyle = ItemSizeStyle.Fixed;
-            list.ContainerType = ContainerType.Representable;
+            list.ContainerType = ContainerType.None;
             list.Commanding += new EventHandler(ConfigureationList_Commanding);
             for (int i = 0; i < count; i++)
             {

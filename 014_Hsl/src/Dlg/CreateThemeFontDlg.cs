@@ -10,15 +10,10 @@ namespace Hsl.Dlg
 	using Talretec.Controls;
 	using Talretec.Controls.Panels;
 	using Talretec.Controls.Widgets;
-	using Talretec.Foundation.Input;
 	using Talretec.Foundation.Interface;
-	using Talretec.Foundation.Text;
 	using Talretec.Office.Controls;
 	using Talretec.Office.Controls.Manager;
-	using Talretec.Office.Services;
 	using Talretec.Office.Dlg;
-	using Talretec.Utility;
-	using Talretec.Office.UI;
 
 	using Hsl.Controls.Widget;
 

@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using Talretec.Controls;
-using Talretec.Controls.Widget;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Utils;
 using Talretec.Office.Dlg;
 using HAppModule = HslAppModule;
 using Talretec.Controls.Views;
 using Hsl.Controls.Widget;
-using Hsl.AlgiumFoundation;
-using Hsl.AlgiumFoundation.Component;
-using Hsl.AlgiumFoundation.Interface;
+using HslCommentTreeView = Lannelia.Controls.Widget.LanneliaCommentTreeView;
 
 namespace Hsl.Dlg
 {

@@ -11,6 +11,7 @@ using TalretecParameterSetModule;
 using Hsl.Controls.Widget;
 using Hsl.Define;
 using HslAppModule;
+using HslPreviewFontPage = Lannelia.Controls.Widget.LanneliaPreviewFontPage;
 
 namespace Hsl.Dlg
 {

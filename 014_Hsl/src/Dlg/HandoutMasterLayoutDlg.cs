@@ -6,11 +6,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Office.Dlg;
 using Talretec.Office.Controls.Manager;
-using Talretec.Office.Controls.Dlg;
-using Talretec.Office.Core;
-using Talretec.Office.Dlg.Util;
 using Talretec.Foundation.Interface;
-using Talretec.Office.OfficeFramework;
 using Talretec.Office.Controls;
 
 #endregion

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Text;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Draw;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
 
@@ -1202,7 +1201,7 @@ namespace Hsl.Dlg
 
         void DrawPreviewHeaderFooter(int activeIndex, bool isHeader, bool isFooter, bool isSlideNum, bool isDateTime)
         {
-            Hsl.Controls.Widget.HslPreviewHeaderFooter preview = Find(GetPreviewID()) as Hsl.Controls.Widget.HslPreviewHeaderFooter;
+            Lannelia.Controls.Widget.LanneliaPreviewHeaderFooter preview = Find(GetPreviewID()) as Lannelia.Controls.Widget.LanneliaPreviewHeaderFooter;
             if (null != preview)
             {
                 preview.DrawPreviewIntf = this;

@@ -1,13 +1,7 @@
-using AlbumMaker.Controls.Widget;
-using AlbumMaker.Controls.Widget.Attachment;
-using AlbumMaker.Util;
 using Talretec.Controls;
-using Talretec.Controls.Behaviors;
-using Talretec.Controls.Commanding;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
-using Talretec.Office.Common;
 using Talretec.Office.Dlg;
 using Talretec.Office.Util;
 using Hsl.Controls.Widget;
@@ -22,6 +16,7 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
+using HslPreviewHyperlinkSlide = Lannelia.Controls.Widget.LanneliaPreviewHyperlinkSlide;
 
 namespace Hsl.Dlg
 {

@@ -804,7 +804,7 @@ namespace Hsl.Dlg
         /// </summary>
         private void LayoutWS_VisibilityChanged(object sender, EventArgs e)
         {
-            if (VisibilityStatus != AttrType.Visibility.AttrVisibility_Hide)
+            if (VisibilityStatus != AttrType.Visibility.Hidden)
             {
                 HslFrame frame = HslApp.Instance.Current;
                 if (frame != null)

@@ -192,7 +192,7 @@ namespace Hsl.Dlg
 
         public override void Update(int flag)
         {
-            if (Visibility != AttrType.Visibility.Shown)
+            if (Visibility != AttrType.Visibility.Visible)
                 return;
 
             if (Updater == null)

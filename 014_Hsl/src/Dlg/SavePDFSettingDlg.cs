@@ -1,5 +1,4 @@
 using System;
-using Talretec.Base.Num;
 using Talretec.Base.Type;
 using Talretec.Controls;
 using Talretec.Controls.Views;
@@ -7,7 +6,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
 using Talretec.Office.Engine;
-using Talretec.Presenter;
 using Int32Rect = System.Windows.Int32Rect;
 using System.Windows.Media.Imaging;
 using Talretec.Base;
@@ -114,7 +112,7 @@ namespace Hsl.Dlg
                 if (!IsValidCheckPageNumber(edit.Text))
                 {
                     string errorString = HslApp.StringManager.GetString("IDS_ERR_PAGE_RANGE", false);
-                    MessageBox.Show(HslApp.ControlEngine, errorString, HslApp.ControlEngine.StringManager.AppName, MessageBox.ButtonStyle.OK, MessageBox.IconStyle.WARNGING);
+                    MessageBox.Show(HslApp.ControlEngine, errorString, HslApp.ControlEngine.StringManager.AppName, MessageBox.ButtonStyle.Ok, MessageBox.IconStyle.Warning);
                     return;
                 }
             }

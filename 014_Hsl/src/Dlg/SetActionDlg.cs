@@ -377,34 +377,34 @@ namespace Hsl.Dlg
             // custom show, 8 URL and 9 other file, and the index switches in
             // OnSelectComboHyperlink, OnSelectRadioHyperlink and InitShowJumpControlData depend on
             // it. An optional user entry goes at index 10.
-            Data data1 = new Data(Engine.StringManager.GetString("IDS_NextSlide", Talretec.Controls.ContainerType.DialogResource));
+            Data data1 = new Data(Engine.StringManager.GetString("IDS_NextSlide", Talretec.Controls.ContainerType.Dialog));
             hyperlinkCombo.Add(data1);
 
-            Data data2 = new Data(Engine.StringManager.GetString("IDS_HptType", Talretec.Controls.ContainerType.DialogResource));
+            Data data2 = new Data(Engine.StringManager.GetString("IDS_HptType", Talretec.Controls.ContainerType.Dialog));
             hyperlinkCombo.Add(data2);
 
-            Data data3 = new Data(Engine.StringManager.GetString("IDS_FirstSlide", Talretec.Controls.ContainerType.DialogResource));
+            Data data3 = new Data(Engine.StringManager.GetString("IDS_FirstSlide", Talretec.Controls.ContainerType.Dialog));
             hyperlinkCombo.Add(data3);
 
-            Data data4 = new Data(Engine.StringManager.GetString("IDS_LastSlide", Talretec.Controls.ContainerType.DialogResource));
+            Data data4 = new Data(Engine.StringManager.GetString("IDS_LastSlide", Talretec.Controls.ContainerType.Dialog));
             hyperlinkCombo.Add(data4);
 
-            Data data5 = new Data(Engine.StringManager.GetString("IDS_LastSlideViewed", Talretec.Controls.ContainerType.DialogResource));
+            Data data5 = new Data(Engine.StringManager.GetString("IDS_LastSlideViewed", Talretec.Controls.ContainerType.Dialog));
             hyperlinkCombo.Add(data5);
 
-            Data data6 = new Data(Engine.StringManager.GetString("IDS_ShowEnd", Talretec.Controls.ContainerType.DialogResource));
+            Data data6 = new Data(Engine.StringManager.GetString("IDS_ShowEnd", Talretec.Controls.ContainerType.Dialog));
             hyperlinkCombo.Add(data6);
 
-            Data data7 = new Data(Engine.StringManager.GetString("IDS_Slide...", Talretec.Controls.ContainerType.DialogResource));
+            Data data7 = new Data(Engine.StringManager.GetString("IDS_Slide...", Talretec.Controls.ContainerType.Dialog));
             hyperlinkCombo.Add(data7);
 
-            Data data8 = new Data(Engine.StringManager.GetString("IDS_ReconstructureShow", Talretec.Controls.ContainerType.DialogResource));
+            Data data8 = new Data(Engine.StringManager.GetString("IDS_ReconstructureShow", Talretec.Controls.ContainerType.Dialog));
             hyperlinkCombo.Add(data8);
 
-            Data data9 = new Data(Engine.StringManager.GetString("IDS_URL...", Talretec.Controls.ContainerType.DialogResource));
+            Data data9 = new Data(Engine.StringManager.GetString("IDS_URL...", Talretec.Controls.ContainerType.Dialog));
             hyperlinkCombo.Add(data9);
 
-            Data data10 = new Data(Engine.StringManager.GetString("IDS_AnotherFile", Talretec.Controls.ContainerType.DialogResource));
+            Data data10 = new Data(Engine.StringManager.GetString("IDS_AnotherFile", Talretec.Controls.ContainerType.Dialog));
             hyperlinkCombo.Add(data10);
         }
 

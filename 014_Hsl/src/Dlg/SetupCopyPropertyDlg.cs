@@ -1,4 +1,3 @@
-using Talretec.Base.Num;
 using Talretec.Base.Type;
 using Talretec.Controls;
 using Talretec.Controls.Views;

@@ -1117,7 +1117,7 @@ namespace Hsl.Dlg
         {
             Talretec.Controls.Widgets.Spin   widthSpin = null;
             Talretec.Controls.Widgets.Spin   heightSpin = null;
-            Hsl.Controls.Widget.HslPreviewStampImage previewStamp = null;
+            Lannelia.Controls.Widget.LanneliaPreviewStampImage previewStamp = null;
             int     pathId = (int)ItemId.IDC_Stamp1Path;
             int     listId = (int)ItemId.IDC_Stamp1List;
             int     widthId = (int)ItemId.IDC_StampWidth;
@@ -1127,7 +1127,7 @@ namespace Hsl.Dlg
             {
                 widthSpin = (this.Find("IDC_StampWidth") as Talretec.Controls.Widgets.Spin);
                 heightSpin = (this.Find("IDC_StampHeight") as Talretec.Controls.Widgets.Spin);
-                previewStamp = (this.Find("IDC_PreviewStamp1") as Hsl.Controls.Widget.HslPreviewStampImage);
+                previewStamp = (this.Find("IDC_PreviewStamp1") as Lannelia.Controls.Widget.LanneliaPreviewStampImage);
                 // Records the stored list index as the fallback for a cancelled user pick.
                 this.m_Stamp1Index = this.Set.GetInt((int)ItemId.IDC_Stamp1List);
             }
@@ -1135,7 +1135,7 @@ namespace Hsl.Dlg
             {
                 widthSpin = (this.Find("IDC_StampWidth2") as Talretec.Controls.Widgets.Spin);
                 heightSpin = (this.Find("IDC_StampHeight2") as Talretec.Controls.Widgets.Spin);
-                previewStamp = (this.Find("IDC_PreviewStamp2") as Hsl.Controls.Widget.HslPreviewStampImage);
+                previewStamp = (this.Find("IDC_PreviewStamp2") as Lannelia.Controls.Widget.LanneliaPreviewStampImage);
 
                 pathId = (int)ItemId.IDC_Stamp2Path;
                 listId = (int)ItemId.IDC_Stamp2List;
@@ -1254,12 +1254,12 @@ namespace Hsl.Dlg
 
         private void DrawPreviewStamp(string id)
         {
-            Hsl.Controls.Widget.HslPreviewStampImage previewStamp = null;
+            Lannelia.Controls.Widget.LanneliaPreviewStampImage previewStamp = null;
 
             if (id == "IDC_Stamp1List")
-                previewStamp = (this.Find("IDC_PreviewStamp1") as Hsl.Controls.Widget.HslPreviewStampImage);
+                previewStamp = (this.Find("IDC_PreviewStamp1") as Lannelia.Controls.Widget.LanneliaPreviewStampImage);
             else if (id == "IDC_Stamp2List")
-                previewStamp = (this.Find("IDC_PreviewStamp2") as Hsl.Controls.Widget.HslPreviewStampImage);
+                previewStamp = (this.Find("IDC_PreviewStamp2") as Lannelia.Controls.Widget.LanneliaPreviewStampImage);
 
             if (previewStamp != null)
             {

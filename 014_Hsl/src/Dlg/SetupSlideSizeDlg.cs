@@ -1,15 +1,8 @@
 using HShow.Controls;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Actions;
 using Talretec.Office.Controls;
 using Talretec.Office.Dlg;
-using Talretec.Office.Interface;
-using Talretec.Office.Utility;
-using Talretec.Presentation.Dlg;
-using Talretec.Presentation.Support;
-using Talretec.Presentation.Utility;
-using Talretec.UI.HAddIn;
 using System;
 
 namespace Hsl.Dlg

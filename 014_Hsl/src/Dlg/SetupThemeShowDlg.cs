@@ -11,7 +11,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
 using Talretec.Office.Util;
-using Talretec.Presenter;
 using Hsl.Controls.Widget;
 using Hsl.Util;
 using TalretecParameterSetModule;
@@ -274,7 +273,7 @@ namespace Hsl.Dlg
                 // On resize the live window is hidden and the static bitmap preview is drawn in
                 // its place. StopPreview then lets the preview replay from the values already
                 // stored.
-                hwndHostWidget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Invisible;
+                hwndHostWidget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Hidden;
             }
 
             var owner = Find("IDC_ThemeShowPreviewBitmap") as HslPreviewThemeShow;

@@ -429,8 +429,8 @@ namespace Hsl.Dlg
                     // 번역 중이 아니면
                     else
                     {
-                        translateProgress.Visibility = AttrType.Visibility.InvisibleHide;
-                        progressLabel.Visibility = AttrType.Visibility.InvisibleHide;
+                        translateProgress.Visibility = AttrType.Visibility.Hidden;
+                        progressLabel.Visibility = AttrType.Visibility.Hidden;
                         AllOverwriteButton.IsEnabled = false;
                     }
 
@@ -562,10 +562,10 @@ namespace Hsl.Dlg
         {
             if (enable == false)
             {
-                documentLangCombo.Visibility = AttrType.Visibility.InvisibleHide;
-                translateLangCombo.Visibility = AttrType.Visibility.InvisibleHide;
-                translateButton.Visibility = AttrType.Visibility.InvisibleHide;
-                resetButton.Visibility = AttrType.Visibility.InvisibleHide;
+                documentLangCombo.Visibility = AttrType.Visibility.Hidden;
+                translateLangCombo.Visibility = AttrType.Visibility.Hidden;
+                translateButton.Visibility = AttrType.Visibility.Hidden;
+                resetButton.Visibility = AttrType.Visibility.Hidden;
             }
             else
             {
@@ -585,7 +585,7 @@ namespace Hsl.Dlg
             foreach (List list in translateLists)
             {
                 list.Clear();
-                list.Parent.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.InvisibleRelease;
+                list.Parent.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
             }
         }
 

@@ -8,7 +8,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Controls.Panels;
-using Talretec.Controls.Graphics;
 
 using Talretec.Office.Dlg;
 using Hsl.Controls.HslMediaPlayer;

@@ -11,6 +11,7 @@ using Talretec.Controls.Widgets;
 using HslAppModule;
 using Talretec.Foundation;
 using Talretec.Controls;
+using HslVideoPlayer = Lannelia.Controls.LanneliaMediaPlayer.LanneliaVideoPlayer;
 
 namespace Hsl.Dlg
 {

@@ -1,8 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Talretec.Controls.Drawing;
-using Talretec.Office.UI;
-using Talretec.Controls.Common;
 using Talretec.Controls;
 using Talretec.Controls.Manager;
 

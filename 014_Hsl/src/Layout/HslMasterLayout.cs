@@ -5,7 +5,6 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Native;
-using Hsl.Defines;
 using Hsl.Layout.Animation;
 using System.Diagnostics.CodeAnalysis;
 

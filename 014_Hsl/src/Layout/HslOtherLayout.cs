@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using Talretec.Controls.Manager;
-using Hsl.Constant;
 
 namespace Hsl.Layout
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using HslAppModule;
-using Hsl.Constant;
 using Hsl.Ruler;
 
 namespace Hsl.Layout

@@ -1,9 +1,6 @@
 using HslAppModule;
 using Talretec.Controls;
-using Talretec.Controls.OfficeCommon;
-using Talretec.Controls.UI;
 using Talretec.Controls.Views;
-using HshowCtrl.Media;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -1713,7 +1710,7 @@ namespace Hsl.Layout
             m_Rulers = new Dictionary<int, Ruler.IHslRuler>();
             m_Rulers.Add(RULER_CENTER, new Ruler.HslCenterRuler(this.ViewHost.ViewProxy, RULER_CENTER));
             m_Rulers.Add(RULER_HORIZONTAL, new Ruler.HslHorizontalRuler(this.ViewHost.ViewProxy, RULER_HORIZONTAL));
-            m_Rulers.Add(RULER_VERTICAL, new Ruler.HslVerticalRuler(this.ViewHost.ViewProxy, RULER_VERTICAL));
+            m_Rulers.Add(RULER_VERTICAL, new Lannelia.Ruler.LanneliaVerticalRuler(this.ViewHost.ViewProxy, RULER_VERTICAL));
 
             RulerUpdate.InitRulers(m_Rulers);
 

@@ -6,6 +6,7 @@ using Talretec.Controls;
 using Hsl.Controls.Widget;
 using Talretec.Frame.UxXml;
 using Talretec.Controls.Widgets;
+using HslPreviewAudioWave = Lannelia.Controls.Widget.LanneliaPreviewAudioWave;
 
 
 namespace Hsl.Loader

@@ -6,6 +6,7 @@ using Talretec.Controls.Views;
 using Talretec.Controls;
 using Talretec.Frame.UxXml;
 using Talretec.Controls.Widgets;
+using HslPreviewHeaderFooter = Lannelia.Controls.Widget.LanneliaPreviewHeaderFooter;
 
 namespace Hsl.Loader
 {

@@ -45,7 +45,7 @@ namespace Hsl.Presenter
             // the native element.
             Talretec.Controls.Widgets.Button trayButton = Talretec.Controls.Widgets.Button.Create(HslApp.ControlEngine);
 
-            trayButton.ContainerType = ContainerType.Tray;
+            trayButton.ContainerType = ContainerType.StatusBar;
             trayButton.Caption = HslApp.StringManager.GetString("IDS_ShowTaskbar", false);
             trayButton.Image = HslApp.ControlEngine.ImageManager.GetImage("sm_viewdock.xaml");
             trayButton.Commanding += new EventHandler(trayButton_Commanding);

@@ -5,8 +5,10 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Hsl.Controls.ViewModel;
 using Hsl.Controls.Widget;
-using Hsl.Launcher;
 using HslAppModule;
+using HslChangeIndentEventArgs = Lannelia.Controls.Widget.LanneliaChangeIndentEventArgs;
+using HslChangeStandardTabEventArgs = Lannelia.Controls.Widget.LanneliaChangeStandardTabEventArgs;
+using HslChangeUserTabEventArgs = Lannelia.Controls.Widget.LanneliaChangeUserTabEventArgs;
 
 namespace Hsl.Ruler
 {

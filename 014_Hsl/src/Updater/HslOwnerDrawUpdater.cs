@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Windows.Styles;
 using Talretec.Foundation.Interface;
 using Hsl.Define;
 using Hsl;

@@ -1,7 +1,5 @@
 using Talretec.Controls;
-using Talretec.Controls.Properties;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Windows.Styles;
 using Talretec.Foundation.Interface;
 using Hsl;
 using HslAppModule;

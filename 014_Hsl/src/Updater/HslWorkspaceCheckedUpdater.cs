@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Windows.Styles;
 using Talretec.Foundation.Interface;
 using Hsl.Define;
 using Hsl;

@@ -11,6 +11,8 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
+using HslThumbnailViewCtrl = Lannelia.Controls.Widget.LanneliaThumbnailViewCtrl;
+using HslAddSelectPageEventArgs = Lannelia.Controls.Widget.LanneliaAddSelectPageEventArgs;
 
 namespace Hsl.View {
   /// <summary>

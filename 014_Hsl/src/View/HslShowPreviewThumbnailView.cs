@@ -4,7 +4,6 @@ namespace Hsl.View
     using System.Windows;
     using System.Windows.Input;
 
-    using Hsl.Controls.Resourcehelper;
     using Hsl.Controls.Widget;
     using Hsl.Controls.ViewModel;
     using HslAppModule;
@@ -12,6 +11,8 @@ namespace Hsl.View
     using System.Windows.Threading;
     using System.Windows.Controls;
     using TalretecParameterSetModule;
+using HslThumbnailViewCtrl = Lannelia.Controls.Widget.LanneliaThumbnailViewCtrl;
+using HslAddSelectPageEventArgs = Lannelia.Controls.Widget.LanneliaAddSelectPageEventArgs;
 
     /// <summary>
     /// 放映预览的缩略图视图

@@ -3,11 +3,11 @@ namespace Hsl.View
     using System.Windows;
     using System.Windows.Input;
 
-    using Hsl.Controls.Resourcehelper;
     using Hsl.Controls.Widget;
     using Hsl.Controls.ViewModel;
     using HslAppModule;
     using System.Windows.Threading;
+using HslThumbnailViewCtrl = Lannelia.Controls.Widget.LanneliaThumbnailViewCtrl;
 
     /// <summary>
     /// 幻灯片浏览器

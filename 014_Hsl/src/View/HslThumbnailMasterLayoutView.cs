@@ -10,6 +10,13 @@ using Talretec.Controls.Views;
 using Hslui = Hsl.Controls;
 using ModelSpace = Hsl.Controls.ViewModel;
 using Hsl.Controls.Widget;
+using HslThumbnailViewCtrlEvent = Lannelia.Controls.Widget.LanneliaThumbnailViewCtrlEvent;
+using HslActionEventArgs = Lannelia.Controls.Widget.LanneliaActionEventArgs;
+using HslAddSelectPageEventArgs = Lannelia.Controls.Widget.LanneliaAddSelectPageEventArgs;
+using HslContextMenuEventArgs = Lannelia.Controls.Widget.LanneliaContextMenuEventArgs;
+using HslInsertCursorEventArgs = Lannelia.Controls.Widget.LanneliaInsertCursorEventArgs;
+using HslMoveItemEventArgs = Lannelia.Controls.Widget.LanneliaMoveItemEventArgs;
+using HslPreviewAnimationEventArgs = Lannelia.Controls.Widget.LanneliaPreviewAnimationEventArgs;
 
 namespace Hsl.View
 {
@@ -24,7 +31,7 @@ namespace Hsl.View
         private HslFrameProxy frameProxy                                    = null;                 // 承载视图框架
         private Queue<HslThumbnailViewItemCache> m_CacheItem                = null;                 // 缓存项目
 
-        public Hslui.Widget.HslThumbnailTreeViewCtrl View      { get; private set; }              // 视图窗统一控件
+        public Lannelia.Controls.Widget.LanneliaThumbnailTreeViewCtrl View      { get; private set; }              // 视图窗统一控件
         public int ViewStyle                                   { get; private set; }              // 视图窗类型
 
         public bool IsFocused                                                                       // 当前视图窗焦点判断
@@ -50,7 +57,7 @@ namespace Hsl.View
             NotifyView                                          = notifyView;
             frameProxy                                          = frame;
             m_CacheItem                                         = new Queue<HslThumbnailViewItemCache>();
-            View                                                = new Hslui.Widget.HslThumbnailTreeViewCtrl();
+            View                                                = new Lannelia.Controls.Widget.LanneliaThumbnailTreeViewCtrl();
             View.ViewSite                                       = this;
             // The proxy is created with the frame marker and view style. It is then wired to this
             // object for update, zoom, scroll and property callbacks before the updater that
@@ -1099,10 +1106,10 @@ namespace Hsl.View
             // Every handler added here must be removed again in UnregisterEvent with the same
             // delegate target, or the control keeps this object alive.
             View.ViewLoadedEvent += new RoutedEventHandler(View_ViewLoadedEvent);
-            View.ExecuteAddSelectPage += new Hslui.Widget.HslThumbnailViewCtrlEvent.AddSelectPageHandler(View_ExecuteAddSelectPage);
+            View.ExecuteAddSelectPage += new Lannelia.Controls.Widget.LanneliaThumbnailViewCtrlEvent.AddSelectPageHandler(View_ExecuteAddSelectPage);
             View.ExecuteKeyEvent += new KeyEventHandler(View_ExecuteKeyEvent);
             View.SetFocusEvent +=new RoutedEventHandler(View_SetFocusEvent);
-            View.ExecuteContextMenu += new Hslui.Widget.HslThumbnailViewCtrlEvent.ContextMenuHandler(View_ExecuteContextMenu);
+            View.ExecuteContextMenu += new Lannelia.Controls.Widget.LanneliaThumbnailViewCtrlEvent.ContextMenuHandler(View_ExecuteContextMenu);
             View.ExecuteInsertCursor += new HslThumbnailViewCtrlEvent.InsertCursorHandler(View_ExecuteInsertCursor);
             View.ExecuteMoveItem += new HslThumbnailViewCtrlEvent.MoveItemHandler(View_ExecuteMoveItem);
             View.ExecuteCopyMoveItem += new HslThumbnailViewCtrlEvent.MoveItemHandler(View_ExecuteCopyMoveItem);
@@ -1114,10 +1121,10 @@ namespace Hsl.View
         private void UnregisterEvent()
         {
             View.ViewLoadedEvent -= new RoutedEventHandler(View_ViewLoadedEvent);
-            View.ExecuteAddSelectPage -= new Hslui.Widget.HslThumbnailViewCtrlEvent.AddSelectPageHandler(View_ExecuteAddSelectPage);
+            View.ExecuteAddSelectPage -= new Lannelia.Controls.Widget.LanneliaThumbnailViewCtrlEvent.AddSelectPageHandler(View_ExecuteAddSelectPage);
             View.ExecuteKeyEvent -= new KeyEventHandler(View_ExecuteKeyEvent);
             View.SetFocusEvent -= new RoutedEventHandler(View_SetFocusEvent);
-            View.ExecuteContextMenu -= new Hslui.Widget.HslThumbnailViewCtrlEvent.ContextMenuHandler(View_ExecuteContextMenu);
+            View.ExecuteContextMenu -= new Lannelia.Controls.Widget.LanneliaThumbnailViewCtrlEvent.ContextMenuHandler(View_ExecuteContextMenu);
             View.ExecuteInsertCursor -= new HslThumbnailViewCtrlEvent.InsertCursorHandler(View_ExecuteInsertCursor);
             View.ExecuteMoveItem -= new HslThumbnailViewCtrlEvent.MoveItemHandler(View_ExecuteMoveItem);
             View.ExecuteCopyMoveItem -= new HslThumbnailViewCtrlEvent.MoveItemHandler(View_ExecuteCopyMoveItem);

@@ -11,6 +11,16 @@ using Hsl.Controls.Widget;
 using Hsl.Define;
 using HslAppModule;
 using TalretecParameterSetModule;
+using HslThumbnailViewCtrl = Lannelia.Controls.Widget.LanneliaThumbnailViewCtrl;
+using HslActionEventArgs = Lannelia.Controls.Widget.LanneliaActionEventArgs;
+using HslAddSelectPageEventArgs = Lannelia.Controls.Widget.LanneliaAddSelectPageEventArgs;
+using HslContextMenuEventArgs = Lannelia.Controls.Widget.LanneliaContextMenuEventArgs;
+using HslInsertCursorEventArgs = Lannelia.Controls.Widget.LanneliaInsertCursorEventArgs;
+using HslMoveItemEventArgs = Lannelia.Controls.Widget.LanneliaMoveItemEventArgs;
+using HslPreviewAnimationEventArgs = Lannelia.Controls.Widget.LanneliaPreviewAnimationEventArgs;
+using HslSectionExpandedEventArgs = Lannelia.Controls.Widget.LanneliaSectionExpandedEventArgs;
+using HslSelectSlideSectionEventArgs = Lannelia.Controls.Widget.LanneliaSelectSlideSectionEventArgs;
+using HslSectionItem = Lannelia.Controls.ViewModel.LanneliaSectionItem;
 
 namespace Hsl.View
 {

@@ -24,16 +24,20 @@ namespace HslAppModule
   }
 
   /// <summary>The user's own sounds.</summary>
-  public struct CHslUserSoundList
+  public partial struct CHslUserSoundList
   {
     public uint Count;
     public int IsChanged;
   }
 
   /// <summary>The subject a spelling check runs on.</summary>
-  public struct CSpellCheckSubject
+  public partial struct CSpellCheckSubject
   {
     public int HelpInfo;
+    /// <summary>Where the check stands; below 0 when no error is left.</summary>
+    public int CurState;
+    public int SearchOrder;
+    public int ErrorDepthType;
   }
 
   /// <summary>The engine's theme manager (24 bytes).</summary>
@@ -44,7 +48,7 @@ namespace HslAppModule
 
   /// <summary>The engine's helper for theme shows (88 bytes).</summary>
   [StructLayout(LayoutKind.Sequential, Size = 88)]
-  public struct CHslThemeShowHelper
+  public partial struct CHslThemeShowHelper
   {
     public int SkinID;
     public int IsPreviewing;
@@ -64,7 +68,7 @@ namespace HslAppModule
   }
 
   /// <summary>The engine's ruler of a view.</summary>
-  public struct IHslRuler
+  public partial struct IHslRuler
   {
     public int Style;
   }
@@ -76,19 +80,19 @@ namespace HslAppModule
 
   /// <summary>The engine's sound resources: the list of built-in sounds is a vector (begin, end) at offset 24.</summary>
   [StructLayout(LayoutKind.Explicit, Size = 32)]
-  public struct CHslSoundResource
+  public partial struct CHslSoundResource
   {
     [FieldOffset(24)] public std.gc Sounds;
   }
 
   /// <summary>The engine's rehearsal-timing manager.</summary>
-  public struct IHslRehearsalManager
+  public partial struct IHslRehearsalManager
   {
     public int IsPaused;
   }
 
   /// <summary>An item of the engine's workspace (such as the user catalog).</summary>
-  public struct IHslWSItem
+  public partial struct IHslWSItem
   {
   }
 }

@@ -4,7 +4,7 @@ using Show;
 
 namespace HslAppModule
 {
-  public class HslPresenterProxy : IDisposable
+  public partial class HslPresenterProxy : IDisposable
   {
     public unsafe HslPresenterProxy()
     {
@@ -12,6 +12,7 @@ namespace HslAppModule
       m_Native->Marker = Module1.New<IHslMarker>();
       m_Native->ShowManager = Module1.New<IHslFrameShowManager>();
       m_Native->Navigator = Module1.New<CHslShowNavigator>();
+      m_Native->Navigator->PageSizeRatio = 0.75f;
     }
     public unsafe CHslFramePresentator* GetNativePresenter()
     {

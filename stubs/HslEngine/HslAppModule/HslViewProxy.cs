@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace HslAppModule
 {
-  public class HslViewProxy
+  public partial class HslViewProxy
   {
     /// <summary>The view's ruler of the given style, made on first use.</summary>
     public unsafe IHslRuler* GetNativeRuler(int style)

@@ -47,6 +47,11 @@ public static unsafe partial class Module1
     }
   }
 
+  public static void SetViewFocus(HWND__* window)
+  {
+    if (null != window) SetFocus((IntPtr) window);
+  }
+
   private const int WS_CHILD = 0x40000000;
   private const int WS_VISIBLE = 0x10000000;
 
@@ -55,4 +60,7 @@ public static unsafe partial class Module1
 
   [DllImport("user32.dll")]
   private static extern bool DestroyWindow(IntPtr hWnd);
+
+  [DllImport("user32.dll")]
+  private static extern IntPtr SetFocus(IntPtr hWnd);
 }

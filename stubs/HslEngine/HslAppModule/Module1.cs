@@ -22,8 +22,29 @@ public static unsafe partial class Module1
     {
       s_Themes.Remove((IntPtr) p);
       s_ShowHelpers.Remove((IntPtr) p);
+      s_SideStates.Remove((IntPtr) p);
       Marshal.FreeHGlobal((IntPtr) p);
     }
+  }
+  /// <summary>
+  /// What a native object keeps that a blittable struct cannot hold (strings, lists), made on
+  /// first use and dropped when the object is deleted.
+  /// </summary>
+  public static T SideState<T>(void* native) where T : class, new()
+  {
+    Dictionary<Type, object> states;
+    if (!s_SideStates.TryGetValue((IntPtr) native, out states))
+    {
+      states = new Dictionary<Type, object>();
+      s_SideStates[(IntPtr) native] = states;
+    }
+    object state;
+    if (!states.TryGetValue(typeof(T), out state))
+    {
+      state = new T();
+      states[typeof(T)] = state;
+    }
+    return (T) state;
   }
   #endregion
 
@@ -145,7 +166,39 @@ public static unsafe partial class Module1
   public static uint dvd(ThemeManager* manager) { return (uint) Themes(manager).DefaultIndex; }
   public static void dvb(ThemeManager* manager, ThemeManager.ThemeType type) { Themes(manager).Flagged.Add(type); }
   public static uint duw(ThemeManager* manager, ThemeManager.ThemeType type) { return (uint) ThemePaths(manager, type).Count; }
+  /// <summary>The name and path of the index-th theme of a group, as engine string handles (0 for none).</summary>
+  public static int dux(ThemeManager* manager, ThemeManager.ThemeType type, uint index)
+  {
+    List<string> paths = ThemePaths(manager, type);
+    return (index < paths.Count) ? TalretecBaseModule.MarshalUtil.ToNativeString(System.IO.Path.GetFileNameWithoutExtension(paths[(int) index])) : 0;
+  }
+  public static int duy(ThemeManager* manager, ThemeManager.ThemeType type, uint index)
+  {
+    List<string> paths = ThemePaths(manager, type);
+    return (index < paths.Count) ? TalretecBaseModule.MarshalUtil.ToNativeString(paths[(int) index]) : 0;
+  }
   public static void duv(ThemeManager* manager) { s_Themes.Remove((IntPtr) manager); }
+  /// <summary>A theme manager of its own, for a proxy that has no document.</summary>
+  public static CHslThemeManager* CreateThemeManager() { return New<CHslThemeManager>(); }
+  /// <summary>The theme's title: its file name without the extension.</summary>
+  public static int ThemeRealName(ThemeManager* manager, ThemeManager.ThemeType type, uint index) { return dux(manager, type, index); }
+  /// <summary>The theme's preview picture, the .png beside the theme file.</summary>
+  public static int ThemeImagePath(ThemeManager* manager, ThemeManager.ThemeType type, uint index)
+  {
+    List<string> paths = ThemePaths(manager, type);
+    return (index < paths.Count) ? TalretecBaseModule.MarshalUtil.ToNativeString(System.IO.Path.ChangeExtension(paths[(int) index], ".png")) : 0;
+  }
+  /// <summary>A rendered thumbnail bitmap: the renderer is not rebuilt, so there is none.</summary>
+  public static IntPtr ThemeThumbnailImage(ThemeManager* manager, ThemeManager.ThemeType type, uint index, int width, int height) { return IntPtr.Zero; }
+  /// <summary>
+  /// Reads the flagged groups again. The stand-in has no theme folders, so the lists stay as
+  /// they are and nothing changes.
+  /// </summary>
+  public static bool ReloadTheme(ThemeManager* manager)
+  {
+    Themes(manager).Flagged.Clear();
+    return false;
+  }
   #endregion
 
   #region theme show helper
@@ -203,6 +256,8 @@ public static unsafe partial class Module1
   public static void cxz(CHslThemeShowHelper* helper) { helper->IsPreviewing = 0; helper->IsSoundPlaying = 0; }
   public static void cya(CHslThemeShowHelper* helper, int skinID) { helper->SkinID = skinID; }
   public static void cyc(CHslThemeShowHelper* helper) { helper->IsSoundPlaying = 0; }
+  /// <summary>Draws the skin's preview into the device context: the renderer is not rebuilt, so nothing is drawn.</summary>
+  public static void DrawThemeShowPreview(CHslThemeShowHelper* helper, IntPtr hdc, int width, int height, string skinPath) { }
   /// <summary>Whether a transition is a script (JS) type: none of the stand-in's are.</summary>
   public static bool cyd(CHslThemeShowHelper* helper, int typeID) { return false; }
   public static int cye(CHslThemeShowHelper* helper) { return Helper(helper).Skins.Count; }
@@ -212,5 +267,6 @@ public static unsafe partial class Module1
   private static CHslApp* s_App;
   private static CHslSoundResource* s_SoundResource;
   private static readonly Dictionary<IntPtr, ThemeState> s_Themes = new Dictionary<IntPtr, ThemeState>();
+  private static readonly Dictionary<IntPtr, Dictionary<Type, object>> s_SideStates = new Dictionary<IntPtr, Dictionary<Type, object>>();
   private static readonly Dictionary<IntPtr, ShowHelperState> s_ShowHelpers = new Dictionary<IntPtr, ShowHelperState>();
 }

@@ -2,8 +2,10 @@
 namespace Show
 {
   /// <summary>The pages of the shown presentation and the current one.</summary>
-  public unsafe struct CHslShowNavigator
+  public unsafe partial struct CHslShowNavigator
   {
+    /// <summary>Page height over page width.</summary>
+    public float PageSizeRatio;
     public uint PageCount;
     public uint CurrentIndex;
     public CHslShowPage* Pages;
@@ -66,19 +68,19 @@ namespace Show
   }
 
   /// <summary>The marker of a running slide show.</summary>
-  public struct IHslShowMarker
+  public partial struct IHslShowMarker
   {
     public int PageIndex;
   }
 
   /// <summary>The presenter's main (slide) view.</summary>
-  public struct CHslPresentatorMainView
+  public partial struct CHslPresentatorMainView
   {
     public int IsTransitionDelay;
   }
 
   /// <summary>The presenter's note view: which bars scroll, the zoom, and the last scroll command.</summary>
-  public struct CHslNewPresentatorNoteView
+  public partial struct CHslNewPresentatorNoteView
   {
     public int ScrollBars;
     public uint Zoom;

@@ -35,4 +35,9 @@ namespace TalretecOfficeModule
     public interface IDiagramEngineResSiteCli
     {
     }
+
+    /// <summary>The clipboard task pane, as the engine sees it.</summary>
+    public interface IClipboardSiteCli
+    {
+    }
 }

@@ -11,6 +11,7 @@ namespace Talretec.Base.Type
         E_FAIL,
         E_INVALIDARG,
         E_WIN,
+        E_WIN32_FILE_EXISTS,
         Argument,
         InvalidArg,
         InvalidArgument,

@@ -9,6 +9,7 @@ using Microsoft.Win32;
 
 namespace Talretec.Controls.AppDownload
 {
+    using Registry = Microsoft.Win32.Registry;
     /// <summary>
     /// Shared registry paths, app tables and helper lookups used by the app download and launcher
     /// code.

@@ -1,20 +1,19 @@
-using System;
-using Talretec.Controls.Views;
 using Talretec.Controls.Native;
+using Talretec.Controls.Views;
 
 namespace Talretec.Controls.Manager
 {
     /// <summary>
-    /// Mnemonic (key tip) handling of a dialog.
+    /// Mnemonic keys of a dialog, active while Alt is held.
     /// </summary>
-    public sealed class DlgMnemonicManager : IDisposable
+    public sealed class DlgMnemonicManager : MnemonicManager
     {
         public DlgMnemonicManager(Engine engine, Dialog dialog, DialogImpl impl)
+            : base(engine, dialog)
         {
+            this.DialogImpl = impl;
         }
 
-        public void Dispose()
-        {
-        }
+        public DialogImpl DialogImpl { get; private set; }
     }
 }

@@ -1,9 +1,11 @@
 namespace Talretec.Controls.Manager
 {
     /// <summary>
-    /// Hands a created actor the marker (target object) it runs on.
+    /// Hands a newly created actor the marker (the object it is to work on) given to
+    /// ActorManager.Create or Run.
     /// </summary>
     public interface IMarkerSetter
     {
+        void SetMarker(IActor actor, object marker);
     }
 }

@@ -12,6 +12,7 @@ using Application = System.Windows.Application;
 
 namespace Talretec.Controls.Manager
 {
+    using Registry = Microsoft.Win32.Registry;
     public class LauncherManager : IDisposable
     {
         public static bool IsDowning = false;
@@ -641,7 +642,7 @@ namespace Talretec.Controls.Manager
 
                 Application.Current.Dispatcher.Invoke(() =>
                 {
-                    MessageBox.Show("HomepageAppDownloadFailed");
+                    MessageBox.Show(data.Engine, data.Engine.StringManager.GetString("HomepageAppDownloadFailed"), "", MessageBox.ButtonStyle.Ok, MessageBox.IconStyle.Error);
                 });
             }
 

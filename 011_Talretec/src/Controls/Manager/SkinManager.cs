@@ -88,10 +88,10 @@ namespace Talretec.Controls.Manager
         #endregion 
 
         /// <summary>
-        /// Only drops the built dictionary; isFirst is not read. The next Dic access or
-        /// InitInternal call rebuilds it from the current path settings.
+        /// Only drops the built dictionary; isExternalUse (Engine.Init passes false) is not read.
+        /// The next Dic access or InitInternal call rebuilds it from the current path settings.
         /// </summary>
-        public void Init(bool isFirst = false)
+        public void Init(bool isExternalUse = false)
         {
             if (dic != null)
             {

@@ -53,7 +53,7 @@ namespace Talretec.Controls.Native
                     if (smartTag != null)
                     {
                         smartTag.IsOpen = false;
-                        smartTag.ParentImpl.Visibility = AttrType.Visibility.Collapsed.ToNativeVisibility();
+                        smartTag.ParentImpl.Visibility = Talretec.Controls.Views.View.ToNativeVisibility(AttrType.Visibility.Collapsed);
                     }
                     break;
 

@@ -52,7 +52,7 @@ namespace Talretec.Controls.Native
     [TemplatePart(Name = "PART_VertScrollBar2", Type = typeof(ScrollBarImpl))]
 
     [TemplatePart(Name = "PART_TabScroll", Type = typeof(ScrollViewer))]
-    public sealed class DocumentTabImpl : TabControl, IDisposable, IEventLocker
+    public sealed class DocumentTabImpl : TabControl, IDisposable, IEventLocker, Views.INativeHostedView
     {
         private Grid partContentGrid = null;
         private Border partNaviButtonBorder = null;

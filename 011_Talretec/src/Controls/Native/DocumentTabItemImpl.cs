@@ -10,6 +10,7 @@ using System.Windows.Input;
 using System.Windows.Controls.Primitives;
 namespace Talretec.Controls.Native
 {
+    using Image = System.Windows.Controls.Image;
     /// <summary>
     /// HELIXAPP DOC TabItem;
     /// </summary>

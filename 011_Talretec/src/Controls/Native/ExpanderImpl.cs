@@ -391,7 +391,7 @@ namespace Talretec.Controls.Native
                         dialogImpl.ResetDialogHeight(OldContentHeight.HasValue ? OldContentHeight.Value : partContent.ActualHeight, true, false);
                     }
                 }
-                else if (scrollImpl != null && popupBorder != null && (popupBorder.ResizeType != EResizeType.HVOnly))
+                else if (scrollImpl != null && popupBorder != null && (popupBorder.ResizeType != ResizeType.HVOnly))
                 {
                     if (OldContentHeight.HasValue)
                     {
@@ -445,7 +445,7 @@ namespace Talretec.Controls.Native
             {
                 dialogImpl.ResetDialogHeight(OldContentHeight.Value * -1, true, true);
             }
-            else if (scrollImpl != null && popupBorder != null && popupBorder.ResizeType != EResizeType.HVOnly)
+            else if (scrollImpl != null && popupBorder != null && popupBorder.ResizeType != ResizeType.HVOnly)
             {
                 // Expected extent without the content, floored at zero; if it is below the
                 // viewport, the popup sheds the unused viewport space, e.g. viewport 300 and

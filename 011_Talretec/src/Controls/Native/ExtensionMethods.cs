@@ -19,6 +19,13 @@ namespace Talretec.Controls.Native
         }
 
         /// <summary>
+        /// Same as Dispose(Delegate) for the typed item events (SearchComboImpl.Commanding).
+        /// </summary>
+        public static void Dispose<T>(this ItemEventHandler<T> handler)
+        {
+        }
+
+        /// <summary>
         /// The key that was really pressed: for Alt combinations WPF reports Key.System, while
         /// the input method and dead keys report their own placeholders.
         /// </summary>
@@ -44,6 +51,24 @@ namespace Talretec.Controls.Native
             where T : class
         {
             return Util.FindParent<T>(from);
+        }
+
+        /// <summary>
+        /// Nearest logical ancestor of type T, or null (Util.FindLogicalParent).
+        /// </summary>
+        public static T FindLogicalParent<T>(this DependencyObject from)
+            where T : class
+        {
+            return Util.FindLogicalParent<T>(from);
+        }
+
+        /// <summary>
+        /// First visual descendant of type T, depth first, or null (Util.FindChild).
+        /// </summary>
+        public static T FindChild<T>(this DependencyObject from)
+            where T : DependencyObject
+        {
+            return Util.FindChild<T>(from);
         }
     }
 }

@@ -8,6 +8,7 @@ namespace Talretec.Controls.Native
     using System.Windows.Automation.Peers;
     using System.Windows.Controls;
     using Talretec.Controls.Widgets;
+    using Image = Talretec.Controls.Image;
     using System.Windows.Input;
 
     /// <summary>

@@ -183,7 +183,7 @@ namespace Talretec.Controls.Native
             ListImpl owner = ItemsControl.ItemsControlFromItemContainer(this) as ListImpl;
             if (owner != null)
             {
-                if (!owner.ChangeSelectAsFocus || owner.ContainerType == Talretec.Data.ContainerType.Submenu)
+                if (!owner.ChangeSelectAsFocus || owner.ContainerType == Talretec.Controls.ContainerType.Submenu)
                 {
                     owner.NotifyListBoxItemEnter(this);
                 }
@@ -197,7 +197,7 @@ namespace Talretec.Controls.Native
             ListImpl owner = ItemsControl.ItemsControlFromItemContainer(this) as ListImpl;
             // The base focus handling, which can select the item, runs only where focus is meant
             // to change selection.
-            if (owner == null || (owner.ChangeSelectAsFocus == true && owner.ContainerType != Talretec.Data.ContainerType.Submenu))
+            if (owner == null || (owner.ChangeSelectAsFocus == true && owner.ContainerType != Talretec.Controls.ContainerType.Submenu))
             {
                 base.OnGotFocus(e);
             }

@@ -46,6 +46,12 @@ namespace Talretec.Controls.Native
 		private VirtualizingWrapPanelImpl partInnerWrapPanel = null;
 		private ItemsPresenter partStackPanel = null;
 		private SelectionMode internalSelectionMode;
+		/// <summary>
+		/// The list's own "None" mode, which WPF's SelectionMode lacks: the base ListBox runs in
+		/// Multiple mode and the list trims the selection back to one item (see SelectionMode). It is
+		/// kept as a value outside the WPF enum and never handed to the base class.
+		/// </summary>
+		public const SelectionMode SelectionModeNone = (SelectionMode)(-1);
 		private bool isVirtual = false;
 		private bool isMouseButtonDown = false;
 
@@ -137,10 +143,10 @@ namespace Talretec.Controls.Native
 			set
 			{
 				this.internalSelectionMode = value;
-				// With SelectionMode.None the base ListBox runs in Multiple mode, and this control
+				// With SelectionModeNone the base ListBox runs in Multiple mode, and this control
 				// trims SelectedItems back to one item in ListImpl_SelectionChanged. Callers only
 				// ever see internalSelectionMode.
-				base.SelectionMode = this.internalSelectionMode == SelectionMode.None ? SelectionMode.Multiple : internalSelectionMode;
+				base.SelectionMode = this.internalSelectionMode == SelectionModeNone ? SelectionMode.Multiple : internalSelectionMode;
 			}
 		}
 		public bool IsVirtual
@@ -1221,7 +1227,7 @@ namespace Talretec.Controls.Native
 				}
 				else if (this.isMouseButtonDown || Util.IsValidMouseUp(e, this))
 				{
-					if (this.SelectionMode == SelectionMode.None)
+					if (this.SelectionMode == SelectionModeNone)
 					{
 						this.SelectedIndex = index;
 					}
@@ -1250,7 +1256,7 @@ namespace Talretec.Controls.Native
 			}
 
 			if (this.IsKeyboardFocusWithin && this.ItemContainerGenerator.ContainerFromItem(this.SelectedItem) is ListBoxItem &&
-				this.SelectionMode == SelectionMode.None && this.ChangeSelectAsFocus)
+				this.SelectionMode == SelectionModeNone && this.ChangeSelectAsFocus)
 			{
 				(this.ItemContainerGenerator.ContainerFromItem(this.SelectedItem) as ListBoxItem).Focus();
 			}
@@ -1330,7 +1336,7 @@ namespace Talretec.Controls.Native
 					var widgetMenuParent = Util.FindParent<WidgetMenuItemImpl>(this);
 					if (widgetMenuParent != null && widgetMenuParent.Header == this)
 					{
-						var itemsParent = Util.FindLogicalParent<Talretec.Controls.Widgets.MenuItemBaseImpl>(widgetMenuParent);
+						var itemsParent = Util.FindLogicalParent<Talretec.Controls.Native.MenuItemBaseImpl>(widgetMenuParent);
 						if (itemsParent != null && itemsParent.Items != null && itemsParent.Items.Count == 1)
 						{
 							base.OnKeyDown(e);
@@ -1345,7 +1351,7 @@ namespace Talretec.Controls.Native
 
 			// In None mode with ChangeSelectAsFocus, keyboard moves change the selection, so the
 			// view follows it.
-			if (this.ChangeSelectAsFocus && this.SelectionMode == SelectionMode.None)
+			if (this.ChangeSelectAsFocus && this.SelectionMode == SelectionModeNone)
 			{
 				this.ScrollToSelectedItem();
 			}
@@ -1393,7 +1399,7 @@ namespace Talretec.Controls.Native
 			// When the pointer leaves, keyboard focus goes back to the selected item, so hovering
 			// does not leave focus on another item.
 			if (this.IsKeyboardFocusWithin && this.ItemContainerGenerator.ContainerFromItem(this.SelectedItem) is ListBoxItem &&
-				this.SelectionMode == SelectionMode.None)
+				this.SelectionMode == SelectionModeNone)
 			{
 				(this.ItemContainerGenerator.ContainerFromItem(this.SelectedItem) as ListBoxItem).Focus();
 			}
@@ -1507,7 +1513,7 @@ namespace Talretec.Controls.Native
 
 			if (this.IsEventLock == false)
 			{
-				if (this.SelectionMode == SelectionMode.None)
+				if (this.SelectionMode == SelectionModeNone)
 				{
 					// In None mode the base runs as Multiple, so the selection is cut back to the
 					// one changed item. A removed item is selected again, so clicking the selected
@@ -1693,7 +1699,7 @@ namespace Talretec.Controls.Native
 			}
 
 			object selectedItem = null;
-			if (this.SelectionMode == SelectionMode.None)
+			if (this.SelectionMode == SelectionModeNone)
 			{
 				if(this.SelectedItem != null)
 				{

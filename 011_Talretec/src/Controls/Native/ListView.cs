@@ -74,9 +74,9 @@ namespace Talretec.Controls.Native
                 {
                     return drFirst as string;
                 }
-                else if (drFirst is Talretec.Controls.Native.Data)
+                else if (drFirst is Talretec.Controls.Data)
                 {
-                    return (drFirst as Talretec.Controls.Native.Data).Caption;
+                    return (drFirst as Talretec.Controls.Data).Caption;
                 }
                 else if (drFirst is TextBlock)
                 {
@@ -404,7 +404,19 @@ namespace Talretec.Controls.Native
         /// <summary>
         /// 22x22 크기의(화살표 더함) 이미지 리소스와 캡션 표시
         /// </summary>
-        ImageTextWithArrow = 1
+        ImageTextWithArrow = 1,
+
+        BottomText,
+        IconOnly,
+        IconText,
+        IconTextDesc,
+        IconText_Depth,
+        CheckableIconText,
+        Content,
+        View,
+        FileData,
+        FixedIcon,
+        SharedIcon
     }
 
     /// <summary>

@@ -546,7 +546,7 @@ namespace Talretec.Controls.Native
                 // Combo buttons, and two-part buttons outside a main menu, open their submenu on
                 // the mnemonic instead of running the command.
                 if (style == ButtonStyle.Combo ||
-                    (style == ButtonStyle.TwoPart && Util.Util.FindLogicalRoot<MainMenuImpl>(this) == null))
+                    (style == ButtonStyle.TwoPart && Util.FindLogicalRoot<MainMenuImpl>(this) == null))
                 {
                     this.IsSubmenuOpen = true;
                     this.FocusFirstSubmenu();
@@ -615,7 +615,7 @@ namespace Talretec.Controls.Native
 
             // A mouse-up counts as a click when the press began here or the utility judges it
             // valid for this item; either way the pending press is cleared.
-            if (this.isMouseButtonDown || Util.Util.IsValidMouseUp(e, this))
+            if (this.isMouseButtonDown || Util.IsValidMouseUp(e, this))
             {
                 this.isMouseButtonDown = false;
                 OnContentUp();
@@ -870,7 +870,7 @@ namespace Talretec.Controls.Native
                 return;
             }
 
-            MenuItemBaseImpl rootMenu = Util.Util.FindLogicalRoot<MenuItemBaseImpl>(frameworkElement);
+            MenuItemBaseImpl rootMenu = Util.FindLogicalRoot<MenuItemBaseImpl>(frameworkElement);
 
             // An element with no menu-item ancestor is its own root.
             if (rootMenu == null && frameworkElement is MenuItemBaseImpl)
@@ -884,7 +884,7 @@ namespace Talretec.Controls.Native
             }
 
             // Walks up through the logical menu-item ancestors, closing each open submenu.
-            for (FrameworkElement element = frameworkElement; element != null; element = Util.Util.FindLogicalParent<MenuItemBaseImpl>(element))
+            for (FrameworkElement element = frameworkElement; element != null; element = Util.FindLogicalParent<MenuItemBaseImpl>(element))
             {
                 if (element is MenuItemBaseImpl)
                 {
@@ -894,7 +894,7 @@ namespace Talretec.Controls.Native
 
             // If the chain lives in a context menu, that menu is closed too, and closing continues
             // from its logical owner so nested menus collapse all the way up.
-            ContextMenuImpl menu = Util.Util.FindLogicalRoot<ContextMenuImpl>(rootMenu);
+            ContextMenuImpl menu = Util.FindLogicalRoot<ContextMenuImpl>(rootMenu);
 
             if (menu != null)
             {

@@ -1727,7 +1727,7 @@ namespace Talretec.Controls.Native
 
             if(1 <= Increase)
             {
-                if (Util.KeyUtil.IsShiftPressed)
+                if (Talretec.Util.KeyUtil.IsShiftPressed)
                 {
                     preValue = System.Math.Truncate(preValue / 10d) * 10d;
                     increaseValue = UnitTypeConverter.ToLogical(Increase * 10, Unit, BaseUnit, Ratio);
@@ -1797,7 +1797,7 @@ namespace Talretec.Controls.Native
 
             if (1 <= Increase)
             {
-                if (Util.KeyUtil.IsShiftPressed)
+                if (Talretec.Util.KeyUtil.IsShiftPressed)
                 {
                     preValue = System.Math.Ceiling(preValue / 10d) * 10d;
                     increaseValue = UnitTypeConverter.ToLogical(Increase * 10, Unit, BaseUnit, Ratio);

@@ -13,6 +13,7 @@ using GridSplitter = System.Windows.Controls.GridSplitter;
 
 namespace Talretec.Controls.Native
 {
+    using Image = System.Windows.Controls.Image;
     /// <summary>
     /// 도큐먼트 비교&병합 컨텐츠 컨트롤
     /// </summary>

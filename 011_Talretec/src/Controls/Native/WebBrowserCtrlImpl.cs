@@ -109,12 +109,13 @@ namespace Talretec.Controls.Native
 
         /// <summary>
         /// Reads or writes the title through the MSHTML document, so a document must already be
-        /// loaded.
+        /// loaded. The document (IHTMLDocument2) is reached late-bound through IDispatch, so the
+        /// build needs no Microsoft.mshtml interop assembly.
         /// </summary>
         public string Title
         {
-            get { return (webBrowser.Document as mshtml.IHTMLDocument2).title; }
-            set { (webBrowser.Document as mshtml.IHTMLDocument2).title = value; }
+            get { return ((dynamic)webBrowser.Document).title; }
+            set { ((dynamic)webBrowser.Document).title = value; }
         }
 
 

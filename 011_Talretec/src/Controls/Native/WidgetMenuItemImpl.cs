@@ -177,7 +177,7 @@ namespace Talretec.Controls.Native
 
             // A mouse-up outside the header area is marked handled, so clicks on the item's chrome
             // do not reach the MenuItem click and close logic.
-            if (this.Header == null || !Util.Util.Contains(this.Header as FrameworkElement, e))
+            if (this.Header == null || !Util.Contains(this.Header as FrameworkElement, e))
             {
                 e.Handled = true;
             }

@@ -12,6 +12,7 @@ using System.Runtime.CompilerServices;
 
 namespace Talretec.Controls.Native
 {
+    using Image = System.Windows.Controls.Image;
 	/// <summary>
 	/// Workspace의 구현 클래스
 	/// </summary>	

@@ -12,7 +12,6 @@ using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using static Talretec.Foundation.Interface.AttrType;
 
 using Panel = Talretec.Controls.Panels.Panel;
 using Dock = Talretec.Foundation.Interface.AttrType.Dock;
@@ -413,12 +412,12 @@ namespace Talretec.Controls.Native
             if (this.isOpen)
             {
                 if (this.IsSelected)
-                    return Visibility.Visible;
+                    return AttrType.Visibility.Visible;
                 else
-                    return Visibility.Hidden;
+                    return AttrType.Visibility.Hidden;
             }
 
-            return Visibility.Collapsed;
+            return AttrType.Visibility.Collapsed;
         }
 
         /// <summary>
@@ -428,8 +427,8 @@ namespace Talretec.Controls.Native
         {
             bool oldValue = this.isOpen;
 
-            if ((value == Visibility.Visible)
-                        || (value == Visibility.Hidden))
+            if ((value == AttrType.Visibility.Visible)
+                        || (value == AttrType.Visibility.Hidden))
             {
                 isOpen = true;
 

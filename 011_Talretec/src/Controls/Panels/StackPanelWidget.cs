@@ -119,12 +119,12 @@ namespace Talretec.Controls.Panels
 				{
 					if (null == lastWidget)
 					{
-						widget.Visibility = AttrType.Visibility.Invisible_Gone;
+						widget.Visibility = AttrType.Visibility.Collapsed;
 						continue;
 					}
 					else if (lastWidget is Widgets.Separator)
 					{
-						widget.Visibility = AttrType.Visibility.Invisible_Gone;
+						widget.Visibility = AttrType.Visibility.Collapsed;
 						continue;
 					}
 				}
@@ -138,7 +138,7 @@ namespace Talretec.Controls.Panels
 			// A separator left as the last visible widget would trail the group, so it is hidden
 			// too.
 			if (lastWidget is Widgets.Separator)
-				lastWidget.Visibility = AttrType.Visibility.Invisible_Gone;
+				lastWidget.Visibility = AttrType.Visibility.Collapsed;
 		}
 
 		public override System.Windows.FrameworkElement GetNativeImpl()

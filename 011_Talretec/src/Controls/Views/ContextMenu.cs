@@ -513,13 +513,15 @@ namespace Talretec.Controls.Views
         /// Width -2 and the Submenu container type are applied to every item placed in this menu;
         /// the same setup is done in Insert.
         /// </summary>
-        public void Add(Widget widget)
+        /// <returns>the item as placed in the menu</returns>
+        public MenuItemBase Add(Widget widget)
         {
             var menuItem = MenuItemBase.ToMenuItem(widget);
             menuItem.Parent = this;
             if (menuItem is Button)(menuItem as Button).ContainerType = ContainerType.Submenu;
             menuItem.Width = -2;
             Items.Add(menuItem);
+            return menuItem;
         }
 
         /// <summary>

@@ -1158,7 +1158,7 @@ namespace Talretec.Controls.Views
         private void impl_Closed(object sender, EventArgs e)
         {
             if (this.Engine != null && this.Engine.IsShowAdView)
-                GetAdViewPanel().Visibility = AttrType.Visibility.Invisible;
+                GetAdViewPanel().Visibility = AttrType.Visibility.Collapsed;
 
             DoClosed();
         }

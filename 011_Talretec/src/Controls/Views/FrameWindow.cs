@@ -561,8 +561,8 @@ namespace Talretec.Controls.Views
                     {
                         TitleBar.Visibility = AttrType.Visibility.Collapsed;
                         IsResizable = false;
-                        prevChrome = Microsoft.Windows.Shell.WindowChrome.GetWindowChrome(GetImpl());
-                        Microsoft.Windows.Shell.WindowChrome.SetWindowChrome(GetImpl(), null);
+                        prevChrome = System.Windows.Shell.WindowChrome.GetWindowChrome(GetImpl());
+                        System.Windows.Shell.WindowChrome.SetWindowChrome(GetImpl(), null);
                         GetImpl().WindowStyle = WindowStyle.None;
                         if (MenuBar != null)
                             MenuBar.CloseDocVisibility = false;
@@ -572,7 +572,7 @@ namespace Talretec.Controls.Views
                         TitleBar.Visibility = AttrType.Visibility.Visible;
                         IsResizable = true;
                         if (prevChrome != null)
-                            Microsoft.Windows.Shell.WindowChrome.SetWindowChrome(GetImpl(), prevChrome);
+                            System.Windows.Shell.WindowChrome.SetWindowChrome(GetImpl(), prevChrome);
                         GetImpl().WindowStyle = WindowStyle.SingleBorderWindow;
                         if (MenuBar != null)
                             MenuBar.CloseDocVisibility = true;
@@ -623,7 +623,7 @@ namespace Talretec.Controls.Views
             // changes.
             set
             {
-                Microsoft.Windows.Shell.WindowChrome winChrome = Microsoft.Windows.Shell.WindowChrome.GetWindowChrome(GetImpl());
+                System.Windows.Shell.WindowChrome winChrome = System.Windows.Shell.WindowChrome.GetWindowChrome(GetImpl());
                 if (winChrome == null) return;
 
                 if (value == false)
@@ -1529,6 +1529,22 @@ namespace Talretec.Controls.Views
         {
             if (FramePostProcessInput != null)
                 FramePostProcessInput(sender, e);
+        }
+
+        /// <summary>
+        /// Every message of the frame's window procedure goes on to WindowMessageProc subscribers
+        /// (014's frame hooks its own messages there) with the frame as sender; their Result is what
+        /// FrameWindowImpl returns. A WM_CLOSE additionally raises WindowMessageClose.
+        /// </summary>
+        private void impl_WindowMessageProc(object sender, WindowMessageEventArgs e)
+        {
+            const int WM_CLOSE = 0x0010;
+
+            if (WindowMessageProc != null)
+                WindowMessageProc(this, e);
+
+            if (e.Msg == WM_CLOSE && WindowMessageClose != null)
+                WindowMessageClose(this, EventArgs.Empty);
         }
 
         private void impl_PostProcessInputWnd(object sender, PostProcessInpuArgs e)

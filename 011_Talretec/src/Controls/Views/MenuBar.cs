@@ -198,7 +198,7 @@ namespace Talretec.Controls.Views
         /// </summary>
         public override void Update(int flag)
         {
-            if (this.Visibility != AttrType.Visibility.VISIBLE)
+            if (this.Visibility != AttrType.Visibility.Visible)
                 return;
             // With this framework option set, the search box is forced hidden on every update,
             // overriding any earlier SearchVisibility setting.
@@ -269,7 +269,7 @@ namespace Talretec.Controls.Views
             GetImpl().Add(item.GetNativeImpl() as MenuItemBaseImpl);
             if (!item.IsEnabled)
             {
-                item.Visibility = AttrType.Visibility.COLLAPSED;
+                item.Visibility = AttrType.Visibility.Collapsed;
             }
 
             item.SubmenuOpend += new EventHandler(item_SubmenuOpend);
@@ -291,7 +291,7 @@ namespace Talretec.Controls.Views
             GetImpl().Insert(index, item.GetNativeImpl() as MenuItemBaseImpl);
             if (!item.IsEnabled)
             {
-                item.Visibility = AttrType.Visibility.COLLAPSED;
+                item.Visibility = AttrType.Visibility.Collapsed;
             }
 
             item.SubmenuOpend += new EventHandler(item_SubmenuOpend);
@@ -324,7 +324,7 @@ namespace Talretec.Controls.Views
         {
             MenuItemBase selectedMainItem = null;
             if (string.IsNullOrEmpty(LastOpendMenuId))
-                selectedMainItem = menuItems.FirstOrDefault(i => i.HasSubmenu && i.Visibility == AttrType.Visibility.VISIBLE);
+                selectedMainItem = menuItems.FirstOrDefault(i => i.HasSubmenu && i.Visibility == AttrType.Visibility.Visible);
             else
                 selectedMainItem = menuItems.FirstOrDefault(i => i.Id == LastOpendMenuId);
             if (selectedMainItem == null)
@@ -347,7 +347,7 @@ namespace Talretec.Controls.Views
             {
                 foreach (MenuItemBase item in menuItems)
                 {
-                    if (item.IsChecked == true && item.Visibility == AttrType.Visibility.VISIBLE)
+                    if (item.IsChecked == true && item.Visibility == AttrType.Visibility.Visible)
                     {
                         item.Focus();
 
@@ -365,7 +365,7 @@ namespace Talretec.Controls.Views
             {
                 foreach (MenuItemBase item in menuItems)
                 {
-                    if (item.HasSubmenu && item.Visibility == AttrType.Visibility.VISIBLE)
+                    if (item.HasSubmenu && item.Visibility == AttrType.Visibility.Visible)
                     {
                         item.Focus();
                         return;
@@ -399,7 +399,7 @@ namespace Talretec.Controls.Views
             {
                 mainMenuItem.IsSubmenuOpen = true;
                 mainMenuItem.FocusFirstSubmenu();
-                mainMenuItem.Visibility = AttrType.Visibility.VISIBLE;
+                mainMenuItem.Visibility = AttrType.Visibility.Visible;
 
                 return mainMenuItem;
             }
@@ -413,11 +413,11 @@ namespace Talretec.Controls.Views
                     {
                         // Only collapsed, enabled tabs of a non-Normal, non-User style are
                         // revealed here, then scrolled into view by their index.
-                        if (mainItem.Visibility == AttrType.Visibility.COLLAPSED && mainItem.IsEnabled)
+                        if (mainItem.Visibility == AttrType.Visibility.Collapsed && mainItem.IsEnabled)
                         {
                             if (mainItem.ItemStyle != MainMenuItemStyle.Normal && mainItem.ItemStyle != MainMenuItemStyle.User)
                             {
-                                mainItem.Visibility = AttrType.Visibility.VISIBLE;
+                                mainItem.Visibility = AttrType.Visibility.Visible;
                                 GetImpl().PanelScroll.MoveChild(menuItems.IndexOf(mainItem));
                             }
                         }
@@ -456,7 +456,7 @@ namespace Talretec.Controls.Views
             {
                 if (!(item is MainMenuItem))
                 {
-                    item.Visibility = AttrType.Visibility.VISIBLE;
+                    item.Visibility = AttrType.Visibility.Visible;
                     continue;
                 }
 
@@ -471,30 +471,30 @@ namespace Talretec.Controls.Views
                 {
                     if (!mainMenuItem.IsEnabled)
                     {
-                        mainMenuItem.Visibility = AttrType.Visibility.COLLAPSED;
+                        mainMenuItem.Visibility = AttrType.Visibility.Collapsed;
                     }
                     else if (ids.Contains(mainMenuItem.Id) || mainMenuItem.ItemStyle == MainMenuItemStyle.User)
                     {
-                        mainMenuItem.Visibility = AttrType.Visibility.VISIBLE;
+                        mainMenuItem.Visibility = AttrType.Visibility.Visible;
                     }
                     else if (forceCollapse)
                     {
-                        mainMenuItem.Visibility = AttrType.Visibility.COLLAPSED;
+                        mainMenuItem.Visibility = AttrType.Visibility.Collapsed;
                     }
                 }
                 else
                 {
                     if (ids.Contains(mainMenuItem.Id))
                     {
-                        mainMenuItem.Visibility = AttrType.Visibility.VISIBLE;
+                        mainMenuItem.Visibility = AttrType.Visibility.Visible;
                     }
                     else if (forceCollapse)
                     {
-                        mainMenuItem.Visibility = AttrType.Visibility.COLLAPSED;
+                        mainMenuItem.Visibility = AttrType.Visibility.Collapsed;
                     }
                 }
 
-                if (mainMenuItem.Visibility == AttrType.Visibility.VISIBLE && mainMenuItem.ItemStyle != MainMenuItemStyle.User)
+                if (mainMenuItem.Visibility == AttrType.Visibility.Visible && mainMenuItem.ItemStyle != MainMenuItemStyle.User)
                 {
                     showingMenuCount++;
                 }
@@ -508,7 +508,7 @@ namespace Talretec.Controls.Views
                     if ((item is WidgetMenuItem && (item as WidgetMenuItem).Widget is Widgets.Separator)
                         || (item is MainMenuItem && (item as MainMenuItem).ItemStyle == MainMenuItemStyle.User))
                     {
-                        item.Visibility = AttrType.Visibility.COLLAPSED;
+                        item.Visibility = AttrType.Visibility.Collapsed;
                     }
                 }
             }
@@ -534,7 +534,7 @@ namespace Talretec.Controls.Views
                     }
 
                     item.IsChecked = false;
-                    item.Visibility = AttrType.Visibility.COLLAPSED;
+                    item.Visibility = AttrType.Visibility.Collapsed;
 
                     hides.Add(item.Id);
                 }
@@ -557,12 +557,12 @@ namespace Talretec.Controls.Views
                     {
                         if (isShow)
                         {
-                            mainItem.Visibility = AttrType.Visibility.VISIBLE;
+                            mainItem.Visibility = AttrType.Visibility.Visible;
                         }
                         else
                         {
                             mainItem.IsChecked = false;
-                            mainItem.Visibility = AttrType.Visibility.COLLAPSED;
+                            mainItem.Visibility = AttrType.Visibility.Collapsed;
                         }
                     }
                 }
@@ -581,7 +581,7 @@ namespace Talretec.Controls.Views
                         mainItem.ItemStyle == MainMenuItemStyle.ObjectRight)
                     {
                         mainItem.IsChecked = false;
-                        mainItem.Visibility = AttrType.Visibility.COLLAPSED;
+                        mainItem.Visibility = AttrType.Visibility.Collapsed;
                     }
                 }
             }
@@ -599,14 +599,14 @@ namespace Talretec.Controls.Views
                 if (item is MainMenuItem)
                 {
                     MainMenuItem mainItem = item as MainMenuItem;
-                    if ((mainItem.ItemStyle != MainMenuItemStyle.Normal && mainItem.ItemStyle != MainMenuItemStyle.User && mainItem.Id != "IDC_Shape") || mainItem.Visibility != AttrType.Visibility.VISIBLE)
+                    if ((mainItem.ItemStyle != MainMenuItemStyle.Normal && mainItem.ItemStyle != MainMenuItemStyle.User && mainItem.Id != "IDC_Shape") || mainItem.Visibility != AttrType.Visibility.Visible)
                     {
                         if (hides == null)
                         {
                             hides = new List<string>();
                         }
                         mainItem.IsChecked = false;
-                        mainItem.Visibility = AttrType.Visibility.COLLAPSED;
+                        mainItem.Visibility = AttrType.Visibility.Collapsed;
 
                         hides.Add(mainItem.Id);
                     }

@@ -55,7 +55,7 @@ namespace Talretec.Controls.Views
                     // Items must exist before the popup opens, so the menu is built here from
                     // XmlText if that has not happened yet.
                     this.CreateMenu();
-                    this.Visibility = AttrType.Visibility.Display;
+                    this.Visibility = AttrType.Visibility.Visible;
 
                     this.GetImpl().IsOpen = value;
                 }
@@ -370,7 +370,7 @@ namespace Talretec.Controls.Views
         {
             // Updates are skipped while hidden or closed, so item state is refreshed only for an
             // open, displayed menu.
-            if (this.Visibility != AttrType.Visibility.Display)
+            if (this.Visibility != AttrType.Visibility.Visible)
             {
                 return;
             }

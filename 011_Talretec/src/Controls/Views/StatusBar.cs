@@ -154,7 +154,7 @@ namespace Talretec.Controls.Views
 
         public override void Update(int flag)
         {
-            if (Visibility != AttrType.Visibility.VISIBLE)
+            if (Visibility != AttrType.Visibility.Visible)
                 return;
             GetMainPanel().Update(flag);
 
@@ -285,21 +285,21 @@ namespace Talretec.Controls.Views
                 return;
 
             foreach (Widget item in Items)
-                item.Visibility = AttrType.Visibility.COLLAPSED;
+                item.Visibility = AttrType.Visibility.Collapsed;
 
             // Items are shown in priority order while width remains. An item that overflows is
             // collapsed, but later, narrower items may still fit. For example, with 100 available
             // and widths 60, 50, 30, the second is hidden and the third is shown, leaving 10.
             foreach (Widget item in SortedItemsByPriority)
             {
-                item.Visibility = AttrType.Visibility.VISIBLE;
+                item.Visibility = AttrType.Visibility.Visible;
                 // DesiredSize is the last measured size, not one measured after the item became
                 // visible.
                 double width = item.GetNativeImpl().DesiredSize.Width;
                 availableWidth -= width;
                 if (availableWidth < 0)
                 {
-                    item.Visibility = AttrType.Visibility.COLLAPSED;
+                    item.Visibility = AttrType.Visibility.Collapsed;
                 }
             }
         }

@@ -158,7 +158,7 @@ namespace Talretec.Controls.Views
 
         public override void Update(int flag)
         {
-            if (this.Visibility != AttrType.Visibility.Display)
+            if (this.Visibility != AttrType.Visibility.Visible)
             {
                 return;
             }
@@ -231,7 +231,7 @@ namespace Talretec.Controls.Views
             {
                 return;
             }
-            this.tempView.Visibility = AttrType.Visibility.Display;
+            this.tempView.Visibility = AttrType.Visibility.Visible;
         }
 
         /// <summary>

@@ -53,7 +53,7 @@ namespace Talretec.Controls.Views
             {
                 // NotSet leaves the current alignment unchanged; the property has no getter, so
                 // the applied value can only be read from the impl.
-                if (value == AttrType.HorizAlign.NotSet)
+                if (value == AttrType.HorizAlign.None)
                     return;
 
                 if (value == AttrType.HorizAlign.Left)

@@ -108,7 +108,7 @@ namespace Talretec.Controls.Views
 
         public override void Update(int flag)
         {
-            if (this.Visibility != AttrType.Visibility.Display)
+            if (this.Visibility != AttrType.Visibility.Visible)
             {
                 return;
             }
@@ -137,13 +137,13 @@ namespace Talretec.Controls.Views
             // A toolbar without an id has no stored state, so the whole panel is simply shown.
             if (string.IsNullOrEmpty(toolBar.Id))
             {
-                this.Visibility = AttrType.Visibility.Display;
+                this.Visibility = AttrType.Visibility.Visible;
             }
             else
             {
                 // The stored visibility is applied before the toolbar joins the panel.
                 bool visible = this.Engine.RecentManager.GetToolBarVisibility(toolBar.Id);
-                toolBar.Visibility = visible ? AttrType.Visibility.Display : AttrType.Visibility.Collapsed;
+                toolBar.Visibility = visible ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
             }
             this.GetMainPanel().Add(toolBar);
         }
@@ -159,7 +159,7 @@ namespace Talretec.Controls.Views
             // The foreach casts every child to ToolBar, so a non-toolbar child throws here.
             foreach (ToolBar widget in this.GetMainPanel().Children)
             {
-                if (widget.VisibilityStatus == AttrType.Visibility.Display)
+                if (widget.VisibilityStatus == AttrType.Visibility.Visible)
                 {
                     display = true;
                     break;
@@ -167,7 +167,7 @@ namespace Talretec.Controls.Views
             }
 
             //所有工具栏都不可见时，整个工具栏面板的资源才释放。
-            this.Visibility = display ? AttrType.Visibility.Display : AttrType.Visibility.Collapsed;
+            this.Visibility = display ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
 
             if (this.VisibilityChanged != null)
             {

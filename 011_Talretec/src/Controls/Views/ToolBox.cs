@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
+using Talretec.Controls.Manager;
 using Talretec.Controls.Native;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
@@ -12,11 +13,12 @@ namespace Talretec.Controls.Views
     /// One page of the tool box panel (the ribbon page of a menu tab). Its widgets are built from
     /// XmlText the first time the page is shown, and laid out in a horizontal Linear.
     /// </summary>
-    public sealed class ToolBox : View, ILazyView
+    public sealed class ToolBox : View, ILazyView, IMnemonicContainer
     {
         private ToolBoxImpl impl;
         private Linear mainPanel;
         private List<View> children;
+        private MnemonicItems mnemonicItems;
         private bool disposed;
 
         public ToolBox(Engine engine)
@@ -69,6 +71,32 @@ namespace Talretec.Controls.Views
             widget.Parent = this;
             this.Children.Add(widget);
             GetMainPanel().Add(widget);
+        }
+
+        public MnemonicItems GetMnemonicItems()
+        {
+            return GetMnemonicItems(false);
+        }
+
+        /// <summary>
+        /// The page's widgets take part in key-tip mode once the page is shown (SelectMenuTab
+        /// from the menu tab's mnemonic). The list is built on first use; reset rebuilds it from
+        /// the current children, which the lazy page may only have got since.
+        /// </summary>
+        public MnemonicItems GetMnemonicItems(bool reset)
+        {
+            if (this.mnemonicItems == null || reset)
+            {
+                if (this.mnemonicItems != null)
+                    this.mnemonicItems.Dispose();
+
+                this.mnemonicItems = new MnemonicItems(false);
+                if (this.children != null)
+                    this.mnemonicItems.AddRange(this.children);
+                this.mnemonicItems.UpdateMnemonics(false);
+            }
+
+            return this.mnemonicItems;
         }
 
         public Linear GetAdViewPanel()
@@ -126,6 +154,12 @@ namespace Talretec.Controls.Views
 
             if (disposing)
             {
+                if (this.mnemonicItems != null)
+                {
+                    this.mnemonicItems.Dispose();
+                    this.mnemonicItems = null;
+                }
+
                 if (this.mainPanel != null)
                 {
                     this.mainPanel.Dispose();

@@ -172,7 +172,7 @@ namespace Talretec.Controls.Views
                     return;
                 }
             }
-            if (this.Visibility != AttrType.Visibility.Display)
+            if (this.Visibility != AttrType.Visibility.Visible)
             {
                 return;
             }

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 
 using Talretec.Foundation.Interface;
-using static Talretec.Foundation.Interface.AttrType;
 
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Native;

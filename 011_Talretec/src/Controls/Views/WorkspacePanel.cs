@@ -157,6 +157,35 @@ namespace Talretec.Controls.Views
         }
 
         /// <summary>
+        /// True when workspace, docked here, is dragged over another workspace of this panel;
+        /// index is the position of that other workspace, which SwitchWorkspaces then moves
+        /// past the dragged one.
+        /// </summary>
+        public bool CheckSwitching(Workspace workspace, MouseEventArgs e, out int index)
+        {
+            index = -1;
+            if (workspace == null || !this.workspaces.Contains(workspace) || !IsOverDockingArea(e, 0))
+                return false;
+
+            for (int i = 0; i < this.workspaces.Count; i++)
+            {
+                Workspace other = this.workspaces[i];
+                if (other == workspace)
+                    continue;
+
+                FrameworkElement native = other.GetNativeImpl();
+                Point point = e.GetPosition(native);
+                if (point.Y >= 0 && point.Y <= native.ActualHeight)
+                {
+                    index = i;
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        /// <summary>
         /// True when a workspace docked here is dragged out of the panel.
         /// </summary>
         public bool CheckFloating(Workspace workspace, MouseEventArgs e)

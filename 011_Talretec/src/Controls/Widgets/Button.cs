@@ -839,9 +839,9 @@ namespace Talretec.Controls.Widgets
         /// </summary>
         private IList<Button> GetSiblings()
         {
-            if (Parent is IWidgetCollection)
+            if (Parent is Panels.IWidgetCollection)
             {
-                IWidgetCollection collection = Parent as IWidgetCollection;
+                Panels.IWidgetCollection collection = Parent as Panels.IWidgetCollection;
                 List<Button> siblings = new List<Button>();
 
                 int i = 0;

@@ -118,7 +118,7 @@ namespace Talretec.Controls.Widgets
             // Set through the property so the lock is held and no command runs during
             // construction.
             IsChecked = false;
-            VertAlign = Foundation.Interface.AttrType.VertAlign.CENTER;
+            VertAlign = Foundation.Interface.AttrType.VertAlign.Center;
         }
 
         protected override void Dispose(bool disposing)

@@ -16,6 +16,8 @@ namespace Talretec.Controls.Widgets
   using Talretec.Controls.Manager;
   using Talretec.Controls.Native;
   using ContextMenu = Talretec.Controls.Views.ContextMenu;
+  using ContextMenuStyle = Talretec.Controls.Views.ContextMenuStyle;
+  using Image = Talretec.Controls.Image;
 
   /// <summary>
   /// Wraps a lazily created ComboImpl and forwards its events to its own listeners, holding most of
@@ -803,11 +805,11 @@ namespace Talretec.Controls.Widgets
         // even when VisibleCompatToolTip is false.
         if (this.VisibleCompatToolTip && GetImpl().IsFocused || GetImpl().IsKeyboardFocusWithin)
         {
-          this.Engine.CompatManager.OpenToolTip(this, this.CompatItems, isOver: true);
+          this.Engine.CompatManager.OpenToolTip(this, this.CompatItems, true);
         }
         else
         {
-          this.Engine.CompatManager.CloseToolTip(this, this.CompatItems, isOver: true);
+          this.Engine.CompatManager.CloseToolTip(this, this.CompatItems, true, false);
         }
       }
 
@@ -832,7 +834,7 @@ namespace Talretec.Controls.Widgets
 
         if (this.VisibleCompatToolTip)
         {
-          this.Engine.CompatManager.OpenToolTip(this, this.CompatItems, isOver: true);
+          this.Engine.CompatManager.OpenToolTip(this, this.CompatItems, true);
         }
       }
     }

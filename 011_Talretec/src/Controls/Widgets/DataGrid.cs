@@ -11,6 +11,7 @@ namespace Talretec.Controls.Widgets
   using Talretec.Controls.Manager;
   using Talretec.Controls.Native;
   using Talretec.Foundation.Interface;
+  using CommandType = Talretec.Controls.CommandType;
   /// <summary>
   /// Wraps a lazily created DataGridImpl. A change in selected cells runs the bound command and
   /// raises Commanding.

@@ -22,5 +22,10 @@ namespace Talretec.Controls.Widgets
         void Select(int start, int length);
 
         void SetSelectedText(string text);
+
+        /// <summary>
+        /// The native element the menu's edit commands (cut, copy, paste…) are routed to.
+        /// </summary>
+        System.Windows.FrameworkElement GetNativeCommandTarget();
     }
 }

@@ -689,6 +689,10 @@ namespace Talretec.Controls.Widgets {
 
 			return Insert(-1, button, commandName);
 		}
+		/// <summary>Appends the widget to the submenu with no command bound.</summary>
+		public MenuItemBase Add(Widget widget) {
+			return Insert(-1, widget, null);
+		}
 		public MenuItemBase Add(Widget widget, string commandName) {
 			return Insert(-1, widget, commandName);
 		}

@@ -573,10 +573,10 @@ namespace Talretec.Controls.Widgets
             // Without an explicit step, a spin box in units other than angle, percentage, second
             // or time sets the step to 100.
             if (sibiling != null &&
-                sibiling.Unit != Native.UnitType.Angle &&
-                sibiling.Unit != Native.UnitType.Percentage &&
-                sibiling.Unit != Native.UnitType.Second &&
-                sibiling.Unit != Native.UnitType.Time)
+                sibiling.Unit != Talretec.Controls.UnitType.Angle &&
+                sibiling.Unit != Talretec.Controls.UnitType.Percentage &&
+                sibiling.Unit != Talretec.Controls.UnitType.Second &&
+                sibiling.Unit != Talretec.Controls.UnitType.Time)
                 GetImpl().SmallChange = 100;
         }
         #endregion

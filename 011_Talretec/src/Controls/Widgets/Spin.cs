@@ -13,6 +13,7 @@ namespace Talretec.Controls.Widgets
     using System.Windows.Input;
     using System.Windows.Threading;
     using Talretec.Util;
+    using Image = Talretec.Controls.Image;
 
     /// <summary>
     /// Class for the Spin widget.

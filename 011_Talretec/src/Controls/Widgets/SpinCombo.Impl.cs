@@ -578,7 +578,7 @@ namespace Talretec.Controls.Widgets
                 return;
             }
 
-            Update();
+            Update(-1);
         }
 
         private void impl_GotFocus(object sender, RoutedEventArgs e)

@@ -1,6 +1,5 @@
 using System;
 
-using static Talretec.Foundation.Interface.AttrType;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Panels;

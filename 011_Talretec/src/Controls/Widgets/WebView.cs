@@ -30,6 +30,39 @@ namespace Talretec.Controls.Widgets
             return view;
         }
 
+        /// <summary>
+        /// Set when the holding window was resized while floating; the browser is sized to the
+        /// host again on the next layout pass.
+        /// </summary>
+        public bool IsNeedUpdate { get; set; }
+
+        /// <summary>
+        /// Moves the browser window under another parent window.
+        /// </summary>
+        public void SetParent(IntPtr parentHandle)
+        {
+            IntPtr browserHandle = GetBrowserHandle();
+            if (browserHandle != IntPtr.Zero && parentHandle != IntPtr.Zero)
+                NativeMethods.SetParent(browserHandle, parentHandle);
+        }
+
+        /// <summary>
+        /// Hides the browser window (before the pane is disposed).
+        /// </summary>
+        public void HideWindow()
+        {
+            if (this.browserProxy != null && this.browserProxy.IsLoaded())
+                this.browserProxy.hideBrowser(this.browserProxy.browserObj);
+        }
+
+        private IntPtr GetBrowserHandle()
+        {
+            if (this.browserProxy == null || !this.browserProxy.IsLoaded())
+                return IntPtr.Zero;
+
+            return this.browserProxy.getBrowserHandle(this.browserProxy.browserObj);
+        }
+
         public override bool IsSupportMnemonic
         {
             get { return false; }
@@ -46,9 +79,21 @@ namespace Talretec.Controls.Widgets
             {
                 this.impl = new HwndHostWidgetImpl();
                 this.impl.OnBuildWindowCore += Impl_OnBuildWindowCore;
+                this.impl.LayoutUpdated += Impl_LayoutUpdated;
             }
 
             return this.impl;
+        }
+
+        private void Impl_LayoutUpdated(object sender, EventArgs e)
+        {
+            if (!this.IsNeedUpdate || this.browserProxy == null || !this.browserProxy.IsLoaded())
+                return;
+
+            this.IsNeedUpdate = false;
+            Size size = this.impl.RenderSize;
+            Rect pixels = CoordinateUtil.DipRectToPixelRect(new Rect(0, 0, size.Width, size.Height));
+            this.browserProxy.resizeBrowser(this.browserProxy.browserObj, TalretecWebBrowserProxy.ToRECT(pixels));
         }
 
         private void Impl_OnBuildWindowCore(object sender, BuildWindowCoreEventArgs e)
@@ -56,7 +101,7 @@ namespace Talretec.Controls.Widgets
             if (this.browserProxy == null || !this.browserProxy.IsLoaded())
                 return;
 
-            IntPtr browserHandle = this.browserProxy.getBrowserHandle(this.browserProxy.browserObj);
+            IntPtr browserHandle = GetBrowserHandle();
             if (browserHandle == IntPtr.Zero)
                 return;
 
@@ -74,6 +119,7 @@ namespace Talretec.Controls.Widgets
                 if (this.impl != null)
                 {
                     this.impl.OnBuildWindowCore -= Impl_OnBuildWindowCore;
+                    this.impl.LayoutUpdated -= Impl_LayoutUpdated;
                     this.impl.Dispose();
                     this.impl = null;
                 }

@@ -1,6 +1,5 @@
 using Talretec.Controls.Native;
 using Talretec.Foundation.Interface;
-using static Talretec.Foundation.Interface.AttrType;
 using System;
 using System.Text;
 using Visibility = Talretec.Foundation.Interface.AttrType.Visibility;

@@ -1057,11 +1057,11 @@ namespace Talretec.Frame.Dlg
             if (this.keyboardSoundCheck!.IsChecked == true)
             {
                 // OS 설정 값 그대로 사용
-                _ = Engine.Framework.SetOption("DisableKeyboardSound", 0);
+                Engine.Framework.SetOption("DisableKeyboardSound", 0);
             }
             else
             {
-                _ = Engine.Framework.SetOption("DisableKeyboardSound", 1);
+                Engine.Framework.SetOption("DisableKeyboardSound", 1);
             }
         }
 
@@ -1104,7 +1104,7 @@ namespace Talretec.Frame.Dlg
         /// <param name="e">명령에 대한 추가 인자.</param>
         private void toolBoxRadio_Commanding(object? sender, EventArgs e)
         {
-            _ = this.toolBoxToolBarPanel!.SelectChildPanel("IDC_ToolBoxPanel");
+            this.toolBoxToolBarPanel!.SelectChildPanel("IDC_ToolBoxPanel");
 
             // A tree is built on first view; Children is null until it has been loaded.
             if (this.toolBoxTree!.Children == null)
@@ -1123,7 +1123,7 @@ namespace Talretec.Frame.Dlg
         /// <param name="e">명령에 대한 추가 인자.</param>
         private void toolBarRadio_Commanding(object? sender, EventArgs e)
         {
-            _ = this.toolBoxToolBarPanel!.SelectChildPanel("IDC_ToolBarPanel");
+            this.toolBoxToolBarPanel!.SelectChildPanel("IDC_ToolBarPanel");
 
             if (this.toolBarTree!.Children == null)
             {
@@ -1233,7 +1233,7 @@ namespace Talretec.Frame.Dlg
                         var item = this.CreateToolBarChildItem(widget!);
                         if (item != null)
                         {
-                            _ = this.toolBarTree.SelectedItem!.AddItem(item, true);
+                            this.toolBarTree.SelectedItem!.AddItem(item, true);
                             bResult = true;
                         }
                     }
@@ -1247,7 +1247,7 @@ namespace Talretec.Frame.Dlg
                         var item = this.CreateToolBarChildItem(widget!);
                         if (item != null)
                         {
-                            _ = this.toolBarTree.SelectedItem!.InsertAfter(this.toolBarTree.SelectedItem!, item, true);
+                            this.toolBarTree.SelectedItem!.InsertAfter(this.toolBarTree.SelectedItem!, item, true);
                             bResult = true;
                         }
                     }
@@ -1424,7 +1424,7 @@ namespace Talretec.Frame.Dlg
 
                 treeItem.IsCheckedChanged += this.tabItem_IsCheckedChanged;
 
-                _ = this.toolBoxTree!.InsertItemAfter(this.toolBoxTree.SelectedItem, treeItem);
+                this.toolBoxTree!.InsertItemAfter(this.toolBoxTree.SelectedItem, treeItem);
                 this.disposingTreeViewItems.Add(treeItem);
 
                 this.toolBoxTree.SelectedItem = treeItem;
@@ -2724,7 +2724,7 @@ namespace Talretec.Frame.Dlg
                 treeItem = this.CreateToolBoxChildItem(child)!;
                 if (treeItem != null)
                 {
-                    _ = parentTreeItem.AddItem(treeItem);
+                    parentTreeItem.AddItem(treeItem);
                 }
             }
         }
@@ -2840,7 +2840,7 @@ namespace Talretec.Frame.Dlg
 
                         this.MakeToolBoxSubTree(this.CurrentEngine.ControlEngine, item1, list);
 
-                        _ = this.toolBoxTree.AddItem(item1);
+                        this.toolBoxTree.AddItem(item1);
                         // Tracked items have their check handler removed when the dialog is
                         // disposed.
                         this.disposingTreeViewItems.Add(item1);
@@ -2900,11 +2900,11 @@ namespace Talretec.Frame.Dlg
 
                         if (treeItem != null)
                         {
-                            _ = subroot.AddItem(treeItem);
+                            subroot.AddItem(treeItem);
                         }
                     }
 
-                    _ = this.toolBarTree.AddItem(subroot);
+                    this.toolBarTree.AddItem(subroot);
                     item.Dispose();
                 }
 
@@ -2985,7 +2985,7 @@ namespace Talretec.Frame.Dlg
                     var treeItem = this.CreateToolBoxChildItem(node);
                     if (treeItem != null)
                     {
-                        _ = this.toolBoxTree.SelectedItem.InsertAfter(this.toolBoxTree.SelectedItem, treeItem, true);
+                        this.toolBoxTree.SelectedItem.InsertAfter(this.toolBoxTree.SelectedItem, treeItem, true);
                         return true;
                     }
                 }
@@ -2999,7 +2999,7 @@ namespace Talretec.Frame.Dlg
                     var treeItem = this.CreateToolBoxChildItem(node);
                     if (treeItem != null)
                     {
-                        _ = this.toolBoxTree.SelectedItem.AddItem(treeItem, true);
+                        this.toolBoxTree.SelectedItem.AddItem(treeItem, true);
                         return true;
                     }
                 }
@@ -3019,7 +3019,7 @@ namespace Talretec.Frame.Dlg
                     var treeItem = this.CreateToolBoxChildItem(node);
                     if (treeItem != null)
                     {
-                        _ = this.toolBoxTree.SelectedItem.AddItem(treeItem, true);
+                        this.toolBoxTree.SelectedItem.AddItem(treeItem, true);
                         return true;
                     }
                 }
@@ -3367,7 +3367,7 @@ namespace Talretec.Frame.Dlg
                     if (itemData != null && treeItem != null)
                     {
                         treeItem.Tag = itemData;
-                        _ = parentTreeItem.AddItem(treeItem);
+                        parentTreeItem.AddItem(treeItem);
                     }
 
                     if (button!.ButtonStyle == ButtonStyle.Combo || button.ButtonStyle == ButtonStyle.TwoPart)

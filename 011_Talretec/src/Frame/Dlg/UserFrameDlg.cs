@@ -114,7 +114,7 @@ namespace Talretec.Frame.Dlg
             this.skinNameCombo = (Combo)Find("IDC_SkinName", true);
             if (this.skinNameCombo != null)
             {
-                string[] userFiles = Engine.PathManager.GetAppDataUserSkinNames();
+                var userFiles = Engine.PathManager.GetAppDataUserSkinNames();
                 foreach (var item in userFiles)
                 {
                     this.skinNameCombo.Add(new SkinFileData(Path.GetFileNameWithoutExtension(item), DirType.AppDataDir));

@@ -182,7 +182,7 @@ namespace Talretec.Frame.Dlg
 				string msgStr = this.Engine.StringManager.GetString("IDS_DuplicationName");
 				// Names are compared without extension and case-sensitively, against installed
 				// skins and then against user skins in app data.
-				string[] names = Engine.PathManager.GetSkinNames();
+				var names = Engine.PathManager.GetSkinNames();
 				foreach (string name in names)
 				{
 					if (skinNameEdit.Text.Equals((Path.GetFileNameWithoutExtension(name))))
@@ -202,7 +202,7 @@ namespace Talretec.Frame.Dlg
 						return false;
 					}
 				}
-				string[] appDataNames = Engine.PathManager.GetAppDataUserSkinNames();
+				var appDataNames = Engine.PathManager.GetAppDataUserSkinNames();
 				foreach (string name in appDataNames)
 				{
 					if (skinNameEdit.Text.Equals((Path.GetFileNameWithoutExtension(name))))

@@ -72,7 +72,7 @@ namespace Talretec.Frame.Loader
             bool? isSearchStyle = Loader.ConvertNullableBool(node.Attributes[UxXml.AttributeName.IsSearchStyle]);
             bool? isMenuStyle = Loader.ConvertNullableBool(node.Attributes[UxXml.AttributeName.IsMenuStyle]);
             int? selectedIndex = Loader.ConvertInt(node.Attributes[UxXml.AttributeName.SelectedIndex]);
-            Native.ComboItemStyle? comboStyle = Loader.ConvertComboItemStyle(node.Attributes[UxXml.AttributeName.Style]);
+            Controls.Native.ComboItemStyle? comboStyle = Loader.ConvertComboItemStyle(node.Attributes[UxXml.AttributeName.Style]);
             bool? isNumeric = Loader.ConvertNullableBool(node.Attributes[UxXml.AttributeName.IsNumeric]);
             bool? isFixedPopupWidth = Loader.ConvertNullableBool(node.Attributes[UxXml.AttributeName.IsFixedPopupWidth]);
             // EmptyText is resolved through GetCaption like a caption. It is applied only when the
@@ -120,7 +120,7 @@ namespace Talretec.Frame.Loader
 
             if (comboStyle != null)
             {
-                combo.Style = (Native.ComboItemStyle)comboStyle;
+                combo.Style = (Controls.Native.ComboItemStyle)comboStyle;
             }
             
             if (isMenuStyle != null)

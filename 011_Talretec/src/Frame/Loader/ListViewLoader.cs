@@ -51,13 +51,13 @@ namespace Talretec.Frame.Loader
                         string hCaption = GetCaption(childNode, childNode.Attributes[AttributeName.Caption], containerType);
                         string bindingName = Loader.ConvertString(childNode.Attributes[AttributeName.BindingName]);
                         ListViewItemStyle itemStyle = Loader.ConvertListViewStyle(childNode.Attributes[AttributeName.ItemStyle]);
-                        double? defaultWidth = Loader.ConvertDouble(childNode.Attributes[AttributeName.DefaultWidth]);
+                        double? headerWidth = Loader.ConvertDouble(childNode.Attributes[AttributeName.DefaultWidth]);
                         TextAlignment textAlign = Loader.ConvertTextAlign(childNode.Attributes[AttributeName.TextAlign]);
 
-                        if (defaultWidth.HasValue)
+                        if (headerWidth.HasValue)
                         {
                             // A header without a default width gets NaN as its width.
-                            header.Add(new ListViewHeaderData(hCaption, bindingName, itemStyle, defaultWidth.Value, textAlign, false, null));
+                            header.Add(new ListViewHeaderData(hCaption, bindingName, itemStyle, headerWidth.Value, textAlign, false, null));
                         }
                         else
                         {

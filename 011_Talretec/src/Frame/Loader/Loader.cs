@@ -1007,7 +1007,7 @@ namespace Talretec.Frame.Loader
             }
         }
 
-        protected string GetCaption(XmlNode node, XmlAttribute captionAttr, ContainerType containerType, Command command = null)
+        protected string GetCaption(XmlNode node, XmlAttribute captionAttr, ContainerType containerType = ContainerType.None, Command command = null)
         {
             string id;
             return GetCaption(node, captionAttr, containerType, command, out id);
@@ -1019,7 +1019,7 @@ namespace Talretec.Frame.Loader
         }
 
 
-        protected string GetCaption(XmlNode node, string captionId, ContainerType containerType, Command command = null)
+        protected string GetCaption(XmlNode node, string captionId, ContainerType containerType = ContainerType.None, Command command = null)
         {
             string id;
             return GetCaption(node, captionId, containerType, command, out id);

@@ -33,7 +33,7 @@ namespace Talretec.Frame.Loader
 
             string caption = GetCaption(node, node.Attributes[UxXml.AttributeName.Caption], containerType);
             bool? isVert = Loader.ConvertNullableBool(node.Attributes[UxXml.AttributeName.IsVert]);
-            Native.SeparatorSizeStyle? sizeStyle = Loader.ConvertSeparatorSizeStyle(node.Attributes[UxXml.AttributeName.SizeStyle]);
+            Controls.Native.SeparatorSizeStyle? sizeStyle = Loader.ConvertSeparatorSizeStyle(node.Attributes[UxXml.AttributeName.SizeStyle]);
             bool? isExpanderStyle = Loader.ConvertNullableBool(node.Attributes[UxXml.AttributeName.IsExpanderStyle]);
             bool? border = Loader.ConvertNullableBool(node.Attributes[UxXml.AttributeName.HasBorder]);
             string updater = Loader.ConvertString(node.Attributes[UxXml.AttributeName.Updater]);
@@ -69,11 +69,11 @@ namespace Talretec.Frame.Loader
             // containers keep the widget default.
             if (sizeStyle != null)
             {
-                separator.SizeStyle = (Native.SeparatorSizeStyle)sizeStyle;
+                separator.SizeStyle = (Controls.Native.SeparatorSizeStyle)sizeStyle;
             }
             else if (containerType == Controls.ContainerType.Dialog)
             {
-                separator.SizeStyle = Native.SeparatorSizeStyle.Small;
+                separator.SizeStyle = Controls.Native.SeparatorSizeStyle.Small;
             }
    
             if (border != null)

@@ -44,7 +44,7 @@ namespace Talretec.Frame.Loader
             double? increase = Loader.ConvertDouble(node.Attributes[UxXml.AttributeName.Increase]);
             int? precision = Loader.ConvertInt(node.Attributes[UxXml.AttributeName.Precision]);
             double? baseUnit = Loader.ConvertDouble(node.Attributes[UxXml.AttributeName.BaseUnit]);
-            Native.UnitType? unit = Loader.ConvertUnitType(node.Attributes[UxXml.AttributeName.Unit]);
+            UnitType? unit = Loader.ConvertUnitType(node.Attributes[UxXml.AttributeName.Unit]);
             bool? editVisibility = Loader.ConvertNullableBool(node.Attributes[UxXml.AttributeName.hasEdit]);
             int? ratio = Loader.ConvertInt(node.Attributes[UxXml.AttributeName.Ratio]);
             bool? hasUnitCh = Loader.ConvertNullableBool(node.Attributes[UxXml.AttributeName.HasUnitCh]);
@@ -112,18 +112,18 @@ namespace Talretec.Frame.Loader
                 // and may become a different unit.
                 if (spin.ConvertDefaultUnit)
                 {
-                    spin.Unit = spin.DefaultUnit((Native.UnitType)unit);
+                    spin.Unit = spin.DefaultUnit((UnitType)unit);
 
                     // When the mapped unit differs from the XML unit, the default precision for
                     // the new unit replaces any Precision attribute set above.
-                    if (spin.Unit != (Native.UnitType)unit)
+                    if (spin.Unit != (UnitType)unit)
                     {
-                        spin.Precision = Native.DefaultPrecision.GetDefaultPrecision(spin.Unit, spin.IsShapePrecision);
+                        spin.Precision = DefaultPrecision.GetDefaultPrecision(spin.Unit, spin.IsShapePrecision);
                     }
                 }
                 else
                 {
-                    spin.Unit = (Native.UnitType)unit;
+                    spin.Unit = (UnitType)unit;
                 }
             }
             // Ratio and the HasUnit flags are applied after Unit, so setting them does not change

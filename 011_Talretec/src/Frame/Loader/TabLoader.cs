@@ -36,7 +36,7 @@ namespace Talretec.Frame.Loader
             // The command is set before the remaining attributes are read. It does not affect
             // those reads.
             SetCommand(tab, node);
-            Native.TabHeaderStyle? headerStyle = Loader.ConvertTabHeaderStyle(node.Attributes[UxXml.AttributeName.HeaderStyle]);
+            Controls.Native.TabHeaderStyle? headerStyle = Loader.ConvertTabHeaderStyle(node.Attributes[UxXml.AttributeName.HeaderStyle]);
             bool? isMeasureVisible = Loader.ConvertNullableBool(node.Attributes[UxXml.AttributeName.IsMeasureVisible]);
             bool? isDelayMeasure = Loader.ConvertNullableBool(node.Attributes[UxXml.AttributeName.IsDelayMeasure]);
             bool? hasWaitCursor = Loader.ConvertNullableBool(node.Attributes[UxXml.AttributeName.HasWaitCursor]);
@@ -50,7 +50,7 @@ namespace Talretec.Frame.Loader
             }
             if (headerStyle != null)
             {
-                tab.HeaderStyle = (Native.TabHeaderStyle)headerStyle;
+                tab.HeaderStyle = (Controls.Native.TabHeaderStyle)headerStyle;
             }
             if (isMeasureVisible != null)
             {

@@ -249,7 +249,7 @@ namespace Talretec.Frame.Loader
             toolTip.DataContext = widget.GetNativeImpl();
             // The widget's caption beats the command's, and the widget's Desc beats the command's
             // Desc.
-            var caption = Util.GetCaption(widget);
+            var caption = Controls.Util.GetCaption(widget);
             if (caption != null)
             {
                 toolTip.Caption = caption;

@@ -1,29 +1,16 @@
 using System;
 using System.Windows;
-using Talretec.Office.CustomInterface;
-using Talretec.Office.UI.RichCtrl;
 using TalretecParameterSetModule;
-using HwpProxy.UI.Lib;
-using HslModuleInterface;
-using HslEngineWrapper;
-using TalretecWatchModule;
 using System.Text;
-using HslModuleProxy;
 using HslAppModule;
 using Talretec.Office.Dlg;
-using HShow.Lib;
 using System.Windows.Controls;
-using Talretec.Controls.Widgets.Input;
 using Talretec.Controls.Widgets;
 using Talretec.Controls;
-using Talretec.Office.Command;
 using Talretec.Office.Util;
-using Talretec.Office.Enum;
 using Talretec.Controls.Views;
-using HshowProxy.UI.Lib;
 using TalretecOfficeModule;
 using System.Windows.Threading;
-using HShow.UI.Lib;
 
 namespace Hsl.Actor.Animation
 {

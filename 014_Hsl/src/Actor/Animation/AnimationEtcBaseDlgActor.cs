@@ -5,7 +5,6 @@ using TalretecParameterSetModule;
 using Hsl.Define;
 using System;
 using System.Windows;
-using Size = Talretec.Foundation.Size;
 
 namespace Hsl.Actor.Animation
 {

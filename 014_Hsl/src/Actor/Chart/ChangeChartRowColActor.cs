@@ -2,7 +2,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HslAppModule;
-using HslAppModule.Widgets;
 using TalretecOfficeModule;
 using TalretecParameterSetModule;
 

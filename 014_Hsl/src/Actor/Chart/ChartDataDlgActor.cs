@@ -1,12 +1,5 @@
 using Talretec.Controls;
-using Talretec.Format.Model.Data;
-using Talretec.Models.Data;
-using Talretec.Office.Controls.Chart.Resources;
 using Talretec.Office.Dlg;
-using Talretec.Office.UI.Widgets;
-using Talretec.Result;
-using Talretec.Foundation.UI.Widgets;
-using Hsl.Actor.UI;
 using HslAppModule;
 using TalretecOfficeModule;
 using TalretecParameterSetModule;

@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using HslAppModule;
-using HslAppModule.Widgets;
 using TalretecOfficeModule;
 using TalretecParameterSetModule;
 

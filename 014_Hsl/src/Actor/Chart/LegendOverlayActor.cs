@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using HslAppModule.Widgets;
 using TalretecParameterSetModule;
 
 namespace Hsl.Actor.Chart
@@ -17,7 +16,7 @@ namespace Hsl.Actor.Chart
                 return false;
             }
 
-            HslAppModule.HslFrame frame = HslAppModule.HslApp.Instance.Current;
+            Hsl.HslFrame frame = Hsl.HslApp.Instance.Current;
             if (null == frame)
             {
                 return false;

@@ -1,11 +1,7 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.UI.Widgets;
-using Talretec.Office.UI.Widgets;
-using Hsl.Actor.UI;
 using HslAppModule;
-using HslAppModule.Widgets;
 using TalretecOfficeModule;
 using TalretecParameterSetModule;
 

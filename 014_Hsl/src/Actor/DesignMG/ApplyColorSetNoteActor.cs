@@ -2,7 +2,6 @@ using TalretecParameterSetModule;
 using Hsl.Define;
 using Talretec.Controls;
 using HslAppModule;
-using Hsl.State;
 using Talretec.Controls.Views;
 namespace Hsl.Actor.DesignMG {
     /// <summary>

@@ -2,7 +2,6 @@ using TalretecParameterSetModule;
 using Hsl.Define;
 using Talretec.Controls;
 using HslAppModule;
-using Hsl.State;
 
 namespace Hsl.Actor.DesignMG {
     /// <summary>

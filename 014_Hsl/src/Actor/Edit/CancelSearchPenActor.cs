@@ -1,6 +1,4 @@
 using Talretec.Controls;
-using Hsl.App.Actor;
-using Hsl.App;
 
 namespace Hsl.Actor.Edit
 {

@@ -3,7 +3,6 @@ using HslAppModule;
 using TalretecBaseModule;
 using TalretecParameterSetModule;
 using System.Windows.Interop;
-using Hsl.App.Actor;
 
 namespace Hsl.Actor.Edit
 {

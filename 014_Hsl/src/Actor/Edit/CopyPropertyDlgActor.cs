@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Office.Dlg;
-using Hsl.App.Actor;
 using System.Windows;
 
 namespace Hsl.Actor.Edit

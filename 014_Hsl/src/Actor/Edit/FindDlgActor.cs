@@ -2,8 +2,6 @@ using System;
 using Talretec.Controls;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
-using UIAppModule;
-using Hsl.App.Actor;
 using HslAppModule;
 
 namespace Hsl.Actor.Edit

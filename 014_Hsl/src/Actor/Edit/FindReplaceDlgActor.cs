@@ -1,8 +1,6 @@
 using Talretec.Controls;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
-using UIAppModule;
-using Hsl.App.Actor;
 using HslAppModule;
 
 namespace Hsl.Actor.Edit

@@ -1,5 +1,4 @@
 using TalretecParameterSetModule;
-using Hsl.App.Actor;
 using Talretec.Controls;
 using HslAppModule;
 using System.Windows;

@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using HslAppModule;
-using Hsl.App.Actor;
 using System.Windows;
 
 namespace Hsl.Actor.Edit

@@ -1,7 +1,4 @@
 using Talretec.Controls;
-using Talretec.Office.Outline;
-using Hsl.App.Actor;
-using Hsl.App.View;
 using HslAppModule;
 
 namespace Hsl.Actor.Edit

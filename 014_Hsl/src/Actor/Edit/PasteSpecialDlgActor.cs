@@ -1,8 +1,6 @@
 using Talretec.Controls;
 using Talretec.Office.Dlg;
-using Hsl.App.Actor;
 using HslAppModule;
-using UIAppModule;
 using TalretecBaseModule;
 using TalretecParameterSetModule;
 

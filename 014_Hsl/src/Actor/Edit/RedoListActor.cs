@@ -3,8 +3,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using HslAppModule;
 using TalretecParameterSetModule;
-using Hsl.App.Actor;
-using Hsl.App;
 
 namespace Hsl.Actor.Edit
 {

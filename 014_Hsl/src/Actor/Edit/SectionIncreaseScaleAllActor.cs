@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Hsl.App.Actor;
 
 namespace Hsl.Actor.Edit
 {

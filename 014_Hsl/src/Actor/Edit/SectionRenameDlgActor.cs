@@ -2,8 +2,6 @@ using Talretec.Controls;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 using HslAppModule;
-using UIAppModule;
-using Hsl.App.Actor;
 
 namespace Hsl.Actor.Edit
 {

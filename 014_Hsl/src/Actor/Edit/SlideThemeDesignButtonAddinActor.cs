@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using TalretecParameterSetModule;
 using Talretec.Util;
-using Hsl.App.Actor;
 
 namespace Hsl.Actor.Edit
 {

@@ -2,7 +2,6 @@ using Talretec.Controls;
 using HslAppModule;
 using TalretecParameterSetModule;
 using System.Windows.Interop;
-using Hsl.App.Actor;
 
 namespace Hsl.Actor.Edit
 {

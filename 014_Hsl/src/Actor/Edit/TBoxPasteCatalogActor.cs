@@ -2,7 +2,6 @@ using System.Windows;
 using Talretec.Controls;
 using HslAppModule;
 using TalretecParameterSetModule;
-using Hsl.App.Actor;
 
 namespace Hsl.Actor.Edit
 {

@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using HslAppModule;
 using TalretecParameterSetModule;
-using Hsl.App.Actor;
 
 namespace Hsl.Actor.Edit
 {

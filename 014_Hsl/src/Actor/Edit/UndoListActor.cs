@@ -3,7 +3,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using HslAppModule;
 using TalretecParameterSetModule;
-using Hsl.App.Actor;
 
 namespace Hsl.Actor.Edit
 {

@@ -1,7 +1,5 @@
 using System.Windows;
 using Talretec.Controls;
-using Hsl.App;
-using Hsl.App.Actor;
 using HslAppModule;
 
 namespace Hsl.Actor.Edit

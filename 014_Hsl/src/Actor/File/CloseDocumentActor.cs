@@ -1,10 +1,6 @@
-using Talretec.Actors;
 using Talretec.Controls;
 using Talretec.Controls.Panels;
-using Talretec.Office.UI;
-using Hsl.Models;
 using TalretecParameterSetModule;
-using HshowModule;
 using System.Windows;
 using System.Windows.Shell;
 

@@ -1,8 +1,6 @@
-using Talretec.Actors;
 using Talretec.Office.Dlg;
 using Talretec.Controls;
 using TalretecParameterSetModule;
-using NativeMethods;
 
 namespace Hsl.Actor.File
 {

@@ -1,6 +1,4 @@
 using Talretec.Office.Dlg;
-using Hsl.Language;
-using Hsl.Property;
 using TalretecParameterSetModule;
 
 namespace Hsl.Actor.File

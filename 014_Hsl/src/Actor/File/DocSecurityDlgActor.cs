@@ -1,8 +1,7 @@
-using Talretec.Actors;
 using Talretec.Controls;
 using Talretec.Office.Dlg;
-using Talretec.Office.Dlg.Rtf_Dlg;
 using TalretecParameterSetModule;
+using D = TalretecParameterSetModule.Const.D;
 
 namespace Hsl.Actor.File
 {

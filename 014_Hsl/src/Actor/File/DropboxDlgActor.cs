@@ -1,11 +1,7 @@
-using Talretec.Actors;
 using Talretec.Controls;
-using AlbumMaker.Dialogs;
 using Talretec.IO;
 using Talretec.Office.Dlg;
-using Talretec.Office.UI;
 using Talretec.Util;
-using Talretec.Win;
 using TalretecParameterSetModule;
 using System.IO;
 using Talretec.Office.Controls;

@@ -1,6 +1,4 @@
-using Talretec.Actors;
 using Talretec.Controls;
-using Talretec.Office.Dlg.Other_Dlg;
 
 namespace Hsl.Actor.File
 {

@@ -1,4 +1,3 @@
-using Talretec.Actors;
 using Talretec.Controls;
 using TalretecOfficeModule;
 

@@ -1,6 +1,5 @@
 using System.Text;
 using System.IO;
-using Talretec.Foundation.Framework;
 using Talretec.Office.Util;
 using Talretec.Controls;
 using Talretec.Controls.Panels;

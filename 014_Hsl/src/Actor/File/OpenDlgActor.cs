@@ -2,18 +2,13 @@ using System;
 
 using Talretec.Office;
 using Talretec.Office.Dlg;
-using Talretec.Office.ShowApp;
-using Talretec.Office.UI;
 using Talretec.Foundation.UI;
 using Talretec.Controls;
 using Talretec.Controls.Panels;
-using Talretec.Core;
 using Hsl.Define;
 using HslAppModule;
 using Hsl.Dlg;
-using Talretec.Controls.Ribbons;
 using Talretec.Controls.Views;
-using Talretec.Controls.Resources;
 using TalretecParameterSetModule;
 
 namespace Hsl.Actor.File

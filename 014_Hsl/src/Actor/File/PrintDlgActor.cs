@@ -1,17 +1,13 @@
-using Talretec.Actors;
 using Talretec.Controls.Panels;
 using Talretec.Office.Dlg;
-using Talretec.Office.UI;
 using Talretec.Util;
 using TalretecOfficeModule;
 using TalretecParameterSetModule;
 using System;
-using Talretec.Office.Dlg.Rtf_Dlg;
 using Talretec.Office.Controls;
 using HslAppModule;
-using HshowModule;
 using Hsl;
-using Hsl.Resource;
+using D = TalretecParameterSetModule.Const.D;
 
 namespace Hsl.Actor.File
 {

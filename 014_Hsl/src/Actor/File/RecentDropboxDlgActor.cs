@@ -1,8 +1,6 @@
 using Talretec.Controls;
 using TalretecParameterSetModule;
 using TalretecOfficeModule;
-using Hsl.App.File;
-using Hsl.App.Actor;
 using System.Windows;
 
 using TalretecOfficeModule;

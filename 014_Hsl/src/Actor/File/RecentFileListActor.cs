@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Work;
 using TalretecOfficeModule;
 using Talretec.Util;
 using Hsl.Actor.Tool;

@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using TalretecParameterSetModule;
 using TalretecOfficeModule;
-using Hsl.App.Actor;
 using System.Windows;
 
 using TalretecOfficeModule;

@@ -2,22 +2,16 @@ using System;
 using System.IO;
 using System.Text;
 
-using Talretec.Office.UI;
 using Talretec.Office;
 using Talretec.Office.Dlg;
-using Talretec.Office.ShowApp;
 using Talretec.Foundation.UI;
 using Talretec.Office.Util;
-using Talretec.Core;
 using Talretec.Controls;
-using Talretec.Controls.Ribbons;
 using Talretec.Controls.Views;
-using Talretec.Controls.Docking;
 using Hsl.Define;
 using Hsl.Util;
 using TalretecParameterSetModule;
 using HslAppModule;
-using HwpOpenModule;
 
 namespace Hsl.Actor.File
 {
@@ -134,7 +128,7 @@ namespace Hsl.Actor.File
                         string info = HslApp.StringManager.GetString("IDS_TempFileWarningMsg");
 
                         MessageBox.Show(HslApp.ControlEngine, info, HslApp.ControlEngine.StringManager.AppName,
-                                        MessageBox.ButtonStyle.OK, MessageBox.IconStyle.Warning);
+                                        MessageBox.ButtonStyle.Ok, MessageBox.IconStyle.Warning);
                     }
                     else if ((marker.IsEmbeddedFontSave() && false == HslPathUtil.IsEnableFontEmbeddingFile(saveFilePath))
                         && !ShowEmbeddedFontWarningMessageBox(saveFilePath))

@@ -4,10 +4,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Talretec.Controls;
 using Hsl.Define;
-using Hsl.Slide.Doc.Event;
 using Hsl.Util;
-using Talretec.Office.Prop;
-using Talretec.Office.Prompt;
 using TalretecParameterSetModule;
 
 namespace Hsl.Actor.File

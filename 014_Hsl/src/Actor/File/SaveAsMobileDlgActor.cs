@@ -1,12 +1,9 @@
 using System;
 using System.IO;
 
-using Talretec.Office.Xml.XmlPie;
 using Talretec.Foundation.Interface;
 using TalretecOfficeModule;
-using TalretecOfficeModule.MRU;
 using Talretec.Office.Dlg;
-using Talretec.Util.Profile;
 
 namespace Hsl.Actor.File
 {

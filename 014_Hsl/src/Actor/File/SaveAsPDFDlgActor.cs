@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
-using Talretec.Core;
-using Talretec.Core.MultiLanguage;
 using Talretec.Office.Dlg;
-using Talretec.Foundation.Framework;
 using Talretec.Office.Util;
 using Hsl.Dlg;
 
@@ -14,8 +11,6 @@ using Talretec.Controls.Views;
 
 using Talretec.Foundation.UI;
 using Talretec.Office;
-using Talretec.Office.UI;
-using Talretec.Office.ShowApp;
 using Hsl.Define;
 using HslAppModule;
 using TalretecOfficeModule;

@@ -4,21 +4,15 @@ using System.IO;
 using Talretec.Office;
 using Talretec.Office.Dlg;
 using Talretec.Office.Util;
-using Talretec.Office.ShowApp;
-using Talretec.Office.UI;
 using Hsl.Define;
 using Hsl.Util;
 using Talretec.Foundation.UI;
 using Talretec.Controls;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
-using Talretec.Core;
 using Hsl.Dlg;
-using Talretec.Controls.Resources;
-using Talretec.Controls.Ribbons;
 using TalretecParameterSetModule;
 using HslAppModule;
-using HwpOpenModule;
 
 namespace Hsl.Actor.File
 {

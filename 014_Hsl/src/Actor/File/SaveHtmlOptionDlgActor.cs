@@ -1,12 +1,9 @@
 using Talretec.Controls;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Xml.XmlPie;
 using Talretec.Office.Dlg;
-using Talretec.Util.Profile;
 using TalretecOfficeModule;
 using System.Windows;
 using Hsl.Dlg;
-using Hsl.Language;
 
 namespace Hsl.Actor.File
 {

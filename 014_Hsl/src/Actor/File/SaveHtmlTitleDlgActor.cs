@@ -1,17 +1,13 @@
 using System.Text;
 using Talretec.Office.Dlg;
-using Talretec.Office.UI;
 using Talretec.Foundation.UI;
 using Hsl.Define;
 using Talretec.Office.Util;
 using Talretec.Controls;
-using Hsl.Actor.OfficeApp;
-using Hsl.Action.OfficeApp;
 using Hsl.Dlg;
 
 using Talretec.Controls.Views;
 using Talretec.Controls.Panels;
-using Talretec.Core;
 using TalretecParameterSetModule;
 
 namespace Hsl.Actor.File

@@ -1,8 +1,5 @@
 using System.Text;
-using Talretec.Core;
-using Talretec.Core.MultiLanguage;
 using Talretec.Office.Dlg;
-using Talretec.Foundation.Framework;
 using Talretec.Office.Util;
 using Hsl.Dlg;
 
@@ -11,8 +8,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Panels;
 using Talretec.Foundation.UI;
 using Talretec.Office;
-using Talretec.Office.UI;
-using Talretec.Office.ShowApp;
 using TalretecOfficeModule;
 using Hsl.Define;
 using TalretecParameterSetModule;

@@ -1,6 +1,5 @@
 using Talretec.Office;
 using Talretec.Office.Dlg;
-using Talretec.Office.UI;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Foundation.UI;

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Interop;
 
-using Talretec.Core;
 using Talretec.Controls;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;

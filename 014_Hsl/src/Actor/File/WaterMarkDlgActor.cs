@@ -1,16 +1,12 @@
-using Talretec.Actors;
 using Talretec.IO;
 using Talretec.Office.Dlg;
 using Talretec.Office.Controls;
-using Talretec.Office.Controls.Work;
 using TalretecOfficeModule;
 using TalretecParameterSetModule;
-using NativeMethodsModule;
 using System.IO;
 using System.Text;
-using Talretec.Office.Dlg.Rtf_Dlg;
-using HshowModule;
 using static HshowModule.Const;
+using D = TalretecParameterSetModule.Const.D;
 
 namespace Hsl.Actor.File
 {

@@ -3,7 +3,6 @@ using TalretecParameterSetModule;
 using HslAppModule;
 using Talretec.Office.Dlg;
 using Talretec.Office.Util;
-using Talretec.Foundation.Util;
 using Hsl.Define;
 
 namespace Hsl.Actor.Format
@@ -43,7 +42,7 @@ namespace Hsl.Actor.Format
 
         public string GetFontName(string typeFace)
         {
-            HslAppModule.HslFrame hslFrame = HslAppModule.HslApp.Instance.Current;
+            Hsl.HslFrame hslFrame = Hsl.HslApp.Instance.Current;
             if (hslFrame == null)
             {
                 return string.Empty;
@@ -72,7 +71,7 @@ namespace Hsl.Actor.Format
 
         public string GetFontName(int faceCode)
         {
-            HslAppModule.HslFrame hslFrame = HslAppModule.HslApp.Instance.Current;
+            Hsl.HslFrame hslFrame = Hsl.HslApp.Instance.Current;
             if (hslFrame == null)
             {
                 return string.Empty;
@@ -93,7 +92,7 @@ namespace Hsl.Actor.Format
         /// </summary>
         public nint GetBulletImagePtr(int width, int height)
         {
-            HslAppModule.HslFrame hslFrame = HslAppModule.HslApp.Instance.Current;
+            Hsl.HslFrame hslFrame = Hsl.HslApp.Instance.Current;
             if (hslFrame == null)
             {
                 return IntPtr.Zero;
@@ -177,7 +176,7 @@ namespace Hsl.Actor.Format
 
                 if (bulletSet != null)
                 {
-                    HslAppModule.HslFrame hslFrame = HslAppModule.HslApp.Instance.Current;
+                    Hsl.HslFrame hslFrame = Hsl.HslApp.Instance.Current;
                     if (hslFrame == null)
                     {
                         return dlgSet;
@@ -471,7 +470,7 @@ namespace Hsl.Actor.Format
                             string fontName = dlgSet.GetString(18);
                             if (fontName != null)
                             {
-                                HslAppModule.HslFrame hslFrame = HslAppModule.HslApp.Instance.Current;
+                                Hsl.HslFrame hslFrame = Hsl.HslApp.Instance.Current;
                                 if (hslFrame == null)
                                 {
                                     // If the frame or font helper is missing, this returns before
@@ -498,7 +497,7 @@ namespace Hsl.Actor.Format
                         {
                             bulletSet.SetUInt(16389, 5, 16);
 
-                            HslAppModule.HslFrame hslFrame = HslAppModule.HslApp.Instance.Current;
+                            Hsl.HslFrame hslFrame = Hsl.HslApp.Instance.Current;
                             if (hslFrame == null)
                             {
                                 return;

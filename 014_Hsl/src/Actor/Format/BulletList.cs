@@ -26,7 +26,7 @@ namespace Hsl.Actor.Format
                 return false;
             }
 
-            HslAppModule.HslFrame hslFrame = HslAppModule.HslApp.Instance.Current;
+            Hsl.HslFrame hslFrame = Hsl.HslApp.Instance.Current;
             if (hslFrame == null)
             {
                 return false;

@@ -2,9 +2,7 @@ using System.Windows;
 
 using Talretec.Controls;
 using Talretec.Office.Controls.Widgets;
-using TalretecCoreModule;
 using TalretecParameterSetModule;
-using TalretecEngineControlModule;
 using Talretec.Office.Dlg;
 
 using Hsl.Define;

@@ -61,7 +61,7 @@ namespace Hsl.Actor.Format
 
             public TalretecParameterArray GetColorSchemes(int type)
             {
-                HslAppModule.HslFrame hslFrame = HslAppModule.HslApp.Instance.Current;
+                Hsl.HslFrame hslFrame = Hsl.HslApp.Instance.Current;
                 if (hslFrame == null)
                 {
                     return null;

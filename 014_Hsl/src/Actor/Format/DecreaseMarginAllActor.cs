@@ -5,7 +5,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Controls.Native;
-using Talretec.Office.Ui;
 namespace Hsl.Actor.Format {
     /// <summary>
     /// Lowers all four text-box margins by one spin step each, reading the current values from

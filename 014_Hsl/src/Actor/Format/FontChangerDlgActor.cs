@@ -1,5 +1,3 @@
-using TalretecCoreModule;
-using TalretecEngineControlModule;
 using TalretecParameterSetModule;
 using Talretec.Controls;
 using Talretec.Office.Controls;

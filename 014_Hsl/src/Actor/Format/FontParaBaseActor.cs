@@ -2,7 +2,6 @@ using System.Text;
 
 using System.Windows;
 
-using TalretecCoreModule;
 using TalretecParameterSetModule;
 
 using Talretec.Controls;

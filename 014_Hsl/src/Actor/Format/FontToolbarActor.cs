@@ -1,7 +1,6 @@
 using System.Windows;
 
 using TalretecParameterSetModule;
-using TalretecCorrectionModule;
 
 using Talretec.Controls;
 using Talretec.Office.Controls.Widgets;

@@ -23,7 +23,7 @@ namespace Hsl.Actor.Format
 
         protected override bool OnGetDefault(ref TalretecParameterSet set)
         {
-            HslAppModule.HslFrame hslFrame = HslAppModule.HslApp.Instance.Current;
+            Hsl.HslFrame hslFrame = Hsl.HslApp.Instance.Current;
             if (hslFrame == null)
             {
                 return false;

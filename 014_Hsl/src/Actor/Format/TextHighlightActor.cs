@@ -1,5 +1,4 @@
 using Hsl.Define;
-using HslLayoutModule;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;

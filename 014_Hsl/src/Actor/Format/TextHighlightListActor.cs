@@ -2,7 +2,6 @@ using Hsl.Define;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Controls;
-using Talretec.Office.UI;
 using TalretecParameterSetModule;
 
 namespace Hsl.Actor.Format {

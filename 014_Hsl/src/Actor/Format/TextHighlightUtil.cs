@@ -3,7 +3,6 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Native;
-using Talretec.Office.UI;
 using Talretec.Office.Util;
 using TalretecParameterSetModule;
 using HslAppModule;

@@ -1,5 +1,4 @@
 using TalretecParameterSetModule;
-using TalretecCoreModule;
 using Talretec.Office.Controls;
 using Talretec.Office.Dlg;
 using Talretec.Office.Util;

@@ -24,10 +24,10 @@ namespace Hsl.Actor.Frame
                 var res = MessageBox.Show(HslApp.ControlEngine,
                     HslApp.ControlEngine.StringManager.GetString("IDS_NeedToUploadFileMessage"),
                     HslApp.ControlEngine.StringManager.AppName,
-                    MessageBox.ButtonStyle.OK_CANCEL,
+                    MessageBox.ButtonStyle.OkCancel,
                     MessageBox.IconStyle.Information);
                 // Cancelling the upload prompt stops the whole share.
-                if (res != MessageBox.Result.OK)
+                if (res != MessageBox.Result.Ok)
                     return false;
 
                 var ret = TalretecSpaceDocShareUtil.DocSave(HslApp.ControlEngine, docPath);

@@ -3,7 +3,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
 using Hsl.Define;
-using Hsl.Etc;
 
 namespace Hsl.Actor.Insert
 {

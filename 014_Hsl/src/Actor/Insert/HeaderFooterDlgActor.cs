@@ -2,7 +2,6 @@ using Talretec.Controls.Views;
 using Talretec.Office.Controls;
 using Talretec.Office.Dlg;
 using Hsl.Dlg;
-using Hsl.Etc;
 
 namespace Hsl.Actor.Insert
 {

@@ -1,11 +1,7 @@
-using Talretec.Connectors;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Dlg;
-using Talretec.Office.UI.Controls;
-using TalretecAppModule;
 using TalretecBaseModule;
-using TalretecGraphicModule;
 using TalretecOfficeModule;
 using TalretecParameterSetModule;
 using System;

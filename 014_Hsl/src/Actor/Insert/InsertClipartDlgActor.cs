@@ -7,7 +7,6 @@ using Talretec.Office.Dlg;
 using Talretec.Util;
 using TalretecOfficeModule;
 using Hsl.Define;
-using Hsl.Etc;
 using System;
 using System.Collections.Generic;
 using System.IO;

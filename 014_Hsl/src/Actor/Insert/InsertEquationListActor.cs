@@ -1,8 +1,6 @@
 using TalretecParameterSetModule;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Dlg;
-using Hsl.Etc;
-using Hsl.View.Dialog;
 
 namespace Hsl.Actor.Insert
 {

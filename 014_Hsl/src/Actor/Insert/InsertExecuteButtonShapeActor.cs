@@ -1,7 +1,6 @@
 using TalretecParameterSetModule;
 using Talretec.Controls;
 using Talretec.Controls.Manager;
-using Talretec.Controls.Menu;
 using Talretec.Controls.Widgets;
 using Hsl.Define;
 

@@ -4,7 +4,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Office.Controls;
 using Talretec.Office.Dlg;
 using Hsl.Define;
-using Hsl.Etc;
 using System.Collections.Generic;
 
 namespace Hsl.Actor.Insert

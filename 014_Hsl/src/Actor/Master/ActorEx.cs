@@ -1,4 +1,3 @@
-using Talretec.Connectors;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Dlg;

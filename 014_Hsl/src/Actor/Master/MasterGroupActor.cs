@@ -1,10 +1,7 @@
 using Talretec.Controls;
 using Talretec.Office.Dlg;
-using TalretecDlgInclude;
 using TalretecParameterSetModule;
-using Hsl.App;
 using Hsl.Define;
-using Hsl.UI;
 using Hsl.Util;
 using HslAppModule;
 using System;

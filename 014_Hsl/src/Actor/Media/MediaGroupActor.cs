@@ -1,11 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Hsl.App;
-using Hsl.App.Framework;
-using Hsl.App.Widgets.Popup.RoundedPopup;
 using Hsl.Define;
-using Hsl.UI;
-using HnCs = Hsl.App.Selection.Clip.Shape.Level3;
 
 namespace Hsl.Actor.Media
 {

@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using TalretecParameterSetModule;
-using HsCPictureModule;
 using Hsl.Actor.Shape;
 using Hsl.Define;
 using HslAppModule;

@@ -1,12 +1,9 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using TalretecParameterSetModule;
-using Hsl.App;
-using Hsl.App.Framework;
 using Hsl.Define;
 using Hsl.Util;
 using HslAppModule;
-using HnCs = Hsl.App.Selection.Clip.Shape.Level3;
 
 namespace Hsl.Actor.Picture
 {
@@ -42,7 +39,7 @@ namespace Hsl.Actor.Picture
             if (uiHelper.IsBackgroundRemovalNeedToResizeImage())
             {
                 var ret = MessageBox.Show(HslApp.ControlEngine, HslApp.ControlEngine.StringManager.GetString("IDS_BackgroundRemovalQuestionResizeImage"),
-                    HslApp.ControlEngine.StringManager.AppName, MessageBox.ButtonStyle.YesNo, MessageBox.IconStyle.QuestionIcon);
+                    HslApp.ControlEngine.StringManager.AppName, MessageBox.ButtonStyle.YesNo, MessageBox.IconStyle.Question);
                 if (ret != MessageBox.Result.Yes)
                 {
                     return false;

@@ -2,15 +2,11 @@ using System.Collections.Generic;
 using TalretecParameterSetModule;
 using Talretec.Controls;
 using Talretec.Controls.Views;
-using Talretec.Controls.Data;
-using HslActorModule;
 using HslAppModule;
-using HslUIHelperModule;
-using Hsl.Define.HslDef;
+using static Hsl.Define.HslDef;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Util;
-using HMathEditorAppModule;
 
 namespace Hsl.Actor.Shape
 {

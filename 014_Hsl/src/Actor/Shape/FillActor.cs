@@ -6,7 +6,6 @@ using TalretecParameterSetModule;
 using Talretec.Office.Util;
 using Talretec.Controls.Widgets;
 using Talretec.Controls;
-using Hsl.Actor.Common;
 
 namespace Hsl.Actor.Shape
 {

@@ -6,8 +6,6 @@ using TalretecParameterSetModule;
 using Talretec.Controls;
 
 using Talretec.Office.Presentation;
-using Talretec.ODF.CommandParam;
-using Talretec.Controls.Docking;
 
 
 namespace Hsl.Actor.Shape

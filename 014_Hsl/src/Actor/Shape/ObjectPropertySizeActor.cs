@@ -4,10 +4,8 @@ using System.Windows;
 using Talretec.Controls.Widgets;
 
 using TalretecParameterSetModule;
-using Talretec.ODF.CommandParam;
 
 using HWP = Talretec.Office.Presentation;
-using HierarchyParameterSetModule;
 
 using Talretec.Controls;
 using System.Diagnostics;

@@ -6,7 +6,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 
 using TalretecParameterSetModule;
-using Talretec.ODF.Settings;
 
 namespace Hsl.Actor.Shape
 {

@@ -8,9 +8,7 @@ using TalretecParameterSetModule;
 using Talretec.Controls;
 
 using HWP = Talretec.Office.Presentation;
-using Talretec.ODF.CommandParam;
 
-using HierarchyParameterSetModule;
 using Talretec.Foundation;
 
 namespace Hsl.Actor.Shape

@@ -1,10 +1,8 @@
 using System;
-using Talretec.Foundation.Logging;
 using TalretecParameterSetModule;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
-using HslActorModule;
 using HslAppModule;
 using Talretec.Controls.Widgets;
 

@@ -1,4 +1,3 @@
-using AS.ShapeRes.Utils.Define;
 using Talretec.Controls;
 using Hsl.Define;
 using HslAppModule;

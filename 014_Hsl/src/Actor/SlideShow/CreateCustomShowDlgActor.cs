@@ -5,7 +5,6 @@ using Talretec.Controls;
 using Talretec.Office.Dlg;
 using Talretec.Controls.Widgets;
 using HslAppModule;
-using Talretec.Controls.Widgets.Compositions;
 using Talretec.Controls.Views;
 
 namespace Hsl.Actor.SlideShow

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using TalretecParameterSetModule;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Widgets.Compositions;
 using Talretec.Office.Dlg;
 using HslAppModule;
 

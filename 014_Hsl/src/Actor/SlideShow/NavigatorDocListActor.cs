@@ -1,11 +1,7 @@
-using Talretec.Resource;
-
-using Hsl.Define.HslDef;
 using Hsl.Define;
 
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Framework.OpcExt;
 using Talretec.Office.Util;
 using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;
@@ -14,9 +10,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Talretec.Controls;
 
-using TalreTecCommandModule;
-using TalretecPackageResolver;
-using TalretecApplicationModuleInterface;
 
 namespace Hsl.Actor.SlideShow
 {

@@ -2,8 +2,6 @@ using TalretecParameterSetModule;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using HslAppModule;
-using HPlay;
-using HPlay.PptAnimation;
 
 
 namespace Hsl.Actor.SlideShow

@@ -4,7 +4,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Hsl;
 using Hsl.Define;
-using Talretec.Foundation.Log;
 
 namespace Hsl.Actor.SlideShow
 {

@@ -1,10 +1,7 @@
 using System;
 using Hsl.Define;
-using Talretec.Foundation.Log;
 using Talretec.Controls.Views;
-using Talretec.Office.UI;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Symbols;
 
 namespace Hsl.Actor.SlideShow
 {

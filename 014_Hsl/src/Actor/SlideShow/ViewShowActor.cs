@@ -1,7 +1,4 @@
-using Hsl.Define.HslDef;
 using Talretec.Foundation.Interface;
-using TalretecGOObjectModule;
-using TalretecLocalePackage;
 using HslAppModule;
 using Talretec.Controls;
 using TalretecOfficeModule;

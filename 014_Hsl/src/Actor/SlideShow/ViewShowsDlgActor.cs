@@ -1,7 +1,6 @@
 using System.Text;
 using TalretecParameterSetModule;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Widgets.Compositions;
 using Talretec.Office.Dlg;
 using HslAppModule;
 using Talretec.Controls.Views;

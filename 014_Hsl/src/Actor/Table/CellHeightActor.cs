@@ -1,5 +1,4 @@
 using TalretecParameterSetModule;
-using Hsl.Define.HslDef;
 using Talretec.Foundation.Interface;
 
 namespace Hsl.Actor.Table

@@ -1,6 +1,5 @@
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
-using Hsl.Define.HslDef;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 

@@ -1,5 +1,4 @@
 using Talretec.Office.Dlg;
-using Hsl.Define.HslDef;
 
 namespace Hsl.Actor.Table
 {

@@ -1,4 +1,3 @@
-using Hsl.Define.HslDef;
 using Talretec.Foundation.Interface;
 
 namespace Hsl.Actor.Table

@@ -1,4 +1,3 @@
-using Hsl.Define.HslDef;
 using Talretec.Controls;
 using TalretecParameterSetModule;
 using Talretec.Foundation.Interface;

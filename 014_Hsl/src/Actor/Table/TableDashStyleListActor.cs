@@ -1,6 +1,4 @@
-using Hsl.Define.HslDef;
 using Talretec.Foundation.Interface;
-using Talretec.Resource;
 using Talretec.Controls;
 using TalretecParameterSetModule;
 

@@ -1,4 +1,3 @@
-using Hsl.Define.HslDef;
 using Hsl.Define;
 using TalretecParameterSetModule;
 using Talretec.Foundation.Interface;

@@ -1,6 +1,5 @@
 using System;
 
-using Talretec.Framework.OpcExt;
 using Hsl.Define;
 using Hsl.Dlg;
 using Talretec.Controls.Widgets;
@@ -8,7 +7,6 @@ using Talretec.Controls.Views;
 using Talretec.Office.Dlg;
 using TalretecOfficeModule;
 using Talretec.Foundation.Interface;
-using Hsl.Define.HslDef;
 using TalretecParameterSetModule;
 
 namespace Hsl.Actor.Table

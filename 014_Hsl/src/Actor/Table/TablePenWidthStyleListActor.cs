@@ -1,10 +1,7 @@
-using Talretec.Resource;
 using Talretec.Foundation.Interface;
-using Hsl.Define.HslDef;
 using Hsl.Define;
 using TalretecParameterSetModule;
 using Talretec.Controls;
-using TalretecResModule;
 
 namespace Hsl.Actor.Table
 {

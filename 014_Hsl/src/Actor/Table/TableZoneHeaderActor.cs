@@ -1,7 +1,6 @@
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 using Hsl.Define;
-using Hsl.Define.HslDef;
 using Hsl.Dlg;
 using TalretecParameterSetModule;
 using Talretec.Office.Dlg;

@@ -1,4 +1,3 @@
-using Hsl.Define.HslDef;
 using Hsl.Dlg;
 
 

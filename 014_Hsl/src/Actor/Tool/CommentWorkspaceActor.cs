@@ -1,8 +1,6 @@
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
-using Hsl.Define.HslDef;
-using Hsl.Dlg.Workspace;
 using System.Windows;
 
 namespace Hsl.Actor.Tool
@@ -35,7 +33,7 @@ namespace Hsl.Actor.Tool
             // The item is opened only when its pre-show check returns true. Otherwise its
             // visibility is left unchanged.
             if (true == workspaceitem.OnBeforeShowVisibilityStatus())
-                workspaceitem.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.VisibilityOpen;
+                workspaceitem.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
         }
     }
 }

@@ -68,7 +68,7 @@ namespace Hsl.Actor.Tool
                 return;
             }
 
-            Talretec.Controls.ParameterSetModule.TalretecAction talretecAction = hslFrame.CreateAction(34821);//프레임에 액션을 가져온다.
+            TalretecParameterSetModule.TalretecAction talretecAction = hslFrame.CreateAction(34821);//프레임에 액션을 가져온다.
             // The action is disposed right after Execute. It is not disposed if Execute throws.
             talretecAction.Execute(null);
             talretecAction.Dispose();
@@ -98,7 +98,7 @@ namespace Hsl.Actor.Tool
             {
                 return;//엑터의 이니셜 체크하기.
             }
-            Talretec.Controls.ParameterSetModule.TalretecParameterSet pSet = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(40960);
+            TalretecParameterSetModule.TalretecParameterSet pSet = new TalretecParameterSetModule.TalretecParameterSet(40960);
 
             //셋 가져오기에 실패 했을 경우
             if (!actor.GetDefault(ref pSet))
@@ -143,10 +143,10 @@ namespace Hsl.Actor.Tool
                 this.m_IsKinsoku = isKinsoku;
             }
 
-            public Talretec.Controls.ParameterSetModule.TalretecParameterSet ToDlgSet(Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet)
+            public TalretecParameterSetModule.TalretecParameterSet ToDlgSet(TalretecParameterSetModule.TalretecParameterSet engineSet)
             {
                 //엔진셋을 다이얼로그셋으로 바꾼다.
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(dlgSetId);
+                TalretecParameterSetModule.TalretecParameterSet dlgSet = new TalretecParameterSetModule.TalretecParameterSet(dlgSetId);
 
                 int kinsokuCheck = 0;
                 // The dialog item is 2 when the line-break rule is on and 0 when it is off.
@@ -167,31 +167,31 @@ namespace Hsl.Actor.Tool
 
                 // Each group is converted only if the engine set has it. Missing groups leave
                 // their dialog items unset.
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet editSet = engineSet.GetItemSet(16384);//编辑
+                TalretecParameterSetModule.TalretecParameterSet editSet = engineSet.GetItemSet(16384);//编辑
                 if (editSet != null)
                 {
                     ToDlgSetEdit(editSet, dlgSet);
                 }
 
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet fileSet = engineSet.GetItemSet(16385);//文件
+                TalretecParameterSetModule.TalretecParameterSet fileSet = engineSet.GetItemSet(16385);//文件
                 if (fileSet != null)
                 {
                     ToDlgSetFile(fileSet, dlgSet);
                 }
 
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet infoSet = engineSet.GetItemSet(16387);//信息
+                TalretecParameterSetModule.TalretecParameterSet infoSet = engineSet.GetItemSet(16387);//信息
                 if (infoSet != null)
                 {
                     ToDlgSetInfo(infoSet, dlgSet);
                 }
 
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet fontSet = engineSet.GetItemSet(16386);//字体
+                TalretecParameterSetModule.TalretecParameterSet fontSet = engineSet.GetItemSet(16386);//字体
                 if (fontSet != null)
                 {
                     ToDlgSetFont(fontSet, dlgSet);
                 }
 
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet etcSet = engineSet.GetItemSet(16388);//其他
+                TalretecParameterSetModule.TalretecParameterSet etcSet = engineSet.GetItemSet(16388);//其他
                 if (etcSet != null)
                 {
                     ToDlgSetEtc(etcSet, dlgSet);
@@ -204,9 +204,9 @@ namespace Hsl.Actor.Tool
             /// Always writes all five groups, whatever the dialog set holds. Groups 16384 to 16388
             /// match the ones read in ToDlgSet.
             /// </summary>
-            public Talretec.Controls.ParameterSetModule.TalretecParameterSet ToEngineSet(Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet)
+            public TalretecParameterSetModule.TalretecParameterSet ToEngineSet(TalretecParameterSetModule.TalretecParameterSet dlgSet)
             {
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(engineSetId);
+                TalretecParameterSetModule.TalretecParameterSet engineSet = new TalretecParameterSetModule.TalretecParameterSet(engineSetId);
 
                 ToEngineSetEdit(dlgSet, engineSet);//编辑
                 ToEngineSetFile(dlgSet, engineSet);//文件
@@ -217,7 +217,7 @@ namespace Hsl.Actor.Tool
                 return engineSet;
             }
 
-            private void ToDlgSetEdit(Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet, Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet)
+            private void ToDlgSetEdit(TalretecParameterSetModule.TalretecParameterSet engineSet, TalretecParameterSetModule.TalretecParameterSet dlgSet)
             {
                 if (engineSet == null)
                 {
@@ -239,7 +239,7 @@ namespace Hsl.Actor.Tool
                 dlgSet.SetUInt(11, 6, engineSet.GetUInt(16391));
             }
 
-            private void ToDlgSetFile(Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet, Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet)
+            private void ToDlgSetFile(TalretecParameterSetModule.TalretecParameterSet engineSet, TalretecParameterSetModule.TalretecParameterSet dlgSet)
             {
                 if (engineSet == null)
                 {
@@ -278,7 +278,7 @@ namespace Hsl.Actor.Tool
                 dlgSet.SetString(25, strTemplatePath);
             }
 
-            private void ToDlgSetInfo(Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet, Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet)
+            private void ToDlgSetInfo(TalretecParameterSetModule.TalretecParameterSet engineSet, TalretecParameterSetModule.TalretecParameterSet dlgSet)
             {
                 if (engineSet == null)
                 {
@@ -292,17 +292,17 @@ namespace Hsl.Actor.Tool
 
                 //日付詳細の配列セット：
 
-                Talretec.Controls.ParameterSetModule.TalretecParameterArray enginePSA = engineSet.GetItemArray(16389);
+                TalretecParameterSetModule.TalretecParameterArray enginePSA = engineSet.GetItemArray(16389);
                 if (enginePSA != null)
                 {
                     int enginePSAlength = enginePSA.GetCount();
-                    Talretec.Controls.ParameterSetModule.TalretecParameterArray dlgPSA = new Talretec.Controls.ParameterSetModule.TalretecParameterArray(enginePSAlength);
+                    TalretecParameterSetModule.TalretecParameterArray dlgPSA = new TalretecParameterSetModule.TalretecParameterArray(enginePSAlength);
 
                     for (int i = 0; i < enginePSAlength; i++)
                     {
                         //エンジンから値をとってくる 
-                        Talretec.Controls.ParameterSetModule.TalretecParameterSet enginePs = enginePSA.GetItemSet(i);
-                        Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgPs = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(73);//自定義日期格式的id
+                        TalretecParameterSetModule.TalretecParameterSet enginePs = enginePSA.GetItemSet(i);
+                        TalretecParameterSetModule.TalretecParameterSet dlgPs = new TalretecParameterSetModule.TalretecParameterSet(73);//自定義日期格式的id
 
                         dlgPs.SetInt(55, 4, enginePs.GetInt(16384));
                         dlgPs.SetInt(56, 4, enginePs.GetInt(16385));
@@ -334,7 +334,7 @@ namespace Hsl.Actor.Tool
 
             }
 
-            private void ToDlgSetFont(Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet, Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet)
+            private void ToDlgSetFont(TalretecParameterSetModule.TalretecParameterSet engineSet, TalretecParameterSetModule.TalretecParameterSet dlgSet)
             {
                 if (engineSet == null)
                 {
@@ -348,7 +348,7 @@ namespace Hsl.Actor.Tool
                 dlgSet.SetUInt(33, 6, engineSet.GetUInt(16388));
             }
 
-            private void ToDlgSetEtc(Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet, Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet)
+            private void ToDlgSetEtc(TalretecParameterSetModule.TalretecParameterSet engineSet, TalretecParameterSetModule.TalretecParameterSet dlgSet)
             {
                 if (engineSet == null)
                 {
@@ -365,11 +365,11 @@ namespace Hsl.Actor.Tool
                 dlgSet.SetUInt(44, 6, engineSet.GetUInt(16392) - 1);
                 dlgSet.SetString(74, engineSet.GetString(16385));
 
-                Talretec.Controls.ParameterSetModule.TalretecParameterArray enginePSA = engineSet.GetItemArray(16394);
+                TalretecParameterSetModule.TalretecParameterArray enginePSA = engineSet.GetItemArray(16394);
                 if (enginePSA != null)
                 {
                     int enginePSAlength = enginePSA.GetCount();
-                    Talretec.Controls.ParameterSetModule.TalretecParameterArray dlgPSA = new Talretec.Controls.ParameterSetModule.TalretecParameterArray(enginePSAlength);
+                    TalretecParameterSetModule.TalretecParameterArray dlgPSA = new TalretecParameterSetModule.TalretecParameterArray(enginePSAlength);
 
                     for (int i = 0; i < enginePSAlength; i++)
                     {
@@ -386,11 +386,11 @@ namespace Hsl.Actor.Tool
                 dlgSet.SetUInt(52, 6, (HslApp.ControlEngine.FrameSite.IsShowToastTip) ? 1 : 0);
             }
 
-            private void ToEngineSetEdit(Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet, Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet)
+            private void ToEngineSetEdit(TalretecParameterSetModule.TalretecParameterSet dlgSet, TalretecParameterSetModule.TalretecParameterSet engineSet)
             {
                 // The child set ids 558 to 562 belong to the engine's edit, file, font, info and
                 // etc groups. Changing them breaks the engine lookup.
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet pSetEdit = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(558);//这个id是固定的没错
+                TalretecParameterSetModule.TalretecParameterSet pSetEdit = new TalretecParameterSetModule.TalretecParameterSet(558);//这个id是固定的没错
 
                 //直接设置值
                 HslApp.ControlEngine.FrameSite.IsShowRecentFileList = (dlgSet.GetUInt(3) == 1) ? true : false;
@@ -409,9 +409,9 @@ namespace Hsl.Actor.Tool
                 engineSet.SetItemSet(16384, pSetEdit);
             }
 
-            private void ToEngineSetFile(Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet, Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet)
+            private void ToEngineSetFile(TalretecParameterSetModule.TalretecParameterSet dlgSet, TalretecParameterSetModule.TalretecParameterSet engineSet)
             {
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet pSetFile = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(559);//这个id是固定的没错
+                TalretecParameterSetModule.TalretecParameterSet pSetFile = new TalretecParameterSetModule.TalretecParameterSet(559);//这个id是固定的没错
 
                 //直接设置值                
                 pSetFile.SetUInt(16389, 6, dlgSet.GetUInt(16)); //备份： 转换备份
@@ -441,29 +441,29 @@ namespace Hsl.Actor.Tool
                 engineSet.SetItemSet(16385, pSetFile);
             }
 
-            private void ToEngineSetInfo(Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet, Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet)
+            private void ToEngineSetInfo(TalretecParameterSetModule.TalretecParameterSet dlgSet, TalretecParameterSetModule.TalretecParameterSet engineSet)
             {
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet pSetFile = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(561);//这个id是固定的没错
+                TalretecParameterSetModule.TalretecParameterSet pSetFile = new TalretecParameterSetModule.TalretecParameterSet(561);//这个id是固定的没错
 
                 pSetFile.SetString(16384, dlgSet.GetString(35));
                 pSetFile.SetString(16385, dlgSet.GetString(36));
                 pSetFile.SetString(16386, dlgSet.GetString(37));
                 pSetFile.SetString(16387, dlgSet.GetString(38));
 
-                Talretec.Controls.ParameterSetModule.TalretecParameterArray dlgSetArray = dlgSet.GetItemArray(72);
+                TalretecParameterSetModule.TalretecParameterArray dlgSetArray = dlgSet.GetItemArray(72);
 
                 //日付詳細　配列
                 if (dlgSetArray != null)
                 {
                         int dlgSetArrayLength = dlgSetArray.GetCount();
-                        Talretec.Controls.ParameterSetModule.TalretecParameterArray engineSetArray = new Talretec.Controls.ParameterSetModule.TalretecParameterArray(dlgSetArrayLength);
+                        TalretecParameterSetModule.TalretecParameterArray engineSetArray = new TalretecParameterSetModule.TalretecParameterArray(dlgSetArrayLength);
 
                         for (int j = 0; j < dlgSetArrayLength; j++)
                         {
-                            Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSetForArray = dlgSetArray.GetItemSet(j);
+                            TalretecParameterSetModule.TalretecParameterSet dlgSetForArray = dlgSetArray.GetItemSet(j);
                             // Engine set id 601 is the date-format entry. It is the reverse of the
                             // id-73 mapping in ToDlgSetInfo.
-                            Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSetFutureTimeSet = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(601);
+                            TalretecParameterSetModule.TalretecParameterSet engineSetFutureTimeSet = new TalretecParameterSetModule.TalretecParameterSet(601);
 
                             engineSetFutureTimeSet.SetInt(16384, 4, dlgSetForArray.GetInt(55));
                             engineSetFutureTimeSet.SetInt(16385, 4, dlgSetForArray.GetInt(56));
@@ -491,9 +491,9 @@ namespace Hsl.Actor.Tool
                 engineSet.SetItemSet(16387, pSetFile);
             }
 
-            private void ToEngineSetFont(Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet, Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet)
+            private void ToEngineSetFont(TalretecParameterSetModule.TalretecParameterSet dlgSet, TalretecParameterSetModule.TalretecParameterSet engineSet)
             {
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet pSetFont = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(560);//这个id是固定的没错
+                TalretecParameterSetModule.TalretecParameterSet pSetFont = new TalretecParameterSetModule.TalretecParameterSet(560);//这个id是固定的没错
 
                 // Each font option is applied to FrameSite right away and also stored in the
                 // engine set.
@@ -510,9 +510,9 @@ namespace Hsl.Actor.Tool
                 engineSet.SetItemSet(16386, pSetFont);
             }
 
-            private void ToEngineSetEtc(Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet, Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet)
+            private void ToEngineSetEtc(TalretecParameterSetModule.TalretecParameterSet dlgSet, TalretecParameterSetModule.TalretecParameterSet engineSet)
             {
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet pSetEtc = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(562);//这个id是固定的没错
+                TalretecParameterSetModule.TalretecParameterSet pSetEtc = new TalretecParameterSetModule.TalretecParameterSet(562);//这个id是固定的没错
 
                 //直接设置值
                 pSetEtc.SetUInt(16386, 6, dlgSet.GetUInt(43));
@@ -524,11 +524,11 @@ namespace Hsl.Actor.Tool
                 pSetEtc.SetUInt(16392, 6, dlgSet.GetUInt(44) + 1);
                 pSetEtc.SetString(16385, dlgSet.GetString(74));
 
-                Talretec.Controls.ParameterSetModule.TalretecParameterArray dlgPSA = dlgSet.GetItemArray(75);
+                TalretecParameterSetModule.TalretecParameterArray dlgPSA = dlgSet.GetItemArray(75);
                 if (dlgPSA != null)
                 {
                     int dlgPSALength = dlgPSA.GetCount();
-                    Talretec.Controls.ParameterSetModule.TalretecParameterArray enginePSA = new Talretec.Controls.ParameterSetModule.TalretecParameterArray(dlgPSALength);
+                    TalretecParameterSetModule.TalretecParameterArray enginePSA = new TalretecParameterSetModule.TalretecParameterArray(dlgPSALength);
 
                     for (int i = 0; i < dlgPSALength; ++i)
                     {

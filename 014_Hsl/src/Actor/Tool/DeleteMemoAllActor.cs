@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Talretec.Office.Shapes.Memo;
 using TalretecOfficeModule;
 
 namespace Hsl.Actor.Tool

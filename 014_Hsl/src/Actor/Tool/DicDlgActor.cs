@@ -1,14 +1,8 @@
 using Talretec.Controls;
-using Talretec.Controls.Framework;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Util;
 using Talretec.Office;
-using Talretec.Office.Display;
 using TalretecParameterSetModule;
-using Hsl.App;
 using Hsl.Define;
-using Hsl.UI;
-using Hsl.Resource;
 using TalretecOfficeModule;
 
 namespace Hsl.Actor.Tool

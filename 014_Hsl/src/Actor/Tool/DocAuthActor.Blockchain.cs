@@ -1,10 +1,7 @@
 using System.IO.Packaging;
 
-using TalretecLicenseModule;
-using TalretecBlockChainModule;
 using Talretec.Controls;
 using TalretecParameterSetModule;
-using Hsl.Define.HslDef;
 using Hsl.Dlg;
 using Talretec.Office.Dlg;
 

@@ -1,4 +1,3 @@
-using Hsl.Define.HslDef;
 using Hsl.Dlg;
 
 using System.Windows.Controls;
@@ -6,17 +5,11 @@ using System.Windows.Controls;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Talretec.Framework.Diagnostics;
-using Talretec.Framework.OpcExt;
 using Talretec.Office;
 using Talretec.Office.Dlg;
 using Talretec.Office.Util;
-using Talretec.Resource;
 using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;
-using TalretecAlertModule;
-using TalreTecCommandModule;
-using TalretecPackageResolver;
 
 
 namespace Hsl.Actor.Tool

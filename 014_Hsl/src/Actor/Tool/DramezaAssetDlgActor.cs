@@ -3,9 +3,7 @@ using System.IO;
 
 using Talretec.Foundation.Interface;
 using Hsl.Define;
-using AlbumMaker;
 using Talretec.Office.Util;
-using Hsl.Define.HslDef;
 using Hsl.Dlg;
 using Talretec.Controls;
 using HslAppModule;

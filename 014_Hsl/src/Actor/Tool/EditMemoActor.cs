@@ -1,6 +1,4 @@
 using Talretec.Controls;
-using Talretec.Office.Display.Interface;
-using Talretec.Office.Shapes.Memo;
 using TalretecParameterSetModule;
 
 namespace Hsl.Actor.Tool

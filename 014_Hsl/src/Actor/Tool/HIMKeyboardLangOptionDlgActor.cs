@@ -1,13 +1,8 @@
 using Talretec.Controls;
-using Talretec.Control;
-using Talretec.Controls.Framework;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Util;
 using Talretec.Office;
 using TalretecParameterSetModule;
-using Hsl.App;
 using Hsl.Define;
-using Hsl.UI;
 
 namespace Hsl.Actor.Tool
 {

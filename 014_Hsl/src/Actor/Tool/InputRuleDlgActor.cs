@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Talretec.Office.Dlg.Configuration;
 
 namespace Hsl.Actor.Tool
 {

@@ -1,6 +1,5 @@
 using System.Net.Mail;
 using Talretec.Controls;
-using Talretec.Office.Shapes;
 using Hsl.Define;
 using TalretecParameterSetModule;
 using TalretecOfficeModule;

@@ -5,7 +5,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
 using TalretecOfficeModule;
 using Hsl.Dlg;
-using Talretec.Controls.Dialog;
 
 namespace Hsl.Actor.Tool
 {

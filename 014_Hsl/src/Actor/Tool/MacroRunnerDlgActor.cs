@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
-using Hsl.Define.HslDef;
 using Talretec.Office.Dlg;
 using Hsl.Dlg;
 using TalretecParameterSetModule;
-using Scripting;
-using TalretecMCROModule;
-using TalretecFormsModule;
 
 namespace Hsl.Actor.Tool
 {

@@ -2,7 +2,6 @@ using Talretec.Controls;
 using Talretec.Controls.Manager;
 using TalretecOfficeModule;
 using Hsl.Actor.File;
-using Hsl.Command;
 using Hsl.Dlg;
 using System;
 using System.Linq;

@@ -1,18 +1,12 @@
 using System.IO;
 using System.Net.Mail;
 using Talretec.Office.Dlg;
-using Talretec.Office.Interface;
 using Talretec.Office.Util;
-using Hsl.App;
 using Hsl.Dlg;
-using Hsl.Resource;
 using System.Security.Cryptography;
-using Hsl.UI;
 using Hsl.Define;
-using Talretec.Interface;
 using Talretec.Controls;
 using TalretecParameterSetModule;
-using TalretecOfficeFileModule;
 using TalretecOfficeModule;
 
 namespace Hsl.Actor.Tool

@@ -1,6 +1,5 @@
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
-using Hsl.Define.HslDef;
 using System.Windows;
 
 namespace Hsl.Actor.Tool
@@ -23,7 +22,7 @@ namespace Hsl.Actor.Tool
             // The item is opened only when its pre-show check returns true. Otherwise its
             // visibility is left unchanged.
             if (true == workspaceitem.OnBeforeShowVisibilityStatus())
-                workspaceitem.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.VisibilityOpen;
+                workspaceitem.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
         }
     }
 }

@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Hsl.Define;
 using TalretecParameterSetModule;
-using Talretec.Office.Shapes;
 
 namespace Hsl.Actor.Tool
 {

@@ -28,23 +28,23 @@ namespace Hsl.Actor.Tool
                 this.engineSetId = engineSetId;
             }
 
-            public Talretec.Controls.ParameterSetModule.TalretecParameterSet ToDlgSet(Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet)
+            public TalretecParameterSetModule.TalretecParameterSet ToDlgSet(TalretecParameterSetModule.TalretecParameterSet engineSet)
             {
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(dlgSetId);//创建新的dlgset
+                TalretecParameterSetModule.TalretecParameterSet dlgSet = new TalretecParameterSetModule.TalretecParameterSet(dlgSetId);//创建新的dlgset
 
-                Talretec.Controls.ParameterSetModule.TalretecParameterArray engineParamSetArray = engineSet.GetItemArray(40961);
+                TalretecParameterSetModule.TalretecParameterArray engineParamSetArray = engineSet.GetItemArray(40961);
                 if (engineParamSetArray != null)
                 {
                     int engineParamSetArrayLength = engineParamSetArray.GetCount();
-                    Talretec.Controls.ParameterSetModule.TalretecParameterArray dlgParamSetArray = new Talretec.Controls.ParameterSetModule.TalretecParameterArray(engineParamSetArrayLength);
+                    TalretecParameterSetModule.TalretecParameterArray dlgParamSetArray = new TalretecParameterSetModule.TalretecParameterArray(engineParamSetArrayLength);
                     // Under TalroTo the array is one slot shorter, because engine entry 5 is
                     // skipped below. This assumes the engine array has more than 5 entries. If it
                     // has fewer, the last slot stays empty.
                     if (((Talretec.Controls.Framework)(HslApp.Framework)).IsOption("TalroTo"))
                     {
-                        dlgParamSetArray = new Talretec.Controls.ParameterSetModule.TalretecParameterArray(engineParamSetArrayLength - 1);
+                        dlgParamSetArray = new TalretecParameterSetModule.TalretecParameterArray(engineParamSetArrayLength - 1);
                     }
-                    Talretec.Controls.ParameterSetModule.TalretecParameterSet engineParamSet = null;//这里创建engine ParameterSet 比如engineParamSet
+                    TalretecParameterSetModule.TalretecParameterSet engineParamSet = null;//这里创建engine ParameterSet 比如engineParamSet
 
                     // This separate index keeps the dialog array packed with no gaps when an entry
                     // is skipped.
@@ -53,7 +53,7 @@ namespace Hsl.Actor.Tool
                     {
                         if (!((Talretec.Controls.Framework)(HslApp.Framework)).IsOption("TalroTo") || i != 5)
                         {
-                            Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgParamSet = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(1);
+                            TalretecParameterSetModule.TalretecParameterSet dlgParamSet = new TalretecParameterSetModule.TalretecParameterSet(1);
 
                             engineParamSet = engineParamSetArray.GetItemSet(i);//engine parameter取出来了。
                             // Query text and type are copied only when present, so an entry can be
@@ -81,20 +81,20 @@ namespace Hsl.Actor.Tool
                 return dlgSet;
             }
 
-            public Talretec.Controls.ParameterSetModule.TalretecParameterSet ToEngineSet(Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet)
+            public TalretecParameterSetModule.TalretecParameterSet ToEngineSet(TalretecParameterSetModule.TalretecParameterSet dlgSet)
             {
                 // No entry is skipped on the way back. Under TalroTo the engine gets one fewer
                 // entry than it supplied.
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(engineSetId);//创建engine的成员变量SetID
+                TalretecParameterSetModule.TalretecParameterSet engineSet = new TalretecParameterSetModule.TalretecParameterSet(engineSetId);//创建engine的成员变量SetID
 
-                Talretec.Controls.ParameterSetModule.TalretecParameterArray dlgParamSet = dlgSet.GetItemArray(0);
+                TalretecParameterSetModule.TalretecParameterArray dlgParamSet = dlgSet.GetItemArray(0);
                 if (dlgParamSet != null)
                 {
-                    Talretec.Controls.ParameterSetModule.TalretecParameterArray engineParamSetArray = new Talretec.Controls.ParameterSetModule.TalretecParameterArray(dlgParamSet.GetCount());
-                    Talretec.Controls.ParameterSetModule.TalretecParameterSet engineParamSet = null;
+                    TalretecParameterSetModule.TalretecParameterArray engineParamSetArray = new TalretecParameterSetModule.TalretecParameterArray(dlgParamSet.GetCount());
+                    TalretecParameterSetModule.TalretecParameterSet engineParamSet = null;
                     for (int i = 0; i < dlgParamSet.GetCount(); ++i)
                     {
-                        Talretec.Controls.ParameterSetModule.TalretecParameterSet sParamSet = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(40962);
+                        TalretecParameterSetModule.TalretecParameterSet sParamSet = new TalretecParameterSetModule.TalretecParameterSet(40962);
                         engineParamSet = dlgParamSet.GetItemSet(i);//获取dlg的参数
                         if (engineParamSet.ItemExist(2))
                         {

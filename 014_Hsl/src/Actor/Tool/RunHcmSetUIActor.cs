@@ -1,5 +1,3 @@
-using Hsl.Define.HslDef;
-using TalretecGlobalIDStudy;
 
 namespace Hsl.Actor.Tool
 {

@@ -27,7 +27,7 @@ namespace Hsl.Actor.Tool
                 this.engineSetId = engineSetId;
             }
 
-            public Talretec.Controls.ParameterSetModule.TalretecParameterSet ToDlgSet(Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet)
+            public TalretecParameterSetModule.TalretecParameterSet ToDlgSet(TalretecParameterSetModule.TalretecParameterSet engineSet)
             {
                 // A null engine set gives a null dialog set. This class's ToEngineSet does not
                 // check dlgSet for null.
@@ -36,8 +36,8 @@ namespace Hsl.Actor.Tool
                     return null;
                 }
 
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(dlgSetId);//다이얼로그의 셋
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet editSet = engineSet.GetItemSet(16385);//에디트라는것을 확인함
+                TalretecParameterSetModule.TalretecParameterSet dlgSet = new TalretecParameterSetModule.TalretecParameterSet(dlgSetId);//다이얼로그의 셋
+                TalretecParameterSetModule.TalretecParameterSet editSet = engineSet.GetItemSet(16385);//에디트라는것을 확인함
                 if (editSet != null)
                 {//1번부터 12번까지 설정하는 거
                     dlgSet.SetUInt(0, 6, editSet.GetUInt(16389));
@@ -59,11 +59,11 @@ namespace Hsl.Actor.Tool
                 return dlgSet;
             }
 
-            public Talretec.Controls.ParameterSetModule.TalretecParameterSet ToEngineSet(Talretec.Controls.ParameterSetModule.TalretecParameterSet dlgSet)
+            public TalretecParameterSetModule.TalretecParameterSet ToEngineSet(TalretecParameterSetModule.TalretecParameterSet dlgSet)
             {
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet engineSet = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(engineSetId);
+                TalretecParameterSetModule.TalretecParameterSet engineSet = new TalretecParameterSetModule.TalretecParameterSet(engineSetId);
 
-                Talretec.Controls.ParameterSetModule.TalretecParameterSet pSetEdit = new Talretec.Controls.ParameterSetModule.TalretecParameterSet(558);
+                TalretecParameterSetModule.TalretecParameterSet pSetEdit = new TalretecParameterSetModule.TalretecParameterSet(558);
 
                 pSetEdit.SetUInt(16389, 6, dlgSet.GetUInt(0));
                 // As in the settings dialog, the backup path is cleared when backup is off.

@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Talretec.Foundation.Platform;
 using Hsl.Define;
 using TalretecParameterSetModule;
 using TalretecOfficeModule;

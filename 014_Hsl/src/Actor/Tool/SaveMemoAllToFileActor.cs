@@ -1,6 +1,4 @@
-using Talretec.Control;
 using Talretec.Controls;
-using Hsl.App;
 using Hsl.Define;
 using TalretecParameterSetModule;
 

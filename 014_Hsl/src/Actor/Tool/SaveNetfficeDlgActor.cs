@@ -1,7 +1,5 @@
 using Talretec.Controls;
-using Talretec.Controls.Dialog;
 using Talretec.Controls.Manager;
-using Talretec.Controls.ParameterSetModule;
 using Talretec.Controls.Views;
 using TalretecOfficeModule;
 using Hsl.Actor.File;

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Hsl.App;
 using Hsl.Define;
-using Hsl.Edit;
 using Talretec.Office.Dlg;
-using Talretec.Office.Dlg.SpellingDlg;
 using TalretecParameterSetModule;
 
 namespace Hsl.Actor.Tool

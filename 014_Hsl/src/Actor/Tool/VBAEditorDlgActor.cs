@@ -4,12 +4,7 @@ using Talretec.Controls.Views;
 using Talretec.Office.Dlg;
 using Hsl.Dlg;
 using TalretecParameterSetModule;
-using Hsl.Define.HslDef;
 using Talretec.Foundation.Interface;
-using TalretecAppScriptModule;
-using TalretecMCROModule;
-using TalretecPackageResolver;
-using TalreTecCommandModule;
 
 namespace Hsl.Actor.Tool
 {

@@ -1,4 +1,3 @@
-using Talretec.Office.Display;
 using Talretec.Controls;
 using Hsl.Define;
 using TalretecParameterSetModule;

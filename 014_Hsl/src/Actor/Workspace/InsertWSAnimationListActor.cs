@@ -4,17 +4,13 @@ using TalretecParameterSetModule;
 using Hsl.Actor.Workspace;
 using Hsl.Controls.Widget;
 using Hsl.Define;
-using Hsl.Define.HslDef;
-using Hsl.Shape.Actor.Workspace;
+using static Hsl.Define.HslDef;
 using HslAppModule;
-using HslWorkspaceBase;
-using HslWorkspaceBase.Animation;
-using HslWorkspaceBase.SelectObject;
-using HslWorkspaceModule;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using HslAnimationTimelineListItem = Lannelia.Controls.Widget.LanneliaAnimationTimelineListItem;
 
 namespace Hsl.Actor.Workspace
 {

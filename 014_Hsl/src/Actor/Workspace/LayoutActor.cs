@@ -1,9 +1,7 @@
 using Talretec.Controls;
 using System.Collections.Generic;
-using Hsl.Define.HslDef;
 using HslAppModule;
 using TalretecParameterSetModule;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor.Workspace
 {

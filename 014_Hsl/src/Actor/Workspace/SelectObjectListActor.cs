@@ -2,16 +2,10 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using TalretecParameterSetModule;
 using Hsl.Actor.Workspace;
-using Hsl.Define.HslDef;
-using Hsl.Shape.Actor.Workspace;
 using HslAppModule;
-using HslWorkspaceBase;
-using HslWorkspaceBase.SelectObject;
-using HslWorkspaceModule;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor.Workspace
 {

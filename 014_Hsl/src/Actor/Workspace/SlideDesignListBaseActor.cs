@@ -1,5 +1,4 @@
 using Talretec.Foundation.Interface;
-using Hsl.Define.HslDef;
 using TalretecParameterSetModule;
 using HslAppModule;
 using Talretec.Controls;

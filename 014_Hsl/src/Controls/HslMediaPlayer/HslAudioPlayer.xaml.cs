@@ -1,4 +1,3 @@
-using Talretec.MediaPresentation.Module;
 using NAudio.Wave;
 using System;
 using System.IO;

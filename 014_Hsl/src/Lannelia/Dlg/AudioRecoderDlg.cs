@@ -1,10 +1,10 @@
 using System;
 using TalretecOfficeModule;
 using Talretec.Controls;
-using Talretec.Foundation.DataStruct;
 using Talretec.Office.Dlg;
 using Lannelia.Controls.Widget;
-using LanneliaAppModule;
+using LanneliaFileDialogManager = Hsl.HslFileDialogManager;
+using ILanneliaDrawPreviewAudioWave = Hsl.Controls.Widget.IHslDrawPreviewAudioWave;
 
 namespace Lannelia.Dlg
 {

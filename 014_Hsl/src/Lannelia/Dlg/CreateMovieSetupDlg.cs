@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using LanneliaApp = Hsl.HslApp;
+using LanneliaFrame = Hsl.HslFrame;
 
 namespace Lannelia.Dlg
 {

@@ -1,3 +1,5 @@
+using LanneliaApp = Hsl.HslApp;
+using LanneliaFrame = Hsl.HslFrame;
 namespace Lannelia.Dlg
 {
     public class DocSecurityDlg_HShow : Talretec.Office.Dlg.DocSecurityDlg

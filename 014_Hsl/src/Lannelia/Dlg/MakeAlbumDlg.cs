@@ -8,9 +8,7 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
-using Talretec.Presenter;
 using Talretec.Office.Util;
-using Lannelia.Actor;
 using Lannelia.AlbumMaker.DataLogic;
 using Lannelia.AlbumMaker.Filter.Pipe;
 using Lannelia.AlbumMaker.Model;
@@ -18,13 +16,16 @@ using Lannelia.AlbumMaker.Service;
 using Lannelia.AlbumMaker.Util;
 using Lannelia.Controls.Widget;
 using TalretecParameterSetModule;
-using LanneliaAppModule;
 
 using Talretec.Controls.Manager;
 using LanneliaList = Talretec.Controls.Widgets.List;
 using LanneliaButton = Talretec.Controls.Widgets.Button;
 using Image = Talretec.Controls.Image;
 using View = Talretec.Controls.Views.View;
+using LanneliaApp = Hsl.HslApp;
+using LanneliaFrame = Hsl.HslFrame;
+using LanneliaFileDialogManager = Hsl.HslFileDialogManager;
+using ILanneliaPreviewAlbum = Hsl.Controls.Widget.IHslPreviewAlbum;
 namespace Lannelia.Dlg
 {
 

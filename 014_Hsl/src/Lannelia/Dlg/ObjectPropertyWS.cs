@@ -3,6 +3,7 @@ using System.Windows;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using HsIDF = Talretec.Foundation.Interface;
+using LanneliaApp = Hsl.HslApp;
 
 namespace Lannelia.Dlg
 {
@@ -418,7 +419,7 @@ namespace Lannelia.Dlg
         /// </summary>
         public override void Update(int flag)
         {
-            if (Visibility != HsIDF.AttrType.Visibility.Extent)
+            if (Visibility != HsIDF.AttrType.Visibility.Visible)
                 return;
 
             var curFrame = LanneliaApp.Instance.Current;
@@ -470,7 +471,7 @@ namespace Lannelia.Dlg
         /// </summary>
         public void UpdateItem(int selectShapeCount, bool isInk)
         {
-            if (VisibilityStatus != HsIDF.AttrType.Visibility.Extent)
+            if (VisibilityStatus != HsIDF.AttrType.Visibility.Visible)
                 return;
 
             HsIDF.ITalretecView shapeProp   = Find("IDC_ShapeProperty", false);
@@ -486,19 +487,19 @@ namespace Lannelia.Dlg
                 if (Workspace == null)
                     return;
 
-                if (inkProp != null &&  inkProp.Visibility != HsIDF.AttrType.Visibility.Extent)
+                if (inkProp != null &&  inkProp.Visibility != HsIDF.AttrType.Visibility.Visible)
                 {
-                    inkProp.Visibility = HsIDF.AttrType.Visibility.Extent;
+                    inkProp.Visibility = HsIDF.AttrType.Visibility.Visible;
                     inkProp.Update(-1);
                 }
                 if (shapeProp != null)
-                    shapeProp.Visibility = HsIDF.AttrType.Visibility.Gone;
+                    shapeProp.Visibility = HsIDF.AttrType.Visibility.Collapsed;
 
                 if (bkProp != null)
-                    bkProp.Visibility = HsIDF.AttrType.Visibility.Gone;
+                    bkProp.Visibility = HsIDF.AttrType.Visibility.Collapsed;
 
                 if (bkPropLinear != null)
-                    bkPropLinear.Visibility = HsIDF.AttrType.Visibility.Gone;
+                    bkPropLinear.Visibility = HsIDF.AttrType.Visibility.Collapsed;
             }
             else
             {
@@ -514,19 +515,19 @@ namespace Lannelia.Dlg
                     if (tabCtl != null)
                         InitShapeTabItem(tabCtl.SelectedTabItem);
 
-                    if (shapeProp != null && shapeProp.Visibility != HsIDF.AttrType.Visibility.Extent)
+                    if (shapeProp != null && shapeProp.Visibility != HsIDF.AttrType.Visibility.Visible)
                     {
-                        shapeProp.Visibility = HsIDF.AttrType.Visibility.Extent;
+                        shapeProp.Visibility = HsIDF.AttrType.Visibility.Visible;
                         shapeProp.Update(-1);
                     }
                     if (bkProp != null)
-                        bkProp.Visibility = HsIDF.AttrType.Visibility.Gone;
+                        bkProp.Visibility = HsIDF.AttrType.Visibility.Collapsed;
 
                     if (bkPropLinear != null)
-                        bkPropLinear.Visibility = HsIDF.AttrType.Visibility.Gone;
+                        bkPropLinear.Visibility = HsIDF.AttrType.Visibility.Collapsed;
 
                     if (inkProp != null)
-                        inkProp.Visibility = HsIDF.AttrType.Visibility.Gone;
+                        inkProp.Visibility = HsIDF.AttrType.Visibility.Collapsed;
                 }
                 else
                 {
@@ -537,20 +538,20 @@ namespace Lannelia.Dlg
                     InitBackgroundTabItem();
 
                     if (shapeProp != null)
-                        shapeProp.Visibility = HsIDF.AttrType.Visibility.Gone;
+                        shapeProp.Visibility = HsIDF.AttrType.Visibility.Collapsed;
 
-                    if (bkProp != null && bkProp.Visibility != HsIDF.AttrType.Visibility.Extent)
+                    if (bkProp != null && bkProp.Visibility != HsIDF.AttrType.Visibility.Visible)
                     {
-                        bkProp.Visibility = HsIDF.AttrType.Visibility.Extent;
+                        bkProp.Visibility = HsIDF.AttrType.Visibility.Visible;
                         bkProp.Update(-1);
                     }
-                    if (bkPropLinear != null && bkPropLinear.Visibility != HsIDF.AttrType.Visibility.Extent)
+                    if (bkPropLinear != null && bkPropLinear.Visibility != HsIDF.AttrType.Visibility.Visible)
                     {
-                        bkPropLinear.Visibility = HsIDF.AttrType.Visibility.Extent;
+                        bkPropLinear.Visibility = HsIDF.AttrType.Visibility.Visible;
                         bkPropLinear.Update(-1);
                     }
                     if (inkProp != null)
-                        inkProp.Visibility = HsIDF.AttrType.Visibility.Gone;
+                        inkProp.Visibility = HsIDF.AttrType.Visibility.Collapsed;
                 }
             }
         }

@@ -1,15 +1,17 @@
 using Talretec.Controls;
-using Lannelia.Controls.Skin;
 using Lannelia.Controls.ViewModel;
 using Lannelia.Controls.Widget;
-using Lannelia.Util;
-using LanneliaAppModule;
-using Hslab300;
 using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using LanneliaApp = Hsl.HslApp;
+using LanneliaRulerUtil = Hsl.Ruler.HslRulerUtil;
+using ILanneliaRuler = Hsl.Ruler.IHslRuler;
+using LanneliaRulerProxy = HslAppModule.HslRulerProxy;
+using LanneliaRulerLineStartPos = HslAppModule.HslRulerLineStartPos;
+using LanneliaViewProxy = HslAppModule.HslViewProxy;
 
 namespace Lannelia.Ruler
 {

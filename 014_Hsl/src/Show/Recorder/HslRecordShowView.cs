@@ -18,7 +18,6 @@ namespace Hsl.Show.Recorder
     using Talretec.Controls.Widgets;
     using Talretec.Controls.Native;
     using Talretec.Office.Util;
-    using Talretec.Foundation.Util;
     using System.Windows.Interop;    
     using TalretecParameterSetModule;
     using HslAppModule;
@@ -420,48 +419,48 @@ namespace Hsl.Show.Recorder
             this.CreateMovie.FontFamily = HslApp.ControlEngine.FrameSite.CurrentFontFamily;
             this.NoteTextBox.FontFamily = HslApp.ControlEngine.FrameSite.CurrentFontFamily;
 
-            this.RecordButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Recording_Desc", ContainerType.CT_Window);
-            this.PauseButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Pause_Desc", ContainerType.CT_Window);
-            this.StopButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Stop_Desc", ContainerType.CT_Window);
-            this.PlayButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Play_Desc", ContainerType.CT_Window);
-            this.CreateMovie.ToolTip = HslApp.StringManager.GetString("IDS_Record_CreateMovie_Desc", ContainerType.CT_Window);
-            this.NoteButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Note_Desc", ContainerType.CT_Window);
-            this.CameraButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Camera_Desc", ContainerType.CT_Window);
-            this.MicButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Mic_Desc", ContainerType.CT_Window);
-            this.PreviewCameraButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_PreviewCamera_Desc", ContainerType.CT_Window);
-            this.SetupButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Setting_Desc", ContainerType.CT_Window);
-            this.CloseButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Close_Desc", ContainerType.CT_Window);
+            this.RecordButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Recording_Desc", ContainerType.Dialog);
+            this.PauseButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Pause_Desc", ContainerType.Dialog);
+            this.StopButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Stop_Desc", ContainerType.Dialog);
+            this.PlayButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Play_Desc", ContainerType.Dialog);
+            this.CreateMovie.ToolTip = HslApp.StringManager.GetString("IDS_Record_CreateMovie_Desc", ContainerType.Dialog);
+            this.NoteButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Note_Desc", ContainerType.Dialog);
+            this.CameraButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Camera_Desc", ContainerType.Dialog);
+            this.MicButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Mic_Desc", ContainerType.Dialog);
+            this.PreviewCameraButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_PreviewCamera_Desc", ContainerType.Dialog);
+            this.SetupButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Setting_Desc", ContainerType.Dialog);
+            this.CloseButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Close_Desc", ContainerType.Dialog);
 
-            this.PageInfo.ToolTip = HslApp.StringManager.GetString("IDS_Record_Time_Desc", ContainerType.CT_Window);
-            this.PrevButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Prev_Desc", ContainerType.CT_Window);
-            this.NextButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Next_Desc", ContainerType.CT_Window);
+            this.PageInfo.ToolTip = HslApp.StringManager.GetString("IDS_Record_Time_Desc", ContainerType.Dialog);
+            this.PrevButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Prev_Desc", ContainerType.Dialog);
+            this.NextButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Next_Desc", ContainerType.Dialog);
 
-            this.ArrowButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Arrow_Desc", ContainerType.CT_Window);
-            this.BigArrowButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_BigArrow_Desc", ContainerType.CT_Window);
-            this.FingerButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Hand_Desc", ContainerType.CT_Window);
-            this.CatButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Cat_Desc", ContainerType.CT_Window);
-            this.LaserSpotButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Laser_Desc", ContainerType.CT_Window);
-            this.InkPenButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Pen_Desc", ContainerType.CT_Window);
-            this.InkSignPenButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_FeltTip_Desc", ContainerType.CT_Window);
-            this.InkMarkerPenButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Highlighter_Desc", ContainerType.CT_Window);
-            this.InkEraseButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Eraser_Desc", ContainerType.CT_Window);
-            this.InkEraseAllButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_EraseAll_Desc", ContainerType.CT_Window);
-            this.InkColor1Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_White_Desc", ContainerType.CT_Window);
-            this.InkColor2Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_Red_Desc", ContainerType.CT_Window);
-            this.InkColor3Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_Yellow_Desc", ContainerType.CT_Window);
-            this.InkColor4Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_Green_Desc", ContainerType.CT_Window);
-            this.InkColor5Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_Blue_Desc", ContainerType.CT_Window);
-            this.InkColor6Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_Violet_Desc", ContainerType.CT_Window);
-            this.InkColor7Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_Black_Desc", ContainerType.CT_Window);
-            this.InkColor8Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_Orange_Desc", ContainerType.CT_Window);
-            this.InkColor9Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_YellowishGreen_Desc", ContainerType.CT_Window);
-            this.InkColor10Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_Cyan_Desc", ContainerType.CT_Window);
-            this.InkColor11Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_BlackUltraMarine_Desc", ContainerType.CT_Window);
-            this.YesStampButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Cicle_Desc", ContainerType.CT_Window);
-            this.NoStampButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Cross_Desc", ContainerType.CT_Window);
-            this.UpStampButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_UpwardArrow_Desc", ContainerType.CT_Window);
-            this.DownStampButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_DownwardArrow_Desc", ContainerType.CT_Window);
-            this.GoodStampButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_WellDone_Desc", ContainerType.CT_Window);
+            this.ArrowButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Arrow_Desc", ContainerType.Dialog);
+            this.BigArrowButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_BigArrow_Desc", ContainerType.Dialog);
+            this.FingerButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Hand_Desc", ContainerType.Dialog);
+            this.CatButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Cat_Desc", ContainerType.Dialog);
+            this.LaserSpotButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Laser_Desc", ContainerType.Dialog);
+            this.InkPenButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Pen_Desc", ContainerType.Dialog);
+            this.InkSignPenButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_FeltTip_Desc", ContainerType.Dialog);
+            this.InkMarkerPenButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Highlighter_Desc", ContainerType.Dialog);
+            this.InkEraseButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Eraser_Desc", ContainerType.Dialog);
+            this.InkEraseAllButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_EraseAll_Desc", ContainerType.Dialog);
+            this.InkColor1Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_White_Desc", ContainerType.Dialog);
+            this.InkColor2Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_Red_Desc", ContainerType.Dialog);
+            this.InkColor3Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_Yellow_Desc", ContainerType.Dialog);
+            this.InkColor4Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_Green_Desc", ContainerType.Dialog);
+            this.InkColor5Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_Blue_Desc", ContainerType.Dialog);
+            this.InkColor6Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_Violet_Desc", ContainerType.Dialog);
+            this.InkColor7Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_Black_Desc", ContainerType.Dialog);
+            this.InkColor8Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_Orange_Desc", ContainerType.Dialog);
+            this.InkColor9Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_YellowishGreen_Desc", ContainerType.Dialog);
+            this.InkColor10Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_Cyan_Desc", ContainerType.Dialog);
+            this.InkColor11Button.ToolTip = HslApp.StringManager.GetString("IDS_Record_BlackUltraMarine_Desc", ContainerType.Dialog);
+            this.YesStampButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Cicle_Desc", ContainerType.Dialog);
+            this.NoStampButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_Cross_Desc", ContainerType.Dialog);
+            this.UpStampButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_UpwardArrow_Desc", ContainerType.Dialog);
+            this.DownStampButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_DownwardArrow_Desc", ContainerType.Dialog);
+            this.GoodStampButton.ToolTip = HslApp.StringManager.GetString("IDS_Record_WellDone_Desc", ContainerType.Dialog);
         }
 
         private void OnUpdateRecord()
@@ -1533,7 +1532,7 @@ namespace Hsl.Show.Recorder
                     if (micOffConfirm)
                     {
                         string questionText = HslApp.ControlEngine.StringManager.GetString("IDS_Record_CreateMovie_Question");
-                        if (MessageBox.Show(HslApp.ControlEngine, questionText, HslApp.ControlEngine.StringManager.GetString("IDS_RecordSlideShow"), MessageBox.ButtonStyle.YesNo, MessageBox.IconStyle.Exclamation) != MessageBox.Result.Yes)
+                        if (MessageBox.Show(HslApp.ControlEngine, questionText, HslApp.ControlEngine.StringManager.GetString("IDS_RecordSlideShow"), MessageBox.ButtonStyle.YesNo, MessageBox.IconStyle.Warning) != MessageBox.Result.Yes)
                         {                            
                             bok = false;
                         }

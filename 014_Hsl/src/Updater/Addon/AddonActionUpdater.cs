@@ -2,8 +2,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Util;
-using Talretec.Office.Widgets;
-using Talretec.Office.Widgets.Ribbons;
 using TalretecOfficeModule;
 using HslAppModule;
 using Hsl.Updater;

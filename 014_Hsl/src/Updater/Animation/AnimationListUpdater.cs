@@ -3,7 +3,6 @@ using Hsl.Util;
 using Talretec.Controls;
 using System;
 using System.Collections.Generic;
-using Talretec.Presenter;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;

@@ -3,22 +3,16 @@ using Hsl.Util;
 using HslAppModule;
 using TalretecParameterSetModule;
 using Talretec.Office.Util;
-using TalretecPresentationModel;
-using PowerPointModel;
 using Talretec.Controls;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Talretec.Controls.Drawing;
 using System.Collections.Generic;
 using System.Windows;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Srgb;
 using System.Xaml;
 using System.Windows.Controls;
-using Talretec.Office.Entities.Resource;
 using System.Text;
-using Hls=Hsl.Util.HslStringUtil;
 using TalretecPanel=Talretec.Controls.Panels.Panel;
 
 namespace Hsl.Updater.Animation
@@ -39,7 +33,7 @@ namespace Hsl.Updater.Animation
             if (frame == null) return;
 
             //首先置为不可见
-            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.COLLAPSED;
+            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
 
             //显示
             AnimationOptionDirectionLinearUpdater.UpdatePopupMeasure(ctrl);
@@ -86,7 +80,7 @@ namespace Hsl.Updater.Animation
             // leaves the group collapsed.
             if ((transSubSet.ItemExist((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option)) && (transSubSet.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option) == (uint)HslAnimationDef.HslFontScaleOption.eFONT_SCALE))
             {
-                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE;
+                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
             }
             selectParaset.Dispose();//释放内存
         }
@@ -109,7 +103,7 @@ namespace Hsl.Updater.Animation
             if (frame == null) return;
 
             //首先置为不可见
-            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.COLLAPSED;
+            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
 
             //显示
             AnimationOptionDirectionLinearUpdater.UpdatePopupMeasure(ctrl);
@@ -194,7 +188,7 @@ namespace Hsl.Updater.Animation
                     }
                 }
 
-                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE;
+                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
 
 
             }
@@ -219,7 +213,7 @@ namespace Hsl.Updater.Animation
             if (frame == null) return;
 
             //首先置为不可见
-            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.COLLAPSED;
+            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
 
             //显示
             AnimationOptionDirectionLinearUpdater.UpdatePopupMeasure(ctrl);
@@ -262,7 +256,7 @@ namespace Hsl.Updater.Animation
             if ((transSubSet.ItemExist((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option)) && 
                 (transSubSet.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option) == (uint)HslAnimationDef.HslTwoColorBtnOption.eColor_TexExpandFade))
             {
-                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE;
+                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
 
             }
             selectParaset.Dispose();
@@ -310,7 +304,7 @@ namespace Hsl.Updater.Animation
             if (frame == null) return;
 
             //首先置为不可见
-            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.COLLAPSED;
+            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
 
             //显示
             AnimationOptionDirectionLinearUpdater.UpdatePopupMeasure(ctrl);
@@ -353,7 +347,7 @@ namespace Hsl.Updater.Animation
             if ((transSubSet.ItemExist((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option)) && 
                 (transSubSet.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option) == (uint)HslAnimationDef.HslPropertyOption.eProperty_Option))
             {
-                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE;
+                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
 
             }
             selectParaset.Dispose();
@@ -381,7 +375,7 @@ namespace Hsl.Updater.Animation
             if (frame == null) return;
 
             //首先置为不可见
-            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.COLLAPSED;
+            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
 
             //显示
             AnimationOptionDirectionLinearUpdater.UpdatePopupMeasure(ctrl);
@@ -427,7 +421,7 @@ namespace Hsl.Updater.Animation
                 && transSubSet.ItemExist((int)PropertyEnumCommonAnimation.ClickToBegin) && 
                 transSubSet.GetUInt((int)PropertyEnumCommonAnimation.ClickToBegin) != 0)
             {
-                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE;
+                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
 
             }
 
@@ -918,7 +912,7 @@ namespace Hsl.Updater.Animation
             if (frame == null) return;
 
             //首先置为不可见
-            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.COLLAPSED;
+            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
 
             //显示
             AnimationOptionDirectionLinearUpdater.UpdatePopupMeasure(ctrl);
@@ -982,7 +976,7 @@ namespace Hsl.Updater.Animation
             case 139:
             case 140:
             case 141:
-                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE; break;
+                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible; break;
             default:break;
 
             }
@@ -1083,7 +1077,7 @@ namespace Hsl.Updater.Animation
             if (frame == null) return;
 
             //首先置为不可见
-            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.COLLAPSED;
+            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
 
             //显示
             AnimationOptionDirectionLinearUpdater.UpdatePopupMeasure(ctrl);
@@ -1144,7 +1138,7 @@ namespace Hsl.Updater.Animation
             case (int)HslAnimationDef.HslAnimationEntranceEffect.eEntrance_CharsWheel:
             case (int)HslAnimationDef.HslAnimationEntranceEffect.eEntrance_Random:
             case (int)HslAnimationDef.HslAnimationEntranceEffect.eEntrance_RandomBars:
-                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE; break;
+                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible; break;
             default:break;
 
             }
@@ -1238,7 +1232,7 @@ namespace Hsl.Updater.Animation
             if (frame == null) return;
 
             //首先置为不可见
-            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.COLLAPSED;
+            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
 
             //显示
             AnimationOptionDirectionLinearUpdater.UpdatePopupMeasure(ctrl);
@@ -1288,7 +1282,7 @@ namespace Hsl.Updater.Animation
                 optionMainType == (int)HslAnimationDef.HslAnimationRepeatEffect.eRepeat_ColorPulse ||
                 optionMainType == (int)HslAnimationDef.HslAnimationRepeatEffect.eRepeat_HPulse)
             {
-                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE; 
+                ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible; 
             }
             selectParaset.Dispose();
         }
@@ -1378,7 +1372,7 @@ namespace Hsl.Updater.Animation
             if (frame == null) return;
 
             //首先置为不可见
-            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.COLLAPSED;
+            ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
 
             //显示
             AnimationOptionDirectionLinearUpdater.UpdatePopupMeasure(ctrl);
@@ -1422,7 +1416,7 @@ namespace Hsl.Updater.Animation
                 if (transSubSet.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option) == (uint)HslAnimationDef.HslAnimationEmphasisEffect.eEmphasis_Spin)
                 {
 
-                    ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE;
+                    ctrl.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
                 }
                 selectParaset.Dispose();
             }

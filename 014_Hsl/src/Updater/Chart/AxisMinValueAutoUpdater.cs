@@ -1,6 +1,3 @@
-using HslAppInterface;
-using OfficeCoreModule;
-using OfficeChartModule;
 using TalretecParameterSetModule;
 using HslAppModule;
 

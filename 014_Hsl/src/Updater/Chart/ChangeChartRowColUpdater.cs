@@ -2,9 +2,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using HslAppInterface;
-using OfficeCoreModule;
-using OfficeChartModule;
 using HslAppModule;
 using System.Windows;
 

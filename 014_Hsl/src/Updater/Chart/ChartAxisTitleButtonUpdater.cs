@@ -19,10 +19,10 @@ namespace Hsl.Updater.Chart
             if (btn.Children.Count == 0)
                 return;
 
-            if (btn.Children[0].Visibility == AttrType.Visibility.VISIBLE)
-                widget.Visibility = AttrType.Visibility.VISIBLE;
+            if (btn.Children[0].Visibility == AttrType.Visibility.Visible)
+                widget.Visibility = AttrType.Visibility.Visible;
             else
-                widget.Visibility = AttrType.Visibility.HIDDEN;
+                widget.Visibility = AttrType.Visibility.Hidden;
         }
     }
 }

@@ -1,5 +1,4 @@
 using Talretec.Controls.Views;
-using Talretec.Foundation.Base;
 using Talretec.Foundation.UI;
 using Talretec;
 namespace Hsl.Updater.Chart

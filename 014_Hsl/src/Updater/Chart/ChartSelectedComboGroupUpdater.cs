@@ -2,9 +2,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using HslAppInterface;
-using OfficeCoreModule;
-using OfficeChartModule;
 using HslAppModule;
 using System.Windows;
 
@@ -25,9 +22,9 @@ namespace Hsl.Updater.Chart
             if (uiHelper == null) return;
 
             if (uiHelper.GetSelectedChartForm() == -1)
-                widget.Visibility = AttrType.Visibility.HIDDEN;
+                widget.Visibility = AttrType.Visibility.Hidden;
             else
-                widget.Visibility = AttrType.Visibility.VISIBLE;
+                widget.Visibility = AttrType.Visibility.Visible;
         }
     }
 }

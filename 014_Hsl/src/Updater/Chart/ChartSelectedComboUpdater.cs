@@ -4,9 +4,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using HslAppInterface;
-using OfficeCoreModule;
-using OfficeChartModule;
 using HslAppModule;
 using System.Windows;
 
@@ -162,64 +159,64 @@ namespace Hsl.Updater.Chart
                 // 360 is handled before the default branch, so it never falls into the 100-359
                 // series band.
                 case 360:
-                    resultString = HslApp.StringManager.GetFormatString("IDS_LineType_SeriesLine", ContainerType.CHART);
+                    resultString = HslApp.StringManager.GetFormatString("IDS_LineType_SeriesLine", ContainerType.None);
                     break;
                 default:
                     // 100-359 are series. The display text comes from the series name in
                     // formString.
                     if (formIndex >= 100 && formIndex < 360)
                     {
-                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_ChartSeries", ContainerType.CHART), formString);
+                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_ChartSeries", ContainerType.None), formString);
                     }
                     else if (formIndex >= 400 && formIndex < 440)
                     {
                         // Up, down, drop and high-low lines are shown as 1-based numbers. For
                         // example, 402 becomes up bar 3, and 441 becomes down bar 2.
                         int upBarIndex = formIndex - 400;
-                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_UpBarIndex", ContainerType.CHART), upBarIndex + 1);
+                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_UpBarIndex", ContainerType.None), upBarIndex + 1);
                     }
                     else if (formIndex >= 440 && formIndex < 480)
                     {
                         int downBarIndex = formIndex - 440;
-                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_DownBarIndex", ContainerType.CHART), downBarIndex + 1);
+                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_DownBarIndex", ContainerType.None), downBarIndex + 1);
                     }
                     else if (formIndex >= 480 && formIndex < 520)
                     {
                         int dropLineBase = formIndex - 480;
-                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_LineType_DropLineIndex", ContainerType.CHART), dropLineBase + 1);
+                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_LineType_DropLineIndex", ContainerType.None), dropLineBase + 1);
                     }
                     else if (formIndex >= 520 && formIndex < 1000)
                     {
                         int hightLowLineBase = formIndex - 520;
-                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_LineType_HightLowLineIndex", ContainerType.CHART), hightLowLineBase + 1);
+                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_LineType_HightLowLineIndex", ContainerType.None), hightLowLineBase + 1);
                     }
                     else if (formIndex >= 1000 && formIndex < 10000)
                     {
-                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_ChartDataLabelSeries", ContainerType.CHART), formString);
+                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_ChartDataLabelSeries", ContainerType.None), formString);
                     }
                     else if (formIndex >= 10000 && formIndex < 36000)
                     {
                         // Trendline number is taken from the last two digits. For example, 10203
                         // gives trendline 4 of the named series.
                         int trendlineIndex = formIndex % 100;
-                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_ChartTrendlineSeries", ContainerType.CHART), formString, trendlineIndex + 1);
+                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_ChartTrendlineSeries", ContainerType.None), formString, trendlineIndex + 1);
                     }
                     else if (formIndex >= 36000 && formIndex < 36260)
                     {
                         // 36000-36259 are Y error bars and 36260-39999 are X error bars, both
                         // labelled with formString.
-                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_ErrorBarDirY", ContainerType.CHART), formString);
+                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_ErrorBarDirY", ContainerType.None), formString);
                     }
                     else if (formIndex >= 36260 && formIndex < 40000)
                     {
-                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_ErrorBarDirX", ContainerType.CHART), formString);
+                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_ErrorBarDirX", ContainerType.None), formString);
                     }
                     else if (formIndex >= 40000 && formIndex < 75700)
                     {
                         // Trendline labels use the same last-two-digit rule. For example, 40105
                         // gives label 6.
                         int trendlineIndex = formIndex % 100;
-                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_ChartTrendlineLabelSeries", ContainerType.CHART), formString, trendlineIndex + 1);
+                        resultString = string.Format(HslApp.StringManager.GetFormatString("IDS_ChartTrendlineLabelSeries", ContainerType.None), formString, trendlineIndex + 1);
                     }
                     // Indexes outside every band, such as 30-99, 360-399 apart from 360 itself, or
                     // 75700 and above, return null.

@@ -5,9 +5,7 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Talretec.Foundation.Tools;
 using Microsoft.Win32;
-using OfficeChartModule;
 
 namespace Hsl.Updater.Chart
 {

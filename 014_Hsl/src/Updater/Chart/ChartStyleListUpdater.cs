@@ -5,8 +5,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Talretec.Foundation.Tools;
-using OfficeChartModule;
 
 namespace Hsl.Updater.Chart
 {

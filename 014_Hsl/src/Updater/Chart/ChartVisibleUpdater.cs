@@ -14,9 +14,9 @@ namespace Hsl.Updater.Chart
         {
             if (widget == null) return;
             if (widget.IsEnabled)
-                widget.Visibility = AttrType.Visibility.VISIBLE;
+                widget.Visibility = AttrType.Visibility.Visible;
             else
-                widget.Visibility = AttrType.Visibility.HIDDEN;
+                widget.Visibility = AttrType.Visibility.Hidden;
         }
     }
 }

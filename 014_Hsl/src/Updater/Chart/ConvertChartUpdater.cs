@@ -2,7 +2,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using OfficeChartModule;
 using HslAppModule;
 
 namespace Hsl.Updater.Chart
@@ -22,9 +21,9 @@ namespace Hsl.Updater.Chart
             if (uiHelper == null) return;
 
             if (uiHelper.IsVtChart())
-                widget.Visibility = AttrType.Visibility.VISIBLE;
+                widget.Visibility = AttrType.Visibility.Visible;
             else
-                widget.Visibility = AttrType.Visibility.HIDDEN;
+                widget.Visibility = AttrType.Visibility.Hidden;
         }
     }
 }

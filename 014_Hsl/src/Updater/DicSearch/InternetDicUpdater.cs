@@ -1,6 +1,5 @@
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Hsl.Command.DicSearch;
 using Hsl.Updater.DicSearch;
 
 namespace Hsl.Updater.DicSearch

@@ -1,5 +1,4 @@
 using HslAppModule;
-using HslAppModule.Common.Utils.BatchCommand;
 using Talretec.Controls;
 
 namespace Hsl.Updater.Edit

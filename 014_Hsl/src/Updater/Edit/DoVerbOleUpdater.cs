@@ -1,8 +1,6 @@
 using System;
 using Talretec.Controls;
-using HslAppModule.OleObject;
 using HslAppModule;
-using HslAppModule.Stamp;
 using Talretec.Controls.Native;
 using Talretec.Controls.Manager;
 using Talretec.Foundation.Interface;

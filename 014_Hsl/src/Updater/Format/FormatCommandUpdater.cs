@@ -1,19 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Hsl.Define.Struct;
 using Hsl.Define;
 using Talretec.Controls;
 using Talretec.Office.Controls;
 using Talretec.Office.Controls.Widgets;
 using Talretec.Controls.Panels;
-using Talretec.Controls.Primitives;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation;
-using Talretec.Foundation.Command;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Struct;
 using HslAppModule;
 
 namespace Hsl.Updater.Format
@@ -152,7 +148,7 @@ namespace Hsl.Updater.Format
             {
                 Expander expander1 = Expander.Create(HslApp.ControlEngine);
                 expander1.Caption = HslApp.StringManager.GetString("IDS_UserDesignFile");
-                expander1.ContainerType = ContainerType.OptionListBox;
+                expander1.ContainerType = ContainerType.Submenu;
 
                 List list1 = Talretec.Controls.Widgets.List.Create(HslApp.ControlEngine, null);
                 // The list Id carries the group index as a string. The context menu handler reads
@@ -162,7 +158,7 @@ namespace Hsl.Updater.Format
                 list1.ColCount = m_ColCount;
                 list1.Style = ListItemStyle.ImageAndTextAndDesc;
                 list1.ExecuteContextMenu += new System.EventHandler(ThemeFontList_ExecuteContextMenu);
-                list1.ContainerType = ContainerType.OptionListBox;
+                list1.ContainerType = ContainerType.Submenu;
 
                 for (int index = 0; index < userCount; index++)
                 {
@@ -190,7 +186,7 @@ namespace Hsl.Updater.Format
             // at least one Expander.
             Expander expander2 = Expander.Create(HslApp.ControlEngine);
             expander2.Caption = HslApp.StringManager.GetString("IDS_DefaultDesignFile");
-            expander2.ContainerType = ContainerType.OptionListBox;
+            expander2.ContainerType = ContainerType.Submenu;
 
             List list2 = Talretec.Controls.Widgets.List.Create(HslApp.ControlEngine, null);
             list2.Id = groupIndex.ToString();
@@ -198,7 +194,7 @@ namespace Hsl.Updater.Format
             list2.ColCount = m_ColCount;
             list2.Style = ListItemStyle.ImageAndTextAndDesc;
             list2.ExecuteContextMenu += new System.EventHandler(ThemeFontList_ExecuteContextMenu);
-            list2.ContainerType = ContainerType.OptionListBox;
+            list2.ContainerType = ContainerType.Submenu;
 
             for (int index = 0; index < defaultCount; index++)
             {
@@ -383,7 +379,7 @@ namespace Hsl.Updater.Format
             // The handler is attached each time the list is initialised, so a list initialised
             // twice would raise it twice.
             list.ExecuteContextMenu += new System.EventHandler(this.ThemeEffectList_ExecuteContextMenu);
-            list.ContainerType = ContainerType.OptionListBox;
+            list.ContainerType = ContainerType.Submenu;
         }
 
         protected override int OnGetItemCount(string id)
@@ -1151,9 +1147,9 @@ namespace Hsl.Updater.Format
         protected override string GetHelpTooltipDesc(Talretec.Controls.Widgets.Button button)
         {
             if (GetTextDirection() == HslDef.TextVerticalType.TextVerticalNone)
-                return HslApp.StringManager.GetString("IDS_ParaTop_Desc", ContainerType.ButtonDropDown);
+                return HslApp.StringManager.GetString("IDS_ParaTop_Desc", ContainerType.Submenu);
             else
-                return HslApp.StringManager.GetString("IDS_ParaLeft_Desc", ContainerType.ButtonDropDown);
+                return HslApp.StringManager.GetString("IDS_ParaLeft_Desc", ContainerType.Submenu);
         }
     }
 
@@ -1194,9 +1190,9 @@ namespace Hsl.Updater.Format
         protected override string GetHelpTooltipDesc(Talretec.Controls.Widgets.Button button)
         {
             if (GetTextDirection() == HslDef.TextVerticalType.TextVerticalNone)
-                return HslApp.StringManager.GetString("IDS_ParaMiddle_Desc", ContainerType.ButtonDropDown);
+                return HslApp.StringManager.GetString("IDS_ParaMiddle_Desc", ContainerType.Submenu);
             else
-                return HslApp.StringManager.GetString("IDS_ParaCenter_Desc", ContainerType.ButtonDropDown);
+                return HslApp.StringManager.GetString("IDS_ParaCenter_Desc", ContainerType.Submenu);
         }
     }
 }

@@ -64,9 +64,9 @@ namespace Hsl.Updater.Format
         {
             if (GetTextDirection() == HslDef.TextVerticalType.TextVerticalType_Horiz)
             {
-                return HslApp.StringManager.GetString("IDS_ParaBottom_Desc", ContainerType.Button);
+                return HslApp.StringManager.GetString("IDS_ParaBottom_Desc", ContainerType.ToolBar);
             }
-            return HslApp.StringManager.GetString("IDS_ParaRight_Desc", ContainerType.Button);
+            return HslApp.StringManager.GetString("IDS_ParaRight_Desc", ContainerType.ToolBar);
         }
     }
 }

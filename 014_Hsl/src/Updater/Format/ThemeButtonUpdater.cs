@@ -6,18 +6,11 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using System.IO;
 using HslAppModule;
-using Talretec.Foundation.Common.Patterns;
-using HWP80Model;
 using TalretecParameterSetModule;
-using Talretec.Core.Collections;
-using HMath;
 using Hsl.Define;
 using Talretec.Controls.Views;
 using Talretec.Controls.Panels;
 using System.Windows.Media;
-using Talretec.Foundation.Common.Imaging;
-using Talretec.Foundation.Common.Math;
-using Brush = Talretec.Controls.Brush;
 using ThemeType = Hsl.Define.HslDef.ThemeType;
 using HslSlideType = Hsl.Define.HslDef.HslSlideType;
 
@@ -524,7 +517,7 @@ namespace Hsl.Updater.Format
                 return false;
 
             Expander expander = Expander.Create(HslApp.ControlEngine);
-            expander.ContainerType = ContainerType.Gallery;
+            expander.ContainerType = ContainerType.ToolBox;
             switch (type)
             {
                 case 1:
@@ -552,7 +545,7 @@ namespace Hsl.Updater.Format
             list.Style = ListItemStyle.ImagesAndCells;
             list.ItemSizeStyle = ItemSizeStyle.Fix;
             list.ExecuteContextMenu += new EventHandler(ThemeColorList_ExecuteContextMenu);
-            list.ContainerType = ContainerType.Gallery;
+            list.ContainerType = ContainerType.ToolBox;
 
 
             for (int index = 0; index < sizeCount; ++index)

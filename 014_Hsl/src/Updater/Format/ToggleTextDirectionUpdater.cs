@@ -18,7 +18,7 @@ namespace Hsl.Updater.Format
             string path;
             // This initial path is always overwritten by the switch below, including its default
             // case.
-            if (button != null && button.ContainerType == ContainerType.Tab)
+            if (button != null && button.ContainerType == ContainerType.ToolBox)
                 path = "lg_textdirection.png";
             else
                 path = "sm_textdirection.png";
@@ -26,22 +26,22 @@ namespace Hsl.Updater.Format
             switch (textDirection)
             {
                 case HslDef.TextVerticalType.TextVerticalType_Horiz:
-                    path = (button != null && button.ContainerType == ContainerType.Tab) ?
+                    path = (button != null && button.ContainerType == ContainerType.ToolBox) ?
                         "lg_textdirection.png" : "sm_textdirectionhorizontal.png";
                     break;
 
                 case HslDef.TextVerticalType.TextVerticalType_EaVert:
-                    path = (button != null && button.ContainerType == ContainerType.Tab) ?
+                    path = (button != null && button.ContainerType == ContainerType.ToolBox) ?
                         "lg_textdirectioneastasianvertical.png" : "sm_textdirectioneastasianvertical.png";
                     break;
 
                 case HslDef.TextVerticalType.TextVerticalType_Vert:
-                    path = (button != null && button.ContainerType == ContainerType.Tab) ?
+                    path = (button != null && button.ContainerType == ContainerType.ToolBox) ?
                         "lg_textdirectionvertical.png" : "sm_textdirectionvertical.png";
                     break;
 
                 case HslDef.TextVerticalType.TextVerticalType_Vert270:
-                    path = (button != null && button.ContainerType == ContainerType.Tab) ?
+                    path = (button != null && button.ContainerType == ContainerType.ToolBox) ?
                         "lg_textdirectionvertical270.png" : "sm_textdirectionvertical270.png";
                     break;
 
@@ -49,13 +49,13 @@ namespace Hsl.Updater.Format
                 // icon.
                 case HslDef.TextVerticalType.TextVerticalType_WordArtVert:
                 case HslDef.TextVerticalType.TextVerticalType_WordArtVertRtl:
-                    path = (button != null && button.ContainerType == ContainerType.Tab) ?
+                    path = (button != null && button.ContainerType == ContainerType.ToolBox) ?
                         "lg_textdirectionwordartvertical.png" : "sm_textdirectionwordartvertical.png";
                     break;
 
                 // Unknown values and NotVert fall back to the horizontal icon.
                 default:
-                    path = (button != null && button.ContainerType == ContainerType.Tab) ?
+                    path = (button != null && button.ContainerType == ContainerType.ToolBox) ?
                         "lg_textdirection.png" : "sm_textdirectionhorizontal.png";
                     break;
             }

@@ -1,6 +1,5 @@
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Hsl.Command;
 using HslAppModule;
 using TalretecOfficeModule;
 using Talretec.Foundation.Interface;

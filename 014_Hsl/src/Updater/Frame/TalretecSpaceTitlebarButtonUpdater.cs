@@ -7,7 +7,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
 using Talretec.Office.Util;
-using Hsl.Activator.Command.Frame;
 using HslAppModule;
 using TalretecOfficeModule;
 
@@ -89,7 +88,7 @@ namespace Hsl.Updater.Frame
             }
             else
             {
-                widget.Visibility = AttrType.Visibility.Default;
+                widget.Visibility = AttrType.Visibility.Visible;
             }
 
             // The caption is captured before it changes so the title bar is relaid out only when
@@ -135,7 +134,7 @@ namespace Hsl.Updater.Frame
             }
             else
             {
-                widget.Visibility = AttrType.Visibility.Default;
+                widget.Visibility = AttrType.Visibility.Visible;
             }
         }
 

@@ -23,7 +23,7 @@ namespace Hsl.Updater.Frame
             }
             else
             {
-                widget.Visibility = AttrType.Visibility.Default;
+                widget.Visibility = AttrType.Visibility.Visible;
             }
         }
 

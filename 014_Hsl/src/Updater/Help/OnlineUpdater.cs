@@ -40,7 +40,7 @@ namespace Hsl.Updater.Help
             }
             else
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Default;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
             }
         }
         #endregion
@@ -84,7 +84,7 @@ namespace Hsl.Updater.Help
             }
             else
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Default;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
             }
         }
         #endregion
@@ -126,7 +126,7 @@ namespace Hsl.Updater.Help
             }
             else
             {
-                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Default;
+                widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
             }
         }
 
@@ -152,7 +152,7 @@ namespace Hsl.Updater.Help
             // present.
             if (widget.Engine.Framework.IsOption("PrivateLabel") && widget.Engine.Framework.GetOption("PrivateLabel") == 2)
             {
-                Visible = AttrType.Visibility.Default;
+                Visible = AttrType.Visibility.Visible;
             }
             widget.Visibility = Visible;
         }

@@ -4,18 +4,13 @@ using System.IO;
 
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Xml;
 using Talretec.Controls.Native;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Views;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Panels;
-using Talretec.Controls.Dictionary;
 using Talretec.Office;
-using Talretec.Office.UI;
 using Talretec.Office.Dlg;
-using Talretec.Office.Data;
-using Talretec.Office.WPF.UI;
 
 using HslAppModule;
 
@@ -375,7 +370,7 @@ namespace Hsl.Updater.Insert
             list.Id = row.ToString();
             list.CommandRef = HslApp.CommandManager.GetCommand("InsertEquationList"); 
             list.ColCount = 1;
-            list.ContainerType = ContainerType.itemnoncolumn;
+            list.ContainerType = ContainerType.None;
             list.ItemsAlign = ItemsAlignType.Left;
             // Creates m_ColCount (9) blank captioned items whose images start as null placeholders
             // and are filled by Image_RequestSource.

@@ -3,13 +3,8 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HslAppModule;
-using Talretec.Foundation.Common.Patterns;
-using HWP80Model;
 using TalretecParameterSetModule;
-using Talretec.Core.Collections;
-using HMath;
 using Hsl.Define;
-using Talretec.Foundation.Common.Imaging;
 
 namespace Hsl.Updater.Media
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Containers;
 using Talretec.Controls.Panels;
 using TalretecParameterSetModule;
 using HslAppModule;

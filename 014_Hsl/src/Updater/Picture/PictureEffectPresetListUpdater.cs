@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using Talretec.Foundation.Nio;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Data;
 using Talretec.Foundation;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Render;
 using Talretec.Controls.Views;
-using Talretec.Controls.Styles;
 using Talretec.Controls;
 using Talretec.Util;
 

@@ -1,11 +1,7 @@
-using Talretec.Foundation.Nio;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Data;
 using Talretec.Foundation;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Render;
 using Talretec.Controls.Views;
-using Talretec.Controls.Styles;
 using Talretec.Controls;
 using Talretec.Util;
 

@@ -1,7 +1,6 @@
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Plugin;
 using TalretecParameterSetModule;
 using Hsl.Util;
 

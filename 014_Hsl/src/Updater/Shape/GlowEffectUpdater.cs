@@ -2,8 +2,6 @@ using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Util;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Mvp;
-using Talretec.Foundation.Plugin;
 using TalretecParameterSetModule;
 
 namespace Hsl.Updater.Shape

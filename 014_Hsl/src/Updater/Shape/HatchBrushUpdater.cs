@@ -1,10 +1,6 @@
-using Talretec.Controls.Static;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Graphics.Structure;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Settings;
 using Talretec.Office.Util;
-using Talretec.Tech.Drawingml.DrawingModule;
 using TalretecOfficeModule;
 using TalretecParameterSetModule;
 using System;

@@ -1,7 +1,6 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Util;
-using Talretec.Tech.Drawingml.DrawingModule;
 using TalretecParameterSetModule;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using Talretec.Controls;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Plugin;
 using TalretecOfficeModule;
 using TalretecParameterSetModule;
 using System.Collections.Generic;
@@ -64,14 +63,14 @@ namespace Hsl.Updater.Shape
                 bType == (int)CAUTOSHPMirror.AUTOSHPFMTYPE.ATT_BRUSH_SINGLE)
             {
                 foreach (Widget w in panel.Children)
-                    w.Visibility = AttrType.Visibility.HIDE;
+                    w.Visibility = AttrType.Visibility.Hidden;
 
                 return;
             }
 
             // Children are shown again here because an earlier update may have hidden them.
             foreach (Widget w in panel.Children)
-                w.Visibility = AttrType.Visibility.SHOW;
+                w.Visibility = AttrType.Visibility.Visible;
 
             // The set returns early when null; on the normal path it is disposed at the end of
             // this method.

@@ -1,9 +1,5 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Hsl.Command.Shape;
-using Hsl.Mofule.Shapes.BackgroundStyles;
-using Hsl.Mofule.Shapes.Lines;
-using Hsl.View.BackgroundStyles;
 using TalretecOfficeModule;
 using System;
 using static Talretec.Controls.Static.Static;

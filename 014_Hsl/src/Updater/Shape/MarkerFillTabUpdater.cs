@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Talretec.Controls.Widgets;
-using Talretec.Office.RBInterface;
 using Talretec.Office;
-using Talretec.Office.Interface;
 using Talretec.Controls;
 using TalretecParameterSetModule;
 

@@ -1,6 +1,5 @@
 using Talretec.Controls.Widgets;
 using TalretecParameterSetModule;
-using Talretec.Controls.Containers;
 using Talretec.Foundation.Interface;
 using HslAppModule;
 

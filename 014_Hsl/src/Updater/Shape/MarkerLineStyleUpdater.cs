@@ -1,8 +1,6 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Containers;
 using TalretecParameterSetModule;
-using Talretec.Foundation.Util;
 using Talretec.Controls.Views;
 using Talretec.Controls.Panels;
 
@@ -45,7 +43,7 @@ namespace Hsl.Updater.Shape
             {
                 foreach (Widget view in widgetZone.Children)
                 {
-                    view.Visibility = AttrType.Visibility.Visibility_Gone;
+                    view.Visibility = AttrType.Visibility.Collapsed;
                 }
                 return;
             }
@@ -61,7 +59,7 @@ namespace Hsl.Updater.Shape
             // hidden them.
             foreach (Widget view in widgetZone.Children)
             {
-                view.Visibility = AttrType.Visibility.Visibility_Visible;
+                view.Visibility = AttrType.Visibility.Visible;
             }
 
             var parameterSet = GetParameterSet();

@@ -1,9 +1,7 @@
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Containers;
 using TalretecParameterSetModule;
-using Talretec.Foundation.Util;
 using HslAppModule;
 
 namespace Hsl.Updater.Shape

@@ -2,7 +2,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Office.Util;
 using TalretecParameterSetModule;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Containers;
 using Talretec.Controls.Views;
 using HslAppModule;
 

@@ -4,7 +4,6 @@ using System.Windows;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation;
 using Talretec.Foundation.Interface;
-using Talretec.Updater;
 
 using HslAppModule;
 

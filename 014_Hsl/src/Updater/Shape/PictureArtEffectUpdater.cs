@@ -2,7 +2,6 @@ using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Updater;
 using HslAppModule;
 using TalretecParameterSetModule;
 using System;

@@ -1,7 +1,6 @@
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Updater;
 using HslAppModule;
 using TalretecParameterSetModule;
 

@@ -1,7 +1,5 @@
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Mvp;
-using Talretec.Foundation.Plugin;
 using TalretecParameterSetModule;
 
 namespace Hsl.Updater.Shape
@@ -40,13 +38,13 @@ namespace Hsl.Updater.Shape
             }
             if (!uiHelper.IsSupportedBevel())
             {
-                groupTop.Visibility = AttrType.Visibility.HIDE;
-                groupBottom.Visibility = AttrType.Visibility.HIDE;
+                groupTop.Visibility = AttrType.Visibility.Hidden;
+                groupBottom.Visibility = AttrType.Visibility.Hidden;
                 return;
             }
             // Shown again because an earlier update may have hidden them.
-            groupTop.Visibility = AttrType.Visibility.SHOW;
-            groupBottom.Visibility = AttrType.Visibility.SHOW;
+            groupTop.Visibility = AttrType.Visibility.Visible;
+            groupBottom.Visibility = AttrType.Visibility.Visible;
         }
     }
 }

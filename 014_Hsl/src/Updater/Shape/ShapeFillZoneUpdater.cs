@@ -1,7 +1,5 @@
 using Talretec.Controls.Widgets;
-using Talretec.Office.RBInterface;
 using Talretec.Office;
-using Talretec.Office.Interface;
 
 namespace Hsl.Updater.Shape
 {

@@ -4,18 +4,10 @@ using System.Windows.Controls;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Hsl.Action;
-using Hsl.Control;
-using Hsl.Data;
 using Hsl.Define;
 using Hsl.Util;
 using HslAppModule;
-using Hsl.Helper;
 using Hsl.Updater;
-using Hsl.FormatPaint;
-using Hsl.Model;
-using PublicMethodPackage;
-using BusinessMethodPackage;
 
 namespace Hsl.Updater.Shape
 {

@@ -1,6 +1,5 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Containers;
 using HslAppModule;
 
 namespace Hsl.Updater.Shape
@@ -30,13 +29,13 @@ namespace Hsl.Updater.Shape
 
             if (uiHelper.GetSelectedChartForm() != -1)
             {
-                widget.Visibility = AttrType.Visibility.Visibility_Gone;
+                widget.Visibility = AttrType.Visibility.Collapsed;
 
                 return;
             }
             else
             {
-                widget.Visibility = AttrType.Visibility.Visibility_Visible;
+                widget.Visibility = AttrType.Visibility.Visible;
             }
         }
     }

@@ -1,19 +1,14 @@
 using System;
 using System.Windows;
-using Talretec.Office.View;
 using Talretec.Office.Util;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
-using Talretec.GenesisFramework;
 using TalretecParameterSetModule;
 using HslAppModule;
-using TalretecOfficeModule.Util.uiaction;
 using Talretec.Office.Shape;
 using System.Collections.Generic;
-using Talretec.Office.Controller;
 
-using TalretecCore.TraceModule;
 using Talretec.Controls;
 using Talretec.Controls.Panels;
 
@@ -373,7 +368,7 @@ namespace Hsl.Updater.Shape
 				return;
 			}
 			// The target tab is made visible before it is selected.
-			tab.Children[index].Visibility = AttrType.Visibility.VISIBLE;
+			tab.Children[index].Visibility = AttrType.Visibility.Visible;
 
 			if (isTextTab == false)
 			{
@@ -385,11 +380,11 @@ namespace Hsl.Updater.Shape
 				{
 					// The automatic-colour tab is only offered when a chart form is selected
 					// (anything other than -1).
-					automaticItem.Visibility = selectedChartForm == -1 ? AttrType.Visibility.GONE : AttrType.Visibility.VISIBLE;
+					automaticItem.Visibility = selectedChartForm == -1 ? AttrType.Visibility.Collapsed : AttrType.Visibility.Visible;
 				}
 				if (backgroundItem != null)
 				{
-					backgroundItem.Visibility = HslEnableUtilHelper.IsEnableBackgroundBrush(hslFrame.FrameProxy) == false ? AttrType.Visibility.GONE : AttrType.Visibility.VISIBLE;
+					backgroundItem.Visibility = HslEnableUtilHelper.IsEnableBackgroundBrush(hslFrame.FrameProxy) == false ? AttrType.Visibility.Collapsed : AttrType.Visibility.Visible;
 				}
 
 			}
@@ -535,7 +530,7 @@ namespace Hsl.Updater.Shape
 
 					// The recent colour is only recorded from a visible button, so hidden copies
 					// of the control do not add entries.
-					if (widget.Visibility == AttrType.Visibility.VISIBLE)
+					if (widget.Visibility == AttrType.Visibility.Visible)
 					{
 						// 최근색상 설정
 						this.SetRecentBrush(brushSet);
@@ -1460,11 +1455,11 @@ namespace Hsl.Updater.Shape
                 Button fovWideButton = panel.Find("IDC_Effect3DRotationFOVWideButton", true) as Button;
 
                 //先暂时不管，因为隐藏掉了
-                fovLabel.Visibility = AttrType.Visibility_Collapsed;
-                fovSpin.Visibility = AttrType.Visibility_Collapsed;
-                fovNarrowButton.Visibility = AttrType.Visibility_Collapsed;
-                fovWideButton.Visibility = AttrType.Visibility_Collapsed;
-                if (fovSpin.Visibility != AttrType.Visibility_Collapsed && fovSpin != null)
+                fovLabel.Visibility = AttrType.Visibility.Collapsed;
+                fovSpin.Visibility = AttrType.Visibility.Collapsed;
+                fovNarrowButton.Visibility = AttrType.Visibility.Collapsed;
+                fovWideButton.Visibility = AttrType.Visibility.Collapsed;
+                if (fovSpin.Visibility != AttrType.Visibility.Collapsed && fovSpin != null)
                 {
                     if (parameter.ItemExist((int)ParameterNameId.CameraFOV))
                     {

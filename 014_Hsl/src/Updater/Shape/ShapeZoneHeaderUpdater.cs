@@ -9,14 +9,7 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using Talretec.Controls.Views;
-using Talretec.Controls.ViewParts;
-using Talretec.Office.Foundation;
-using Hsl.Data;
-using Hsl.Model;
-using Hsl.Action;
-using Hsl.Engine;
 using Hsl.Define;
-using Hsl.Control;
 using Hsl.Util;
 using Hsl.Updater;
 

@@ -1,6 +1,5 @@
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Plugin;
 using TalretecParameterSetModule;
 using static Hsl.HslApp;
 

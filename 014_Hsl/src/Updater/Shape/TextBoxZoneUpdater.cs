@@ -1,8 +1,5 @@
 using Talretec.Controls.Widgets;
-using Talretec.Office.RBInterface;
 using Talretec.Office;
-using Talretec.Office.Interface;
-using Talretec.Controls.Enum;
 
 namespace Hsl.Updater.Shape
 {

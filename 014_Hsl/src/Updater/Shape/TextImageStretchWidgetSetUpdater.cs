@@ -1,6 +1,5 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Containers;
 using TalretecParameterSetModule;
 
 namespace Hsl.Updater.Shape

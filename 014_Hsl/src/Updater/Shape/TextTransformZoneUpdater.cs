@@ -1,6 +1,5 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Containers;
 using HslAppModule;
 
 namespace Hsl.Updater.Shape
@@ -30,7 +29,7 @@ namespace Hsl.Updater.Shape
 
             if (uiHelper.GetSelectedChartForm() != -1)
             {
-                widget.Visibility = AttrType.Visibility.Visibility_Gone;
+                widget.Visibility = AttrType.Visibility.Collapsed;
 
                 return;
             }
@@ -38,7 +37,7 @@ namespace Hsl.Updater.Shape
             {
                 // Visibility is set on every call, so the zone reappears once no chart form is
                 // selected.
-                widget.Visibility = AttrType.Visibility.Visibility_Visible;
+                widget.Visibility = AttrType.Visibility.Visible;
             }
         }
     }

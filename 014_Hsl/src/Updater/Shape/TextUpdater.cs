@@ -7,17 +7,11 @@ using System.Windows.Controls.Primitives;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Hsl.Action;
-using Hsl.Data;
 using Hsl.Define;
-using Hsl.Engine;
 using Hsl.Util;
 using HslAppModule;
-using Hsl.Model;
 using Hsl.Updater;
 using Talretec.Controls;
-using Talretec.Controls.Animator;
-using DeviceUnitConvertPackage;
 
 namespace Hsl.Updater.Shape
 {

@@ -15,7 +15,7 @@ namespace Hsl.Updater.Shape
             Button button = widget as Button;
             // Large toolbar buttons take the "lg_" icons; every other widget takes the "sm_"
             // icons.
-            if (button != null && button.ContainerType == ContainerType.Button)
+            if (button != null && button.ContainerType == ContainerType.ToolBar)
             {
                 Image image;
                 if (IsContainsSelection())

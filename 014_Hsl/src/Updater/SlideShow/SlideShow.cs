@@ -4,7 +4,6 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Panels;
 using System.Windows;
-using Talretec.Foundation.Util;
 using HslAppModule;
 using Hsl.Define;
 

@@ -5,14 +5,10 @@ using System.Text;
 using System.Collections.Generic;
 using Talretec.Office.Util;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Common;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Controls;
-using Talretec.Controls.Layout;
-using Talretec.Controls.Markups;
-using Talretec.Foundation.Util;
 
 namespace Hsl.Updater.Table
 {
@@ -494,7 +490,7 @@ namespace Hsl.Updater.Table
             if (frame.IsEnabledAction(33203, true))
                 (widget as Talretec.Controls.Views.View).Visibility = AttrType.Visibility.Visible;
             else
-                (widget as Talretec.Controls.Views.View).Visibility = AttrType.Visibility.Gone;
+                (widget as Talretec.Controls.Views.View).Visibility = AttrType.Visibility.Collapsed;
             return;
         }
     }

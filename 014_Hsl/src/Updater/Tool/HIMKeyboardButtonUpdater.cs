@@ -1,11 +1,9 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Xml;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Views;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Panels;
-using Talretec.Controls.Dictionary;
 using Talretec.Office;
 using Talretec.Foundation;
 

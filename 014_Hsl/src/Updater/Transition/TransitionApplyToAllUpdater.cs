@@ -1,5 +1,4 @@
 using Talretec.Controls.Views;
-using Talretec.Foundation.Base;
 using Talretec.Foundation.UI;
 namespace Hsl.Updater.Transition
 {

@@ -1,4 +1,4 @@
-using HslApp = HslAppModule.HslApp;
+using HslApp = Hsl.HslApp;
 using HWND = HslAppModule.SvrType.HWND;
 namespace Hsl.Updater.Transition
 {

@@ -4,7 +4,7 @@ using Talretec.Controls.Widgets;
 
 using Talretec.Foundation.Interface;
 
-using HslApp = HslAppModule.HslApp;
+using HslApp = Hsl.HslApp;
 using HWND = HslAppModule.SvrType.HWND;
 namespace Hsl.Updater.Transition
 {

@@ -2,7 +2,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 
 using Linear = Talretec.Controls.Panels.Linear;
-using HslApp = HslAppModule.HslApp;
+using HslApp = Hsl.HslApp;
 using HWND = HslAppModule.SvrType.HWND;
 namespace Hsl.Updater.Transition
 {
@@ -33,7 +33,7 @@ namespace Hsl.Updater.Transition
             {
                 return;
             }
-            linear.Visibility = AttrType.Visibility.VISIBILITY_COLLAPSED;
+            linear.Visibility = AttrType.Visibility.Collapsed;
             // transition id
             int transitionID = frame.GetTransitionID();
             int transitionAttType = frame.GetAttributeType(transitionID);
@@ -69,7 +69,7 @@ namespace Hsl.Updater.Transition
             }
             if (visible)
             {
-                linear.Visibility = AttrType.Visibility.VISIBILITY_VISIBLE;
+                linear.Visibility = AttrType.Visibility.Visible;
             }
         }
     }

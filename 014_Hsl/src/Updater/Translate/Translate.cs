@@ -3,22 +3,14 @@ using Talretec.Controls.Widgets;
 using Hsl;
 using Hsl.Actor.Tool;
 using Hsl.Actor.SlideShow;
-using Talretec.Controls.Utility;
-using Talretec.Foundation.Utility;
-using Talretec.Platform.UI;
 using Talretec.Controls.Views;
-using Hsl.Updater.Document.Presentation;
 using System.Windows.Media;
-using Talretec.Office.UI;
 using TalretecOfficeModule;
 using HslAppModule;
-using Talretec.Modules.Presentation.Flow.Tools;
 using System.Collections.Generic;
 using Talretec.Foundation;
-using Talretec.Foundation.Interop.UI;
 using System;
 using Talretec.Controls.Panels;
-using HsqlLog;
 using Talretec.Foundation.Interface;
 
 namespace Hsl.Updater.Translate
@@ -332,11 +324,11 @@ namespace Hsl.Updater.Translate
                 list.IsFixColCount = true;
 
                 list.ExecuteContextMenu += new EventHandler(list_ExecuteContextMenu);
-                list.ContainerType = Talretec.Controls.ContainerType.WindowPanel;
+                list.ContainerType = Talretec.Controls.ContainerType.Panel;
                 list.Commanding += new EventHandler(list_Commanding);
 
                 expander.Caption = dataList[i].shapeName;
-                expander.ContainerType = Talretec.Controls.ContainerType.WindowPanel;
+                expander.ContainerType = Talretec.Controls.ContainerType.Panel;
 
 
                 // 번역된 문장

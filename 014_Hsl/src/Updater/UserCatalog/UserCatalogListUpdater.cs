@@ -291,7 +291,7 @@ namespace Hsl.Updater.UserCatalog
                 list.CommandRef = HslApp.CommandManager.GetCommand("UserCatalogList");
                 // 컬럼수 설정
                 list.ColCount = 5;
-                list.ContainerType = ContainerType.Auto;
+                list.ContainerType = ContainerType.None;
                 list.Width = -2;
 
                 // Icon groups draw 30x30 tiles, other types 58x58; both use the tile-with-caption

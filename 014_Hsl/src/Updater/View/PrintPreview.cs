@@ -5,14 +5,10 @@ using System.Text;
 using System.Collections.Generic;
 using Talretec.Office.Util;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Common;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Controls;
-using Talretec.Controls.Layout;
-using Talretec.Controls.Markups;
-using Talretec.Foundation.Util;
 
 namespace Hsl.Updater.View
 {
@@ -65,7 +61,7 @@ namespace Hsl.Updater.View
 				return;
 			// Only the ribbon button shows the current zoom as its caption; in any other container
 			// the caption is left alone.
-			if(button.ContainerType == ContainerType.Ribbon)
+			if(button.ContainerType == ContainerType.ToolBox)
 			{
 				
 				HslFrame frame = HslApp.Instance.Current;

@@ -4,8 +4,6 @@ using Hsl.Layout;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Controls;
-using Hncw.Office;
-using Hncw.Office.UI;
 using TalretecOfficeModule;
 
 namespace Hsl.Updater.View

@@ -3,21 +3,17 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows;
 using Talretec.Controls;
-using Talretec.Controls.Data;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Presenter;
 using Talretec.Controls.Commands;
-using Talretec.Controls.Images;
 using Talretec.Foundation.Interface;
 using HslAppModule;
 using Hsl.Controls.Widget;
-using Talretec.Presenter;
 using Hsl.Define;
 using static Hsl.Define.HslDef;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using static Hsl.Define.HslAnimationDef;
-using Talretec.Controls.Widgets.Menus;
+using HslAnimationTimelineListItem = Lannelia.Controls.Widget.LanneliaAnimationTimelineListItem;
 
 namespace Hsl.Updater.Workspace
 {

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Windows;
 using Hsl.Controls.Widget;
 using Hsl.Define;
+using HslAnimationTimelineListItem = Lannelia.Controls.Widget.LanneliaAnimationTimelineListItem;
 
 namespace Hsl.Updater.Workspace
 {

@@ -1,5 +1,4 @@
 using System;
-using Brief;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HslAppModule;

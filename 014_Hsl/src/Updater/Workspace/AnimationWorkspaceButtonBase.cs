@@ -1,4 +1,3 @@
-using Talretec.Controls.Interface;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Hsl.Controls.Widget;

@@ -6,6 +6,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows.Media;
+using HslCommentTreeView = Lannelia.Controls.Widget.LanneliaCommentTreeView;
+using HslCommentItem = Lannelia.Controls.Widget.LanneliaCommentItem;
 
 namespace Hsl.Updater.Workspace
 {

@@ -1,4 +1,3 @@
-using Talretec.Controls.Data;
 using Talretec.Controls.Widgets;
 using HslAppModule;
 

@@ -9,7 +9,7 @@ namespace Hsl.Controls.Util
 		public static bool CheckRegistry()
 		{
 			// Opened under the current user, so plug-in support is decided per user.
-			Registry registry = new Registry("SOFTWARE\\TALRETEC\\HShow\\10.0\\PlugIn", true, Registry.RootKeyType.CURRENT_USER);
+			Registry registry = new Registry("SOFTWARE\\TALRETEC\\HShow\\10.0\\PlugIn", true, Registry.RootKeyType.CurrentUser);
 			if(registry.IsValid() == false)
 			{
 				return false;

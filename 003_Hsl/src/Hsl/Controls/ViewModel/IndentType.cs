@@ -17,6 +17,10 @@ namespace Hsl.Controls.ViewModel
         /// <summary>
         /// 시작 공백, 탭 공백만 있는 탭 페이스터
         /// </summary>
-        All
+        All,
+        // The names the program's ruler uses for the same markers: first-line, hanging and left indent.
+        First = Space,
+        Hanging = Tab,
+        Left = All
     }
 }

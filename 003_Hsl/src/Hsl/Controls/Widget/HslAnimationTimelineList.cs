@@ -110,7 +110,7 @@ namespace Hsl.Controls.Widget
 
         public override void Update(int flag)
         {
-            if (this.Visibility != Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE)
+            if (this.Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Visible)
             {
                 return;
             }
@@ -287,7 +287,7 @@ namespace Hsl.Controls.Widget
             foreach (object li in this.GetImpl().Items)
             {               
                 HslTimeLineContextButtonImpl button = ((LanneliaAnimationTimelineListItem)li).GetTimelineContextButton();
-                if ((button != null) && (button.Visibility == Visibility.Visible))
+                if ((button != null) && (button.Visibility == System.Windows.Visibility.Visible))
                 {
                     return nIndex;
                 }

@@ -225,7 +225,7 @@ namespace Hsl.Controls.Widget
       else
         str = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_WS_ANIM_PLAY_SELECT", false);
       this.m_PlayButton.Caption = str;
-      this.m_PlayButton.ToolTip = (object) str;
+      this.m_PlayButton.ToolTip = str;
     }
 
     /// <summary>

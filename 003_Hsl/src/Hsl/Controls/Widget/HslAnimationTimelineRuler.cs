@@ -277,7 +277,7 @@ namespace Hsl.Controls.Widget
 
         public override void Update(int flag)
         {
-            if (this.Visibility != Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE)
+            if (this.Visibility != Talretec.Foundation.Interface.AttrType.Visibility.Visible)
             {
                 return;
             }

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 
 using Talretec.Controls;
-using Talretec.Controls.Widgets;
 
 using Hsl.Controls.ViewModel;
 

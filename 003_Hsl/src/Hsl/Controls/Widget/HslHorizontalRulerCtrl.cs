@@ -110,7 +110,7 @@ namespace Hsl.Controls.Widget
         {
             // Each ruler creates its own ViewModel from the shared engine instance, and Dispose
             // disposes it.
-            this.ViewModel = new Hsl.Controls.ViewModel.LanneliaRulerViewModel(LanneliaControlEngineSite.Instance.Engine, false);
+            this.ViewModel = new Lannelia.Controls.ViewModel.LanneliaRulerViewModel(LanneliaControlEngineSite.Instance.Engine, false);
         }
 
         public void Dispose()
@@ -199,7 +199,7 @@ namespace Hsl.Controls.Widget
         /// <param name="e"></param>
         private void objectRectangle_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            if (this.ViewModel.RulerStyle != RulerStyle.First)
+            if (this.ViewModel.RulerStyle != RulerStyle.RulerStyleHorz)
             {
                 return;
             }

@@ -206,17 +206,17 @@ namespace Hsl.Controls.Widget
             string actorName = string.Empty;
             switch (Type)
             {
-                case (int)PasteOption.ORIGINAL:
+                case (int)LanneliaThumbnailViewCtrl.PasteOption.ClipboardDataPasteOptionOriginal:
                     {
                         actorName = "SmartTagOriginal";
                     }
                     break;
-                case (int)PasteOption.CURRENT_THEME:
+                case (int)LanneliaThumbnailViewCtrl.PasteOption.ClipboardDataPasteOptionCurrenTheme:
                     {
                         actorName = "SmarttagCurrentTheme";
                     }
                     break;
-                case (int)PasteOption.TEXT_ONLY:
+                case (int)LanneliaThumbnailViewCtrl.PasteOption.ClipboardDataPasteOptionOnlyText:
                     {
                         actorName = "SmarttagTextOnly";
                     }

@@ -13,7 +13,7 @@ namespace Lannelia.Controls.Widget
     /// and PART_RootPanel.
     /// </summary>
     [TemplatePart(Name = "PART_ScrollViewer", Type = typeof(LanneliaAnimationScrollViewer))]
-    public class LanneliaCommentTreeViewImpl : TreeView, IDisposable, IEventLocker
+    public class LanneliaCommentTreeViewImpl : System.Windows.Controls.TreeView, IDisposable, IEventLocker
     {
         #region private fields
         private LanneliaAnimationScrollViewer _scrollViewer;

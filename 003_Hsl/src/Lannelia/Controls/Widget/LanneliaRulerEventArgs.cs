@@ -10,6 +10,10 @@ namespace Lannelia.Controls.Widget
     {
         public IndentType IndentType { get; set; }
         public double Position { get; set; }
+        /// <summary>
+        /// Set by the host's handler when it takes the change on; left false, the ruler drops it.
+        /// </summary>
+        public bool Handled { get; set; }
     }
 
     /// <summary>
@@ -20,6 +24,7 @@ namespace Lannelia.Controls.Widget
     {
         public int Index { get; set; } = -1;
         public double Position { get; set; }
+        public bool Handled { get; set; }
     }
 
     /// <summary>
@@ -31,5 +36,6 @@ namespace Lannelia.Controls.Widget
         public UserTabType UserTabType { get; set; }
         public double Position { get; set; }
         public int UserTabIndex { get; set; } = -1;
+        public bool Handled { get; set; }
     }
 }

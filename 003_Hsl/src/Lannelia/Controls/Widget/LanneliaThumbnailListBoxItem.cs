@@ -57,7 +57,7 @@ namespace Lannelia.Controls.Widget
         private void LanneliaThumbnailListBoxItem_Unloaded(object sender, RoutedEventArgs e)
         {
             // Content of any other type does not block the fade.
-            var data = this.Content as Lannelia.Controls.ViewModel.HslThumbnailViewCtrlItem;
+            var data = this.Content as Hsl.Controls.ViewModel.HslThumbnailViewCtrlItem;
             if(data != null && data.IsAnimationEffect == false)
             {
                 return;
@@ -83,7 +83,7 @@ namespace Lannelia.Controls.Widget
         private void LanneliaThumbnailListBoxItem_Loaded(object sender, RoutedEventArgs e)
         {
 
-            var data = this.Content as Lannelia.Controls.ViewModel.HslThumbnailViewCtrlItem;
+            var data = this.Content as Hsl.Controls.ViewModel.HslThumbnailViewCtrlItem;
             if (data != null && data.IsAnimationEffect == false)
             {
                 return;

@@ -50,8 +50,8 @@ namespace Talretec.Office.Controls.Manager
         }
 
         /// <summary>
-        /// Builds the categories once: every installed font goes into "all", the other provided
-        /// categories start empty. Later calls keep what was built or saved.
+        /// Builds the categories once: every installed font goes into "all", the recently used
+        /// ones into "recently", the other provided categories start empty. Later calls keep what was built or saved.
         /// </summary>
         public void Init()
         {
@@ -70,6 +70,17 @@ namespace Talretec.Office.Controls.Manager
             foreach (string name in GetInstalledFontNames())
             {
                 all.Fonts.Add(new FontData(name, GetFontTypeImage((int)Widgets.FONTTYPE.TTF), (int)Widgets.FONTTYPE.TTF, null));
+            }
+
+            // The recently used fonts are the ones the program recorded with AddRecentFont.
+            Talretec.Office.Util.OfficeRecentManager recent = engine == null ? null : engine.RecentManager as Talretec.Office.Util.OfficeRecentManager;
+            if (recent != null && recent.IniManager != null)
+            {
+                Category recently = categories.First(c => c.Type == CategoryType.Recently);
+                foreach (Talretec.Office.Util.FontInfo font in recent.GetRecentFonts(engine.PathManager.AppName))
+                {
+                    recently.Fonts.Add(new FontData(font.Name, GetFontTypeImage(font.FontType), font.FontType, null));
+                }
             }
         }
 

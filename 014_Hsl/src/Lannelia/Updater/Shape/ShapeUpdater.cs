@@ -2,6 +2,10 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using System.Collections.Generic;
+using LanneliaApp = Hsl.HslApp;
+using LanneliaUpdater = Hsl.Updater.HslUpdater;
+using LanneliaCheckableUpdater = Hsl.Updater.HslCheckableUpdater;
+using LanneliaSelectEditableUpdater = Hsl.Updater.HslSelectEditableUpdater;
 
 namespace Lannelia.Updater.Shape
 {
@@ -148,7 +152,7 @@ namespace Lannelia.Updater.Shape
 
 			// Only gallery buttons swap their icon and command. Items 0 and 1 of the base shape
 			// group map to the horizontal and vertical text box.
-			if (item.ContainerType == ContainerType.Gallery)
+			if (item.ContainerType == ContainerType.ToolBox)
 			{
 				if (groupIndex == BaseShapeGroupIndex
 					 && itemIndex == 0)

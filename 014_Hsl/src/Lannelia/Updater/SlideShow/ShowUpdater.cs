@@ -4,11 +4,15 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
-using Talretec.Office.UI;
 using Microsoft.Win32;
 using System;
 using System.Windows;
 using System.Windows.Media;
+using LanneliaApp = Hsl.HslApp;
+using LanneliaUpdater = Hsl.Updater.HslUpdater;
+using LanneliaCheckableUpdater = Hsl.Updater.HslCheckableUpdater;
+using LanneliaSelectEditableUpdater = Hsl.Updater.HslSelectEditableUpdater;
+using LanneliaColorPickerUpdater = Hsl.Updater.HslColorPickerUpdater;
 
 namespace Lannelia.Updater.SlideShow
 {
@@ -512,7 +516,7 @@ namespace Lannelia.Updater.SlideShow
 			var colorInfo = new ColorInfo(Color.FromRgb(byColors[0], byColors[1], byColors[2]));
 			// The background parameter set is used only to attach a colour scheme reference to the
 			// colour. It is disposed as soon as it has been read.
-			var bgParameterSet = uiHelper.GetParameterSet(LanneliaAppModule.ParameterType.Background);
+			var bgParameterSet = uiHelper.GetParameterSet(HslAppModule.ParameterType.Background);
 			if (bgParameterSet != null)
 			{
 				var colorScheme = Talretec.Office.Util.ParameterSetUtil.ToColorScheme(bgParameterSet);
@@ -528,7 +532,7 @@ namespace Lannelia.Updater.SlideShow
 	}
 	class EmphasisColorListUpdater : LanneliaColorPickerUpdater
 	{
-		public EmphasisColorListUpdater() : base(LanneliaAppModule.ParameterType.EmphasisColor) { }
+		public EmphasisColorListUpdater() : base(HslAppModule.ParameterType.EmphasisColor) { }
 
 		protected override ColorInfo OnGetColorInfo()
 		{
@@ -806,7 +810,7 @@ namespace Lannelia.Updater.SlideShow
 	}
 	class InkColorUpdater : LanneliaColorPickerUpdater
 	{
-		public InkColorUpdater() : base(LanneliaAppModule.ParameterType.InkColorType) { }
+		public InkColorUpdater() : base(HslAppModule.ParameterType.InkColorType) { }
 	}
 	class InkColorButtonUpdater : LanneliaUpdater
 	{
@@ -842,7 +846,7 @@ namespace Lannelia.Updater.SlideShow
 			var helper = frame.GetUIHelper();
 
 			float inkWidth = 0.0f;
-			var inkParam = helper.GetParameterSet(LanneliaAppModule.ParameterType.InkSet, 0, 0);
+			var inkParam = helper.GetParameterSet(HslAppModule.ParameterType.InkSet, 0, 0);
 			if (null != inkParam)
 			{
 				inkWidth = inkParam.GetFloat((int)eHPPenAttributes.ePenAttr_ColorScheme_txLineWidth);

@@ -1,0 +1,189 @@
+using System;
+using System.Windows;
+using Talretec.Controls.Panels;
+using Talretec.Controls.Views;
+using Talretec.Controls.Widgets;
+using Talretec.Foundation.Interface;
+
+namespace Talretec.Controls.Native
+{
+    /// <summary>
+    /// Start page of a frame window: new document, recent files, content download and the other
+    /// apps. The frame window shows and hides it through the delegates it sets.
+    /// </summary>
+    public sealed class Launcher : View
+    {
+        private LauncherImpl impl;
+        private Linear frameMenuPanel;
+        private bool disposed;
+
+        public Launcher(Engine engine)
+            : base(engine)
+        {
+        }
+
+        /// <summary>
+        /// Raised after the launcher was closed.
+        /// </summary>
+        public event EventHandler Closed;
+
+        /// <summary>
+        /// Command run to fill the launcher's body when it is shown without a command.
+        /// </summary>
+        public Command DefaultCommandRef { get; set; }
+
+        public FrameWindow OwnerFrameRef { get; set; }
+
+        public Action DelegateShow { get; set; }
+
+        public Action DelegateClose { get; set; }
+
+        public Func<bool> DelegateIsShow { get; set; }
+
+        /// <summary>
+        /// True when the launcher was last shown at program start rather than by a command.
+        /// </summary>
+        public bool IsInitShow { get; private set; }
+
+        /// <summary>
+        /// Shows the launcher with the page of the given command, or of DefaultCommandRef.
+        /// </summary>
+        public void Show(string commandName, bool isInitShow)
+        {
+            this.IsInitShow = isInitShow;
+
+            if (this.DelegateShow != null)
+                this.DelegateShow();
+
+            if (commandName == null && this.DefaultCommandRef != null)
+            {
+                commandName = this.DefaultCommandRef.Name;
+                this.Engine.ActorManager.Run(this.DefaultCommandRef, null);
+            }
+
+            GetImpl().OnShow(this.Engine.StringManager.AppName, commandName);
+        }
+
+        public void Close()
+        {
+            if (!IsShow())
+                return;
+
+            if (this.DelegateClose != null)
+                this.DelegateClose();
+
+            if (this.Closed != null)
+                this.Closed(this, EventArgs.Empty);
+        }
+
+        public bool IsShow()
+        {
+            return this.DelegateIsShow != null && this.DelegateIsShow();
+        }
+
+        /// <summary>
+        /// Adds a caption-bar button (minimise, restore, close...) to the launcher's title row.
+        /// </summary>
+        public void AddFrameMenu(Widget widget)
+        {
+            if (widget == null)
+                return;
+
+            if (this.frameMenuPanel == null)
+            {
+                this.frameMenuPanel = Linear.Create(this.Engine);
+                this.frameMenuPanel.Vert = false;
+                this.frameMenuPanel.Parent = this;
+                GetImpl().FrameMenuPanel = this.frameMenuPanel.GetNativeImpl();
+            }
+
+            this.frameMenuPanel.Add(widget);
+        }
+
+        public void AddMenuTabWidget(Widget widget)
+        {
+            if (widget != null)
+                widget.Parent = this;
+
+            GetImpl().AddMenuTabWidget(widget);
+        }
+
+        /// <summary>
+        /// Adds a widget to the upper category list.
+        /// </summary>
+        public void AddWidget(Widget widget)
+        {
+            if (widget != null)
+                widget.Parent = this;
+
+            GetImpl().AddTopWidget(widget);
+        }
+
+        public void AddBottomWidget(Widget widget)
+        {
+            if (widget != null)
+                widget.Parent = this;
+
+            GetImpl().AddBottomWidget(widget);
+        }
+
+        public override ITalretecView Find(string id, bool descendant)
+        {
+            return Find(id, descendant, this.frameMenuPanel, GetImpl().GetMenuTabPanel(), GetImpl().GetCategoryTopPanel(), GetImpl().GetCategoryBottomPanel());
+        }
+
+        public override void Update(int flag)
+        {
+            if (this.frameMenuPanel != null)
+                this.frameMenuPanel.Update(flag);
+
+            GetImpl().GetMenuTabPanel().Update(flag);
+            GetImpl().GetCategoryTopPanel().Update(flag);
+            GetImpl().GetCategoryBottomPanel().Update(flag);
+        }
+
+        public override FrameworkElement GetNativeImpl()
+        {
+            return GetImpl();
+        }
+
+        private LauncherImpl GetImpl()
+        {
+            if (this.impl == null)
+                this.impl = new LauncherImpl(this.Engine);
+
+            return this.impl;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (this.disposed)
+                return;
+
+            if (disposing)
+            {
+                if (this.frameMenuPanel != null)
+                {
+                    this.frameMenuPanel.Dispose();
+                    this.frameMenuPanel = null;
+                }
+
+                if (this.impl != null)
+                {
+                    this.impl.Dispose();
+                    this.impl = null;
+                }
+
+                this.DelegateShow = null;
+                this.DelegateClose = null;
+                this.DelegateIsShow = null;
+                this.OwnerFrameRef = null;
+                this.DefaultCommandRef = null;
+                this.Closed = null;
+            }
+
+            base.Dispose(disposing);
+            this.disposed = true;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the presentation engine's managed face (HslAppModule): HslDesignListData.
+namespace HslAppModule
+{
+  public partial class HslDesignListData
+  {
+    public string m_FileName { get; set; }
+    public string m_FilePath { get; set; }
+    public string m_ImagePath { get; set; }
+    public bool m_IsEncode { get; set; }
+    public object m_Keywords { get; set; }
+  }
+}

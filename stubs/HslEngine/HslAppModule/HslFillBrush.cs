@@ -1,0 +1,8 @@
+// Stand-in for the presentation engine's managed face (HslAppModule): HslFillBrush.
+namespace HslAppModule
+{
+  public static class HslFillBrush
+  {
+    public const int Prop = 1;
+  }
+}

@@ -1,0 +1,203 @@
+// Stand-in for the presentation engine's managed face (HslAppModule): HslUIHelper.
+using TalretecParameterSetModule;
+
+namespace HslAppModule
+{
+  public partial class HslUIHelper
+  {
+    public int ColorMapping(int p0) { return default(int); }
+    public bool ContainsImage() { return default(bool); }
+    public int ConvertBulletCode(int bulletCode, int font) { return default(int); }
+    public int GetArrowInfoIndex() { return StandInState.Get<int>(this, "ArrowInfoIndex"); }
+    public TalretecParameterSet GetBackgroundBrushSet() { return StandInState.Get<TalretecParameterSet>(this, "BackgroundBrushSet"); }
+    public int GetBackgroundBrushType() { return StandInState.Get<int>(this, "BackgroundBrushType"); }
+    public int GetBackgroundGradientStyle() { return StandInState.Get<int>(this, "BackgroundGradientStyle"); }
+    public int GetBackgroundHatchBrushIndex() { return StandInState.Get<int>(this, "BackgroundHatchBrushIndex"); }
+    public TalretecParameterSet GetBackgroundImageEffectSet() { return StandInState.Get<TalretecParameterSet>(this, "BackgroundImageEffectSet"); }
+    public System.Collections.Generic.KeyValuePair<bool, uint> GetBackgroundRemovalMarkColor(object markTypeForeground) { return StandInState.Get<System.Collections.Generic.KeyValuePair<bool, uint>>(this, "BackgroundRemovalMarkColor", markTypeForeground); }
+    public int GetBackgroundStyleIndex() { return StandInState.Get<int>(this, "BackgroundStyleIndex"); }
+    public TalretecParameterSet GetBevelSet(ParameterType type) { return StandInState.Get<TalretecParameterSet>(this, "BevelSet", type); }
+    public TalretecParameterSet GetBrushSet(bool isPen) { return StandInState.Get<TalretecParameterSet>(this, "BrushSet", isPen); }
+    public int GetBrushType() { return StandInState.Get<int>(this, "BrushType"); }
+    public int GetBulletListIndex(int actionId) { return StandInState.Get<int>(this, "BulletListIndex", actionId); }
+    public int GetCameraType() { return StandInState.Get<int>(this, "CameraType"); }
+    public int GetCellMarginIndex() { return StandInState.Get<int>(this, "CellMarginIndex"); }
+    public System.Collections.Generic.KeyValuePair<int, int> GetChangeChartIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "ChangeChartIndex"); }
+    public int GetChartCategoryCount() { return StandInState.Get<int>(this, "ChartCategoryCount"); }
+    public System.Collections.Generic.Dictionary<int, string> GetChartFormsIndex() { return StandInState.Get<System.Collections.Generic.Dictionary<int, string>>(this, "ChartFormsIndex"); }
+    public int GetChartLayoutCount() { return StandInState.Get<int>(this, "ChartLayoutCount"); }
+    public int GetChartLayoutGroupIndex() { return StandInState.Get<int>(this, "ChartLayoutGroupIndex"); }
+    public int GetChartMarkerGradientStyle(bool isPen) { return StandInState.Get<int>(this, "ChartMarkerGradientStyle", isPen); }
+    public bool GetChartSeriesColorIndex(ref int outIndex, ref int iIx) { return StandInState.Get<bool>(this, "ChartSeriesColorIndex"); }
+    public int GetChartSeriesCount() { return StandInState.Get<int>(this, "ChartSeriesCount"); }
+    public TalretecParameterSet GetChartSet(ParameterType p0) { return StandInState.Get<TalretecParameterSet>(this, "ChartSet", p0); }
+    public int GetChartStyleCount() { return StandInState.Get<int>(this, "ChartStyleCount"); }
+    public int GetChartStyleIndex() { return StandInState.Get<int>(this, "ChartStyleIndex"); }
+    public TalretecParameterSet GetColorScheme(int type, int i) { return StandInState.Get<TalretecParameterSet>(this, "ColorScheme", type, i); }
+    public int GetColorSchemeCount(int type) { return StandInState.Get<int>(this, "ColorSchemeCount", type); }
+    public int GetCommentBGAlphaIndex() { return StandInState.Get<int>(this, "CommentBGAlphaIndex"); }
+    public int GetCommentBGColorIndex() { return StandInState.Get<int>(this, "CommentBGColorIndex"); }
+    public object GetCurrentAddShapeUIIndex() { return StandInState.Get<object>(this, "CurrentAddShapeUIIndex"); }
+    public string GetCurrentFontFaceName() { return StandInState.Get<string>(this, "CurrentFontFaceName"); }
+    public int GetCurrentThemeIndex(bool p0) { return StandInState.Get<int>(this, "CurrentThemeIndex", p0); }
+    public int GetDashStyleIndex() { return StandInState.Get<int>(this, "DashStyleIndex"); }
+    public TalretecParameterSet GetDefaultGradientSet(int p0) { return StandInState.Get<TalretecParameterSet>(this, "DefaultGradientSet", p0); }
+    public int GetDiagramColorsCount(int groupIndex) { return StandInState.Get<int>(this, "DiagramColorsCount", groupIndex); }
+    public int GetDiagramColorsIndex(int groupIndex) { return StandInState.Get<int>(this, "DiagramColorsIndex", groupIndex); }
+    public int GetDiagramLayoutIndex() { return StandInState.Get<int>(this, "DiagramLayoutIndex"); }
+    public TalretecParameterSet GetDiagramModelSet() { return StandInState.Get<TalretecParameterSet>(this, "DiagramModelSet"); }
+    public int GetDiagramStyleCount() { return StandInState.Get<int>(this, "DiagramStyleCount"); }
+    public int GetDiagramStyleIndex() { return StandInState.Get<int>(this, "DiagramStyleIndex"); }
+    public TalretecParameterSet GetEffectSet(ParameterType p0) { return StandInState.Get<TalretecParameterSet>(this, "EffectSet", p0); }
+    public bool GetEmphasisColor() { return StandInState.Get<bool>(this, "EmphasisColor"); }
+    public bool GetExternalAddInCommandValue(int p0, int key, int num1, ref int pOutValue) { return StandInState.Get<bool>(this, "ExternalAddInCommandValue", p0, key, num1); }
+    public int GetFillOverlayCount(int p0) { return StandInState.Get<int>(this, "FillOverlayCount", p0); }
+    public object GetFirstInkHeight() { return StandInState.Get<object>(this, "FirstInkHeight"); }
+    public object GetFirstInkWidth() { return StandInState.Get<object>(this, "FirstInkWidth"); }
+    public float GetFirstShapeHeight() { return StandInState.Get<float>(this, "FirstShapeHeight"); }
+    public float GetFirstShapeWidth() { return StandInState.Get<float>(this, "FirstShapeWidth"); }
+    public int GetFontSchemeCount(int p0) { return StandInState.Get<int>(this, "FontSchemeCount", p0); }
+    public System.Collections.Generic.List<int> GetFontSizes(string fontFaceName) { return StandInState.Get<System.Collections.Generic.List<int>>(this, "FontSizes", fontFaceName); }
+    public int GetFormatSchemeCount(int p0) { return StandInState.Get<int>(this, "FormatSchemeCount", p0); }
+    public object GetGeometryShapeType(int groupIndex, int itemIndex) { return StandInState.Get<object>(this, "GeometryShapeType", groupIndex, itemIndex); }
+    public int GetGradientBrushCount() { return StandInState.Get<int>(this, "GradientBrushCount"); }
+    public System.Collections.Generic.KeyValuePair<int, bool> GetGradientBrushIndex(ParameterType p0) { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, bool>>(this, "GradientBrushIndex", p0); }
+    public int GetGradientGroupType() { return StandInState.Get<int>(this, "GradientGroupType"); }
+    public int GetGradientStyle(bool isPen) { return StandInState.Get<int>(this, "GradientStyle", isPen); }
+    public int GetHatchBrushIndex() { return StandInState.Get<int>(this, "HatchBrushIndex"); }
+    public System.Collections.Generic.KeyValuePair<int, int> GetImageEffectIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "ImageEffectIndex"); }
+    public TalretecParameterSet GetImageEffectSet() { return StandInState.Get<TalretecParameterSet>(this, "ImageEffectSet"); }
+    public TalretecParameterSet GetInkBrushSet(bool isPen) { return StandInState.Get<TalretecParameterSet>(this, "InkBrushSet", isPen); }
+    public object GetInkBrushType() { return StandInState.Get<object>(this, "InkBrushType"); }
+    public object GetInkNvprSet() { return StandInState.Get<object>(this, "InkNvprSet"); }
+    public object GetInkReplaceTextContent() { return StandInState.Get<object>(this, "InkReplaceTextContent"); }
+    public object GetInkReplaceTextTitle() { return StandInState.Get<object>(this, "InkReplaceTextTitle"); }
+    public TalretecParameterSet GetInkTransformationSet() { return StandInState.Get<TalretecParameterSet>(this, "InkTransformationSet"); }
+    public int GetLasterSlideMasterLayoutObject() { return StandInState.Get<int>(this, "LasterSlideMasterLayoutObject"); }
+    public int GetMarkerHatchBrushIndex() { return StandInState.Get<int>(this, "MarkerHatchBrushIndex"); }
+    public System.Collections.Generic.List<object> GetMonitorInfoDesc() { return StandInState.Get<System.Collections.Generic.List<object>>(this, "MonitorInfoDesc"); }
+    public int GetMonitorSelectInfo() { return StandInState.Get<int>(this, "MonitorSelectInfo"); }
+    public System.Windows.Rect GetMonitorSelectInfoRect() { return StandInState.Get<System.Windows.Rect>(this, "MonitorSelectInfoRect"); }
+    public object GetNvPrSet() { return StandInState.Get<object>(this, "NvPrSet"); }
+    public object GetOleUIAddVerbMenu() { return StandInState.Get<object>(this, "OleUIAddVerbMenu"); }
+    public System.Windows.Size GetOriginalSize(TalretecParameterSet transSet) { return StandInState.Get<System.Windows.Size>(this, "OriginalSize", transSet); }
+    public System.Windows.Size GetPageSize() { return StandInState.Get<System.Windows.Size>(this, "PageSize"); }
+    public TalretecParameterSet GetParameterSet(ParameterType parameterType, int p1, int p2) { return StandInState.Get<TalretecParameterSet>(this, "ParameterSet", parameterType, p1, p2); }
+    public TalretecParameterSet GetParameterSet(ParameterType parameterType) { return StandInState.Get<TalretecParameterSet>(this, "ParameterSet", parameterType); }
+    public int GetPenBrushType() { return StandInState.Get<int>(this, "PenBrushType"); }
+    public int GetPictrueArtEffectIndex() { return StandInState.Get<int>(this, "PictrueArtEffectIndex"); }
+    public object GetPictrueBrightnessIndex() { return StandInState.Get<object>(this, "PictrueBrightnessIndex"); }
+    public object GetPictrueContrastIndex() { return StandInState.Get<object>(this, "PictrueContrastIndex"); }
+    public object GetProductFolderInfo() { return StandInState.Get<object>(this, "ProductFolderInfo"); }
+    public object GetProductInfo() { return StandInState.Get<object>(this, "ProductInfo"); }
+    public TalretecParameterSet GetRecentBrush(int fillType, bool p1, int p2) { return StandInState.Get<TalretecParameterSet>(this, "RecentBrush", fillType, p1, p2); }
+    public string GetReplaceTextContent() { return StandInState.Get<string>(this, "ReplaceTextContent"); }
+    public string GetReplaceTextTitle() { return StandInState.Get<string>(this, "ReplaceTextTitle"); }
+    public TalretecParameterSet GetScene3DSet(ParameterType type) { return StandInState.Get<TalretecParameterSet>(this, "Scene3DSet", type); }
+    public float GetSelectMediaTotalDuration() { return StandInState.Get<float>(this, "SelectMediaTotalDuration"); }
+    public int GetSelectedChartForm() { return StandInState.Get<int>(this, "SelectedChartForm"); }
+    public int GetSelectionMode() { return StandInState.Get<int>(this, "SelectionMode"); }
+    public System.Collections.Generic.KeyValuePair<int, int> GetShape3DLightIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "Shape3DLightIndex"); }
+    public System.Collections.Generic.KeyValuePair<int, int> GetShape3DMaterialIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "Shape3DMaterialIndex"); }
+    public System.Collections.Generic.KeyValuePair<int, int> GetShape3DRoationIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "Shape3DRoationIndex"); }
+    public int GetShapeEffectUIIndex(int actionId) { return StandInState.Get<int>(this, "ShapeEffectUIIndex", actionId); }
+    public object GetShapeShadowIndex() { return StandInState.Get<object>(this, "ShapeShadowIndex"); }
+    public int GetShapeStyleIndex() { return StandInState.Get<int>(this, "ShapeStyleIndex"); }
+    public int GetShowPreviewViewState() { return StandInState.Get<int>(this, "ShowPreviewViewState"); }
+    public TalretecParameterSet GetSp3DSet(ParameterType type) { return StandInState.Get<TalretecParameterSet>(this, "Sp3DSet", type); }
+    public int GetStampIndex(int actionId) { return StandInState.Get<int>(this, "StampIndex", actionId); }
+    public object GetStatusBarMasterName() { return StandInState.Get<object>(this, "StatusBarMasterName"); }
+    public string GetStatusBarPageInfo() { return StandInState.Get<string>(this, "StatusBarPageInfo"); }
+    public System.Collections.Generic.IList<int> GetTableBorderStyleDisableIndexes() { return StandInState.Get<System.Collections.Generic.IList<int>>(this, "TableBorderStyleDisableIndexes"); }
+    public System.Collections.Generic.IList<int> GetTableBorderStyleIndexes() { return StandInState.Get<System.Collections.Generic.IList<int>>(this, "TableBorderStyleIndexes"); }
+    public int GetTableDashStyleIndex() { return StandInState.Get<int>(this, "TableDashStyleIndex"); }
+    public int GetTablePenWidthStyleIndex() { return StandInState.Get<int>(this, "TablePenWidthStyleIndex"); }
+    public System.Collections.Generic.KeyValuePair<int, int> GetTableStyleIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "TableStyleIndex"); }
+    public int GetTextBoxAutoFit() { return StandInState.Get<int>(this, "TextBoxAutoFit"); }
+    public TalretecParameterSet GetTextBrushSet(bool p0) { return StandInState.Get<TalretecParameterSet>(this, "TextBrushSet", p0); }
+    public int GetTextBrushType(bool p0) { return StandInState.Get<int>(this, "TextBrushType", p0); }
+    public int GetTextDashStyleIndex() { return StandInState.Get<int>(this, "TextDashStyleIndex"); }
+    public int GetTextDirection() { return StandInState.Get<int>(this, "TextDirection"); }
+    public int GetTextEffectUIIndex(int actionId) { return StandInState.Get<int>(this, "TextEffectUIIndex", actionId); }
+    public TalretecParameterSet GetTextFontFaceNameSet(string caption) { return StandInState.Get<TalretecParameterSet>(this, "TextFontFaceNameSet", caption); }
+    public int GetTextGradientGroupType(bool p0) { return StandInState.Get<int>(this, "TextGradientGroupType", p0); }
+    public int GetTextGradientStyle(bool isPen) { return StandInState.Get<int>(this, "TextGradientStyle", isPen); }
+    public int GetTextHatchBrushIndex() { return StandInState.Get<int>(this, "TextHatchBrushIndex"); }
+    public string GetTextLineSpace() { return StandInState.Get<string>(this, "TextLineSpace"); }
+    public object GetTextShadowIndex() { return StandInState.Get<object>(this, "TextShadowIndex"); }
+    public int GetTextStyleIndex() { return StandInState.Get<int>(this, "TextStyleIndex"); }
+    public int GetTextThicknessIndex() { return StandInState.Get<int>(this, "TextThicknessIndex"); }
+    public System.Collections.Generic.KeyValuePair<int, int> GetTextWarpIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "TextWarpIndex"); }
+    public bool GetThemeColorIndex(ref int sel1, ref int sel2) { return StandInState.Get<bool>(this, "ThemeColorIndex"); }
+    public int GetThemeCount(int p0) { return StandInState.Get<int>(this, "ThemeCount", p0); }
+    public string GetThemeDesignName() { return StandInState.Get<string>(this, "ThemeDesignName"); }
+    public bool GetThemeEffectIndex(ref int groupIndex, ref int index) { return StandInState.Get<bool>(this, "ThemeEffectIndex"); }
+    public bool GetThemeFontIndex(ref int groupIndex, ref int index) { return StandInState.Get<bool>(this, "ThemeFontIndex"); }
+    public int GetThemeShowType() { return StandInState.Get<int>(this, "ThemeShowType"); }
+    public int GetThicknessIndex() { return StandInState.Get<int>(this, "ThicknessIndex"); }
+    public TalretecParameterSet GetTransformationSet() { return StandInState.Get<TalretecParameterSet>(this, "TransformationSet"); }
+    public bool GetTrendlineErrData() { return StandInState.Get<bool>(this, "TrendlineErrData"); }
+    public System.Collections.Generic.List<string> GetUndoRedoItems(bool p0) { return StandInState.Get<System.Collections.Generic.List<string>>(this, "UndoRedoItems", p0); }
+    public System.Collections.Generic.List<string> GetUserAutoFillList(int autoFillCount) { return StandInState.Get<System.Collections.Generic.List<string>>(this, "UserAutoFillList", autoFillCount); }
+    public int GetUserCatalogCount(int p0, int p1) { return StandInState.Get<int>(this, "UserCatalogCount", p0, p1); }
+    public int GetUserCatalogThumbType(int nCounter, int p1) { return StandInState.Get<int>(this, "UserCatalogThumbType", nCounter, p1); }
+    public System.Collections.Generic.KeyValuePair<bool, float> GetValue(int p0) { return StandInState.Get<System.Collections.Generic.KeyValuePair<bool, float>>(this, "Value", p0); }
+    public int GetZoom() { return StandInState.Get<int>(this, "Zoom"); }
+    public bool Is3DChart() { return StandInState.Get<bool>(this, "Is3DChart"); }
+    public bool? Is3DChartPenEnable() { return StandInState.Get<bool?>(this, "Is3DChartPenEnable"); }
+    public bool IsAutoCorrect() { return StandInState.Get<bool>(this, "AutoCorrect"); }
+    public bool IsBackgroundRemovalNeedToResizeImage() { return StandInState.Get<bool>(this, "BackgroundRemovalNeedToResizeImage"); }
+    public bool IsCheckedAction(int p0) { return StandInState.Get<bool>(this, "CheckedAction", p0); }
+    public bool IsCheckedSegmentEdtPoint(int actionId) { return StandInState.Get<bool>(this, "CheckedSegmentEdtPoint", actionId); }
+    public bool IsCheckedTextVAlignAnchorCenter() { return StandInState.Get<bool>(this, "CheckedTextVAlignAnchorCenter"); }
+    public bool IsEmptyShape3DSet() { return StandInState.Get<bool>(this, "EmptyShape3DSet"); }
+    public bool IsEnableFillOverlay() { return StandInState.Get<bool>(this, "EnableFillOverlay"); }
+    public bool IsEnableMathEditor() { return StandInState.Get<bool>(this, "EnableMathEditor"); }
+    public bool IsEnableOutlineEditor(int actionId) { return StandInState.Get<bool>(this, "EnableOutlineEditor", actionId); }
+    public bool IsEnableSp3D() { return StandInState.Get<bool>(this, "EnableSp3D"); }
+    public bool IsFitZoom() { return StandInState.Get<bool>(this, "FitZoom"); }
+    public bool IsMediaAutoPlay() { return StandInState.Get<bool>(this, "MediaAutoPlay"); }
+    public bool IsObjectSelected(int p0) { return StandInState.Get<bool>(this, "ObjectSelected", p0); }
+    public bool IsPlayMedia() { return StandInState.Get<bool>(this, "PlayMedia"); }
+    public bool IsPreviewRunning() { return StandInState.Get<bool>(this, "PreviewRunning"); }
+    public bool IsReloadColorScheme() { return StandInState.Get<bool>(this, "ReloadColorScheme"); }
+    public bool IsReloadUserCatalog(int p0) { return StandInState.Get<bool>(this, "ReloadUserCatalog", p0); }
+    public bool IsSelectedPictures() { return StandInState.Get<bool>(this, "SelectedPictures"); }
+    public bool IsSepia(TalretecParameterSet imageSet) { return StandInState.Get<bool>(this, "Sepia", imageSet); }
+    public bool IsShowAutoTransition() { return StandInState.Get<bool>(this, "ShowAutoTransition"); }
+    public bool IsShowMediaCtrls() { return StandInState.Get<bool>(this, "ShowMediaCtrls"); }
+    public bool IsSlideTranslate() { return StandInState.Get<bool>(this, "SlideTranslate"); }
+    public bool IsSupportedBevel() { return StandInState.Get<bool>(this, "SupportedBevel"); }
+    public bool IsTable() { return StandInState.Get<bool>(this, "Table"); }
+    public bool IsTextParaRTL() { return StandInState.Get<bool>(this, "TextParaRTL"); }
+    public bool IsViewSoftKeyboard() { return StandInState.Get<bool>(this, "ViewSoftKeyboard"); }
+    public bool IsVtChart() { return StandInState.Get<bool>(this, "VtChart"); }
+    public bool LoadFontSchemes() { return default(bool); }
+    public void LoadFormatSchemes() { }
+    public bool ReloadColorScheme() { return default(bool); }
+    public bool ReloadTheme(ref bool isUserRemoved) { return default(bool); }
+    public void ReloadUserCatalogComplete(int p0) { }
+    public void SetLasterSlideMasterLayoutObject(int realActionID) { StandInState.Set(this, "LasterSlideMasterLayoutObject", realActionID); }
+    public void SetRecentBrush(TalretecParameterSet glassSet) { StandInState.Set(this, "RecentBrush", glassSet); }
+    public void SetRecentBrush(TalretecParameterSet picSet, bool p1) { StandInState.Set(this, "RecentBrush", picSet, p1); }
+    public int ToBorderIndex(int index) { return default(int); }
+    public int ToBorderStyle(int borderAttr) { return default(int); }
+    public void UserCatalogClear(int p0) { }
+    public enum LayoutType
+    {
+      EXCELL_EDIT = 0,
+      SLIDE_PREVIEW = 1,
+      SLIDE_EDIT = 2,
+      SLIDE_SHOW = 3,
+      SLIDE_SORTER = 4,
+      SLIDE_NOTES = 5,
+    }
+    public enum ParameterType
+    {
+      DocColorScheme = 0,
+      GradientBrush = 1,
+      FillBrush = 2,
+      Background = 3,
+    }
+  }
+}

@@ -1,0 +1,44 @@
+// Stand-in for the presentation engine's managed face (HslAppModule): HslViewProxy.
+namespace HslAppModule
+{
+  public partial class HslViewProxy
+  {
+    public void AddSelectPage(int p0, string pageGuid) { }
+    public void Dispose() { }
+    public void ExecuteAnimationIcon(int pageIndex) { }
+    public HslThumbnailInsertCursor GetInsertCursor() { return StandInState.Get<HslThumbnailInsertCursor>(this, "InsertCursor"); }
+    public int GetPageCount() { return StandInState.Get<int>(this, "PageCount"); }
+    public string GetPageGUID(int ix) { return StandInState.Get<string>(this, "PageGUID", ix); }
+    public int GetPageIndex(string pageGUID) { return StandInState.Get<int>(this, "PageIndex", pageGUID); }
+    public double GetPageSizeRatio() { return StandInState.Get<double>(this, "PageSizeRatio"); }
+    public System.Windows.Size GetRenderThumbnailSize() { return StandInState.Get<System.Windows.Size>(this, "RenderThumbnailSize"); }
+    public System.Collections.Generic.List<int> GetSelectPageIndexs() { return StandInState.Get<System.Collections.Generic.List<int>>(this, "SelectPageIndexs"); }
+    public int GetSelectSlideSectionIndex() { return StandInState.Get<int>(this, "SelectSlideSectionIndex"); }
+    public int GetSlideLayoutCount(string masterGuid) { return StandInState.Get<int>(this, "SlideLayoutCount", masterGuid); }
+    public string GetSlideLayoutGUID(string pageGUID, int index) { return StandInState.Get<string>(this, "SlideLayoutGUID", pageGUID, index); }
+    public int GetSlideMasterCount() { return StandInState.Get<int>(this, "SlideMasterCount"); }
+    public string GetSlideMasterGUID(int i) { return StandInState.Get<string>(this, "SlideMasterGUID", i); }
+    public HslSlideSection GetSlideSection(int i) { return StandInState.Get<HslSlideSection>(this, "SlideSection", i); }
+    public int GetSlideSectionCount() { return StandInState.Get<int>(this, "SlideSectionCount"); }
+    public int GetStartPageIndex() { return StandInState.Get<int>(this, "StartPageIndex"); }
+    public string GetThumbnailTooltip(int index) { return StandInState.Get<string>(this, "ThumbnailTooltip", index); }
+    public int GetViewID() { return StandInState.Get<int>(this, "ViewID"); }
+    public int GetWorkingPageIndex() { return StandInState.Get<int>(this, "WorkingPageIndex"); }
+    public bool IsAllSelectSlideSection() { return StandInState.Get<bool>(this, "AllSelectSlideSection"); }
+    public bool IsDelayLoad(int index) { return StandInState.Get<bool>(this, "DelayLoad", index); }
+    public bool IsMouseOver(System.Windows.Point pt) { return StandInState.Get<bool>(this, "MouseOver", pt); }
+    public bool OnKeyEvent(int p0, bool p1, bool p2) { return default(bool); }
+    public bool OnKeyUpEvent(int p0) { return default(bool); }
+    public void SelectSlideSection(int sectionIndex) { }
+    public void Serialize(bool isSave) { }
+    public void SetFocus() { }
+    public void SetInsertCursor(int sectionIndex, int thumbnailIndex, bool isValid) { StandInState.Set(this, "InsertCursor", sectionIndex, thumbnailIndex, isValid); }
+    public void SetNotifyPropertyChanged(IHslNotifyPropertyChangedCli p0) { StandInState.Set(this, "NotifyPropertyChanged", p0); }
+    public void SetSlideSectionExpanded(int sectionIndex, bool isExpanded) { StandInState.Set(this, "SlideSectionExpanded", sectionIndex, isExpanded); }
+    public void SetViewScroll(IHslViewScrollSiteCli p0) { StandInState.Set(this, "ViewScroll", p0); }
+    public void SetViewUpdate(IHslViewUpdateCli p0) { StandInState.Set(this, "ViewUpdate", p0); }
+    public void SetViewZoomSite(IHslViewZoomSiteCli p0) { StandInState.Set(this, "ViewZoomSite", p0); }
+    public void SetVisible(bool p0) { StandInState.Set(this, "Visible", p0); }
+    public void UpdateViewSize() { }
+  }
+}
