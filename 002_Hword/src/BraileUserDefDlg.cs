@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Windows;
-using Talretec.Foundation.Runtime;
 using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;

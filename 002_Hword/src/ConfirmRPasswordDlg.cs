@@ -4,7 +4,6 @@ using Talretec.Office.Dlg;
 using Talretec.Controls;
 
 
-using Talretec.Foundation.Runtime;
 using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;

@@ -5,7 +5,6 @@ using HwordAppModule;
 using Talretec.Office.Dlg;
 using Talretec.Controls;
 
-using Talretec.Foundation.Runtime;
 using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;

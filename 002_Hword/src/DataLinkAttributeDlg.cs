@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.IO;
 
-using Talretec.Foundation.Runtime;
 using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;

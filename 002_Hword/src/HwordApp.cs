@@ -10,10 +10,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 
 using Talretec.Frame;
-using Talretec.Frame.Command;
-using Talretec.Frame.Layout;
 using Talretec.Frame.Loader;
-using Talretec.Frame.Session;
 using Talretec.Static;
 using Talretec.Controls.Native;
 using Talretec.Office.Controls.Widgets;

@@ -1,18 +1,12 @@
-using Talretec.Controls.ExtendedData;
-using Talretec.Controls.Framework;
+using static Talretec.Controls.Framework;
 using Talretec.Controls.Manager;
-using Talretec.Controls.Properties;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Controls.Manager;
-using Talretec.Office.UI.Controls;
 using System.Windows;
 using System.Windows.Controls;
-using StringPlanet;
 using Talretec.Controls;
-using Talretec.Foundation.UI.Widgets;
-using Hwp.Core;
 using HwordAppModule;
 
 namespace Hword

@@ -2,7 +2,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Controls.Manager;
-using Hwp.Core;
 using HwordAppModule;
 using TalretecParameterSetModule;
 using System.Collections.Generic;

@@ -4,15 +4,12 @@ using System.Text;
 using System.IO;
 using Talretec.Controls;
 
-using ExplorerStyle.CtrlID;
 using TalretecBaseModule;
-using Talretec.Framework.ControlEngine;
 using System.Configuration;
 using System.Windows;
 using Hword.Dlg;
 using System.Windows.Interop;
 using Talretec.Controls.Views;
-using Talretec.Controls.Core.Reference;
 
 namespace Hword
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Hword.Control;
 using Talretec.Controls;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
 using Talretec;
-using Talretec.Controls.Base;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
 

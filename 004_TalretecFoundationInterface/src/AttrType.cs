@@ -44,7 +44,12 @@ namespace Talretec.Foundation.Interface
             /// <summary>
             /// Both sides, left and right.
             /// </summary>
-            All
+            All,
+
+            /// <summary>
+            /// 위젯의 Dock 위치를 하단으로 정의합니다.
+            /// </summary>
+            Bottom
         };
 
         /// <summary>

@@ -16,6 +16,14 @@ namespace MathEditor
     {
         private static MathEditorApp s_Instance = null;
 
+        /// <summary>
+        /// Update flags the actors hand the updater manager once an action ran.
+        /// </summary>
+        public enum UpdaterID
+        {
+            aIDU_EQUATION_MAIN = Updater.MathEditorUpdateFlag.RunActor,
+        }
+
 
         /// <summary>
         /// This getter is not thread-safe. It is meant to be used from the UI thread that runs the

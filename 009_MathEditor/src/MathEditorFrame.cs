@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Layouts;
 using MathEditor.Updater;
 
 namespace MathEditor

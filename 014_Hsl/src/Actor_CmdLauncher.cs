@@ -19,7 +19,7 @@ namespace Hsl
             {
                 public override LauncherBodyType GetBodyType()
                 {
-                    return LauncherBodyType.NEW_DOCUMENT;
+                    return LauncherBodyType.NewDocument;
                 }
 
                 protected override bool OnIsShowLauncher()
@@ -29,7 +29,7 @@ namespace Hsl
 
                 protected override bool OnRun(Talretec.Controls.RunEventArgs args)
                 {
-                    if (args.CommandType == CommandType.GroupCommand)
+                    if (args.CommandType == CommandType.Done_Click)
                     {
                         var curFrameWindow = HslApp.ControlEngine.FrameSite.CurrentFrame;
 
@@ -68,7 +68,7 @@ namespace Hsl
             {
                 public override LauncherBodyType GetBodyType()
                 {
-                    return LauncherBodyType.CONTENTS_DOWNLOAD_BANNER;
+                    return LauncherBodyType.ContentDownload;
                 }
 
                 protected override bool OnIsShowLauncher()
@@ -100,7 +100,7 @@ namespace Hsl
             {
                 public override LauncherBodyType GetBodyType()
                 {
-                    return LauncherBodyType.APPS_VIEW_ALL;
+                    return LauncherBodyType.ViewAllApps;
                 }
 
                 protected override bool OnIsShowLauncher()

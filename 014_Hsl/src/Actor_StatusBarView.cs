@@ -145,7 +145,7 @@ namespace Hsl
             {
                 protected override Talretec.Controls.Views.FrameWindow.UpdatePriority OnGetUpdatePriority()
                 {
-                    return Talretec.Controls.Views.FrameWindow.UpdatePriority.UP_LOW;
+                    return Talretec.Controls.Views.FrameWindow.UpdatePriority.Loaded;
                 }
             }
 

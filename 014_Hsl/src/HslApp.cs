@@ -15,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows;
+using HslControlEngineSite = Lannelia.Controls.Widget.LanneliaControlEngineSite;
 
 namespace Hsl {
 	internal sealed class HslApp : IHslAppSiteCli {

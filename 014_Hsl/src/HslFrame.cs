@@ -1171,7 +1171,7 @@ namespace Hsl
             // so only global shortcuts are tried.
             if (shortCutMode == -1)
             {
-                e.Handled = FrameWindow.ProcessShortCut(e, Talretec.Controls.ShortCutMode.Global, true) != null;
+                e.Handled = FrameWindow.ProcessShortCut(e, Talretec.Controls.ShortCutMode.Default, true) != null;
                 return;
             }
 
@@ -1182,9 +1182,9 @@ namespace Hsl
             Talretec.Controls.ShortCutMode mode = (Talretec.Controls.ShortCutMode)shortCutMode;
             switch (mode)
             {
-                case Talretec.Controls.ShortCutMode.ModeChat:
-                case Talretec.Controls.ShortCutMode.ModeTextView:
-                case Talretec.Controls.ShortCutMode.ModeInsertTable:
+                case Talretec.Controls.ShortCutMode.Field:
+                case Talretec.Controls.ShortCutMode.NoneEdit:
+                case Talretec.Controls.ShortCutMode.InTable:
                     isDisableChar = false;
                     break;
                 default:
@@ -1233,14 +1233,14 @@ namespace Hsl
                     if (!e.Handled && shortCutMode == 13)
                     {
                         //단축키 보조영역에서 체크하지 않도록 수정함(고급도구상자는 칩을 가지고있어서 단추영역에서 체크할수 없음)                    
-                        e.Handled = FrameWindow.ProcessShortCut(e, Talretec.Controls.ShortCutMode.Layout, true) != null;
+                        e.Handled = FrameWindow.ProcessShortCut(e, Talretec.Controls.ShortCutMode.Edit, true) != null;
                     }
                     return;
                 }
                 else
                 {
                     //Ctrl+alt조합으로 가상키를 수집하는경우 scanCode로 변환되지 않음으로 ImeProcessed를 Convert함. shortCutMode == 13: 고급도구상자에서만 발생
-                    if (mode == Talretec.Controls.ShortCutMode.ModeToolbox)
+                    if (mode == Talretec.Controls.ShortCutMode.Custom)
                     {
                         Key imeKeyHandler = KeyInterop.KeyFromVirtualKey((int)NativeMethods.ImmGetVirtualKey(FrameWindow.GetWindowHandle(true)));
                         PresentationSource foundPresentationSource = null;
@@ -1265,9 +1265,9 @@ namespace Hsl
             // modifier. In the second case the toolbox branch above may already have set Handled,
             // and this line overwrites it.
             e.Handled = FrameWindow.ProcessShortCut(e, mode, isDisableChar) != null;
-            if (!e.Handled && mode == Talretec.Controls.ShortCutMode.ModeToolbox) //단축키 보조영역에서 체크하지 않도록 수정함(고급도구상자는 칩을 가지고있어서 단추영역에서 체크할수 없음)
+            if (!e.Handled && mode == Talretec.Controls.ShortCutMode.Custom) //단축키 보조영역에서 체크하지 않도록 수정함(고급도구상자는 칩을 가지고있어서 단추영역에서 체크할수 없음)
             {
-                e.Handled = FrameWindow.ProcessShortCut(e, Talretec.Controls.ShortCutMode.Layout, isDisableChar) != null;
+                e.Handled = FrameWindow.ProcessShortCut(e, Talretec.Controls.ShortCutMode.Edit, isDisableChar) != null;
             }
         }
         

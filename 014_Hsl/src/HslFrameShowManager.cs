@@ -175,7 +175,7 @@ namespace Hsl
         public void CreateWebShowType(int showMode, int left, int top, int right, int bottom)
         {
             // The main window's update priority is lowered before the playback window is created.
-            this.FrameUI.FrameWindow.UpdateUsingPriority(-1, FrameWindow.UpdatePriority.LOW);
+            this.FrameUI.FrameWindow.UpdateUsingPriority(-1, FrameWindow.UpdatePriority.Loaded);
             // Mode 7 is deferred through the frame window's dispatcher at Send priority, so the
             // window is built and shown after this method returns. Every other mode runs
             // synchronously. Only mode 7 calls InitCreateMovieValue, and it does so after
@@ -242,7 +242,7 @@ namespace Hsl
         /// </summary>
         public void CreateRecordShowFrame(int showMode, int left, int top, int right, int bottom, bool isRTLView)
         {
-            this.FrameUI.FrameWindow.UpdateUsingPriority(-1, FrameWindow.UpdatePriority.LOW);
+            this.FrameUI.FrameWindow.UpdateUsingPriority(-1, FrameWindow.UpdatePriority.Loaded);
             // This path is always deferred, so on the first call RecordShowFrame is still null
             // right after this method returns.
             this.FrameUI.FrameWindow.Dispatcher.BeginInvoke(new Action(() =>

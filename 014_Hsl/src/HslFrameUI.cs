@@ -133,11 +133,11 @@ namespace Hsl
                             {
                                 if (objectType == 1)
                                 {
-                                    menu.ItemStyle = MainMenuItemStyle.ContextualFirst;
+                                    menu.ItemStyle = MainMenuItemStyle.Object;
                                 }
                                 else
                                 {
-                                    menu.ItemStyle = MainMenuItemStyle.ContextualSecond;
+                                    menu.ItemStyle = MainMenuItemStyle.ObjectLeft;
                                 }
                                 break;
                             }
@@ -164,7 +164,7 @@ namespace Hsl
                         var tab = m_FrameWindow.FindMenuItem("IDC_Picture");
                         if (tab != null)
                         {
-                            tab.ItemStyle = MainMenuItemStyle.ContextualSecond;
+                            tab.ItemStyle = MainMenuItemStyle.ObjectLeft;
                         }
                         activeTabId = "IDC_PictureBackgroundRemoval";
                         toolBoxId = "IDC_PictureBackgroundRemovalToolBox";
@@ -182,7 +182,7 @@ namespace Hsl
                         var pictureTab = m_FrameWindow.FindMenuItem("IDC_Picture");
                         if (pictureTab != null)
                         {
-                            pictureTab.ItemStyle = MainMenuItemStyle.ContextualFirst;
+                            pictureTab.ItemStyle = MainMenuItemStyle.Object;
                         }
                         activeTabId = "IDC_Picture";
                         toolBoxId = "IDC_PictureToolBox";
@@ -216,7 +216,7 @@ namespace Hsl
                 {
                     var menu = m_FrameWindow.FindMenuItem(m_FrameWindow.SelectedMenuTabId);
                     if (menu != null
-                        && (menu.ItemStyle == MainMenuItemStyle.ContextualFirst || menu.ItemStyle == MainMenuItemStyle.ContextualSecond || menu.ItemStyle == MainMenuItemStyle.ContextualThird))
+                        && (menu.ItemStyle == MainMenuItemStyle.Object || menu.ItemStyle == MainMenuItemStyle.ObjectLeft || menu.ItemStyle == MainMenuItemStyle.ObjectRight))
                     {
                         if (menu.ToolBoxId == toolBoxId)
                         {
@@ -307,7 +307,7 @@ namespace Hsl
                 layoutType == 7)
             {
                 m_FrameWindow.LastMenuTabId = string.Empty;
-                m_FrameWindow.SelectMenuTab(MainMenuItemStyle.File, true);
+                m_FrameWindow.SelectMenuTab(MainMenuItemStyle.Normal, true);
             }
             else
             {

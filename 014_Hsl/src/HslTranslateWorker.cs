@@ -2,6 +2,7 @@ using Hsl;
 using HslAppModule;
 using System;
 using System.ComponentModel;
+using Talretec.Office.UI;
 
 namespace Hsl
 {

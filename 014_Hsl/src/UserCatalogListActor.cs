@@ -40,7 +40,7 @@ namespace Hsl
                     return base.OnRun(args);
                 }
 
-                CommandType commandType = CommandType.Execute;
+                CommandType commandType = CommandType.Done_Click;
 
                 /// <summary>
                 /// The list whose id is "IDC_UserCatalog" is group 0; every other id must be a

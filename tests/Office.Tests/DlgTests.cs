@@ -12,7 +12,8 @@ namespace Office.Tests
         public void EntriesCarryItemsInTheirDirectionOnly()
         {
             var converter = new ParameterSetConverter(0, 700);
-            converter.Add(0, 1, 16384, 1, false, ParameterSetConverter.ConvertDir.Both);
+            // Without a direction an entry goes both ways.
+            converter.Add(0, 1, 16384, 1, false);
             converter.Add(1, 8, 16385, 8, false, ParameterSetConverter.ConvertDir.ToDlg);
             converter.Add(2, ConvertType.IntValue, 16386, ConvertType.IntValue, false, ParameterSetConverter.ConvertDir.DlgToSet);
 
@@ -138,6 +139,19 @@ namespace Office.Tests
             count.Commit();
             Assert.Equal(3.25f, set.GetFloat(1));
             Assert.Equal(3, set.GetInt(2));
+        }
+
+        [Fact]
+        public void BindingWithoutWidgetOrSetDoesNothing()
+        {
+            var set = new TalretecParameterSet();
+            var check = new FakeCheck { IsChecked = true };
+
+            Binder.BindCheck(null, set, 1);
+            Binder.BindCheck(check, null, 1);
+            Assert.Null(check.BindTag);
+            check.Commit();
+            Assert.False(set.ItemExist(1));
         }
 
         [Fact]

@@ -72,3 +72,26 @@ namespace Office.Tests
         }
     }
 }
+
+namespace Office.Tests
+{
+    using Talretec.Office.Util;
+    using TalretecParameterSetModule;
+    using Xunit;
+
+    public class NvPrUtilTests
+    {
+        [Fact]
+        public void FlagsAreSetClearOrUnknown()
+        {
+            var set = new TalretecParameterSet();
+            set.SetUInt(0xA003, 1u);
+            set.SetUInt(0xA004, 0u);
+
+            Assert.True(NvPrUtil.GetCheck(set, 0xA003));
+            Assert.False(NvPrUtil.GetCheck(set, 0xA004));
+            Assert.Null(NvPrUtil.GetCheck(set, 0xA005));
+            Assert.Null(NvPrUtil.GetCheck(null, 0xA003));
+        }
+    }
+}

@@ -1,4 +1,3 @@
-using Talretec.Controls.Services;
 using Talretec.Office.Util;
 using Talretec.Controls;
 

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Windows;
 
-using Talretec.Control.Params;
 using Talretec.Controls;
 
 using HwordAppModule;

@@ -1,5 +1,3 @@
-using Talretec.Control.Params;
-using Talretec.Foundation.Misc;
 using Talretec.Frame;
 
 using TalretecParameterSetModule;

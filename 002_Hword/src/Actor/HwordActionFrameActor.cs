@@ -1,6 +1,5 @@
 using TalretecControlsModule;
 using Talretec.Controls;
-using Hword.Actor.Impl;
 using HwordAppModule;
 
 namespace Hword.Actor

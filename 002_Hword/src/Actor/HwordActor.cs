@@ -284,7 +284,7 @@ namespace Hword.Actor
 
         protected virtual Talretec.Controls.Views.FrameWindow.UpdatePriority OnGetUpdatePriority()
         {
-            return Talretec.Controls.Views.FrameWindow.UpdatePriority.UP_COMMAND;
+            return Talretec.Controls.Views.FrameWindow.UpdatePriority.Send;
         }
     }
 }

@@ -1,7 +1,6 @@
 using TalretecControlsModule;
 using Talretec.Controls;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Manager;
 
 namespace Hword.Actor
 {

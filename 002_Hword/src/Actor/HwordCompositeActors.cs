@@ -1,6 +1,5 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Hword.Manager;
 using HwordAppModule;
 using HwordDefine;
 using HwordDefine.HwordSetId;

@@ -4,7 +4,7 @@ using System.IO;
 using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Util;
+using static Talretec.Controls.Util;
 using Talretec.Util;
 using Talretec.Office.Util;
 using Microsoft.Win32;

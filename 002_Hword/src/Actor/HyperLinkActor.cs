@@ -1,17 +1,14 @@
 using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Foundation.Interface;
-using Hword.Manager;
 using HwordAppModule;
 using HwordDefine.HwordActionId;
 using HwordDefine.HwordSetId;
-using HwordDialog;
 using HwordDialogProxyModule;
 using System.Text;
 using TalretecControlsModule;
 using WidgetsModule;
 using System.Windows;
-using HwordInterface;
 
 namespace Hword.Actor
 {

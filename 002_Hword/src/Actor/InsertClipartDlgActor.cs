@@ -4,7 +4,6 @@ using System.IO;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Support;
 using Talretec.Office.Controls.Manager;
 using Talretec.Office.Dlg;
 using Talretec.Util;

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 
-using Talretec.Foundation.Support;
 
 namespace Hword.Actor
 {

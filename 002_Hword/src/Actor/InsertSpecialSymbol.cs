@@ -1,14 +1,11 @@
 using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
-using Talretec.Desktop.Common.Dialog;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
-using Hword.Manager;
 using HwordAppModule;
 using HwordDefine.HwordActionId;
 using HwordDefine.HwordSetId;
-using HwordDialog;
 using HwordDialogProxyModule;
 using System;
 using System.Collections.Generic;
@@ -21,7 +18,6 @@ using System.Drawing.Imaging;
 using Hword.Dlg;
 using Graph = Talretec.Office.Graph;
 using Talretec.Util;
-using HwordInterface;
 
 namespace Hword.Actor
 {

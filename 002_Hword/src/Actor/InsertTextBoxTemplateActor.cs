@@ -1,6 +1,4 @@
 using Talretec.Controls.Widgets;
-using Hword.ExFeature.Temp;
-using Hword.Manager;
 using HwordAppModule;
 using HwordDefine.HwordSetId;
 using System.Collections.Generic;

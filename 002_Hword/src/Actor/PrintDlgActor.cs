@@ -1,13 +1,7 @@
 using System.Windows;
 
 using Talretec.Controls;
-using Talretec.Control.Params;
 using Talretec.Controls.Views;
-using Talretec.Foundation.Misc;
-using Talretec.Foundation.Types;
-using Talretec.Graph.Interface;
-using Talretec.Print;
-using Talretec.Print.Utils;
 
 using TalretecParameterSetModule;
 using HwordAppModule;

@@ -2,18 +2,11 @@ using System;
 using System.IO;
 using System.Windows;
 using Talretec.Controls;
-using Talretec.Control.Params;
-using Talretec.Foundation.Misc;
 using Talretec.Frame;
-using Talretec.Office.Misc;
 using Talretec.Office.Util;
 using TalretecOfficeModule;
 using HwordAppModule;
 using TalretecParameterSetModule;
-using Talretec.Foundation.Types;
-using Talretec.Controls.Document;
-using Talretec.Graph.Interface;
-using Talretec.Media;
 using Talretec.Office.Dlg;
 using Hword.Dlg;
 

@@ -2,8 +2,6 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.View;
-using Hword.Manager;
 using System.Windows;
 using WidgetsModule;
 

@@ -1,7 +1,6 @@
 using System.Text;
 using Talretec.Office.Dlg;
 using Talretec.Controls;
-using Talretec.Controls.Services;
 using Talretec.Controls.Manager;
 using TalretecOfficeModule;
 

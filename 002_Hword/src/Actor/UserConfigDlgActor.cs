@@ -1,12 +1,8 @@
-using Talretec.Office.Misc;
 using System;
 using Talretec.Controls;
-using Talretec.Controls.Document;
 using Talretec.Controls.Views;
-using Talretec.Foundation.Misc;
 using Talretec.Frame;
 using Talretec.Frame.Dlg;
-using Talretec.Frame.Misc;
 using Talretec.Util;
 using TalretecParameterSetModule;
 using HwordAppModule;

@@ -10,7 +10,6 @@ using Talretec.Controls.Manager;
 using Talretec.Controls.Panels;
 using Talretec.Office;
 using Talretec.Office.Dlg;
-using Talretec.Office.Manager;
 
 using HwordAppModule;
 

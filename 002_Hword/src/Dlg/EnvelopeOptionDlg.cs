@@ -3,7 +3,6 @@ namespace Hword.Dlg
     using System;
     using TalretecParameterSetModule;
     using Talretec.Foundation.Interface;
-    using Talretec.Foundation.ObjectModel;
     using Talretec.Controls;
     using Talretec.Controls.Views;
     using Talretec.Controls.Widgets;

@@ -6,9 +6,7 @@ namespace Hword.Dlg
     using Talretec.Controls;
     using Talretec.Controls.Widgets;
     using Talretec.Controls.Views;
-    using Talretec.Controls.Dlg;
     using Talretec.Foundation.Interface;
-    using Talretec.Document;
     #endregion
 
     public class FFDataTextInputDlg : Talretec.Office.Dlg.ParameterSetDlg

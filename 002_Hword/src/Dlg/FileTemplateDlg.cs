@@ -1,15 +1,11 @@
 using Talretec.Controls.Widgets;
 using Hword;
 using Talretec.Controls;
-using Talretec.Controls.Framework;
+using static Talretec.Controls.Framework;
 using Talretec.Controls.Manager;
-using Talretec.Controls.Models;
 using Talretec.Foundation.Interface;
 using Talretec.Frame;
 using Talretec.Frame.Loader;
-using Talretec.Foundation.Base;
-using Talretec.Foundation.Log;
-using Talretec.Framework;
 using Talretec.Office.Controls.Manager;
 using Talretec.Office.Dlg;
 using Talretec.Office.Util;

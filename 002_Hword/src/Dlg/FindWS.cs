@@ -3,7 +3,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;
-using Hword.View;
 using System;
 using System.Collections.Generic;
 

@@ -1,13 +1,10 @@
 namespace Hword.Dlg
 {
 	using Talretec.Controls;
-	using Talretec.Controls.Interface;
 	using Talretec.Controls.Views;
 	using Talretec.Controls.Widgets;
 	using Talretec.Foundation.Interface;
-	using Talretec.Foundation.Type;
 	using Talretec.Office.Dlg;
-	using HWPKernelLibrary;
 	using System;
 	using System.Text;
 

@@ -1,6 +1,5 @@
 using System;
 using Talretec.Controls;
-using Talretec.Controls.Behaviors;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;

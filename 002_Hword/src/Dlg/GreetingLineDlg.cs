@@ -6,7 +6,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Office.Dlg;
 using Talretec.Office.UI;
 using Talretec.Foundation.Interface;
-using Talretec.Office.UI.Controls;
 
 namespace Hword.Dlg
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Talretec.Controls;
 using Talretec.Office.Dlg;
 using Talretec.Office.Util;
-using HwordApp = HwordAppModule.HwordApp;
 using HwordUIHelper = HwordAppModule.HwordUIHelper;
 
 namespace Hword.Dlg

@@ -1,7 +1,6 @@
 using System;
 using TalretecCoreModule;
 using TalretecBaseModule;
-using HwordApp = HwordAppModule.HwordApp;
 
 namespace Hword.Dlg
 {

@@ -4,7 +4,6 @@ using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Widgets.Native;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 

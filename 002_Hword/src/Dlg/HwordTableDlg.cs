@@ -3,7 +3,6 @@ using System;
 using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Widgets.Native;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
 using Hword.Util;

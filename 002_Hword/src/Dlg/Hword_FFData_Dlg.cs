@@ -6,7 +6,6 @@ namespace Hword.Dlg
     using Talretec.Foundation.Interface;
     using TalretecParameterSetModule;
     using Talretec.Office.Dlg;
-    using Talretec.Office.Interface;
 
     /// <summary>
     /// Edits the properties of a checkbox form field. Values are read from Set when the dialog

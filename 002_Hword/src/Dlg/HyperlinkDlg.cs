@@ -9,13 +9,8 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using HwordAppModule;
 using Talretec.Office.Dlg;
-using Talretec.Font;
-using Talretec.Paper;
 using TalretecParameterSetModule;
 
-using Talretec.Cell;
-using Talretec.Controls.Widgets.Data.BindingInfo;
-using Talretec.Controls.Commanding;
 using Talretec.Foundation.Interface;
 
 namespace Hword.Dlg

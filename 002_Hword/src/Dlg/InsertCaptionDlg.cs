@@ -6,7 +6,6 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation;
-using Talretec.Foundation.Collections;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
 

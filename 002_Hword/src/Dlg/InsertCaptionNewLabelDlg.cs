@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Widgets.Native;
 using Talretec.Office.Dlg;
 
 namespace Hword.Dlg

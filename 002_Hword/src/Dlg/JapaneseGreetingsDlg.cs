@@ -5,7 +5,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
-using Hword.Dlg.TableofContents;
 using TalretecParameterSetModule;
 
 namespace Hword.Dlg

@@ -8,7 +8,6 @@ using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 
 using Talretec.Office.Dlg;
-using Hword.Dlg.TableofContents;
 using TalretecParameterSetModule;
 
 namespace Hword.Dlg

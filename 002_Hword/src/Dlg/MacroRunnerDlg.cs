@@ -4,10 +4,8 @@ using System.Linq;
 using System.Windows.Controls;
 
 using Talretec.Controls;
-using Talretec.Controls.Dialogs;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Widgets;
-using Talretec.Base.Managers;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;

@@ -1,5 +1,4 @@
 using System;
-using Talretec.Foundation.Xml.Document;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;

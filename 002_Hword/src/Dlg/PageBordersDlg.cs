@@ -1,15 +1,11 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Hncapiset;
 using HwordAppModule;
 using TalretecParameterSetModule;
 using Talretec.Controls;
-using Talretec.Controls.Util;
+using static Talretec.Controls.Util;
 using Talretec.Controls.Views;
-using Talretec.Office.Core;
 using Talretec.Office.Dlg;
-using Hwordapiset;
-using Hmlabizapiset;
 using Hword.Util;
 using System;
 using System.Collections.Generic;

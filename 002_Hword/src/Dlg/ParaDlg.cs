@@ -3,15 +3,12 @@ using System.Windows;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Talretec.Controls.Data;
+using static Talretec.Controls.Data;
 using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Office.Dlg;
-using Hwidgets;
-using HnchwordSite;
 
 using HnchwordDgnModule;
-using Talretec.Office.Command;
 
 namespace Hword.Dlg
 {

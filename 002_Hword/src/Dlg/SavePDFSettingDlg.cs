@@ -1,5 +1,4 @@
 using System;
-using Talretec.Foundation.Config;
 using Talretec.Controls.Widgets;
 using Talretec.Controls;
 using Talretec.Office.Dlg;

@@ -3,7 +3,6 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Frame.Loader;
-using Talretec.Foundation.Drawing;
 
 namespace Hword.Dlg
 {

@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Media.Imaging;
 
-using HNCLIB32;
-using HNCLIB64;
 using TalretecParameterSetModule;
 
 using Talretec.Controls;

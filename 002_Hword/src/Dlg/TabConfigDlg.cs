@@ -10,7 +10,6 @@ using Talretec.Office.Dlg;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation;
-using Talretec.Office.Doc;
 using HwordAppModule;
 using Talretec.Foundation.Interface;
 using Button = Talretec.Controls.Widgets.Button;

@@ -1,15 +1,12 @@
 using System;
 
 using Talretec.Controls;
-using Talretec.Controls.Models;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Standard;
 using Talretec.Office.Dlg;
 using Hwp = HwordAppModule;
 
-using HwordApp = Hword.App.Application;
 
 namespace Hword.Dlg
 {

@@ -1,10 +1,8 @@
 using System;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Events;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
-using Talretec.Foundation.Support;
 using Talretec.Office.Dlg;
 using Hword.Util;
 

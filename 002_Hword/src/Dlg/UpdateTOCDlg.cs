@@ -1,11 +1,9 @@
 using System;
 
 using Talretec.Controls;
-using Talretec.Controls.Models;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Standard;
 using Talretec.Office.Dlg;
 
 namespace Hword.Dlg

@@ -1,12 +1,9 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Data;
+using static Talretec.Controls.Data;
 using Talretec.Controls.Views;
 using Talretec.Foundation;
-using Talretec.Foundation.Logger;
-using Talretec.Text.Data;
 using TalretecParameterSetModule;
-using Talretec.Controls.Widgets.Formatting;
 using TalretecGlobalModule;
 using Talretec.Foundation.Interface;
 using HwordAppModule;

@@ -1,12 +1,10 @@
 using Talretec.Office.UI;
 using Talretec.Controls;
-using Talretec.Controls.Widgets.Operational;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Foundation;
 
 using HwordAppModule;
-using ApplicationManager;
 using Talretec.Foundation.Interface;
 using TalretecOfficeModule;
 

@@ -1,6 +1,5 @@
 using System.Windows;
 using Talretec.Controls;
-using Talretec.Controls.Commands;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Util;

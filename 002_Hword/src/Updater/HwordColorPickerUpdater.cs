@@ -1,9 +1,7 @@
 using Talretec.Controls;
-using Talretec.Controls.Tooltips;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Interface.Input;
 using Talretec.Office.Util;
 using TalretecParameterSetModule;
 using HwordAppModule;

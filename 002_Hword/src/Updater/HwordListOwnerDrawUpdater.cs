@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Talretec.Controls.Commands;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Talretec.Controls.Commands;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HwordAppModule;

@@ -1,6 +1,5 @@
 using Talretec.Controls;
-using Talretec.Controls.Commands;
-using Talretec.Controls.Framework;
+using static Talretec.Controls.Framework;
 using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;

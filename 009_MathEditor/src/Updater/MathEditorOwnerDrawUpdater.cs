@@ -2,7 +2,6 @@ using System;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using System.Windows;
-using Talretec.Foundation.Type;
 using System.Windows.Threading;
 
 namespace MathEditor.Updater

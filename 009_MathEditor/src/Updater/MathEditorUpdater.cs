@@ -3,7 +3,6 @@ using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Layouts;
 
 namespace MathEditor.Updater
 {

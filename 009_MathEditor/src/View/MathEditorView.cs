@@ -5,7 +5,6 @@ using System.Windows.Interop;
 using Talretec.Controls.Native;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Layouts;
 
 namespace MathEditor.View
 {

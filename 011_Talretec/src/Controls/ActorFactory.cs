@@ -29,21 +29,18 @@ namespace Talretec.Controls
         }
 
         /// <summary>
-        /// Search order is the entry assembly, then the UI DLL beside the executable, then the
-        /// assembly that defines IActor. The first match wins.
+        /// Search order is the entry assembly (the application's own actors), then the assembly
+        /// that defines IActor. The first match wins.
+        /// The first commit loaded "Talretec.Office.UI.dll" beside the executable in between; in
+        /// this build Talretec.Office.* and the frame's actors (Talretec.Frame.Actor.*) are
+        /// compiled into the IActor assembly itself, and loading that file by path would put a
+        /// second copy of the types in another load context, where no actor is an IActor.
         /// </summary>
         public virtual IActor Create(string actorName)
         {
             IActor actor = null;
             actor = Create(Assembly.GetEntryAssembly(), actorName);
 
-            if (actor != null)
-                return actor;
-
-            // LoadFile throws if the DLL is absent, so a missing file stops the search before the
-            // last assembly is tried.
-            Assembly loadAssembly = Assembly.LoadFile(PathManager.ExeDir + "Talretec.Office.UI.dll");
-            actor = Create(loadAssembly, actorName);
             if (actor != null)
                 return actor;
 

@@ -211,13 +211,26 @@ namespace Talretec.Controls
                     continue;
 
                 string value = attr.Value;
-                if (value.StartsWith("{") && value.EndsWith("}") && this.Engine != null && this.Engine.StringManager != null)
-                    return this.Engine.StringManager.GetString(value.Substring(1, value.Length - 2), containerType);
+                if (value.StartsWith("{") && value.EndsWith("}") && this.Engine != null)
+                    return LookUpString(value.Substring(1, value.Length - 2), containerType) ?? value;
 
                 return value;
             }
 
             return string.Empty;
+        }
+
+        /// <summary>
+        /// The string of a "{IDS_...}" reference, or null without a string manager. Kept apart
+        /// from GetSubAttribute so that reading plain attributes never loads the string manager
+        /// (and WPF with it).
+        /// </summary>
+        private string LookUpString(string id, ContainerType containerType)
+        {
+            if (this.Engine.StringManager == null)
+                return null;
+
+            return this.Engine.StringManager.GetString(id, containerType);
         }
 
         private void LoadAttr()

@@ -20,6 +20,18 @@ namespace Talretec.Controls
         Previous_RepeatUp,
         Previous_RepeatDown,
         Previous_ShiftRepeatUp,
-        Previous_ShiftRepeatDown
+        Previous_ShiftRepeatDown,
+
+        // Raised by 003's comment tree (LanneliaCommentTreeView) as RunEventArgs.CommandType and
+        // read by 014's comment actor: an item was selected or hovered, a comment's text was
+        // edited, a reply was added, an item was removed, collapsed or expanded.
+        Select,
+        MouseEnter,
+        MouseLeave,
+        DoneEditCommentText,
+        DoneAddChildComment,
+        OnRemoveCommentItem,
+        OnCollapsedCommentItem,
+        OnExpandedCommentItem
     }
 }

@@ -28,6 +28,11 @@ namespace Talretec.Controls
         Zone,
         MessageBox,
         Popup,
-        DocumentTab
+        DocumentTab,
+
+        /// <summary>
+        /// A command raised from within a document view (003's comment tree uses it by default).
+        /// </summary>
+        Document
     }
 }

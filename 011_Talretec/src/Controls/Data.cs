@@ -7,6 +7,7 @@ using System.Collections.ObjectModel;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Native;
 using Talretec.Controls.Widgets;
+using Talretec.Presenter;
 using System.Windows;
 
 namespace Talretec.Controls

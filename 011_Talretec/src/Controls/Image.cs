@@ -10,6 +10,7 @@ using Talretec.Base.Type;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Native;
 using Talretec.Foundation.Interface;
+using Talretec.Presenter;
 
 namespace Talretec.Controls
 {

@@ -26,8 +26,12 @@ namespace Talretec.Controls
         }
 
         /// <summary>
-        /// Searches the entry assembly first, then the two DLLs in the executable directory, and
+        /// Searches the entry assembly first, then the assembly that defines IUpdater, and
         /// returns the first match; the order decides which type wins when names clash.
+        /// The first commit loaded "Talretec.Office.UI.dll" and "Talretec.Foundation.UI.dll"
+        /// beside the executable instead; in this build both are this one assembly
+        /// (Talretec.Foundation.UI, holding Talretec.Office.* and Talretec.Frame.* updaters), and
+        /// loading it again by path would give a second copy of IUpdater in another load context.
         /// </summary>
         public virtual IUpdater Create(string updaterName)
         {
@@ -37,20 +41,8 @@ namespace Talretec.Controls
             {
                 return updater; 
             }
- 
-            
-            // Assembly.LoadFile throws if the file is missing, so a name not found in the entry
-            // assembly depends on these DLLs existing.
-            Assembly assembly = Assembly.LoadFile(PathManager.ExeDir + "Talretec.Office.UI.dll");
-            updater = Create(assembly, updaterName);
-            if (updater != null)
-            {
-                return updater;
-            }
 
-
-            assembly = Assembly.LoadFile(PathManager.ExeDir + "Talretec.Foundation.UI.dll");
-            updater = Create(assembly, updaterName);
+            updater = Create(Assembly.GetAssembly(typeof(IUpdater)), updaterName);
             return updater;
         }
     }

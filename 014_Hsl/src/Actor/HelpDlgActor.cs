@@ -538,7 +538,7 @@ namespace Hsl.Actor
 
         protected virtual Talretec.Controls.Views.FrameWindow.UpdatePriority OnGetUpdatePriority()
         {
-            return Talretec.Controls.Views.FrameWindow.UpdatePriority.UP_COMMAND;
+            return Talretec.Controls.Views.FrameWindow.UpdatePriority.Send;
         }
         #endregion
         protected virtual int GetDRMActionID()
@@ -966,7 +966,7 @@ namespace Hsl.Actor
 
         protected virtual Talretec.Controls.Views.FrameWindow.UpdatePriority OnGetUpdatePriority()
         {
-            return Talretec.Controls.Views.FrameWindow.UpdatePriority.UP_COMMAND;
+            return Talretec.Controls.Views.FrameWindow.UpdatePriority.Send;
         }
 
         protected virtual int GetDRMActionID()
@@ -1024,12 +1024,12 @@ namespace Hsl.Actor
 
             switch (type)
             {
-                case Talretec.Controls.Native.LauncherBodyType.NEW_DOCUMENT:
+                case Talretec.Controls.Native.LauncherBodyType.NewDocument:
                     // When the trial is over or the Netffice period has expired, the blank panel
                     // is shown instead of the new-document panel.
                     if (HslApp.Instance.Current.IsTrialDaysOver()  || HslApp.Instance.Current.IsNetfficeExpired())
                     {
-                        HslApp.ControlEngine.FrameSite.CurrentFrame.Launcher.SetBodyPanel(Talretec.Controls.Native.LauncherBodyType.BLANK);
+                        HslApp.ControlEngine.FrameSite.CurrentFrame.Launcher.SetBodyPanel(Talretec.Controls.Native.LauncherBodyType.None);
                     }
                     else
                     {
@@ -1057,7 +1057,7 @@ namespace Hsl.Actor
                     hshowContentsPanel.SpecificUrl = Talretec.Office.Util.DramezaAssetWrapper.GetPublicFontUrl(HslApp.ControlEngine);
                     HslApp.ControlEngine.FrameSite.CurrentFrame.Launcher.SetBodyPanel(type, hshowContentsPanel);
                     break;
-                case Talretec.Controls.Native.LauncherBodyType.APPLICATIONS:
+                case Talretec.Controls.Native.LauncherBodyType.ViewAllApps:
                     HslApp.ControlEngine.FrameSite.CurrentFrame.Launcher.SetBodyPanel(type, new Talretec.Office.Dlg.ViewAllAppsPanel(HslApp.ControlEngine));
                     break;
                 default:

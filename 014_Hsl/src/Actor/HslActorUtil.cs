@@ -10,6 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Talretec.Office.Util;
 using System.Windows.Forms;
+using Talretec.Office.UI;
 
 namespace Hsl.Actor
 {

@@ -3,6 +3,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Office.Util;
 using static Hsl.Define.HslDef;
 using HslAppModule;
+using Talretec.Office.UI;
 
 
 namespace Hsl.Actor

@@ -20,13 +20,14 @@ namespace Hsl.Define
 
     public enum HslSlideType
     {
-      HslSlidePage = 0,
-      HslSlideMaster = 1,
-      HslSlideLayout = 2,
-      HslSlideNote = 3,
-      HslNoteMaster = 4,
-      HslHandoutMaster = 5,
-      SLIDE_DEFAULT = 6,
+      HslSlideType_UnKnown = 0,
+      HslSlidePage = 1,
+      HslSlideMaster = 2,
+      HslSlideLayout = 3,
+      HslSlideNote = 4,
+      HslNoteMaster = 5,
+      HslHandoutMaster = 6,
+      SLIDE_DEFAULT = 7,
     }
 
     public enum HslParameterSetItemDataType
@@ -99,10 +100,11 @@ namespace Hsl.Define
 
     public enum HslObjectType
     {
-      HslObjectTypeShape = 0,
-      HslObjectTypeFreeShape = 1,
-      HslObjectTypeTextBox = 2,
-      HslObjectTypeConnection = 3,
+      HslObjectTypeNone = 0,
+      HslObjectTypeShape = 1,
+      HslObjectTypeFreeShape = 2,
+      HslObjectTypeTextBox = 3,
+      HslObjectTypeConnection = 4,
     }
 
     public enum HslExternalAddinType
@@ -593,36 +595,40 @@ namespace Hsl.Define
 
     public enum HslShowStateEditorMode
     {
-      eShowStateEditorModeArrow = 0,
-      eShowStateEditorModeDefault = 1,
-      eShowStateEditorModeStamp = 2,
+      eShowStateEditorModeNull = 0,
+      eShowStateEditorModeArrow = 1,
+      eShowStateEditorModeDefault = 2,
+      eShowStateEditorModeStamp = 3,
     }
 
     public enum HslShowCursorType
     {
-      Arrow = 0,
-      Finger = 1,
-      Cat = 2,
-      LaserSpot = 3,
+      None = 0,
+      Arrow = 1,
+      Finger = 2,
+      Cat = 3,
+      LaserSpot = 4,
     }
 
     public enum HslSlideShowPenType
     {
-      eShowPenPen = 0,
-      eShowPenSignPen = 1,
-      eShowPenMarkerSignPen = 2,
-      eShowPenMarkerPen = 3,
-      eShowPenEraser = 4,
-      eShowPenErase = 5,
+      eShowPenNone = 0,
+      eShowPenPen = 1,
+      eShowPenSignPen = 2,
+      eShowPenMarkerSignPen = 3,
+      eShowPenMarkerPen = 4,
+      eShowPenEraser = 5,
+      eShowPenErase = 6,
     }
 
     public enum HslSlideShowStampType
     {
-      eShowStampYes = 0,
-      eShowStampNo = 1,
-      eShowStampUp = 2,
-      eShowStampDown = 3,
-      eShowStampGood = 4,
+      eShowStampNone = 0,
+      eShowStampYes = 1,
+      eShowStampNo = 2,
+      eShowStampUp = 3,
+      eShowStampDown = 4,
+      eShowStampGood = 5,
     }
 
     public enum UpdateViewFlag

@@ -1561,10 +1561,10 @@ namespace Hsl.Dlg
 
             ColorInfo[] colors = new ColorInfo[]
                 {
-                    new ColorInfo(ColorSchemeStyle.Background1),
-                    new ColorInfo(ColorSchemeStyle.Text1),
-                    new ColorInfo(ColorSchemeStyle.Background2),
-                    new ColorInfo(ColorSchemeStyle.Text2),
+                    new ColorInfo(ColorSchemeStyle.Light1),
+                    new ColorInfo(ColorSchemeStyle.Dark1),
+                    new ColorInfo(ColorSchemeStyle.Light2),
+                    new ColorInfo(ColorSchemeStyle.Dark2),
                     new ColorInfo(ColorSchemeStyle.Accent1),
                     new ColorInfo(ColorSchemeStyle.Accent2),
                     new ColorInfo(ColorSchemeStyle.Accent3),
@@ -3358,7 +3358,7 @@ namespace Hsl.Dlg
                             this.Set.SetFloat((int)ItemId.IDC_TextDelay, 10, 10);
                         }
 
-                        spin.Unit = UnitType.Unitless;
+                        spin.Unit = UnitType.None;
                     }
                 }
             }

@@ -129,7 +129,7 @@ namespace Hsl.Dlg
         private void attributeGrid_KeyDown(object sender, KeyEventArgs e)
         {
             var attrItem = sender as Talretec.Controls.Native.AttrItem;
-            if (attrItem.DataType != Talretec.Controls.Native.ItemType.Button)
+            if (attrItem.DataType != Talretec.Controls.Native.ItemType.UserDefineData)
                 return;
 
             var hslAxAttrItem = attrItem.Tag as HslAppModule.HslAxAttrItem;
@@ -197,7 +197,7 @@ namespace Hsl.Dlg
         void attributeGrid_DlgRunnerClicked(object sender, RoutedEventArgs e)
         {
             var attrItem = sender as Talretec.Controls.Native.AttrItem;
-            if (attrItem.DataType != Talretec.Controls.Native.ItemType.Button)
+            if (attrItem.DataType != Talretec.Controls.Native.ItemType.UserDefineData)
                 return;
 
             var hslAxAttrItem = attrItem.Tag as HslAppModule.HslAxAttrItem;
@@ -335,7 +335,7 @@ namespace Hsl.Dlg
                 object oldDataValue = null;
                 switch (attrItem.DataType)
                 {
-                    case Talretec.Controls.Native.ItemType.Integer:
+                    case Talretec.Controls.Native.ItemType.Int:
                         oldDataValue = shapeAttrItem.GetNumber();
                         // Text that does not parse leaves the number as it was, but SetProperty is
                         // still called with it.
@@ -370,7 +370,7 @@ namespace Hsl.Dlg
                         }
 
                         break;
-                    case Talretec.Controls.Native.ItemType.Combo:
+                    case Talretec.Controls.Native.ItemType.StringList:
                         oldDataValue = shapeAttrItem.GetEnum();
                         if (attrItem.Data is Talretec.Controls.Native.ComboData)
                         {
@@ -419,13 +419,13 @@ namespace Hsl.Dlg
                     {
                         switch (attrItem.DataType)
                         {
-                            case Talretec.Controls.Native.ItemType.Integer:
+                            case Talretec.Controls.Native.ItemType.Int:
                                 shapeAttrItem.SetNumber((int)oldDataValue);
                                 break;
                             case Talretec.Controls.Native.ItemType.Float:
                                 shapeAttrItem.SetFloat((double)oldDataValue);
                                 break;
-                            case Talretec.Controls.Native.ItemType.Combo:
+                            case Talretec.Controls.Native.ItemType.StringList:
                                 shapeAttrItem.SetEnum((int)oldDataValue);
                                 break;
                             case Talretec.Controls.Native.ItemType.Bool:
@@ -665,7 +665,7 @@ namespace Hsl.Dlg
 
                                         switch (item.DataType)
                                         {
-                                            case Talretec.Controls.Native.ItemType.Integer:
+                                            case Talretec.Controls.Native.ItemType.Int:
                                                 // Example: widths of 100 and 120 mark the row
                                                 // don't-care; two objects both at 100 leave the
                                                 // value showing.
@@ -678,7 +678,7 @@ namespace Hsl.Dlg
                                                     break;
                                                 item.IsDontCare = true;
                                                 break;
-                                            case Talretec.Controls.Native.ItemType.Combo:
+                                            case Talretec.Controls.Native.ItemType.StringList:
                                                 var cmbdata1 = item.Data as Talretec.Controls.Native.ComboData;
                                                 var cmbdata2 = item2.Data as Talretec.Controls.Native.ComboData;
 
@@ -705,7 +705,7 @@ namespace Hsl.Dlg
                                                 item.IsDontCare = true;
 
                                                 break;
-                                            case Talretec.Controls.Native.ItemType.Button:
+                                            case Talretec.Controls.Native.ItemType.UserDefineData:
                                                 var buttondata1 = item.Data as Talretec.Controls.Native.UserData;
                                                 var buttondata2 = item2.Data as Talretec.Controls.Native.UserData;
                                                 if (buttondata1 != null && buttondata2 != null && buttondata1.Text != buttondata2.Text)
@@ -753,7 +753,7 @@ namespace Hsl.Dlg
             switch (attrItemType)
             {
                 case HslAppModule.HslAxAttrItemType.Number:
-                    attrItem.DataType = Talretec.Controls.Native.ItemType.Integer;
+                    attrItem.DataType = Talretec.Controls.Native.ItemType.Int;
                     attrItem.Data = shapeAttrItem.GetNumber();
                     attrItem.Tag = shapeAttrItem;
                     break;
@@ -773,7 +773,7 @@ namespace Hsl.Dlg
                     attrItem.Tag = shapeAttrItem;
                     break;
                 case HslAppModule.HslAxAttrItemType.Enum:
-                    attrItem.DataType = Talretec.Controls.Native.ItemType.Combo;
+                    attrItem.DataType = Talretec.Controls.Native.ItemType.StringList;
                     var currentValue = shapeAttrItem.GetEnum();
 
                     var source = new Talretec.Controls.DataSource(HslApp.ControlEngine);
@@ -801,13 +801,13 @@ namespace Hsl.Dlg
                 // Font and picture become buttons that show text only; editing them goes through
                 // DlgRunnerClicked.
                 case HslAppModule.HslAxAttrItemType.ActiveX:   //only font
-                    attrItem.DataType = Talretec.Controls.Native.ItemType.Button;
+                    attrItem.DataType = Talretec.Controls.Native.ItemType.UserDefineData;
                     var buttonData1 = new Talretec.Controls.Native.UserData(shapeAttrItem.GetFontName(), null);
                     attrItem.Data = buttonData1;
                     attrItem.Tag = shapeAttrItem;
                     break;
                 case HslAppModule.HslAxAttrItemType.Uri:   //only picture
-                    attrItem.DataType = Talretec.Controls.Native.ItemType.Button;
+                    attrItem.DataType = Talretec.Controls.Native.ItemType.UserDefineData;
                     var buttonData2 = new Talretec.Controls.Native.UserData(shapeAttrItem.GetPictureText(), null);
                     attrItem.Data = buttonData2;
                     attrItem.Tag = shapeAttrItem;

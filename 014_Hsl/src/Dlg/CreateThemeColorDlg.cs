@@ -574,40 +574,40 @@ namespace Hsl.Dlg
             switch (pickerID)
             {
                 case "IDC_TextBackGroundDark1":
-                    return ColorSchemeStyle.COLOR_SCHEMA_STYLE_TXT_BACKGROUND_DARK_1;
+                    return ColorSchemeStyle.Dark1;
 
                 case "IDC_TextBackGroundBright1":
-                    return ColorSchemeStyle.COLOR_SCHEMA_STYLE_TXT_BACKGROUND_BRIGHT_1;
+                    return ColorSchemeStyle.Light1;
 
                 case "IDC_TextBackGroundDark2":
-                    return ColorSchemeStyle.COLOR_SCHEMA_STYLE_TXT_BACKGROUND_DARK_2;
+                    return ColorSchemeStyle.Dark2;
 
                 case "IDC_TextBackGroundBright2":
-                    return ColorSchemeStyle.COLOR_SCHEMA_STYLE_TXT_BACKGROUND_BRIGHT_2;
+                    return ColorSchemeStyle.Light2;
 
                 case "IDC_Emphasis1":
-                    return ColorSchemeStyle.COLOR_SCHEMA_STYLE_ACCENT1;
+                    return ColorSchemeStyle.Accent1;
 
                 case "IDC_Emphasis2":
-                    return ColorSchemeStyle.COLOR_SCHEMA_STYLE_ACCENT2;
+                    return ColorSchemeStyle.Accent2;
 
                 case "IDC_Emphasis3":
-                    return ColorSchemeStyle.COLOR_SCHEMA_STYLE_ACCENT3;
+                    return ColorSchemeStyle.Accent3;
 
                 case "IDC_Emphasis4":
-                    return ColorSchemeStyle.COLOR_SHCEMA_STYLE_ACCENT4;
+                    return ColorSchemeStyle.Accent4;
 
                 case "IDC_Emphasis5":
-                    return ColorSchemeStyle.COLOR_SCHEMA_STYLE_ACCENT5;
+                    return ColorSchemeStyle.Accent5;
 
                 case "IDC_Emphasis6":
-                    return ColorSchemeStyle.COLOR_SCHEMA_STYLE_ACCENT6;
+                    return ColorSchemeStyle.Accent6;
 
                 case "IDC_Hyperlink":
-                    return ColorSchemeStyle.COLOR_SCHEMA_STYLE_HYPER_LINK;
+                    return ColorSchemeStyle.Hyperlink;
 
                 case "IDC_OpenHyperlink":
-                    return ColorSchemeStyle.COLOR_SCHEMA_STYLE_FOLLOWED_HYPER_LINK;
+                    return ColorSchemeStyle.FollowedHyperlink;
 
                 default:
                     // Unknown ids fall through to the out-of-range style -1.
@@ -636,16 +636,16 @@ namespace Hsl.Dlg
             // not included.
             ColorInfo[] standardColors = 
             {
-                new ColorInfo(ColorSchemeStyle.COLOR_SCHEMA_STYLE_TXT_BACKGROUND_BRIGHT_1),
-                new ColorInfo(ColorSchemeStyle.COLOR_SCHEMA_STYLE_TXT_BACKGROUND_DARK_1),
-                new ColorInfo(ColorSchemeStyle.COLOR_SCHEMA_STYLE_TXT_BACKGROUND_BRIGHT_2),
-                new ColorInfo(ColorSchemeStyle.COLOR_SCHEMA_STYLE_TXT_BACKGROUND_DARK_2),
-                new ColorInfo(ColorSchemeStyle.COLOR_SCHEMA_STYLE_ACCENT1),
-                new ColorInfo(ColorSchemeStyle.COLOR_SCHEMA_STYLE_ACCENT2),
-                new ColorInfo(ColorSchemeStyle.COLOR_SCHEMA_STYLE_ACCENT3),
-                new ColorInfo(ColorSchemeStyle.COLOR_SHCEMA_STYLE_ACCENT4),
-                new ColorInfo(ColorSchemeStyle.COLOR_SCHEMA_STYLE_ACCENT5),
-                new ColorInfo(ColorSchemeStyle.COLOR_SCHEMA_STYLE_ACCENT6),
+                new ColorInfo(ColorSchemeStyle.Light1),
+                new ColorInfo(ColorSchemeStyle.Dark1),
+                new ColorInfo(ColorSchemeStyle.Light2),
+                new ColorInfo(ColorSchemeStyle.Dark2),
+                new ColorInfo(ColorSchemeStyle.Accent1),
+                new ColorInfo(ColorSchemeStyle.Accent2),
+                new ColorInfo(ColorSchemeStyle.Accent3),
+                new ColorInfo(ColorSchemeStyle.Accent4),
+                new ColorInfo(ColorSchemeStyle.Accent5),
+                new ColorInfo(ColorSchemeStyle.Accent6),
             };
 
             colorPicker.SetDefaultPaletteColors(standardColors, null);
@@ -692,8 +692,8 @@ namespace Hsl.Dlg
             list.Id = expander.Caption;
             list.ColCount = 2;
             list.IsFixColCount = true;
-            list.Style = ListItemStyle.Default_no_img;
-            list.ItemSizeStyle = ItemSizeStyle.Fixed;
+            list.Style = ListItemStyle.TextOnly;
+            list.ItemSizeStyle = ItemSizeStyle.Normal;
             list.ContainerType = ContainerType.None;
             list.Commanding += new EventHandler(ConfigureationList_Commanding);
             for (int i = 0; i < count; i++)

@@ -18,6 +18,7 @@ namespace Hsl.Dlg
 	using Hsl.Controls.Widget;
 
 	using GroupBox = Talretec.Controls.Panels.GroupBox;
+using Talretec.Office.UI;
 
 	/// <summary>
 	/// Dialog that builds a custom theme font set: title and body fonts for three script groups,

@@ -673,7 +673,7 @@ namespace Hsl.Dlg
                 spin.Precision = 2;
                 spin.Min = 0;
                 spin.Max = 9.99;
-                spin.Unit = UnitType.none;
+                spin.Unit = UnitType.None;
                 spin.Increase = 0.1;
                 spin.BaseUnit = 1;
                 spin.Value = 1.0;
@@ -685,7 +685,7 @@ namespace Hsl.Dlg
                 spin.Max = 1584;
                 spin.Increase = 1;
                 spin.BaseUnit = 72;
-                spin.Unit = UnitType.pt;
+                spin.Unit = UnitType.Point;
                 if (this.Set.ItemExist((int)ItemId.IDC_Size))
                 {
                     var size = this.Set.GetFloat((int)ItemId.IDC_Size);
@@ -1786,8 +1786,8 @@ namespace Hsl.Dlg
                 return;
             }
 
-            indentSpinCtrl.Unit = UnitType.inch;
-            FirstLineSpinCtr1.Unit = UnitType.inch;
+            indentSpinCtrl.Unit = UnitType.Inch;
+            FirstLineSpinCtr1.Unit = UnitType.Inch;
         }
         #endregion
         #endregion
@@ -2604,16 +2604,16 @@ namespace Hsl.Dlg
             // through the scheme attached above.
             ColorInfo[] colors = new ColorInfo[]
             {
-                new ColorInfo(ColorSchemeStyle.Scheme_BaseColorS1),
-                new ColorInfo(ColorSchemeStyle.Scheme_BaseColorS2),
-                new ColorInfo(ColorSchemeStyle.Scheme_AccentColor1),
-                new ColorInfo(ColorSchemeStyle.Scheme_AccentColor2),
-                new ColorInfo(ColorSchemeStyle.Scheme_AccentColor3),
-                new ColorInfo(ColorSchemeStyle.Scheme_AccentColor4),
-                new ColorInfo(ColorSchemeStyle.Scheme_AccentColor5),
-                new ColorInfo(ColorSchemeStyle.Scheme_AccentColor6),
-                new ColorInfo(ColorSchemeStyle.Scheme_LinkColor),
-                new ColorInfo(ColorSchemeStyle.Scheme_FollowedLinkColor)
+                new ColorInfo(ColorSchemeStyle.Dark1),
+                new ColorInfo(ColorSchemeStyle.Light1),
+                new ColorInfo(ColorSchemeStyle.Accent1),
+                new ColorInfo(ColorSchemeStyle.Accent2),
+                new ColorInfo(ColorSchemeStyle.Accent3),
+                new ColorInfo(ColorSchemeStyle.Accent4),
+                new ColorInfo(ColorSchemeStyle.Accent5),
+                new ColorInfo(ColorSchemeStyle.Accent6),
+                new ColorInfo(ColorSchemeStyle.Hyperlink),
+                new ColorInfo(ColorSchemeStyle.FollowedHyperlink)
             };
             colorPicker.SetDefaultPaletteColors(colors, null);
         }

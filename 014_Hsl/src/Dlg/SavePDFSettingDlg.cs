@@ -9,6 +9,7 @@ using Talretec.Office.Engine;
 using Int32Rect = System.Windows.Int32Rect;
 using System.Windows.Media.Imaging;
 using Talretec.Base;
+using Talretec.Presenter;
 
 namespace Hsl.Dlg
 {

@@ -1093,10 +1093,10 @@ namespace Hsl.Dlg
             // The palette holds the ten theme slots in order: the two background/text pairs, then
             // accents 1 to 6. Entries follow the theme rather than fixed colours.
             Talretec.Controls.Widgets.ColorInfo[] colorPaleteArray = new Talretec.Controls.Widgets.ColorInfo[] {
-            new Talretec.Controls.Widgets.ColorInfo(Talretec.Controls.Widgets.ColorSchemeStyle.Background1),
-            new Talretec.Controls.Widgets.ColorInfo(Talretec.Controls.Widgets.ColorSchemeStyle.Text1),
-            new Talretec.Controls.Widgets.ColorInfo(Talretec.Controls.Widgets.ColorSchemeStyle.Background2),
-            new Talretec.Controls.Widgets.ColorInfo(Talretec.Controls.Widgets.ColorSchemeStyle.Text2),
+            new Talretec.Controls.Widgets.ColorInfo(Talretec.Controls.Widgets.ColorSchemeStyle.Light1),
+            new Talretec.Controls.Widgets.ColorInfo(Talretec.Controls.Widgets.ColorSchemeStyle.Dark1),
+            new Talretec.Controls.Widgets.ColorInfo(Talretec.Controls.Widgets.ColorSchemeStyle.Light2),
+            new Talretec.Controls.Widgets.ColorInfo(Talretec.Controls.Widgets.ColorSchemeStyle.Dark2),
             new Talretec.Controls.Widgets.ColorInfo(Talretec.Controls.Widgets.ColorSchemeStyle.Accent1),
             new Talretec.Controls.Widgets.ColorInfo(Talretec.Controls.Widgets.ColorSchemeStyle.Accent2),
             new Talretec.Controls.Widgets.ColorInfo(Talretec.Controls.Widgets.ColorSchemeStyle.Accent3),

@@ -17,6 +17,7 @@ using TalretecParameterSetModule;
 using HslAppModule;
 using System.Drawing;
 using Image = Talretec.Controls.Image;
+using Talretec.Presenter;
 
 namespace Hsl.Dlg
 {
@@ -1076,10 +1077,10 @@ namespace Hsl.Dlg
             colorpicker.ColorScheme = colorScheme;
 
             ColorInfo[] color = new ColorInfo[10] {
-                    new ColorInfo(ColorSchemeStyle.Bg1),
-					new ColorInfo(ColorSchemeStyle.Tx1),
-					new ColorInfo(ColorSchemeStyle.Bg2),
-					new ColorInfo(ColorSchemeStyle.Tx2),
+                    new ColorInfo(ColorSchemeStyle.Light1),
+					new ColorInfo(ColorSchemeStyle.Dark1),
+					new ColorInfo(ColorSchemeStyle.Light2),
+					new ColorInfo(ColorSchemeStyle.Dark2),
 					new ColorInfo(ColorSchemeStyle.Accent1),
 					new ColorInfo(ColorSchemeStyle.Accent2),
 					new ColorInfo(ColorSchemeStyle.Accent3),

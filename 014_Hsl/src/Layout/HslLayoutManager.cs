@@ -15,6 +15,20 @@ namespace Hsl.Layout
 	/// </summary>
 	public class HslLayoutManager : IDisposable
 	{
+		// Layout types: 1 normal view with the outline icon, 2 slide sorter, 3 notes, 4 slide
+		// master, 5 handout master, 6 notes master, 7 print preview, 8 normal view.
+		public const int LAYOUT_OUTLINE = 1;
+		public const int LAYOUT_HANDOUT = 2;
+		public const int LAYOUT_NOTE = 3;
+		public const int LAYOUT_MASTER = 4;
+		public const int LAYOUT_HANDOUT_MASTER = 5;
+		public const int LAYOUT_NOTE_MASTER = 6;
+		public const int LAYOUT_NORMAL = 8;
+		public const int LayoutTypeWpMain = LAYOUT_OUTLINE;
+		public const int LayoutTypeSsMain = LAYOUT_HANDOUT;
+		public const int LayoutTypeWpOutputPrintMain = 7;
+		public const int LayoutTypeExRecord = LAYOUT_NORMAL;
+
 		public Grid RootLayout { get; set; }
 
 		public HslFrameProxy FrameProxy { get; private set; }

@@ -177,7 +177,7 @@ namespace Hsl.Presenter
             {
                 // Handled only when ProcessShortCut returns a value, leaving other keys to the
                 // rest of the window.
-                e.Handled = this.presenterFrame.ProcessShortCut(e, ShortCutMode.SDIOnly | ShortCutMode.WordDrawingPresentation, false).HasValue;
+                e.Handled = this.presenterFrame.ProcessShortCut(e, ShortCutMode.SlideShow | ShortCutMode.SlideShow, false).HasValue;
             }
         }
         #endregion

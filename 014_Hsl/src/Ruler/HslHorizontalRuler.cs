@@ -580,7 +580,7 @@ namespace Hsl.Ruler
             }
             else
             {
-                rulerCtrl.ViewModel.RulerStyle = RulerStyle.RS_None;
+                rulerCtrl.ViewModel.RulerStyle = RulerStyle.RulerStyleNone;
             }
 
             rulerCtrl.ViewModel.EditIndentSpace = true;
@@ -938,24 +938,24 @@ namespace Hsl.Ruler
         {
             switch (userType)
             {
-                case UserTabType.LeftTab:
+                case UserTabType.Left:
                     {
                         rulerCtrl.ViewModel.UserTabInactiveImage = rulerCtrl.ViewModel.LeftUserTabInactiveImage;
                         break;
                     }
-                case UserTabType.RightTab:
+                case UserTabType.Right:
                     {
                         rulerCtrl.ViewModel.UserTabInactiveImage = rulerCtrl.ViewModel.RightUserTabInactiveImage;
 
                         break;
                     }
-                case UserTabType.CenterTab:
+                case UserTabType.Center:
                     {
                         rulerCtrl.ViewModel.UserTabInactiveImage = rulerCtrl.ViewModel.CenterUserTabInactiveImage;
 
                         break;
                     }
-                case UserTabType.DecimalPointTab:
+                case UserTabType.Decimal:
                     {
                         rulerCtrl.ViewModel.UserTabInactiveImage = rulerCtrl.ViewModel.DecimalUserTabInactiveImage;
 

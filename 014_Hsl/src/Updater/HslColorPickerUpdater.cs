@@ -85,16 +85,16 @@ namespace Hsl.Updater
                     // Ten theme slots, text and background pairs first and then six accents, form
                     // the default palette row in this order.
                     ColorInfo[] DefaultThemePalletColor = { 
-                        new ColorInfo(ColorSchemeStyle.Tx_1),
-                        new ColorInfo(ColorSchemeStyle.Bg_1),
-                        new ColorInfo(ColorSchemeStyle.Tx_2),
-                        new ColorInfo(ColorSchemeStyle.Bg_2),
-                        new ColorInfo(ColorSchemeStyle.Accent_1),
-                        new ColorInfo(ColorSchemeStyle.Accent_2),
-                        new ColorInfo(ColorSchemeStyle.Accent_3),
-                        new ColorInfo(ColorSchemeStyle.Accent_4),
-                        new ColorInfo(ColorSchemeStyle.Accent_5),
-                        new ColorInfo(ColorSchemeStyle.Accent_6)
+                        new ColorInfo(ColorSchemeStyle.Dark1),
+                        new ColorInfo(ColorSchemeStyle.Light1),
+                        new ColorInfo(ColorSchemeStyle.Dark2),
+                        new ColorInfo(ColorSchemeStyle.Light2),
+                        new ColorInfo(ColorSchemeStyle.Accent1),
+                        new ColorInfo(ColorSchemeStyle.Accent2),
+                        new ColorInfo(ColorSchemeStyle.Accent3),
+                        new ColorInfo(ColorSchemeStyle.Accent4),
+                        new ColorInfo(ColorSchemeStyle.Accent5),
+                        new ColorInfo(ColorSchemeStyle.Accent6)
                     };
                     colorPicker.SetDefaultPaletteColors(DefaultThemePalletColor, null);
 

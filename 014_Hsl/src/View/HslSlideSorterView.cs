@@ -19,8 +19,8 @@ using HslThumbnailViewCtrl = Lannelia.Controls.Widget.LanneliaThumbnailViewCtrl;
         {
             // Sorter items with a top-border insert bar and multiple selection; the update helper
             // renders sorter-type pages.
-            View.ThumbnailItemStyle = HslThumbnailViewCtrl.ItemStyle.SlideSorter;
-            View.InsertBarType = HslThumbnailViewCtrl.InsertBarStyle.TopBorder;
+            View.ThumbnailItemStyle = HslThumbnailViewCtrl.ItemStyle.Wrap;
+            View.InsertBarType = HslThumbnailViewCtrl.InsertBarStyle.Horizontal;
             View.IsSupportSelection = true;
 
             UpdateThumbnail.PageType = HslUpdateThumbnail.ThumbnailPageType.SlideSorter;

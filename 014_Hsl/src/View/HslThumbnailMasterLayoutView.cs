@@ -155,7 +155,7 @@ namespace Hsl.View
             // Frame-level shortcuts take priority. A null result means the frame did not recognise
             // the key, and only then is it passed to the view proxy. Any non-null result counts as
             // handled.
-            bool? isShortCutKey = frame.FrameWindow.ProcessShortCut(e, ShortCutMode.CurFrame, true);
+            bool? isShortCutKey = frame.FrameWindow.ProcessShortCut(e, ShortCutMode.Default, true);
             if (isShortCutKey == null)
             {
                 ModifierKeys modKeys = e.KeyboardDevice.Modifiers;
@@ -176,13 +176,13 @@ namespace Hsl.View
             string contextmenuId = null;
             switch (args.ItemType)
             {
-                case SelectItemType.SlideMasterViewBlank:
+                case SelectItemType.None:
                     contextmenuId = "IDC_SlideMasterViewThumnailDefaultMenu";                   // 视图空白区
                     break;
-                case SelectItemType.ThumbnailMaster:
+                case SelectItemType.MasterThumbnail:
                     contextmenuId = "IDC_SlideMasterThumnailMenu";                              // 幻灯片母板
                     break;
-                case SelectItemType.ThumbnailLayout:
+                case SelectItemType.LayoutThumbnail:
                     contextmenuId = "IDC_SlideLayoutThumnailMenu";                              // 幻灯片版式
                     break;
             }

@@ -114,7 +114,7 @@ namespace Hsl.View
 				return;
 			}
 			// Frame shortcuts take precedence. Any non-null result counts as handled, even false.
-			bool? retVal = frame.FrameWindow.ProcessShortCut(e, ShortCutMode.View, true);
+			bool? retVal = frame.FrameWindow.ProcessShortCut(e, ShortCutMode.Default, true);
 			if (retVal.HasValue)
 			{
 				e.Handled = true;
@@ -172,7 +172,7 @@ namespace Hsl.View
 				case SelectItemType.None:
 					subId = "IDC_SlidePageThumnailDefaultMenu";
 					break;
-				case SelectItemType.Normal:
+				case SelectItemType.SlideThumbnail:
 					if (IsSorter())
 					{
 						subId = "IDC_SlidePageSorterViewThumnailMenu";
@@ -182,7 +182,7 @@ namespace Hsl.View
 						subId = "IDC_SlidePageThumnailMenu";
 					}
 					break;
-				case SelectItemType.SectionHeader:
+				case SelectItemType.Section:
 					subId = "IDC_SlidePageThumnailSlideZoneMenu";
 					break;
 			}
@@ -1651,7 +1651,7 @@ namespace Hsl.View
 			{
 				return;
 			}
-			if (View.ThumbnailItemStyle == HslThumbnailViewCtrl.ItemStyle.Normal)
+			if (View.ThumbnailItemStyle == HslThumbnailViewCtrl.ItemStyle.Default)
 			{
 				View.InitPanel();
 			}
@@ -1698,7 +1698,7 @@ namespace Hsl.View
 			UpdateVisibleThumbnail();
 			SetSection();
 			SetInsertCursor();
-			HslApp.ControlEngine.UpdaterManager.Update(0, FrameWindow.UpdatePriority.Invalidate);
+			HslApp.ControlEngine.UpdaterManager.Update(0, FrameWindow.UpdatePriority.Loaded);
 		}
 
 		/// <summary>
@@ -1765,13 +1765,13 @@ namespace Hsl.View
 		{
 			if (View == null)
 			{
-				return HslThumbnailViewCtrlItem.ItemStyle.Sorter;
+				return HslThumbnailViewCtrlItem.ItemStyle.Wrap;
 			}
-			if (View.ThumbnailItemStyle == HslThumbnailViewCtrl.ItemStyle.Normal)
+			if (View.ThumbnailItemStyle == HslThumbnailViewCtrl.ItemStyle.Default)
 			{
-				return HslThumbnailViewCtrlItem.ItemStyle.Normal;
+				return HslThumbnailViewCtrlItem.ItemStyle.Default;
 			}
-			return HslThumbnailViewCtrlItem.ItemStyle.Sorter;
+			return HslThumbnailViewCtrlItem.ItemStyle.Wrap;
 		}
 
 		ValueType IHslViewSiteCli.GetItemSize(int pageIndex)

@@ -1,38 +1,175 @@
-// Stand-in for the presentation engine's managed face (HslAppModule): HslAppProxy.
+// Stand-in for the presentation engine's application object (HslAppProxy): its frames, start-up and option state, kept in memory.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using TalretecOfficeModule;
+
 namespace HslAppModule
 {
   public partial class HslAppProxy
   {
+    private static HslAppProxy s_Instance;
+    private readonly List<HslFrameProxy> m_Frames = new List<HslFrameProxy>();
+    private HslFrameProxy m_ActiveFrame;
+    private IHslAppSiteCli m_Site;
+    private object m_AppPropertySite;
+    private bool m_IsEmbedded;
+    private bool m_IsAutomated;
+    private bool m_IsInitialized;
+    private readonly HslPrinterManager m_PrinterManager = new HslPrinterManager();
+
+    private HslAppProxy()
+    {
+    }
+
+    public static HslAppProxy GetInstance()
+    {
+      if (s_Instance == null)
+        s_Instance = new HslAppProxy();
+      return s_Instance;
+    }
+
+    /// <summary>The framework and the resource sites through which the engine asks the program for strings and images.</summary>
+    public void CreateInstance(IOfficeFrameworkSiteCli framework, IShapeEngineResSiteCli shapeEngineResSite, IUIEngineResSiteCli uiEngineResSite, IEditorResSiteCli editorResSite, ITableResSiteCli tableResSite, IChartResSiteCli chartResSite, IDiagramEngineResSiteCli diagramEngineResSite)
+    {
+      Framework = framework;
+    }
+
+    public IOfficeFrameworkSiteCli Framework { get; private set; }
+
+    public void SetSite(IHslAppSiteCli site) { m_Site = site; }
+    public void SetAppPropertySite(object appProperty) { m_AppPropertySite = appProperty; }
+
+    public bool InitInstance() { m_IsInitialized = true; return true; }
+    public bool PostInitInstance() { return m_IsInitialized; }
+
+    public void ExitInstance()
+    {
+      foreach (HslFrameProxy frame in m_Frames.ToArray())
+        DestroyFrame(frame);
+      m_IsInitialized = false;
+      m_Site = null;
+      m_AppPropertySite = null;
+    }
+
+    public HslFrameProxy CreateNewFrame()
+    {
+      HslFrameProxy frame = new HslFrameProxy();
+      m_Frames.Add(frame);
+      return frame;
+    }
+
+    public void DestroyFrame(HslFrameProxy frameProxy)
+    {
+      if (frameProxy == null)
+        return;
+      m_Frames.Remove(frameProxy);
+      if (m_ActiveFrame == frameProxy)
+        m_ActiveFrame = null;
+    }
+
+    public void SetActiveFrame(HslFrameProxy frameProxy, bool isActivate) { m_ActiveFrame = frameProxy; }
+    public HslFrameProxy GetActiveFrame() { return m_ActiveFrame; }
+
+    /// <summary>Closes the frame's document; the flags are the close options (save prompt, force).</summary>
+    public bool CloseDocument(HslFrameProxy frameProxy, int saveOption, int closeOption)
+    {
+      if (frameProxy == null || !m_Frames.Contains(frameProxy))
+        return false;
+      frameProxy.CloseDocument();
+      return true;
+    }
+
+    /// <summary>The index of the frame whose document is filePath (case ignored), or -1.</summary>
+    public int FindDocumentOpened(string filePath)
+    {
+      if (string.IsNullOrEmpty(filePath))
+        return -1;
+      for (int i = 0; i < m_Frames.Count; i++)
+      {
+        if (string.Equals(m_Frames[i].GetDocumentPath(), filePath, StringComparison.OrdinalIgnoreCase))
+          return i;
+      }
+      return -1;
+    }
+
+    /// <summary>No document was left behind by an earlier session, so nothing is recovered.</summary>
+    public bool RecoverAutoSave() { return false; }
+
     public void ClearMemory() { }
-    public bool CloseDocument(HslFrameProxy frameProxy, int p1, int p2) { return default(bool); }
-    public int ConvertNetfficeProtocolToUrl(string filePath, ref string path) { return default(int); }
-    public void CreateInstance(TalretecOfficeModule.IOfficeFrameworkSiteCli p0, TalretecOfficeModule.IShapeEngineResSiteCli shapeEngineResSite, TalretecOfficeModule.IUIEngineResSiteCli uIEngineResSite, TalretecOfficeModule.IEditorResSiteCli editorResSite, TalretecOfficeModule.ITableResSiteCli tableResSite, TalretecOfficeModule.IChartResSiteCli chartResSite, TalretecOfficeModule.IDiagramEngineResSiteCli diagramEngineResSite) { }
-    public HslFrameProxy CreateNewFrame() { return default(HslFrameProxy); }
-    public void DestroyFrame(HslFrameProxy frameProxy) { }
-    public void ExitInstance() { }
-    public int FindDocumentOpened(string filePath) { return default(int); }
-    public static HslAppProxy GetInstance() { return StandInState.Get<HslAppProxy>(typeof(HslAppProxy), "Instance"); }
-    public object GetPrinterManager() { return StandInState.Get<object>(this, "PrinterManager"); }
-    public System.IntPtr GetThemeThumbnail(string filePath) { return StandInState.Get<System.IntPtr>(this, "ThemeThumbnail", filePath); }
-    public string GetUserDesignFolderPath() { return StandInState.Get<string>(this, "UserDesignFolderPath"); }
-    public bool InitInstance() { return default(bool); }
-    public int InitSaveFilterIndex() { return default(int); }
-    public bool IsNetfficeProtocol(string filePath) { return StandInState.Get<bool>(this, "NetfficeProtocol", filePath); }
-    public bool IsSavePasswordOption() { return StandInState.Get<bool>(this, "SavePasswordOption"); }
-    public void LoadOptionProperty() { }
-    public bool PostInitInstance() { return default(bool); }
-    public bool PreTranslateMessage(System.Windows.Interop.MSG msg) { return default(bool); }
-    public bool RecoverAutoSave() { return default(bool); }
+
+    public void RegisterServer(bool isRegister, bool isOnce) { IsServerRegistered = isRegister; }
+    public bool IsServerRegistered { get; private set; }
     public void RegisterClassObjects() { }
-    public void RegisterDRMModule() { }
     public void RegisterDocObject() { }
-    public void RegisterServer(bool p0, bool isOnce) { }
+    public void RegisterDRMModule() { }
+    public void SetEmbedded(bool isEmbedded) { m_IsEmbedded = isEmbedded; }
+    public bool IsEmbedded() { return m_IsEmbedded; }
+    public void SetAutomated(bool isAutomated) { m_IsAutomated = isAutomated; }
+    public bool IsAutomated() { return m_IsAutomated; }
+
+    /// <summary>The engine handles no keyboard message itself.</summary>
+    public bool PreTranslateMessage(System.Windows.Interop.MSG msg) { return false; }
+
+    /// <summary>A Netffice (cloud document) link: a path with the netffice: scheme.</summary>
+    public bool IsNetfficeProtocol(string filePath)
+    {
+      return !string.IsNullOrEmpty(filePath) && filePath.StartsWith("netffice:", StringComparison.OrdinalIgnoreCase);
+    }
+
+    /// <summary>Netffice links need the cloud service, which is not reachable, so the conversion fails.</summary>
+    public int ConvertNetfficeProtocolToUrl(string filePath, ref string path)
+    {
+      path = null;
+      return (int)HnNetfficeDef.HnNetfficeConvertErrorCode.HNNETFFICECONVERTERRORCODE_FAIL;
+    }
+
+    public IntPtr GetThemeThumbnail(string filePath) { return IntPtr.Zero; }
+
+    /// <summary>Where the user's own designs (.potx) are kept.</summary>
+    public string GetUserDesignFolderPath()
+    {
+      return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Talretec", "HShow", "Design") + Path.DirectorySeparatorChar;
+    }
+
+    /// <summary>The save dialog starts on the first (native) file type.</summary>
+    public int InitSaveFilterIndex() { return 0; }
+
+    public bool IsSavePasswordOption() { return StandInState.Get<bool>(this, "SavePasswordOption"); }
+    public void SetSavePasswordOption(bool isSavePassword) { StandInState.Set(this, "SavePasswordOption", isSavePassword); }
+    public void LoadOptionProperty() { }
     public void SaveOptionProperty() { }
-    public void SendExternalAddinData(int p0, HslFrameProxy frameProxy, bool p2, string data) { }
-    public void SetActiveFrame(HslFrameProxy frameProxy, bool p1) { StandInState.Set(this, "ActiveFrame", frameProxy, p1); }
-    public void SetAppPropertySite(object appProperty) { StandInState.Set(this, "AppPropertySite", appProperty); }
-    public void SetAutomated(bool p0) { StandInState.Set(this, "Automated", p0); }
-    public void SetEmbedded(bool p0) { StandInState.Set(this, "Embedded", p0); }
-    public void SetSite(IHslAppSiteCli instance) { StandInState.Set(this, "Site", instance); }
+
+    public HslPrinterManager GetPrinterManager() { return m_PrinterManager; }
+
+    /// <summary>Data for an external add-in; the stand-in keeps the last one per add-in type.</summary>
+    public void SendExternalAddinData(int addinType, HslFrameProxy frameProxy, bool isAsync, string data)
+    {
+      StandInState.Set(this, "ExternalAddinData", addinType, data);
+    }
+  }
+
+  /// <summary>Error codes of the Netffice link conversion.</summary>
+  public static class HnNetfficeDef
+  {
+    public enum HnNetfficeConvertErrorCode
+    {
+      HNNETFFICECONVERTERRORCODE_NOERROR = 0,
+      HNNETFFICECONVERTERRORCODE_FAIL = 1,
+      HNNETFFICECONVERTERRORCODE_ACCOUNT_NOT_MATCH = 2,
+      HNNETFFICECONVERTERRORCODE_USER_CANCEL = 3,
+    }
+  }
+
+  /// <summary>The engine's printers; the stand-in knows none.</summary>
+  public partial class HslPrinterManager
+  {
+    public HslPrinter FindPrinter(string printerName) { return null; }
+
+    /// <summary>Whether start..end is a page range the document has (1-based, start not after end).</summary>
+    public bool IsValidCheckPageNumber(string range, int startIndex, int endIndex)
+    {
+      return startIndex >= 1 && startIndex <= endIndex;
+    }
   }
 }

@@ -1,4 +1,10 @@
-// Stand-in for the presentation engine's managed face (HslAppModule): HslFrameProxy.
+// Stand-in for the engine's frame proxy members that 014 calls: the frame's document (path, title, slides, modified and read-only state) kept in memory, and the engine helpers it hands out.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using System.Xml.Linq;
 using TalretecParameterSetModule;
 
 namespace HslAppModule
@@ -9,7 +15,7 @@ namespace HslAppModule
     public void ChangedTheme() { }
     public bool CheckWebURL(string url) { return default(bool); }
     public void ClearFindAllData() { }
-    public void CloseDocument() { }
+    public void CloseDocument() { m_IsAttached = false; m_DocumentPath = null; m_Title = null; m_Pages.Clear(); m_WorkingPage = -1; m_IsModified = false; m_IsReadOnly = false; }
     public int ConvertAttToDir(int transitionID, int attributeID) { return default(int); }
     public int ConvertDirToAtt(int transitionID, int dir) { return default(int); }
     public void CreateBackupFile() { }
@@ -27,14 +33,14 @@ namespace HslAppModule
     public int GetCustomShowsCount() { return StandInState.Get<int>(this, "CustomShowsCount"); }
     public int GetCustomShowsFirstIndex(int customShowindex) { return StandInState.Get<int>(this, "CustomShowsFirstIndex", customShowindex); }
     public string GetCustomShowsName(int index) { return StandInState.Get<string>(this, "CustomShowsName", index); }
-    public string GetDocumentPath() { return StandInState.Get<string>(this, "DocumentPath"); }
-    public string GetDocumentTitle() { return StandInState.Get<string>(this, "DocumentTitle"); }
+    public string GetDocumentPath() { return m_DocumentPath; }
+    public string GetDocumentTitle() { return m_Title; }
     public System.IntPtr GetFontListInfo() { return StandInState.Get<System.IntPtr>(this, "FontListInfo"); }
     public System.IntPtr GetFrameSite() { return StandInState.Get<System.IntPtr>(this, "FrameSite"); }
-    public string GetHptPathName() { return StandInState.Get<string>(this, "HptPathName"); }
+    public string GetHptPathName() { return m_DocumentPath; }
     public int GetLayoutIndexAtWorkingPage(int masterIndex) { return StandInState.Get<int>(this, "LayoutIndexAtWorkingPage", masterIndex); }
     public string GetLayoutNameAtWorkingPage() { return StandInState.Get<string>(this, "LayoutNameAtWorkingPage"); }
-    public HslMarker GetMarker() { return StandInState.Get<HslMarker>(this, "Marker"); }
+    public HslMarker GetMarker() { return m_IsAttached ? (m_Marker ?? (m_Marker = new HslMarker())) : null; }
     public bool GetNormalViewProperty(TalretecParameterSet set) { return StandInState.Get<bool>(this, "NormalViewProperty", set); }
     public string GetOLEClientAppName() { return StandInState.Get<string>(this, "OLEClientAppName"); }
     public int GetObjectTypeAtFirst() { return StandInState.Get<int>(this, "ObjectTypeAtFirst"); }
@@ -42,7 +48,7 @@ namespace HslAppModule
     public bool GetPageShapeIdAt(int index, ref int shapeID) { return StandInState.Get<bool>(this, "PageShapeIdAt", index); }
     public bool GetPageShapeIndexById(int shapeID, ref int comboIndex) { return StandInState.Get<bool>(this, "PageShapeIndexById", shapeID); }
     public bool GetPageShapeNameAt(int index, ref string shapeName) { return StandInState.Get<bool>(this, "PageShapeNameAt", index); }
-    public HslRehearsalManagerProxy GetRehearsalManager() { return StandInState.Get<HslRehearsalManagerProxy>(this, "RehearsalManager"); }
+    public unsafe HslRehearsalManagerProxy GetRehearsalManager() { if (m_RehearsalManager == null) m_RehearsalManager = new HslRehearsalManagerProxy(Module1.New<IHslRehearsalManager>()); return m_RehearsalManager; }
     public int GetSelectAnimationAddOnCount() { return StandInState.Get<int>(this, "SelectAnimationAddOnCount"); }
     public int GetSelectPageCount() { return StandInState.Get<int>(this, "SelectPageCount"); }
     public int GetSelectShapeAnimationDelay() { return StandInState.Get<int>(this, "SelectShapeAnimationDelay"); }
@@ -53,7 +59,7 @@ namespace HslAppModule
     public TalretecParameterArray GetSelectShapeIDs() { return StandInState.Get<TalretecParameterArray>(this, "SelectShapeIDs"); }
     public int GetShortCutMode() { return StandInState.Get<int>(this, "ShortCutMode"); }
     public int GetShowCursorType() { return StandInState.Get<int>(this, "ShowCursorType"); }
-    public HslShowMarker GetShowMarker() { return StandInState.Get<HslShowMarker>(this, "ShowMarker"); }
+    public unsafe HslShowMarker GetShowMarker() { if (m_ShowMarker == null) m_ShowMarker = new HslShowMarker(Module1.New<Show.IHslShowMarker>()); return m_ShowMarker; }
     public TalretecParameterSet GetShowPenColor() { return StandInState.Get<TalretecParameterSet>(this, "ShowPenColor"); }
     public int GetShowPenType() { return StandInState.Get<int>(this, "ShowPenType"); }
     public int GetShowStampType() { return StandInState.Get<int>(this, "ShowStampType"); }
@@ -65,14 +71,14 @@ namespace HslAppModule
     public System.Collections.Generic.List<string> GetSlideMasterNames() { return StandInState.Get<System.Collections.Generic.List<string>>(this, "SlideMasterNames"); }
     public void GetSlideNoteSize(ref float width, ref float height) { }
     public string GetSlideNoteText(int pageIndex) { return StandInState.Get<string>(this, "SlideNoteText", pageIndex); }
-    public int GetSlidePageCount() { return StandInState.Get<int>(this, "SlidePageCount"); }
-    public string GetSlidePageGUID(int pageIndex) { return StandInState.Get<string>(this, "SlidePageGUID", pageIndex); }
-    public int GetSlidePageIndex() { return StandInState.Get<int>(this, "SlidePageIndex"); }
-    public int GetSlidePageIndex(string pageGUID) { return StandInState.Get<int>(this, "SlidePageIndex", pageGUID); }
+    public int GetSlidePageCount() { return m_Pages.Count; }
+    public string GetSlidePageGUID(int pageIndex) { return (pageIndex >= 0 && pageIndex < m_Pages.Count) ? m_Pages[pageIndex] : null; }
+    public int GetSlidePageIndex() { return m_WorkingPage; }
+    public int GetSlidePageIndex(string pageGUID) { return m_Pages.IndexOf(pageGUID); }
     public string GetSlidePageTitle(int pageIndex, bool isForceUseTitle) { return StandInState.Get<string>(this, "SlidePageTitle", pageIndex, isForceUseTitle); }
     public void GetSlideSize(ref float width, ref float height) { }
-    public HslSoundList GetSoundList() { return StandInState.Get<HslSoundList>(this, "SoundList"); }
-    public HslTextFontHelper GetTextFontHelper() { return StandInState.Get<HslTextFontHelper>(this, "TextFontHelper"); }
+    public unsafe HslSoundList GetSoundList() { if (m_SoundList == null) m_SoundList = new HslSoundList(Module1.New<CHslUserSoundList>()); return m_SoundList; }
+    public HslTextFontHelper GetTextFontHelper() { return m_TextFontHelper ?? (m_TextFontHelper = new HslTextFontHelper()); }
     public int GetTransitionDelayedTime() { return StandInState.Get<int>(this, "TransitionDelayedTime"); }
     public int GetTransitionDirection() { return StandInState.Get<int>(this, "TransitionDirection"); }
     public int GetTransitionDuration() { return StandInState.Get<int>(this, "TransitionDuration"); }
@@ -81,16 +87,16 @@ namespace HslAppModule
     public bool GetTransitionIsMouseClick() { return StandInState.Get<bool>(this, "TransitionIsMouseClick"); }
     public bool GetTransitionIsSoundRepeat() { return StandInState.Get<bool>(this, "TransitionIsSoundRepeat"); }
     public int GetTransitionSoundIndex() { return StandInState.Get<int>(this, "TransitionSoundIndex"); }
-    public HslTranslateManager GetTranslateManager() { return StandInState.Get<HslTranslateManager>(this, "TranslateManager"); }
-    public HslUIHelper GetUIHelper() { return StandInState.Get<HslUIHelper>(this, "UIHelper"); }
-    public HslUIImageManager GetUIImageManager() { return StandInState.Get<HslUIImageManager>(this, "UIImageManager"); }
-    public int GetWorkPageSlideType() { return StandInState.Get<int>(this, "WorkPageSlideType"); }
-    public HslWorkspaceManager GetWorkspaceManager() { return StandInState.Get<HslWorkspaceManager>(this, "WorkspaceManager"); }
+    public HslTranslateManager GetTranslateManager() { return m_TranslateManager ?? (m_TranslateManager = new HslTranslateManager()); }
+    public HslUIHelper GetUIHelper() { return m_UIHelper ?? (m_UIHelper = new HslUIHelper()); }
+    public HslUIImageManager GetUIImageManager() { return m_UIImageManager ?? (m_UIImageManager = new HslUIImageManager()); }
+    public int GetWorkPageSlideType() { return m_IsAttached ? 1 : 0; }
+    public HslWorkspaceManager GetWorkspaceManager() { return m_WorkspaceManager ?? (m_WorkspaceManager = new HslWorkspaceManager()); }
     public void InitDocTemplate() { }
-    public void InitFrameLayout(bool isRegisterFilePath) { }
+    public void InitFrameLayout(bool isRegisterFilePath) { StandInState.Set(this, "RegisterFilePath", isRegisterFilePath); }
     public bool InitializeVFSPath() { return default(bool); }
     public bool IsAnimationSpeedSupport() { return StandInState.Get<bool>(this, "AnimationSpeedSupport"); }
-    public bool IsAttachDocument() { return StandInState.Get<bool>(this, "AttachDocument"); }
+    public bool IsAttachDocument() { return m_IsAttached; }
     public bool IsAvailableInsertObject() { return StandInState.Get<bool>(this, "AvailableInsertObject"); }
     public bool IsClosePathAnimationAddOn() { return StandInState.Get<bool>(this, "ClosePathAnimationAddOn"); }
     public bool IsCommunicating() { return StandInState.Get<bool>(this, "Communicating"); }
@@ -99,25 +105,43 @@ namespace HslAppModule
     public bool IsFocusCommentView() { return StandInState.Get<bool>(this, "FocusCommentView"); }
     public bool IsInk() { return StandInState.Get<bool>(this, "Ink"); }
     public bool IsMail(string url) { return StandInState.Get<bool>(this, "Mail", url); }
-    public bool IsModifiedDocument() { return StandInState.Get<bool>(this, "ModifiedDocument"); }
-    public bool IsNetfficeExpired() { return StandInState.Get<bool>(this, "NetfficeExpired"); }
+    public bool IsModifiedDocument() { return m_IsModified; }
+    /// <summary>The Netffice subscription cannot be confirmed without its service, so it counts as expired.</summary>
+    public bool IsNetfficeExpired() { return true; }
     public bool IsOLEServerMode() { return StandInState.Get<bool>(this, "OLEServerMode"); }
     public bool IsRTLView() { return StandInState.Get<bool>(this, "RTLView"); }
-    public bool IsReadOnlyFile() { return StandInState.Get<bool>(this, "ReadOnlyFile"); }
+    public bool IsReadOnlyFile() { return m_IsReadOnly; }
     public bool IsSavePassword() { return StandInState.Get<bool>(this, "SavePassword"); }
     public bool IsSaveTempFolder() { return StandInState.Get<bool>(this, "SaveTempFolder"); }
     public bool IsSlideHide(int pageIndex) { return StandInState.Get<bool>(this, "SlideHide", pageIndex); }
     public bool IsSupportSplitScreen() { return StandInState.Get<bool>(this, "SupportSplitScreen"); }
-    public bool IsTrialDaysOver() { return StandInState.Get<bool>(this, "TrialDaysOver"); }
+    /// <summary>No licence is granted here (the licence library refuses every check), so the trial counts as over.</summary>
+    public bool IsTrialDaysOver() { return true; }
     public bool IsUseRuler() { return StandInState.Get<bool>(this, "UseRuler"); }
     public bool IsValidActivePrinter() { return StandInState.Get<bool>(this, "ValidActivePrinter"); }
-    public bool IsValidSaveFile() { return StandInState.Get<bool>(this, "ValidSaveFile"); }
-    public void NewDocument() { }
-    public void NewDocumentDramezaTheme() { }
+    public bool IsValidSaveFile() { return m_IsAttached && !m_IsReadOnly; }
+    public void NewDocument() { AttachNew(); }
+    public void NewDocumentDramezaTheme() { AttachNew(); }
     public void OnAnimationWorkspaceVisibleChanged() { }
     public void OnClosedContextMenu() { }
     public void OnMenuTabChanged() { }
-    public int OpenDocument(string filePath, string password, bool isRecover, bool isReadOnly, bool isShowOnly) { return default(int); }
+    /// <summary>
+    /// Opens filePath: 0 on success, -1 when the file does not exist. The pages are the slides of
+    /// an Open XML package (ppt/slides/slideN.xml), one page for any other file.
+    /// </summary>
+    public int OpenDocument(string filePath, string password, bool isRecover, bool isReadOnly, bool isShowOnly)
+    {
+      if (string.IsNullOrEmpty(filePath) || !File.Exists(filePath))
+        return -1;
+      AttachNew();
+      m_DocumentPath = filePath;
+      m_Title = Path.GetFileName(filePath);
+      m_IsReadOnly = isReadOnly || (File.GetAttributes(filePath) & FileAttributes.ReadOnly) != 0;
+      int slides = CountPackageSlides(filePath);
+      for (int i = 1; i < slides; i++)
+        m_Pages.Add(Guid.NewGuid().ToString("B").ToUpperInvariant());
+      return 0;
+    }
     public void PostSaveDocument(string filePath) { }
     public bool PreSaveDocument(string filePath) { return default(bool); }
     public bool ProcessOleCmdMsg(int actionID) { return default(bool); }
@@ -126,10 +150,35 @@ namespace HslAppModule
     public void ResultHImm() { }
     public void SaveAutoSaveDocument() { }
     public void SaveAutoSaveDocument_DramezaSpace() { }
-    public int SaveDocument(string filePath, bool isSaveAs, bool isResetPassword) { return default(int); }
+    /// <summary>
+    /// Saves the document to filePath (its own path when empty): 0 on success, -1 when there is no
+    /// document or path. Without the document engine the stand-in cannot write new content, so it
+    /// keeps the document's bytes: saving to another path copies the opened file there, and a
+    /// new document that was never opened from a file cannot be saved.
+    /// </summary>
+    public int SaveDocument(string filePath, bool isSaveAs, bool isResetPassword)
+    {
+      if (!m_IsAttached)
+        return -1;
+      if (string.IsNullOrEmpty(filePath))
+        filePath = m_DocumentPath;
+      if (string.IsNullOrEmpty(filePath))
+        return -1;
+      if (!string.Equals(filePath, m_DocumentPath, StringComparison.OrdinalIgnoreCase))
+      {
+        if (string.IsNullOrEmpty(m_DocumentPath) || !File.Exists(m_DocumentPath))
+          return -1;
+        File.Copy(m_DocumentPath, filePath, true);
+        m_DocumentPath = filePath;
+        m_Title = Path.GetFileName(filePath);
+      }
+      m_IsModified = false;
+      m_IsReadOnly = false;
+      return 0;
+    }
     public void SetAutoSave(IHslAutoSaveCli autoSave) { StandInState.Set(this, "AutoSave", autoSave); }
     public void SetFocusMainView() { }
-    public void SetFrameSite(IHslFrameSiteCli p0, object frameAutomationSite) { StandInState.Set(this, "FrameSite", p0, frameAutomationSite); }
+    public void SetFrameSite(IHslFrameSiteCli frameSite, object frameAutomationSite) { m_Site = frameSite; m_AutomationSite = frameAutomationSite; }
     public void SetLoaded(bool p0) { StandInState.Set(this, "Loaded", p0); }
     public bool SetNormalViewProperty(TalretecParameterSet set) { return default(bool); }
     public void SetWindowHandle(System.IntPtr p0) { StandInState.Set(this, "WindowHandle", p0); }
@@ -137,5 +186,171 @@ namespace HslAppModule
     public void UpdateChangedPosition() { }
     public void UpdateChangedSize() { }
     public void UpdatePresenterLayout() { }
+  
+    private IHslFrameSiteCli m_Site;
+    private object m_AutomationSite;
+    private bool m_IsAttached;
+    private bool m_IsModified;
+    private bool m_IsReadOnly;
+    private string m_DocumentPath;
+    private string m_Title;
+    private readonly List<string> m_Pages = new List<string>();
+    private int m_WorkingPage = -1;
+    private HslMarker m_Marker;
+    private HslUIHelper m_UIHelper;
+    private HslTextFontHelper m_TextFontHelper;
+    private HslUIImageManager m_UIImageManager;
+    private HslTranslateManager m_TranslateManager;
+    private HslWorkspaceManager m_WorkspaceManager;
+    private HslSoundList m_SoundList;
+    private HslRehearsalManagerProxy m_RehearsalManager;
+    private HslShowMarker m_ShowMarker;
+
+    /// <summary>A new, unsaved document with one slide.</summary>
+    private void AttachNew()
+    {
+      m_IsAttached = true;
+      m_IsModified = false;
+      m_IsReadOnly = false;
+      m_DocumentPath = string.Empty;
+      m_Title = string.Empty;
+      m_Pages.Clear();
+      m_Pages.Add(Guid.NewGuid().ToString("B").ToUpperInvariant());
+      m_WorkingPage = 0;
+      m_Marker = null;
+    }
+
+    /// <summary>The stand-in knows no printer (HslPrinterManager), so printing fails.</summary>
+    public bool PrintDocument(string printerName, int printOption, int pageCount, int colorType) { return false; }
+
+    /// <summary>Building a document from JSON needs the document engine, so the import fails.</summary>
+    public bool ImportJson(string sourceFileName, string zipFileName, string extractDir) { return false; }
+
+    /// <summary>
+    /// Writes the document's text to destPath: "txt" as one block per slide, "json" as a slides array
+    /// of text runs. The text is read from the Open XML package's slides (a:t runs). Other formats
+    /// need the renderer and fail.
+    /// </summary>
+    public bool ExportDocument(string destPath, string format)
+    {
+      if (!m_IsAttached || string.IsNullOrEmpty(m_DocumentPath) || !File.Exists(m_DocumentPath))
+        return false;
+      List<List<string>> slides = ReadPackageText(m_DocumentPath);
+      if (slides == null)
+        return false;
+      StringBuilder sb = new StringBuilder();
+      if (format == "txt")
+      {
+        foreach (List<string> slide in slides)
+        {
+          foreach (string run in slide)
+            sb.AppendLine(run);
+          sb.AppendLine();
+        }
+      }
+      else if (format == "json")
+      {
+        sb.Append("{\"slides\":[");
+        for (int i = 0; i < slides.Count; i++)
+        {
+          if (i > 0)
+            sb.Append(',');
+          sb.Append("{\"index\":").Append(i + 1).Append(",\"text\":[");
+          for (int j = 0; j < slides[i].Count; j++)
+          {
+            if (j > 0)
+              sb.Append(',');
+            sb.Append('"').Append(JsonEscape(slides[i][j])).Append('"');
+          }
+          sb.Append("]}");
+        }
+        sb.Append("]}");
+      }
+      else
+      {
+        return false;
+      }
+      File.WriteAllText(destPath, sb.ToString(), Encoding.UTF8);
+      return true;
+    }
+
+    private static List<List<string>> ReadPackageText(string filePath)
+    {
+      try
+      {
+        using (ZipArchive zip = ZipFile.OpenRead(filePath))
+        {
+          SortedDictionary<int, List<string>> slides = new SortedDictionary<int, List<string>>();
+          foreach (ZipArchiveEntry entry in zip.Entries)
+          {
+            string name = entry.FullName;
+            if (!name.StartsWith("ppt/slides/slide", StringComparison.OrdinalIgnoreCase) || !name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
+              continue;
+            int number;
+            if (!int.TryParse(name.Substring("ppt/slides/slide".Length, name.Length - "ppt/slides/slide".Length - 4), out number))
+              continue;
+            List<string> runs = new List<string>();
+            using (Stream stream = entry.Open())
+            {
+              XDocument doc = XDocument.Load(stream);
+              XNamespace a = "http://schemas.openxmlformats.org/drawingml/2006/main";
+              foreach (XElement t in doc.Descendants(a + "t"))
+                runs.Add(t.Value);
+            }
+            slides[number] = runs;
+          }
+          return new List<List<string>>(slides.Values);
+        }
+      }
+      catch (InvalidDataException)
+      {
+        return null;
+      }
+    }
+
+    private static string JsonEscape(string text)
+    {
+      StringBuilder sb = new StringBuilder();
+      foreach (char c in text)
+      {
+        switch (c)
+        {
+          case '"': sb.Append("\\\""); break;
+          case '\\': sb.Append("\\\\"); break;
+          case '\n': sb.Append("\\n"); break;
+          case '\r': sb.Append("\\r"); break;
+          case '\t': sb.Append("\\t"); break;
+          default:
+            if (c < ' ')
+              sb.AppendFormat("\\u{0:x4}", (int)c);
+            else
+              sb.Append(c);
+            break;
+        }
+      }
+      return sb.ToString();
+    }
+
+    private static int CountPackageSlides(string filePath)
+    {
+      try
+      {
+        using (ZipArchive zip = ZipFile.OpenRead(filePath))
+        {
+          int count = 0;
+          foreach (ZipArchiveEntry entry in zip.Entries)
+          {
+            string name = entry.FullName;
+            if (name.StartsWith("ppt/slides/slide", StringComparison.OrdinalIgnoreCase) && name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase) && name.IndexOf('/', "ppt/slides/".Length) < 0)
+              count++;
+          }
+          return Math.Max(count, 1);
+        }
+      }
+      catch (InvalidDataException)
+      {
+        return 1;
+      }
+    }
   }
 }

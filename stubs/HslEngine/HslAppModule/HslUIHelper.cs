@@ -192,12 +192,5 @@ namespace HslAppModule
       SLIDE_SORTER = 4,
       SLIDE_NOTES = 5,
     }
-    public enum ParameterType
-    {
-      DocColorScheme = 0,
-      GradientBrush = 1,
-      FillBrush = 2,
-      Background = 3,
-    }
   }
 }

@@ -146,5 +146,8 @@ namespace HslAppModule
     InteriorColorList = 140,
     TextSchemeList = 141,
     SchemeColor = 142,
+    DocColorScheme = 143,
+    GradientBrush = 144,
+    FillBrush = 145,
   }
 }

@@ -1,6 +1,4 @@
 using Talretec.Controls;
-using Talretec.Controls.Dialogs;
-using Talretec.Controls.Drawing;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 

@@ -1,7 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Dialogs;
-using Talretec.Controls.Drawing;
 using Talretec.Foundation.Interface;
 
 using HwordApp;

@@ -1,7 +1,5 @@
 using System;
 using Talretec.Controls;
-using Talretec.Controls.Dialogs;
-using Talretec.Controls.Drawing;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 

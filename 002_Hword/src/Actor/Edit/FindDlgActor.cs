@@ -1,11 +1,9 @@
 using System.Runtime.Remoting;
 using Talretec.Controls;
 using Hword.Dlg;
-using Hword.Event;
 using HwordAppModule;
 using TalretecParameterSetModule;
 using HwordFrameModule;
-using WaitHandler;
 using HwordDefine;
 using Talretec.Office.Dlg;
 using Talretec.Controls.Widgets;

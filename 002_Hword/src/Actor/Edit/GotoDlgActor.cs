@@ -1,14 +1,9 @@
 using System.Runtime.Remoting;
 using Talretec.Controls;
 using Hword.Dlg;
-using Hwp.Marker.Util;
 using HwordAppModule;
-using HwordConst;
 using TalretecParameterSetModule;
 using HwordFrameModule;
-using Hwp.Document;
-using Hwp.Marker;
-using WaitHandler;
 
 namespace Hword.Actor.Edit
 {

@@ -1,6 +1,5 @@
 using Talretec.Controls.Widgets;
 using Hword.Dlg;
-using Hword.Event;
 using Talretec.Controls.Views;
 using Talretec.Controls;
 

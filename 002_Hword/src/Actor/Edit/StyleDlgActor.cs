@@ -1,7 +1,5 @@
 using Hword.Dlg;
 using Talretec.Office.Dlg;
-using HwordConst;
-using Hword.Style;
 using TalretecBaseModule;
 using HwordFrameModule;
 using Talretec.Controls;

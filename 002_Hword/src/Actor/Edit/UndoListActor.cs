@@ -2,9 +2,6 @@ using System;
 using TalretecParameterSetModule;
 using Talretec.Controls.Widgets;
 using Talretec.Controls;
-using Hwp.Document;
-using HwpDefine.HwpEnum;
-using HWPUI;
 
 namespace Hword.Actor.Edit
 {

@@ -1,8 +1,6 @@
 using Talretec.Controls;
-using Hword.Marker;
 using HwordAppModule;
 using TalretecParameterSetModule;
-using Hwp.Document;
 
 namespace Hword.Actor.Edit
 {

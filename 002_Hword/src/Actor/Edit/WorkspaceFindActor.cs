@@ -1,7 +1,6 @@
 using Talretec.Controls.Views;
 using Talretec.Controls;
 using Hword.Dlg;
-using Hword.Event;
 using TalretecParameterSetModule;
 
 namespace Hword.Actor.Edit

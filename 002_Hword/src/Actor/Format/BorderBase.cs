@@ -1,10 +1,7 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Diagnostics;
-using Talretec.Foundation.Runtime.Interop;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
-using Hword.Doc.Runtime;
 using Hword.Dlg;
 using Hword.Util;
 

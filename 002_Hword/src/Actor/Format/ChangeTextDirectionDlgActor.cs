@@ -2,7 +2,6 @@ using Talretec.Controls;
 using Talretec.Office.Dlg;
 using Talretec.Office.Engine;
 using Hword.Dlg;
-using Hword.DlgUnit;
 using HwordDefine;
 using HwordDefine.DlgDef;
 using System.Windows;

@@ -1,7 +1,6 @@
 using Talretec.Office.Dlg;
 using Talretec.Office.Engine;
 using Hword.Dlg;
-using Hword.DlgUnit;
 using HwordDefine;
 using HwordDefine.DlgDef;
 

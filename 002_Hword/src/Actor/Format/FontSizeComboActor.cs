@@ -76,7 +76,7 @@ namespace Hword.Actor.Format
 
             // Converts the combo's value and unit into a point string; an empty string leaves the
             // size at 0.
-            string sizeResult = Talretec.Controls.Native.UnitTypeConverter.ValueToString(combo.Cur, Talretec.Controls.Native.UnitType.FontPoint, combo.BaseUnit, Talretec.Controls.Native.DefaultPrecision.GetDefaultPrecision(Talretec.Controls.Native.UnitType.FontPoint, false), combo.Ratio, null);
+            string sizeResult = Talretec.Controls.UnitTypeConverter.ValueToString(combo.Cur, Talretec.Controls.Native.UnitType.FontPoint, combo.BaseUnit, Talretec.Controls.Native.DefaultPrecision.GetDefaultPrecision(Talretec.Controls.Native.UnitType.FontPoint, false), combo.Ratio, null);
 
             double size = 0;
             if (sizeResult.Length > 0)

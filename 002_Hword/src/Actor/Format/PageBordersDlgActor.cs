@@ -1,7 +1,5 @@
-using Talretec.Foundation.Diagnostics;
 using Talretec.Foundation.UI;
 using Talretec.Office.Dlg;
-using Hword.Doc.Runtime;
 using Hword.Dlg;
 using Hword.Util;
 using Hword.Util.Cons;

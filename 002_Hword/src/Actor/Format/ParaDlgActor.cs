@@ -1,10 +1,7 @@
-using Talretec.Foundation.Define;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Log;
 using Talretec.Office.Dlg;
 using Talretec.Office.Engine;
 using Hword.Dlg;
-using Hword.DlgUnit;
 using HwordDefine;
 using HwordDefine.DlgDef;
 

@@ -1,8 +1,5 @@
 using Talretec.Controls;
-using Talretec.Controls.Dlg;
 using Talretec.Controls.Widgets;
-using Talretec.Framework;
-using Talretec.Framework.Action;
 using Talretec.Office;
 using Talretec.Office.Dlg;
 using TalretecOfficeModule;

@@ -1,4 +1,3 @@
-using Talretec.Office.Data;
 using TalretecOfficeModule.Actor;
 using HwordAppModule.Actor;
 using HwordDefine;

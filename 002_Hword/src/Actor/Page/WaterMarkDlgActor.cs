@@ -1,4 +1,3 @@
-using Talretec.Office.Data;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 using HwordAppModule.Actor;

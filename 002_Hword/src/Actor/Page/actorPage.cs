@@ -3,7 +3,6 @@ using Talretec.Controls.Widgets;
 using TalretecParameterSetModule;
 using HwordAppModule;
 using HwordDefine;
-using Hword.Core;
 using Hword.Util;
 
 namespace Hword.Actor.Page

@@ -587,7 +587,7 @@ namespace Hword.Actor.Review
             if (spin == null)
                 return 0;
 
-            string text = Talretec.Controls.Native.UnitTypeConverter.ValueToString(spin.Value,
+            string text = Talretec.Controls.UnitTypeConverter.ValueToString(spin.Value,
                                                                               spin.Unit,
                                                                               spin.BaseUnit,
                                                                               spin.Precision,
@@ -647,7 +647,7 @@ namespace Hword.Actor.Review
             if (spin == null)
                 return 0;
 
-            string text = Talretec.Controls.Native.UnitTypeConverter.ValueToString(spin.Value,
+            string text = Talretec.Controls.UnitTypeConverter.ValueToString(spin.Value,
                                                                               spin.Unit,
                                                                               spin.BaseUnit,
                                                                               spin.Precision,

@@ -5,9 +5,7 @@ using Talretec.Controls.Xaml;
 using Talretec.Controls.Widgets;
 using TalretecOfficeModule;
 using Talretec.Office.UI;
-using Talretec.Foundation.Action;
 using Talretec.Office.Util;
-using Talretec.Foundation.Event;
 using Talretec.Foundation.Interface;
 using ParameterSet = TalretecParameterSetModule.TalretecParameterSet;
 

@@ -2,7 +2,6 @@ using Hwd.Controls.Widgets;
 using HwordApp.CommonProvider;
 using HwordAppModule;
 using HwordDefine;
-using HwordUI;
 
 using TalretecParameterSetModule;
 using static HwordDefine.HwordVariantDef;

@@ -3,7 +3,6 @@ using Hwd.Controls.Widgets;
 using HwordApp.CommonProvider;
 using HwordAppModule;
 using HwordDefine;
-using HwordUI;
 
 
 using TalretecParameterSetModule;

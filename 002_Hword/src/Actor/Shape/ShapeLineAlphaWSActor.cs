@@ -6,8 +6,6 @@ using Talretec.Controls.Widgets;
 using TalretecOfficeModule;
 using Talretec.Office.UI;
 using Talretec.Office.Util;
-using Talretec.Foundation.Action;
-using Talretec.Foundation.Decorator;
 using Talretec.Foundation.Interface;
 using ParameterSet = TalretecParameterSetModule.TalretecParameterSet;
 

@@ -1,6 +1,5 @@
 using HwordAppModule;
 using Talretec.Controls;
-using Talretec.Controls.Widgets.Plus;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HwordDefine;

@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Talretec.Controls.Widgets.Plus;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HwordAppModule;

@@ -1,7 +1,6 @@
 using Hwd.Controls.Widgets;
 using System.Windows.Controls;
 
-using HwordUnitConvensionProvider;
 using TalretecParameterSetModule;
 using static HwordDefine.HwordVariantDef;
 using static HwordApp.ParameterDefine.HwordGlobalShapeDef;

@@ -1,7 +1,5 @@
 using Hword.Dlg;
 using Talretec.Controls;
-using Hword.Commands;
-using Hword.Apps;
 using TalretecParameterSetModule;
 using TalretecObjectModule;
 using Talretec.Office.Dlg;

@@ -1,6 +1,5 @@
 using Hword.Dlg;
 using Talretec.Controls;
-using Hword.Apps;
 using TalretecParameterSetModule;
 using Talretec.Office.Dlg;
 

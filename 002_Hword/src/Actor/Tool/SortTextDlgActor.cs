@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Talretec.Controls;
-using Hword.Apps;
-using Hword.Commands;
-using TalretecDocumentModuleExtend;
 using TalretecParameterSetModule;
 using Talretec.Office.Dlg;
 

@@ -1,6 +1,5 @@
 using System;
 using Talretec.Controls;
-using Talretec.Framework;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing.Printing;
 using System.IO;
 using Talretec.Controls;
-using Talretec.Controls.Actions;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
@@ -10,7 +9,6 @@ using Talretec.Office.Dlg;
 using TalretecOfficeModule;
 using TalretecOfficeModule.Docx.Theme;
 using TalretecParameterSetModule;
-using Branenix.Util;
 
 namespace Branenix.Dlg
 {

@@ -1,11 +1,7 @@
 using Talretec.Controls;
 using Talretec.Controls.Panels;
-using Talretec.Controls.Primitives;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Drawing.Media;
-using Talretec.Drawing.Primitives;
-using Talretec.Drawing.Utilities;
 using Talretec.Foundation.Interface;
 using sq = global::TalretecOfficeModule;
 

@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using DramezaOffice.Namespaces.Common2008;
 using TalretecParameterSetModule;
 using HwordAppModule;
 

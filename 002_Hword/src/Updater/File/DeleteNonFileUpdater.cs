@@ -3,7 +3,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 
 
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 
 namespace Hword.Updater.File
 {

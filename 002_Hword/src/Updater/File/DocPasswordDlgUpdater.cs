@@ -4,7 +4,7 @@ using Talretec.Foundation.Interface;
 
 using HwordAppModule;
 
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 
 namespace Hword.Updater.File
 {

@@ -2,7 +2,7 @@ using Talretec.Controls;
 
 
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 
 namespace Hword.Updater.File
 {

@@ -3,7 +3,7 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Microsoft.Win32;
 
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 
 namespace Hword.Updater.File
 {

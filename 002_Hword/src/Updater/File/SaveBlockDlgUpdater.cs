@@ -1,6 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 
 namespace Hword.Updater.File
 {

@@ -3,7 +3,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using System.Windows.Forms;
 
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 using Hword.TalretecException;
 
 namespace Hword.Updater.File

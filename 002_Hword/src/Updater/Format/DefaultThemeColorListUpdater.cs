@@ -1,9 +1,7 @@
 using Talretec.Controls;
 using System.Collections.Generic;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Views.Layout;
 using Talretec.Foundation.Interface;
-using Talretec.Tools;
 using Talretec.Office.Controls.Widgets;
 using Talretec.Office.Dlg;
 using HwordAppModule;

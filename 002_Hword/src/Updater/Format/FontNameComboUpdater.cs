@@ -1,8 +1,7 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Hwp.Command;
 using HwordAppModule;
-using HwordDefine.HwordCoreDef;
+using static HwordDefine.HwordCoreDef;
 
 
 namespace Hword.Updater.Format

@@ -4,8 +4,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Util;
-using DramezaOffice.Service;
-using DramezaOffice.Framework.NetfficeDrive.Session.Controller;
 
 namespace Hword.Updater.Frame
 {

@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Hwp.Command;
 using HwordAppModule;
 
 

@@ -1,6 +1,6 @@
 using Talretec.Controls.Widgets;
 using Talretec.Controls;
-using Talretec.Controls.Framework;
+using static Talretec.Controls.Framework;
 
 namespace Hword.Updater.Insert
 {

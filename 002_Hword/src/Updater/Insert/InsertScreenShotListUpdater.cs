@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Talretec.Controls.Framework;
+using static Talretec.Controls.Framework;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Dlg;
 using TalretecOfficeModule;

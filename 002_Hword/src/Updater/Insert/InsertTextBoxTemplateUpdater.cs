@@ -1,8 +1,7 @@
 using Talretec.Controls;
-using Talretec.Controls.Framework;
+using static Talretec.Controls.Framework;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Controls.Widgets;
-using Talretec.Tools;
 using HwordAppModule;
 using Hword.Command;
 

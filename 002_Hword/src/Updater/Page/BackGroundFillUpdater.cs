@@ -1,12 +1,11 @@
 using Talretec.Controls;
-using HwordDefine.HwordCoreDef;
+using static HwordDefine.HwordCoreDef;
 using TalretecParameterSetModule;
 using HwordAppModule;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Controls.Widgets;
-using Talretec.Tools;
 using TalretecOfficeModule;
 
 namespace Hword.Updater.Page

@@ -1,9 +1,8 @@
 using Talretec.Controls;
-using Talretec.Controls.Framework;
+using static Talretec.Controls.Framework;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Controls.Widgets;
-using Talretec.Tools;
 using Hword.Command;
 using HwordAppModule;
 

@@ -1,7 +1,6 @@
 using Talretec.Foundation;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
-using Talretec.Core;
 using HwordAppModule;
 
 namespace Hword.Updater.Page

@@ -4,7 +4,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Office.Controls.Widgets;
 using Hword.Command;
 using HwordAppModule;
-using HwordDefine.HwordCoreDef;
+using static HwordDefine.HwordCoreDef;
 using TalretecParameterSetModule;
 
 

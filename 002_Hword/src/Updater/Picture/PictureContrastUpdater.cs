@@ -1,8 +1,6 @@
 using System;
 using Talretec.Foundation.UI;
 using Talretec.Foundation.Interface;
-using Talretec.Export.Foundation.Delegate;
-using Hword.Foundation.Global.Cmd;
 using HC = Talretec.Controls;
 using HwordAppModule;
 

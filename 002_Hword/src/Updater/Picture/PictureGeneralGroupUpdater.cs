@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Hword.Define;
 using HC = Talretec.Controls;
 using HwordAppModule;
 

@@ -3,7 +3,6 @@ using HC = Talretec.Controls;
 using HP = Talretec.Controls.Panels;
 using HwordAppModule;
 using Talretec.Controls;
-using Hword.Define;
 using TalretecParameterSetModule;
 using Hword.Util;
 

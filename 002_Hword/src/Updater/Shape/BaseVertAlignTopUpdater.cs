@@ -1,4 +1,3 @@
-using Talretec.Controls.Controller;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using HwordAppModule;

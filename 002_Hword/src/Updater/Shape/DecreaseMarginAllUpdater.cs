@@ -1,7 +1,6 @@
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.UI.Command;
 using HwordAppModule.Action;
 using HwordAppModule.ModelMgr;
 using HwordAppModule;

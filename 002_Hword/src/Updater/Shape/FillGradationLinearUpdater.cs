@@ -1,9 +1,6 @@
-using Talretec.Controls.Controller;
 using Talretec.Controls.Native;
-using Talretec.Controls.Native.GDI;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Widgets.Native;
 using Talretec.Foundation.Interface;
 using Hword.UI.Utility;
 using HwordAppModule;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Talretec.Controls.Controller;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using HwordAppModule;

@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Talretec.Foundation.Model;
 using HwordAppModule;
 using Hword.Util;
 

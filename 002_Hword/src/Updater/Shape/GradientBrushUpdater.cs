@@ -1,10 +1,8 @@
 using Talretec.Controls.Widgets;
-using Talretec.Office.Widgets;
 using Talretec.Office.Util;
 
 using HwordAppModule;
 using Hword.Util;
-using HwordCommand;
 using HwordDefine;
 
 namespace Hword.Updater.Shape

@@ -1,12 +1,7 @@
-using Talretec.Controls.Controller;
-using Talretec.Controls.Memento;
-using Talretec.Controls.Memento.Caretaker;
-using Talretec.Runtime;
 using System.CodeDom;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Widgets.Native;
 
 using Hword.Util;
 using HwordAppModule;

@@ -3,12 +3,11 @@ using System.Collections.Generic;
 
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Hwor.ControlData.Shape;
 using HwordAppModule;
 using System.Drawing;
 using Hword.Actor.Shape;
 
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 
 namespace Hword.Updater.Shape
 {

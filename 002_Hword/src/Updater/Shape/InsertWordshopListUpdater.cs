@@ -1,13 +1,6 @@
 using System.Windows;
-using Hword.Properties;
-using Hword.Updater.Inform;
-using Talretec.Foundation.Model;
-using Talretec.Foundation.View;
-using Talretec.Controls.Decorations;
 using Talretec.Controls.Widgets;
-using Talretec.Foundation.Controller;
 using Talretec.Foundation.Interface;
-using Talretec.Foundation.Model.Effect;
 using Talretec.Controls.Panels;
 using HwordAppModule;
 using HwordAppModule.Constants;

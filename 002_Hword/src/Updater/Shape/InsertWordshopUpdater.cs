@@ -1,12 +1,6 @@
 using System.Windows;
-using Hword.Properties;
-using Hword.Updater.Inform;
-using Talretec.Foundation.Model;
-using Talretec.Foundation.View;
-using Talretec.Controls.Decorations;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
-using Talretec.Foundation.Controller;
 using Talretec.Foundation.Interface;
 using HwordAppModule;
 using HwordAppModule.Constants;

@@ -4,7 +4,7 @@ using Talretec.Controls.Widgets;
 using TalretecParameterSetModule;
 using HwordAppModule;
 
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 using Hword.TalretecException;
 
 namespace Hword.Updater.Shape

@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Hwor.ControlData.Menu;
 using TalretecParameterSetModule;
 using HwordAppModule;
 

@@ -1,5 +1,4 @@
 using Talretec.Controls.Widgets;
-using Talretec.Office.Widgets;
 using Talretec.Office.Util;
 using Talretec.Foundation.Interface;
 
@@ -9,7 +8,6 @@ using HwordAppModule;
 using Hword.Util;
 
 using HwordDefine;
-using HwordCommand;
 
 namespace Hword.Updater.Shape
 {

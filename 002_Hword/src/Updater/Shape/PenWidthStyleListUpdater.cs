@@ -2,7 +2,7 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using HwordAppModule;
 
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 using Hword.TalretecException;
 
 namespace Hword.Updater.Shape

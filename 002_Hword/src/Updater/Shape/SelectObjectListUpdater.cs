@@ -5,7 +5,6 @@ using HwordAppModule;
 
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Talretec.Office.Widgets;
 
 namespace Hword.Updater.Shape
 {

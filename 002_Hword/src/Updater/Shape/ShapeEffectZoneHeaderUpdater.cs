@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using Talretec.Foundation;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Parameters;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;

@@ -1,4 +1,3 @@
-using Talretec.Controls.Parameters;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation;

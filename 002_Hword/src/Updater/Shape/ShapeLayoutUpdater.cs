@@ -3,10 +3,7 @@ using HwordAppModule;
 using HwordDefine;
 using HwordGlobal;
 using Hword.Util.Math;
-using Talretec.Core;
-using Talretec.Core.Logic;
 using TalretecParameterSetModule;
-using Talretec.Controls.Helper;
 
 namespace Hword.Updater.Shape
 {

@@ -1,6 +1,5 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Hword.AppHelper;
 
 namespace Hword.Updater.Shape
 {

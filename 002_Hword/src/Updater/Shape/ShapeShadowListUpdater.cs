@@ -4,7 +4,7 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using HwordAppModule;
 
-using Talretec.Foundation.Interface.AttrType;
+using static Talretec.Foundation.Interface.AttrType;
 
 namespace Hword.Updater.Shape
 {

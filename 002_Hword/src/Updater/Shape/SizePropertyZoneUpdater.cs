@@ -1,6 +1,5 @@
 using Talretec.Foundation;
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Parameters;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;

@@ -1,5 +1,4 @@
 using Talretec.Foundation.Interface;
-using Talretec.Controls.Controller;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using HwordAppModule;
@@ -9,9 +8,6 @@ using TalretecParameterSetModule;
 using Talretec.Controls.Views;
 using System.Windows.Controls;
 using System.Windows;
-using Talretec.Controls.Globalization;
-using Talretec.Core;
-using Talretec.Core.Logic;
 using HwordGlobal;
 
 namespace Hword.Updater.Shape

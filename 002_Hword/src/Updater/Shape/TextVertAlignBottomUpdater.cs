@@ -1,23 +1,12 @@
 using System.Text;
-using Talretec.Foundation.Text;
 using HwordAppModule;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Hword.Util;
-using Hword.ProxyManager.Action;
 using HwordAppModule.Action;
-using Hword.ProxyManager;
-using Talretec.Foundation.ModelMgrw;
 using HwordDefine;
-using TalretecHwordDraw.Action.Abstraction;
-using Hword.ModelMgr;
-using Hword.Area.Info;
-using Hword.GraphicObject.UI;
-using Hword.GraphicObject;
 using Hword.Updater;
-using Hword.Action;
-using Hword.AppHelper;
 using Hword.Updater.HwordUpdater.Util;
 
 namespace Hword.Updater.Shape

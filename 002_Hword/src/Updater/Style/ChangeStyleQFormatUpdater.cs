@@ -1,6 +1,5 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using HwordResource;
 using System.Text;
 
 namespace Hword.Updater.Style

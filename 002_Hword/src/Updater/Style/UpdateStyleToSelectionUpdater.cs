@@ -1,7 +1,6 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HwordAppModule;
-using HwordResource;
 using System.Text;
 
 namespace Hword.Updater.Style

@@ -36,7 +36,7 @@ namespace Hword.Updater.Table
 
             // Assumes an active frame exists, because there is no null check here as the other
             // updaters have.
-            HwordAppModule.HwordMarkerProxy marker = HwordAppModule.HwordFrameManager.Instance.ActiveFrame.Marker;
+            HwordAppModule.HwordMarkerProxy marker = HwordFrameManager.Instance.ActiveFrame.Marker;
             button.IsChecked = marker.CheckBorderStatusSet(titemId);
             
         

@@ -18,7 +18,7 @@ namespace Hword.Updater.Table
         protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
         {
             base.OnUpdate(widget, flag);
-            HwordAppModule.HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
+            HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
             if (null == frame)
             {
                 return;

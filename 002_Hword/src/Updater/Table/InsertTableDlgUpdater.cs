@@ -17,7 +17,7 @@ namespace Hword.Updater.Table
 	{
 		protected override void OnUpdate(Talretec.Controls.Widgets.Widget widget, int flag)
 		{
-            HwordAppModule.HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
+            HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
             if (null == frame)
             {
                 return;

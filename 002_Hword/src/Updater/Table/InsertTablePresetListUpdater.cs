@@ -1,12 +1,9 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Data;
+using static Talretec.Controls.Data;
 using Talretec.Foundation;
-using Talretec.Foundation.Logger;
-using Talretec.Text.Data;
 using TalretecParameterSetModule;
 using ApplicationDataModule;
-using Talretec.Controls.Widgets.Operational;
 
 namespace Hword.Updater.Table
 {

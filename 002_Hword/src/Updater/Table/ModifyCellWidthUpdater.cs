@@ -1,7 +1,5 @@
 using Talretec.Controls;
-using Talretec.Controls.Efx;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Widgets.Operational;
 using Talretec.Foundation.Interface;
 
 namespace Hword.Updater.Table

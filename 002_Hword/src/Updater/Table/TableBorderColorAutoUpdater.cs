@@ -1,25 +1,16 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Data;
+using static Talretec.Controls.Data;
 using Talretec.Controls.Views;
 using Talretec.Foundation;
-using Talretec.Foundation.Logger;
-using Talretec.Text.Data;
 using TalretecParameterSetModule;
 using HwordAppModule;
 using ApplicationDataModule;
-using ApplicationManager;
-using Talretec.Controls.Widgets.Operational;
 
-using Talretec.UI;
-using Talretec.Controls.Widgets.Formatting;
 using TalretecGlobalModule;
 
-using Hword.Dialog.Property;
 using Talretec.Office.Util;
-using Talretec.Controls.Widgets.Formatting.Props;
 using Talretec.Foundation.Interface;
-using Talretec.Office.UI.Properties;
 
 namespace Hword.Updater.Table
 {

@@ -39,8 +39,8 @@ namespace Hword.Updater.Table
 
 		protected override bool OnIsEnabled()
 		{
-            HwordAppModule.HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
-			HwordAppModule.HwordMarkerProxy marker = HwordAppModule.HwordFrameManager.Instance.ActiveFrame.Marker;
+            HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
+			HwordAppModule.HwordMarkerProxy marker = HwordFrameManager.Instance.ActiveFrame.Marker;
 			if (marker == null)
 				return false;
 

@@ -1,7 +1,5 @@
 using Talretec.Controls;
-using Talretec.Controls.Efx;
 using Talretec.Controls.Widgets;
-using Notify;
 
 namespace Hword.Updater.Table
 {

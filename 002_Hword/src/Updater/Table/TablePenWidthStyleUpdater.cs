@@ -17,10 +17,10 @@ namespace Hword.Updater.Table
 	{
 		protected override bool OnIsEnabled()
 		{
-            HwordAppModule.HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
+            HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
 			// This reads ActiveFrame without a check, so a null frame throws before the marker
 			// test.
-			HwordAppModule.HwordMarkerProxy marker = HwordAppModule.HwordFrameManager.Instance.ActiveFrame.Marker;
+			HwordAppModule.HwordMarkerProxy marker = HwordFrameManager.Instance.ActiveFrame.Marker;
 			if (marker == null)
 				return false;
 

@@ -1,4 +1,3 @@
-using Talretec.Controls.Widgets.Toggled;
 using Hword;
 
 namespace Hword.Updater.Translate

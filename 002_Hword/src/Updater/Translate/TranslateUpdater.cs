@@ -1,5 +1,5 @@
 using Talretec.Controls;
-using Talretec.Controls.Data;
+using static Talretec.Controls.Data;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 

@@ -1,7 +1,7 @@
 using System;
 
 using Talretec.Controls;
-using Talretec.Controls.Data;
+using static Talretec.Controls.Data;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Foundation;

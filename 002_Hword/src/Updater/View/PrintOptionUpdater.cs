@@ -1,10 +1,8 @@
-using Notify;
 
 using Hword;
 
 using Talretec.Foundation;
 using Talretec.Controls;
-using Talretec.Windows;
 using Talretec.Controls.Widgets;
 
 namespace Hword.Updater.View

@@ -1,6 +1,4 @@
 using Talretec.Controls;
-using Talretec.Controls.Efx;
-using Talretec.Controls.Widgets.Operational;
 
 namespace Hword.Updater.View
 {

@@ -1,8 +1,5 @@
 using Talretec.Controls;
-using Talretec.Controls.Efx;
-using Talretec.Controls.Properties;
 using Talretec.Controls.Views;
-using Talretec.Controls.Widgets.Operational;
 
 namespace Hword.Updater.View
 {

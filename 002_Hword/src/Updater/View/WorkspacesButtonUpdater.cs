@@ -1,8 +1,6 @@
 using Talretec.Controls;
-using Talretec.Controls.Data;
+using static Talretec.Controls.Data;
 using Talretec.Controls.Widgets;
-using Talretec.Controls.Widgets.Operational;
-using Talretec.Controls.Widgets.Toggled;
 using Talretec.Foundation;
 
 namespace Hword.Updater.View

@@ -1,8 +1,6 @@
 using System.Windows;
 using Talretec.Controls;
-using Talretec.Controls.Views.FrameWindow;
-using Talretec.Math.Application;
-using Talretec.Office.Application;
+using static Talretec.Controls.Views.FrameWindow;
 
 // 常见和积和交并大型运算符
 

@@ -1,8 +1,6 @@
 using System.Windows;
 using Talretec.Controls;
-using Talretec.Controls.Views.FrameWindow;
-using Talretec.Math.Application;
-using Talretec.Office.Application;
+using static Talretec.Controls.Views.FrameWindow;
 
 // 常见运算符结构
 namespace MathEditor.Actor.EquationPreset

@@ -1,5 +1,6 @@
 using System;
 using System.Timers;
+using System.Windows.Threading;
 
 namespace Talretec.Controls.Manager
 {
@@ -12,12 +13,44 @@ namespace Talretec.Controls.Manager
 		/// Dispose sets this to null; OnPreview creates a new timer if Init is called again
 		/// afterwards.
 		/// </summary>
-		Timer previewTimer = new Timer();        // Execute time period timer.
+		Timer previewTimer;        // Execute time period timer.
 		ILivePreviewSite previewSite;
+		/// <summary>
+		/// The thread that called Init (the UI thread): the timer fires on a pool thread, and the
+		/// site draws the preview on the UI.
+		/// </summary>
+		Dispatcher dispatcher;
 		bool disposed = false;
 
 		public LivePreviewManager()
 		{
+			this.previewTimer = CreateTimer();
+		}
+
+		/// <summary>
+		/// One-shot delay timer: when the delay given by the site has passed, the pending
+		/// PreviewData is drawn (StartPreview) on the UI thread.
+		/// </summary>
+		private Timer CreateTimer()
+		{
+			Timer timer = new Timer();
+			timer.AutoReset = false;
+			timer.Elapsed += previewTimer_Elapsed;
+			return timer;
+		}
+
+		private void previewTimer_Elapsed(object sender, ElapsedEventArgs e)
+		{
+			Dispatcher target = this.dispatcher;
+			if (target == null || target.HasShutdownStarted)
+				return;
+
+			target.BeginInvoke(new Action(() =>
+			{
+				LivePreviewData data = PreviewData;
+				if (!this.disposed && data != null)
+					StartPreview(data);
+			}));
 		}
 
 		public LivePreviewData PreviewData { private get; set; }
@@ -39,6 +72,7 @@ namespace Talretec.Controls.Manager
 				// Dispose timer.
 				if (this.previewTimer != null)
 				{
+					this.previewTimer.Elapsed -= previewTimer_Elapsed;
 					this.previewTimer.Dispose();
 					this.previewTimer = null;
 				}
@@ -50,6 +84,7 @@ namespace Talretec.Controls.Manager
 		public void Init(ILivePreviewSite site)
 		{
 			this.previewSite = site;
+			this.dispatcher = Dispatcher.CurrentDispatcher;
 		}
 
 		public bool OnPreview(LivePreviewData data)
@@ -59,7 +94,7 @@ namespace Talretec.Controls.Manager
 			this.previewSite.IsPreviewEnabled = true;
 
 			if (this.previewTimer == null)
-				this.previewTimer = new Timer();
+				this.previewTimer = CreateTimer();
 
 			// Data equal to the pending or last preview returns true without restarting the delay,
 			// so repeated events for the same item do nothing.

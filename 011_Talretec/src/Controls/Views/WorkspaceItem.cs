@@ -58,6 +58,16 @@ namespace Talretec.Controls.Views
         }
 
         /// <summary>
+        /// Raised when the pane's content is laid out and shown (WPF Loaded of the native pane);
+        /// the sender is the native pane.
+        /// </summary>
+        public event RoutedEventHandler Loaded
+        {
+            add { GetImpl().Loaded += value; }
+            remove { GetImpl().Loaded -= value; }
+        }
+
+        /// <summary>
         /// Raised when the pane moves to another window; the sender is the new parent window
         /// handle (boxed IntPtr).
         /// </summary>

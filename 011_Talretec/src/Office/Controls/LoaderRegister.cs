@@ -65,7 +65,7 @@ namespace Talretec.Office.Controls
     }
 
     /// <summary>
-    /// Loads an office widget that takes only the layout attributes (DicCtrl).
+    /// Loads an office widget that takes only the layout attributes (DicCtrl, Clipboard).
     /// </summary>
     internal sealed class OfficeWidgetLoader : ViewLoader
     {
@@ -103,6 +103,8 @@ namespace Talretec.Office.Controls
                 new OfficeComboLoader(frameEngine, engine => new Widgets.IncSearchCombo(engine)));
             frameEngine.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "DicCtrl",
                 new OfficeWidgetLoader(frameEngine, engine => new Widgets.DicCtrl(engine)));
+            frameEngine.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "Clipboard",
+                new OfficeWidgetLoader(frameEngine, engine => new Widgets.Clipboard(engine)));
         }
     }
 }

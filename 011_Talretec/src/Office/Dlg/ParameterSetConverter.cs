@@ -74,14 +74,14 @@ namespace Talretec.Office.Dlg
         /// <summary>
         /// Adds an entry. The type codes name what the two items hold; the item is carried as it is
         /// stored, so a value keeps its kind on the way through. A later entry for the same target
-        /// item overwrites an earlier one.
+        /// item overwrites an earlier one. Without a direction the item goes both ways.
         /// </summary>
-        public void Add(long dlgItemId, long dlgType, long engineItemId, long engineType, bool isArray, ConvertDir dir)
+        public void Add(long dlgItemId, long dlgType, long engineItemId, long engineType, bool isArray, ConvertDir dir = ConvertDir.Both)
         {
             entries.Add(new Entry { DlgId = dlgItemId, EngineId = engineItemId, Dir = dir });
         }
 
-        public void Add(long dlgItemId, Enum dlgType, long engineItemId, Enum engineType, bool isArray, ConvertDir dir)
+        public void Add(long dlgItemId, Enum dlgType, long engineItemId, Enum engineType, bool isArray, ConvertDir dir = ConvertDir.Both)
         {
             Add(dlgItemId, Convert.ToInt64(dlgType), engineItemId, Convert.ToInt64(engineType), isArray, dir);
         }

@@ -628,7 +628,7 @@ namespace Hsl.Actor.Animation
 
             // A toggle command overwrites ActionId on this instance, so later runs also use that
             // action.
-            if (args.CommandType == CommandType.Toggle)
+            if (args.CommandType == CommandType.Done_IsCheck)
             {
                 this.ActionId = 34361;
             }

@@ -16,7 +16,7 @@ namespace Hsl.Actor.Edit
             }
             // A sticky invocation replaces ActionId with 32962 and keeps it on this instance for
             // later runs.
-            if (args.CommandType == CommandType.Sticky)
+            if (args.CommandType == CommandType.Done_DoubleClick)
             {
                 ActionId = 32962;
             }

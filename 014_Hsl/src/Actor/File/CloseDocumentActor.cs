@@ -3,6 +3,7 @@ using Talretec.Controls.Panels;
 using TalretecParameterSetModule;
 using System.Windows;
 using System.Windows.Shell;
+using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

@@ -1,7 +1,7 @@
 using Talretec.Controls;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
-using D = TalretecParameterSetModule.Const.D;
+using Talretec.Office.Dlg.Rtf_Dlg;
 
 namespace Hsl.Actor.File
 {

@@ -5,6 +5,7 @@ using Talretec.Util;
 using TalretecParameterSetModule;
 using System.IO;
 using Talretec.Office.Controls;
+using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

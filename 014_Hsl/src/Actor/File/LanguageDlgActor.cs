@@ -1,4 +1,5 @@
 using Talretec.Controls;
+using Talretec.Office.Dlg.Other_Dlg;
 
 namespace Hsl.Actor.File
 {

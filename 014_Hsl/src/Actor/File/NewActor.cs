@@ -7,6 +7,7 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Hsl.Define;
 using Hsl.Dlg;
+using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

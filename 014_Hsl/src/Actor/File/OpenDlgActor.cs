@@ -10,6 +10,7 @@ using HslAppModule;
 using Hsl.Dlg;
 using Talretec.Controls.Views;
 using TalretecParameterSetModule;
+using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

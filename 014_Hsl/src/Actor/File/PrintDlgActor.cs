@@ -7,7 +7,8 @@ using System;
 using Talretec.Office.Controls;
 using HslAppModule;
 using Hsl;
-using D = TalretecParameterSetModule.Const.D;
+using Talretec.Office.UI;
+using Talretec.Office.Dlg.Rtf_Dlg;
 
 namespace Hsl.Actor.File
 {

@@ -12,6 +12,7 @@ using Hsl.Define;
 using Hsl.Util;
 using TalretecParameterSetModule;
 using HslAppModule;
+using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

@@ -15,6 +15,7 @@ using Hsl.Define;
 using HslAppModule;
 using TalretecOfficeModule;
 using TalretecParameterSetModule;
+using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

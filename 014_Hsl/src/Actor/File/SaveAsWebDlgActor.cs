@@ -13,6 +13,7 @@ using Talretec.Controls.Views;
 using Hsl.Dlg;
 using TalretecParameterSetModule;
 using HslAppModule;
+using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

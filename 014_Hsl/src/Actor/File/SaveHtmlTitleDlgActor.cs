@@ -9,6 +9,7 @@ using Hsl.Dlg;
 using Talretec.Controls.Views;
 using Talretec.Controls.Panels;
 using TalretecParameterSetModule;
+using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

@@ -12,6 +12,7 @@ using TalretecOfficeModule;
 using Hsl.Define;
 using TalretecParameterSetModule;
 using HslAppModule;
+using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

@@ -5,6 +5,7 @@ using Talretec.Controls.Views;
 using Talretec.Foundation.UI;
 using Hsl.Define;
 using TalretecParameterSetModule;
+using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

@@ -5,8 +5,8 @@ using TalretecOfficeModule;
 using TalretecParameterSetModule;
 using System.IO;
 using System.Text;
+using Talretec.Office.Dlg.Rtf_Dlg;
 using static HshowModule.Const;
-using D = TalretecParameterSetModule.Const.D;
 
 namespace Hsl.Actor.File
 {

@@ -60,19 +60,19 @@ namespace Hsl.Actor.Format
             if (combo == null) return false;
             // Only the spin commands and a committed value apply the size. A plain click does
             // nothing.
-            if (args.CommandType == CommandType.Clicked) return false;
+            if (args.CommandType == CommandType.Done_Click) return false;
 
             // With a mixed selection there is no single size to step from, so spin commands go to
             // engine actions 33810 and 33811. DoAction returns 0 on success.
             if (combo.IsDontCare)
             {
-                if (args.CommandType == CommandType.IncreaseCaretFirstSelectPos)
+                if (args.CommandType == CommandType.Previous_RepeatUp)
                 {
                     if (HslAppModule.HslActionManager.GetInstance().DoAction(frame.GetMarker(), 33810) != 0)
                         return false;
                     return true;
                 }
-                else if (args.CommandType == CommandType.DecreaseCaretFirstSelectPos)
+                else if (args.CommandType == CommandType.Previous_RepeatDown)
                 {
                     if (HslAppModule.HslActionManager.GetInstance().DoAction(frame.GetMarker(), 33811) != 0)
                         return false;
@@ -83,14 +83,14 @@ namespace Hsl.Actor.Format
 
             // Converted to points before checking against the range of 1 to 3000 pt.
             float value = UnitConverter.LogicalToPt((float)combo.Cur, (int)combo.BaseUnit);
-            if (args.CommandType == CommandType.IncreaseCaretFirstSelectPos)
+            if (args.CommandType == CommandType.Previous_RepeatUp)
             {
                 // The increase command stops at 1 pt or below, and the decrease command stops at
                 // 3000 pt or above, so these command names appear to run opposite to the direction
                 // of the size change.
                 if (value <= 1f) return false;
             }
-            else if (args.CommandType == CommandType.DecreaseCaretFirstSelectPos)
+            else if (args.CommandType == CommandType.Previous_RepeatDown)
             {
                 if( value >= 3000f )return false;
             }

@@ -3,6 +3,7 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Controls;
 using TalretecParameterSetModule;
+using Talretec.Office.UI;
 
 namespace Hsl.Actor.Format {
     class TextHighlightListActor : HslColorPickerActor {

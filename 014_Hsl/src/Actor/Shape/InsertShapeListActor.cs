@@ -18,7 +18,7 @@ namespace Hsl.Actor.Shape
         /// Set from each run's command type. It decides whether a pick inserts a single shape or
         /// switches to the multi-insert action.
         /// </summary>
-        CommandType commandType = CommandType.HSL_COMMAND_INSERT;
+        CommandType commandType = CommandType.Done_Click;
 
         protected override bool OnRun(RunEventArgs args)
         {
@@ -66,7 +66,7 @@ namespace Hsl.Actor.Shape
 
             // Clicking the shape that is already armed for insertion again resets both indices to
             // -1. OnGetParameterSet and OnGetActionId turn that pair into the cancel action.
-            if (commandType != CommandType.HSL_COMMAND_NONE)
+            if (commandType != CommandType.None)
             {
                 var frame = HslApp.Instance.Current;
                 if (frame == null)
@@ -153,8 +153,8 @@ namespace Hsl.Actor.Shape
             // && binds tighter than ||, so an insert command always means single insert. A none
             // command means single insert only for group 2 items 0 and 1; every other case is
             // multi-insert.
-            if (commandType == CommandType.HSL_COMMAND_INSERT
-                || commandType == CommandType.HSL_COMMAND_NONE
+            if (commandType == CommandType.Done_Click
+                || commandType == CommandType.None
                     && (groupIndex == 2 && (itemIndex == 0 || itemIndex == 1))
                 )
                 return false;

@@ -99,7 +99,7 @@ namespace Hsl.Actor.Shape
             if (!base.OnRun(args))
                 return false;
             //为了去除document处已经设置了的属性值
-             if(args.CommandType == CommandType.UIACTION_MOD_END)
+             if(args.CommandType == CommandType.Previous_Drag)
                 return false;
             // After a successful change, the height spin is refreshed. With a locked aspect ratio
             // the document may have changed the height as well.
@@ -146,7 +146,7 @@ namespace Hsl.Actor.Shape
             if (!base.OnRun(args))
                 return false;
             //为了去除document处已经设置了的属性值
-            if (args.CommandType == CommandType.UIACTION_MOD_END)
+            if (args.CommandType == CommandType.Previous_Drag)
                 return false;
             if (ShapeWidthWidget != null)
             {

@@ -34,7 +34,7 @@ namespace Hsl.Actor.SlideShow
                     string s = "RunDll32.exe";
                     string lpParameters = "shell32.dll Control_RunDLL desk.cpl,,3";
 
-                    NativeMethods.ShellExecute(new IntPtr(0), "open", s, lpParameters, null, ShowCommands.SW_SHOWNORMAL);
+                    NativeMethods.ShellExecute(new IntPtr(0), "open", s, lpParameters, null, ShowCommands.SW_SHOW);
                 }
 
                 return true;

@@ -17,7 +17,7 @@ namespace Hsl.Actor.Tool
             if (args == null)
                 return false;
 
-            NativeMethods.ShellExecute(IntPtr.Zero, "open", args.Engine.PathManager.DramezaDocsSubscriptionUrl, null, null, ShowCommands.SW_SHOWNORMAL);
+            NativeMethods.ShellExecute(IntPtr.Zero, "open", args.Engine.PathManager.DramezaDocsSubscriptionUrl, null, null, ShowCommands.SW_SHOW);
             args.Engine.Framework.InfoMessageUsingKey("IDS_DramezaDocsSubscriptionMsg");
 
             return true;

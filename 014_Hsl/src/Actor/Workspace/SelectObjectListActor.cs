@@ -6,6 +6,7 @@ using HslAppModule;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using Talretec.Office.UI;
 
 namespace Hsl.Actor.Workspace
 {
@@ -51,7 +52,7 @@ namespace Hsl.Actor.Workspace
                     result = true;
                 }
             }
-            else if (args.CommandType == CommandType.ToggleButton)
+            else if (args.CommandType == CommandType.Done_IsCheck)
             {
                 ObjectTreeView objectTreeView = args.Sender as ObjectTreeView;
                 if (objectTreeView != null)
@@ -79,7 +80,7 @@ namespace Hsl.Actor.Workspace
                     }
                 }
             }
-            else if (args.CommandType == CommandType.Change)
+            else if (args.CommandType == CommandType.Done_TextChange)
             {
                 ObjectTreeViewItem objectTreeViewItem = args.Sender as ObjectTreeViewItem;
                 if (objectTreeViewItem != null)
@@ -90,7 +91,7 @@ namespace Hsl.Actor.Workspace
                     result = true;
                 }
             }
-            else if (args.CommandType == CommandType.ToggleGroupButton)
+            else if (args.CommandType == CommandType.Done_IsLocked)
             {
                 ObjectTreeView objectTreeView = args.Sender as ObjectTreeView;
                 if (objectTreeView != null)

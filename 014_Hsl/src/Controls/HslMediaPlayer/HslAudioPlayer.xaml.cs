@@ -9,6 +9,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Linq;
+using HslMediaPlayerUtil = Lannelia.Controls.LanneliaMediaPlayer.LanneliaMediaPlayerUtil;
 
 namespace Hsl.Controls.HslMediaPlayer
 {

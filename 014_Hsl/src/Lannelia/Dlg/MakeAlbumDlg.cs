@@ -26,6 +26,8 @@ using LanneliaApp = Hsl.HslApp;
 using LanneliaFrame = Hsl.HslFrame;
 using LanneliaFileDialogManager = Hsl.HslFileDialogManager;
 using ILanneliaPreviewAlbum = Hsl.Controls.Widget.IHslPreviewAlbum;
+using ILanneliaActor = Hsl.Actor.IHslActor;
+using Talretec.Presenter;
 namespace Lannelia.Dlg
 {
 

@@ -12,6 +12,7 @@ using ILanneliaRuler = Hsl.Ruler.IHslRuler;
 using LanneliaRulerProxy = HslAppModule.HslRulerProxy;
 using LanneliaRulerLineStartPos = HslAppModule.HslRulerLineStartPos;
 using LanneliaViewProxy = HslAppModule.HslViewProxy;
+using LanneliaRenderConverter = Hsl.Util.HslRenderConverter;
 
 namespace Lannelia.Ruler
 {
@@ -1121,7 +1122,7 @@ namespace Lannelia.Ruler
                         break;
                     // Moving the line indent sends its change relative to the current tab indent
                     // rather than an absolute position.
-                    case IndentType.LineSpace:
+                    case IndentType.All:
                         {
 
                             double movePos = LanneliaRulerUtil.DeviceToInterval(GetDiffPosition(type, position), zoom, true);
@@ -1142,7 +1143,7 @@ namespace Lannelia.Ruler
                     case IndentType.Tab:
                         rulerProxy.SetGridPoint((int)type, (float)absPosition);
                         break;
-                    case IndentType.LineSpace:
+                    case IndentType.All:
                         {
 
                             double movePos = LanneliaRulerUtil.DeviceToInterval(GetDiffPosition(type, position), zoom, true);
@@ -1173,7 +1174,7 @@ namespace Lannelia.Ruler
                     }
                 // The line indent is measured against the tab indent because dragging it moves
                 // both together.
-                case IndentType.LineSpace:
+                case IndentType.All:
                     {
                         return (position - rulerCtrl.ViewModel.TabIndentPos);
                     }
@@ -1202,7 +1203,7 @@ namespace Lannelia.Ruler
                         rulerCtrl.ViewModel.TabIndentMovePos = position;
                         break;
                     }
-                case IndentType.LineSpace:
+                case IndentType.All:
                     {
                         //栏中缩进，相同于栏首缩进的偏移量
                         double diffPosition = position - rulerCtrl.ViewModel.TabIndentPos;

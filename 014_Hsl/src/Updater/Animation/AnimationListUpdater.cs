@@ -8,6 +8,7 @@ using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;
 using System.Windows;
 using System.Windows.Media.Imaging;
+using Talretec.Presenter;
 
 namespace Hsl.Updater.Animation
 {

@@ -83,7 +83,7 @@ namespace Hsl.Updater.Background
 
             ColorInfo colorInfo = null;
             // The Background parameter set is disposed as soon as its colour has been read.
-            TalretecParameterSet parameterSet = uiHelper.GetParameterSet(HslUIHelper.ParameterType.Background, -1, -1);
+            TalretecParameterSet parameterSet = uiHelper.GetParameterSet(HslAppModule.ParameterType.Background, -1, -1);
             if (parameterSet != null)
             {
                 colorInfo = parameterSet.ToColorInfo();
@@ -123,7 +123,7 @@ namespace Hsl.Updater.Background
 
             // Reads the solid fill colour along the path fill brush, glass, filling, colour. Any
             // missing level leaves the button unchanged.
-            TalretecParameterSet parameterSet = uiHelper.GetParameterSet(HslUIHelper.ParameterType.FillBrush, -1, -1);
+            TalretecParameterSet parameterSet = uiHelper.GetParameterSet(HslAppModule.ParameterType.FillBrush, -1, -1);
             if (parameterSet == null)
                 return;
 
@@ -148,7 +148,7 @@ namespace Hsl.Updater.Background
             ColorInfo colorInfo = colorSet.ToColorInfo();
 
             //내장된 색상 테마 참조 설정
-            TalretecParameterSet strokeParamSet = uiHelper.GetParameterSet(HslUIHelper.ParameterType.DocColorScheme, -1, -1);
+            TalretecParameterSet strokeParamSet = uiHelper.GetParameterSet(HslAppModule.ParameterType.DocColorScheme, -1, -1);
             if (strokeParamSet != null)
             {
                 ColorScheme strokeColorScheme = strokeParamSet.ToColorScheme();
@@ -172,7 +172,7 @@ namespace Hsl.Updater.Background
     class BackgroundFillColorListUpdater : HslColorPickerUpdater
     {
         public BackgroundFillColorListUpdater()
-            : base(HslUIHelper.ParameterType.FillBrush)
+            : base(HslAppModule.ParameterType.FillBrush)
         {
         }
 
@@ -186,7 +186,7 @@ namespace Hsl.Updater.Background
             if (uiHelper == null)
                 return null;
 
-            TalretecParameterSet parameterSet = uiHelper.GetParameterSet(HslUIHelper.ParameterType.FillBrush, -1, -1);
+            TalretecParameterSet parameterSet = uiHelper.GetParameterSet(HslAppModule.ParameterType.FillBrush, -1, -1);
             if (parameterSet == null)
                 return null;
 
@@ -267,7 +267,7 @@ namespace Hsl.Updater.Background
         public BackgroundFillGradientTypeUpdater()
         {
             IsPen = false;
-            type = HslUIHelper.ParameterType.GradientBrush;
+            type = HslAppModule.ParameterType.GradientBrush;
         }
 
         protected override int GetStyle()
@@ -297,7 +297,7 @@ namespace Hsl.Updater.Background
     {
         public BackgroundGradationListButtonUpdater()
         {
-            IsPen = false; type = HslUIHelper.ParameterType.GradientBrush;
+            IsPen = false; type = HslAppModule.ParameterType.GradientBrush;
         }
 
         protected override int GetStyle()
@@ -330,7 +330,7 @@ namespace Hsl.Updater.Background
             if (uiHelper == null)
                 return -1;
 
-            KeyValuePair<int, bool> result = uiHelper.GetGradientBrushIndex(HslUIHelper.ParameterType.GradientBrush);
+            KeyValuePair<int, bool> result = uiHelper.GetGradientBrushIndex(HslAppModule.ParameterType.GradientBrush);
 
             // A true flag from the helper maps to group 0 and false to group 1. The index counts
             // as selected only when its group matches the list asked for.
@@ -357,7 +357,7 @@ namespace Hsl.Updater.Background
             if (uiHelper == null)
                 return;
 
-            TalretecParameterSet parameterSet = uiHelper.GetParameterSet(HslUIHelper.ParameterType.FillBrush, -1, -1);
+            TalretecParameterSet parameterSet = uiHelper.GetParameterSet(HslAppModule.ParameterType.FillBrush, -1, -1);
             if (parameterSet == null)
                 return;
 
@@ -421,7 +421,7 @@ namespace Hsl.Updater.Background
             if (uiHelper == null)
                 return;
 
-            TalretecParameterSet parameterSet = uiHelper.GetParameterSet(HslUIHelper.ParameterType.FillBrush, -1, -1);
+            TalretecParameterSet parameterSet = uiHelper.GetParameterSet(HslAppModule.ParameterType.FillBrush, -1, -1);
             if (parameterSet == null)
                 return;
 
@@ -479,7 +479,7 @@ namespace Hsl.Updater.Background
 
                     // The colour scheme is fetched again for every stop, and if it is unavailable
                     // the whole update stops partway through.
-                    TalretecParameterSet strokeParamSet = uiHelper.GetParameterSet(HslUIHelper.ParameterType.DocColorScheme, -1, -1);
+                    TalretecParameterSet strokeParamSet = uiHelper.GetParameterSet(HslAppModule.ParameterType.DocColorScheme, -1, -1);
                     if (strokeParamSet == null)
                         return;
 
@@ -567,7 +567,7 @@ namespace Hsl.Updater.Background
         ColorButton m_ColorButton;
 
         public BackgroundGradationStopColorPickerUpdater()
-            : base(HslUIHelper.ParameterType.GradientBrush)
+            : base(HslAppModule.ParameterType.GradientBrush)
         {
         }
 
@@ -613,7 +613,7 @@ namespace Hsl.Updater.Background
             if (uiHelper == null)
                 return;
 
-            TalretecParameterSet parameterSet = uiHelper.GetParameterSet(HslUIHelper.ParameterType.FillBrush, -1, -1);
+            TalretecParameterSet parameterSet = uiHelper.GetParameterSet(HslAppModule.ParameterType.FillBrush, -1, -1);
             if (parameterSet == null)
                 return;
 
@@ -638,7 +638,7 @@ namespace Hsl.Updater.Background
                     colorInfo = foregroundColor.ToColorInfo();
                     if (colorInfo != null)
                     {
-                        TalretecParameterSet paramSet = uiHelper.GetParameterSet(HslUIHelper.ParameterType.DocColorScheme, -1, -1);
+                        TalretecParameterSet paramSet = uiHelper.GetParameterSet(HslAppModule.ParameterType.DocColorScheme, -1, -1);
                         ColorScheme docColorScheme = null;
                         if (paramSet != null)
                         {
@@ -683,7 +683,7 @@ namespace Hsl.Updater.Background
                     backgroundColorInfo = hatchSet.GetItemSet((uint)HslHatch.Prop.backColor).ToColorInfo();
                     if (backgroundColorInfo != null)
                     {
-                        TalretecParameterSet paramSet = uiHelper.GetParameterSet(HslUIHelper.ParameterType.DocColorScheme, -1, -1);
+                        TalretecParameterSet paramSet = uiHelper.GetParameterSet(HslAppModule.ParameterType.DocColorScheme, -1, -1);
                         ColorScheme docColorScheme = null;
                         if (paramSet != null)
                         {
@@ -738,7 +738,7 @@ namespace Hsl.Updater.Background
     }
     class BackgroundHatchForegroundColorListUpdater : HslColorPickerUpdater
     {
-        public BackgroundHatchForegroundColorListUpdater() : base(HslUIHelper.ParameterType.DocColorScheme)
+        public BackgroundHatchForegroundColorListUpdater() : base(HslAppModule.ParameterType.DocColorScheme)
         { }
 
         protected override ColorInfo OnGetColorInfo()
@@ -783,7 +783,7 @@ namespace Hsl.Updater.Background
     }
     class BackgroundHatchBackgroundColorListUpdater : HslColorPickerUpdater
     {
-        public BackgroundHatchBackgroundColorListUpdater() : base(HslUIHelper.ParameterType.DocColorScheme)
+        public BackgroundHatchBackgroundColorListUpdater() : base(HslAppModule.ParameterType.DocColorScheme)
         { }
 
         protected override ColorInfo OnGetColorInfo()

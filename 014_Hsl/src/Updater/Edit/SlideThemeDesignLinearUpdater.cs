@@ -127,7 +127,7 @@ namespace Hsl.Updater.Edit
             childList.Id = index.ToString();
 			childList.CommandRef = HslApp.CommandManager.GetCommand(CommandName);
 			childList.ColCount = m_ColCount;
-			childList.Style = ListItemStyle.OwnerDrawWithCaption;
+			childList.Style = ListItemStyle.BottomText;
             // With 3 columns the 15 items lay out as 5 rows.
             for (int i = 0; i < m_ItemCount; i++)
 			{

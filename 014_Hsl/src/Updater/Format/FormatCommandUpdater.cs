@@ -156,7 +156,7 @@ namespace Hsl.Updater.Format
                 list1.Id = groupIndex.ToString();
                 list1.CommandRef = HslApp.CommandManager.GetCommand("ThemeFontList");
                 list1.ColCount = m_ColCount;
-                list1.Style = ListItemStyle.ImageAndTextAndDesc;
+                list1.Style = ListItemStyle.IconTextDesc;
                 list1.ExecuteContextMenu += new System.EventHandler(ThemeFontList_ExecuteContextMenu);
                 list1.ContainerType = ContainerType.Submenu;
 
@@ -192,7 +192,7 @@ namespace Hsl.Updater.Format
             list2.Id = groupIndex.ToString();
             list2.CommandRef = HslApp.CommandManager.GetCommand("ThemeFontList");
             list2.ColCount = m_ColCount;
-            list2.Style = ListItemStyle.ImageAndTextAndDesc;
+            list2.Style = ListItemStyle.IconTextDesc;
             list2.ExecuteContextMenu += new System.EventHandler(ThemeFontList_ExecuteContextMenu);
             list2.ContainerType = ContainerType.Submenu;
 

@@ -542,8 +542,8 @@ namespace Hsl.Updater.Format
             list.CommandRef = HslApp.CommandManager.GetCommand("ThemeColorList");
             list.ColCount = Enum.ColCount;
             list.IsFixColCount = true;
-            list.Style = ListItemStyle.ImagesAndCells;
-            list.ItemSizeStyle = ItemSizeStyle.Fix;
+            list.Style = ListItemStyle.IconOnly;
+            list.ItemSizeStyle = ItemSizeStyle.Normal;
             list.ExecuteContextMenu += new EventHandler(ThemeColorList_ExecuteContextMenu);
             list.ContainerType = ContainerType.ToolBox;
 

@@ -13,6 +13,7 @@ using Talretec.Office;
 using Talretec.Office.Dlg;
 
 using HslAppModule;
+using Talretec.Office.UI;
 
 namespace Hsl.Updater.Insert
 {

@@ -8,6 +8,7 @@ using Hsl.Define;
 using Hsl.Util;
 using HslAppModule;
 using Hsl.Updater;
+using Hsl.Control;
 
 namespace Hsl.Updater.Shape
 {

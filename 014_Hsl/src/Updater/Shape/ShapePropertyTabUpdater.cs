@@ -317,14 +317,14 @@ namespace Hsl.Updater.Shape
             // Events stay locked while nodes are built, so setting IsSelected and IsChecked here
             // raises no selection handling.
             treeView.IsEventLock = true;
-            treeView.Style = TreeViewItemStyle.Gradient_Default;
+            treeView.Style = TreeViewItemStyle.None;
             for (int i = 0; i < count; ++i)
             {
                 TreeViewItem parentItem = TreeViewItem.Create(HslApp.ControlEngine);
                 parentItem.IsEventLock = true;
                 // The width -2 is passed through to the control as it stands.
                 parentItem.Width = -2d;
-                parentItem.Style = TreeViewItemStyle.Gradient_Default;
+                parentItem.Style = TreeViewItemStyle.None;
 
                 string pos = null;
 

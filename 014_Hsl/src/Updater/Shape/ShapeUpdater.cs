@@ -249,10 +249,10 @@ namespace Hsl.Updater.Shape
 			switch (colorButton.Id)
 			{
 				case "IDC_Bright":
-					colorSchemeStyle = Talretec.Controls.Widgets.ColorSchemeStyle.LT1;
+					colorSchemeStyle = Talretec.Controls.Widgets.ColorSchemeStyle.Light1;
 					break;
 				case "IDC_Dark":
-					colorSchemeStyle = Talretec.Controls.Widgets.ColorSchemeStyle.DK1;
+					colorSchemeStyle = Talretec.Controls.Widgets.ColorSchemeStyle.Dark1;
 					break;
 				case "IDC_Effect1":
 					colorSchemeStyle = Talretec.Controls.Widgets.ColorSchemeStyle.Accent1;

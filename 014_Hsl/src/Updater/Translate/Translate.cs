@@ -12,6 +12,7 @@ using Talretec.Foundation;
 using System;
 using Talretec.Controls.Panels;
 using Talretec.Foundation.Interface;
+using Talretec.Office.UI;
 
 namespace Hsl.Updater.Translate
 {
@@ -319,7 +320,7 @@ namespace Hsl.Updater.Translate
                 list.Id = dataList[i].itemID.ToString();
                 list.Width = -2;
                 list.Height = -2;
-                list.Style = Talretec.Controls.Widgets.ListItemStyle.Menu;
+                list.Style = Talretec.Controls.Widgets.ListItemStyle.Command;
                 list.ColCount = 1;
                 list.IsFixColCount = true;
 
@@ -787,7 +788,7 @@ namespace Hsl.Updater.Translate
                         button.CommandRef = null;
 
                         // 로그인 상태이면 버튼에 드랍메뉴 만들기
-                        button.ButtonStyle = Talretec.Controls.Native.ButtonStyle.Menu;
+                        button.ButtonStyle = Talretec.Controls.Native.ButtonStyle.TwoPart;
                         // Menu items are added only while the button has none, so repeated updates
                         // do not duplicate them; logout clears them so the next login rebuilds the
                         // menu and reads flag 4 again.
@@ -816,7 +817,7 @@ namespace Hsl.Updater.Translate
                         toolTip = HslApp.StringManager.GetString("IDS_Login");
 
                         // 로그아웃 상태이면 드랍메뉴 제거
-                        button.ButtonStyle = Talretec.Controls.Native.ButtonStyle.Command;
+                        button.ButtonStyle = Talretec.Controls.Native.ButtonStyle.Normal;
                         button.Clear();
 
                         // The saved command is restored only when none is set, leaving any other

@@ -300,13 +300,13 @@ namespace Hsl.Updater.UserCatalog
 
                 if (type == Thumb_Type.Icon)
                 {
-                    list.Style = ListItemStyle.TileCaption;
+                    list.Style = ListItemStyle.BottomText;
                     this.ImageWidth = 30;
                     this.ImageHeight = 30;
                 }
                 else
                 {
-                    list.Style = ListItemStyle.TileCaption;
+                    list.Style = ListItemStyle.BottomText;
                     this.ImageWidth = 58;
                     this.ImageHeight = 58;
                 }

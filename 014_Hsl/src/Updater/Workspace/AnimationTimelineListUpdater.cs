@@ -14,6 +14,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using static Hsl.Define.HslAnimationDef;
 using HslAnimationTimelineListItem = Lannelia.Controls.Widget.LanneliaAnimationTimelineListItem;
+using Talretec.Presenter;
 
 namespace Hsl.Updater.Workspace
 {
@@ -270,7 +271,7 @@ namespace Hsl.Updater.Workspace
 
                     double lineWidth1 = 0;
                     ButtonIconType iconType = ConvertButtonIconType(item.PresetClass, (int)item.PresetID);
-                    if (iconType == ButtonIconType.None)
+                    if (iconType == ButtonIconType.normal)
                     {
                         // Only non-media items get a bar length. Media pause and stop items keep
                         // an end time of zero.
@@ -580,19 +581,19 @@ namespace Hsl.Updater.Workspace
                 case HslTimeNodePresetClassType.eTimeNodePresetClassType_Exit:
                 case HslTimeNodePresetClassType.eTimeNodePresetClassType_Emph:
                 case HslTimeNodePresetClassType.eTimeNodePresetClassType_Path:
-                    return ButtonIconType.None;
+                    return ButtonIconType.normal;
                 case HslTimeNodePresetClassType.eTimeNodePresetClassType_Mediacall:
                     switch (presetId)
                     {
                         case 1:
-                            return ButtonIconType.Pause;
+                            return ButtonIconType.media_pause;
                         case 2:
-                            return ButtonIconType.Stop;
+                            return ButtonIconType.media_play;
                     }
                     break;
             }
 
-            return ButtonIconType.None;
+            return ButtonIconType.normal;
         }
 
         /// <summary>

@@ -13,6 +13,7 @@ using LanneliaUpdater = Hsl.Updater.HslUpdater;
 using LanneliaCheckableUpdater = Hsl.Updater.HslCheckableUpdater;
 using LanneliaSelectEditableUpdater = Hsl.Updater.HslSelectEditableUpdater;
 using LanneliaColorPickerUpdater = Hsl.Updater.HslColorPickerUpdater;
+using Talretec.Office.UI;
 
 namespace Lannelia.Updater.SlideShow
 {

@@ -1,0 +1,678 @@
+// Constants and enums of the word processor that its files name (HwordDefine, HwordApp, Hwd and Hword.Util definitions).
+// Values the code spells out are kept; the others only need to be distinct.
+namespace Hword
+{
+    public enum MouseHandlerType
+    {
+        DragToSmartSearch = 0,
+        MOUSE_NORMAL = 1,
+    }
+}
+
+namespace Hword.Util
+{
+    public static class HwordParameterConst
+    {
+        public const int FILL_TEXTURE = 1;
+        public const int SHAPE_FILL = 2;
+        public const int SOLID_COLOR = 3;
+        public const int TEXTURE_IMAGE = 4;
+    }
+    public static class MB_ICONST
+    {
+        public const int MB_ICONEXCLAMATION = 1;
+    }
+    public static class MB_TYPE
+    {
+        public const int MB_OK = 1;
+    }
+    public static class ShapeConst
+    {
+        public const long EFFECT_MASK = 1;
+        public const long GLOW_EFFECT = 2;
+        public const long GL_RAD = 3;
+        public const long OUTLINE_GLOW = 4;
+        public const long OUTLINE_SHADOW = 5;
+        public const long RD_GLOW_SIZE = 6;
+        public const int RD_REFLECT_ALPHA = 7;
+        public const int RD_REFLECT_BLUR = 8;
+        public const int RD_REFLECT_OFFSET = 9;
+        public const int RD_REFLECT_SIZE = 10;
+        public const long RD_SHADOW_ANGLE = 11;
+        public const long RD_SHADOW_BLUR = 12;
+        public const long RD_SHADOW_DIST = 13;
+        public const long RD_SHADOW_KX = 14;
+        public const long RD_SHADOW_OFF = 15;
+        public const long RD_SHADOW_SIZE = 16;
+        public const long SB_ALPHA = 17;
+        public const long SB_BLUR = 18;
+        public const long SB_COLOR1 = 19;
+        public const long SB_PRESET = 20;
+        public const long SHADOW_EFFECT = 21;
+        public const long SH_ANG = 22;
+        public const long SH_DST = 23;
+        public const long SH_SKW = 24;
+    }
+    public static class TablePropertyArg
+    {
+        public const int Apply = 1;
+        public const int FocusOrder = 2;
+        public const int PositionType = 3;
+    }
+    public enum VerticalBaseType
+    {
+        Paper = 0,
+        PaperMargin = 1,
+        ParaTextBoundary = 2,
+    }
+}
+
+namespace HwordApp
+{
+    public enum AttrStatus
+    {
+        Valid = 0,
+    }
+    public enum AttrValue
+    {
+        CELLALIGN_CENTER = 0,
+        CELLALIGN_LEFT = 1,
+        CELLALIGN_RIGHT = 2,
+        LEFT = 3,
+        NEXT = 4,
+        PREVIOUS = 5,
+        RIGHT = 6,
+        TF_LEFT_FLOW = 7,
+        TF_RIGHT_FLOW = 8,
+        TW_AROUND = 9,
+        TW_NONE = 10,
+        VERTALIGN_CENTER = 11,
+        VERTALIGN_DOWN = 12,
+        VERTALIGN_UP = 13,
+    }
+    public static class HcfCore
+    {
+        public const int TCCF_SELECTROW = 1;
+        public const int TCCM_PARAGRAPHPROP = 2;
+    }
+    public static class HWD_CMD
+    {
+        public const int S_TABLEPROPERTY = 1;
+    }
+    public static class TableObjectAttr
+    {
+        public const int AllowRowSplitOnBreak = 1;
+        public const int BottomCellMargin = 2;
+        public const int Caption = 3;
+        public const int CellSpacingSizeVal = 4;
+        public const int CellSpacingSupport = 5;
+        public const int CellWidth = 6;
+        public const int ColWidth = 7;
+        public const int ColWidthVal = 8;
+        public const int ExistFrame = 9;
+        public const int FitText = 10;
+        public const int HeaderRow = 11;
+        public const int HeaderRowEnabled = 12;
+        public const int HorizontalAlignment = 13;
+        public const int HorizontalMeasure = 14;
+        public const int HorizontalMeasureVal = 15;
+        public const int IndentFromLeft = 16;
+        public const int LeftCellMargin = 17;
+        public const int RightCellMargin = 18;
+        public const int RowHeight = 19;
+        public const int RowHeightType = 20;
+        public const int RowHeightVal = 21;
+        public const int TextFormat = 22;
+        public const int Title = 23;
+        public const int TopCellMargin = 24;
+        public const int TracePos = 25;
+        public const int UseParentTableMargins = 26;
+        public const int VerticalAlignment = 27;
+        public const int WrapText = 28;
+    }
+}
+
+namespace HwordDefine
+{
+    public static class ActionID
+    {
+        public const int ACTION_TABLE_ADDTABLE_ROWCOL = 1;
+        public const int ACTION_TABLE_DASH_STYlE_LIST = 2;
+        public const int ACTION_TABLE_FILL_COLOR = 3;
+        public const int ACTION_TABLE_FILL_COLOR_LIST = 4;
+        public const int ACTION_TABLE_FILL_EMPTY = 5;
+        public const int ACTION_TABLE_OUTLINE_COLOR = 6;
+        public const int ACTION_TABLE_OUTLINE_COLOR_AUTO = 7;
+        public const int ACTION_TABLE_OUTLINE_COLOR_LIST = 8;
+        public const int ACTION_TABLE_PEN_WIDTH_STYlE_LIST = 9;
+        public const int ACTION_TABLE_PRESET = 10;
+        public const int ACTION_TABLE_PRESET_LIST = 11;
+        public const int ACTION_TABLE_STYLE_LIST = 12;
+        public const int DELETE_CELL_OPTION = 13;
+        public const int INSERT_AUTOAVERAGE = 14;
+        public const int INSERT_AUTOPRODUCT = 15;
+        public const int INSERT_AUTOSUM = 16;
+        public const int INSERT_FORMULA_EASY = 17;
+        public const int TABLE_EDIT_CELL_HEIGHT = 18;
+        public const int TABLE_EDIT_CELL_WIDTH = 19;
+        public const int TEXT_TO_TABLE_OPTION = 20;
+    }
+    public enum CodePage
+    {
+        CP_ARABIC_WIN = 0,
+        CP_BALT_DOS = 1,
+        CP_BALT_ISO = 2,
+        CP_BALT_WIN = 3,
+        CP_CENTRAL_EROUPE_DOS = 4,
+        CP_CENTRAL_EROUPE_ISO = 5,
+        CP_CHINESE_CNS = 6,
+        CP_CHINESE_ISO2022 = 7,
+        CP_CHINESE_MAC = 8,
+        CP_CHINESE_SIMPLE_GB18030 = 9,
+        CP_CHINESE_SIMPLE_GB2312_80 = 10,
+        CP_CHINESE_SIMPLE_HZ = 11,
+        CP_CHINESE_SIMPLE_ISO2022 = 12,
+        CP_CHINESE_SIMPLE_MAC = 13,
+        CP_CHINESE_SIMPLIFIED = 14,
+        CP_CHINESE_TRADITIONAL = 15,
+        CP_EBCDIC_GREEK = 16,
+        CP_EBCDIC_INTER = 17,
+        CP_EBCDIC_JPN = 18,
+        CP_EBCDIC_LATIN5 = 19,
+        CP_EBCDIC_US = 20,
+        CP_ESTONIAN_ISO = 21,
+        CP_EXT_ALPHABET = 22,
+        CP_FRANCE_DOS = 23,
+        CP_GREEK_DOS737 = 24,
+        CP_GREEK_DOS869 = 25,
+        CP_GREEK_ISO8859 = 26,
+        CP_GREEK_WIN1253 = 27,
+        CP_HEBEW_WIN = 28,
+        CP_ICELANDIC_DOS = 29,
+        CP_JAPANESE = 30,
+        CP_JAPAN_JIS = 31,
+        CP_JAPAN_JIS1990 = 32,
+        CP_JAPAN_MAC = 33,
+        CP_KIRIL_DOS = 34,
+        CP_KIRIL_ISO = 35,
+        CP_KIRIL_KOI8R = 36,
+        CP_KIRIL_KOI8U = 37,
+        CP_KIRIL_MAC = 38,
+        CP_KIRIL_WIN = 39,
+        CP_KOREAN_EUCKR = 40,
+        CP_KOREAN_KPS = 41,
+        CP_KOREAN_WANSUNG = 42,
+        CP_LATIN_ISO9 = 43,
+        CP_NORDIC_DOS = 44,
+        CP_OEM_ENGLISH = 45,
+        CP_OEM_KIRIL = 46,
+        CP_PORTUGAL_DOS = 47,
+        CP_T61 = 48,
+        CP_THAI_WIN = 49,
+        CP_TURKEY_DOS = 50,
+        CP_TURKEY_ISO = 51,
+        CP_TURKEY_WIN = 52,
+        CP_US_ASCII = 53,
+        CP_UTF7 = 54,
+        CP_UTF8 = 55,
+        CP_VETNAM_WIN = 56,
+        CP_WESTERN = 57,
+        CP_WESTEUROPE_DOS = 58,
+        CP_WESTEUROPE_ISO = 59,
+        CP_WESTEUROPE_MAC = 60,
+        DUMMY_CP_BIGENDIAN = 61,
+    }
+    public enum ColorType
+    {
+        HWORD_COLOR_TYPE_LINE = 0,
+    }
+    public static class EChartLegendParamId
+    {
+        public const int EChartLegendParamId_Overlay = 1;
+        public const int EChartLegendParamId_Position = 2;
+    }
+    public enum ErrorValueType
+    {
+        Cust = 0,
+        FixedVal = 1,
+        Percentage = 2,
+        StdDev = 3,
+        StdErr = 4,
+    }
+    public enum FrameErrorType
+    {
+        FrameError_NoError = 0,
+        FrameError_TooManyWindow = 1,
+    }
+    public enum FrameModeFlag
+    {
+        FileOpen = 0,
+        HwordCtrl = 1,
+        Normal = 2,
+        NormalNoRuncher = 3,
+        OleServerView = 4,
+        OleView = 5,
+    }
+    public enum FrameParameterType
+    {
+        Decimal = 0,
+        Int = 1,
+        Int16 = 2,
+        Int32 = 3,
+        Point = 4,
+    }
+    public enum HangulHanjaConvertStatus
+    {
+        HANGUL_HANJA_CARET = 0,
+        HANGUL_HANJA_CARET_HANJA = 1,
+        HANGUL_HANJA_FAIL = 2,
+        HANGUL_HANJA_NO_CHARACTERS = 3,
+    }
+    public static class HwordCoreDef
+    {
+        public enum AnchorValue
+        {
+            ANCHOR_COLUMN = 0,
+            ANCHOR_LINE = 1,
+            ANCHOR_MARGIN = 2,
+            ANCHOR_MARGIN_BOTTOM = 3,
+            ANCHOR_MARGIN_INSIDE = 4,
+            ANCHOR_MARGIN_LEFT = 5,
+            ANCHOR_MARGIN_OUTSIDE = 6,
+            ANCHOR_MARGIN_RIGHT = 7,
+            ANCHOR_MARGIN_TOP = 8,
+            ANCHOR_PAGE = 9,
+            ANCHOR_PARAGRAPH = 10,
+            ANCHOR_TEXT = 11,
+        }
+        public static class BackgroundNodeItemDef
+        {
+        }
+        public enum TextFlow
+        {
+            BT_LR = 0,
+            LR_TB = 1,
+            LR_TB_V = 2,
+            TB_RL = 3,
+            TB_RL_V = 4,
+        }
+        public const int CompatibilityMode = 1;
+        public const int FillType = 2;
+        public static object Find(string p0, bool p1)
+        {
+            return default(object);
+        }
+        public const int GradientDirection = 4;
+        public const int GradientType = 5;
+        public const int JCValue = 6;
+        public const int OUTLINELVLMAXCOUNT = 7;
+        public const int ObjectState = 8;
+        public const int P_HO_SHPDLG_HORIZONTALPOINTTO = 9;
+        public const int P_HO_SHPDLG_RELATIVEFROM = 10;
+        public const int P_HO_SHPDLG_VERTICALPOINTTO = 11;
+        public const int SPLINESPACE = 12;
+        public const int SelectionType = 13;
+        public const int TABLEADER = 14;
+        public const int UnitType = 15;
+        public const int WrapType = 16;
+    }
+    public static class HwordPropertyId
+    {
+        public const int HWORD_PROP_TABLE_BORDERSSET_SCALE = 1;
+        public const int HWORD_PROP_TABLE_BORDER_DASHSTYLE = 2;
+        public const int HWORD_PROP_TABLE_BORDER_PENWIDTH = 3;
+    }
+    public static class HwordVariantDef
+    {
+        public enum EHwordElementType
+        {
+            HwordNodeProp = 0,
+        }
+        public static class EHwordParameterType
+        {
+            public static float PrmUnit_Name { get; set; }
+        }
+        public static class EHwordRunState
+        {
+        }
+        public const long P_HO_BOX_ALL = 1;
+        public const int P_HO_BOX_AUTOFIT = 2;
+        public const int P_HO_BOX_BOTTOMINSET = 3;
+        public const int P_HO_BOX_LEFTINSET = 4;
+        public const int P_HO_BOX_RIGHTINSET = 5;
+        public const int P_HO_BOX_TOPINSET = 6;
+        public const int P_HO_BOX_TXTDIRECTION = 7;
+        public const int P_HO_BOX_TXTNOROTATION = 8;
+        public const int P_HO_BOX_WORDWRAP = 9;
+        public const int P_HO_ETC_DISTBOTTOM = 10;
+        public const int P_HO_ETC_DISTLEFT = 11;
+        public const int P_HO_ETC_DISTRIGHT = 12;
+        public const int P_HO_ETC_DISTTOP = 13;
+        public const int P_HO_SHPDLG_HORIZONTALPOINT = 14;
+        public const int P_HO_SHPDLG_HORIZONTALPOINTTO = 15;
+        public const int P_HO_SHPDLG_VERTICALPOINT = 16;
+        public const int P_HO_SHPDLG_VERTICALPOINTTO = 17;
+        public const int P_HO_WRA_WRAPTYPE = 18;
+    }
+    public enum MIME_TYPE
+    {
+        DOCX = 0,
+        RTF = 1,
+        TEXT_PLAIN = 2,
+    }
+    public static class OpenAttr
+    {
+        public const int DOCUMENT_OPEN = 1;
+        public const int NETFFICE_OPEN = 2;
+        public const int NEWDOCUMENT_OPEN = 3;
+        public const int RECENTFILE_OPEN = 4;
+        public static global::HwordDefine.OpenAttr TEMPLATEFILE_OPEN { get; set; }
+    }
+    public static class OpenType
+    {
+        public const int OPEN_NEWFRAME = 1;
+    }
+    public static class ParameterDef
+    {
+        public const int PName = 1;
+    }
+    public static class Property
+    {
+        public const int PT_IsJapanese = 1;
+    }
+    public enum SaveActionValue
+    {
+        SAVE_ACTION_SAVE_AS = 0,
+    }
+    public static class Script
+    {
+        public const int HwordScriptSecurityLevel = 1;
+        public const int HwordScriptType = 2;
+    }
+    public static class WindowsColors
+    {
+        public const int Black = 1;
+    }
+}
+
+namespace HwordDefine.Default
+{
+    public enum FrameProperty
+    {
+        PROPERTY_HYPERLINK_DLG_LASTTAB_INDEX = 0,
+        PROPERTY_INIT_SEARCH_KEYWORD = 1,
+        PROPERTY_NONE = 2,
+        PROPERTY_OUTLINE_COLOR = 3,
+        PROPERTY_PATTER_FIIL_INDEX = 4,
+        PROPERTY_SHADE_COLOR = 5,
+        PROPERTY_SHAPE_COLOR = 6,
+        PROPERTY_TABLE_FILL_COLOR = 7,
+        PROPERTY_TABLE_OUTLINE_COLOR = 8,
+        PROPERTY_TEXT_COLOR = 9,
+        PROPERTY_TEXT_HIGHTLIGHT_COLOR_INDEX = 10,
+        PROPERTY_TEXT_OUTLINE_COLOR = 11,
+        PROPERTY_UNDERLINE_COLOR = 12,
+        PROPERTY_WORKSPACE_FILL_COLOR = 13,
+        PROPERTY_WORKSPACE_FILL_GRADIENT = 14,
+        PROPERTY_WORKSPACE_FILL_GRADIENT_DIRECTION = 15,
+        PROPERTY_WORKSPACE_FILL_GRADIENT_INDEX = 16,
+        PROPERTY_WORKSPACE_FILL_GRADIENT_TYPE = 17,
+        PROPERTY_WORKSPACE_FILL_IMAGE_PATH = 18,
+        PROPERTY_WORKSPACE_FILL_PATTERN_BACKGROUND_COLOR = 19,
+        PROPERTY_WORKSPACE_FILL_PATTERN_FOREGROUND_COLOR = 20,
+        PROPERTY_WORKSPACE_FILL_PATTERN_INDEX = 21,
+        PROPERTY_WORKSPACE_FILL_TEXTURE_PATH = 22,
+        PROPERTY_WORKSPACE_LINE_GRADIENT = 23,
+        PROPERTY_WORKSPACE_TEXT_FILL_GRADIENT = 24,
+    }
+    public static class ObjectPropertySheet
+    {
+        public const int kSHEET_LAYOUT_SIZE = 1;
+        public const int kSHEET_TEXT_EFFECT = 2;
+        public const int kSHEET_TEXT_FORMAT = 3;
+    }
+    public static class ParameterName
+    {
+        public const long NAME_BACK_FILL_GRADIENT_TYPE = 1;
+        public const long NAME_CHART_GLOBAL_FILL = 2;
+        public const long NAME_CHART_GLOBAL_TEXT = 3;
+        public const long NAME_CHART_GLOBAL_TEXT_COLOR_INFO = 4;
+        public const long NAME_CHART_GRADIENT_TYPE = 5;
+        public const long NAME_CHART_TEXT_GRADIENT_BRUSH_COLORINFO = 6;
+        public const long NAME_CHART_TEXT_GRADIENT_STOP_ALPHA = 7;
+        public const long NAME_CHART_TEXT_GRADIENT_STOP_COLOR = 8;
+        public const long NAME_CHART_TEXT_GRADIENT_STOP_POSITION = 9;
+        public const long NAME_OBJ_BACK_FILL = 10;
+        public const long NAME_OBJ_OUTLINE_HEIGHT = 11;
+        public const long NAME_OBJ_OUTLINE_WIDTH = 12;
+        public const long NAME_OBJ_PICTURE = 13;
+        public const long NAME_OBJ_STATUS = 14;
+        public const long NAME_PICTURE_SIZE_CX = 15;
+        public const long NAME_PICTURE_SIZE_CY = 16;
+        public const long NAME_SHAPE_TEXT_FLOW_TYPE = 17;
+        public const long NAME_SHAPE_TEXT_VALUE = 18;
+        public const long NAME_TEXT_ATTR_TEXT_FILL_GRADIENT_BRUSH = 19;
+        public const long NAME_TEXT_GRADIENT_BRUSH_COLORINFO = 20;
+        public const long NAME_TEXT_GRADIENT_STOP_ALPHA = 21;
+        public const long NAME_TEXT_GRADIENT_STOP_COLOR = 22;
+        public const long NAME_TEXT_GRADIENT_STOP_POSITION = 23;
+    }
+    public static class TalretecArSetItemID
+    {
+        public const int kChecked = 1;
+    }
+    public static class TalretecColorBaseItemID
+    {
+        public const int kAlpha = 1;
+    }
+    public static class TalretecColorItemID
+    {
+        public const int kColor = 1;
+    }
+    public static class TalretecDegreeItemID
+    {
+        public const int kDegreeValue = 1;
+    }
+    public static class TalretecEffectBaseItemID
+    {
+        public const int kValue = 1;
+    }
+    public static class TalretecFillItemID
+    {
+        public const int kColorFillType = 1;
+        public const int kNoFill = 2;
+    }
+    public static class TalretecGlowBaseItemID
+    {
+        public const int kGlowTransparency = 1;
+    }
+    public static class TalretecGlowItemID
+    {
+        public const int kGlowColorValue = 1;
+        public const int kGlowRadius = 2;
+        public const int kGlowTransparency = 3;
+    }
+    public static class TalretecGradientFillItemID
+    {
+        public const int kPresetStyleID = 1;
+    }
+    public static class TalretecLineStyleItemID
+    {
+        public const int kCustomDash = 1;
+        public const int kWidth = 2;
+    }
+    public static class TalretecReflectionBaseItemID
+    {
+        public const int kReflectionBlur = 1;
+        public const int kReflectionDistance = 2;
+        public const int kReflectionSizeRatio = 3;
+        public const int kReflectionTransparency = 4;
+    }
+    public static class TalretecShadowBaseItemID
+    {
+        public const int kOuterShadowParam = 1;
+        public const int kShadowAngle = 2;
+        public const int kShadowBlur = 3;
+        public const int kShadowDistance = 4;
+        public const int kShadowSize = 5;
+        public const int kShadowSkew = 6;
+        public const int kShadowTransparency = 7;
+    }
+    public static class TalretecShadowParamItemID
+    {
+        public const int kColor = 1;
+        public const int kTransparency = 2;
+        public const int kValue = 3;
+    }
+    public static class TalretecShapeActionSet
+    {
+        public const int kGlowPreset = 1;
+        public const int kReflectionPreset = 2;
+        public const int kShadowPreset = 3;
+    }
+    public static class TalretecShapeItemID
+    {
+        public const int kFill = 1;
+        public const int kGradientFillType = 2;
+        public const int kLineStyle = 3;
+        public const int kOutlineFill = 4;
+        public const int kOutlineTransparency = 5;
+        public const int kSolidFillTransparency = 6;
+    }
+    public static class TalretecSizeItemID
+    {
+        public const int kHeight = 1;
+        public const int kWidth = 2;
+    }
+    public static class WordDefine
+    {
+        public const int ACT_BACKGROUND_VIEW_WATERMARK_SELECTED = 1;
+        public const int ACT_COVER_CREATE = 2;
+        public const int ACT_OBJECT_PROPERTY_IMAGE_FORMAT_EFFECT_GLOW = 3;
+        public const int ACT_PICTURE_RECOLOR_OTHER_COLOR = 4;
+        public const int ACT_VIEW_GROUND_HEADER_FOOTER_SUNKEN_RILIEVO_SELECTED = 5;
+        public const int OPT_ACTION_OTHER_COLOR_VALUE = 6;
+        public const long OPT_FRAME_ADVANCE_FILL_COLOR = 7;
+        public const int OPT_IMAGE_SIZE_RELATIVE_ORIGINAL_SIZE = 8;
+        public const int OPT_PICTURE_BRIGHTNESS_CORRECTION = 9;
+        public const int OPT_PICTURE_COMPRESS_AUTO_COMPRESS = 10;
+        public const int OPT_PICTURE_COMPRESS_CUT_COMPRESS = 11;
+        public const int OPT_PICTURE_COMPRESS_DETAIL_BUTTON = 12;
+        public const int OPT_PICTURE_COMPRESS_DOC_PRINT_QUALITY = 13;
+        public const int OPT_PICTURE_CORRECTION_CONTRAST = 14;
+        public const int OPT_PICTURE_PARAM_HEIGHT = 15;
+        public const int OPT_PICTURE_PARAM_IMAGE_PATH = 16;
+        public const int OPT_PICTURE_PARAM_WIDTH = 17;
+        public const int OPT_PICTURE_SATURATION_COLOR_SATURATION = 18;
+        public const int OPT_PICTURE_SATURATION_COLOR_TEMPERATURE = 19;
+        public const int OPT_SHAPE_IMAGE_FORMAT_COLOR_TYPE = 20;
+        public const int OPT_SHAPE_IMAGE_FORMAT_IMAGE_SIZE_ROTATEX = 21;
+        public const int OPT_SHAPE_IMAGE_FORMAT_IMAGE_SIZE_ROTATEY = 22;
+        public const int OPT_SHAPE_IMAGE_FORMAT_IMAGE_SIZE_ROTATE_BOTTOM = 23;
+        public const int OPT_SHAPE_IMAGE_FORMAT_IMAGE_SIZE_ROTATE_CROP_LEFT = 24;
+        public const int OPT_SHAPE_IMAGE_FORMAT_IMAGE_SIZE_ROTATE_RIGHT = 25;
+        public const int PROP_CONFIGURE_PICTURE_AUTO_COMPRESS = 26;
+        public const int PROP_CONFIGURE_PICTURE_COMPRESS_DATA_SAVE = 27;
+        public const int PROP_CONFIGURE_PICTURE_PRINT_QUALITY = 28;
+        public const int SET_BRIGHTNESS_CORRECTION_CONTRAST = 29;
+        public const int SET_FILL_FILLET_VIEW = 30;
+        public const int SET_IMAGE_FORMAT_IMAGE_SIZE_ROTATE_CROP = 31;
+        public const int SET_SATURATION_COLOR_TEMPERATURE = 32;
+    }
+}
+
+namespace HwordDefine.DlgDef
+{
+    public static class HWordDlgChangeTextDirectionDef
+    {
+        public const int c_TextDirectionLayOut = 1;
+        public const long c_TextRangeString = 2;
+    }
+    public static class HWordDlgCombineCharDef
+    {
+        public const int c_TextCharSize = 1;
+        public const long c_TextCombineString = 2;
+        public const long c_TextEncloseChar = 3;
+        public const int c_TextEncloseIndex = 4;
+    }
+    public static class HWordDlgTabDef
+    {
+        public const long c_TabItem = 1;
+        public const int c_tabItemAlign = 2;
+        public const int c_tabItemLead = 3;
+        public const int c_tabItemPos = 4;
+        public const int c_taboldTabStopsTotal = 5;
+        public const int e_NullSet = 6;
+    }
+    public static class PsID
+    {
+        public const int ID_EndParaNewPage = 1;
+        public const int ID_FirstInd = 2;
+        public const int ID_HasChgMark = 3;
+        public const int ID_Hidden = 4;
+        public const int ID_IsIndividualTextRange = 5;
+        public const int ID_IsKeepRow = 6;
+        public const int ID_IsKinsokuInsert = 7;
+        public const int ID_IsRowGirdAligned = 8;
+        public const int ID_JC = 9;
+        public const int ID_LeftInd = 10;
+        public const int ID_LineSpace = 11;
+        public const int ID_MirrorInd = 12;
+        public const int ID_MtoNKeep = 13;
+        public const int ID_OUTLVL = 14;
+        public const int ID_OverFirstCharFix = 15;
+        public const int ID_OverwriteYoon = 16;
+        public const int ID_PAGERULE = 17;
+        public const int ID_RangeRule = 18;
+        public const int ID_RightInd = 19;
+        public const int ID_SnapToWrid = 20;
+        public const int ID_SpaceAfter = 21;
+        public const int ID_SpaceAfterLines = 22;
+        public const int ID_SpaceBefore = 23;
+        public const int ID_SpaceBeforeLines = 24;
+        public const int ID_SplitPage = 25;
+        public const int ID_SuppressLineNumbers = 26;
+        public const long ID_TABARRAY = 27;
+        public const int ID_TABARRAYITEM = 28;
+        public const long ID_TAB_COUNT = 29;
+        public const long ID_TAB_KIND = 30;
+        public const long ID_TAB_LEADER = 31;
+        public const long ID_TAB_POS = 32;
+        public const long ID_TP2In1MutipleReplace = 33;
+        public const long ID_TP2In1SingleReplace = 34;
+        public const long ID_TV2In1 = 35;
+        public const long ID_TVaild = 36;
+        public const int ID_TextGridAlignRule = 37;
+        public const int ID_TextRange = 38;
+        public const long ID_Tv2CharType = 39;
+        public const long ID_Tv2OfCharSize = 40;
+        public const int ID_UseOverfirstchar = 41;
+        public const int PS_CB_ALIGNMENT = 42;
+        public const int PS_CB_MULTIPLE_TYPE = 43;
+        public const int PS_CB_SAME_MATCH_GRID = 44;
+        public const int PS_CB_SPECIAL_INDENT_TYPE = 45;
+        public const int PS_CHK_AFTERAUTO = 46;
+        public const int PS_CHK_ALLOW_CP_PROOFING = 47;
+        public const int PS_CHK_ALLOW_DECORATE_JOONG = 48;
+        public const int PS_CHK_ALLOW_DECORATE_KINSOKU = 49;
+        public const int PS_CHK_ALLOW_DECORATE_OVERFIRSTCHAR = 50;
+        public const int PS_CHK_BEFOREAUTO = 51;
+        public const int PS_CHK_DEC_CHANGE = 52;
+        public const int PS_CHK_INDENT_MIRROR = 53;
+        public const int PS_CHK_KEEPLINES = 54;
+        public const int PS_CHK_KEEPNEXT = 55;
+        public const int PS_CHK_LINESMATCHGRID = 56;
+        public const int PS_CHK_NOTLINENUMBER = 57;
+        public const int PS_CHK_NOTSHOWTEXT = 58;
+        public const int PS_CHK_OVERFIRSTCHAR_FIX = 59;
+        public const int PS_CHK_PAGE_SPLIT = 60;
+        public const int PS_CHK_PARAKEEP = 61;
+        public const int PS_CHK_PARANEXTPAGE = 62;
+        public const int PS_CHK_SAME_WORD_COUNT = 63;
+        public const int PS_EDIT_LEFT_INDENT = 64;
+        public const int PS_EDIT_LEVEL = 65;
+        public const int PS_EDIT_MULTIPLE_VALUE = 66;
+        public const int PS_EDIT_RIGHT_INDENT = 67;
+        public const int PS_EDIT_SPECIAL_INDENT = 68;
+    }
+}

@@ -1,0 +1,56 @@
+// Stand-in for the engine's application object: creates frames and documents in memory (no native engine, no file parsing).
+using System.IO;
+
+namespace HwordAppModule
+{
+    public partial class HwordAppProxy
+    {
+        private bool initialized;
+
+        /// <summary>
+        /// The stand-in always has its (managed) instance.
+        /// </summary>
+        public bool IsValidNativeInstance()
+        {
+            return true;
+        }
+
+        public void InitInstance()
+        {
+            initialized = true;
+        }
+
+        public bool PostInitInstance()
+        {
+            return initialized;
+        }
+
+        public void ExitInstance()
+        {
+            initialized = false;
+        }
+
+        public HwordFrameProxy CreateFrame()
+        {
+            return new HwordFrameProxy();
+        }
+
+        public HwordDocProxy NewDocument()
+        {
+            return new HwordDocProxy(string.Empty);
+        }
+
+        /// <summary>
+        /// A document for an existing file (or, with attribute 8, an online address); null when
+        /// the file is not there.
+        /// </summary>
+        public HwordDocProxy OpenDocument(string path, int openType, int openAttr)
+        {
+            if (string.IsNullOrEmpty(path) || ((openAttr & 8) == 0 && !File.Exists(path)))
+            {
+                return null;
+            }
+            return new HwordDocProxy(path);
+        }
+    }
+}

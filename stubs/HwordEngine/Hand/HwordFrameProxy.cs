@@ -1,0 +1,157 @@
+// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per action), keeps the frame's document, window handle and recent paths in memory.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using TalretecParameterSetModule;
+
+namespace HwordAppModule
+{
+    public partial class HwordFrameProxy : IDisposable
+    {
+        private readonly Dictionary<int, TalretecAction> actions = new Dictionary<int, TalretecAction>();
+        private readonly List<string> registeredPaths = new List<string>();
+        private HwordUIHelper uiHelper;
+        private HwordDocProxy document;
+        private IntPtr windowHandle;
+
+        public IntPtr WindowHandle
+        {
+            get { return windowHandle; }
+        }
+
+        public IList<string> RegisteredPaths
+        {
+            get { return registeredPaths; }
+        }
+
+        public void SetWindowHandle(IntPtr handle)
+        {
+            windowHandle = handle;
+        }
+
+        public void SetDocument(HwordDocProxy doc)
+        {
+            document = doc;
+        }
+
+        public HwordDocProxy GetDocument()
+        {
+            return document;
+        }
+
+        public bool IsActiveView()
+        {
+            return document != null;
+        }
+
+        public HwordUIHelper GetUIHelper()
+        {
+            if (uiHelper == null)
+            {
+                uiHelper = new HwordUIHelper();
+            }
+            return uiHelper;
+        }
+
+        public TalretecAction CreateAction(int actionId)
+        {
+            return new TalretecAction(actionId, 0);
+        }
+
+        /// <summary>
+        /// Runs the action on the document; without a document nothing runs.
+        /// </summary>
+        public bool ExecuteAction(int actionId, TalretecParameterSet set)
+        {
+            if (document == null || actionId <= 0)
+            {
+                return false;
+            }
+            TalretecAction action;
+            if (!actions.TryGetValue(actionId, out action))
+            {
+                action = CreateAction(actionId);
+                actions[actionId] = action;
+            }
+            bool result = action.Execute(set);
+            if (result)
+            {
+                document.SetModified(true);
+            }
+            return result;
+        }
+
+        public void RegisterFilePath(string path)
+        {
+            registeredPaths.Remove(path);
+            registeredPaths.Insert(0, path);
+        }
+
+        public string[] GetFontList()
+        {
+            List<string> names = new List<string>();
+            foreach (System.Drawing.FontFamily family in System.Drawing.FontFamily.Families)
+            {
+                names.Add(family.Name);
+            }
+            return names.ToArray();
+        }
+
+        /// <summary>
+        /// Today's date in the given format and language (an LCID; 0 or an unknown one gives the
+        /// current culture).
+        /// </summary>
+        public string ConvertDateTimeString(int langCode, string format, bool isAutoUpdate)
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                if (langCode > 0)
+                {
+                    culture = new CultureInfo(langCode);
+                }
+            }
+            catch (CultureNotFoundException)
+            {
+            }
+            return DateTime.Now.ToString(string.IsNullOrEmpty(format) ? "d" : format, culture);
+        }
+
+        public IntPtr GetOwnerDrawItem(int actionId, int groupIndex, int itemIndex, int imageWidth, int imageHeight, int ctrlId)
+        {
+            return IntPtr.Zero;
+        }
+
+        public bool IsResetOwnerDraw(int actionId, int groupIndex, int itemIndex, int ctrlId)
+        {
+            return false;
+        }
+
+        public int GetPresetItemCount(int actionId)
+        {
+            return 0;
+        }
+
+        public void SplitView(bool isColumn, double ratio)
+        {
+        }
+
+        public void MergeView(bool isColumn)
+        {
+        }
+
+        public void UpdateRulerInfo(bool horzRuler, bool vertRuler)
+        {
+        }
+
+        public void Dispose()
+        {
+            foreach (TalretecAction action in actions.Values)
+            {
+                action.Dispose();
+            }
+            actions.Clear();
+            document = null;
+        }
+    }
+}
