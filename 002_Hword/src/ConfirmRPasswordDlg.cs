@@ -1,6 +1,4 @@
-using HwordCoreModule;
 using HwordAppModule;
-using Talretec.Office.Dlg;
 using Talretec.Controls;
 
 

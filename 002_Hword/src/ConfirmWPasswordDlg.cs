@@ -1,8 +1,6 @@
 using System.Text;
 
-using HwordCoreModule;
 using HwordAppModule;
-using Talretec.Office.Dlg;
 using Talretec.Controls;
 
 using Talretec.Foundation.Interface;

@@ -8,7 +8,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Office.Dlg;
 using Talretec.Controls.Panels;
 
-using HwordHostExecModule;
 using HwordAppModule;
 
 namespace Hword

@@ -3,7 +3,6 @@ using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Controls.Manager;
 using System.Windows;
 using System.Windows.Controls;
 using Talretec.Controls;

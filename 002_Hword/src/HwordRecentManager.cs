@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Talretec.Controls;
+using Talretec.Controls.Widgets;
 using Talretec.Office.Util;
 
 namespace Hword

@@ -251,6 +251,19 @@ namespace MathEditor
             frameWindow.ToolBarPanel.Impl.ContextMenuOpening += Impl_ToolBarContextMenuOpening;
         }
 
+        /// <summary>
+        /// The font name combo (FontNameComboUpdater hooks it up) gets its fonts the first time
+        /// its list opens.
+        /// </summary>
+        internal static void fontNameCombo_DropDownOpened(object sender, EventArgs e)
+        {
+            var fontNameCombo = sender as Talretec.Office.Controls.Widgets.FontNameCombo;
+            if (fontNameCombo != null && fontNameCombo.Count == 0)
+            {
+                fontNameCombo.CreateCategories();
+            }
+        }
+
         private void Impl_ToolBarContextMenuOpening(object sender, System.Windows.Controls.ContextMenuEventArgs e)
         {
             e.Handled = true;

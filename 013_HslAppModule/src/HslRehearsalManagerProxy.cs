@@ -18,6 +18,22 @@ namespace HslAppModule
       m_Native = native;
       m_Site = null;
     }
+    /// <summary>
+    /// The recorded-show frame that gets the rehearsal manager's callbacks; null detaches it. The
+    /// native site of an earlier frame is released first.
+    /// </summary>
+    public unsafe void SetSite(IHslRecordShowSiteCli site)
+    {
+      if (null != m_Site)
+      {
+        Module1.cam(m_Site, 1);
+        m_Site = null;
+      }
+      if (null != site)
+      {
+        m_Site = Module1.CreateRecordShowSite(site);
+      }
+    }
     public unsafe void Activate()
     {
       if (null != m_Native)

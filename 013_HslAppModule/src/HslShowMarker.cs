@@ -26,6 +26,13 @@ namespace HslAppModule
     {
       return (null != m_Native) ? m_Native->PageCount : 0;
     }
+    /// <summary>
+    /// The page the show is on, numbered as GetNavigatorPageNames lists them; -1 without a marker.
+    /// </summary>
+    public unsafe int GetCurrentNavigatorPageIndex()
+    {
+      return (null != m_Native) ? m_Native->PageIndex : -1;
+    }
     public unsafe int GetCurrentNavigatorDocumentIndex()
     {
       return (null != m_Native) ? m_Native->DocumentIndex : -1;

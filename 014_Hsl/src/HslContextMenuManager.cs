@@ -9,6 +9,7 @@ using Talretec.Controls.Views;
 using Talretec.Office.Controls.Manager;
 
 using HslAppModule;
+using Talretec.Controls.Native;
 
 using TalretecOfficeModule;
 

@@ -748,7 +748,7 @@ namespace Hsl
 
             // The folder of the proposed name overrides the remembered folder, except for web and
             // VFS paths, which are not local directories.
-            if (!string.IsNullOrEmpty(newFileName) && !PathUtil.IsWebPath(newFileName) && !PathUtil.IsVfsPath(newFileName))
+            if (!string.IsNullOrEmpty(newFileName) && !Talretec.Util.PathUtil.IsWebPath(newFileName) && !Talretec.Util.PathUtil.IsVfsPath(newFileName))
             {
                 var fileFolder = Path.GetDirectoryName(newFileName);
                 if (!string.IsNullOrEmpty(fileFolder))

@@ -42,6 +42,7 @@ using Hsl.Util;
 using Hsl.View;
 using HslThumbnailViewCtrl = Lannelia.Controls.Widget.LanneliaThumbnailViewCtrl;
 using HslThumbnailTreeViewCtrl = Lannelia.Controls.Widget.LanneliaThumbnailTreeViewCtrl;
+using ObjectPropertyWS = Lannelia.Dlg.ObjectPropertyWS;
 
 using static Hsl.Define.HslDef;
 

@@ -190,13 +190,13 @@ namespace Hsl
         return;
       // The gallery item that was clicked is in the first entry of AddedDatas. The gallery itself
       // is the owner of the menu.
-      HslApp.ContextMenuManager.Open("IDC_InsertShapeMenu", (View) widget, viewEventArgs.AddedDatas[0] as Widget);
+      HslApp.ContextMenuManager.Open("IDC_InsertShapeMenu", (Widget) widget, viewEventArgs.AddedDatas[0] as Widget);
     }
 
     private static void ChangeLayout_ExecuteContextMenu(object sender, EventArgs eventArgs)
     {
       Widget w = sender as Widget;
-      HslApp.ContextMenuManager.Open("IDC_ChangeLayoutWSMenu", (View) w, (Widget) w);
+      HslApp.ContextMenuManager.Open("IDC_ChangeLayoutWSMenu", (Widget) w, (Widget) w);
     }
 
     private static void ChangeBackGround_ExecuteContextMenu(object sender, EventArgs eventArgs)
@@ -232,7 +232,7 @@ namespace Hsl
           // Other slide types get no background menu.
           return;
       }
-      HslApp.ContextMenuManager.Open(menuName, (View) widget, (Widget) widget);
+      HslApp.ContextMenuManager.Open(menuName, (Widget) widget, (Widget) widget);
     }
 
     private static void ChangeTheme_ExecuteContextMenu(object sender, EventArgs eventArgs)
@@ -251,9 +251,9 @@ namespace Hsl
       // theme exists, because user themes are counted first. Any other group stays at 0.
       int groupIndex = 0;
       string menuName;
-      if (((View) list).Id == "IDC_UserThemeGroup")
+      if (((Widget) list).Id == "IDC_UserThemeGroup")
         groupIndex = 1;
-      else if (((View) list).Id == "IDC_DefaultThemeGroup")
+      else if (((Widget) list).Id == "IDC_DefaultThemeGroup")
       {
         groupIndex = 1;
         HslThemeManagerProxy themeManager = marker.GetThemeManager();
@@ -269,7 +269,7 @@ namespace Hsl
         case HslDef.HslSlideType.HslSlidePage:
           // On a slide page, a theme from any group other than the current one gets the default
           // menus.
-          if (((View) list).Id != "IDC_CurrentThemeGroup")
+          if (((Widget) list).Id != "IDC_CurrentThemeGroup")
           {
             menuName = current.GetSlideMasterCount() <= 1 ? "IDC_ThemeMasterPageDefaultMenu" : "IDC_ThemeMasterPageMasterDefaultMenu";
             break;
@@ -285,22 +285,22 @@ namespace Hsl
       }
       // User themes get an extra Remove entry. It is left out when the string resource is null or
       // empty.
-      if (((View) addedData).Id == "IDC_UserThemeGroup")
+      if (((Widget) addedData).Id == "IDC_UserThemeGroup")
       {
         string text = HslApp.StringManager.GetString("IDS_Remove");
         ContextMenu contextMenu = HslApp.ContextMenuManager.Load(menuName);
         if (!string.IsNullOrEmpty(text))
           contextMenu.Add(text, "RemoveTheme");
-        HslApp.ContextMenuManager.Open(contextMenu, owner, (View) addedData);
+        HslApp.ContextMenuManager.Open(contextMenu, owner, (Widget) addedData);
       }
       else
-        HslApp.ContextMenuManager.Open(menuName, owner, (View) addedData);
+        HslApp.ContextMenuManager.Open(menuName, owner, (Widget) addedData);
     }
 
     private static void ChangeTableStyle_ExecuteContextMenu(object sender, EventArgs eventArgs)
     {
       Widget w = sender as Widget;
-      HslApp.ContextMenuManager.Open("IDC_TableStyleMenu", (View) w, (Widget) w);
+      HslApp.ContextMenuManager.Open("IDC_TableStyleMenu", (Widget) w, (Widget) w);
     }
 
     private static void ChangeTableStyleToolBox_ExecuteContextMenu(
@@ -310,13 +310,13 @@ namespace Hsl
       Widget widget = sender as Widget;
       if (!(eventArgs is ViewEventArgs viewEventArgs))
         return;
-      HslApp.ContextMenuManager.Open("IDC_TableStyleMenu", (View) widget, viewEventArgs.AddedDatas[0] as Widget);
+      HslApp.ContextMenuManager.Open("IDC_TableStyleMenu", (Widget) widget, viewEventArgs.AddedDatas[0] as Widget);
     }
 
     private static void FillOverlay_ExecuteContextMenu(object sender, EventArgs eventArgs)
     {
       Widget w = sender as Widget;
-      HslApp.ContextMenuManager.Open("IDC_FillOverlayMenu", (View) w, (Widget) w);
+      HslApp.ContextMenuManager.Open("IDC_FillOverlayMenu", (Widget) w, (Widget) w);
     }
 
     private static void ChangeShapeStyle_ExecuteContextMenu(object sender, EventArgs eventArgs)
@@ -344,7 +344,7 @@ namespace Hsl
       }
       if (!(eventArgs is ViewEventArgs viewEventArgs))
         return;
-      HslApp.ContextMenuManager.Open(menuName, (View) widget, viewEventArgs.AddedDatas[0] as Widget);
+      HslApp.ContextMenuManager.Open(menuName, (Widget) widget, viewEventArgs.AddedDatas[0] as Widget);
     }
 
     private void FrameManager_SkinChanged(object sender, EventArgs e)
@@ -390,7 +390,7 @@ namespace Hsl
           at.ChangedTheme();
           HslFrameUI hslFrameUi = new HslFrameUI(at.FrameWindow);
           if (hslFrameUi != null)
-            hslFrameUi.UpdateToolboxTab();
+            hslFrameUi.UpdateToolboxTab(at.LayoutManager.GetActiveLayoutType(), at.LayoutManager.GetActiveLayoutType(), true);
         }
       }
     }
@@ -482,7 +482,7 @@ namespace Hsl
       else if (talretecAddinJsonData.Command == "GetLoadImage")
       {
         HslFileDialogManager.HslFileDialogInfo dialogInfo;
-        if (HslFileDialogManager.Instance.OnPopupDialog(HslFileDialogManager.Type.ImageAnalyzer, "", out dialogInfo, false, false, 0, (Dispatcher) null, (string) null, (string) null) && dialogInfo != null)
+        if (HslFileDialogManager.Instance.OnPopupDialog(HslFileDialogManager.Type.ImageAnalyzer, "", out dialogInfo, false, false, 0, null, null, null) && dialogInfo != null)
         {
           TalretecAddinJsonPathData jsonPathData = new TalretecAddinJsonPathData();
           jsonPathData.Command = "LoadImage";

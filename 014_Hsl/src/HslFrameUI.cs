@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Native;
+using static Talretec.Foundation.Interface.AttrType;
 
 namespace Hsl
 {

@@ -12,5 +12,11 @@ namespace Hsl
       : base()
     {
     }
+
+    /// <summary>After a skin change, every widget takes its images and colours from the new skin again.</summary>
+    public void ChangedSkin()
+    {
+      Update(-1);
+    }
   }
 }

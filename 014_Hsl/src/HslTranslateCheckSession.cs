@@ -4,6 +4,7 @@ using TalretecOfficeModule;
 using System;
 using System.Diagnostics;
 using System.Windows;
+using static Talretec.Controls.ProgressDlg;
 
 namespace Hsl
 {

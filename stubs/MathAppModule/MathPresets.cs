@@ -15,7 +15,10 @@ namespace MathAppModule
             // Default: whole formulas.
             { 0xD650, new[] {
                 new[] { "A = pi r ^2", "a ^2 + b ^2 = c ^2", "x = {-b +- sqrt {b ^2 - 4ac}} over {2a}",
-                        "(x + a) ^n = sum _{k=0} ^{n} {(n choose k) x ^k a ^{n-k}}", "e ^x = 1 + x over 1! + x ^2 over 2! + cdots" } } },
+                        "(x + a) ^n = sum _{k=0} ^{n} {(n choose k) x ^k a ^{n-k}}", "e ^x = 1 + x over 1! + x ^2 over 2! + cdots",
+                        "(1 + x) ^n = 1 + nx over 1! + {n(n-1) x ^2} over 2! + cdots", "e ^{i pi} + 1 = 0",
+                        "f(x) = a _{0} + sum _{n=1} ^{inf} {(a _{n} cos {n pi x} over L + b _{n} sin {n pi x} over L)}",
+                        "sin alpha +- sin beta = 2 sin {1 over 2} (alpha +- beta) cos {1 over 2} (alpha -+ beta)" } } },
             // Symbol: basic math, Greek letters, letter-like symbols, operators, arrows,
             // negated relations, scripts, geometry.
             { 0xD651, new[] {

@@ -1,7 +1,6 @@
 using TalretecOfficeModule;
 using Talretec.Controls;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Controls.Widgets;
 using TalretecParameterSetModule;
 
 namespace Hword.Actor

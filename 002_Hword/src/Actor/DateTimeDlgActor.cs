@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Talretec.Controls;
-using Talretec.Office.Controls;
 using Talretec.Office.Dlg;
 using Hword.Dlg;
 using HwordAppModule;

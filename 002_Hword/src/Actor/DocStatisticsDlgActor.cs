@@ -4,7 +4,6 @@ using Talretec.Controls;
 
 using HwordAppModule;
 using TalretecParameterSetModule;
-using Talretec.Office.Dlg;
 
 namespace Hword.Actor
 {

@@ -1,4 +1,3 @@
-using TalretecControlsModule;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;

@@ -2,9 +2,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HwordAppModule;
 using HwordDefine;
-using HwordDefine.HwordSetId;
 using System.Collections.Generic;
-using WidgetsModule;
 
 namespace Hword.Actor
 {

@@ -1,10 +1,6 @@
 using Talretec.Controls;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Dlg;
 using HwordAppModule;
-using HwordDefine.HwordActionId;
-using HwordDefine.HwordConstant;
-using HwordDefine.HwordSetId;
 
 namespace Hword.Actor
 {

@@ -15,7 +15,10 @@ namespace Hword.Actor
 
         protected ParameterSetDlg Dlg { get; set; }
 
-        protected IParameterSetConverter ParameterSetConverter { get; set; }
+        /// <summary>
+        /// Converts between the engine's set and the dialog's; null when both use the same set.
+        /// </summary>
+        protected ParameterSetConverter ParameterSetConverter { get; set; }
 
         protected TalretecParameterSet EngineSet { get; set; }
 
@@ -62,7 +65,7 @@ namespace Hword.Actor
             {
                 return false;
             }
-            ParameterSetConverter = OnCreateParameterSetConverter();
+            ParameterSetConverter = OnCreateParameterSetConverter() as ParameterSetConverter;
             return true;
         }
 

@@ -2,12 +2,7 @@ using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Foundation.Interface;
 using HwordAppModule;
-using HwordDefine.HwordActionId;
-using HwordDefine.HwordSetId;
-using HwordDialogProxyModule;
 using System.Text;
-using TalretecControlsModule;
-using WidgetsModule;
 using System.Windows;
 
 namespace Hword.Actor

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Talretec.Controls;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Controls;
 using Talretec.Office.Dlg;
 using Hword.Dlg;
 using HwordAppModule;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Talretec.Controls;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Controls;
-using Talretec.Office.Dlg;
 using Hword.Dlg;
 using HwordAppModule;
 using TalretecBaseModule;

@@ -4,19 +4,14 @@ using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
 using HwordAppModule;
-using HwordDefine.HwordActionId;
-using HwordDefine.HwordSetId;
-using HwordDialogProxyModule;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using WidgetsModule;
 using Talretec.Controls.Widgets;
 using System.Drawing;
 using System.Drawing.Imaging;
 using Hword.Dlg;
-using Graph = Talretec.Office.Graph;
 using Talretec.Util;
 
 namespace Hword.Actor

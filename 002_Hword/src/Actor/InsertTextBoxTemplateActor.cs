@@ -1,8 +1,6 @@
 using Talretec.Controls.Widgets;
 using HwordAppModule;
-using HwordDefine.HwordSetId;
 using System.Collections.Generic;
-using WidgetsModule;
 
 namespace Hword.Actor
 {

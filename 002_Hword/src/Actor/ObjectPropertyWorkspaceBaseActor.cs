@@ -3,10 +3,6 @@ using Talretec.Controls.Widgets;
 using Hword.Dlg;
 using HwordDefine;
 using HwordDefine.Default;
-using WidgetsModule;
-using HwordDefine.HwordActionId;
-using HwordDefine.HwordSetId;
-using HwordDefine.HwordChangeState;
 
 namespace Hword.Actor
 {

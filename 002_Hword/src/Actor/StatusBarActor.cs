@@ -6,11 +6,8 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HwordAppModule;
-using HwordDefine.HwordActionId;
-using HwordDefine.HwordSetId;
 using System;
 using System.Windows;
-using WidgetsModule;
 
 namespace Hword.Actor
 {

@@ -3,7 +3,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using System.Windows;
-using WidgetsModule;
 
 namespace Hword.Actor
 {

@@ -9,7 +9,6 @@ using Talretec.Controls.Panels;
 using Talretec.Controls.Native;
 using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;
-using TalretecOfficeModule.Word;
 using Talretec.Controls.Views;
 #endregion
 

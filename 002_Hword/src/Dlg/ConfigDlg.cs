@@ -8,7 +8,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Panels;
-using Talretec.Office;
 using Talretec.Office.Dlg;
 
 using HwordAppModule;

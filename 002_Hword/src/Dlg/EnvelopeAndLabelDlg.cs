@@ -3,7 +3,6 @@ namespace Hword.Dlg
 	using System;
 	using TalretecFoundationInterfaceModule;
 	using TalretecParameterSetModule;
-	using TalretecParaSetDefineNativeMethodModule;
 	using Talretec.Office.Dlg;
 
 	/// <summary>

@@ -2,7 +2,6 @@ using System;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Util;
 using System.Windows;
 using System.Windows.Media;
 

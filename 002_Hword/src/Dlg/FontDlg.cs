@@ -15,7 +15,6 @@ using HEI = Talretec.Foundation.Interface;
 using HHO = Talretec.Office.HwordObject;
 using TalretecParaSet = TalretecParameterSetModule.TalretecParameterSet;
 using TalretecParaSetObjType = TalretecParameterSetModule.TalretecParaSetObjType;
-using TalretecParaSetUtil = TalretecParameterSetModule.TalretecParameterSetUtil;
 using HwordColor = Hword.Object.Color;
 
 namespace Hword.Dlg

@@ -3,7 +3,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
-using Talretec.Office.UI;
 using System.Windows.Controls;
 using Hword.Util;
 

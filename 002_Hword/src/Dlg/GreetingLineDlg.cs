@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Dlg;
-using Talretec.Office.UI;
 using Talretec.Foundation.Interface;
 
 namespace Hword.Dlg

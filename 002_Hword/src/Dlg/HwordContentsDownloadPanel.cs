@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Talretec.Controls;
 using Talretec.Office.Dlg;
-using Talretec.Office.Util;
 using HwordAppModule;
 
 namespace Hword.Dlg

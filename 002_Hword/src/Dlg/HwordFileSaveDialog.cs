@@ -1,5 +1,4 @@
 using System;
-using TalretecCoreModule;
 using TalretecBaseModule;
 
 namespace Hword.Dlg

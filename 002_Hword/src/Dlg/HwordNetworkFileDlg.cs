@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Office.Dlg;
 using TalretecOfficeModule;
-using TalretecOfficeModule.model;
 using HwordAppModule;
 
 namespace Hword.Dlg

@@ -28,7 +28,6 @@ using Talretec.Util;
 using System.Xml;
 using Talretec.Office.Dlg;
 using Talretec.Office.Controls.Manager;
-using TalretecOfficeModule.Runtime;
 using HwordAppModule;
 using TalretecOfficeModule;
 using Image = Talretec.Controls.Image;

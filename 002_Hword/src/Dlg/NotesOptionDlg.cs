@@ -4,9 +4,7 @@ using System.Windows;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office;
 using Talretec.Office.Dlg;
-using TalretecInputSymbolModule;
 using TalretecParameterSetModule;
 using HwordAppModule;
 

@@ -8,7 +8,6 @@ using Talretec.Controls;
 using Talretec.Controls.Native;
 using Talretec.Office.Dlg;
 
-using HnchwordDgnModule;
 
 namespace Hword.Dlg
 {

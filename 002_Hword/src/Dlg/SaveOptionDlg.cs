@@ -4,7 +4,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls.Widgets;
 using Talretec.Controls;
 using Talretec.Office.Dlg;
-using Talretec.Office;
 
 
 namespace Hword.Dlg

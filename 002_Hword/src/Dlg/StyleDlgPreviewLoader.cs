@@ -8,7 +8,6 @@ using Talretec.Frame;
 using Talretec.Frame.Loader;
 using Talretec.Frame.UxXml;
 
-using Talretec.Office.Dlg;
 
 
 namespace Hword.Dlg

@@ -11,22 +11,22 @@ namespace Hword
 
 namespace Hword.Util
 {
-    public static class HwordParameterConst
+    public sealed class HwordParameterConst
     {
         public const int FILL_TEXTURE = 1;
         public const int SHAPE_FILL = 2;
         public const int SOLID_COLOR = 3;
         public const int TEXTURE_IMAGE = 4;
     }
-    public static class MB_ICONST
+    public sealed class MB_ICONST
     {
         public const int MB_ICONEXCLAMATION = 1;
     }
-    public static class MB_TYPE
+    public sealed class MB_TYPE
     {
         public const int MB_OK = 1;
     }
-    public static class ShapeConst
+    public sealed class ShapeConst
     {
         public const long EFFECT_MASK = 1;
         public const long GLOW_EFFECT = 2;
@@ -53,7 +53,7 @@ namespace Hword.Util
         public const long SH_DST = 23;
         public const long SH_SKW = 24;
     }
-    public static class TablePropertyArg
+    public sealed class TablePropertyArg
     {
         public const int Apply = 1;
         public const int FocusOrder = 2;
@@ -90,16 +90,16 @@ namespace HwordApp
         VERTALIGN_DOWN = 12,
         VERTALIGN_UP = 13,
     }
-    public static class HcfCore
+    public sealed class HcfCore
     {
         public const int TCCF_SELECTROW = 1;
         public const int TCCM_PARAGRAPHPROP = 2;
     }
-    public static class HWD_CMD
+    public sealed class HWD_CMD
     {
         public const int S_TABLEPROPERTY = 1;
     }
-    public static class TableObjectAttr
+    public sealed class TableObjectAttr
     {
         public const int AllowRowSplitOnBreak = 1;
         public const int BottomCellMargin = 2;
@@ -134,7 +134,7 @@ namespace HwordApp
 
 namespace HwordDefine
 {
-    public static class ActionID
+    public sealed class ActionID
     {
         public const int ACTION_TABLE_ADDTABLE_ROWCOL = 1;
         public const int ACTION_TABLE_DASH_STYlE_LIST = 2;
@@ -226,7 +226,7 @@ namespace HwordDefine
     {
         HWORD_COLOR_TYPE_LINE = 0,
     }
-    public static class EChartLegendParamId
+    public sealed class EChartLegendParamId
     {
         public const int EChartLegendParamId_Overlay = 1;
         public const int EChartLegendParamId_Position = 2;
@@ -268,7 +268,7 @@ namespace HwordDefine
         HANGUL_HANJA_FAIL = 2,
         HANGUL_HANJA_NO_CHARACTERS = 3,
     }
-    public static class HwordCoreDef
+    public sealed class HwordCoreDef
     {
         public enum AnchorValue
         {
@@ -285,7 +285,7 @@ namespace HwordDefine
             ANCHOR_PARAGRAPH = 10,
             ANCHOR_TEXT = 11,
         }
-        public static class BackgroundNodeItemDef
+        public sealed class BackgroundNodeItemDef
         {
         }
         public enum TextFlow
@@ -316,23 +316,23 @@ namespace HwordDefine
         public const int UnitType = 15;
         public const int WrapType = 16;
     }
-    public static class HwordPropertyId
+    public sealed class HwordPropertyId
     {
         public const int HWORD_PROP_TABLE_BORDERSSET_SCALE = 1;
         public const int HWORD_PROP_TABLE_BORDER_DASHSTYLE = 2;
         public const int HWORD_PROP_TABLE_BORDER_PENWIDTH = 3;
     }
-    public static class HwordVariantDef
+    public sealed class HwordVariantDef
     {
         public enum EHwordElementType
         {
             HwordNodeProp = 0,
         }
-        public static class EHwordParameterType
+        public sealed class EHwordParameterType
         {
             public static float PrmUnit_Name { get; set; }
         }
-        public static class EHwordRunState
+        public sealed class EHwordRunState
         {
         }
         public const long P_HO_BOX_ALL = 1;
@@ -360,7 +360,7 @@ namespace HwordDefine
         RTF = 1,
         TEXT_PLAIN = 2,
     }
-    public static class OpenAttr
+    public sealed class OpenAttr
     {
         public const int DOCUMENT_OPEN = 1;
         public const int NETFFICE_OPEN = 2;
@@ -368,15 +368,15 @@ namespace HwordDefine
         public const int RECENTFILE_OPEN = 4;
         public static global::HwordDefine.OpenAttr TEMPLATEFILE_OPEN { get; set; }
     }
-    public static class OpenType
+    public sealed class OpenType
     {
         public const int OPEN_NEWFRAME = 1;
     }
-    public static class ParameterDef
+    public sealed class ParameterDef
     {
         public const int PName = 1;
     }
-    public static class Property
+    public sealed class Property
     {
         public const int PT_IsJapanese = 1;
     }
@@ -384,12 +384,12 @@ namespace HwordDefine
     {
         SAVE_ACTION_SAVE_AS = 0,
     }
-    public static class Script
+    public sealed class Script
     {
         public const int HwordScriptSecurityLevel = 1;
         public const int HwordScriptType = 2;
     }
-    public static class WindowsColors
+    public sealed class WindowsColors
     {
         public const int Black = 1;
     }
@@ -425,13 +425,13 @@ namespace HwordDefine.Default
         PROPERTY_WORKSPACE_LINE_GRADIENT = 23,
         PROPERTY_WORKSPACE_TEXT_FILL_GRADIENT = 24,
     }
-    public static class ObjectPropertySheet
+    public sealed class ObjectPropertySheet
     {
         public const int kSHEET_LAYOUT_SIZE = 1;
         public const int kSHEET_TEXT_EFFECT = 2;
         public const int kSHEET_TEXT_FORMAT = 3;
     }
-    public static class ParameterName
+    public sealed class ParameterName
     {
         public const long NAME_BACK_FILL_GRADIENT_TYPE = 1;
         public const long NAME_CHART_GLOBAL_FILL = 2;
@@ -457,58 +457,58 @@ namespace HwordDefine.Default
         public const long NAME_TEXT_GRADIENT_STOP_COLOR = 22;
         public const long NAME_TEXT_GRADIENT_STOP_POSITION = 23;
     }
-    public static class TalretecArSetItemID
+    public sealed class TalretecArSetItemID
     {
         public const int kChecked = 1;
     }
-    public static class TalretecColorBaseItemID
+    public sealed class TalretecColorBaseItemID
     {
         public const int kAlpha = 1;
     }
-    public static class TalretecColorItemID
+    public sealed class TalretecColorItemID
     {
         public const int kColor = 1;
     }
-    public static class TalretecDegreeItemID
+    public sealed class TalretecDegreeItemID
     {
         public const int kDegreeValue = 1;
     }
-    public static class TalretecEffectBaseItemID
+    public sealed class TalretecEffectBaseItemID
     {
         public const int kValue = 1;
     }
-    public static class TalretecFillItemID
+    public sealed class TalretecFillItemID
     {
         public const int kColorFillType = 1;
         public const int kNoFill = 2;
     }
-    public static class TalretecGlowBaseItemID
+    public sealed class TalretecGlowBaseItemID
     {
         public const int kGlowTransparency = 1;
     }
-    public static class TalretecGlowItemID
+    public sealed class TalretecGlowItemID
     {
         public const int kGlowColorValue = 1;
         public const int kGlowRadius = 2;
         public const int kGlowTransparency = 3;
     }
-    public static class TalretecGradientFillItemID
+    public sealed class TalretecGradientFillItemID
     {
         public const int kPresetStyleID = 1;
     }
-    public static class TalretecLineStyleItemID
+    public sealed class TalretecLineStyleItemID
     {
         public const int kCustomDash = 1;
         public const int kWidth = 2;
     }
-    public static class TalretecReflectionBaseItemID
+    public sealed class TalretecReflectionBaseItemID
     {
         public const int kReflectionBlur = 1;
         public const int kReflectionDistance = 2;
         public const int kReflectionSizeRatio = 3;
         public const int kReflectionTransparency = 4;
     }
-    public static class TalretecShadowBaseItemID
+    public sealed class TalretecShadowBaseItemID
     {
         public const int kOuterShadowParam = 1;
         public const int kShadowAngle = 2;
@@ -518,19 +518,19 @@ namespace HwordDefine.Default
         public const int kShadowSkew = 6;
         public const int kShadowTransparency = 7;
     }
-    public static class TalretecShadowParamItemID
+    public sealed class TalretecShadowParamItemID
     {
         public const int kColor = 1;
         public const int kTransparency = 2;
         public const int kValue = 3;
     }
-    public static class TalretecShapeActionSet
+    public sealed class TalretecShapeActionSet
     {
         public const int kGlowPreset = 1;
         public const int kReflectionPreset = 2;
         public const int kShadowPreset = 3;
     }
-    public static class TalretecShapeItemID
+    public sealed class TalretecShapeItemID
     {
         public const int kFill = 1;
         public const int kGradientFillType = 2;
@@ -539,12 +539,12 @@ namespace HwordDefine.Default
         public const int kOutlineTransparency = 5;
         public const int kSolidFillTransparency = 6;
     }
-    public static class TalretecSizeItemID
+    public sealed class TalretecSizeItemID
     {
         public const int kHeight = 1;
         public const int kWidth = 2;
     }
-    public static class WordDefine
+    public sealed class WordDefine
     {
         public const int ACT_BACKGROUND_VIEW_WATERMARK_SELECTED = 1;
         public const int ACT_COVER_CREATE = 2;
@@ -583,19 +583,19 @@ namespace HwordDefine.Default
 
 namespace HwordDefine.DlgDef
 {
-    public static class HWordDlgChangeTextDirectionDef
+    public sealed class HWordDlgChangeTextDirectionDef
     {
         public const int c_TextDirectionLayOut = 1;
         public const long c_TextRangeString = 2;
     }
-    public static class HWordDlgCombineCharDef
+    public sealed class HWordDlgCombineCharDef
     {
         public const int c_TextCharSize = 1;
         public const long c_TextCombineString = 2;
         public const long c_TextEncloseChar = 3;
         public const int c_TextEncloseIndex = 4;
     }
-    public static class HWordDlgTabDef
+    public sealed class HWordDlgTabDef
     {
         public const long c_TabItem = 1;
         public const int c_tabItemAlign = 2;
@@ -604,7 +604,7 @@ namespace HwordDefine.DlgDef
         public const int c_taboldTabStopsTotal = 5;
         public const int e_NullSet = 6;
     }
-    public static class PsID
+    public sealed class PsID
     {
         public const int ID_EndParaNewPage = 1;
         public const int ID_FirstInd = 2;

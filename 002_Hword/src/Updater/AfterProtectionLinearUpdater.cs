@@ -4,10 +4,8 @@ using static Talretec.Controls.Data;
 using Talretec.Controls.Views;
 using Talretec.Foundation;
 using TalretecParameterSetModule;
-using TalretecGlobalModule;
 using Talretec.Foundation.Interface;
 using HwordAppModule;
-using ApplicationDataModule;
 
 namespace Hword.Updater
 {

@@ -1,4 +1,3 @@
-using Talretec.Office.UI;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;

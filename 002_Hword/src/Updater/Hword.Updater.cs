@@ -11,7 +11,6 @@ using HwordAppModule;
 using TalretecOfficeModule;
 using TalretecParameterSetModule;
 using Hword.Util;
-using Hword.Frame;
 using System.Windows.Interop;
 
 namespace Hword.Updater

@@ -10,7 +10,6 @@ using System.Windows.Threading;
 using HwordDefine;
 using HwordAppModule;
 using TalretecParameterSetModule;
-using TalretecSystemModule;
 
 using Application = System.Windows.Application;
 using Button = Talretec.Controls.Widgets.Button;

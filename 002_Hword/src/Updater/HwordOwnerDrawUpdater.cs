@@ -10,7 +10,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using HwordAppModule;
 using HwordDefine;
-using TalretecSystemModule;
 
 using Application = System.Windows.Application;
 using Button = Talretec.Controls.Widgets.Button;

@@ -198,7 +198,7 @@ namespace MathEditor.Dlg
                     if (comboLineSpacing.SelectedIndex == 1)
                     {
                         float setFloatValue = spValue;
-                        spinLineSpacing.Unit = Talretec.Controls.Native.UnitType.UT_None;
+                        spinLineSpacing.Unit = Talretec.Controls.UnitType.None;
                         if (spValue > 0)
                         {
                             setFloatValue = (float)(setFloatValue / 240.0);
@@ -212,7 +212,7 @@ namespace MathEditor.Dlg
                     }
                     else
                     {
-                        spinLineSpacing.Unit = Talretec.Controls.Native.UnitType.UT_PT;
+                        spinLineSpacing.Unit = Talretec.Controls.UnitType.Point;
                         // Exact spacing is shown as a point value. Zero or negative keeps the
                         // spin's default.
                         if (spValue > 0) spinLineSpacing.Cur = spValue;
@@ -331,8 +331,8 @@ namespace MathEditor.Dlg
                 int selectedIndex = comboBox.SelectedIndex;
                 bool isPoint = selectedIndex == (int)LineSpacingType.LINESPACING_EXACT;
                 spinLineSpacing.Unit = isPoint ? 
-                    Talretec.Controls.Native.UnitType.UT_PT :
-                    Talretec.Controls.Native.UnitType.UT_None;
+                    Talretec.Controls.UnitType.Point :
+                    Talretec.Controls.UnitType.None;
                 if (selectedIndex == (int)LineSpacingType.LINESPACING_MULTIPLE)
                 {
                     spinLineSpacing.Min = 0.25;

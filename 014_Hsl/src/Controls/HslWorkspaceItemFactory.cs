@@ -3,6 +3,7 @@ using Talretec.Frame.Loader;
 using Talretec.Office.Dlg;
 
 using Hsl.Dlg;
+using ObjectPropertyWS = Lannelia.Dlg.ObjectPropertyWS;
 
 namespace Hsl.Controls
 {

@@ -863,7 +863,7 @@ namespace Hsl.Dlg
                 return;
             }
 
-            View wnd = this.Find(id, true) as View;
+            Talretec.Controls.Views.View wnd = this.Find(id, true) as Talretec.Controls.Views.View;
 
             if (wnd == null)
             {

@@ -936,7 +936,7 @@ namespace Hsl.Dlg
 				return;
 			}
 
-			View view = this.Find(ctrlName, true) as View;
+			Talretec.Controls.Views.View view = this.Find(ctrlName, true) as Talretec.Controls.Views.View;
 			if (null == view)
 			{
 				return;
@@ -969,7 +969,7 @@ namespace Hsl.Dlg
 
 			foreach (string id in subCtrlIds)
 			{
-				View view = this.Find(id, true) as View;
+				Talretec.Controls.Views.View view = this.Find(id, true) as Talretec.Controls.Views.View;
 				if (null != view)
 				{
 					view.IsEnabled = isChecked;
@@ -1094,13 +1094,13 @@ namespace Hsl.Dlg
 
 		private void EnableKinsokuCustomEdit(bool isEnable)
 		{
-			View startLine = this.Find("IDC_KinsokuStartLine", true) as View;
+			Talretec.Controls.Views.View startLine = this.Find("IDC_KinsokuStartLine", true) as Talretec.Controls.Views.View;
 			if (null != startLine)
 			{
 				startLine.IsEnabled = isEnable;
 			}
 
-			View endLine = this.Find("IDC_KinsokuEndLine", true) as View;
+			Talretec.Controls.Views.View endLine = this.Find("IDC_KinsokuEndLine", true) as Talretec.Controls.Views.View;
 			if (null != endLine)
 			{
 				endLine.IsEnabled = isEnable;
@@ -1129,13 +1129,13 @@ namespace Hsl.Dlg
 				isEnable = true;
 			}
 
-			View setFontList = this.Find("IDC_SetFontList", true) as View;
+			Talretec.Controls.Views.View setFontList = this.Find("IDC_SetFontList", true) as Talretec.Controls.Views.View;
 			if (null != setFontList)
 			{
 				setFontList.IsEnabled = isEnable;
 			}
 
-			View defaultFontList = this.Find("IDC_DefaultFontList", true) as View;
+			Talretec.Controls.Views.View defaultFontList = this.Find("IDC_DefaultFontList", true) as Talretec.Controls.Views.View;
 			if (null != defaultFontList)
 			{
 				defaultFontList.IsEnabled = isEnable;
@@ -1155,7 +1155,7 @@ namespace Hsl.Dlg
 		{
 			if ( this.Set.ItemExist((int)ItemId.IDC_IsCommunicating) && (this.Set.GetUInt((int)ItemId.IDC_IsCommunicating) != 0) )
 			{
-				View useRealTimePreview = this.Find("IDC_UseRealTimePreview", true) as View;
+				Talretec.Controls.Views.View useRealTimePreview = this.Find("IDC_UseRealTimePreview", true) as Talretec.Controls.Views.View;
 				if (null != useRealTimePreview)
 				{
 					useRealTimePreview.IsEnabled = false;

@@ -21,7 +21,7 @@ namespace Hsl.Loader
         {
         }
 
-        public override View Load(XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
+        public override Talretec.Controls.Views.View Load(XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             // A null node or any other element name gives null, which means this node is not for
             // this loader.

@@ -142,6 +142,20 @@ namespace HslAppModule
 
     public HslPrinterManager GetPrinterManager() { return m_PrinterManager; }
 
+    /// <summary>The clipboard panes that are told about clipboard changes.</summary>
+    public void RegisterClipboardSite(IClipboardSiteCli site)
+    {
+      if (site != null && !m_ClipboardSites.Contains(site))
+        m_ClipboardSites.Add(site);
+    }
+
+    public void UnregisterClipboardSite(IClipboardSiteCli site)
+    {
+      m_ClipboardSites.Remove(site);
+    }
+
+    private readonly List<IClipboardSiteCli> m_ClipboardSites = new List<IClipboardSiteCli>();
+
     /// <summary>Data for an external add-in; the stand-in keeps the last one per add-in type.</summary>
     public void SendExternalAddinData(int addinType, HslFrameProxy frameProxy, bool isAsync, string data)
     {

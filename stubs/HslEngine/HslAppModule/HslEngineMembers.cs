@@ -92,3 +92,12 @@ namespace HslAppModule
     }
   }
 }
+
+namespace HslAppModule
+{
+  public partial class HslMarker
+  {
+    /// <summary>The frame whose document this marker belongs to.</summary>
+    public HslFrameProxy Frame { get; internal set; }
+  }
+}

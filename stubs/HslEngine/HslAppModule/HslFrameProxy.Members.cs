@@ -40,7 +40,7 @@ namespace HslAppModule
     public string GetHptPathName() { return m_DocumentPath; }
     public int GetLayoutIndexAtWorkingPage(int masterIndex) { return StandInState.Get<int>(this, "LayoutIndexAtWorkingPage", masterIndex); }
     public string GetLayoutNameAtWorkingPage() { return StandInState.Get<string>(this, "LayoutNameAtWorkingPage"); }
-    public HslMarker GetMarker() { return m_IsAttached ? (m_Marker ?? (m_Marker = new HslMarker())) : null; }
+    public HslMarker GetMarker() { return m_IsAttached ? (m_Marker ?? (m_Marker = new HslMarker { Frame = this })) : null; }
     public bool GetNormalViewProperty(TalretecParameterSet set) { return StandInState.Get<bool>(this, "NormalViewProperty", set); }
     public string GetOLEClientAppName() { return StandInState.Get<string>(this, "OLEClientAppName"); }
     public int GetObjectTypeAtFirst() { return StandInState.Get<int>(this, "ObjectTypeAtFirst"); }

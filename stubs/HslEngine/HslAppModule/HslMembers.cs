@@ -72,6 +72,7 @@ namespace HslAppModule
   /// <summary>A view's ruler: its tab stops and editing state.</summary>
   public partial struct IHslRuler
   {
+    public int Style;
     public int CurrentTabType;
     public int IsTabEditing;
     public int IsEditable;

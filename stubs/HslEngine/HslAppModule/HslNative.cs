@@ -70,7 +70,6 @@ namespace HslAppModule
   /// <summary>The engine's ruler of a view.</summary>
   public partial struct IHslRuler
   {
-    public int Style;
   }
 
   /// <summary>The running program's engine object.</summary>
@@ -88,7 +87,6 @@ namespace HslAppModule
   /// <summary>The engine's rehearsal-timing manager.</summary>
   public partial struct IHslRehearsalManager
   {
-    public int IsPaused;
   }
 
   /// <summary>An item of the engine's workspace (such as the user catalog).</summary>

@@ -1,15 +1,15 @@
-// Stand-in for the presentation engine's managed face (HslAppModule): HslViewProxy.
+// Stand-in for the engine's view proxy members 014 calls: the pages of the frame's document, and the view state (zoom, selection) kept in memory.
 namespace HslAppModule
 {
   public partial class HslViewProxy
   {
     public void AddSelectPage(int p0, string pageGuid) { }
-    public void Dispose() { }
+    public void Dispose() { Destroy(); }
     public void ExecuteAnimationIcon(int pageIndex) { }
     public HslThumbnailInsertCursor GetInsertCursor() { return StandInState.Get<HslThumbnailInsertCursor>(this, "InsertCursor"); }
-    public int GetPageCount() { return StandInState.Get<int>(this, "PageCount"); }
-    public string GetPageGUID(int ix) { return StandInState.Get<string>(this, "PageGUID", ix); }
-    public int GetPageIndex(string pageGUID) { return StandInState.Get<int>(this, "PageIndex", pageGUID); }
+    public int GetPageCount() { return Frame != null ? Frame.GetSlidePageCount() : 0; }
+    public string GetPageGUID(int ix) { return Frame != null ? Frame.GetSlidePageGUID(ix) : null; }
+    public int GetPageIndex(string pageGUID) { return Frame != null ? Frame.GetSlidePageIndex(pageGUID) : -1; }
     public double GetPageSizeRatio() { return StandInState.Get<double>(this, "PageSizeRatio"); }
     public System.Windows.Size GetRenderThumbnailSize() { return StandInState.Get<System.Windows.Size>(this, "RenderThumbnailSize"); }
     public System.Collections.Generic.List<int> GetSelectPageIndexs() { return StandInState.Get<System.Collections.Generic.List<int>>(this, "SelectPageIndexs"); }
@@ -22,8 +22,8 @@ namespace HslAppModule
     public int GetSlideSectionCount() { return StandInState.Get<int>(this, "SlideSectionCount"); }
     public int GetStartPageIndex() { return StandInState.Get<int>(this, "StartPageIndex"); }
     public string GetThumbnailTooltip(int index) { return StandInState.Get<string>(this, "ThumbnailTooltip", index); }
-    public int GetViewID() { return StandInState.Get<int>(this, "ViewID"); }
-    public int GetWorkingPageIndex() { return StandInState.Get<int>(this, "WorkingPageIndex"); }
+    public int GetViewID() { return m_ViewStyle; }
+    public int GetWorkingPageIndex() { return Frame != null ? Frame.GetSlidePageIndex() : -1; }
     public bool IsAllSelectSlideSection() { return StandInState.Get<bool>(this, "AllSelectSlideSection"); }
     public bool IsDelayLoad(int index) { return StandInState.Get<bool>(this, "DelayLoad", index); }
     public bool IsMouseOver(System.Windows.Point pt) { return StandInState.Get<bool>(this, "MouseOver", pt); }

@@ -30,6 +30,7 @@ namespace Show
   /// <summary>What a running show's marker knows: the documents and pages it can go to and its ink.</summary>
   public partial struct IHslShowMarker
   {
+    public int PageIndex;
     public int PageCount;
     public int DocumentIndex;
     public int HasErasableInk;
@@ -48,6 +49,7 @@ namespace Show
   /// <summary>The presenter's slide view: the shown page, and when the show and the page started.</summary>
   public partial struct CHslPresentatorMainView
   {
+    public int IsTransitionDelay;
     public int PageIndex;
     public int PageCount;
     public long ShowStartTicks;

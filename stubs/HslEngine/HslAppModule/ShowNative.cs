@@ -70,13 +70,11 @@ namespace Show
   /// <summary>The marker of a running slide show.</summary>
   public partial struct IHslShowMarker
   {
-    public int PageIndex;
   }
 
   /// <summary>The presenter's main (slide) view.</summary>
   public partial struct CHslPresentatorMainView
   {
-    public int IsTransitionDelay;
   }
 
   /// <summary>The presenter's note view: which bars scroll, the zoom, and the last scroll command.</summary>

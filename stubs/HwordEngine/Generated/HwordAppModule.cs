@@ -58,11 +58,6 @@ namespace HwordAppModule
     {
         public const int Alpha = 1;
     }
-    public partial class Bounds
-    {
-        public const int Height = 1;
-        public const int Width = 2;
-    }
     public partial class CartParameterItem
     {
         public const int DataItemset = 1;
@@ -108,7 +103,7 @@ namespace HwordAppModule
         {
             global::HwordAppModule.StandInState.Set(this, "Path" + ":" + p0, p1);
         }
-        public void SetSectionName(object p0, object p1)
+        public void SetSectionName(string p0, string p1)
         {
             global::HwordAppModule.StandInState.Set(this, "SectionName" + ":" + p0, p1);
         }
@@ -116,15 +111,15 @@ namespace HwordAppModule
         {
             return true;
         }
-        public int GetCategoryIdCount(object p0)
+        public int GetCategoryIdCount(string p0)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "CategoryIdCount" + ":" + p0);
         }
-        public string GetCategoryIdStr(object p0, int p1)
+        public string GetCategoryIdStr(string p0, int p1)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "CategoryIdStr" + ":" + p0 + ":" + p1);
         }
-        public string GetCategoryValueStr(object p0, int p1)
+        public string GetCategoryValueStr(string p0, int p1)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "CategoryValueStr" + ":" + p0 + ":" + p1);
         }
@@ -132,36 +127,36 @@ namespace HwordAppModule
         {
             return true;
         }
-        public object GetItemIdCount(object p0)
+        public int GetItemIdCount(string p0)
         {
-            return global::HwordAppModule.StandInState.Get<object>(this, "ItemIdCount" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<int>(this, "ItemIdCount" + ":" + p0);
         }
-        public string GetItemIdStr(object p0, int p1)
+        public string GetItemIdStr(string p0, int p1)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "ItemIdStr" + ":" + p0 + ":" + p1);
         }
-        public string GetItemValueStr(object p0, int p1)
+        public string GetItemValueStr(string p0, int p1)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "ItemValueStr" + ":" + p0 + ":" + p1);
         }
     }
     public partial class CHwordEngineProxy
     {
-        public bool IsOverwriteMode()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "OverwriteMode");
-        }
         public bool IsAvailableClipboard(uint p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "AvailableClipboard" + ":" + p0);
         }
-        public int GetMacroSecurity()
+        public bool IsOverwriteMode()
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "MacroSecurity");
+            return global::HwordAppModule.StandInState.Get<bool>(this, "OverwriteMode");
         }
         public global::System.Collections.Generic.List<global::HwordAppModule.ClipboardData> GetClipboardDatas()
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.List<global::HwordAppModule.ClipboardData>>(this, "ClipboardDatas");
+        }
+        public int GetMacroSecurity()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "MacroSecurity");
         }
     }
     public partial class CHwordEngineSiteProxy
@@ -175,15 +170,27 @@ namespace HwordAppModule
         public void GetProperty(uint p0, ref bool p1)
         {
         }
+        public void SetProperty(object p0, object p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "Property" + ":" + p0, p1);
+        }
         public int GetMacroVisibility()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "MacroVisibility");
         }
-        public void SetProperty(uint p0, object p1)
+        public void SetSecurityLevel(int p0)
         {
-            global::HwordAppModule.StandInState.Set(this, "Property" + ":" + p0, p1);
+            global::HwordAppModule.StandInState.Set(this, "SecurityLevel", p0);
         }
-        public void NotifyDocumentPreview(string p0, object p1)
+        public int GetSecurityLevel()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "SecurityLevel");
+        }
+        public void SetMacroVisibility(int p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "MacroVisibility", p0);
+        }
+        public void NotifyDocumentPreview(string p0, global::System.IntPtr p1)
         {
         }
         public global::TalretecParameterSetModule.TalretecParameterSet GetColorProperty(uint p0)
@@ -198,54 +205,16 @@ namespace HwordAppModule
         {
             global::HwordAppModule.StandInState.Set(this, "ColorProperty" + ":" + p0, p1);
         }
-        public void Dispose()
-        {
-        }
-        public void SetSecurityLevel(int p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "SecurityLevel", p0);
-        }
-        public int GetSecurityLevel()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "SecurityLevel");
-        }
-        public void SetMacroVisibility(int p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "MacroVisibility", p0);
-        }
     }
     public partial class CHwordFileTemplateMgr
     {
-        public string GetItemTitle(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "ItemTitle" + ":" + p0);
-        }
-        public void SetPath(string p0, string p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "Path" + ":" + p0, p1);
-        }
-        public void SetSectionName(string p0, string p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "SectionName" + ":" + p0, p1);
-        }
-        public void LoadLauncher()
-        {
-        }
-        public int GetLauncherIdCount(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "LauncherIdCount" + ":" + p0);
-        }
-        public string GetLauncherValueStr(string p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "LauncherValueStr" + ":" + p0 + ":" + p1);
-        }
         public void Dispose()
         {
         }
-        public void LoadRecentInfo(object p0)
+        public void LoadRecentInfo(string p0)
         {
         }
-        public int GetRecentCount(object p0)
+        public int GetRecentCount(string p0)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "RecentCount" + ":" + p0);
         }
@@ -257,6 +226,14 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "RecentItemName" + ":" + p0);
         }
+        public void SetPath(string p0, string p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "Path" + ":" + p0, p1);
+        }
+        public void SetSectionName(string p0, string p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "SectionName" + ":" + p0, p1);
+        }
         public void LoadCategory()
         {
         }
@@ -267,6 +244,10 @@ namespace HwordAppModule
         public string GetCategoryIdStr(string p0, int p1)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "CategoryIdStr" + ":" + p0 + ":" + p1);
+        }
+        public string GetItemTitle(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "ItemTitle" + ":" + p0);
         }
         public string GetRecentItemPath(int p0)
         {
@@ -293,6 +274,17 @@ namespace HwordAppModule
         public int GetItemCount()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ItemCount");
+        }
+        public void LoadLauncher()
+        {
+        }
+        public int GetLauncherIdCount(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "LauncherIdCount" + ":" + p0);
+        }
+        public string GetLauncherValueStr(string p0, int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "LauncherValueStr" + ":" + p0 + ":" + p1);
         }
     }
     public partial class CHwordLabelTemplateMgr
@@ -343,9 +335,9 @@ namespace HwordAppModule
     }
     public partial class ClipboardData
     {
-        public object Cf { get; set; }
-        public object Tymed { get; set; }
-        public object Desc { get; set; }
+        public uint Cf { get; set; }
+        public uint Tymed { get; set; }
+        public string Desc { get; set; }
     }
     public partial class ComCommandIDDef
     {
@@ -459,14 +451,8 @@ namespace HwordAppModule
     {
         public const int GradientStopList = 1;
     }
-    public enum FillType
+    public partial class FillType
     {
-        FILL_BACKGROUND = 0,
-        FILL_PATTERN = 1,
-        FILL_PICTURE = 2,
-        FILL_SHADE = 3,
-        FILL_SOLID = 4,
-        FILL_TEXTURE = 5,
     }
     public partial class FindReplace
     {
@@ -572,10 +558,6 @@ namespace HwordAppModule
         {
             return true;
         }
-        public global::TalretecParameterSetModule.TalretecAction CreateAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
-        {
-            return default(global::TalretecParameterSetModule.TalretecAction);
-        }
         public bool IsExitsAction(int p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "ExitsAction" + ":" + p0);
@@ -583,6 +565,10 @@ namespace HwordAppModule
         public bool IsEnabledAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "EnabledAction" + ":" + p0 + ":" + p1 + ":" + p2 + ":" + p3);
+        }
+        public global::TalretecParameterSetModule.TalretecAction CreateAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
+        {
+            return default(global::TalretecParameterSetModule.TalretecAction);
         }
         public bool HasParam(int p0)
         {
@@ -652,13 +638,10 @@ namespace HwordAppModule
         public void ReleaseSDSManager()
         {
         }
-        public HwordAppProxy(object p0, object p1, object p2, object p3, object p4, object p5) { }
+        public HwordAppProxy(global::TalretecOfficeModule.IOfficeFrameworkSiteCli p0, global::Talretec.Frame.ShapeEngineResSite p1, global::Talretec.Frame.UIEngineResSite p2, global::Talretec.Frame.EditorResSite p3, global::Talretec.Frame.ChartResSite p4, global::Talretec.Frame.DiagramEngineResSite p5) { }
         public void SetAppSite(object p0)
         {
             global::HwordAppModule.StandInState.Set(this, "AppSite", p0);
-        }
-        public void Dispose()
-        {
         }
         public void ClearMemory()
         {
@@ -666,10 +649,10 @@ namespace HwordAppModule
         public void RegisterDRMModule()
         {
         }
-        public void RegisterClipboardSite(object p0)
+        public void RegisterClipboardSite(global::TalretecOfficeModule.IClipboardSiteCli p0)
         {
         }
-        public void UnregisterClipboardSite(object p0)
+        public void UnregisterClipboardSite(global::TalretecOfficeModule.IClipboardSiteCli p0)
         {
         }
         public void RegisterServer(bool p0)
@@ -692,7 +675,6 @@ namespace HwordAppModule
     }
     public static partial class HwordDef
     {
-        public const int P_HO_SHPDLG_RELATIVEFROM = 1;
     }
     public partial class HwordDlgSetId
     {
@@ -807,10 +789,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "TotalPage");
         }
-        public bool IsTracking()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "Tracking");
-        }
         public int GetWordCount(bool p0)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "WordCount" + ":" + p0);
@@ -819,6 +797,14 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "SelectedWordCount" + ":" + p0 + ":" + p1);
         }
+        public bool IsTracking()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "Tracking");
+        }
+        public bool GetReadOnlyFile()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ReadOnlyFile");
+        }
         public bool SaveAsPdf(string p0)
         {
             return true;
@@ -826,10 +812,6 @@ namespace HwordAppModule
         public uint GetDocLastError()
         {
             return global::HwordAppModule.StandInState.Get<uint>(this, "DocLastError");
-        }
-        public bool GetReadOnlyFile()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ReadOnlyFile");
         }
         public uint GetDocumentType()
         {
@@ -939,29 +921,20 @@ namespace HwordAppModule
         public void UpdateAllWindow()
         {
         }
-        public object GetServerFileId()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "ServerFileId");
-        }
-        public global::HwordAppModule.FindReplace GetFindReplace(object p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.FindReplace>(this, "FindReplace" + ":" + p0);
-        }
         public global::HwordAppModule.HwordTranslateManagerProxy GetTranslateManager()
         {
             return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordTranslateManagerProxy>(this, "TranslateManager");
         }
-        public float ComputeZoomMultiPage(object p0, object p1)
+        public object GetServerFileId()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "ServerFileId");
+        }
+        public void OnDlgRealTimeSearch()
+        {
+        }
+        public float ComputeZoomMultiPage(int p0, int p1)
         {
             return default(float);
-        }
-        public bool SaveVfsFile(global::HwordAppModule.HwordDocProxy p0, string p1, string p2, uint p3)
-        {
-            return true;
-        }
-        public bool IsURILocalPath(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "URILocalPath" + ":" + p0);
         }
         public int ComputeZoomFitPage()
         {
@@ -975,15 +948,24 @@ namespace HwordAppModule
         {
             return default(int);
         }
-        public void OnDlgRealTimeSearch()
-        {
-        }
         public void LoadAutoSaveFiles()
         {
+        }
+        public global::HwordAppModule.FindReplace GetFindReplace(object p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.FindReplace>(this, "FindReplace" + ":" + p0);
+        }
+        public bool IsURILocalPath(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "URILocalPath" + ":" + p0);
         }
         public global::HwordAppModule.HwordUIImageManager GetUIImageManager()
         {
             return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordUIImageManager>(this, "UIImageManager");
+        }
+        public bool SaveVfsFile(global::HwordAppModule.HwordDocProxy p0, string p1, string p2, uint p3)
+        {
+            return true;
         }
     }
     public partial class HwordFrameWidgetEventHandleHelper
@@ -1007,13 +989,13 @@ namespace HwordAppModule
     }
     public partial class HwordMarkerProxy
     {
-        public string[] GetAllMailMergeRealColumnNames()
-        {
-            return global::HwordAppModule.StandInState.Get<string[]>(this, "AllMailMergeRealColumnNames");
-        }
         public uint GetMailMergeRecordCount()
         {
             return global::HwordAppModule.StandInState.Get<uint>(this, "MailMergeRecordCount");
+        }
+        public string[] GetAllMailMergeRealColumnNames()
+        {
+            return global::HwordAppModule.StandInState.Get<string[]>(this, "AllMailMergeRealColumnNames");
         }
         public int GetMailMergeActiveRecordIndex()
         {
@@ -1043,6 +1025,18 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "InTextBox");
         }
+        public global::System.Windows.Point GetSmartTagRangePos(bool p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.Windows.Point>(this, "SmartTagRangePos" + ":" + p0);
+        }
+        public bool IsEnableFormField()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "EnableFormField");
+        }
+        public bool IsInFrame()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InFrame");
+        }
         public bool IsTOCExist()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "TOCExist");
@@ -1055,6 +1049,10 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "Hyperlink");
         }
+        public global::HwordAppModule.HwordStatusManagerProxy GetStatusManagerProxy()
+        {
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordStatusManagerProxy>(this, "StatusManagerProxy");
+        }
         public bool IsFieldExists()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "FieldExists");
@@ -1063,9 +1061,21 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "FormFieldExists");
         }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetDocumentProtection()
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "DocumentProtection");
+        }
         public bool IsTableFormulaFunction()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "TableFormulaFunction");
+        }
+        public int GetCurrentPage()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentPage");
+        }
+        public global::System.Windows.Point ConvertLayoutToCanvas(global::System.Windows.Point p0)
+        {
+            return default(global::System.Windows.Point);
         }
         public global::TalretecParameterSetModule.TalretecParameterSet GetFFDDlist()
         {
@@ -1075,42 +1085,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "InFrame" + ":" + p0);
         }
-        public bool IsInFrame()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InFrame");
-        }
-        public nint DrawPreviewCombineChars(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(nint);
-        }
-        public global::HwordAppModule.HwordStatusManagerProxy GetStatusManagerProxy()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordStatusManagerProxy>(this, "StatusManagerProxy");
-        }
-        public global::System.Windows.Point GetSmartTagRangePos(bool p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.Windows.Point>(this, "SmartTagRangePos" + ":" + p0);
-        }
-        public bool IsCustomStyle(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "CustomStyle" + ":" + p0);
-        }
-        public global::System.ValueType[] GetStyleListIndex(bool p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "StyleListIndex" + ":" + p0);
-        }
-        public global::System.Windows.Point ConvertLayoutToCanvas(global::System.Windows.Point p0)
-        {
-            return default(global::System.Windows.Point);
-        }
-        public bool IsEnableFormField()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "EnableFormField");
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetDocumentProtection()
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "DocumentProtection");
-        }
         public bool CanEditContentControl()
         {
             return true;
@@ -1119,46 +1093,20 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "HeaderFooterMode");
         }
-        public object DrawPreviewBorders(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        public bool IsDoNotShadeFormData()
         {
-            return default(object);
-        }
-        public int GetCurrentPage()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentPage");
-        }
-        public void GetTextToTableStatus(ref int p0, ref int p1, ref int p2)
-        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "DoNotShadeFormData");
         }
         public global::System.IntPtr DrawRubyTextPreview(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
         {
             return default(global::System.IntPtr);
         }
-        public void RequestDrawingCache()
+        public void GetTextToTableStatus(ref int p0, ref int p1, ref int p2)
         {
         }
-        public object DrawPreviewPageBorder(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        public bool IsChangedColorScheme(object p0)
         {
-            return default(object);
-        }
-        public bool IsDoNotShadeFormData()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "DoNotShadeFormData");
-        }
-        public global::System.IntPtr DrawPreviewPageMargin(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2, int p3, bool p4)
-        {
-            return default(global::System.IntPtr);
-        }
-        public void SortMailMergeRecords()
-        {
-        }
-        public void SetMailMergeOrderInfo(string p0, bool p1, int p2)
-        {
-            global::HwordAppModule.StandInState.Set(this, "MailMergeOrderInfo" + ":" + p0 + ":" + p1, p2);
-        }
-        public void SetMailMergeQuery(string p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "MailMergeQuery", p0);
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ChangedColorScheme" + ":" + p0);
         }
         public int GetTotalPage()
         {
@@ -1171,9 +1119,141 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "PagePortrait");
         }
+        public object DrawPreviewPageBorder(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(object);
+        }
         public object GetFFDataType()
         {
             return global::HwordAppModule.StandInState.Get<object>(this, "FFDataType");
+        }
+        public bool? IsCheckedAuthor(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool?>(this, "CheckedAuthor" + ":" + p0);
+        }
+        public object DrawPreviewBorders(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(object);
+        }
+        public string GetTrackChangeAuthorList()
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "TrackChangeAuthorList");
+        }
+        public bool IsQFormatStyle(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "QFormatStyle" + ":" + p0);
+        }
+        public bool IsRTL()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "RTL");
+        }
+        public bool IsDocumentPropertySelected()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "DocumentPropertySelected");
+        }
+        public bool HasTextboxInSeletedShape()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "TextboxInSeletedShape");
+        }
+        public global::System.IntPtr DrawPreviewPageMargin(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2, int p3, bool p4)
+        {
+            return default(global::System.IntPtr);
+        }
+        public int GetChartStyleIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleIndex");
+        }
+        public bool IsCaretInTable()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "CaretInTable");
+        }
+        public object GetTrackChangeAuthorColor(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "TrackChangeAuthorColor" + ":" + p0);
+        }
+        public bool IsInlineShape()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InlineShape");
+        }
+        public int GetStyleType(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "StyleType" + ":" + p0);
+        }
+        public int GetCurrentStyleIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentStyleIndex");
+        }
+        public bool HasSelection()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "Selection");
+        }
+        public bool IsTableDeleteState()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "TableDeleteState");
+        }
+        public void RequestDrawingCache()
+        {
+        }
+        public void SetMouseMode(global::System.IComparable p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "MouseMode", p0);
+        }
+        public bool CanEditTable()
+        {
+            return true;
+        }
+        public bool IsTableDrawState()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "TableDrawState");
+        }
+        public bool CanInsertTable()
+        {
+            return true;
+        }
+        public bool? CheckBorderStatusSet(int p0)
+        {
+            return default(bool?);
+        }
+        public bool IsLineShapeType()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "LineShapeType");
+        }
+        public int GetSelectedChartForm()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "SelectedChartForm");
+        }
+        public bool IsShapeHandlerMultiSelected()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeHandlerMultiSelected");
+        }
+        public int GetTableSelectionState()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TableSelectionState");
+        }
+        public void SortMailMergeRecords()
+        {
+        }
+        public void SetMailMergeOrderInfo(string p0, bool p1, int p2)
+        {
+            global::HwordAppModule.StandInState.Set(this, "MailMergeOrderInfo" + ":" + p0 + ":" + p1, p2);
+        }
+        public void SetMailMergeQuery(string p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "MailMergeQuery", p0);
+        }
+        public bool IsExtrusionShape(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ExtrusionShape" + ":" + p0);
+        }
+        public void GotoWhatNumber(object p0, int p1, int p2)
+        {
+        }
+        public void GotoBookmark(object p0)
+        {
+        }
+        public string[] GetBookmarkNames(bool p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string[]>(this, "BookmarkNames" + ":" + p0 + ":" + p1);
         }
         public void CloseMailMergeRecordDatabase()
         {
@@ -1185,256 +1265,6 @@ namespace HwordAppModule
         public void UpdateMailmergeFields()
         {
         }
-        public bool IsDocumentPropertySelected()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "DocumentPropertySelected");
-        }
-        public bool HasTextboxInSeletedShape()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "TextboxInSeletedShape");
-        }
-        public bool IsCaretInTable()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "CaretInTable");
-        }
-        public void SetMouseMode(global::System.IComparable p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "MouseMode", p0);
-        }
-        public bool IsChangedColorScheme(object p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ChangedColorScheme" + ":" + p0);
-        }
-        public bool HasSelection()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "Selection");
-        }
-        public bool IsQFormatStyle(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "QFormatStyle" + ":" + p0);
-        }
-        public bool IsTableDeleteState()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "TableDeleteState");
-        }
-        public bool CanEditTable()
-        {
-            return true;
-        }
-        public int GetStyleType(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "StyleType" + ":" + p0);
-        }
-        public int GetCurrentStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentStyleIndex");
-        }
-        public bool CheckBorderStatusSet(int p0)
-        {
-            return true;
-        }
-        public bool IsCheckedAuthor(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "CheckedAuthor" + ":" + p0);
-        }
-        public bool IsRTL()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "RTL");
-        }
-        public string GetTrackChangeAuthorList()
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "TrackChangeAuthorList");
-        }
-        public bool IsInlineShape()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InlineShape");
-        }
-        public bool IsSetTextBorders()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "SetTextBorders");
-        }
-        public bool IsLineShapeType()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "LineShapeType");
-        }
-        public bool IsActivatedNumbering(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ActivatedNumbering" + ":" + p0);
-        }
-        public int GetNumberingLevel()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "NumberingLevel");
-        }
-        public bool IsNumberingInSelection()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "NumberingInSelection");
-        }
-        public bool IsTableDrawState()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "TableDrawState");
-        }
-        public bool CanInsertTable()
-        {
-            return true;
-        }
-        public object GetTrackChangeAuthorColor(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "TrackChangeAuthorColor" + ":" + p0);
-        }
-        public global::System.ValueType[] GetNumberingLibrary(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NumberingLibrary" + ":" + p0);
-        }
-        public bool GetCurrentNumberingLibraryIndex(ref int p0, ref int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "CurrentNumberingLibraryIndex" + ":" + p0 + ":" + p1);
-        }
-        public int GetCharShapeHighlightIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CharShapeHighlightIndex");
-        }
-        public bool? IsHightLightMouseMode()
-        {
-            return global::HwordAppModule.StandInState.Get<bool?>(this, "HightLightMouseMode");
-        }
-        public int GetChartStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleIndex");
-        }
-        public global::System.IntPtr DrawPreviewColumns(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(global::System.IntPtr);
-        }
-        public bool IsShapeHandlerMultiSelected()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeHandlerMultiSelected");
-        }
-        public int GetFontImageIndex(string p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "FontImageIndex" + ":" + p0 + ":" + p1);
-        }
-        public bool IsInsertablePageChapterNumber(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InsertablePageChapterNumber" + ":" + p0);
-        }
-        public object GetDefaultCharWidth()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultCharWidth");
-        }
-        public nint DrawPreviewAsianVertical(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(nint);
-        }
-        public global::System.IntPtr DrawPreviewStyle(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2, bool p3, string p4)
-        {
-            return default(global::System.IntPtr);
-        }
-        public bool RelieveDocumentProtection(string p0)
-        {
-            return true;
-        }
-        public string[] GetBookmarkNames(bool p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string[]>(this, "BookmarkNames" + ":" + p0 + ":" + p1);
-        }
-        public nint DrawPreviewAsianCombine(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(nint);
-        }
-        public void SetDocumentProtection(string p0, string p1, bool p2, bool p3)
-        {
-            global::HwordAppModule.StandInState.Set(this, "DocumentProtection" + ":" + p0 + ":" + p1 + ":" + p2, p3);
-        }
-        public global::System.IntPtr DrawPreviewFont(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(global::System.IntPtr);
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetSortInfo(global::TalretecParameterSetModule.TalretecParameterSet p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "SortInfo" + ":" + p0);
-        }
-        public global::System.IntPtr DrawPreviewParagraph(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(global::System.IntPtr);
-        }
-        public global::System.IntPtr DrawPreviewNumbering(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(global::System.IntPtr);
-        }
-        public global::System.IntPtr DrawPreviewBullet(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(global::System.IntPtr);
-        }
-        public global::System.IntPtr DrawPreviewMultistageList(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2, int p3)
-        {
-            return default(global::System.IntPtr);
-        }
-        public global::System.ValueType[] GetNextStyleListIndex(object p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NextStyleListIndex" + ":" + p0);
-        }
-        public object GetDefaultRunStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultRunStyleIndex");
-        }
-        public bool IsExtrusionShape(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ExtrusionShape" + ":" + p0);
-        }
-        public int GetSelectedChartForm()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "SelectedChartForm");
-        }
-        public bool IsWaterMark()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "WaterMark");
-        }
-        public bool IsSelectedChartArea()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "SelectedChartArea");
-        }
-        public bool IsComposingText()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ComposingText");
-        }
-        public bool HasCaret()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "Caret");
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetShapeList()
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ShapeList");
-        }
-        public bool EnableView3D()
-        {
-            return true;
-        }
-        public int GetShapeStyle()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeStyle");
-        }
-        public int GetSeletedShapeId()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "SeletedShapeId");
-        }
-        public int GetGradientIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "GradientIndex");
-        }
-        public void GotoWhatNumber(object p0, int p1, int p2)
-        {
-        }
-        public void GotoBookmark(object p0)
-        {
-        }
-        public int GetTableSelectionState()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TableSelectionState");
-        }
-        public nint GetSelectedImageBitmap()
-        {
-            return global::HwordAppModule.StandInState.Get<nint>(this, "SelectedImageBitmap");
-        }
         public void SetCharShapeHighlightIndex(int p0)
         {
             global::HwordAppModule.StandInState.Set(this, "CharShapeHighlightIndex", p0);
@@ -1443,9 +1273,13 @@ namespace HwordAppModule
         {
             global::HwordAppModule.StandInState.Set(this, "MouseModeHighLight", p0);
         }
-        public bool IsShapeCropMode()
+        public bool IsInsertablePageChapterNumber(int p0)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeCropMode");
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InsertablePageChapterNumber" + ":" + p0);
+        }
+        public nint GetSelectedImageBitmap()
+        {
+            return global::HwordAppModule.StandInState.Get<nint>(this, "SelectedImageBitmap");
         }
         public object StartHangulConvertion()
         {
@@ -1468,8 +1302,13 @@ namespace HwordAppModule
         public void SkipCurrentHangul(bool p0)
         {
         }
-        public void CheckAllAuthor(bool p0)
+        public bool IsCustomStyle(int p0)
         {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "CustomStyle" + ":" + p0);
+        }
+        public bool IsShapeCropMode()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeCropMode");
         }
         public bool IsInDefaultSemanticInfo()
         {
@@ -1478,6 +1317,10 @@ namespace HwordAppModule
         public void SetSingleHanjaMode(bool p0)
         {
             global::HwordAppModule.StandInState.Set(this, "SingleHanjaMode", p0);
+        }
+        public bool IsWaterMark()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "WaterMark");
         }
         public bool IsValidTOC()
         {
@@ -1510,45 +1353,184 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "MacroSize");
         }
+        public void CheckAllAuthor(bool p0)
+        {
+        }
         public bool IsValidPrintRange(string p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "ValidPrintRange" + ":" + p0);
-        }
-        public string GetCaptionLabel(string p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "CaptionLabel" + ":" + p0 + ":" + p1);
         }
         public string GetSelectedText()
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "SelectedText");
         }
-        public void InsertBookmark(string p0)
-        {
-        }
         public void ChangeFFDDListItem(string p0)
         {
         }
+        public void InsertBookmark(string p0)
+        {
+        }
+        public string GetCaptionLabel(string p0, int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "CaptionLabel" + ":" + p0 + ":" + p1);
+        }
         public void DeleteBookmark(string p0)
         {
+        }
+        public bool IsActivatedNumbering(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ActivatedNumbering" + ":" + p0);
+        }
+        public bool IsNumberingInSelection()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "NumberingInSelection");
+        }
+        public int GetNumberingLevel()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "NumberingLevel");
+        }
+        public void ApplyThemeLibrary(global::HwordAppModule.HwordFrameProxy p0, int p1, int p2)
+        {
+        }
+        public bool IsSetTextBorders()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "SetTextBorders");
+        }
+        public int GetCharShapeHighlightIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CharShapeHighlightIndex");
         }
         public string GetTextNoBreak()
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "TextNoBreak");
         }
+        public bool? IsHightLightMouseMode()
+        {
+            return global::HwordAppModule.StandInState.Get<bool?>(this, "HightLightMouseMode");
+        }
+        public nint DrawPreviewCombineChars(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(nint);
+        }
+        public global::System.ValueType[] GetNumberingLibrary(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NumberingLibrary" + ":" + p0);
+        }
+        public bool GetCurrentNumberingLibraryIndex(ref int p0, ref int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "CurrentNumberingLibraryIndex" + ":" + p0 + ":" + p1);
+        }
+        public int GetFontImageIndex(string p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "FontImageIndex" + ":" + p0 + ":" + p1);
+        }
+        public global::System.IntPtr DrawPreviewFont(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(global::System.IntPtr);
+        }
+        public object GetDefaultCharWidth()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultCharWidth");
+        }
+        public bool IsSelectedChartArea()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "SelectedChartArea");
+        }
         public object DrawPreviewShading(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
         {
             return default(object);
         }
-        public void ApplyThemeLibrary(global::HwordAppModule.HwordFrameProxy p0, int p1, int p2)
+        public global::System.ValueType[] GetStyleListIndex(bool p0)
         {
+            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "StyleListIndex" + ":" + p0);
+        }
+        public global::System.IntPtr DrawPreviewMultistageList(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2, int p3)
+        {
+            return default(global::System.IntPtr);
+        }
+        public global::System.ValueType[] GetNextStyleListIndex(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NextStyleListIndex" + ":" + p0);
+        }
+        public global::System.IntPtr DrawPreviewBullet(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(global::System.IntPtr);
         }
         public int CanSplitCell(int p0, int p1, ref int p2, ref int p3)
         {
             return default(int);
         }
+        public global::System.IntPtr DrawPreviewNumbering(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(global::System.IntPtr);
+        }
+        public global::System.IntPtr DrawPreviewParagraph(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(global::System.IntPtr);
+        }
+        public global::System.IntPtr DrawPreviewStyle(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2, bool p3, string p4)
+        {
+            return default(global::System.IntPtr);
+        }
+        public nint DrawPreviewAsianCombine(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(nint);
+        }
+        public nint DrawPreviewAsianVertical(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(nint);
+        }
+        public bool RelieveDocumentProtection(string p0)
+        {
+            return true;
+        }
+        public void SetDocumentProtection(string p0, string p1, bool p2, bool p3)
+        {
+            global::HwordAppModule.StandInState.Set(this, "DocumentProtection" + ":" + p0 + ":" + p1 + ":" + p2, p3);
+        }
+        public object GetDefaultRunStyleIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultRunStyleIndex");
+        }
+        public global::System.IntPtr DrawPreviewColumns(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(global::System.IntPtr);
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetSortInfo(global::TalretecParameterSetModule.TalretecParameterSet p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "SortInfo" + ":" + p0);
+        }
         public bool SelectShape(int p0)
         {
             return true;
+        }
+        public bool IsComposingText()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ComposingText");
+        }
+        public bool HasCaret()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "Caret");
+        }
+        public bool EnableView3D()
+        {
+            return true;
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetShapeList()
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ShapeList");
+        }
+        public int GetSeletedShapeId()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "SeletedShapeId");
+        }
+        public int GetShapeStyle()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeStyle");
+        }
+        public int GetGradientIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "GradientIndex");
         }
     }
     public partial class HwordNativeUtilFuncCaller
@@ -1701,14 +1683,6 @@ namespace HwordAppModule
         public void OnAllApplyOverwrite()
         {
         }
-        public string[] GetTranslateLanguage(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<string[]>(this, "TranslateLanguage" + ":" + p0);
-        }
-        public void SetTranslateLanguageCode(object p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "TranslateLanguageCode", p0);
-        }
         public string[] GetDocumentLanguage()
         {
             return global::HwordAppModule.StandInState.Get<string[]>(this, "DocumentLanguage");
@@ -1725,6 +1699,14 @@ namespace HwordAppModule
         {
             return true;
         }
+        public string[] GetTranslateLanguage(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string[]>(this, "TranslateLanguage" + ":" + p0);
+        }
+        public void SetTranslateLanguageCode(int p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "TranslateLanguageCode", p0);
+        }
         public bool IsValidData(int p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "ValidData" + ":" + p0);
@@ -1737,7 +1719,7 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "TranslateListCount" + ":" + p0);
         }
-        public bool GetTranslateList(int p0, object p1, ref global::System.Collections.Generic.List<global::HwordAppModule.TranslateData> p2)
+        public bool GetTranslateList(int p0, int p1, ref global::System.Collections.Generic.List<global::HwordAppModule.TranslateData> p2)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "TranslateList" + ":" + p0 + ":" + p1 + ":" + p2);
         }
@@ -1756,51 +1738,21 @@ namespace HwordAppModule
     }
     public partial class HwordUIHelper
     {
-        public void DBConnectorOpen(string p0, ref string p1)
-        {
-        }
         public global::TalretecParameterSetModule.TalretecParameterSet GetParameterSet(object p0, int p1, int p2)
         {
             return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ParameterSet" + ":" + p0 + ":" + p1 + ":" + p2);
-        }
-        public string GetStyleName(int p0, bool p1, bool p2)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1 + ":" + p2);
         }
         public global::TalretecParameterSetModule.TalretecParameterSet GetParameterSet(global::HwordAppModule.ParameterType p0)
         {
             return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ParameterSet" + ":" + p0);
         }
-        public object GetDefualtUnit()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "DefualtUnit");
-        }
         public global::System.Collections.Generic.KeyValuePair<bool, float> GetValue(int p0)
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<bool, float>>(this, "Value" + ":" + p0);
         }
-        public void GetUndoRedoItem(bool p0, global::System.Collections.Generic.List<string> p1)
+        public int? GetSelctionIndex(int p0)
         {
-        }
-        public bool StgOpenStorage(string p0)
-        {
-            return true;
-        }
-        public string GetItemName(int p0, int p1, int p2)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "ItemName" + ":" + p0 + ":" + p1 + ":" + p2);
-        }
-        public string GetUserInfo(object p0)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "UserInfo" + ":" + p0);
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetImageBrush(int p0, string p1)
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ImageBrush" + ":" + p0 + ":" + p1);
-        }
-        public void SetUserInfo(object p0, string p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "UserInfo" + ":" + p0, p1);
+            return global::HwordAppModule.StandInState.Get<int?>(this, "SelctionIndex" + ":" + p0);
         }
         public int GetItemCount(int p0, int p1)
         {
@@ -1810,25 +1762,9 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "SelectedItemIndex" + ":" + p0 + ":" + p1);
         }
-        public int? GetSelctionIndex(int p0)
+        public int GetMathPresetItemCount(int p0, int p1)
         {
-            return global::HwordAppModule.StandInState.Get<int?>(this, "SelctionIndex" + ":" + p0);
-        }
-        public object GetPathToAbsolute(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "PathToAbsolute" + ":" + p0);
-        }
-        public int GetLocalStyleIndex(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "LocalStyleIndex" + ":" + p0 + ":" + p1);
-        }
-        public string GetDisplayStyleName(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0 + ":" + p1);
-        }
-        public void SetUpdateStylePreset(bool p0, bool p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "UpdateStylePreset" + ":" + p0, p1);
+            return global::HwordAppModule.StandInState.Get<int>(this, "MathPresetItemCount" + ":" + p0 + ":" + p1);
         }
         public bool LoadThemeLibrary(int p0)
         {
@@ -1842,33 +1778,146 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ThemePresetItemCount" + ":" + p0 + ":" + p1);
         }
-        public int GetCurTableStyleIndex(int p0)
+        public int GetLocalStyleIndex(int p0, bool p1)
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CurTableStyleIndex" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<int>(this, "LocalStyleIndex" + ":" + p0 + ":" + p1);
         }
-        public int GetMathPresetItemCount(int p0, int p1)
+        public void DBConnectorOpen(string p0, ref string p1)
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "MathPresetItemCount" + ":" + p0 + ":" + p1);
+        }
+        public string GetDisplayStyleName(int p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0 + ":" + p1);
+        }
+        public void GetUndoRedoItem(bool p0, global::System.Collections.Generic.List<string> p1)
+        {
         }
         public int GetChartStyleCount()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleCount");
         }
+        public string GetItemName(int p0, int p1, int p2)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "ItemName" + ":" + p0 + ":" + p1 + ":" + p2);
+        }
+        public void SetUpdateStylePreset(bool p0, bool p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "UpdateStylePreset" + ":" + p0, p1);
+        }
         public int GetShapeGlowIndex()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ShapeGlowIndex");
         }
-        public int GetTextFillTypeIndex()
+        public global::TalretecParameterSetModule.TalretecParameterSet GetImageBrush(int p0, string p1)
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TextFillTypeIndex");
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ImageBrush" + ":" + p0 + ":" + p1);
+        }
+        public object GetDefualtUnit()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "DefualtUnit");
+        }
+        public int GetChartArrowInfoIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartArrowInfoIndex");
+        }
+        public int GetArrowInfoIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ArrowInfoIndex");
+        }
+        public int GetCurTableStyleIndex(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CurTableStyleIndex" + ":" + p0);
+        }
+        public bool Is3DChart()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChart");
+        }
+        public int GetChartBrushType(bool p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartBrushType" + ":" + p0);
+        }
+        public object GetChartFormsIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "ChartFormsIndex");
+        }
+        public int GetChartLayoutCount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutCount");
+        }
+        public int GetChartLayoutGroupIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutGroupIndex");
+        }
+        public bool GetChartSeriesColorIndex(ref int p0, ref int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ChartSeriesColorIndex" + ":" + p0 + ":" + p1);
+        }
+        public global::System.Collections.Generic.KeyValuePair<int, int> GetChangeChartIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ChangeChartIndex");
+        }
+        public int GetChartSeriesCount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartSeriesCount");
+        }
+        public void SetRecentBrush(global::TalretecParameterSetModule.TalretecParameterSet p0, bool p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "RecentBrush" + ":" + p0, p1);
         }
         public global::HwordAppModule.UnderLineType GetCurrentUnderlineIndex()
         {
             return global::HwordAppModule.StandInState.Get<global::HwordAppModule.UnderLineType>(this, "CurrentUnderlineIndex");
         }
-        public string GetStyleName(int p0, bool p1)
+        public bool StgOpenStorage(string p0)
         {
-            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1);
+            return true;
+        }
+        public int GetChartPenBrushType()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartPenBrushType");
+        }
+        public bool ContainsInnerShadow()
+        {
+            return true;
+        }
+        public string GetStyleName(int p0, bool p1, bool p2)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1 + ":" + p2);
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetRecentBrush(int p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "RecentBrush" + ":" + p0 + ":" + p1);
+        }
+        public string GetDisplayStyleName(object p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0);
+        }
+        public bool IsEnableChartBrush()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "EnableChartBrush");
+        }
+        public int GetTextFillTypeIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TextFillTypeIndex");
+        }
+        public bool Is3DChartPenEnable()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChartPenEnable");
+        }
+        public void SerializePrintSettingData(global::TalretecParameterSetModule.TalretecParameterSet p0, bool p1)
+        {
+        }
+        public string[] GetProductInfo()
+        {
+            return global::HwordAppModule.StandInState.Get<string[]>(this, "ProductInfo");
+        }
+        public string GetUserInfo(object p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "UserInfo" + ":" + p0);
+        }
+        public string GetDateString(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "DateString" + ":" + p0);
         }
         public double GetCurrentFontSize()
         {
@@ -1882,66 +1931,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "SafeFont" + ":" + p0 + ":" + p1);
         }
-        public int GetChartArrowInfoIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartArrowInfoIndex");
-        }
-        public int GetArrowInfoIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ArrowInfoIndex");
-        }
-        public int GetChartShapeGlowIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartShapeGlowIndex");
-        }
-        public bool GetChartSeriesColorIndex(ref int p0, ref int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ChartSeriesColorIndex" + ":" + p0 + ":" + p1);
-        }
-        public int GetChartLayoutCount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutCount");
-        }
-        public int GetChartLayoutGroupIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutGroupIndex");
-        }
-        public global::System.Collections.Generic.KeyValuePair<int, int> GetChangeChartIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ChangeChartIndex");
-        }
-        public int GetChartBrushType(bool p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartBrushType" + ":" + p0);
-        }
-        public int GetShapeReflectionIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeReflectionIndex");
-        }
-        public bool Is3DChartPenEnable()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChartPenEnable");
-        }
-        public bool Is3DChart()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChart");
-        }
-        public int GetChartPenBrushType()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartPenBrushType");
-        }
-        public void SetRecentBrush(global::TalretecParameterSetModule.TalretecParameterSet p0, bool p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "RecentBrush" + ":" + p0, p1);
-        }
-        public bool ContainsInnerShadow()
-        {
-            return true;
-        }
-        public bool IsEnableChartBrush()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "EnableChartBrush");
-        }
         public int GetShapeFillAlphaValue()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ShapeFillAlphaValue");
@@ -1949,6 +1938,10 @@ namespace HwordAppModule
         public global::System.Collections.Generic.KeyValuePair<int, int> GetShapeShadowIndex()
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ShapeShadowIndex");
+        }
+        public int GetShapeReflectionIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeReflectionIndex");
         }
         public int GetShapeSoftEdgeIndex()
         {
@@ -1966,6 +1959,22 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "DashStyleIndex");
         }
+        public string GetStyleName(int p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1);
+        }
+        public string GetPathToAbsolute(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "PathToAbsolute" + ":" + p0);
+        }
+        public void SetUserInfo(object p0, string p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "UserInfo" + ":" + p0, p1);
+        }
+        public int GetShapeFillTypeIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeFillTypeIndex");
+        }
         public int GetChartGradientGroupType()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ChartGradientGroupType");
@@ -1973,10 +1982,6 @@ namespace HwordAppModule
         public int GetGradientGroupType()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "GradientGroupType");
-        }
-        public int GetShapeFillTypeIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeFillTypeIndex");
         }
         public int GetChartThicknessIndex()
         {
@@ -1986,13 +1991,13 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ThicknessIndex");
         }
+        public int GetChartShapeGlowIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartShapeGlowIndex");
+        }
         public global::System.Collections.Generic.KeyValuePair<int, int> GetCurrentAddShapeUIIndex()
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "CurrentAddShapeUIIndex");
-        }
-        public int GetShapeLineAlphaValue()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeLineAlphaValue");
         }
         public int GetChartShapeSoftEdgeIndex()
         {
@@ -2002,40 +2007,17 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ChartShapeShadowIndex");
         }
-        public string GetShapeName(int p0)
+        public int GetShapeLineAlphaValue()
         {
-            return global::HwordAppModule.StandInState.Get<string>(this, "ShapeName" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeLineAlphaValue");
         }
         public global::System.Collections.Generic.KeyValuePair<int, bool> GetChartGradientBrushIndex()
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, bool>>(this, "ChartGradientBrushIndex");
         }
-        public int GetChartSeriesCount()
+        public string GetShapeName(int p0)
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartSeriesCount");
-        }
-        public string GetDisplayStyleName(object p0)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0);
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetRecentBrush(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "RecentBrush" + ":" + p0 + ":" + p1);
-        }
-        public string[] GetProductInfo()
-        {
-            return global::HwordAppModule.StandInState.Get<string[]>(this, "ProductInfo");
-        }
-        public string GetDateString(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "DateString" + ":" + p0);
-        }
-        public void SerializePrintSettingData(global::TalretecParameterSetModule.TalretecParameterSet p0, bool p1)
-        {
-        }
-        public object GetChartFormsIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "ChartFormsIndex");
+            return global::HwordAppModule.StandInState.Get<string>(this, "ShapeName" + ":" + p0);
         }
     }
     public partial class HwordUIImageManager
@@ -2062,13 +2044,13 @@ namespace HwordAppModule
     }
     public partial class HwordViewProxy
     {
+        public global::System.IntPtr GetWindowHandle()
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.IntPtr>(this, "WindowHandle");
+        }
         public void SetDrawContent(bool p0)
         {
             global::HwordAppModule.StandInState.Set(this, "DrawContent", p0);
-        }
-        public object GetWindowHandle()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "WindowHandle");
         }
     }
     public partial class HwordWaterMarkPreviewUtilProxy
@@ -2103,10 +2085,10 @@ namespace HwordAppModule
     {
         Information = 0,
     }
-    public enum MessageButtonResult
+    public partial class MessageButtonResult
     {
-        OK = 0,
-        YES = 1,
+        public const int OK = 1;
+        public const int YES = 2;
     }
     public partial class MessageButtons
     {
@@ -2192,77 +2174,87 @@ namespace HwordAppModule
         public static object HWDParaBackgroundPattern { get; set; }
         public static object HWDParaBackground { get; set; }
         public static object HWDParaBackgroundFill { get; set; }
-        public static object InsertShade { get; set; }
         public static object ID_PT_COLOR_SCHEME { get; set; }
+        public static object InsertShade { get; set; }
         public static object ID_PT_VIEW { get; set; }
         public static object ColorScheme { get; set; }
         public static object ParameterType_NewUnderline { get; set; }
-        public static object PARAM_TYPE_TABLE_BORDER_COLOR { get; set; }
-        public static object BackgroundFill { get; set; }
-        public static global::HwordAppModule.ParameterType BgFill { get; set; }
+        public static object Underline { get; set; }
         public static object PictureRecolor { get; set; }
         public static object Common { get; set; }
         public static global::HwordAppModule.ParameterType BorderOutline { get; set; }
-        public static object Underline { get; set; }
-        public static object ParameterType_CharShape { get; set; }
-        public static object PARAMETER_TYPE_SYSTEM { get; set; }
         public static object ChartParameterSet { get; set; }
         public static object eChartFormatAxisParam { get; set; }
+        public static object PARAMETER_TYPE_SYSTEM { get; set; }
+        public static object GraphicObject { get; set; }
+        public static global::HwordAppModule.ParameterType BgFill { get; set; }
+        public static object PARAM_TYPE_TABLE_BORDER_COLOR { get; set; }
+        public static object IntervalScales { get; set; }
+        public static object DateIntervalScales { get; set; }
         public static global::HwordAppModule.ParameterType FrameLine { get; set; }
+        public static object AxisParameterSet { get; set; }
         public static global::HwordAppModule.ParameterType ChartFillLine { get; set; }
         public static object Frame { get; set; }
-        public static object GraphicObject { get; set; }
-        public static object ParameterSet_Trendline { get; set; }
-        public static object InsertGenuineShape { get; set; }
-        public static object ParameterSet_ErrorBarOption { get; set; }
-        public static object eChartLegendFormatDlgParam { get; set; }
-        public static object HWORD_OBJECT_PROP { get; set; }
         public static object eChartFormatDateAxisParam { get; set; }
-        public static object DateIntervalScales { get; set; }
-        public static object InsertWordArt { get; set; }
-        public static object IntervalScales { get; set; }
-        public static object ClrSchParaSetGroup { get; set; }
-        public static object AxisParameterSet { get; set; }
-        public static object hscrat_shape_property_chart { get; set; }
-        public static object hscrat_color_scheme { get; set; }
-        public static object hscrat_shape_property { get; set; }
-        public static object eParaSetBaseObject { get; set; }
-        public static object eParaSetChart { get; set; }
-        public static object eParaSetChartCell { get; set; }
-        public static object eParaSetTheme { get; set; }
-        public static object PT_THEME_COLOR { get; set; }
+        public static object ParameterSet_Trendline { get; set; }
+        public static object ParameterSet_ErrorBarOption { get; set; }
+        public static object HWORD_OBJECT_PROP { get; set; }
         public static object TextOuterShadowEffect { get; set; }
+        public static object eChartLegendFormatDlgParam { get; set; }
         public static object Shape { get; set; }
         public static object AnchorHeight { get; set; }
+        public static object PT_NODEPOS { get; set; }
         public static object ObjectProperty { get; set; }
+        public global::HwordAppModule.ParameterType ShapePropInternalPenWidth { get; set; }
+        public static object BackgroundFill { get; set; }
+        public global::HwordAppModule.ParameterType Outline { get; set; }
         public static object TextGlowColor { get; set; }
+        public global::HwordAppModule.ParameterType ShapePropertyOutlineLineDashLineStyle { get; set; }
         public static object TextOutlineColor { get; set; }
+        public static object Line { get; set; }
         public static object TextReflectionEffect { get; set; }
+        public static object ShapeProperty { get; set; }
+        public static object Fill { get; set; }
         public static global::HwordAppModule.ParameterType GlowColorList { get; set; }
         public static global::HwordAppModule.ParameterType ChartGlowColorList { get; set; }
         public static object TextShadowEffect { get; set; }
-        public static global::HwordAppModule.ParameterType TextFillColor { get; set; }
         public static object PARAMETER_SOURCE_SHAPE { get; set; }
         public static object PARAMETER_COLOR_SCHEME { get; set; }
-        public static global::HwordAppModule.ParameterType ShadowColorList { get; set; }
         public static object PARAMETER_CHART_FILL { get; set; }
+        public static global::HwordAppModule.ParameterType TextFillColor { get; set; }
+        public static object eParaSetBaseObject { get; set; }
+        public static object PARA_OBJECT { get; set; }
+        public static global::HwordAppModule.ParameterType ShadowColorList { get; set; }
         public static global::HwordAppModule.ParameterType ChartShadowColorList { get; set; }
         public static global::HwordAppModule.ParameterType TextOutLineColor { get; set; }
+        public static object TYPE_FILL_GRADIENT_ORIGINAL { get; set; }
         public static global::HwordAppModule.ParameterType eParaSetPenBrush { get; set; }
         public static global::HwordAppModule.ParameterType eParaSetChartPenBrush { get; set; }
-        public static object PARA_OBJECT { get; set; }
+        public static object TYPE_SHAPE_ATTRIBUTE { get; set; }
         public static object ChartFillGradient { get; set; }
         public static object State { get; set; }
-        public static object TexeffectSetID { get; set; }
-        public static object PARAMETER_MODE_WORD_TASKPANE { get; set; }
-        public static object InGrdFillColor { get; set; }
+        public static object TYPE_BACKGROUND_FORECOLOR { get; set; }
         public static object ChartEditType { get; set; }
+        public static object CardRedraw { get; set; }
+        public static object ChrtLnKindGradPreset { get; set; }
+        public static object PARAMETER_MODE_WORD_TASKPANE { get; set; }
+        public static object TexeffectSetID { get; set; }
+        public static object eParaSetChart { get; set; }
+        public global::HwordAppModule.ParameterType Null { get; set; }
+        public static object TYPE_SIZE_ROATE { get; set; }
+        public static object InGrdFillColor { get; set; }
         public static object InLnGrdFillColor { get; set; }
         public static global::HwordAppModule.ParameterType ShapeCommonFormat { get; set; }
-        public static object Chart { get; set; }
         public static object BackgroundPicture { get; set; }
-        public static global::HwordAppModule.ParameterType Null { get; set; }
+        public static object ParameterType_CharShape { get; set; }
+        public static object Chart { get; set; }
+        public object TYPE_LINE_RECENT { get; set; }
+        public static object PT_THEME_COLOR { get; set; }
+        public static object InsertGenuineShape { get; set; }
+        public static object ClrSchParaSetGroup { get; set; }
+        public static object PT_SHAPE { get; set; }
         public static object TextShadowColor { get; set; }
+        public global::HwordAppModule.ParameterType PT { get; set; }
         public static object TextGlowEffect { get; set; }
         public static object WaterTextPen { get; set; }
         public static object WaterTextOutline { get; set; }
@@ -2270,26 +2262,16 @@ namespace HwordAppModule
         public static object PARA_DOCUMENT_COLOR_SCHEME { get; set; }
         public static object PARAMETER_SOURCE_CHART { get; set; }
         public static object PARA_CHART_TEXT_ATTR { get; set; }
+        public static object hscrat_shape_property_chart { get; set; }
+        public static object hscrat_color_scheme { get; set; }
         public static global::HwordAppModule.ParameterType Brush { get; set; }
+        public static object hscrat_shape_property { get; set; }
         public static global::HwordAppModule.ParameterType FrameFill { get; set; }
         public static global::HwordAppModule.ParameterType ChartFillFill { get; set; }
         public static object PARA_CHART_ATTR { get; set; }
-        public static object PT_NODEPOS { get; set; }
-        public global::HwordAppModule.ParameterType ShapePropInternalPenWidth { get; set; }
-        public global::HwordAppModule.ParameterType Outline { get; set; }
-        public global::HwordAppModule.ParameterType ShapePropertyOutlineLineDashLineStyle { get; set; }
-        public static object Line { get; set; }
-        public static object ShapeProperty { get; set; }
-        public static object Fill { get; set; }
-        public static object TYPE_FILL_GRADIENT_ORIGINAL { get; set; }
-        public static object TYPE_SHAPE_ATTRIBUTE { get; set; }
-        public static object TYPE_BACKGROUND_FORECOLOR { get; set; }
-        public static object CardRedraw { get; set; }
-        public static object ChrtLnKindGradPreset { get; set; }
-        public static object TYPE_SIZE_ROATE { get; set; }
-        public object TYPE_LINE_RECENT { get; set; }
-        public static object PT_SHAPE { get; set; }
-        public global::HwordAppModule.ParameterType PT { get; set; }
+        public static object eParaSetChartCell { get; set; }
+        public static object eParaSetTheme { get; set; }
+        public static object InsertWordArt { get; set; }
     }
     public partial class ParamSetId
     {
@@ -2665,7 +2647,7 @@ namespace HwordAppModule
     }
     public partial class TranslateData
     {
-        public object strTranslatedText { get; set; }
+        public string strTranslatedText { get; set; }
         public int itemId { get; set; }
     }
     public partial class UIID

@@ -3,7 +3,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Dlg;
 using HwordAppModule;
 using TalretecParameterSetModule;
 

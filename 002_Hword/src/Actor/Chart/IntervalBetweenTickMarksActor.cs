@@ -3,7 +3,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 
 using HwordApp;
-using EditorAppModule;
 using TalretecParameterSetModule;
 
 namespace Hword.Actor.Chart

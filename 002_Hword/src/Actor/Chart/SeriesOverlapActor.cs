@@ -4,7 +4,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 
 using HwordApp;
-using EditorAppModule;
 using TalretecParameterSetModule;
 
 namespace Hword.Actor.Chart

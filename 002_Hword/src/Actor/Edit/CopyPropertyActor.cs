@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using HwordAppModule;
-using HwordFrameModule;
 
 namespace Hword.Actor.Edit
 {

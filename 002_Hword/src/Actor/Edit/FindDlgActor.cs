@@ -3,7 +3,6 @@ using Talretec.Controls;
 using Hword.Dlg;
 using HwordAppModule;
 using TalretecParameterSetModule;
-using HwordFrameModule;
 using HwordDefine;
 using Talretec.Office.Dlg;
 using Talretec.Controls.Widgets;

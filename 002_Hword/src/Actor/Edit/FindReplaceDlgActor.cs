@@ -1,5 +1,4 @@
 using Hword.Dlg;
-using Talretec.Office.Dlg;
 
 namespace Hword.Actor.Edit
 {

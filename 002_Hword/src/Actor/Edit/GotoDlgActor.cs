@@ -3,7 +3,6 @@ using Talretec.Controls;
 using Hword.Dlg;
 using HwordAppModule;
 using TalretecParameterSetModule;
-using HwordFrameModule;
 
 namespace Hword.Actor.Edit
 {

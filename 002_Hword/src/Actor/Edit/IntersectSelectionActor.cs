@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using HwordFrameModule;
 using TalretecParameterSetModule;
 using HwordAppModule;
 using Talretec.Controls.Views;

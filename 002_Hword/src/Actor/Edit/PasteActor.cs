@@ -2,7 +2,6 @@ using Talretec.Controls;
 using HwordAppModule;
 using HwordUtil = Hword.Util.TalretecParameterSetUtility;
 using TalretecParameterSetModule;
-using HwordFrameModule;
 using Talretec.Controls.Views;
 
 namespace Hword.Actor.Edit

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using Talretec.Controls;
 using Talretec.Controls.Views;
-using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 using TalretecBaseModule;
 using HwordAppModule;
-using HwordFrameModule;
 
 namespace Hword.Actor.Edit
 {

@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using HwordAppModule;
-using HwordFrameModule;
 using TalretecParameterSetModule;
 using TalretecBaseModule;
 

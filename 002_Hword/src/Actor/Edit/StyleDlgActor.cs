@@ -1,7 +1,5 @@
 using Hword.Dlg;
-using Talretec.Office.Dlg;
 using TalretecBaseModule;
-using HwordFrameModule;
 using Talretec.Controls;
 
 namespace Hword.Actor.Edit

@@ -1,4 +1,3 @@
-using Talretec.Office.Dlg;
 
 namespace Hword.Actor.Equation
 {

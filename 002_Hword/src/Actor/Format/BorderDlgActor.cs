@@ -1,8 +1,6 @@
 using Talretec.Foundation.UI;
-using Talretec.Office.Dlg;
 using Hword.Dlg;
 using Hword.Util;
-using Hword.Util.Cons;
 
 namespace Hword.Actor.Format
 {

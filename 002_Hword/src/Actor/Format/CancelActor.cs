@@ -7,7 +7,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
 
-using Talretec.Office.Dlg;
 
 
 namespace Hword.Actor.Format

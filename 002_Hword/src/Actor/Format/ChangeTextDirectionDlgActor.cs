@@ -1,6 +1,6 @@
+using TalretecParameterSetModule;
 using Talretec.Controls;
 using Talretec.Office.Dlg;
-using Talretec.Office.Engine;
 using Hword.Dlg;
 using HwordDefine;
 using HwordDefine.DlgDef;

@@ -4,7 +4,6 @@ using System;
 using Talretec.Controls;
 
 
-using Talretec.Office.Dlg;
 
 
 namespace Hword.Actor.Format

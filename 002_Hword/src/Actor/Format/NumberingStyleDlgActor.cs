@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Talretec.Office.Dlg;
-using TalretecOfficeModule.ViewText.Command;
 using TalretecParameterSetModule;
 using Hword.Dlg;
 using Hword.Util;

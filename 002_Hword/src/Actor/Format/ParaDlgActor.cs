@@ -1,3 +1,4 @@
+using TalretecParameterSetModule;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
 using Talretec.Office.Engine;

@@ -1,5 +1,5 @@
+using TalretecParameterSetModule;
 using Talretec.Office.Dlg;
-using Talretec.Office.Engine;
 using HwordDefine;
 using HwordDefine.DlgDef;
 

@@ -1,7 +1,6 @@
 using Talretec.Controls;
 
 
-using Talretec.Office.Dlg;
 
 
 namespace Hword.Actor.Format

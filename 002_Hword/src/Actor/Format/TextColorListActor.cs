@@ -2,7 +2,6 @@ using Talretec.Controls;
 
 
 
-using Talretec.Office.Dlg;
 using Talretec.Controls.Widgets;
 
 

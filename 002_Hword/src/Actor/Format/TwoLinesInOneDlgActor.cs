@@ -1,5 +1,4 @@
 using Talretec.Office.Dlg;
-using TalretecOfficeModule.ViewText.Command;
 using TalretecParameterSetModule;
 using Hword.Dlg;
 

@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Office;
 using Talretec.Office.Dlg;
 using TalretecOfficeModule;
 using Hword.Dlg;

@@ -1,7 +1,6 @@
 using TalretecParameterSetModule;
 using Hword.Dlg;
 using Talretec.Office.Dlg;
-using HwordAppModule.Actor;
 using HwordDefine;
 
 namespace Hword.Actor.Page

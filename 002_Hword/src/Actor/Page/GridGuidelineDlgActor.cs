@@ -1,6 +1,5 @@
 using Hword.Dlg;
 using Talretec.Office.Dlg;
-using HwordAppModule.Actor;
 using HwordDefine;
 
 namespace Hword.Actor.Page

@@ -1,5 +1,3 @@
-using HwordAppModule.Actor;
-using TalretecOfficeModule.Actor;
 using TalretecParameterSetModule;
 using Hword.Dlg;
 using Talretec.Office.Dlg;

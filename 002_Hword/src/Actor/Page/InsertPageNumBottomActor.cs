@@ -1,9 +1,5 @@
 using Talretec.Controls.Widgets;
-using TalretecOfficeModule.Actor;
-using HwordAppModule.Actor;
 using HwordDefine;
-using HwordDefine.Actor;
-using HwordDefine.Type;
 using System.Collections.Generic;
 
 namespace Hword.Actor.Page

@@ -1,8 +1,6 @@
-using TalretecOfficeModule.Actor;
 using Hword.Dlg;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
-using HwordAppModule.Actor;
 using HwordDefine;
 
 namespace Hword.Actor.Page

@@ -1,5 +1,3 @@
-using TalretecOfficeModule.Actor;
-using HwordAppModule.Actor;
 using HwordDefine;
 using System.Text;
 using Talretec.Office.Dlg;

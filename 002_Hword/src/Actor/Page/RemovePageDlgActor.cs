@@ -1,8 +1,5 @@
-using TalretecOfficeModule.Actor;
 using Hword.Dlg;
-using HwordAppModule.Actor;
 using HwordDefine;
-using HwordDefine.Actor;
 using Talretec.Office.Dlg;
 
 namespace Hword.Actor.Page

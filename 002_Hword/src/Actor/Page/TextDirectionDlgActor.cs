@@ -1,5 +1,3 @@
-using TalretecOfficeModule.Actor;
-using HwordAppModule.Actor;
 using HwordDefine;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;

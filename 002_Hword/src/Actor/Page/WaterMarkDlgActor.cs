@@ -1,6 +1,5 @@
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
-using HwordAppModule.Actor;
 using HwordDefine;
 using System.Reflection;
 using System.Text;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Windows;
 using Talretec.Office.Dlg;
-using Talretec.Office.UI;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;

@@ -4,7 +4,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
-using Talretec.Office.UI;
 using TalretecOfficeModule;
 using TalretecParameterSetModule;
 using HwordAppModule;

@@ -3,7 +3,6 @@ using HwordAppModule;
 using Talretec.Controls.Xaml;
 using Talretec.Controls.Widgets;
 using TalretecOfficeModule;
-using Talretec.Office.UI;
 
 namespace Hword.Actor.Shape
 {

@@ -1,4 +1,3 @@
-using Hwd.Controls.Widgets;
 using System.Windows.Controls;
 
 using TalretecParameterSetModule;

@@ -1,4 +1,3 @@
-using Hwd.Controls.Widgets;
 using HwordAppModule;
 using HwordDefine;
 

@@ -2,7 +2,6 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 using HwordAppModule;
 using System.Collections.Generic;

@@ -3,8 +3,6 @@ using HwordAppModule;
 using Talretec.Controls.Xaml;
 using Talretec.Controls.Widgets;
 using TalretecOfficeModule;
-using Talretec.Office.UI;
-using Talretec.Office.Util;
 using Talretec.Foundation.Interface;
 
 namespace Hword.Actor.Shape

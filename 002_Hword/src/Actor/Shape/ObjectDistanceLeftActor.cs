@@ -1,5 +1,3 @@
-using Hwd.Controls.Widgets;
-using HwordApp.CommonProvider;
 using HwordAppModule;
 using HwordDefine;
 

@@ -1,6 +1,4 @@
-using Hwd.Controls.Widgets;
 
-using HwordApp.CommonProvider;
 using HwordAppModule;
 using HwordDefine;
 

@@ -1,11 +1,8 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Hwd.Controls.Widgets;
-using HwordApp.CommonProvider;
 using HwordAppModule;
 using HwordDefine;
-using HwordFrameModule;
 using TalretecParameterSetModule;
 using static HwordDefine.HwordVariantDef;
 

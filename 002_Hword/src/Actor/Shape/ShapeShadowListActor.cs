@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Util;
 using Hword.Util;
 using HwordAppModule;
 namespace Hword.Actor.Shape

@@ -1,4 +1,3 @@
-using Hwd.Controls.Widgets;
 
 using TalretecParameterSetModule;
 using static HwordDefine.HwordCoreDef;

@@ -3,12 +3,10 @@ using System.Text;
 using Talretec.Controls.Native;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Office;
 using Talretec.Foundation;
 using C = Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Office.Dlg;
-using Talretec.Office.Util;
 using HWPEntity = Hwp.Entity;
 using HWPConf = Hwp.Conf;
 using Talretec.Foundation.UI;
@@ -16,7 +14,6 @@ using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;
 using HwordAppModule;
 using HwordDefine;
-using HwordVBAModule;
 
 namespace Hword.Actor.Style
 {

@@ -5,7 +5,6 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.UI;
 using TalretecParameterSetModule;
 using Hword.Dlg;
 

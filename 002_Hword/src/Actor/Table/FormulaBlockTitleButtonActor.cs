@@ -4,7 +4,6 @@ using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.UI;
 
 namespace Hword.Actor.Table
 {

@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Office.UI;
 using System.Windows;
 using HwordAppModule;
 using Hword.Dlg;

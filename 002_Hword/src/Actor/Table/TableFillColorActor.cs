@@ -1,6 +1,5 @@
 using Hword.Dlg;
 using Talretec.Controls;
-using Talretec.Office.UI;
 using System.Windows;
 
 namespace Hword.Actor.Table

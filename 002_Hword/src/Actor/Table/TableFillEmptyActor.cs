@@ -1,7 +1,6 @@
 using System.Windows;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Office.UI;
 using Hword.Dlg;
 using HwordAppModule;
 using Talretec.Office.Util;

@@ -3,7 +3,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls.Widgets;
 using Talretec.Controls;
 using Talretec.Controls.Views;
-using Talretec.Office.UI;
 using Hword.Dlg;
 using HwordAppModule;
 

@@ -1,8 +1,6 @@
 using Hword.Dlg;
 using Talretec.Controls;
 using TalretecParameterSetModule;
-using TalretecObjectModule;
-using Talretec.Office.Dlg;
 
 
 namespace Hword.Actor.Tool

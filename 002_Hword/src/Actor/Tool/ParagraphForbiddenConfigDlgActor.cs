@@ -1,7 +1,6 @@
 using Hword.Dlg;
 using Talretec.Controls;
 using TalretecParameterSetModule;
-using Talretec.Office.Dlg;
 
 namespace Hword.Actor.Tool
 {

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 
-using Talretec.Office.Dlg;
 
 
 namespace Hword.Actor.View

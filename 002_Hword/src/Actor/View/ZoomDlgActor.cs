@@ -9,8 +9,6 @@ using Talretec.Controls.Widgets;
 
 using Talretec.Foundation.UI;
 
-using Talretec.Office;
-using Talretec.Office.UI;
 
 
 

@@ -7,7 +7,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
 using TalretecOfficeModule;
-using TalretecOfficeModule.Docx.Theme;
 using TalretecParameterSetModule;
 
 namespace Branenix.Dlg

@@ -4,7 +4,6 @@ using Talretec.Foundation.Interface;
 using System.Windows.Forms;
 
 using static Talretec.Foundation.Interface.AttrType;
-using Hword.TalretecException;
 
 namespace Hword.Updater.File
 {

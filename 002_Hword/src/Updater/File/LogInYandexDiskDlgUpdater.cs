@@ -3,7 +3,6 @@ using Talretec.Controls.Widgets;
 using TalretecOfficeModule;
 
 using static Talretec.Foundation.Interface.AttrType;
-using Hword.TalretecException;
 
 namespace Hword.Updater.File
 {

@@ -2,8 +2,6 @@ using Talretec.Controls;
 using System.Collections.Generic;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Controls.Widgets;
-using Talretec.Office.Dlg;
 using HwordAppModule;
 
 

@@ -1,8 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Controls.Widgets;
-using Talretec.Office.Dlg;
 using HwordAppModule;
 
 

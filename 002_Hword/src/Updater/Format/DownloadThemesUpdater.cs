@@ -2,8 +2,6 @@ using System.IO;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Controls.Widgets;
-using Talretec.Office.Dlg;
 using TalretecOfficeModule;
 
 

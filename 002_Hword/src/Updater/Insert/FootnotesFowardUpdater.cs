@@ -1,8 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Dlg;
 using HwordAppModule;
-using Hword.Command;
 
 
 namespace Hword.Updater.Insert

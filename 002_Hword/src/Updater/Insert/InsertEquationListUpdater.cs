@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using HwordAppModule;
-using Hword.Command;
 
 
 namespace Hword.Updater.Insert

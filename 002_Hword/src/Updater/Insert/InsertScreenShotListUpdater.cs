@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using static Talretec.Controls.Framework;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Dlg;
 using TalretecOfficeModule;
 
 

@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Hword.Command;
 using HwordAppModule;
 
 

@@ -1,9 +1,7 @@
 using Talretec.Controls;
 using static Talretec.Controls.Framework;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Controls.Widgets;
 using HwordAppModule;
-using Hword.Command;
 
 
 namespace Hword.Updater.Insert

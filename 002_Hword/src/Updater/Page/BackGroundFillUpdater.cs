@@ -5,7 +5,6 @@ using HwordAppModule;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Controls.Widgets;
 using TalretecOfficeModule;
 
 namespace Hword.Updater.Page

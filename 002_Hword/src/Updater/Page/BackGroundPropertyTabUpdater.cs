@@ -2,8 +2,6 @@ using Talretec.Controls;
 using static Talretec.Controls.Framework;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Controls.Widgets;
-using Hword.Command;
 using HwordAppModule;
 
 

@@ -1,7 +1,6 @@
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using HwordAppModule;
-using Talretec.Office.Controls.Widgets;
 using TalretecParameterSetModule;
 using Talretec.Office.Util;
 

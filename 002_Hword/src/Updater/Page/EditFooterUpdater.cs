@@ -1,8 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Controls.Widgets;
-using Hword.Command;
 using HwordAppModule;
 
 

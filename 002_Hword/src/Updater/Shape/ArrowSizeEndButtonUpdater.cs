@@ -5,10 +5,6 @@ namespace Hword.Updater.Shape
     using Talretec.Controls;
     using TalretecParameterSetModule;
     using System.Collections.Generic;
-    using TalretecCommModule;
-    using TalretecCoreModule;
-    using TalretecDrawingModule;
-    using TalretecDocModule;
     using TalretecOfficeModule;
     using HwordAppModule;
 

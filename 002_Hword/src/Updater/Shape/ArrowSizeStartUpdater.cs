@@ -2,10 +2,6 @@ namespace Hword.Updater.Shape
 {
     using Talretec.Controls.Widgets;
     using TalretecParameterSetModule;
-    using TalretecCommModule;
-    using TalretecCoreModule;
-    using TalretecDrawingModule;
-    using TalretecDocModule;
     using TalretecOfficeModule;
     using HwordAppModule;
 

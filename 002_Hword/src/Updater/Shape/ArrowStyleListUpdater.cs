@@ -3,7 +3,6 @@ using Talretec.Controls.Widgets;
 using HwordAppModule;
 
 using static Talretec.Foundation.Interface.AttrType;
-using Hword.TalretecException;
 
 namespace Hword.Updater.Shape
 {

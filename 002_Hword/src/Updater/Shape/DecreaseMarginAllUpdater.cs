@@ -1,8 +1,6 @@
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using HwordAppModule.Action;
-using HwordAppModule.ModelMgr;
 using HwordAppModule;
 
 namespace Hword.Updater.Shape

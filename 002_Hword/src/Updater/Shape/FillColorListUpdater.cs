@@ -4,7 +4,6 @@ using Talretec.Controls.Widgets;
 using TalretecParameterSetModule;
 using HwordAppModule;
 
-using Hword.TalretecException;
 
 namespace Hword.Updater.Shape
 {

@@ -5,7 +5,6 @@ using HwordAppModule;
 using Talretec.Foundation.Interface;
 
 using static Talretec.Foundation.Interface.AttrType;
-using Hword.TalretecException;
 
 namespace Hword.Updater.Shape
 {

@@ -12,7 +12,6 @@ using Talretec.Controls.Views;
 
 using TalretecOfficeModule;
 using HwordAppModule;
-using HwordAppModule.Infrastructure;
 
 using Hword.Util;
 

@@ -6,8 +6,6 @@ using System.Text;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
-using Talretec.Office.UI;
-using Talretec.Office.Util;
 using TalretecParameterSetModule;
 
 namespace Hword.Updater.Shape

@@ -6,7 +6,6 @@ using Talretec.Controls.Widgets;
 using Hword.Util;
 using HwordAppModule;
 using HwordDefine;
-using HwordGlobal;
 
 namespace Hword.Updater.Shape
 {

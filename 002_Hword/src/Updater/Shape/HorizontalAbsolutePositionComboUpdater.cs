@@ -1,10 +1,6 @@
 using TalretecParameterSetModule;
-using Hword.HwordUIHelper;
-using Hword.UI;
 using HwordAppModule;
 using HwordDefine;
-using HwordHelper;
-using HwordTableObjectModule;
 
 namespace Hword.Updater.Shape
 {

@@ -1,9 +1,6 @@
 using TalretecParameterSetModule;
-using Hword.HwordUIHelper;
-using Hword.UI;
 using HwordAppModule;
 using HwordDefine;
-using HwordHelper;
 using System.Collections.Generic;
 using System.Linq;
 

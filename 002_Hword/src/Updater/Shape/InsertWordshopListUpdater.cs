@@ -3,12 +3,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Panels;
 using HwordAppModule;
-using HwordAppModule.Constants;
-using HwordAppModule.Infrastructure;
-using HwordAppModule.Infrastructure.Talretec;
-using HwordAppModule.Infrastructure.Office.View;
-using HwordAppModule.Infrastructure.Typography;
-using HwordAppModule.Infrastructure.Controller.ContentControl;
 using Hword.Util;
 
 

@@ -3,13 +3,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
 using Talretec.Foundation.Interface;
 using HwordAppModule;
-using HwordAppModule.Constants;
-using HwordAppModule.Infrastructure;
-using HwordAppModule.Infrastructure.Extensions;
-using HwordAppModule.Infrastructure.Talretec;
-using HwordAppModule.Infrastructure.Office.View;
-using HwordAppModule.Infrastructure.Typography;
-using HwordAppModule.Infrastructure.Controller.ContentControl;
 
 namespace Hword.Updater.Shape
 {

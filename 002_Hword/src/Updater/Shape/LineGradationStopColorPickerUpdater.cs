@@ -1,6 +1,4 @@
 using Talretec.Foundation;
-using Talretec.Office.Controls.Widgets;
-using Talretec.Office.Util;
 
 using TalretecParameterSetModule;
 using HwordAppModule;

@@ -4,9 +4,6 @@ namespace Hword.Updater.Shape
     using System.Collections.Generic;
     using System.Linq;
     using Talretec.Controls.Widgets;
-    using TalretecCommModule;
-    using TalretecCoreModule;
-    using TalretecDocModule;
     using TalretecOfficeModule;
     using HwordAppModule;
     using HwordDefine;

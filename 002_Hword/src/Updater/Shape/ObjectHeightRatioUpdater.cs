@@ -4,10 +4,6 @@ namespace Hword.Updater.Shape
     using TalretecParameterSetModule;
     using System.Collections.Generic;
     using System.Linq;
-    using TalretecCommModule;
-    using TalretecCoreModule;
-    using TalretecDrawingModule;
-    using TalretecDocModule;
     using TalretecOfficeModule;
     using HwordAppModule;
 

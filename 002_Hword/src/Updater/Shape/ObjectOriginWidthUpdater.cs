@@ -3,9 +3,6 @@ namespace Hword.Updater.Shape
     using TalretecParameterSetModule;
     using System.Collections.Generic;
     using System.Linq;
-    using TalretecCommModule;
-    using TalretecCoreModule;
-    using TalretecDocModule;
     using TalretecOfficeModule;
     using HwordAppModule;
     using HwordDefine;

@@ -5,7 +5,6 @@ using TalretecParameterSetModule;
 using HwordAppModule;
 
 using static Talretec.Foundation.Interface.AttrType;
-using Hword.TalretecException;
 
 namespace Hword.Updater.Shape
 {

@@ -2,7 +2,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using HwordAppModule;
 
-using Hword.TalretecException;
 
 namespace Hword.Updater.Shape
 {

@@ -5,7 +5,6 @@ using Talretec.Foundation.Interface;
 using Hword.Util;
 using HwordAppModule;
 using HwordDefine;
-using HwordGlobal;
 using TalretecParameterSetModule;
 using Button = Talretec.Controls.Widgets.Button;
 

@@ -9,7 +9,6 @@ using Talretec.Controls.Views;
 using TalretecOfficeModule;
 using HwordAppModule;
 using Hword.Util;
-using HwordAppModule.Infrastructure;
 
 namespace Hword.Updater.Shape
 {

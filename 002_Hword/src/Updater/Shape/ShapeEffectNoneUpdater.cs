@@ -3,7 +3,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 
 using static Talretec.Foundation.Interface.AttrType;
-using Hword.TalretecException;
 
 namespace Hword.Updater.Shape
 {

@@ -2,7 +2,6 @@ using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Controls.Widgets;
 using TalretecParameterSetModule;
 using HwordAppModule;
 

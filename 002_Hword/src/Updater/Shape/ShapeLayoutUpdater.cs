@@ -1,8 +1,5 @@
-using Hword.UI.Utility;
 using HwordAppModule;
 using HwordDefine;
-using HwordGlobal;
-using Hword.Util.Math;
 using TalretecParameterSetModule;
 
 namespace Hword.Updater.Shape

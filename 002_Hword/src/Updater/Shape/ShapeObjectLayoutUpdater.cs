@@ -1,14 +1,11 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using TalretecConstDefineModule;
 using TalretecParameterSetModule;
 using Hword.Updater;
 using Hword.Util;
 using HwordApp;
 using HwordAppModule;
-using HwordCoreModule;
 using HwordDefine;
-using HwordDefine.Wps.ThemeWps.AppearanceWps;
 using System;
 using System.Collections.Generic;
 using System.Linq;

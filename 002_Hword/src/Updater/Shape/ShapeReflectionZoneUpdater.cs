@@ -1,10 +1,8 @@
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Hword.Util.Math;
 using HwordAppModule;
 using HwordDefine;
-using HwordGlobal;
 using Button = Talretec.Controls.Widgets.Button;
 using WidgetId = HwordDefine.WidgetId;
 using Visibility = Talretec.Foundation.Interface.AttrType.Visibility;

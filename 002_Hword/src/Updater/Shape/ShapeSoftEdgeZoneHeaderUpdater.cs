@@ -3,7 +3,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Talretec.Office.Controls.Widgets;
 
 using TalretecParameterSetModule;
 using HwordAppModule;

@@ -4,7 +4,6 @@ using HwordAppModule;
 
 using static Talretec.Foundation.Interface.AttrType;
 using TalretecParameterSetModule;
-using Hword.TalretecException;
 
 namespace Hword.Updater.Shape
 {

@@ -1,14 +1,10 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;
-using Hword.HwordUIHelper;
-using Hword.UI;
 using HwordAppModule;
 using HwordDefine;
-using HwordHelper;
 using System.Windows;
 using System.Windows.Media.TextFormatting;
-using Hword.UI.Shape;
 namespace Hword.Updater.Shape
 {
     /// <summary>

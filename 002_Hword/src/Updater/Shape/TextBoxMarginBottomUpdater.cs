@@ -1,11 +1,7 @@
 using TalretecParameterSetModule;
-using Hword.HwordUIHelper;
-using Hword.UI;
 using Hword.Util;
 using HwordAppModule;
 using HwordDefine;
-using HwordHelper;
-using HwordTableObjectModule;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -8,7 +8,6 @@ using TalretecParameterSetModule;
 using Talretec.Controls.Views;
 using System.Windows.Controls;
 using System.Windows;
-using HwordGlobal;
 
 namespace Hword.Updater.Shape
 {

@@ -2,9 +2,6 @@ using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using HwordAppModule;
 using HwordDefine;
-using Hword.Util.Math;
-using HwordGlobal;
-using Hword.UI.Utility;
 using WidgetId = HwordDefine.WidgetId;
 
 namespace Hword.Updater.Shape

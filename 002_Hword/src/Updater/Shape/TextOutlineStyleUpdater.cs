@@ -3,11 +3,9 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Talretec.Office.Controls.Widgets;
 
 using TalretecParameterSetModule;
 using HwordAppModule;
-using Talretec.Office.Util;
 
 namespace Hword.Updater.Shape
 {

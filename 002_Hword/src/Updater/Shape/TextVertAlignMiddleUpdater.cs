@@ -4,7 +4,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Hword.Util;
-using HwordAppModule.Action;
 using HwordDefine;
 using Hword.Updater;
 using Hword.Updater.HwordUpdater.Util;

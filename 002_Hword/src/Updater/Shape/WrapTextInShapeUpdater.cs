@@ -38,7 +38,7 @@ namespace Hword.Updater.Shape
                 return;
             }
 
-            HwordUIHelper helper = TalretecOfficeModule.HwordFrame.GetUIHelper();
+            HwordUIHelper helper = HwordFrame.GetUIHelper();
             if (helper == null)
             {
                 return;

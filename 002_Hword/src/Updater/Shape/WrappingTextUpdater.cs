@@ -2,9 +2,6 @@ namespace Hword.Updater.Shape
 {
     using Talretec.Controls;
     using Talretec.Controls.Views;
-    using TalretecCommModule;
-    using TalretecCoreModule;
-    using TalretecDocModule;
     using TalretecParameterSetModule;
     using HwordAppModule;
     using HwordDefine;

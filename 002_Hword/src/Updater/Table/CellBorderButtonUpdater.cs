@@ -2,11 +2,9 @@ using System.Windows;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.UI;
 using Hword;
 using HwordDefine;
 using HwordEngineModule;
-using HwordWidgetModule;
 
 namespace Hword.Updater.Table
 {

@@ -2,13 +2,10 @@ using System.Windows;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.UI;
 using Hword;
 using HwordAppModule;
 using HwordDefine;
 using HwordEngineModule;
-using HwordUIModule;
-using HwordWidgetModule;
 
 namespace Hword.Updater.Table
 {

@@ -4,7 +4,6 @@ using Talretec.Controls.Widgets;
 using Hword;
 using HwordDefine;
 using HwordEngineModule;
-using HwordUIModule;
 
 namespace Hword.Updater.Table
 {

@@ -5,7 +5,6 @@ using Hword;
 using HwordAppModule;
 using HwordDefine;
 using HwordEngineModule;
-using HwordUIModule;
 
 namespace Hword.Updater.Table
 {

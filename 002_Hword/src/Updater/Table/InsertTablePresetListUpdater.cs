@@ -3,7 +3,6 @@ using Talretec.Controls.Widgets;
 using static Talretec.Controls.Data;
 using Talretec.Foundation;
 using TalretecParameterSetModule;
-using ApplicationDataModule;
 
 namespace Hword.Updater.Table
 {

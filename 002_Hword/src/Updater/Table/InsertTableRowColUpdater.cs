@@ -5,7 +5,6 @@ using Talretec.Foundation.Interface;
 using HwordAppModule;
 using HwordDefine;
 using HwordEngineModule;
-using HwordUIModule;
 using Hword;
 
 namespace Hword.Updater.Table

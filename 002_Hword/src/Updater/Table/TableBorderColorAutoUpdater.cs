@@ -5,9 +5,7 @@ using Talretec.Controls.Views;
 using Talretec.Foundation;
 using TalretecParameterSetModule;
 using HwordAppModule;
-using ApplicationDataModule;
 
-using TalretecGlobalModule;
 
 using Talretec.Office.Util;
 using Talretec.Foundation.Interface;

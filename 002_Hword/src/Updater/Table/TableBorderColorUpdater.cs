@@ -7,8 +7,6 @@ using Talretec.Office.Util;
 using HwordAppModule;
 using HwordDefine;
 using HwordEngineModule;
-using HwordUIModule;
-using HwordWidgetModule;
 using Hword;
 using Hword.Util;
 

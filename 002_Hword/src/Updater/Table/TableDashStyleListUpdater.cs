@@ -5,7 +5,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HwordDefine;
 using HwordEngineModule;
-using HwordUIModule;
 using Hword;
 
 namespace Hword.Updater.Table

@@ -5,7 +5,6 @@ using Talretec.Controls.Widgets;
 using HwordAppModule;
 using HwordDefine;
 using HwordEngineModule;
-using HwordUIModule;
 using Hword;
 
 namespace Hword.Updater.Table

@@ -4,7 +4,6 @@ using static Talretec.Controls.Data;
 using Talretec.Foundation;
 using TalretecParameterSetModule;
 using HwordAppModule;
-using ApplicationDataModule;
 
 namespace Hword.Updater.Table
 {

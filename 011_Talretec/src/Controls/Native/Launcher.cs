@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
@@ -15,6 +16,7 @@ namespace Talretec.Controls.Native
     {
         private LauncherImpl impl;
         private Linear frameMenuPanel;
+        private Dictionary<LauncherBodyType, View> bodyPanels = new Dictionary<LauncherBodyType, View>();
         private bool disposed;
 
         public Launcher(Engine engine)
@@ -44,6 +46,62 @@ namespace Talretec.Controls.Native
         /// True when the launcher was last shown at program start rather than by a command.
         /// </summary>
         public bool IsInitShow { get; private set; }
+
+        /// <summary>
+        /// True while the owning frame's program is still starting (FrameWindow.IsAppLoading):
+        /// a launcher command then closes the launcher only after its document exists.
+        /// </summary>
+        public bool IsAppLoading
+        {
+            get { return this.OwnerFrameRef != null && this.OwnerFrameRef.IsAppLoading; }
+        }
+
+        /// <summary>
+        /// True when a body panel was set for that type before (SetBodyPanel(type, panel)).
+        /// </summary>
+        public bool ContainBodyPanel(LauncherBodyType type)
+        {
+            return this.bodyPanels.ContainsKey(type);
+        }
+
+        /// <summary>
+        /// Shows the panel kept for that type as the launcher body; a type with no panel (None)
+        /// leaves the body empty.
+        /// </summary>
+        public void SetBodyPanel(LauncherBodyType type)
+        {
+            View panel;
+            this.bodyPanels.TryGetValue(type, out panel);
+
+            GetImpl().CurrentBodyType = type;
+            GetImpl().BodyPanel = panel != null ? panel.GetNativeImpl() : null;
+            GetImpl().SetMenuTabItem(type);
+        }
+
+        /// <summary>
+        /// Keeps panel as the body of that type (a panel kept before for it is disposed) and
+        /// shows it.
+        /// </summary>
+        public void SetBodyPanel(LauncherBodyType type, View panel)
+        {
+            View old;
+            if (this.bodyPanels.TryGetValue(type, out old) && old != panel && old != null)
+                old.Dispose();
+
+            if (panel != null)
+                panel.Parent = this;
+
+            this.bodyPanels[type] = panel;
+            SetBodyPanel(type);
+        }
+
+        /// <summary>
+        /// Checks the category button bound to that command (and unchecks the others).
+        /// </summary>
+        public void CategoryFocus(string commandName)
+        {
+            GetImpl().Focus(commandName);
+        }
 
         /// <summary>
         /// Shows the launcher with the page of the given command, or of DefaultCommandRef.
@@ -167,6 +225,13 @@ namespace Talretec.Controls.Native
                     this.frameMenuPanel.Dispose();
                     this.frameMenuPanel = null;
                 }
+
+                foreach (View panel in this.bodyPanels.Values)
+                {
+                    if (panel != null)
+                        panel.Dispose();
+                }
+                this.bodyPanels.Clear();
 
                 if (this.impl != null)
                 {

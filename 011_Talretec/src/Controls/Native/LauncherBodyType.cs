@@ -8,6 +8,15 @@ namespace Talretec.Controls.Native
         None,
         NewDocument,
         ContentDownload,
-        ViewAllApps
+        ViewAllApps,
+
+        /// <summary>The online template download page (014).</summary>
+        OnlineTemplate,
+
+        /// <summary>The font download page (014).</summary>
+        Font,
+
+        /// <summary>The free-font download banner (014).</summary>
+        PublicFreeFontDownloadBanner
     }
 }

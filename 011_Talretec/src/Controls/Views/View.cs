@@ -27,6 +27,14 @@ namespace Talretec.Controls.Views
 
         public abstract Talretec.Foundation.Interface.ITalretecView Find(string id, bool descendant);
 
+        /// <summary>
+        /// The view with that id among all descendants: Find(id, true).
+        /// </summary>
+        public Talretec.Foundation.Interface.ITalretecView Find(string id)
+        {
+            return Find(id, true);
+        }
+
         public abstract void Update(int flag);
 
         public abstract FrameworkElement GetNativeImpl();

@@ -221,5 +221,13 @@ namespace Talretec.Controls.Widgets
                     (this.GetImpl() as ObjectTreeViewImpl).SelectionMode = System.Windows.Controls.SelectionMode.Multiple;
             }
         }
+
+        /// <summary>
+        /// True when item is the last of the tree's top-level items.
+        /// </summary>
+        public bool IsLastItem(ObjectTreeViewItem item)
+        {
+            return this.Children.Count > 0 && this.Children[this.Children.Count - 1] == item;
+        }
     }
 }

@@ -75,6 +75,15 @@ namespace Talretec.Controls.Widgets
             set { (this.GetImpl() as ObjectTreeViewItemImpl).IsEditable = value; }
         }
 
+        /// <summary>
+        /// True when child is the last of this item's children (014 walks the children by index
+        /// up to it).
+        /// </summary>
+        public bool IsLastItem(ObjectTreeViewItem child)
+        {
+            return this.Children.Count > 0 && this.Children[this.Children.Count - 1] == child;
+        }
+
         protected override TreeViewItemImpl OnCreateTreeViewItemImpl()
         {
             // Called by the base class to create the impl; the casts to ObjectTreeViewItemImpl in

@@ -16,6 +16,11 @@ namespace Talretec.Office.Controls
         public FontListInfoManager FontListInfoManager { get; private set; }
 
         /// <summary>
+        /// The default fonts of the user interface culture.
+        /// </summary>
+        public CultureFontManager CultureFontManager { get; private set; }
+
+        /// <summary>
         /// Set by the program when it syncs its options with the cloud space; null otherwise.
         /// </summary>
         public TalretecSpaceConfigManager TalretecSpaceConfigManager { get; set; }
@@ -38,6 +43,7 @@ namespace Talretec.Office.Controls
             }
 
             FontListInfoManager = new FontListInfoManager(this);
+            CultureFontManager = new CultureFontManager(this);
         }
     }
 }

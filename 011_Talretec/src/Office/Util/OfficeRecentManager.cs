@@ -1,18 +1,23 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Windows.Media;
 using Talretec.Controls.Manager;
+using Talretec.Controls.Widgets;
 
 namespace Talretec.Office.Util
 {
     /// <summary>
     /// Recent settings of the office programs beside the recent files: the tab the template dialog
-    /// reopens on and the table auto-fill options, kept in the program's recent settings.
+    /// reopens on, the table auto-fill options, the recent fonts, colours and shapes and the
+    /// translator's languages, kept in the program's recent settings.
     /// </summary>
     public class OfficeRecentManager : RecentManager
     {
         private const string FileTemplateGroup = "FileTemplate";
         private const string AutoFillGroup = "AutoFill";
         private const string RecentFontGroup = "RecentFonts";
+        private const string TranslateGroup = "TranslateLanguage";
 
         /// <summary>
         /// The tab the template dialog was closed on; 0 until one is stored.
@@ -83,6 +88,146 @@ namespace Talretec.Office.Util
             }
 
             return fonts;
+        }
+
+        /// <summary>
+        /// The colour pickers' recent colours, newest first.
+        /// </summary>
+        public List<ColorInfo> GetColors(string appName)
+        {
+            return ReadList(appName, "RecentColors", "RecentColor", "Argb")
+                .Select(value => uint.Parse(value, NumberStyles.HexNumber))
+                .Select(argb => new ColorInfo(Color.FromArgb((byte)(argb >> 24), (byte)(argb >> 16), (byte)(argb >> 8), (byte)argb)))
+                .ToList();
+        }
+
+        /// <summary>
+        /// Puts the colour (as it is shown, its effect included) at the front of the recent
+        /// colours, once, keeping at most <paramref name="maxCount"/>.
+        /// </summary>
+        public void AddColor(string appName, ColorInfo color, int maxCount, object reserved)
+        {
+            if (color == null)
+            {
+                return;
+            }
+
+            Color argb = color.Argb;
+            string value = string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", argb.A, argb.R, argb.G, argb.B);
+            AddToList(appName, "RecentColors", "RecentColor", "Argb", value, maxCount);
+        }
+
+        /// <summary>
+        /// The recently inserted shapes as (group index, item index), newest first.
+        /// </summary>
+        public List<KeyValuePair<int, int>> GetShapes(string appName)
+        {
+            List<KeyValuePair<int, int>> shapes = new List<KeyValuePair<int, int>>();
+            foreach (string value in ReadList(appName, "RecentShapes", "RecentShape", "Index"))
+            {
+                string[] parts = value.Split(',');
+                int group;
+                int item;
+                if (parts.Length == 2 && int.TryParse(parts[0], out group) && int.TryParse(parts[1], out item))
+                {
+                    shapes.Add(new KeyValuePair<int, int>(group, item));
+                }
+            }
+            return shapes;
+        }
+
+        public void AddShape(string appName, int groupIndex, int itemIndex)
+        {
+            AddToList(appName, "RecentShapes", "RecentShape", "Index", groupIndex + "," + itemIndex, -1);
+        }
+
+        /// <summary>
+        /// The translator's last language under a key ("SourceLanguage", "TargetLanguage").
+        /// </summary>
+        public string GetTranslateLanguage(string appName, string key)
+        {
+            return IniManager == null ? null : GetString(appName, TranslateGroup, key, "Value");
+        }
+
+        public void SetTranslateLanguage(string appName, string key, string language)
+        {
+            if (IniManager != null)
+            {
+                SetString(appName, TranslateGroup, key, "Value", language ?? string.Empty);
+            }
+        }
+
+        private List<string> ReadList(string appName, string elementName, string name, string attributeName)
+        {
+            List<string> values = new List<string>();
+            if (IniManager == null)
+            {
+                return values;
+            }
+
+            if (string.IsNullOrEmpty(appName))
+            {
+                appName = PathManager.AppName;
+            }
+
+            bool isCachedCompleted = IniManager.IsCachedCompleted;
+            if (!isCachedCompleted)
+            {
+                IniManager.Lock();
+            }
+            int count = IniManager.GetElementCount(appName, elementName, name);
+            for (int index = 0; index < count; ++index)
+            {
+                string value = XmlToData(IniManager.GetElement(appName, elementName, name, index), attributeName);
+                if (!string.IsNullOrEmpty(value))
+                {
+                    values.Add(value);
+                }
+            }
+            if (!isCachedCompleted)
+            {
+                IniManager.Unlock();
+            }
+            return values;
+        }
+
+        /// <summary>
+        /// Puts the value at the front of a stored list, once; a negative maxCount keeps them all.
+        /// </summary>
+        private void AddToList(string appName, string elementName, string name, string attributeName, string value, int maxCount)
+        {
+            if (IniManager == null)
+            {
+                return;
+            }
+
+            if (string.IsNullOrEmpty(appName))
+            {
+                appName = PathManager.AppName;
+            }
+
+            List<string> values = ReadList(appName, elementName, name, attributeName);
+            values.Remove(value);
+            values.Insert(0, value);
+            if (maxCount >= 0 && values.Count > maxCount)
+            {
+                values.RemoveRange(maxCount, values.Count - maxCount);
+            }
+
+            bool isCachedCompleted = IniManager.IsCachedCompleted;
+            if (!isCachedCompleted)
+            {
+                IniManager.Lock();
+            }
+            IniManager.Clear(appName, elementName, name);
+            foreach (string item in values)
+            {
+                IniManager.AddData(appName, elementName, DataToXml(name, attributeName, item));
+            }
+            if (!isCachedCompleted)
+            {
+                IniManager.Unlock();
+            }
         }
 
         private int ReadInt(string group, string element, int defaultValue)

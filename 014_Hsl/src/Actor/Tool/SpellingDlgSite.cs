@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Hsl.Define;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
+using static Talretec.Office.Dlg.SpellingDlg;
 
 namespace Hsl.Actor.Tool
 {

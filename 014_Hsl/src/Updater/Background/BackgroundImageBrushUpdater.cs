@@ -72,12 +72,12 @@ namespace Hsl.Updater.Background
             {
                 // Slider and spin both get the same value so the two transparency editors never
                 // disagree.
-                ITalretecNumberEditable slider = (widget as View).Find("IDC_ImageAlphaSlider", true) as ITalretecNumberEditable;
+                ITalretecNumberEditable slider = (widget as Talretec.Controls.Views.View).Find("IDC_ImageAlphaSlider", true) as ITalretecNumberEditable;
                 if (slider != null)
                 {
                     slider.Value = alpha;
                 }
-                ITalretecNumberEditable spin = (widget as View).Find("IDC_ImageAlphaSpin", true) as ITalretecNumberEditable;
+                ITalretecNumberEditable spin = (widget as Talretec.Controls.Views.View).Find("IDC_ImageAlphaSpin", true) as ITalretecNumberEditable;
                 if (spin != null)
                 {
                     spin.Value = alpha;
@@ -93,7 +93,7 @@ namespace Hsl.Updater.Background
                 iStyleIndex = fillPropSet.GetInt(40966);
             }
             // Layout controls are only refreshed when the tile check box exists in this panel.
-            Check bTileUI = (widget as View).Find("IDC_ImageBrushTileStyle", true) as Check;
+            Check bTileUI = (widget as Talretec.Controls.Views.View).Find("IDC_ImageBrushTileStyle", true) as Check;
             if (bTileUI != null)
             {
                 int iTileStyle = 0;
@@ -101,7 +101,7 @@ namespace Hsl.Updater.Background
                 // -1 hides both the stretch and tile option groups and clears the tile check.
                 if (iStyleIndex == -1) //拉伸
                 {
-                    Linear stretchWidgetList = (widget as View).Find("IDC_StretchWidgetSet", true) as Linear;
+                    Linear stretchWidgetList = (widget as Talretec.Controls.Views.View).Find("IDC_StretchWidgetSet", true) as Linear;
                     if (stretchWidgetList != null)
                     {
                         foreach (Widget child in stretchWidgetList.Children)
@@ -109,7 +109,7 @@ namespace Hsl.Updater.Background
                             child.Visibility = AttrType.Visibility.Collapsed;
                         }
                     }
-                    Linear tileWidgetList = (widget as View).Find("IDC_TileWidgetSet", true) as Linear;
+                    Linear tileWidgetList = (widget as Talretec.Controls.Views.View).Find("IDC_TileWidgetSet", true) as Linear;
                     if (tileWidgetList != null)
                     {
                         foreach (Widget child in tileWidgetList.Children)
@@ -137,7 +137,7 @@ namespace Hsl.Updater.Background
                             string tileAlignString;
                             if (listTileID.TryGetValue(i, out tileAlignString))
                             {
-                                Button tileBtn = (widget as View).Find(tileAlignString, true) as Button;
+                                Button tileBtn = (widget as Talretec.Controls.Views.View).Find(tileAlignString, true) as Button;
                                 if (tileBtn != null)
                                 {
                                     if (iTileStyle == i)
@@ -155,7 +155,7 @@ namespace Hsl.Updater.Background
                     if (fillPropSet.ItemExist(40967))
                     {
                         offsetX = fillPropSet.GetFloat(40967);
-                        Spin spinOffsetX = (widget as View).Find("IDC_TileOffsetX", true) as Spin;
+                        Spin spinOffsetX = (widget as Talretec.Controls.Views.View).Find("IDC_TileOffsetX", true) as Spin;
                         if (spinOffsetX != null)
                         {
                             spinOffsetX.Value = offsetX;
@@ -164,7 +164,7 @@ namespace Hsl.Updater.Background
                     if (fillPropSet.ItemExist(40968))
                     {
                         offsetY = fillPropSet.GetFloat(40968);
-                        Spin spinOffsetY = (widget as View).Find("IDC_TileOffsetY", true) as Spin;
+                        Spin spinOffsetY = (widget as Talretec.Controls.Views.View).Find("IDC_TileOffsetY", true) as Spin;
                         if (spinOffsetY != null)
                         {
                             spinOffsetY.Value = offsetY;
@@ -173,7 +173,7 @@ namespace Hsl.Updater.Background
                     if (fillPropSet.ItemExist(40969))
                     {
                         scaleX = fillPropSet.GetFloat(40969);
-                        Spin spinScaleX = (widget as View).Find("IDC_TileScaleX", true) as Spin;
+                        Spin spinScaleX = (widget as Talretec.Controls.Views.View).Find("IDC_TileScaleX", true) as Spin;
                         if (spinScaleX != null)
                         {
                             // Scale is stored as a fraction and shown as a percentage, for example
@@ -184,13 +184,13 @@ namespace Hsl.Updater.Background
                     if (fillPropSet.ItemExist(40970))
                     {
                         scaleY = fillPropSet.GetFloat(40970);
-                        Spin spinScaleY = (widget as View).Find("IDC_TileScaleY", true) as Spin;
+                        Spin spinScaleY = (widget as Talretec.Controls.Views.View).Find("IDC_TileScaleY", true) as Spin;
                         if (spinScaleY != null)
                         {
                             spinScaleY.Value = scaleY * 100;
                         }
                     }
-                    Combo cbxMirror = (widget as View).Find("IDC_TileSymmetry", true) as Combo;
+                    Combo cbxMirror = (widget as Talretec.Controls.Views.View).Find("IDC_TileSymmetry", true) as Combo;
                     if (cbxMirror != null)
                     {
                         int iCmbIdx = 0;
@@ -217,7 +217,7 @@ namespace Hsl.Updater.Background
                         cbxMirror.SelectedIndex = iCmbIdx;
                     }
                     // Only the tile group is shown in this branch; the stretch group is hidden.
-                    Linear stretchWidgetList = (widget as View).Find("IDC_StretchWidgetSet", true) as Linear;
+                    Linear stretchWidgetList = (widget as Talretec.Controls.Views.View).Find("IDC_StretchWidgetSet", true) as Linear;
                     if (stretchWidgetList != null)
                     {
                         foreach (Widget child in stretchWidgetList.Children)
@@ -225,7 +225,7 @@ namespace Hsl.Updater.Background
                             child.Visibility = AttrType.Visibility.Collapsed;
                         }
                     }
-                    Linear tileWidgetList = (widget as View).Find("IDC_TileWidgetSet", true) as Linear;
+                    Linear tileWidgetList = (widget as Talretec.Controls.Views.View).Find("IDC_TileWidgetSet", true) as Linear;
                     if (tileWidgetList != null)
                     {
                         foreach (Widget child in tileWidgetList.Children)
@@ -247,7 +247,7 @@ namespace Hsl.Updater.Background
                             // Insets are fractions shown as percentages, for example 0.1 shows as
                             // 10.
                             left = pTileSet.GetFloat(40961) * 100;
-                            Spin spinLeft = (widget as View).Find("IDC_StretchLeft", true) as Spin;
+                            Spin spinLeft = (widget as Talretec.Controls.Views.View).Find("IDC_StretchLeft", true) as Spin;
                             if (spinLeft != null)
                             {
                                 spinLeft.Value = left;
@@ -256,7 +256,7 @@ namespace Hsl.Updater.Background
                         if (pTileSet.ItemExist(40963))
                         {
                             right = pTileSet.GetFloat(40963) * 100;
-                            Spin spinRight = (widget as View).Find("IDC_StretchRight", true) as Spin;
+                            Spin spinRight = (widget as Talretec.Controls.Views.View).Find("IDC_StretchRight", true) as Spin;
                             if (spinRight != null)
                             {
                                 spinRight.Value = right;
@@ -265,7 +265,7 @@ namespace Hsl.Updater.Background
                         if (pTileSet.ItemExist(40962))
                         {
                             top = pTileSet.GetFloat(40962) * 100;
-                            Spin spinTop = (widget as View).Find("IDC_StretchTop", true) as Spin;
+                            Spin spinTop = (widget as Talretec.Controls.Views.View).Find("IDC_StretchTop", true) as Spin;
                             if (spinTop != null)
                             {
                                 spinTop.Value = top;
@@ -274,7 +274,7 @@ namespace Hsl.Updater.Background
                         if (pTileSet.ItemExist(40964))
                         {
                             bottom = pTileSet.GetFloat(40964) * 100;
-                            Spin spinBottom = (widget as View).Find("IDC_StretchBottom", true) as Spin;
+                            Spin spinBottom = (widget as Talretec.Controls.Views.View).Find("IDC_StretchBottom", true) as Spin;
                             if (spinBottom != null)
                             {
                                 spinBottom.Value = bottom;
@@ -283,7 +283,7 @@ namespace Hsl.Updater.Background
 
                         // Groups switch visibility only when the inset set exists; without it the
                         // previous visibility stays.
-                        Linear tileWidgetList = (widget as View).Find("IDC_TileWidgetSet", true) as Linear;
+                        Linear tileWidgetList = (widget as Talretec.Controls.Views.View).Find("IDC_TileWidgetSet", true) as Linear;
                         if (tileWidgetList != null)
                         {
                             foreach (Widget child in tileWidgetList.Children)
@@ -291,7 +291,7 @@ namespace Hsl.Updater.Background
                                 child.Visibility = AttrType.Visibility.Collapsed;
                             }
                         }
-                        Linear stretchWidgetList = (widget as View).Find("IDC_StretchWidgetSet", true) as Linear;
+                        Linear stretchWidgetList = (widget as Talretec.Controls.Views.View).Find("IDC_StretchWidgetSet", true) as Linear;
                         if (stretchWidgetList != null)
                         {
                             foreach (Widget child in stretchWidgetList.Children)
@@ -452,9 +452,9 @@ namespace Hsl.Updater.Background
             {
                 iImageEffectType = effectSet.GetUInt(40961);
             }
-            (((panel as View).Find("IDC_None", true) as Button) as MenuItemBase).IsChecked = iImageEffectType == 1;
-            (((panel as View).Find("IDC_Grayscale", true) as Button) as MenuItemBase).IsChecked = iImageEffectType == 2;
-            (((panel as View).Find("IDC_BlackOrWhite", true) as Button) as MenuItemBase).IsChecked = iImageEffectType == 4;
+            (((panel as Talretec.Controls.Views.View).Find("IDC_None", true) as Button) as MenuItemBase).IsChecked = iImageEffectType == 1;
+            (((panel as Talretec.Controls.Views.View).Find("IDC_Grayscale", true) as Button) as MenuItemBase).IsChecked = iImageEffectType == 2;
+            (((panel as Talretec.Controls.Views.View).Find("IDC_BlackOrWhite", true) as Button) as MenuItemBase).IsChecked = iImageEffectType == 4;
             // Effect type 3 covers both sepia and duotone, so the nested image set decides which
             // of the two is checked.
             bool bSepiaEffect = false;
@@ -463,11 +463,11 @@ namespace Hsl.Updater.Background
                 TalretecParameterSet imageSet = effectSet.GetItemSet(40965);
                 bSepiaEffect = helper.IsSepia(imageSet);
             }
-            (((panel as View).Find("IDC_Sepia", true) as Button) as MenuItemBase).IsChecked = iImageEffectType == 3 && bSepiaEffect;
+            (((panel as Talretec.Controls.Views.View).Find("IDC_Sepia", true) as Button) as MenuItemBase).IsChecked = iImageEffectType == 3 && bSepiaEffect;
             // The duotone item is optional in this panel, so it is looked up before it is set.
-            if ((panel as View).Find("IDC_RecolorDuotone", true) != null)
+            if ((panel as Talretec.Controls.Views.View).Find("IDC_RecolorDuotone", true) != null)
             {
-                (((panel as View).Find("IDC_RecolorDuotone", true) as Button) as MenuItemBase).IsChecked = iImageEffectType == 3 && !bSepiaEffect;
+                (((panel as Talretec.Controls.Views.View).Find("IDC_RecolorDuotone", true) as Button) as MenuItemBase).IsChecked = iImageEffectType == 3 && !bSepiaEffect;
             }
         }
     }

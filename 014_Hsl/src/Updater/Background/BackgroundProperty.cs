@@ -51,7 +51,7 @@ namespace Hsl.Updater.Background
                 return;
             }
 
-            View view = HslApp.FrameManager.CurrentFrame.WorkspaceManager.Find("IDC_BackgroundProperty", true);
+            Talretec.Controls.Views.View view = HslApp.FrameManager.CurrentFrame.WorkspaceManager.Find("IDC_BackgroundProperty", true);
             if (view != null)
             {
                 if (curFrame.GetSelectPageCount() == 0)

@@ -31,7 +31,7 @@ namespace Hsl.Updater.Chart
 			{
 				fixvalue = chartErrorBarPS.GetDouble((int)HslAppModule.ChartErrybarIndex.CHART_ERRYBAR_FIXVALUE);
 
-				ITalretecTextEditable errorBarTypeFixedValue = (widget as View).Find("IDC_ErrorBarTypeFixedValue", true) as ITalretecTextEditable;
+				ITalretecTextEditable errorBarTypeFixedValue = (widget as Talretec.Controls.Views.View).Find("IDC_ErrorBarTypeFixedValue", true) as ITalretecTextEditable;
 				
 				if(errorBarTypeFixedValue != null)
 				{
@@ -43,7 +43,7 @@ namespace Hsl.Updater.Chart
 			{
 				fixvalue = chartErrorBarPS.GetDouble((int)HslAppModule.ChartErrybarIndex.CHART_ERRYBAR_PERCENT);
 
-				ITalretecTextEditable errorBarTypePercent = (widget as View).Find("IDC_ErrorBarTypePercent", true) as ITalretecTextEditable;
+				ITalretecTextEditable errorBarTypePercent = (widget as Talretec.Controls.Views.View).Find("IDC_ErrorBarTypePercent", true) as ITalretecTextEditable;
 
 				if (errorBarTypePercent != null)
 				{
@@ -55,7 +55,7 @@ namespace Hsl.Updater.Chart
 			{
 				fixvalue = chartErrorBarPS.GetDouble((int)HslAppModule.ChartErrybarIndex.CHART_ERRYBAR_STD);
 
-				ITalretecTextEditable errorBarTypeStandardDeviation = (widget as View).Find("IDC_ErrorBarTypeStandardDeviation", true) as ITalretecTextEditable;
+				ITalretecTextEditable errorBarTypeStandardDeviation = (widget as Talretec.Controls.Views.View).Find("IDC_ErrorBarTypeStandardDeviation", true) as ITalretecTextEditable;
 				
 				if(errorBarTypeStandardDeviation != null)
 				{

@@ -13,6 +13,10 @@ namespace Hsl.Controls.Widget
     /// </summary>
     public class HslAnimationTimelineList : Talretec.Controls.Widgets.Widget
     {
+        /// <summary>
+        /// The row index that means "no row", as GetLastSelectedIndex returns it.
+        /// </summary>
+        public const int NONE = -1;
         private HslAnimationTimelineListImpl m_Impl = null;
         /// <summary>
         /// Compared with each row's ProgressIndex during a preview. It is -1 once

@@ -6,7 +6,6 @@ using System.Xml;
 using System.Windows;
 using System.Windows.Resources;
 using Talretec.Base.Type;
-using Talretec.Office.Util;
 using Lannelia.AlbumMaker.Model;
 using Lannelia.AlbumMaker.DataLogic;
 

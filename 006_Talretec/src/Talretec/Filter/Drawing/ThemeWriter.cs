@@ -1,7 +1,6 @@
 using Talretec.IO;
 
 using Talretec.Base.Type;
-using Talretec.Office.Util;
 using Talretec.Model.Drawing;
 
 namespace Talretec.Filter.Drawing

@@ -1,7 +1,6 @@
 using System;
 
 using Talretec.Model.Drawing;
-using Talretec.Office.Util;
 
 namespace Talretec.Filter.Drawing
 {

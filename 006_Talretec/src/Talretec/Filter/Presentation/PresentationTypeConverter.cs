@@ -1,5 +1,4 @@
 using System;
-using Talretec.Office.Util;
 using Talretec.Base.Type;
 using Talretec.Model.Presentation;
 

@@ -1,6 +1,5 @@
 using System;
 using Talretec.Model.Drawing;
-using Talretec.Office.Util;
 using Talretec.Base.Type;
 using Color = Talretec.Model.Drawing.Color;
 

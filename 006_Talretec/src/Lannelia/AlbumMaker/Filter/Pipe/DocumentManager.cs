@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Collections.Generic;
 using Talretec.Base.Type;
-using Talretec.Office.Util;
 using Lannelia.AlbumMaker.Model;
 
 namespace Lannelia.AlbumMaker.Filter.Pipe

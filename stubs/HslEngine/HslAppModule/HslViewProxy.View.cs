@@ -1,0 +1,137 @@
+// Stand-in for the engine's document views (editor and thumbnail views): a plain child window for the view host, zoom and scroll state kept in memory, the pages taken from the frame's document.
+using System;
+using System.Runtime.InteropServices;
+using System.Windows;
+using System.Windows.Media;
+
+namespace HslAppModule
+{
+  public partial class HslViewProxy
+  {
+    private int m_ViewStyle;
+    private IntPtr m_Window;
+    private double m_Zoom = 1.0;
+    private int m_ZoomMode;
+    private Point m_Offset;
+    private readonly int[] m_ScrollPos = new int[2];
+
+    public HslViewProxy()
+    {
+    }
+
+    /// <summary>A thumbnail view over the document of marker, calling back site.</summary>
+    public HslViewProxy(HslMarker marker, int viewStyle, IHslViewSiteCli site)
+    {
+      Frame = marker != null ? marker.Frame : null;
+      m_ViewStyle = viewStyle;
+      Site = site;
+    }
+
+    /// <summary>An editing view of the frame's document.</summary>
+    public HslViewProxy(HslFrameProxy frame, int viewStyle)
+    {
+      Frame = frame;
+      m_ViewStyle = viewStyle;
+    }
+
+    public HslFrameProxy Frame { get; private set; }
+    public IHslViewSiteCli Site { get; private set; }
+
+    /// <summary>Makes the view's window as a child of hParent; the stand-in's view is an empty static window.</summary>
+    public IntPtr InitNativeView(int viewStyle, IntPtr hParent)
+    {
+      m_ViewStyle = viewStyle;
+      if (m_Window == IntPtr.Zero)
+        m_Window = CreateWindowEx(0, "STATIC", null, WS_CHILD | WS_VISIBLE, 0, 0, 0, 0, hParent, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
+      return m_Window;
+    }
+
+    public void Destroy()
+    {
+      if (m_Window != IntPtr.Zero)
+      {
+        DestroyWindow(m_Window);
+        m_Window = IntPtr.Zero;
+      }
+    }
+
+    public void SetRulerUpdate(IHslRulerUpdateCli rulerUpdate) { StandInState.Set(this, "RulerUpdate", rulerUpdate); }
+
+    /// <summary>Zoom as a factor (1 = 100 %) and the zoom mode (0 fixed, 1 fit to the window).</summary>
+    public double GetZoom() { return m_Zoom; }
+    public int GetZoomMode() { return m_ZoomMode; }
+    public void SetZoom(double zoom, int zoomMode) { m_Zoom = zoom > 0 ? zoom : 1.0; m_ZoomMode = zoomMode; }
+
+    /// <summary>The zoom at which a slide of the document fits a window of nativeSize pixels.</summary>
+    public double GetZoomFit(Size nativeSize)
+    {
+      Size page = PageSizeInPixels();
+      if (page.Width <= 0 || page.Height <= 0 || nativeSize.Width <= 0 || nativeSize.Height <= 0)
+        return m_Zoom;
+      return Math.Min(nativeSize.Width / page.Width, nativeSize.Height / page.Height);
+    }
+
+    public Point GetOffset() { return m_Offset; }
+
+    /// <summary>Where the slide's top-left corner lies when shown at zoom in a window of nativeSize (centred), in unzoomed pixels.</summary>
+    public Point GetOffset(Size nativeSize, double zoom)
+    {
+      Size page = PageSizeInPixels();
+      if (zoom <= 0)
+        return m_Offset;
+      return new Point(Math.Max(0, (nativeSize.Width / zoom - page.Width) / 2), Math.Max(0, (nativeSize.Height / zoom - page.Height) / 2));
+    }
+
+    /// <summary>Both scroll bars are supported by the editing views.</summary>
+    public bool IsSupportScroll(int bar) { return bar == 0 || bar == 1; }
+
+    /// <summary>Keeps the scroll position of bar (0 horizontal, 1 vertical) for the Win32 scroll command.</summary>
+    public void OnScroll(int bar, int command, int pos)
+    {
+      if (bar < 0 || bar > 1)
+        return;
+      if (command == 4 || command == 5)
+        m_ScrollPos[bar] = pos;
+      else if (command == 0)
+        m_ScrollPos[bar] = Math.Max(0, m_ScrollPos[bar] - 1);
+      else if (command == 1)
+        m_ScrollPos[bar]++;
+      if (bar == 0)
+        m_Offset.X = m_ScrollPos[0];
+      else
+        m_Offset.Y = m_ScrollPos[1];
+    }
+
+    public int GetScrollPos(int bar) { return (bar == 0 || bar == 1) ? m_ScrollPos[bar] : 0; }
+
+    public void InvalidateView() { }
+    public void ChangedSkin() { }
+    public void OnChangeLayout() { }
+    public void DestroyMediaController() { }
+    public void OnResizingStarted() { }
+    public void OnResizingCompleted() { }
+    public void OnChangingSize(Size nativeSize) { StandInState.Set(this, "NativeSize", nativeSize); }
+
+    /// <summary>No embedded object is active in the stand-in's views.</summary>
+    public bool CloseActiveObject() { return false; }
+
+    /// <summary>The stand-in renders nothing, so there is no snapshot of the view.</summary>
+    public ImageSource GetWindowImage(Thickness margin) { return null; }
+
+    /// <summary>A 4:3 slide (10 x 7.5 inch) at 96 pixels an inch.</summary>
+    private Size PageSizeInPixels()
+    {
+      return new Size(960, 720);
+    }
+
+    private const int WS_CHILD = 0x40000000;
+    private const int WS_VISIBLE = 0x10000000;
+
+    [DllImport("user32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+    private static extern IntPtr CreateWindowEx(int exStyle, string className, string windowName, int style, int x, int y, int width, int height, IntPtr parent, IntPtr menu, IntPtr instance, IntPtr param);
+
+    [DllImport("user32.dll")]
+    [return: MarshalAs(UnmanagedType.Bool)]
+    private static extern bool DestroyWindow(IntPtr hwnd);
+  }
+}
