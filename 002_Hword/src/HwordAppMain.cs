@@ -72,7 +72,7 @@ namespace Hword
 			// If no frame position was saved, an empty Rect is passed on and the working area is
 			// derived from it.
 			Rect framePosition = default(Rect);
-			if (RecentManager.GetFramePositionInfo(AppName, VersionName, out point, out size))
+			if (RecentManager.GetFramePositionInfo(AppName, VersionName, ref point, ref size))
 			{
 				framePosition = new Rect(point, size);
 			}
@@ -132,7 +132,7 @@ namespace Hword
 				// The mutex name includes the full executable path with backslashes removed and
 				// lowercased, so copies installed in different places do not block each other.
 				string appKeyWord = currentProcess.MainModule.FileName.Replace("\\", string.Empty).ToLower();
-				if (!OSUtil.OpenMutex("HwordAppMain_120" + appKeyWord, ref appMutex))
+				if (!OSUtil.OpenMutex("HwordAppMain_120" + appKeyWord, out appMutex))
 				{
 					if (isSingleInstance)
 					{
@@ -168,7 +168,7 @@ namespace Hword
 			{
 				Process currentProcess = Process.GetCurrentProcess();
 				string appKeyWord = currentProcess.MainModule.FileName.Replace("\\", string.Empty).ToLower();
-				if (OSUtil.OpenMutex("HwordAppMain_120" + appKeyWord, ref appMutex))
+				if (OSUtil.OpenMutex("HwordAppMain_120" + appKeyWord, out appMutex))
 				{
 					try
 					{
@@ -330,7 +330,7 @@ namespace Hword
 				e.Handled = true;
 				return;
 			}
-			MessageBoxResult messageBoxResult = MessageBox.Show(unhandledExceptionMessage + "\n\n" + e.Exception.Message, "Doc", MessageBoxButton.YesNo, MessageBoxImage.Hand);
+			MessageBoxResult messageBoxResult = System.Windows.MessageBox.Show(unhandledExceptionMessage + "\n\n" + e.Exception.Message, "Doc", MessageBoxButton.YesNo, MessageBoxImage.Hand);
 			// Any answer other than Yes keeps the app running. Yes leaves the exception unhandled,
 			// so the app terminates.
 			if (messageBoxResult != MessageBoxResult.Yes)
@@ -459,15 +459,15 @@ namespace Hword
 			HideSplash();
 			if (usabilityDataDlg.ShowDialog() == true)
 			{
-				engine.Framework.SetOptionString("EnableExceptionLog", "1", overwrite: true);
-				engine.Framework.SetOptionString("EnableLog", "1", overwrite: true);
-				engine.Framework.SetOptionString("EnableLogServer", "1", overwrite: true);
+				engine.Framework.SetOptionString("EnableExceptionLog", "1", true);
+				engine.Framework.SetOptionString("EnableLog", "1", true);
+				engine.Framework.SetOptionString("EnableLogServer", "1", true);
 			}
 			else
 			{
-				engine.Framework.SetOptionString("EnableExceptionLog", "0", overwrite: true);
-				engine.Framework.SetOptionString("EnableLog", "0", overwrite: true);
-				engine.Framework.SetOptionString("EnableLogServer", "0", overwrite: true);
+				engine.Framework.SetOptionString("EnableExceptionLog", "0", true);
+				engine.Framework.SetOptionString("EnableLog", "0", true);
+				engine.Framework.SetOptionString("EnableLogServer", "0", true);
 			}
 			RestoreSplash();
 		}

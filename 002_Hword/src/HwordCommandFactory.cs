@@ -45,6 +45,14 @@ namespace Hword
 			get;
 			set;
 		}
+		/// <summary>
+		/// The update flags (bits) on which the command's updater runs; -1 runs it on every update.
+		/// </summary>
+		public int UpdateFlag
+		{
+			get;
+			set;
+		} = -1;
 		#endregion
 
         public static HwordCommand Create(string commandName)

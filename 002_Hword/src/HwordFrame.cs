@@ -235,14 +235,14 @@ namespace Hword
 
         public bool OpenDocument(string path, int openType, int openAttr)
         {
-            return OpenDocument(path, openType, openAttr, true);
+            return OpenDocument(path, (OpenType)openType, (OpenAttr)openAttr, true);
         }
 
         /// <summary>
         /// Opens the file into this frame; a missing file or one the engine cannot read shows the
         /// error and gives false.
         /// </summary>
-        public bool OpenDocument(string path, int openType, int openAttr, bool isAddRecent)
+        public bool OpenDocument(string path, OpenType openType, OpenAttr openAttr, bool isAddRecent = true)
         {
             if (string.IsNullOrEmpty(path))
             {
@@ -251,12 +251,12 @@ namespace Hword
             IsOpeningDocument = true;
             try
             {
-                if (!File.Exists(path) && (openAttr & 8) == 0)
+                if (!File.Exists(path) && (openAttr & OpenAttr.NETFFICE_OPEN) == 0)
                 {
                     HwordApp.Framework.ErrorMessageUsingKey("IDS_FILE_NOT_FOUND");
                     return false;
                 }
-                HwordDocProxy doc = HwordApp.Instance.AppProxy.OpenDocument(path, openType, openAttr);
+                HwordDocProxy doc = HwordApp.Instance.AppProxy.OpenDocument(path, (int)openType, (int)openAttr);
                 if (doc == null)
                 {
                     HwordApp.Framework.ErrorMessageUsingKey("IDS_FILE_OPEN_FAIL");

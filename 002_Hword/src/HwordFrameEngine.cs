@@ -46,24 +46,24 @@ namespace Hword
             WaterMarkPreviewUtil = new HwordWaterMarkPreviewUtil(this);
 
             //联机预览
-            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "FontDlgPreview", new Dlg.FontDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "FontDlgPreview", new Dlg.FontDlgPreviewLoader(this));
             // Each preview loader is keyed by the name used in the dialog UX XML; renaming a key
             // here without the XML leaves that dialog's preview unbound.
-            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "SetupPaperDlgPreview", new Dlg.SetupPaperDlgPreviewLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "ParaNumberStyleDlgPreview", new Dlg.ParaNumberStyleDlgPreviewLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "RubyTextPreview", new Dlg.RubyTextPreviewLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "ParaDlgPreview", new Dlg.ParaDlgPreviewLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "BorderDlgPreview", new Dlg.BorderDlgPreviewLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "PageBorderDlgPreview", new Dlg.PageBorderDlgPreviewLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "ShadingDlgPreview", new Dlg.ShadingDlgPreviewLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "MultiLevelListDlgPreview", new Dlg.MultiLevelListDlgPreviewLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "ChangeTextDirectionDlgPreview", new Dlg.ChangeTextDirectionDlgPreviewLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "BulletDlgPreview", new Dlg.BulletDlgPreviewLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "TwoLinesInOneDlgPreview", new Dlg.TwoLinesInOneDlgPreviewLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "CombineCharsDlgPreview", new Dlg.CombineCharsDlgPreviewLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "ColumnConfigDlgPreview", new Dlg.ColumnConfigDlgPreviewLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "StyleDlgPreview", new Dlg.StyleDlgPreviewLoader(this));
-            UxXmlLoader.Register(UxXmlLoader.NodeType.DlgUI, "FileTemplateDlgPreview", new Dlg.FileTemplateDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "SetupPaperDlgPreview", new Dlg.SetupPaperDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "ParaNumberStyleDlgPreview", new Dlg.ParaNumberStyleDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "RubyTextPreview", new Dlg.RubyTextPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "ParaDlgPreview", new Dlg.ParaDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "BorderDlgPreview", new Dlg.BorderDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "PageBorderDlgPreview", new Dlg.PageBorderDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "ShadingDlgPreview", new Dlg.ShadingDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "MultiLevelListDlgPreview", new Dlg.MultiLevelListDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "ChangeTextDirectionDlgPreview", new Dlg.ChangeTextDirectionDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "BulletDlgPreview", new Dlg.BulletDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "TwoLinesInOneDlgPreview", new Dlg.TwoLinesInOneDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "CombineCharsDlgPreview", new Dlg.CombineCharsDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "ColumnConfigDlgPreview", new Dlg.ColumnConfigDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "StyleDlgPreview", new Dlg.StyleDlgPreviewLoader(this));
+            UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "FileTemplateDlgPreview", new Dlg.FileTemplateDlgPreviewLoader(this));
 
 
             // 注册工作区的Item工厂

@@ -527,7 +527,7 @@ namespace Hword
                         // null parameter dictionary.
                         paraListDic = ChatBotUtil.CreateDicByText(commandArgs);
                     }
-                    var cmdArgs = new RunEventArgs(Engine, cmd, paraListDic, Talretec.Controls.CommandType.CmdChatBot);
+                    var cmdArgs = new RunEventArgs(Engine, cmd, paraListDic, Talretec.Controls.CommandType.Done_Chatbot);
                     System.Windows.Application.Current.Dispatcher.BeginInvoke(
                     new Action(() =>
                     {
@@ -643,7 +643,7 @@ namespace Hword
             {
                 return false;
             }
-            RunEventArgs args = new RunEventArgs(HwordApp.ControlEngine, cmd, Talretec.Controls.CommandType.CmdNone);
+            RunEventArgs args = new RunEventArgs(HwordApp.ControlEngine, cmd, Talretec.Controls.CommandType.None);
             return actor.Run(args);
         }
 

@@ -144,7 +144,7 @@ namespace Hword
     /// The editing view of one document in a frame: the site the engine's view calls back, and the
     /// way the program reaches that view.
     /// </summary>
-    public class HwordAppView : IHwordAppViewSiteProxy
+    public class HwordAppView : System.Windows.Controls.Grid, IHwordAppViewSiteProxy
     {
         private readonly HwordFrame frame;
         private readonly HwordDocProxy document;

@@ -84,7 +84,7 @@ namespace Hsl
             {
                 public override LauncherBodyType GetBodyType()
                 {
-                    return LauncherBodyType.PUBLIC_FREE_FONT_DOWNLOAD_BANNER;
+                    return LauncherBodyType.PublicFreeFontDownloadBanner;
                 }
 
                 protected override bool OnIsShowLauncher()

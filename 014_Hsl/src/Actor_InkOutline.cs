@@ -5,7 +5,7 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;
-using HwpCtrlEngineModule;
+using HslAppModule;
 
 using Hsl.Define;
 using Hsl.Define.HslID;

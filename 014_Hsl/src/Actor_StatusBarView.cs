@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 
 using TalretecParameterSetModule;
-using HwpCtrlEngineModule;
+using HslAppModule;
 
 using Talretec.Controls.Widgets;
 

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using TalretecParameterSetModule;
-using HwpCtrlEngineModule;
+using HslAppModule;
 
 using Talretec.Controls;
 using Talretec.Controls.Panels;
@@ -82,7 +82,7 @@ namespace Hsl
                             set.SetItemSet(UserCatalogParameterId.DirRecord, recordSet);
                             set.SetUInt((int)CommonSetId.ID_P_COMP_ID, (int)HwpCtrlParameterSetType.TALRETEC_PARAMETER_POINTER, linear.GetHashCode());
 
-                            return TRUE;
+                            return 1;
                         }
                     }
 
@@ -126,9 +126,9 @@ namespace Hsl
                             set.SetUInt((int)CommonSetId.ID_P_COMP_ID, (int)HwpCtrlParameterSetType.TALRETEC_PARAMETER_POINTER, linear.GetHashCode());
 
                             // Refreshes the document view as soon as the load parameters are set.
-                            Framework.Update((int)Hsl.Define.HslDef.UpdateViewFlag.VIEW_SINGLE_DOC);
+                            HslApp.Framework.Update((int)Hsl.Define.HslDef.UpdateViewFlag.VIEW_SINGLE_DOC);
 
-                            return TRUE;
+                            return 1;
                         }
                     }
 
@@ -184,7 +184,7 @@ namespace Hsl
                     set.SetUInt((int)CommonSetId.ID_P_COMP_ID, (int)HwpCtrlParameterSetType.TALRETEC_PARAMETER_POINTER, savedLinear.GetHashCode());
 
                     bool ret = frame.ExecuteSetAction(ActionId, set);
-                    Framework.Update((int)Hsl.Define.HslDef.UpdateViewFlag.VIEW_SINGLE_DOC);
+                    HslApp.Framework.Update((int)Hsl.Define.HslDef.UpdateViewFlag.VIEW_SINGLE_DOC);
 
                     return ret;
                 }
@@ -198,7 +198,7 @@ namespace Hsl
             {
                 protected override bool OnExecute(TalretecParameterSet set)
                 {
-                    if (Framework.InfoMessage((string)HslApp.StringManager.GetString("IDS_UserCatalogConfirm", ContainerType.MessageBox), HslApp.StringManager.GetString("IDS_UserCatalog", ContainerType.None), (int)Talretec.Controls.MessageBoxOptions.YesNo) == (int)Talretec.Controls.DialogResult.DIALOG_RESULT_YES)
+                    if (Framework.InfoMessage((string)HslApp.StringManager.GetString("IDS_UserCatalogConfirm", ContainerType.MessageBox), HslApp.StringManager.GetString("IDS_UserCatalog", ContainerType.None), Talretec.Controls.Framework.MB_YESNO) == Talretec.Controls.Framework.IDYES)
                     {
                         Linear savedLinear = HslApp.FrameManager.CurrentFrame.WorkspaceManager.Find("IDC_UserCatalogLinear", true) as Linear;
 
@@ -209,7 +209,7 @@ namespace Hsl
 
                         bool ret = base.OnExecute(set);
 
-                        Framework.Update((int)Hsl.Define.HslDef.UpdateViewFlag.VIEW_SINGLE_DOC);
+                        HslApp.Framework.Update((int)Hsl.Define.HslDef.UpdateViewFlag.VIEW_SINGLE_DOC);
 
                         return ret;
                     }
@@ -286,7 +286,7 @@ namespace Hsl
                     set.SetUInt((int)CommonSetId.ID_P_COMP_ID, (int)HwpCtrlParameterSetType.TALRETEC_PARAMETER_POINTER, linear.GetHashCode());
                     set.SetString((int)CommonSetId.ID_P_STRING, (string)HslApp.StringManager.GetString("IDS_UserCatalog", ContainerType.None));
 
-                    Framework.Update((int)Hsl.Define.HslDef.UpdateViewFlag.VIEW_SINGLE_DOC);
+                    HslApp.Framework.Update((int)Hsl.Define.HslDef.UpdateViewFlag.VIEW_SINGLE_DOC);
 
                     return true;
                 }
@@ -362,7 +362,7 @@ namespace Hsl
                         }
                     }
 
-                    Framework.Update((int)Hsl.Define.HslDef.UpdateViewFlag.VIEW_SINGLE_DOC);
+                    HslApp.Framework.Update((int)Hsl.Define.HslDef.UpdateViewFlag.VIEW_SINGLE_DOC);
 
                     return true;
                 }

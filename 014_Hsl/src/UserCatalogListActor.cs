@@ -7,7 +7,7 @@ using Talretec.Controls.Views;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using TalretecParameterSetModule;
-using HwpCtrlEngineModule;
+using HslAppModule;
 using Talretec.Controls.Panels;
 
 using Hsl.Define;

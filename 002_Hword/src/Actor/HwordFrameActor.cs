@@ -141,13 +141,13 @@ namespace Hword.Actor
             }
             OnVisibleWorkSpaceItem(workspace);
             OnSelectTab(workspace);
-            workspace.Update();
+            workspace.Update(-1);
             return true;
         }
 
         protected virtual void OnVisibleWorkSpaceItem(WorkspaceItem workspaceitem)
         {
-            workspaceitem.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE;
+            workspaceitem.VisibilityStatus = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
         }
 
         protected virtual void OnSelectTab(WorkspaceItem workspaceitem)
@@ -162,9 +162,9 @@ namespace Hword.Actor
     {
         protected override void OnVisibleWorkSpaceItem(WorkspaceItem workspaceitem)
         {
-            workspaceitem.VisibilityStatus = (workspaceitem.VisibilityStatus == Talretec.Foundation.Interface.AttrType.Visibility.HIDDEN)
-                ? Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE
-                : Talretec.Foundation.Interface.AttrType.Visibility.HIDDEN;
+            workspaceitem.VisibilityStatus = (workspaceitem.VisibilityStatus == Talretec.Foundation.Interface.AttrType.Visibility.Hidden)
+                ? Talretec.Foundation.Interface.AttrType.Visibility.Visible
+                : Talretec.Foundation.Interface.AttrType.Visibility.Hidden;
         }
     }
 }

@@ -360,17 +360,26 @@ namespace HwordDefine
         RTF = 1,
         TEXT_PLAIN = 2,
     }
-    public sealed class OpenAttr
+    /// <summary>
+    /// How a document is being opened; NETFFICE_OPEN (8) is the attribute the shell command gives an
+    /// online address.
+    /// </summary>
+    [System.Flags]
+    public enum OpenAttr
     {
-        public const int DOCUMENT_OPEN = 1;
-        public const int NETFFICE_OPEN = 2;
-        public const int NEWDOCUMENT_OPEN = 3;
-        public const int RECENTFILE_OPEN = 4;
-        public static global::HwordDefine.OpenAttr TEMPLATEFILE_OPEN { get; set; }
+        DOCUMENT_OPEN = 0,
+        NEWDOCUMENT_OPEN = 1,
+        RECENTFILE_OPEN = 2,
+        TEMPLATEFILE_OPEN = 4,
+        NETFFICE_OPEN = 8,
     }
-    public sealed class OpenType
+    /// <summary>
+    /// Where an opened document goes (the file type index of the open dialog is cast to it).
+    /// </summary>
+    public enum OpenType
     {
-        public const int OPEN_NEWFRAME = 1;
+        OPEN_NORMAL = 0,
+        OPEN_NEWFRAME = 1,
     }
     public sealed class ParameterDef
     {

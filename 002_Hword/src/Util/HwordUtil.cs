@@ -177,6 +177,25 @@ namespace Hword.Util
     }
 
     /// <summary>
+    /// Releases an event's handler chain when a dialog is torn down.
+    /// </summary>
+    public static class HwordExtensionMethods
+    {
+        public static void Dispose(Delegate handlers)
+        {
+            // A delegate cannot be changed in place: the chain is taken apart handler by handler,
+            // and the owner's own field goes with the owner.
+            while (handlers != null)
+            {
+                handlers = Delegate.Remove(handlers, handlers.GetInvocationList()[0]);
+            }
+        }
+    }
+}
+
+namespace Hword
+{
+    /// <summary>
     /// Small rules the actors and updaters share: file kinds, default save names, the status-bar
     /// captions and the spin steps.
     /// </summary>
@@ -293,38 +312,22 @@ namespace Hword.Util
         /// The spin's value one step (one unit of its last shown digit) up, in its base unit,
         /// kept within its range.
         /// </summary>
-        public static float CalcIncrease(Spin spin, double shownValue)
+        public static float CalcIncrease(Talretec.Controls.Widgets.Spin spin, double shownValue)
         {
             return Step(spin, shownValue, 1);
         }
 
-        public static float CalcDecrease(Spin spin, double shownValue)
+        public static float CalcDecrease(Talretec.Controls.Widgets.Spin spin, double shownValue)
         {
             return Step(spin, shownValue, -1);
         }
 
-        private static float Step(Spin spin, double shownValue, int direction)
+        private static float Step(Talretec.Controls.Widgets.Spin spin, double shownValue, int direction)
         {
             double step = Math.Pow(10, -Math.Max(0, spin.Precision));
             string text = (shownValue + direction * step).ToString(CultureInfo.CurrentCulture);
-            double value = UnitTypeConverter.StringToValue(text, spin.Unit, spin.BaseUnit, spin.Ratio, spin.Precision);
+            double value = Talretec.Controls.UnitTypeConverter.StringToValue(text, spin.Unit, spin.BaseUnit, spin.Ratio, spin.Precision);
             return (float)Math.Min(spin.Max, Math.Max(spin.Min, value));
-        }
-    }
-
-    /// <summary>
-    /// Releases an event's handler chain when a dialog is torn down.
-    /// </summary>
-    public static class HwordExtensionMethods
-    {
-        public static void Dispose(Delegate handlers)
-        {
-            // A delegate cannot be changed in place: the chain is taken apart handler by handler,
-            // and the owner's own field goes with the owner.
-            while (handlers != null)
-            {
-                handlers = Delegate.Remove(handlers, handlers.GetInvocationList()[0]);
-            }
         }
     }
 }

@@ -32,6 +32,11 @@ namespace Talretec.Controls
         DoneAddChildComment,
         OnRemoveCommentItem,
         OnCollapsedCommentItem,
-        OnExpandedCommentItem
+        OnExpandedCommentItem,
+
+        // Raised by edit boxes that commit their text: Enter was pressed in it, or it lost the
+        // keyboard focus (009's font size combo).
+        Enter,
+        KillFocus
     }
 }

@@ -26,6 +26,12 @@ namespace Talretec.Controls
         NoneEdit,
         Launcher,
         RecordSlideShow,
-        Diagram
+        Diagram,
+
+        /// <summary>
+        /// Shortcuts of a frame that has no document view of its own (009's equation editor
+        /// frame).
+        /// </summary>
+        Frame
     }
 }

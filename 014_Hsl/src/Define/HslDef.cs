@@ -114,10 +114,10 @@ namespace Hsl.Define
       SpeechToText = 2,
     }
 
-    public enum AttributeItem
+    public static class AttributeItem
     {
-      ATTR_ITEM_INTERVAL = 0,
-      ATTR_ITEM_VALUE = 1,
+      public const int ATTR_ITEM_INTERVAL = 0;
+      public const int ATTR_ITEM_VALUE = 1;
     }
 
     public enum AttributeType
@@ -137,9 +137,9 @@ namespace Hsl.Define
       TRANSITION_START = 6,
     }
 
-    public enum HslObjectItem
+    public static class HslObjectItem
     {
-      HSL_OBJECT_ITEM_COLORVALUE = 0,
+      public const int HSL_OBJECT_ITEM_COLORVALUE = 0;
     }
 
     public enum SplitterDragState
@@ -148,20 +148,20 @@ namespace Hsl.Define
       Complete = 1,
     }
 
-    public enum TransSoundItem
+    public static class TransSoundItem
     {
-      TRANS_SOUND_ITEM_INDEX = 0,
+      public const int TRANS_SOUND_ITEM_INDEX = 0;
     }
 
-    public enum MemoItem
+    public static class MemoItem
     {
-      MEMO_ITEM_RECEIPIENT = 0,
+      public const int MEMO_ITEM_RECEIPIENT = 0;
     }
 
-    public enum PersonItem
+    public static class PersonItem
     {
-      PERSON_ITEM_NAME = 0,
-      PERSON_ITEM_EMAIL_ADDRESS = 1,
+      public const int PERSON_ITEM_NAME = 0;
+      public const int PERSON_ITEM_EMAIL_ADDRESS = 1;
     }
 
     public enum ST_PlaceholderType
@@ -175,9 +175,9 @@ namespace Hsl.Define
       ST_PlaceholderType_chart = 6,
     }
 
-    public enum FileItem
+    public static class FileItem
     {
-      FILE_ITEM_PATH = 0,
+      public const int FILE_ITEM_PATH = 0;
     }
 
     public enum ST_Direction

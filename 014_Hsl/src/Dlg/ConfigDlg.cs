@@ -27,6 +27,7 @@ using Label = Talretec.Controls.Widgets.Label;
 using MessageBox = Talretec.Controls.MessageBox;
 using Pen = System.Windows.Media.Pen;
 using Rectangle = System.Windows.Shapes.Rectangle;
+using Binder = Talretec.Office.Dlg.Binder;
 
 
 namespace Hsl.Dlg

@@ -54,3 +54,33 @@ namespace HwordAppModule
         }
     }
 }
+
+namespace HwordAppModule
+{
+    public partial class HwordAppProxy : System.IDisposable
+    {
+        public void Dispose()
+        {
+            initialized = false;
+        }
+    }
+
+    public partial class CHwordEngineSiteProxy : System.IDisposable
+    {
+        public void Dispose()
+        {
+        }
+    }
+
+    public partial class HwordFrameProxy
+    {
+        /// <summary>
+        /// The engine's native font list; the stand-in has none (IntPtr.Zero), so the framework's
+        /// own font enumeration is used.
+        /// </summary>
+        public System.IntPtr GetFontListInfo()
+        {
+            return System.IntPtr.Zero;
+        }
+    }
+}

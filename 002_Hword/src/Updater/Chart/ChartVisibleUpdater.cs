@@ -15,7 +15,7 @@ namespace Hword.Updater.Chart
             {
                 return;
             }
-            widget.Visibility = widget.IsEnabled ? AttrType.Visibility.VISIBLE : AttrType.Visibility.HIDDEN;
+            widget.Visibility = widget.IsEnabled ? AttrType.Visibility.Visible : AttrType.Visibility.Hidden;
         }
     }
 }

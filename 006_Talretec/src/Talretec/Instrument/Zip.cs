@@ -19,7 +19,7 @@ namespace Talretec.Instrument
 			Debug.AssertThrow((true == PathUtil.ExistsFolder(sourceFolder)), ErrorCode.FolderNotFound);
 
 			//폴더와 하위 폴더의 경로를 리스트에 저장합니다.
-			List<string> pAllCollection = PathUtil.Collect(sourceFolder, true);
+			System.Collections.Generic.List<string> pAllCollection = PathUtil.Collect(sourceFolder, true);
 
 			using(Ionic.Zip.ZipFile zipFile = new Ionic.Zip.ZipFile())
 			{

@@ -1075,6 +1075,16 @@ namespace Talretec.Controls.Views
             Loaded = 0,
             Send = 1,
             Sync = 2,
+
+            // Names the programs give these three (UpdateUsingPriority knows only them): an
+            // ordinary update, or one after a view command or a caret move (bursts coalesce into
+            // one queued pass), waits behind layout; a high one goes first; a direct one runs at
+            // once.
+            Normal = Loaded,
+            View = Loaded,
+            Logger = Loaded,
+            High = Send,
+            Direct = Sync,
         }
 
         /// <summary>

@@ -91,21 +91,22 @@ namespace Talretec.Office.Util
         }
 
         /// <summary>
-        /// The colour pickers' recent colours, newest first.
+        /// The recent colours of a colour picker (by its id; all pickers share the list without
+        /// one), newest first.
         /// </summary>
-        public List<ColorInfo> GetColors(string appName)
+        public List<ColorInfo> GetColors(string appName, string id = null)
         {
-            return ReadList(appName, "RecentColors", "RecentColor", "Argb")
+            return ReadList(appName, "RecentColors" + id, "RecentColor", "Argb")
                 .Select(value => uint.Parse(value, NumberStyles.HexNumber))
                 .Select(argb => new ColorInfo(Color.FromArgb((byte)(argb >> 24), (byte)(argb >> 16), (byte)(argb >> 8), (byte)argb)))
                 .ToList();
         }
 
         /// <summary>
-        /// Puts the colour (as it is shown, its effect included) at the front of the recent
+        /// Puts the colour (as it is shown, its effect included) at the front of the picker's recent
         /// colours, once, keeping at most <paramref name="maxCount"/>.
         /// </summary>
-        public void AddColor(string appName, ColorInfo color, int maxCount, object reserved)
+        public void AddColor(string appName, ColorInfo color, int maxCount, string id = null)
         {
             if (color == null)
             {
@@ -114,7 +115,7 @@ namespace Talretec.Office.Util
 
             Color argb = color.Argb;
             string value = string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", argb.A, argb.R, argb.G, argb.B);
-            AddToList(appName, "RecentColors", "RecentColor", "Argb", value, maxCount);
+            AddToList(appName, "RecentColors" + id, "RecentColor", "Argb", value, maxCount);
         }
 
         /// <summary>

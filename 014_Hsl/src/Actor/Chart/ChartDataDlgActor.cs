@@ -155,11 +155,11 @@ namespace Hsl.Actor.Chart
         protected override IParameterSetConverter OnCreateParameterSetConverter()
         {
             ParameterSetConverter converter = new ParameterSetConverter(0, SetId);
-            converter.Add(0, 4, 28672, 4, false, ParameterSetConverter.ConvertDir.Both);
-            converter.Add(1, 4, 28673, 4, false, ParameterSetConverter.ConvertDir.Both);
-            converter.Add(2, 32769, 28674, 32769, false, ParameterSetConverter.ConvertDir.Both);
-            converter.Add(3, 32769, 28675, 32769, false, ParameterSetConverter.ConvertDir.Both);
-            converter.Add(4, 32769, 28676, 32769, false, ParameterSetConverter.ConvertDir.Both);
+            converter.Add(0, 4, 28672, 4, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Both);
+            converter.Add(1, 4, 28673, 4, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Both);
+            converter.Add(2, 32769, 28674, 32769, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Both);
+            converter.Add(3, 32769, 28675, 32769, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Both);
+            converter.Add(4, 32769, 28676, 32769, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Both);
             return converter;
         }
 

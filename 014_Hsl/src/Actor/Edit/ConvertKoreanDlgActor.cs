@@ -14,10 +14,10 @@ namespace Hsl.Actor.Edit
             var converter = new ParameterSetConverter(0, SetId);
             converter.Add(0, UIAppModule.PropertyType.Bool,
                 28672, UIAppModule.PropertyType.Bool, false,
-                ParameterSetConverter.ConvertDir.Cmp);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Cmp);
             converter.Add(1, UIAppModule.PropertyType.Bool,
                 28673, UIAppModule.PropertyType.Bool, false,
-                ParameterSetConverter.ConvertDir.Cmp);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Cmp);
 
             return converter;
         }

@@ -14,7 +14,7 @@ namespace Hsl.Actor.Edit
             var converter = new ParameterSetConverter(0, SetId);
             converter.Add(0, UIAppModule.PropertyType.Bool,
                 28672, UIAppModule.PropertyType.Bool, false,
-                ParameterSetConverter.ConvertDir.Cmp);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Cmp);
             return converter;
         }
     }

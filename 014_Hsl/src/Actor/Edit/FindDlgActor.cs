@@ -3,6 +3,7 @@ using Talretec.Controls;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 using HslAppModule;
+using UIAppModule;
 
 namespace Hsl.Actor.Edit
 {
@@ -45,40 +46,40 @@ namespace Hsl.Actor.Edit
             var converter = new ParameterSetConverter(0, SetId);
             converter.Add(0, UIAppModule.PropertyType.String,
                 16384, UIAppModule.PropertyType.String, false,
-                ParameterSetConverter.ConvertDir.Cmp);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Cmp);
             converter.Add(1, UIAppModule.PropertyType.String,
                 16385, UIAppModule.PropertyType.String, false,
-                ParameterSetConverter.ConvertDir.Cmp);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Cmp);
             converter.Add(2, UIAppModule.PropertyType.Bool,
                 16387, UIAppModule.PropertyType.Bool, false,
-                ParameterSetConverter.ConvertDir.Cmp);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Cmp);
             converter.Add(3, UIAppModule.PropertyType.Bool,
                 16391, UIAppModule.PropertyType.Bool, false,
-                ParameterSetConverter.ConvertDir.Cmp);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Cmp);
             converter.Add(4, UIAppModule.PropertyType.Bool,
                 16389, UIAppModule.PropertyType.Bool, false,
-                ParameterSetConverter.ConvertDir.Cmp);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Cmp);
             converter.Add(5, UIAppModule.PropertyType.Bool,
                 16388, UIAppModule.PropertyType.Bool, false,
-                ParameterSetConverter.ConvertDir.Cmp);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Cmp);
             converter.Add(6, UIAppModule.PropertyType.Bool,
                 16390, UIAppModule.PropertyType.Bool, false,
-                ParameterSetConverter.ConvertDir.Cmp);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Cmp);
             converter.Add(7, UIAppModule.PropertyType.Bool,
                 16403, UIAppModule.PropertyType.Bool, false,
-                ParameterSetConverter.ConvertDir.Cmp);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Cmp);
             converter.Add(8, UIAppModule.PropertyType.Bool,
                 16404, UIAppModule.PropertyType.Bool, false,
-                ParameterSetConverter.ConvertDir.Cmp);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Cmp);
             converter.Add(9, UIAppModule.PropertyType.Bool,
                 16405, UIAppModule.PropertyType.Bool, false,
-                ParameterSetConverter.ConvertDir.Cmp);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Cmp);
             converter.Add(10, UIAppModule.PropertyType.Bool,
                 16406, UIAppModule.PropertyType.Bool, false,
-                ParameterSetConverter.ConvertDir.Cmp);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Cmp);
             converter.Add(11, UIAppModule.PropertyType.Bool,
                 16392, UIAppModule.PropertyType.Bool, false,
-                ParameterSetConverter.ConvertDir.Cmp);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.Cmp);
 
             return converter;
         }

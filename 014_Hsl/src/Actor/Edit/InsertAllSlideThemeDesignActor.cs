@@ -1,5 +1,6 @@
 using Talretec.Controls;
 using HslAppModule;
+using UIAppModule;
 using TalretecParameterSetModule;
 
 namespace Hsl.Actor.Edit

@@ -1,6 +1,7 @@
 using Talretec.Controls;
 using Talretec.Office.Dlg;
 using HslAppModule;
+using UIAppModule;
 using TalretecBaseModule;
 using TalretecParameterSetModule;
 

@@ -2,6 +2,7 @@ using System.Windows;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using HslAppModule;
+using UIAppModule;
 using TalretecParameterSetModule;
 
 namespace Hsl.Actor.Edit

@@ -28,7 +28,7 @@ namespace Hsl.Actor.File
             ParameterSetConverter converter = new ParameterSetConverter(0, SetId);
 
             converter.Add(0, 1, 16384, 1, false,
-                ParameterSetConverter.ConvertDir.BiDirection);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BiDirection);
 
             return converter;
         }

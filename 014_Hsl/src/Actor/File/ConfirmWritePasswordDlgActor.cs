@@ -30,10 +30,10 @@ namespace Hsl.Actor.File
             ParameterSetConverter converter = new ParameterSetConverter(0, SetId);
 
             converter.Add(1, 1, 16384, 1, false,
-                ParameterSetConverter.ConvertDir.BiDirection);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BiDirection);
 
             converter.Add(6, 6, 16386, 6, false,
-                ParameterSetConverter.ConvertDir.BiDirection);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BiDirection);
 
             return converter;
         }

@@ -34,16 +34,16 @@ namespace Hsl.Actor.File
             ParameterSetConverter converter = new ParameterSetConverter(0, SetId);
 
             converter.Add(0, 1, 16384, 1, false,
-                ParameterSetConverter.ConvertDir.BiDirection);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BiDirection);
 
             converter.Add(1, 1, 16386, 1, false,
-                ParameterSetConverter.ConvertDir.BiDirection);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BiDirection);
 
             converter.Add(2, 1, 16385, 1, false,
-                ParameterSetConverter.ConvertDir.BiDirection);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BiDirection);
 
             converter.Add(3, 1, 16387, 1, false,
-                ParameterSetConverter.ConvertDir.BiDirection);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BiDirection);
 
             return converter;
         } // OnCreateParameterSetConverter()

@@ -50,7 +50,7 @@ namespace Hsl.Actor.Format
         {
             ParameterSetConverter converter = new ParameterSetConverter(0, SetId);
             // Maps dialog item 0 to engine item 28672 in both directions.
-            converter.Add(0, 6, 28672, 6, false, ParameterSetConverter.ConvertDir.BothDirection);
+            converter.Add(0, 6, 28672, 6, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BothDirection);
             return converter;
         }
     }

@@ -15,38 +15,38 @@ namespace Hsl.Actor.Format
             converter.Add(
                 0, 1,
                 28672, 1, false,
-                ParameterSetConverter.ConvertDir.DlgToEngine |
-                ParameterSetConverter.ConvertDir.EngineToDlg);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DlgToEngine |
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.EngineToDlg);
             converter.Add(
                 1, 1,
                 28673, 1, false,
-                ParameterSetConverter.ConvertDir.DlgToEngine |
-                ParameterSetConverter.ConvertDir.EngineToDlg);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DlgToEngine |
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.EngineToDlg);
             converter.Add(
                 2, 1,
                 28674, 1, false,
-                ParameterSetConverter.ConvertDir.DlgToEngine |
-                ParameterSetConverter.ConvertDir.EngineToDlg);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DlgToEngine |
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.EngineToDlg);
             converter.Add(
                 3, 1,
                 28675, 1, false,
-                ParameterSetConverter.ConvertDir.DlgToEngine |
-                ParameterSetConverter.ConvertDir.EngineToDlg);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DlgToEngine |
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.EngineToDlg);
             converter.Add(
                 4, 1,
                 28676, 1, false,
-                ParameterSetConverter.ConvertDir.DlgToEngine |
-                ParameterSetConverter.ConvertDir.EngineToDlg);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DlgToEngine |
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.EngineToDlg);
             converter.Add(
                 5, 1,
                 28677, 1, false,
-                ParameterSetConverter.ConvertDir.DlgToEngine |
-                ParameterSetConverter.ConvertDir.EngineToDlg);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DlgToEngine |
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.EngineToDlg);
             converter.Add(
                 6, 1,
                 28678, 1, false,
-                ParameterSetConverter.ConvertDir.DlgToEngine |
-                ParameterSetConverter.ConvertDir.EngineToDlg);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DlgToEngine |
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.EngineToDlg);
             return converter;
         }
     }

@@ -17,8 +17,8 @@ namespace Hsl.Actor.Insert
 		{
 			// Rows and columns are unsigned values at dialog indices 0 and 1.
 			ParameterSetConverter msConverter = new ParameterSetConverter(0,SetId);
-			msConverter.Add(0, ConvertType.UIntValue, 28672, ConvertType.UIntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
-			msConverter.Add(1, ConvertType.UIntValue, 28673, ConvertType.UIntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
+			msConverter.Add(0, ConvertType.UIntValue, 28672, ConvertType.UIntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
+			msConverter.Add(1, ConvertType.UIntValue, 28673, ConvertType.UIntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
 			return msConverter;
 		}
 	}

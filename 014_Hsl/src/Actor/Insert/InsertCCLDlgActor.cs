@@ -15,22 +15,22 @@ namespace Hsl.Actor.Insert
             // 아티클 URL
             converter.Add(0, 6, 28672,
                 6, false,
-                ParameterSetConverter.ConvertDir.BiDirection);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BiDirection);
 
             // 이슈(아티클명)
             converter.Add(1, 6, 28673,
                 6, false,
-                ParameterSetConverter.ConvertDir.BiDirection);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BiDirection);
 
             // 이미지 URL
             converter.Add(2, 6,
                 28675, 6, false,
-                ParameterSetConverter.ConvertDir.BiDirection);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BiDirection);
 
             // 저작자 URL
             converter.Add(3, 6,
                 28676, 6, false,
-                ParameterSetConverter.ConvertDir.BiDirection);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BiDirection);
 
             return converter;
         } // OnCreateParameterSetConverter()

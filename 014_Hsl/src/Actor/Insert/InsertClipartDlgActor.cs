@@ -391,7 +391,7 @@ namespace Hsl.Actor.Insert
         protected override IParameterSetConverter OnCreateParameterSetConverter()
         {
             ParameterSetConverter parameterSetConverter = new ParameterSetConverter(0, base.SetId);
-            parameterSetConverter.Add(0, 32769, 28672, 32769, false, ParameterSetConverter.ConvertDir.ToDlg | ParameterSetConverter.ConvertDir.ToEngine);
+            parameterSetConverter.Add(0, 32769, 28672, 32769, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToDlg | Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToEngine);
             return parameterSetConverter;
         }
     }

@@ -16,30 +16,30 @@ namespace Hsl.Actor.Insert
             converter.Add(0, 6,
                 28672,
                 6, false,
-                ParameterSetConverter.ConvertDir.BiDirection);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BiDirection);
 
             // 자료형태
             converter.Add(1, 6,
                 28673,
                 6, false,
-                ParameterSetConverter.ConvertDir.BiDirection);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BiDirection);
 
             // 키워드
             converter.Add(2, 6,
                 28674,
                 6, false,
-                ParameterSetConverter.ConvertDir.BiDirection);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BiDirection);
 
             // 저작물명
             converter.Add(3, 6,
                 28675,
                 6, false,
-                ParameterSetConverter.ConvertDir.BiDirection);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BiDirection);
 
             // 이용조건 URL
             converter.Add(4, 6,
                 28676, 6, false,
-                ParameterSetConverter.ConvertDir.BiDirection);
+                Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.BiDirection);
 
             return converter;
         } // OnCreateParameterSetConverter()

@@ -10,8 +10,8 @@ namespace Hsl.Actor.Insert
         protected override IParameterSetConverter OnCreateParameterSetConverter()
         {
             ParameterSetConverter parameterSetConverter = new ParameterSetConverter(0, base.SetId);
-            parameterSetConverter.Add(0, 1, 28672, 1, false, ParameterSetConverter.ConvertDir.ToDlg | ParameterSetConverter.ConvertDir.ToEngine);
-            parameterSetConverter.Add(2, 1, 28674, 1, false, ParameterSetConverter.ConvertDir.ToDlg | ParameterSetConverter.ConvertDir.ToEngine);
+            parameterSetConverter.Add(0, 1, 28672, 1, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToDlg | Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToEngine);
+            parameterSetConverter.Add(2, 1, 28674, 1, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToDlg | Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToEngine);
             return parameterSetConverter;
         }
 

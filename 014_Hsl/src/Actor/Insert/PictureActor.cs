@@ -116,8 +116,8 @@ namespace Hsl.Actor.Insert
 		protected override IParameterSetConverter OnCreateParameterSetConverter()
 		{
 			ParameterSetConverter pSetConverter = new ParameterSetConverter(0, SetId);
-			pSetConverter.Add(0, ConvertType.IntValue, 28672, ConvertType.IntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
-			pSetConverter.Add(1, ConvertType.IntValue, 28673, ConvertType.IntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
+			pSetConverter.Add(0, ConvertType.IntValue, 28672, ConvertType.IntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
+			pSetConverter.Add(1, ConvertType.IntValue, 28673, ConvertType.IntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
 			return pSetConverter;
 		}
 	}

@@ -82,13 +82,13 @@ namespace Hsl.Actor.Master
 
             // The index order must follow the dialog's item order; swapping two Add calls swaps
             // which engine value each control edits.
-            parameterSetConverter.Add(0, ConvertType.IntValue, 16388, ConvertType.IntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
+            parameterSetConverter.Add(0, ConvertType.IntValue, 16388, ConvertType.IntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
 
-            parameterSetConverter.Add(1, ConvertType.IntValue, 16386, ConvertType.IntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
+            parameterSetConverter.Add(1, ConvertType.IntValue, 16386, ConvertType.IntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
 
-            parameterSetConverter.Add(2, ConvertType.IntValue, 16389, ConvertType.IntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
+            parameterSetConverter.Add(2, ConvertType.IntValue, 16389, ConvertType.IntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
 
-            parameterSetConverter.Add(3, ConvertType.IntValue, 16387, ConvertType.IntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
+            parameterSetConverter.Add(3, ConvertType.IntValue, 16387, ConvertType.IntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
             return parameterSetConverter;
         }
         public HandoutMasterLayoutDlgActor() : base() { }
@@ -104,17 +104,17 @@ namespace Hsl.Actor.Master
         {
             ParameterSetConverter parameterSetConverter = new ParameterSetConverter(0, SetId);
 
-            parameterSetConverter.Add(0, ConvertType.IntValue, 16388, ConvertType.IntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
+            parameterSetConverter.Add(0, ConvertType.IntValue, 16388, ConvertType.IntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
 
-            parameterSetConverter.Add(1, ConvertType.IntValue, 16386, ConvertType.IntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
+            parameterSetConverter.Add(1, ConvertType.IntValue, 16386, ConvertType.IntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
 
-            parameterSetConverter.Add(2, ConvertType.IntValue, 16390, ConvertType.IntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
+            parameterSetConverter.Add(2, ConvertType.IntValue, 16390, ConvertType.IntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
 
-            parameterSetConverter.Add(3, ConvertType.IntValue, 16391, ConvertType.IntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
+            parameterSetConverter.Add(3, ConvertType.IntValue, 16391, ConvertType.IntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
 
-            parameterSetConverter.Add(4, ConvertType.IntValue, 16389, ConvertType.IntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
+            parameterSetConverter.Add(4, ConvertType.IntValue, 16389, ConvertType.IntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
 
-            parameterSetConverter.Add(5, ConvertType.IntValue, 16387, ConvertType.IntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
+            parameterSetConverter.Add(5, ConvertType.IntValue, 16387, ConvertType.IntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
 
             return parameterSetConverter;
         }
@@ -131,11 +131,11 @@ namespace Hsl.Actor.Master
         {
             ParameterSetConverter parameterSetConverter = new ParameterSetConverter(0, SetId);
 
-            parameterSetConverter.Add(0, ConvertType.IntValue, 16390, ConvertType.IntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
+            parameterSetConverter.Add(0, ConvertType.IntValue, 16390, ConvertType.IntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
 
-            parameterSetConverter.Add(1, ConvertType.IntValue, 16391, ConvertType.IntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
+            parameterSetConverter.Add(1, ConvertType.IntValue, 16391, ConvertType.IntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
 
-            parameterSetConverter.Add(2, ConvertType.IntValue, 16392, ConvertType.IntValue, false, ParameterSetConverter.ConvertDir.ToBoth);
+            parameterSetConverter.Add(2, ConvertType.IntValue, 16392, ConvertType.IntValue, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.ToBoth);
 
             return parameterSetConverter;
         }

@@ -179,15 +179,15 @@ namespace Hsl.Actor.Master
         {
             var setConvert = new ParameterSetConverter(0, base.SetId);
             setConvert.Add(0, (uint)WTYPE.VT_BOOL, (uint)DefTalretec.HSCENE_LAYOUTSLIDECOUNTER, (uint)WTYPE.VT_BOOL,
-                false, ParameterSetConverter.ConvertDir.DialogToParameterSet);
+                false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DialogToParameterSet);
             setConvert.Add(1, (uint)WTYPE.VT_BOOL, (uint)DefTalretec.HSCENE_LAYOUTSLIDEALLSLIDE, (uint)WTYPE.VT_BOOL,
-                false, ParameterSetConverter.ConvertDir.DialogToParameterSet);
+                false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DialogToParameterSet);
             setConvert.Add(2, (uint)WTYPE.VT_BOOL, (uint)DefTalretec.HSCENE_LAYOUTSLIDENONPLCHILD, (uint)WTYPE.VT_BOOL,
-                false, ParameterSetConverter.ConvertDir.DialogToParameterSet);
+                false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DialogToParameterSet);
             setConvert.Add(3, (uint)WTYPE.VT_BOOL, (uint)DefTalretec.HSCENE_LAYOUTNONSOURCE, (uint)WTYPE.VT_BOOL,
-                false, ParameterSetConverter.ConvertDir.DialogToParameterSet);
+                false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DialogToParameterSet);
             setConvert.Add(4, (uint)WTYPE.VT_BOOL, (uint)DefTalretec.HSCENE_LAYOUTALLLAYOUT, (uint)WTYPE.VT_BOOL,
-                false, ParameterSetConverter.ConvertDir.DialogToParameterSet);
+                false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DialogToParameterSet);
 
             return setConvert;
         }
@@ -387,8 +387,8 @@ namespace Hsl.Actor.Master
         protected override IParameterSetConverter OnCreateParameterSetConverter()
         {
             var setConvert = new ParameterSetConverter(0, SetId);
-            setConvert.Add(0, (uint)WTYPE.VT_BSTR, (uint)DefTalretec.HSCENE_TABLEROW, (uint)WTYPE.VT_BSTR, false, ParameterSetConverter.ConvertDir.DialogToParameterSet); 
-            setConvert.Add(1, (uint)WTYPE.VT_BSTR, (uint)DefTalretec.HSCENE_TABLECOL, (uint)WTYPE.VT_BSTR, false, ParameterSetConverter.ConvertDir.DialogToParameterSet);
+            setConvert.Add(0, (uint)WTYPE.VT_BSTR, (uint)DefTalretec.HSCENE_TABLEROW, (uint)WTYPE.VT_BSTR, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DialogToParameterSet); 
+            setConvert.Add(1, (uint)WTYPE.VT_BSTR, (uint)DefTalretec.HSCENE_TABLECOL, (uint)WTYPE.VT_BSTR, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DialogToParameterSet);
             return setConvert;
         }
     }
@@ -508,8 +508,8 @@ namespace Hsl.Actor.Master
         protected override IParameterSetConverter OnCreateParameterSetConverter()
         {
             var setConvert = new ParameterSetConverter(0, SetId);
-            setConvert.Add(0, (uint)WTYPE.VT_BSTR, (uint)DefTalretec.HSCENE_CHARTROW, (uint)WTYPE.VT_BSTR, false, ParameterSetConverter.ConvertDir.DialogToParameterSet);
-            setConvert.Add(1, (uint)WTYPE.VT_BSTR, (uint)DefTalretec.HSCENE_CHARTCOL, (uint)WTYPE.VT_BSTR, false, ParameterSetConverter.ConvertDir.DialogToParameterSet);
+            setConvert.Add(0, (uint)WTYPE.VT_BSTR, (uint)DefTalretec.HSCENE_CHARTROW, (uint)WTYPE.VT_BSTR, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DialogToParameterSet);
+            setConvert.Add(1, (uint)WTYPE.VT_BSTR, (uint)DefTalretec.HSCENE_CHARTCOL, (uint)WTYPE.VT_BSTR, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DialogToParameterSet);
             return setConvert;
         }
     }
@@ -522,7 +522,7 @@ namespace Hsl.Actor.Master
         protected override IParameterSetConverter OnCreateParameterSetConverter()
         {
             var setConvert = new ParameterSetConverter(0, SetId);
-            setConvert.Add(1, (uint)WTYPE.VT_BSTR, (uint)DefTalretec.HSCENE_DIAGRAM2LAYOUT, (uint)WTYPE.VT_BSTR, false, ParameterSetConverter.ConvertDir.DialogToParameterSet);
+            setConvert.Add(1, (uint)WTYPE.VT_BSTR, (uint)DefTalretec.HSCENE_DIAGRAM2LAYOUT, (uint)WTYPE.VT_BSTR, false, Talretec.Office.Dlg.ParameterSetConverter.ConvertDir.DialogToParameterSet);
             return setConvert;
         }
     }

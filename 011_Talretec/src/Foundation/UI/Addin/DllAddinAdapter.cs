@@ -57,8 +57,8 @@ namespace Talretec.Foundation.UI.Addin
 
                     if (assembly!=null)
                     {
-                        Type[] types = assembly.GetTypes();
-                        foreach (Type type in types)
+                        System.Type[] types = assembly.GetTypes();
+                        foreach (System.Type type in types)
                         {
                             // Only direct subclasses of TalretecAddinBase count; deeper subclasses
                             // are not matched. The first one that constructs with the frame-engine
