@@ -711,10 +711,10 @@ namespace Hword
             // application folder; either file missing hides them.
             int bShowHwpCtrl = Framework.IsOption("DisableHwordMacro") ? 0 : 1;
             // fb1135 기능 VBA Off일 경우 VBA 메뉴 숨김
-            string path = Talretec.Util.PathUtil.PathToAbsolute("${App}") + "\\TalretecVBAHI.dll";
+            string path = TalretecOfficeModule.PathUtil.PathToAbsolute("${App}") + "\\TalretecVBAHI.dll";
             if (!File.Exists(path))
                 bShowHwpCtrl = 0;
-            path = Talretec.Util.PathUtil.PathToAbsolute("${App}") + "\\TalretecVBA.dll";
+            path = TalretecOfficeModule.PathUtil.PathToAbsolute("${App}") + "\\TalretecVBA.dll";
             if (!File.Exists(path))
                 bShowHwpCtrl = 0;
             EngineSiteProxy.SetMacroVisibility(bShowHwpCtrl);

@@ -84,3 +84,17 @@ namespace HwordAppModule
         }
     }
 }
+
+namespace HwordAppModule
+{
+    public partial class HwordFrameProxy
+    {
+        /// <summary>
+        /// The online (server) id of the frame's document; empty for a local one.
+        /// </summary>
+        public string GetServerFileId()
+        {
+            return StandInState.Get<string>(this, "ServerFileId") ?? string.Empty;
+        }
+    }
+}
