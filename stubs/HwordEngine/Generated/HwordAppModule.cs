@@ -150,13 +150,13 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "OverwriteMode");
         }
-        public global::System.Collections.Generic.List<global::HwordAppModule.ClipboardData> GetClipboardDatas()
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.List<global::HwordAppModule.ClipboardData>>(this, "ClipboardDatas");
-        }
         public int GetMacroSecurity()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "MacroSecurity");
+        }
+        public global::System.Collections.Generic.List<global::HwordAppModule.ClipboardData> GetClipboardDatas()
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.List<global::HwordAppModule.ClipboardData>>(this, "ClipboardDatas");
         }
     }
     public partial class CHwordEngineSiteProxy
@@ -174,10 +174,6 @@ namespace HwordAppModule
         {
             global::HwordAppModule.StandInState.Set(this, "Property" + ":" + p0, p1);
         }
-        public int GetMacroVisibility()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "MacroVisibility");
-        }
         public void SetSecurityLevel(int p0)
         {
             global::HwordAppModule.StandInState.Set(this, "SecurityLevel", p0);
@@ -190,20 +186,24 @@ namespace HwordAppModule
         {
             global::HwordAppModule.StandInState.Set(this, "MacroVisibility", p0);
         }
-        public void NotifyDocumentPreview(string p0, global::System.IntPtr p1)
+        public int GetMacroVisibility()
         {
+            return global::HwordAppModule.StandInState.Get<int>(this, "MacroVisibility");
         }
         public global::TalretecParameterSetModule.TalretecParameterSet GetColorProperty(uint p0)
         {
             return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ColorProperty" + ":" + p0);
         }
+        public void SetColorProperty(uint p0, global::TalretecParameterSetModule.TalretecParameterSet p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "ColorProperty" + ":" + p0, p1);
+        }
         public string GetProperty(uint p0)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "Property" + ":" + p0);
         }
-        public void SetColorProperty(uint p0, global::TalretecParameterSetModule.TalretecParameterSet p1)
+        public void NotifyDocumentPreview(string p0, global::System.IntPtr p1)
         {
-            global::HwordAppModule.StandInState.Set(this, "ColorProperty" + ":" + p0, p1);
         }
     }
     public partial class CHwordFileTemplateMgr
@@ -263,6 +263,17 @@ namespace HwordAppModule
         public void SaveRecentInfo(string p0)
         {
         }
+        public void LoadLauncher()
+        {
+        }
+        public int GetLauncherIdCount(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "LauncherIdCount" + ":" + p0);
+        }
+        public string GetLauncherValueStr(string p0, int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "LauncherValueStr" + ":" + p0 + ":" + p1);
+        }
         public string GetCategoryValueStr(string p0, int p1)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "CategoryValueStr" + ":" + p0 + ":" + p1);
@@ -274,17 +285,6 @@ namespace HwordAppModule
         public int GetItemCount()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ItemCount");
-        }
-        public void LoadLauncher()
-        {
-        }
-        public int GetLauncherIdCount(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "LauncherIdCount" + ":" + p0);
-        }
-        public string GetLauncherValueStr(string p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "LauncherValueStr" + ":" + p0 + ":" + p1);
         }
     }
     public partial class CHwordLabelTemplateMgr
@@ -344,6 +344,8 @@ namespace HwordAppModule
         public const int FormatApplyTheme = 1;
         public const int FormatApplyThemeColor = 2;
         public const int FormatApplyThemeFont = 3;
+        public const int InsertAutoFormula = 4;
+        public const int InsertFloatingTextBox = 5;
     }
     public partial class CommandIdLogItem
     {
@@ -570,13 +572,13 @@ namespace HwordAppModule
         {
             return default(global::TalretecParameterSetModule.TalretecAction);
         }
-        public bool HasParam(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "Param" + ":" + p0);
-        }
         public int DoAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
         {
             return default(int);
+        }
+        public bool HasParam(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "Param" + ":" + p0);
         }
     }
     public enum HwordAppModuleType
@@ -789,6 +791,10 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "TotalPage");
         }
+        public bool IsTracking()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "Tracking");
+        }
         public int GetWordCount(bool p0)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "WordCount" + ":" + p0);
@@ -797,14 +803,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "SelectedWordCount" + ":" + p0 + ":" + p1);
         }
-        public bool IsTracking()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "Tracking");
-        }
-        public bool GetReadOnlyFile()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ReadOnlyFile");
-        }
         public bool SaveAsPdf(string p0)
         {
             return true;
@@ -812,6 +810,10 @@ namespace HwordAppModule
         public uint GetDocLastError()
         {
             return global::HwordAppModule.StandInState.Get<uint>(this, "DocLastError");
+        }
+        public bool GetReadOnlyFile()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ReadOnlyFile");
         }
         public uint GetDocumentType()
         {
@@ -921,20 +923,16 @@ namespace HwordAppModule
         public void UpdateAllWindow()
         {
         }
-        public global::HwordAppModule.HwordTranslateManagerProxy GetTranslateManager()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordTranslateManagerProxy>(this, "TranslateManager");
-        }
-        public object GetServerFileId()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "ServerFileId");
-        }
-        public void OnDlgRealTimeSearch()
-        {
-        }
         public float ComputeZoomMultiPage(int p0, int p1)
         {
             return default(float);
+        }
+        public void LoadAutoSaveFiles()
+        {
+        }
+        public global::HwordAppModule.HwordTranslateManagerProxy GetTranslateManager()
+        {
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordTranslateManagerProxy>(this, "TranslateManager");
         }
         public int ComputeZoomFitPage()
         {
@@ -948,12 +946,16 @@ namespace HwordAppModule
         {
             return default(int);
         }
-        public void LoadAutoSaveFiles()
+        public bool SaveVfsFile(global::HwordAppModule.HwordDocProxy p0, string p1, string p2, uint p3)
         {
+            return true;
         }
         public global::HwordAppModule.FindReplace GetFindReplace(object p0)
         {
             return global::HwordAppModule.StandInState.Get<global::HwordAppModule.FindReplace>(this, "FindReplace" + ":" + p0);
+        }
+        public void OnDlgRealTimeSearch()
+        {
         }
         public bool IsURILocalPath(string p0)
         {
@@ -962,10 +964,6 @@ namespace HwordAppModule
         public global::HwordAppModule.HwordUIImageManager GetUIImageManager()
         {
             return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordUIImageManager>(this, "UIImageManager");
-        }
-        public bool SaveVfsFile(global::HwordAppModule.HwordDocProxy p0, string p1, string p2, uint p3)
-        {
-            return true;
         }
     }
     public partial class HwordFrameWidgetEventHandleHelper
@@ -1025,17 +1023,48 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "InTextBox");
         }
-        public global::System.Windows.Point GetSmartTagRangePos(bool p0)
+        public object DrawPreviewBorders(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
         {
-            return global::HwordAppModule.StandInState.Get<global::System.Windows.Point>(this, "SmartTagRangePos" + ":" + p0);
+            return default(object);
         }
-        public bool IsEnableFormField()
+        public void GetTextToTableStatus(ref int p0, ref int p1, ref int p2)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "EnableFormField");
         }
         public bool IsInFrame()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "InFrame");
+        }
+        public global::System.IntPtr DrawRubyTextPreview(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(global::System.IntPtr);
+        }
+        public global::HwordAppModule.HwordStatusManagerProxy GetStatusManagerProxy()
+        {
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordStatusManagerProxy>(this, "StatusManagerProxy");
+        }
+        public object DrawPreviewPageBorder(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(object);
+        }
+        public bool CanEditContentControl()
+        {
+            return true;
+        }
+        public bool IsHeaderFooterMode()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "HeaderFooterMode");
+        }
+        public global::System.IntPtr DrawPreviewPageMargin(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2, int p3, bool p4)
+        {
+            return default(global::System.IntPtr);
+        }
+        public bool IsDoNotShadeFormData()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "DoNotShadeFormData");
+        }
+        public object GetFFDataType()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "FFDataType");
         }
         public bool IsTOCExist()
         {
@@ -1049,10 +1078,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "Hyperlink");
         }
-        public global::HwordAppModule.HwordStatusManagerProxy GetStatusManagerProxy()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordStatusManagerProxy>(this, "StatusManagerProxy");
-        }
         public bool IsFieldExists()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "FieldExists");
@@ -1061,21 +1086,13 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "FormFieldExists");
         }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetDocumentProtection()
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "DocumentProtection");
-        }
         public bool IsTableFormulaFunction()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "TableFormulaFunction");
         }
-        public int GetCurrentPage()
+        public bool IsDocumentPropertySelected()
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentPage");
-        }
-        public global::System.Windows.Point ConvertLayoutToCanvas(global::System.Windows.Point p0)
-        {
-            return default(global::System.Windows.Point);
+            return global::HwordAppModule.StandInState.Get<bool>(this, "DocumentPropertySelected");
         }
         public global::TalretecParameterSetModule.TalretecParameterSet GetFFDDlist()
         {
@@ -1085,28 +1102,65 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "InFrame" + ":" + p0);
         }
-        public bool CanEditContentControl()
+        public bool HasTextboxInSeletedShape()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "TextboxInSeletedShape");
+        }
+        public bool IsCaretInTable()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "CaretInTable");
+        }
+        public nint DrawPreviewCombineChars(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(nint);
+        }
+        public global::System.Windows.Point GetSmartTagRangePos(bool p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.Windows.Point>(this, "SmartTagRangePos" + ":" + p0);
+        }
+        public bool HasSelection()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "Selection");
+        }
+        public bool IsTableDeleteState()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "TableDeleteState");
+        }
+        public global::System.Windows.Point ConvertLayoutToCanvas(global::System.Windows.Point p0)
+        {
+            return default(global::System.Windows.Point);
+        }
+        public bool CanEditTable()
         {
             return true;
         }
-        public bool IsHeaderFooterMode()
+        public bool IsCustomStyle(int p0)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "HeaderFooterMode");
+            return global::HwordAppModule.StandInState.Get<bool>(this, "CustomStyle" + ":" + p0);
         }
-        public bool IsDoNotShadeFormData()
+        public global::System.ValueType[] GetStyleListIndex(bool p0)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "DoNotShadeFormData");
+            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "StyleListIndex" + ":" + p0);
         }
-        public global::System.IntPtr DrawRubyTextPreview(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        public bool? CheckBorderStatusSet(int p0)
+        {
+            return default(bool?);
+        }
+        public bool IsEnableFormField()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "EnableFormField");
+        }
+        public int GetCurrentPage()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentPage");
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetDocumentProtection()
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "DocumentProtection");
+        }
+        public global::System.IntPtr DrawPreviewColumns(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
         {
             return default(global::System.IntPtr);
-        }
-        public void GetTextToTableStatus(ref int p0, ref int p1, ref int p2)
-        {
-        }
-        public bool IsChangedColorScheme(object p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ChangedColorScheme" + ":" + p0);
         }
         public int GetTotalPage()
         {
@@ -1119,88 +1173,9 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "PagePortrait");
         }
-        public object DrawPreviewPageBorder(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(object);
-        }
-        public object GetFFDataType()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "FFDataType");
-        }
         public bool? IsCheckedAuthor(string p0)
         {
             return global::HwordAppModule.StandInState.Get<bool?>(this, "CheckedAuthor" + ":" + p0);
-        }
-        public object DrawPreviewBorders(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(object);
-        }
-        public string GetTrackChangeAuthorList()
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "TrackChangeAuthorList");
-        }
-        public bool IsQFormatStyle(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "QFormatStyle" + ":" + p0);
-        }
-        public bool IsRTL()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "RTL");
-        }
-        public bool IsDocumentPropertySelected()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "DocumentPropertySelected");
-        }
-        public bool HasTextboxInSeletedShape()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "TextboxInSeletedShape");
-        }
-        public global::System.IntPtr DrawPreviewPageMargin(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2, int p3, bool p4)
-        {
-            return default(global::System.IntPtr);
-        }
-        public int GetChartStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleIndex");
-        }
-        public bool IsCaretInTable()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "CaretInTable");
-        }
-        public object GetTrackChangeAuthorColor(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "TrackChangeAuthorColor" + ":" + p0);
-        }
-        public bool IsInlineShape()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InlineShape");
-        }
-        public int GetStyleType(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "StyleType" + ":" + p0);
-        }
-        public int GetCurrentStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentStyleIndex");
-        }
-        public bool HasSelection()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "Selection");
-        }
-        public bool IsTableDeleteState()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "TableDeleteState");
-        }
-        public void RequestDrawingCache()
-        {
-        }
-        public void SetMouseMode(global::System.IComparable p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "MouseMode", p0);
-        }
-        public bool CanEditTable()
-        {
-            return true;
         }
         public bool IsTableDrawState()
         {
@@ -1210,50 +1185,179 @@ namespace HwordAppModule
         {
             return true;
         }
-        public bool? CheckBorderStatusSet(int p0)
+        public bool IsChangedColorScheme(object p0)
         {
-            return default(bool?);
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ChangedColorScheme" + ":" + p0);
+        }
+        public bool IsQFormatStyle(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "QFormatStyle" + ":" + p0);
+        }
+        public object GetDefaultCharWidth()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultCharWidth");
+        }
+        public string GetTrackChangeAuthorList()
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "TrackChangeAuthorList");
+        }
+        public void SetDocumentProtection(string p0, string p1, bool p2, bool p3)
+        {
+            global::HwordAppModule.StandInState.Set(this, "DocumentProtection" + ":" + p0 + ":" + p1 + ":" + p2, p3);
+        }
+        public object GetTrackChangeAuthorColor(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "TrackChangeAuthorColor" + ":" + p0);
+        }
+        public int GetStyleType(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "StyleType" + ":" + p0);
+        }
+        public bool IsRTL()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "RTL");
+        }
+        public int GetCurrentStyleIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentStyleIndex");
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetSortInfo(global::TalretecParameterSetModule.TalretecParameterSet p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "SortInfo" + ":" + p0);
+        }
+        public string[] GetBookmarkNames(bool p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string[]>(this, "BookmarkNames" + ":" + p0 + ":" + p1);
+        }
+        public bool RelieveDocumentProtection(string p0)
+        {
+            return true;
+        }
+        public int GetFontImageIndex(string p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "FontImageIndex" + ":" + p0 + ":" + p1);
+        }
+        public bool IsInlineShape()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InlineShape");
+        }
+        public int GetCharShapeHighlightIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CharShapeHighlightIndex");
+        }
+        public void RequestDrawingCache()
+        {
+        }
+        public bool? IsHightLightMouseMode()
+        {
+            return global::HwordAppModule.StandInState.Get<bool?>(this, "HightLightMouseMode");
+        }
+        public bool IsSetTextBorders()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "SetTextBorders");
+        }
+        public global::System.ValueType[] GetNumberingLibrary(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NumberingLibrary" + ":" + p0);
+        }
+        public bool GetCurrentNumberingLibraryIndex(ref int p0, ref int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "CurrentNumberingLibraryIndex" + ":" + p0 + ":" + p1);
+        }
+        public nint DrawPreviewAsianVertical(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(nint);
+        }
+        public bool IsNumberingInSelection()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "NumberingInSelection");
+        }
+        public bool IsActivatedNumbering(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ActivatedNumbering" + ":" + p0);
         }
         public bool IsLineShapeType()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "LineShapeType");
         }
-        public int GetSelectedChartForm()
+        public int GetNumberingLevel()
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "SelectedChartForm");
+            return global::HwordAppModule.StandInState.Get<int>(this, "NumberingLevel");
+        }
+        public global::System.IntPtr DrawPreviewStyle(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2, bool p3, string p4)
+        {
+            return default(global::System.IntPtr);
+        }
+        public nint DrawPreviewAsianCombine(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(nint);
+        }
+        public void SetMouseMode(global::System.IComparable p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "MouseMode", p0);
+        }
+        public int GetChartStyleIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleIndex");
         }
         public bool IsShapeHandlerMultiSelected()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeHandlerMultiSelected");
         }
-        public int GetTableSelectionState()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TableSelectionState");
-        }
-        public void SortMailMergeRecords()
-        {
-        }
-        public void SetMailMergeOrderInfo(string p0, bool p1, int p2)
-        {
-            global::HwordAppModule.StandInState.Set(this, "MailMergeOrderInfo" + ":" + p0 + ":" + p1, p2);
-        }
-        public void SetMailMergeQuery(string p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "MailMergeQuery", p0);
-        }
         public bool IsExtrusionShape(int p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "ExtrusionShape" + ":" + p0);
         }
-        public void GotoWhatNumber(object p0, int p1, int p2)
+        public int GetSelectedChartForm()
         {
+            return global::HwordAppModule.StandInState.Get<int>(this, "SelectedChartForm");
         }
-        public void GotoBookmark(object p0)
+        public global::System.IntPtr DrawPreviewFont(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
         {
+            return default(global::System.IntPtr);
         }
-        public string[] GetBookmarkNames(bool p0, bool p1)
+        public bool IsWaterMark()
         {
-            return global::HwordAppModule.StandInState.Get<string[]>(this, "BookmarkNames" + ":" + p0 + ":" + p1);
+            return global::HwordAppModule.StandInState.Get<bool>(this, "WaterMark");
+        }
+        public bool IsSelectedChartArea()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "SelectedChartArea");
+        }
+        public global::System.ValueType[] GetNextStyleListIndex(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NextStyleListIndex" + ":" + p0);
+        }
+        public bool IsComposingText()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ComposingText");
+        }
+        public bool HasCaret()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "Caret");
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetShapeList()
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ShapeList");
+        }
+        public bool EnableView3D()
+        {
+            return true;
+        }
+        public int GetShapeStyle()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeStyle");
+        }
+        public int GetSeletedShapeId()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "SeletedShapeId");
+        }
+        public int GetGradientIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "GradientIndex");
+        }
+        public void SortMailMergeRecords()
+        {
         }
         public void CloseMailMergeRecordDatabase()
         {
@@ -1265,21 +1369,27 @@ namespace HwordAppModule
         public void UpdateMailmergeFields()
         {
         }
-        public void SetCharShapeHighlightIndex(int p0)
+        public void SetMailMergeOrderInfo(string p0, bool p1, int p2)
         {
-            global::HwordAppModule.StandInState.Set(this, "CharShapeHighlightIndex", p0);
+            global::HwordAppModule.StandInState.Set(this, "MailMergeOrderInfo" + ":" + p0 + ":" + p1, p2);
         }
-        public void SetMouseModeHighLight(bool p0)
+        public void SetMailMergeQuery(string p0)
         {
-            global::HwordAppModule.StandInState.Set(this, "MouseModeHighLight", p0);
+            global::HwordAppModule.StandInState.Set(this, "MailMergeQuery", p0);
         }
-        public bool IsInsertablePageChapterNumber(int p0)
+        public int GetTableSelectionState()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InsertablePageChapterNumber" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<int>(this, "TableSelectionState");
         }
-        public nint GetSelectedImageBitmap()
+        public void GotoWhatNumber(object p0, int p1, int p2)
         {
-            return global::HwordAppModule.StandInState.Get<nint>(this, "SelectedImageBitmap");
+        }
+        public void GotoBookmark(object p0)
+        {
+        }
+        public object GetDefaultRunStyleIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultRunStyleIndex");
         }
         public object StartHangulConvertion()
         {
@@ -1302,13 +1412,13 @@ namespace HwordAppModule
         public void SkipCurrentHangul(bool p0)
         {
         }
-        public bool IsCustomStyle(int p0)
+        public void SetCharShapeHighlightIndex(int p0)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "CustomStyle" + ":" + p0);
+            global::HwordAppModule.StandInState.Set(this, "CharShapeHighlightIndex", p0);
         }
-        public bool IsShapeCropMode()
+        public void SetMouseModeHighLight(bool p0)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeCropMode");
+            global::HwordAppModule.StandInState.Set(this, "MouseModeHighLight", p0);
         }
         public bool IsInDefaultSemanticInfo()
         {
@@ -1317,20 +1427,6 @@ namespace HwordAppModule
         public void SetSingleHanjaMode(bool p0)
         {
             global::HwordAppModule.StandInState.Set(this, "SingleHanjaMode", p0);
-        }
-        public bool IsWaterMark()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "WaterMark");
-        }
-        public bool IsValidTOC()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ValidTOC");
-        }
-        public void CheckBookmarkInTOC(ref bool p0, ref bool p1)
-        {
-        }
-        public void UpdateTOC(bool p0)
-        {
         }
         public bool StartHanjaConvertion(bool p0, int p1, bool p2, bool p3)
         {
@@ -1349,12 +1445,34 @@ namespace HwordAppModule
         public void EndHanjaConvertion()
         {
         }
-        public int GetMacroSize()
+        public nint GetSelectedImageBitmap()
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "MacroSize");
+            return global::HwordAppModule.StandInState.Get<nint>(this, "SelectedImageBitmap");
+        }
+        public bool IsShapeCropMode()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeCropMode");
+        }
+        public bool IsInsertablePageChapterNumber(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InsertablePageChapterNumber" + ":" + p0);
         }
         public void CheckAllAuthor(bool p0)
         {
+        }
+        public bool IsValidTOC()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ValidTOC");
+        }
+        public void CheckBookmarkInTOC(ref bool p0, ref bool p1)
+        {
+        }
+        public void UpdateTOC(bool p0)
+        {
+        }
+        public int GetMacroSize()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "MacroSize");
         }
         public bool IsValidPrintRange(string p0)
         {
@@ -1364,9 +1482,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "SelectedText");
         }
-        public void ChangeFFDDListItem(string p0)
-        {
-        }
         public void InsertBookmark(string p0)
         {
         }
@@ -1374,83 +1489,34 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "CaptionLabel" + ":" + p0 + ":" + p1);
         }
+        public void ChangeFFDDListItem(string p0)
+        {
+        }
         public void DeleteBookmark(string p0)
         {
-        }
-        public bool IsActivatedNumbering(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ActivatedNumbering" + ":" + p0);
-        }
-        public bool IsNumberingInSelection()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "NumberingInSelection");
-        }
-        public int GetNumberingLevel()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "NumberingLevel");
-        }
-        public void ApplyThemeLibrary(global::HwordAppModule.HwordFrameProxy p0, int p1, int p2)
-        {
-        }
-        public bool IsSetTextBorders()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "SetTextBorders");
-        }
-        public int GetCharShapeHighlightIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CharShapeHighlightIndex");
         }
         public string GetTextNoBreak()
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "TextNoBreak");
         }
-        public bool? IsHightLightMouseMode()
+        public void ApplyThemeLibrary(global::HwordAppModule.HwordFrameProxy p0, int p1, int p2)
         {
-            return global::HwordAppModule.StandInState.Get<bool?>(this, "HightLightMouseMode");
         }
-        public nint DrawPreviewCombineChars(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(nint);
-        }
-        public global::System.ValueType[] GetNumberingLibrary(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NumberingLibrary" + ":" + p0);
-        }
-        public bool GetCurrentNumberingLibraryIndex(ref int p0, ref int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "CurrentNumberingLibraryIndex" + ":" + p0 + ":" + p1);
-        }
-        public int GetFontImageIndex(string p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "FontImageIndex" + ":" + p0 + ":" + p1);
-        }
-        public global::System.IntPtr DrawPreviewFont(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        public global::System.IntPtr DrawPreviewParagraph(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
         {
             return default(global::System.IntPtr);
         }
-        public object GetDefaultCharWidth()
+        public global::System.IntPtr DrawPreviewNumbering(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
         {
-            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultCharWidth");
+            return default(global::System.IntPtr);
         }
-        public bool IsSelectedChartArea()
+        public bool SelectShape(int p0)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "SelectedChartArea");
-        }
-        public object DrawPreviewShading(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(object);
-        }
-        public global::System.ValueType[] GetStyleListIndex(bool p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "StyleListIndex" + ":" + p0);
+            return true;
         }
         public global::System.IntPtr DrawPreviewMultistageList(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2, int p3)
         {
             return default(global::System.IntPtr);
-        }
-        public global::System.ValueType[] GetNextStyleListIndex(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NextStyleListIndex" + ":" + p0);
         }
         public global::System.IntPtr DrawPreviewBullet(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
         {
@@ -1460,77 +1526,9 @@ namespace HwordAppModule
         {
             return default(int);
         }
-        public global::System.IntPtr DrawPreviewNumbering(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        public object DrawPreviewShading(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
         {
-            return default(global::System.IntPtr);
-        }
-        public global::System.IntPtr DrawPreviewParagraph(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(global::System.IntPtr);
-        }
-        public global::System.IntPtr DrawPreviewStyle(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2, bool p3, string p4)
-        {
-            return default(global::System.IntPtr);
-        }
-        public nint DrawPreviewAsianCombine(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(nint);
-        }
-        public nint DrawPreviewAsianVertical(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(nint);
-        }
-        public bool RelieveDocumentProtection(string p0)
-        {
-            return true;
-        }
-        public void SetDocumentProtection(string p0, string p1, bool p2, bool p3)
-        {
-            global::HwordAppModule.StandInState.Set(this, "DocumentProtection" + ":" + p0 + ":" + p1 + ":" + p2, p3);
-        }
-        public object GetDefaultRunStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultRunStyleIndex");
-        }
-        public global::System.IntPtr DrawPreviewColumns(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(global::System.IntPtr);
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetSortInfo(global::TalretecParameterSetModule.TalretecParameterSet p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "SortInfo" + ":" + p0);
-        }
-        public bool SelectShape(int p0)
-        {
-            return true;
-        }
-        public bool IsComposingText()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ComposingText");
-        }
-        public bool HasCaret()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "Caret");
-        }
-        public bool EnableView3D()
-        {
-            return true;
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetShapeList()
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ShapeList");
-        }
-        public int GetSeletedShapeId()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "SeletedShapeId");
-        }
-        public int GetShapeStyle()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeStyle");
-        }
-        public int GetGradientIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "GradientIndex");
+            return default(object);
         }
     }
     public partial class HwordNativeUtilFuncCaller
@@ -1683,9 +1681,25 @@ namespace HwordAppModule
         public void OnAllApplyOverwrite()
         {
         }
+        public string[] GetTranslateLanguage(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string[]>(this, "TranslateLanguage" + ":" + p0);
+        }
+        public void SetTranslateLanguageCode(int p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "TranslateLanguageCode", p0);
+        }
         public string[] GetDocumentLanguage()
         {
             return global::HwordAppModule.StandInState.Get<string[]>(this, "DocumentLanguage");
+        }
+        public int GetTranslateTotalAmount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TranslateTotalAmount");
+        }
+        public int GetTranslateRemainAmount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TranslateRemainAmount");
         }
         public bool IsServiceInfoFlags(int p0)
         {
@@ -1698,14 +1712,6 @@ namespace HwordAppModule
         public bool CanTranslation(int p0)
         {
             return true;
-        }
-        public string[] GetTranslateLanguage(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<string[]>(this, "TranslateLanguage" + ":" + p0);
-        }
-        public void SetTranslateLanguageCode(int p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "TranslateLanguageCode", p0);
         }
         public bool IsValidData(int p0)
         {
@@ -1727,20 +1733,38 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.ArrayList>(this, "InvaildTranslateItems" + ":" + p0);
         }
-        public int GetTranslateTotalAmount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TranslateTotalAmount");
-        }
-        public int GetTranslateRemainAmount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TranslateRemainAmount");
-        }
     }
     public partial class HwordUIHelper
     {
+        public void DBConnectorOpen(string p0, ref string p1)
+        {
+        }
         public global::TalretecParameterSetModule.TalretecParameterSet GetParameterSet(object p0, int p1, int p2)
         {
             return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ParameterSet" + ":" + p0 + ":" + p1 + ":" + p2);
+        }
+        public object GetDefualtUnit()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "DefualtUnit");
+        }
+        public void GetUndoRedoItem(bool p0, global::System.Collections.Generic.List<string> p1)
+        {
+        }
+        public string GetStyleName(int p0, bool p1, bool p2)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1 + ":" + p2);
+        }
+        public string GetUserInfo(object p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "UserInfo" + ":" + p0);
+        }
+        public string GetStyleName(int p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1);
+        }
+        public void SetUserInfo(object p0, string p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "UserInfo" + ":" + p0, p1);
         }
         public global::TalretecParameterSetModule.TalretecParameterSet GetParameterSet(global::HwordAppModule.ParameterType p0)
         {
@@ -1750,17 +1774,29 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<bool, float>>(this, "Value" + ":" + p0);
         }
+        public string GetPathToAbsolute(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "PathToAbsolute" + ":" + p0);
+        }
+        public int GetCurTableStyleIndex(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CurTableStyleIndex" + ":" + p0);
+        }
         public int? GetSelctionIndex(int p0)
         {
             return global::HwordAppModule.StandInState.Get<int?>(this, "SelctionIndex" + ":" + p0);
         }
-        public int GetItemCount(int p0, int p1)
+        public string GetItemName(int p0, int p1, int p2)
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ItemCount" + ":" + p0 + ":" + p1);
+            return global::HwordAppModule.StandInState.Get<string>(this, "ItemName" + ":" + p0 + ":" + p1 + ":" + p2);
         }
-        public int GetSelectedItemIndex(int p0, int p1)
+        public int GetLocalStyleIndex(int p0, bool p1)
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "SelectedItemIndex" + ":" + p0 + ":" + p1);
+            return global::HwordAppModule.StandInState.Get<int>(this, "LocalStyleIndex" + ":" + p0 + ":" + p1);
+        }
+        public string GetDisplayStyleName(int p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0 + ":" + p1);
         }
         public int GetMathPresetItemCount(int p0, int p1)
         {
@@ -1774,154 +1810,21 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "CurThemeLibraryIndex" + ":" + p0);
         }
+        public int GetItemCount(int p0, int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ItemCount" + ":" + p0 + ":" + p1);
+        }
+        public int GetSelectedItemIndex(int p0, int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "SelectedItemIndex" + ":" + p0 + ":" + p1);
+        }
         public int GetThemePresetItemCount(int p0, int p1)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ThemePresetItemCount" + ":" + p0 + ":" + p1);
         }
-        public int GetLocalStyleIndex(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "LocalStyleIndex" + ":" + p0 + ":" + p1);
-        }
-        public void DBConnectorOpen(string p0, ref string p1)
-        {
-        }
-        public string GetDisplayStyleName(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0 + ":" + p1);
-        }
-        public void GetUndoRedoItem(bool p0, global::System.Collections.Generic.List<string> p1)
-        {
-        }
-        public int GetChartStyleCount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleCount");
-        }
-        public string GetItemName(int p0, int p1, int p2)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "ItemName" + ":" + p0 + ":" + p1 + ":" + p2);
-        }
         public void SetUpdateStylePreset(bool p0, bool p1)
         {
             global::HwordAppModule.StandInState.Set(this, "UpdateStylePreset" + ":" + p0, p1);
-        }
-        public int GetShapeGlowIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeGlowIndex");
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetImageBrush(int p0, string p1)
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ImageBrush" + ":" + p0 + ":" + p1);
-        }
-        public object GetDefualtUnit()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "DefualtUnit");
-        }
-        public int GetChartArrowInfoIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartArrowInfoIndex");
-        }
-        public int GetArrowInfoIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ArrowInfoIndex");
-        }
-        public int GetCurTableStyleIndex(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CurTableStyleIndex" + ":" + p0);
-        }
-        public bool Is3DChart()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChart");
-        }
-        public int GetChartBrushType(bool p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartBrushType" + ":" + p0);
-        }
-        public object GetChartFormsIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "ChartFormsIndex");
-        }
-        public int GetChartLayoutCount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutCount");
-        }
-        public int GetChartLayoutGroupIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutGroupIndex");
-        }
-        public bool GetChartSeriesColorIndex(ref int p0, ref int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ChartSeriesColorIndex" + ":" + p0 + ":" + p1);
-        }
-        public global::System.Collections.Generic.KeyValuePair<int, int> GetChangeChartIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ChangeChartIndex");
-        }
-        public int GetChartSeriesCount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartSeriesCount");
-        }
-        public void SetRecentBrush(global::TalretecParameterSetModule.TalretecParameterSet p0, bool p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "RecentBrush" + ":" + p0, p1);
-        }
-        public global::HwordAppModule.UnderLineType GetCurrentUnderlineIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.UnderLineType>(this, "CurrentUnderlineIndex");
-        }
-        public bool StgOpenStorage(string p0)
-        {
-            return true;
-        }
-        public int GetChartPenBrushType()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartPenBrushType");
-        }
-        public bool ContainsInnerShadow()
-        {
-            return true;
-        }
-        public string GetStyleName(int p0, bool p1, bool p2)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1 + ":" + p2);
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetRecentBrush(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "RecentBrush" + ":" + p0 + ":" + p1);
-        }
-        public string GetDisplayStyleName(object p0)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0);
-        }
-        public bool IsEnableChartBrush()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "EnableChartBrush");
-        }
-        public int GetTextFillTypeIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TextFillTypeIndex");
-        }
-        public bool Is3DChartPenEnable()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChartPenEnable");
-        }
-        public void SerializePrintSettingData(global::TalretecParameterSetModule.TalretecParameterSet p0, bool p1)
-        {
-        }
-        public string[] GetProductInfo()
-        {
-            return global::HwordAppModule.StandInState.Get<string[]>(this, "ProductInfo");
-        }
-        public string GetUserInfo(object p0)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "UserInfo" + ":" + p0);
-        }
-        public string GetDateString(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "DateString" + ":" + p0);
-        }
-        public double GetCurrentFontSize()
-        {
-            return global::HwordAppModule.StandInState.Get<double>(this, "CurrentFontSize");
         }
         public string GetCurrentFont()
         {
@@ -1931,9 +1834,73 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "SafeFont" + ":" + p0 + ":" + p1);
         }
+        public double GetCurrentFontSize()
+        {
+            return global::HwordAppModule.StandInState.Get<double>(this, "CurrentFontSize");
+        }
+        public int GetTextFillTypeIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TextFillTypeIndex");
+        }
+        public global::HwordAppModule.UnderLineType GetCurrentUnderlineIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.UnderLineType>(this, "CurrentUnderlineIndex");
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetImageBrush(int p0, string p1)
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ImageBrush" + ":" + p0 + ":" + p1);
+        }
+        public int GetChartArrowInfoIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartArrowInfoIndex");
+        }
+        public int GetArrowInfoIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ArrowInfoIndex");
+        }
+        public int GetChartStyleCount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleCount");
+        }
+        public int GetShapeGlowIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeGlowIndex");
+        }
+        public int GetChartBrushType(bool p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartBrushType" + ":" + p0);
+        }
+        public int GetChartPenBrushType()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartPenBrushType");
+        }
+        public void SetRecentBrush(global::TalretecParameterSetModule.TalretecParameterSet p0, bool p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "RecentBrush" + ":" + p0, p1);
+        }
+        public bool IsEnableChartBrush()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "EnableChartBrush");
+        }
+        public bool Is3DChartPenEnable()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChartPenEnable");
+        }
+        public bool ContainsInnerShadow()
+        {
+            return true;
+        }
         public int GetShapeFillAlphaValue()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ShapeFillAlphaValue");
+        }
+        public int GetChartDashStyleIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartDashStyleIndex");
+        }
+        public int GetDashStyleIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "DashStyleIndex");
         }
         public global::System.Collections.Generic.KeyValuePair<int, int> GetShapeShadowIndex()
         {
@@ -1950,26 +1917,6 @@ namespace HwordAppModule
         public int GetShapeBevelIndex()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ShapeBevelIndex");
-        }
-        public int GetChartDashStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartDashStyleIndex");
-        }
-        public int GetDashStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "DashStyleIndex");
-        }
-        public string GetStyleName(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1);
-        }
-        public string GetPathToAbsolute(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "PathToAbsolute" + ":" + p0);
-        }
-        public void SetUserInfo(object p0, string p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "UserInfo" + ":" + p0, p1);
         }
         public int GetShapeFillTypeIndex()
         {
@@ -2019,6 +1966,57 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "ShapeName" + ":" + p0);
         }
+        public bool StgOpenStorage(string p0)
+        {
+            return true;
+        }
+        public bool Is3DChart()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChart");
+        }
+        public int GetChartSeriesCount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartSeriesCount");
+        }
+        public string GetDisplayStyleName(object p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0);
+        }
+        public void SerializePrintSettingData(global::TalretecParameterSetModule.TalretecParameterSet p0, bool p1)
+        {
+        }
+        public string[] GetProductInfo()
+        {
+            return global::HwordAppModule.StandInState.Get<string[]>(this, "ProductInfo");
+        }
+        public string GetDateString(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "DateString" + ":" + p0);
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetRecentBrush(int p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "RecentBrush" + ":" + p0 + ":" + p1);
+        }
+        public int GetChartLayoutCount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutCount");
+        }
+        public int GetChartLayoutGroupIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutGroupIndex");
+        }
+        public object GetChartFormsIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "ChartFormsIndex");
+        }
+        public bool GetChartSeriesColorIndex(ref int p0, ref int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ChartSeriesColorIndex" + ":" + p0 + ":" + p1);
+        }
+        public global::System.Collections.Generic.KeyValuePair<int, int> GetChangeChartIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ChangeChartIndex");
+        }
     }
     public partial class HwordUIImageManager
     {
@@ -2044,13 +2042,13 @@ namespace HwordAppModule
     }
     public partial class HwordViewProxy
     {
-        public global::System.IntPtr GetWindowHandle()
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.IntPtr>(this, "WindowHandle");
-        }
         public void SetDrawContent(bool p0)
         {
             global::HwordAppModule.StandInState.Set(this, "DrawContent", p0);
+        }
+        public global::System.IntPtr GetWindowHandle()
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.IntPtr>(this, "WindowHandle");
         }
     }
     public partial class HwordWaterMarkPreviewUtilProxy
@@ -2174,87 +2172,61 @@ namespace HwordAppModule
         public static object HWDParaBackgroundPattern { get; set; }
         public static object HWDParaBackground { get; set; }
         public static object HWDParaBackgroundFill { get; set; }
-        public static object ID_PT_COLOR_SCHEME { get; set; }
         public static object InsertShade { get; set; }
+        public static object PARAM_TYPE_TABLE_BORDER_COLOR { get; set; }
+        public static object ID_PT_COLOR_SCHEME { get; set; }
         public static object ID_PT_VIEW { get; set; }
         public static object ColorScheme { get; set; }
-        public static object ParameterType_NewUnderline { get; set; }
+        public static global::HwordAppModule.ParameterType BgFill { get; set; }
+        public static global::HwordAppModule.ParameterType BorderOutline { get; set; }
         public static object Underline { get; set; }
+        public static object ParameterType_NewUnderline { get; set; }
+        public static object PARAMETER_TYPE_SYSTEM { get; set; }
+        public static object ParameterType_CharShape { get; set; }
+        public static object GraphicObject { get; set; }
         public static object PictureRecolor { get; set; }
         public static object Common { get; set; }
-        public static global::HwordAppModule.ParameterType BorderOutline { get; set; }
-        public static object ChartParameterSet { get; set; }
         public static object eChartFormatAxisParam { get; set; }
-        public static object PARAMETER_TYPE_SYSTEM { get; set; }
-        public static object GraphicObject { get; set; }
-        public static global::HwordAppModule.ParameterType BgFill { get; set; }
-        public static object PARAM_TYPE_TABLE_BORDER_COLOR { get; set; }
-        public static object IntervalScales { get; set; }
-        public static object DateIntervalScales { get; set; }
+        public static object ClrSchParaSetGroup { get; set; }
         public static global::HwordAppModule.ParameterType FrameLine { get; set; }
-        public static object AxisParameterSet { get; set; }
         public static global::HwordAppModule.ParameterType ChartFillLine { get; set; }
         public static object Frame { get; set; }
-        public static object eChartFormatDateAxisParam { get; set; }
-        public static object ParameterSet_Trendline { get; set; }
-        public static object ParameterSet_ErrorBarOption { get; set; }
         public static object HWORD_OBJECT_PROP { get; set; }
         public static object TextOuterShadowEffect { get; set; }
-        public static object eChartLegendFormatDlgParam { get; set; }
-        public static object Shape { get; set; }
         public static object AnchorHeight { get; set; }
-        public static object PT_NODEPOS { get; set; }
+        public static object Shape { get; set; }
         public static object ObjectProperty { get; set; }
-        public global::HwordAppModule.ParameterType ShapePropInternalPenWidth { get; set; }
-        public static object BackgroundFill { get; set; }
-        public global::HwordAppModule.ParameterType Outline { get; set; }
-        public static object TextGlowColor { get; set; }
-        public global::HwordAppModule.ParameterType ShapePropertyOutlineLineDashLineStyle { get; set; }
         public static object TextOutlineColor { get; set; }
-        public static object Line { get; set; }
+        public static object TextGlowColor { get; set; }
         public static object TextReflectionEffect { get; set; }
-        public static object ShapeProperty { get; set; }
-        public static object Fill { get; set; }
         public static global::HwordAppModule.ParameterType GlowColorList { get; set; }
         public static global::HwordAppModule.ParameterType ChartGlowColorList { get; set; }
+        public static global::HwordAppModule.ParameterType TextFillColor { get; set; }
         public static object TextShadowEffect { get; set; }
+        public static object eParaSetBaseObject { get; set; }
         public static object PARAMETER_SOURCE_SHAPE { get; set; }
         public static object PARAMETER_COLOR_SCHEME { get; set; }
-        public static object PARAMETER_CHART_FILL { get; set; }
-        public static global::HwordAppModule.ParameterType TextFillColor { get; set; }
-        public static object eParaSetBaseObject { get; set; }
-        public static object PARA_OBJECT { get; set; }
         public static global::HwordAppModule.ParameterType ShadowColorList { get; set; }
         public static global::HwordAppModule.ParameterType ChartShadowColorList { get; set; }
-        public static global::HwordAppModule.ParameterType TextOutLineColor { get; set; }
-        public static object TYPE_FILL_GRADIENT_ORIGINAL { get; set; }
         public static global::HwordAppModule.ParameterType eParaSetPenBrush { get; set; }
         public static global::HwordAppModule.ParameterType eParaSetChartPenBrush { get; set; }
-        public static object TYPE_SHAPE_ATTRIBUTE { get; set; }
+        public static global::HwordAppModule.ParameterType TextOutLineColor { get; set; }
+        public static object PARAMETER_CHART_FILL { get; set; }
+        public static object PARA_OBJECT { get; set; }
         public static object ChartFillGradient { get; set; }
         public static object State { get; set; }
-        public static object TYPE_BACKGROUND_FORECOLOR { get; set; }
-        public static object ChartEditType { get; set; }
-        public static object CardRedraw { get; set; }
-        public static object ChrtLnKindGradPreset { get; set; }
         public static object PARAMETER_MODE_WORD_TASKPANE { get; set; }
-        public static object TexeffectSetID { get; set; }
         public static object eParaSetChart { get; set; }
-        public global::HwordAppModule.ParameterType Null { get; set; }
-        public static object TYPE_SIZE_ROATE { get; set; }
-        public static object InGrdFillColor { get; set; }
+        public static object TexeffectSetID { get; set; }
         public static object InLnGrdFillColor { get; set; }
+        public static object InGrdFillColor { get; set; }
         public static global::HwordAppModule.ParameterType ShapeCommonFormat { get; set; }
-        public static object BackgroundPicture { get; set; }
-        public static object ParameterType_CharShape { get; set; }
         public static object Chart { get; set; }
-        public object TYPE_LINE_RECENT { get; set; }
-        public static object PT_THEME_COLOR { get; set; }
+        public static object BackgroundPicture { get; set; }
+        public static global::HwordAppModule.ParameterType Null { get; set; }
         public static object InsertGenuineShape { get; set; }
-        public static object ClrSchParaSetGroup { get; set; }
-        public static object PT_SHAPE { get; set; }
+        public static object ChartEditType { get; set; }
         public static object TextShadowColor { get; set; }
-        public global::HwordAppModule.ParameterType PT { get; set; }
         public static object TextGlowEffect { get; set; }
         public static object WaterTextPen { get; set; }
         public static object WaterTextOutline { get; set; }
@@ -2264,14 +2236,40 @@ namespace HwordAppModule
         public static object PARA_CHART_TEXT_ATTR { get; set; }
         public static object hscrat_shape_property_chart { get; set; }
         public static object hscrat_color_scheme { get; set; }
-        public static global::HwordAppModule.ParameterType Brush { get; set; }
         public static object hscrat_shape_property { get; set; }
+        public static global::HwordAppModule.ParameterType Brush { get; set; }
         public static global::HwordAppModule.ParameterType FrameFill { get; set; }
         public static global::HwordAppModule.ParameterType ChartFillFill { get; set; }
         public static object PARA_CHART_ATTR { get; set; }
+        public static object PT_THEME_COLOR { get; set; }
+        public static object InsertWordArt { get; set; }
         public static object eParaSetChartCell { get; set; }
         public static object eParaSetTheme { get; set; }
-        public static object InsertWordArt { get; set; }
+        public static object PT_NODEPOS { get; set; }
+        public static object BackgroundFill { get; set; }
+        public global::HwordAppModule.ParameterType ShapePropInternalPenWidth { get; set; }
+        public global::HwordAppModule.ParameterType Outline { get; set; }
+        public global::HwordAppModule.ParameterType ShapePropertyOutlineLineDashLineStyle { get; set; }
+        public static object Line { get; set; }
+        public static object ShapeProperty { get; set; }
+        public static object Fill { get; set; }
+        public static object TYPE_FILL_GRADIENT_ORIGINAL { get; set; }
+        public static object TYPE_SHAPE_ATTRIBUTE { get; set; }
+        public static object ChartParameterSet { get; set; }
+        public static object TYPE_BACKGROUND_FORECOLOR { get; set; }
+        public static object IntervalScales { get; set; }
+        public static object AxisParameterSet { get; set; }
+        public static object DateIntervalScales { get; set; }
+        public static object eChartFormatDateAxisParam { get; set; }
+        public static object eChartLegendFormatDlgParam { get; set; }
+        public static object ParameterSet_ErrorBarOption { get; set; }
+        public static object ParameterSet_Trendline { get; set; }
+        public object TYPE_LINE_RECENT { get; set; }
+        public static object CardRedraw { get; set; }
+        public static object PT_SHAPE { get; set; }
+        public static object ChrtLnKindGradPreset { get; set; }
+        public global::HwordAppModule.ParameterType PT { get; set; }
+        public static object TYPE_SIZE_ROATE { get; set; }
     }
     public partial class ParamSetId
     {
