@@ -155,7 +155,13 @@ namespace Hword
             this.frame = frame;
             this.document = document;
             viewProxy = document.CreateView(this);
+            ViewHost = new HwordViewHost(viewProxy);
         }
+
+        /// <summary>
+        /// The host of the engine's editing window inside this view.
+        /// </summary>
+        public HwordViewHost ViewHost { get; private set; }
 
         public HwordFrame Frame
         {
@@ -176,5 +182,18 @@ namespace Hword
         {
             viewProxy.SetFocus();
         }
+    }
+
+    /// <summary>
+    /// Holds the engine view shown in an HwordAppView.
+    /// </summary>
+    public sealed class HwordViewHost
+    {
+        public HwordViewHost(HwordViewProxy viewProxy)
+        {
+            ViewProxy = viewProxy;
+        }
+
+        public HwordViewProxy ViewProxy { get; private set; }
     }
 }

@@ -4,26 +4,15 @@ using System.Windows.Interop;
 using System.Text;
 using Microsoft.Win32;
 
-using Talretec.Office.Window;
 using Talretec.Util;
 using Talretec.Controls.Native;
 using Talretec.Static;
-using Talretec.Controls.Native.StructLayout;
 using Talretec.Controls.Manager;
 using Talretec.Frame;
-using Talretec.Office;
 using Talretec.Office.Dlg;
-using Talretec.Office.DRM;
-using Talretec.Office.Engine;
-using Talretec.Office.Form;
-using Talretec.Office.Form.Util;
-using Talretec.Office.UI;
-using Talretec.Office.Util;
-using Talretec.Undo;
 
 using Hcl.Define;
 using Hcl.Widgets;
-using Debugger = Talretec.Util.Debugger;
 
 using Hwnd = System.Int64;
 using DWORD = System.UInt32;
@@ -34,11 +23,9 @@ using HCURSOR = System.UInt32;
 using HINSTANCE = System.IntPtr;
 using HicWinType;
 using Talretec.Controls;
-using Talretec.Controls.UI;
 using Talretec.Controls.Views;
 using Talretec.Foundation;
 using HclAppModule;
-using HReg = Talretec.Controls.Regulus;
 
 namespace Hcl
 {

@@ -11,14 +11,9 @@ using Talretec.Util;
 using Talretec.Static;
 using Talretec.Controls;
 using Talretec.Controls.Manager;
-using HclAppModule;
-using HclEngineWrapper;
 using Talretec.Office.Dlg;
 using Talretec.Controls.Native;
-using Talretec.Office.Exception;
 using Talretec.Controls.Views;
-using Talretec.Controls.Docs;
-using Talretec.Office.Controls;
 
 namespace Hcl
 {
@@ -140,7 +135,7 @@ namespace Hcl
                 // A successful OpenMutex means another instance already holds the app mutex. The
                 // splash is shown only when none exists, so a process that will hand its files off
                 // never flashes a splash.
-                if (OSUtil.OpenMutex(AppMutexName + strMutexName, ref appMutex) == false)
+                if (OSUtil.OpenMutex(AppMutexName + strMutexName, out appMutex) == false)
                 {
                     // The first instance owns the frame mutex until its frame exists. A second
                     // instance started meanwhile blocks on it in Run before it looks for a frame
@@ -178,7 +173,7 @@ namespace Hcl
                 Process currentProcess = Process.GetCurrentProcess();
                 string strMutexName = currentProcess.MainModule.FileName.Replace("\\", string.Empty).ToLower();
 
-                if (OSUtil.OpenMutex(AppMutexName + strMutexName, ref appMutex) == true)
+                if (OSUtil.OpenMutex(AppMutexName + strMutexName, out appMutex) == true)
                 {
                     try
                     {
@@ -379,7 +374,7 @@ namespace Hcl
             {
                 // Answering Yes leaves Handled false, so the exception continues and the process
                 // terminates. Any other answer keeps the app running.
-                MessageBoxResult result = MessageBox.Show(unhandledExceptionMessage + "\n\n" + e.Exception.Message, "Table", MessageBoxButton.YesNo, MessageBoxImage.Hand);
+                MessageBoxResult result = System.Windows.MessageBox.Show(unhandledExceptionMessage + "\n\n" + e.Exception.Message, "Table", MessageBoxButton.YesNo, MessageBoxImage.Hand);
                 if (result != MessageBoxResult.Yes)
                 {
                     e.Handled = true;

@@ -65,7 +65,8 @@ namespace Hword.Actor
             {
                 return false;
             }
-            ParameterSetConverter = OnCreateParameterSetConverter() as ParameterSetConverter;
+            IParameterSetConverter converter = OnCreateParameterSetConverter();
+            ParameterSetConverter = converter as ParameterSetConverter ?? (converter == null ? null : new ConverterAdapter(converter));
             return true;
         }
 
@@ -157,6 +158,31 @@ namespace Hword.Actor
 
         protected virtual void OnUpdateEngineSet(TalretecParameterSet engineSet)
         {
+        }
+
+        /// <summary>
+        /// Lets a converter that only implements the interface stand where the actors expect the
+        /// framework's converter class.
+        /// </summary>
+        private sealed class ConverterAdapter : ParameterSetConverter
+        {
+            private readonly IParameterSetConverter inner;
+
+            public ConverterAdapter(IParameterSetConverter inner)
+                : base(0, 0)
+            {
+                this.inner = inner;
+            }
+
+            public override TalretecParameterSet ToDlgSet(TalretecParameterSet engineSet)
+            {
+                return inner.ToDlgSet(engineSet);
+            }
+
+            public override TalretecParameterSet ToEngineSet(TalretecParameterSet dlgSet)
+            {
+                return inner.ToEngineSet(dlgSet);
+            }
         }
 
         private void CloseDlg()

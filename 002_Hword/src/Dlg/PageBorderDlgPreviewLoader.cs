@@ -29,7 +29,7 @@ namespace Hword.Dlg
 
             // HasBorder is optional: when the attribute is absent, the widget keeps its default
             // border visibility.
-            bool? hasBorder = Loader.ConvertNullableBool(node.Attributes[UxXml.AttributeName.HasBorder]);
+            bool? hasBorder = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.HasBorder]);
             if (hasBorder.HasValue)
             {
                 re.BorderVisibility = hasBorder.Value;

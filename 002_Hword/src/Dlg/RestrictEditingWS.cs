@@ -110,13 +110,13 @@ namespace Hword.Dlg
 
             if (bApplyDocumentProtection)
             {
-                beforeProtectionLinear.Visibility = AttrType.Visibility.Unvisible;
+                beforeProtectionLinear.Visibility = AttrType.Visibility.Hide;
                 afterProtectionLinear.Visibility = AttrType.Visibility.Visible;
             }
             else
             {
                 beforeProtectionLinear.Visibility = AttrType.Visibility.Visible;
-                afterProtectionLinear.Visibility = AttrType.Visibility.Unvisible;
+                afterProtectionLinear.Visibility = AttrType.Visibility.Hide;
             }
         }
 

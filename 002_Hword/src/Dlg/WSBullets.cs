@@ -9,7 +9,6 @@ using Talretec.Frame;
 using Talretec.Frame.Loader;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
-using p = Talretec.Enums.EO.HWORD_COMMAND;
 using TalretecEO = Talretec.Enums.EO;
 
 namespace Hword.Dlg

@@ -5,7 +5,6 @@ using TalretecEO = Talretec.Enums.EO;
 using TalretecHwordDoc = HwordAppModule.HwordDoc;
 using TalretecParameterSetModule;
 using Talretec.Controls.Widgets;
-using p = Talretec.Enums.EO.HWORD_COMMAND;
 using Talretec.Controls.Views;
 
 namespace Hword.Dlg

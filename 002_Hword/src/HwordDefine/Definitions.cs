@@ -685,3 +685,39 @@ namespace HwordDefine.DlgDef
         public const int PS_EDIT_SPECIAL_INDENT = 68;
     }
 }
+
+namespace Talretec.Enums
+{
+    /// <summary>
+    /// Engine object definitions the dialogs name.
+    /// </summary>
+    public static class EO
+    {
+        /// <summary>
+        /// Type codes of parameter-set items (the values the item setters are given).
+        /// </summary>
+        public enum DataType
+        {
+            DT_INT = 4,
+        }
+    }
+}
+
+namespace Hword.Dlg
+{
+    /// <summary>
+    /// Set ids of the bullet dialog's engine sets.
+    /// </summary>
+    public enum ParamSetType
+    {
+        PARAM_SET_BULLET = 1,
+    }
+
+    /// <summary>
+    /// Item ids inside the bullet set.
+    /// </summary>
+    public enum ParamItemType
+    {
+        PARAM_ITEM_BULLET_FONT_NAME = 1,
+    }
+}

@@ -175,13 +175,16 @@ namespace Hword.Util
             }
         }
     }
+}
 
+namespace Hword
+{
     /// <summary>
     /// Releases an event's handler chain when a dialog is torn down.
     /// </summary>
     public static class HwordExtensionMethods
     {
-        public static void Dispose(Delegate handlers)
+        public static void Dispose(this Delegate handlers)
         {
             // A delegate cannot be changed in place: the chain is taken apart handler by handler,
             // and the owner's own field goes with the owner.
@@ -191,10 +194,7 @@ namespace Hword.Util
             }
         }
     }
-}
 
-namespace Hword
-{
     /// <summary>
     /// Small rules the actors and updaters share: file kinds, default save names, the status-bar
     /// captions and the spin steps.

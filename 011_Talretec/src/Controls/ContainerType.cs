@@ -33,6 +33,11 @@ namespace Talretec.Controls
         /// <summary>
         /// A command raised from within a document view (003's comment tree uses it by default).
         /// </summary>
-        Document
+        Document,
+
+        // Names 002's view loaders give the "no container" default of Load(…, ContainerType).
+        NONE = None,
+        Normal = None,
+        DefaultContainer = None,
     }
 }

@@ -198,7 +198,7 @@ namespace Hsl.Actor
     {
         protected override bool OnExecute(TalretecParameterSetModule.TalretecParameterSet set)
         {
-            if (HslApp.Framework.WarningMessageUsingKey("IDS_CLIPBOARD_DELETE_ALL_QUESTION", "IDS_Clipboard", (int)Talretec.Controls.MessageBoxButton.YesNo) == 6)
+            if (HslApp.Framework.WarningMessageUsingKey("IDS_CLIPBOARD_DELETE_ALL_QUESTION", "IDS_Clipboard", Talretec.Controls.Framework.MB_YESNO) == 6)
             {
                 TalretecOfficeModule.ClipboardManagerProxy.GetInstance().DeleteAllItems();
             }
@@ -1037,7 +1037,7 @@ namespace Hsl.Actor
 
                     }
                     break;
-                case Talretec.Controls.Native.LauncherBodyType.ONLINE_TEMPLATE:
+                case Talretec.Controls.Native.LauncherBodyType.OnlineTemplate:
                     // When the web browser is not usable, no panel is created and the command
                     // fails.
                     if (!Talretec.Util.TalretecWebBrowserUtil.IsUsable("IDS_DownloadOnlineTemplates"))
@@ -1047,7 +1047,7 @@ namespace Hsl.Actor
                     HslApp.ControlEngine.FrameSite.CurrentFrame.Launcher.SetBodyPanel(type, new Hsl.Dlg.HshowContentsDownloadPanel(HslApp.ControlEngine));
                     
                     break;
-                case Talretec.Controls.Native.LauncherBodyType.FONT:
+                case Talretec.Controls.Native.LauncherBodyType.Font:
                     if (!Talretec.Util.TalretecWebBrowserUtil.IsUsable("IDS_NetfficeDlg"))
                     {
                         return false;
@@ -1100,7 +1100,7 @@ namespace Hsl.Actor
             // changes above have been applied.
             System.Windows.Application.Current.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                workspace.Update();
+                workspace.Update(-1);
             }), System.Windows.Threading.DispatcherPriority.Background);
 
             return true;

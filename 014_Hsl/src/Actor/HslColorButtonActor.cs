@@ -1,4 +1,5 @@
 using TalretecParameterSetModule;
+using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Util;
 using static Hsl.Define.HslDef;

@@ -405,10 +405,11 @@ namespace Hsl.Define
       TextAlignEven = 4,
     }
 
+    /// <summary>View styles under the names the layouts use (numbers of Hsl.Constant.ViewStyle).</summary>
     public enum ViewStyle
     {
-      eViewSilideSorter = 0,
-      eViewSilideNoteText = 1,
+      eViewSilideSorter = Hsl.Constant.ViewStyle.enumViewStyleSlideSorter,
+      eViewSilideNoteText = Hsl.Constant.ViewStyle.enumViewStyleSlideNote,
     }
 
     public enum HslParaSetType
@@ -432,12 +433,13 @@ namespace Hsl.Define
       eValSetDouble = 1,
     }
 
+    /// <summary>Split-screen modes of the normal view; 0 stands for "not set" (HslNormalViewProperty.IsSplitScreen).</summary>
     public enum HslSplitScreenType
     {
-      eScreenTypeSplitAll = 0,
-      eScreenTypeSplitVert = 1,
+      eScreenTypeSplitNone = 1,
       eScreenTypeSplitHoriz = 2,
-      eScreenTypeSplitNone = 3,
+      eScreenTypeSplitVert = 3,
+      eScreenTypeSplitAll = 4,
     }
 
     public enum HslWorkspaceProperty

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using HslAppModule;
 using Hsl.Ruler;
+using IHslRuler = Hsl.Ruler.IHslRuler;
 
 namespace Hsl.Layout
 {

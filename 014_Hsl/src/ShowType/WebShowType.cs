@@ -151,6 +151,24 @@ namespace Hsl.ShowType
         }
 
         /// <summary>
+        /// Places the show window on the rectangle the engine gives in device pixels (left, top,
+        /// right, bottom), converted per axis to the frame's DIPs, and shows it.
+        /// </summary>
+        public void Show(int left, int top, int right, int bottom)
+        {
+            if (this.webShowTypeFrame == null)
+            {
+                return;
+            }
+
+            this.webShowTypeFrame.Left = CoordinateUtil.PixelToDip(left, true);
+            this.webShowTypeFrame.Top = CoordinateUtil.PixelToDip(top, false);
+            this.webShowTypeFrame.Width = CoordinateUtil.PixelToDip(Math.Max(0, right - left), true);
+            this.webShowTypeFrame.Height = CoordinateUtil.PixelToDip(Math.Max(0, bottom - top), false);
+            this.webShowTypeFrame.Show();
+        }
+
+        /// <summary>
         /// Close Frame
         /// </summary>
         public void CloseFrame()

@@ -1187,7 +1187,7 @@ namespace Hsl.View
 
             // The global updater runs last, after data, selection and insert cursor have all been
             // applied to the view.
-            HslApp.ControlEngine.UpdaterManager.Update();
+            HslApp.ControlEngine.UpdaterManager.Update(0);
         }
 
         // 设置选中页面

@@ -76,7 +76,10 @@ namespace HslAppModule
     public int GetSlidePageIndex() { return m_WorkingPage; }
     public int GetSlidePageIndex(string pageGUID) { return m_Pages.IndexOf(pageGUID); }
     public string GetSlidePageTitle(int pageIndex, bool isForceUseTitle) { return StandInState.Get<string>(this, "SlidePageTitle", pageIndex, isForceUseTitle); }
-    public void GetSlideSize(ref float width, ref float height) { }
+    /// <summary>Slide size in points: the package's p:sldSz (EMU / 12700), 960 x 540 (16:9) for a new document.</summary>
+    public void GetSlideSize(ref float width, ref float height) { width = m_SlideWidth; height = m_SlideHeight; }
+    /// <summary>Width over height of the slides.</summary>
+    public double GetPageSizeRatio() { return m_SlideHeight > 0 ? m_SlideWidth / (double)m_SlideHeight : 16d / 9d; }
     public unsafe HslSoundList GetSoundList() { if (m_SoundList == null) m_SoundList = new HslSoundList(Module1.New<CHslUserSoundList>()); return m_SoundList; }
     public HslTextFontHelper GetTextFontHelper() { return m_TextFontHelper ?? (m_TextFontHelper = new HslTextFontHelper()); }
     public int GetTransitionDelayedTime() { return StandInState.Get<int>(this, "TransitionDelayedTime"); }
@@ -137,6 +140,7 @@ namespace HslAppModule
       m_DocumentPath = filePath;
       m_Title = Path.GetFileName(filePath);
       m_IsReadOnly = isReadOnly || (File.GetAttributes(filePath) & FileAttributes.ReadOnly) != 0;
+      ReadPackageSlideSize(filePath, ref m_SlideWidth, ref m_SlideHeight);
       int slides = CountPackageSlides(filePath);
       for (int i = 1; i < slides; i++)
         m_Pages.Add(Guid.NewGuid().ToString("B").ToUpperInvariant());
@@ -196,6 +200,8 @@ namespace HslAppModule
     private string m_Title;
     private readonly List<string> m_Pages = new List<string>();
     private int m_WorkingPage = -1;
+    private float m_SlideWidth = 960f;
+    private float m_SlideHeight = 540f;
     private HslMarker m_Marker;
     private HslUIHelper m_UIHelper;
     private HslTextFontHelper m_TextFontHelper;
@@ -218,6 +224,36 @@ namespace HslAppModule
       m_Pages.Add(Guid.NewGuid().ToString("B").ToUpperInvariant());
       m_WorkingPage = 0;
       m_Marker = null;
+      m_SlideWidth = 960f;
+      m_SlideHeight = 540f;
+    }
+
+    /// <summary>Reads p:sldSz (cx, cy in EMU) of ppt/presentation.xml into points; leaves the sizes as they are for other files.</summary>
+    private static void ReadPackageSlideSize(string filePath, ref float width, ref float height)
+    {
+      try
+      {
+        using (ZipArchive zip = ZipFile.OpenRead(filePath))
+        {
+          ZipArchiveEntry entry = zip.GetEntry("ppt/presentation.xml");
+          if (entry == null)
+            return;
+          using (Stream stream = entry.Open())
+          {
+            XNamespace p = "http://schemas.openxmlformats.org/presentationml/2006/main";
+            XElement size = XDocument.Load(stream).Root.Element(p + "sldSz");
+            long cx, cy;
+            if (size != null && long.TryParse((string)size.Attribute("cx"), out cx) && long.TryParse((string)size.Attribute("cy"), out cy) && cx > 0 && cy > 0)
+            {
+              width = cx / 12700f;
+              height = cy / 12700f;
+            }
+          }
+        }
+      }
+      catch (InvalidDataException)
+      {
+      }
     }
 
     /// <summary>The stand-in knows no printer (HslPrinterManager), so printing fails.</summary>

@@ -22,7 +22,7 @@ namespace HslAppModule
     public string GetModifiedTime() { return StandInState.Get<string>(this, "ModifiedTime"); }
     public System.IntPtr GetOriginImage() { return StandInState.Get<System.IntPtr>(this, "OriginImage"); }
     public int GetPageCount(int p0) { return StandInState.Get<int>(this, "PageCount", p0); }
-    public float GetPageSizeRatio() { return StandInState.Get<float>(this, "PageSizeRatio"); }
+    public float GetPageSizeRatio() { return Frame != null ? (float)Frame.GetPageSizeRatio() : 16f / 9f; }
     public System.IntPtr GetPageThumbnail(string path) { return StandInState.Get<System.IntPtr>(this, "PageThumbnail", path); }
     public uint GetSelectIndex() { return StandInState.Get<uint>(this, "SelectIndex"); }
     public bool GetSelectedContentsProperties(TalretecParameterSet paramSet) { return StandInState.Get<bool>(this, "SelectedContentsProperties", paramSet); }

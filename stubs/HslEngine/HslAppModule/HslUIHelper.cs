@@ -88,8 +88,19 @@ namespace HslAppModule
     public int GetPictrueArtEffectIndex() { return StandInState.Get<int>(this, "PictrueArtEffectIndex"); }
     public object GetPictrueBrightnessIndex() { return StandInState.Get<object>(this, "PictrueBrightnessIndex"); }
     public object GetPictrueContrastIndex() { return StandInState.Get<object>(this, "PictrueContrastIndex"); }
-    public object GetProductFolderInfo() { return StandInState.Get<object>(this, "ProductFolderInfo"); }
-    public object GetProductInfo() { return StandInState.Get<object>(this, "ProductInfo"); }
+    /// <summary>Install folders of the suite's programs in the order hcell, hp, hshow, hword, common: the program's own folder for each.</summary>
+    public System.Collections.Generic.List<string> GetProductFolderInfo()
+    {
+      string dir = System.AppDomain.CurrentDomain.BaseDirectory;
+      return StandInState.GetOr(this, "ProductFolderInfo", new System.Collections.Generic.List<string> { dir, dir, dir, dir, dir });
+    }
+    /// <summary>Product long name, version text, product code and patch level, from the running program's assembly.</summary>
+    public System.Collections.Generic.List<string> GetProductInfo()
+    {
+      System.Reflection.Assembly exe = System.Reflection.Assembly.GetEntryAssembly() ?? typeof(HslUIHelper).Assembly;
+      System.Version version = exe.GetName().Version;
+      return StandInState.GetOr(this, "ProductInfo", new System.Collections.Generic.List<string> { "Talretec Hsl", version.ToString(), exe.GetName().Name, version.Revision.ToString() });
+    }
     public TalretecParameterSet GetRecentBrush(int fillType, bool p1, int p2) { return StandInState.Get<TalretecParameterSet>(this, "RecentBrush", fillType, p1, p2); }
     public string GetReplaceTextContent() { return StandInState.Get<string>(this, "ReplaceTextContent"); }
     public string GetReplaceTextTitle() { return StandInState.Get<string>(this, "ReplaceTextTitle"); }

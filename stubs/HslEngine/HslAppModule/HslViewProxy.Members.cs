@@ -1,8 +1,18 @@
 // Stand-in for the engine's view proxy members 014 calls: the pages of the frame's document, and the view state (zoom, selection) kept in memory.
 namespace HslAppModule
 {
-  public partial class HslViewProxy
+  public partial class HslViewProxy : IHslUpdateThumbnailSiteCli
   {
+    // IHslUpdateThumbnailSiteCli: the stand-in's pages carry no master links, hidden flags,
+    // transitions, edits or rendered images.
+    public int GetMasterPageIndex(string pageGuid) { return -1; }
+    public bool IsHideSlide(int pageIndex) { return Frame != null && Frame.IsSlideHide(pageIndex); }
+    public bool IsAnimationTransition(int pageIndex) { return false; }
+    public bool IsEditedSlide(int pageIndex) { return false; }
+    public string GetAutoTransitionTime(int pageIndex) { return string.Empty; }
+    public string GetThumbnailImagePath(int pageIndex) { return StandInState.Get<string>(this, "ThumbnailImagePath", pageIndex); }
+    public bool IsPreserveMaster(int pageIndex) { return false; }
+
     public void AddSelectPage(int p0, string pageGuid) { }
     public void Dispose() { Destroy(); }
     public void ExecuteAnimationIcon(int pageIndex) { }
@@ -10,7 +20,7 @@ namespace HslAppModule
     public int GetPageCount() { return Frame != null ? Frame.GetSlidePageCount() : 0; }
     public string GetPageGUID(int ix) { return Frame != null ? Frame.GetSlidePageGUID(ix) : null; }
     public int GetPageIndex(string pageGUID) { return Frame != null ? Frame.GetSlidePageIndex(pageGUID) : -1; }
-    public double GetPageSizeRatio() { return StandInState.Get<double>(this, "PageSizeRatio"); }
+    public double GetPageSizeRatio() { return Frame != null ? Frame.GetPageSizeRatio() : 16d / 9d; }
     public System.Windows.Size GetRenderThumbnailSize() { return StandInState.Get<System.Windows.Size>(this, "RenderThumbnailSize"); }
     public System.Collections.Generic.List<int> GetSelectPageIndexs() { return StandInState.Get<System.Collections.Generic.List<int>>(this, "SelectPageIndexs"); }
     public int GetSelectSlideSectionIndex() { return StandInState.Get<int>(this, "SelectSlideSectionIndex"); }
@@ -19,8 +29,10 @@ namespace HslAppModule
     public int GetSlideMasterCount() { return StandInState.Get<int>(this, "SlideMasterCount"); }
     public string GetSlideMasterGUID(int i) { return StandInState.Get<string>(this, "SlideMasterGUID", i); }
     public HslSlideSection GetSlideSection(int i) { return StandInState.Get<HslSlideSection>(this, "SlideSection", i); }
+    public HslSlideSection GetSlideSection(string sectionGuid) { return StandInState.Get<HslSlideSection>(this, "SlideSectionByGuid", sectionGuid); }
     public int GetSlideSectionCount() { return StandInState.Get<int>(this, "SlideSectionCount"); }
-    public int GetStartPageIndex() { return StandInState.Get<int>(this, "StartPageIndex"); }
+    /// <summary>Number shown on the first slide (slides are numbered from 1).</summary>
+    public int GetStartPageIndex() { return StandInState.GetOr(this, "StartPageIndex", 1); }
     public string GetThumbnailTooltip(int index) { return StandInState.Get<string>(this, "ThumbnailTooltip", index); }
     public int GetViewID() { return m_ViewStyle; }
     public int GetWorkingPageIndex() { return Frame != null ? Frame.GetSlidePageIndex() : -1; }

@@ -96,9 +96,6 @@ namespace HwordAppModule
     }
     public partial class CHwordDrawTemplateMgr
     {
-        public void Dispose()
-        {
-        }
         public void SetPath(string p0, string p1)
         {
             global::HwordAppModule.StandInState.Set(this, "Path" + ":" + p0, p1);
@@ -194,10 +191,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ColorProperty" + ":" + p0);
         }
-        public void SetColorProperty(uint p0, global::TalretecParameterSetModule.TalretecParameterSet p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "ColorProperty" + ":" + p0, p1);
-        }
         public string GetProperty(uint p0)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "Property" + ":" + p0);
@@ -205,12 +198,13 @@ namespace HwordAppModule
         public void NotifyDocumentPreview(string p0, global::System.IntPtr p1)
         {
         }
+        public void SetColorProperty(uint p0, global::TalretecParameterSetModule.TalretecParameterSet p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "ColorProperty" + ":" + p0, p1);
+        }
     }
     public partial class CHwordFileTemplateMgr
     {
-        public void Dispose()
-        {
-        }
         public void LoadRecentInfo(string p0)
         {
         }
@@ -263,17 +257,6 @@ namespace HwordAppModule
         public void SaveRecentInfo(string p0)
         {
         }
-        public void LoadLauncher()
-        {
-        }
-        public int GetLauncherIdCount(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "LauncherIdCount" + ":" + p0);
-        }
-        public string GetLauncherValueStr(string p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "LauncherValueStr" + ":" + p0 + ":" + p1);
-        }
         public string GetCategoryValueStr(string p0, int p1)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "CategoryValueStr" + ":" + p0 + ":" + p1);
@@ -285,6 +268,17 @@ namespace HwordAppModule
         public int GetItemCount()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ItemCount");
+        }
+        public void LoadLauncher()
+        {
+        }
+        public int GetLauncherIdCount(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "LauncherIdCount" + ":" + p0);
+        }
+        public string GetLauncherValueStr(string p0, int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "LauncherValueStr" + ":" + p0 + ":" + p1);
         }
     }
     public partial class CHwordLabelTemplateMgr
@@ -560,6 +554,10 @@ namespace HwordAppModule
         {
             return true;
         }
+        public global::TalretecParameterSetModule.TalretecAction CreateAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
+        {
+            return default(global::TalretecParameterSetModule.TalretecAction);
+        }
         public bool IsExitsAction(int p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "ExitsAction" + ":" + p0);
@@ -568,17 +566,13 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "EnabledAction" + ":" + p0 + ":" + p1 + ":" + p2 + ":" + p3);
         }
-        public global::TalretecParameterSetModule.TalretecAction CreateAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
+        public bool HasParam(int p0)
         {
-            return default(global::TalretecParameterSetModule.TalretecAction);
+            return global::HwordAppModule.StandInState.Get<bool>(this, "Param" + ":" + p0);
         }
         public int DoAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
         {
             return default(int);
-        }
-        public bool HasParam(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "Param" + ":" + p0);
         }
     }
     public enum HwordAppModuleType
@@ -783,10 +777,6 @@ namespace HwordAppModule
         {
             return default(string);
         }
-        public void SetPrintOption(int p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "PrintOption", p0);
-        }
         public int GetTotalPage()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "TotalPage");
@@ -794,6 +784,10 @@ namespace HwordAppModule
         public bool IsTracking()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "Tracking");
+        }
+        public void SetPrintOption(int p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "PrintOption", p0);
         }
         public int GetWordCount(bool p0)
         {
@@ -803,6 +797,10 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "SelectedWordCount" + ":" + p0 + ":" + p1);
         }
+        public bool GetReadOnlyFile()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ReadOnlyFile");
+        }
         public bool SaveAsPdf(string p0)
         {
             return true;
@@ -811,9 +809,13 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<uint>(this, "DocLastError");
         }
-        public bool GetReadOnlyFile()
+        public string GetLocalFilePath()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ReadOnlyFile");
+            return global::HwordAppModule.StandInState.Get<string>(this, "LocalFilePath");
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetStatisticInfo(global::TalretecParameterSetModule.TalretecParameterSet p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "StatisticInfo" + ":" + p0);
         }
         public uint GetDocumentType()
         {
@@ -838,14 +840,6 @@ namespace HwordAppModule
         public void SetReadOnlyFile(bool p0)
         {
             global::HwordAppModule.StandInState.Set(this, "ReadOnlyFile", p0);
-        }
-        public string GetLocalFilePath()
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "LocalFilePath");
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetStatisticInfo(global::TalretecParameterSetModule.TalretecParameterSet p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "StatisticInfo" + ":" + p0);
         }
     }
     public partial class HwordEngineSetId
@@ -923,16 +917,16 @@ namespace HwordAppModule
         public void UpdateAllWindow()
         {
         }
-        public float ComputeZoomMultiPage(int p0, int p1)
+        public global::HwordAppModule.HwordTranslateManagerProxy GetTranslateManager()
         {
-            return default(float);
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordTranslateManagerProxy>(this, "TranslateManager");
         }
         public void LoadAutoSaveFiles()
         {
         }
-        public global::HwordAppModule.HwordTranslateManagerProxy GetTranslateManager()
+        public float ComputeZoomMultiPage(int p0, int p1)
         {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordTranslateManagerProxy>(this, "TranslateManager");
+            return default(float);
         }
         public int ComputeZoomFitPage()
         {
@@ -946,14 +940,6 @@ namespace HwordAppModule
         {
             return default(int);
         }
-        public bool SaveVfsFile(global::HwordAppModule.HwordDocProxy p0, string p1, string p2, uint p3)
-        {
-            return true;
-        }
-        public global::HwordAppModule.FindReplace GetFindReplace(object p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.FindReplace>(this, "FindReplace" + ":" + p0);
-        }
         public void OnDlgRealTimeSearch()
         {
         }
@@ -961,9 +947,17 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "URILocalPath" + ":" + p0);
         }
+        public global::HwordAppModule.FindReplace GetFindReplace(global::HwordAppModule.HwordMarkerProxy p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.FindReplace>(this, "FindReplace" + ":" + p0);
+        }
         public global::HwordAppModule.HwordUIImageManager GetUIImageManager()
         {
             return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordUIImageManager>(this, "UIImageManager");
+        }
+        public bool SaveVfsFile(global::HwordAppModule.HwordDocProxy p0, string p1, string p2, uint p3)
+        {
+            return true;
         }
     }
     public partial class HwordFrameWidgetEventHandleHelper
@@ -987,13 +981,13 @@ namespace HwordAppModule
     }
     public partial class HwordMarkerProxy
     {
-        public uint GetMailMergeRecordCount()
-        {
-            return global::HwordAppModule.StandInState.Get<uint>(this, "MailMergeRecordCount");
-        }
         public string[] GetAllMailMergeRealColumnNames()
         {
             return global::HwordAppModule.StandInState.Get<string[]>(this, "AllMailMergeRealColumnNames");
+        }
+        public uint GetMailMergeRecordCount()
+        {
+            return global::HwordAppModule.StandInState.Get<uint>(this, "MailMergeRecordCount");
         }
         public int GetMailMergeActiveRecordIndex()
         {
@@ -1002,69 +996,6 @@ namespace HwordAppModule
         public string[] GetAllMailMergeColumnNames()
         {
             return global::HwordAppModule.StandInState.Get<string[]>(this, "AllMailMergeColumnNames");
-        }
-        public bool IsInMathRange()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InMathRange");
-        }
-        public bool IsOnlyMathSelection()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "OnlyMathSelection");
-        }
-        public global::HwordAppModule.StoryType GetStoryType()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.StoryType>(this, "StoryType");
-        }
-        public global::HwordAppModule.SelectionType GetSelectionType()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.SelectionType>(this, "SelectionType");
-        }
-        public bool IsInTextBox()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InTextBox");
-        }
-        public object DrawPreviewBorders(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(object);
-        }
-        public void GetTextToTableStatus(ref int p0, ref int p1, ref int p2)
-        {
-        }
-        public bool IsInFrame()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InFrame");
-        }
-        public global::System.IntPtr DrawRubyTextPreview(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(global::System.IntPtr);
-        }
-        public global::HwordAppModule.HwordStatusManagerProxy GetStatusManagerProxy()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordStatusManagerProxy>(this, "StatusManagerProxy");
-        }
-        public object DrawPreviewPageBorder(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(object);
-        }
-        public bool CanEditContentControl()
-        {
-            return true;
-        }
-        public bool IsHeaderFooterMode()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "HeaderFooterMode");
-        }
-        public global::System.IntPtr DrawPreviewPageMargin(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2, int p3, bool p4)
-        {
-            return default(global::System.IntPtr);
-        }
-        public bool IsDoNotShadeFormData()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "DoNotShadeFormData");
-        }
-        public object GetFFDataType()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "FFDataType");
         }
         public bool IsTOCExist()
         {
@@ -1090,9 +1021,25 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "TableFormulaFunction");
         }
-        public bool IsDocumentPropertySelected()
+        public bool IsInMathRange()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "DocumentPropertySelected");
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InMathRange");
+        }
+        public bool IsOnlyMathSelection()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "OnlyMathSelection");
+        }
+        public global::HwordAppModule.StoryType GetStoryType()
+        {
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.StoryType>(this, "StoryType");
+        }
+        public global::HwordAppModule.SelectionType GetSelectionType()
+        {
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.SelectionType>(this, "SelectionType");
+        }
+        public bool IsInTextBox()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InTextBox");
         }
         public global::TalretecParameterSetModule.TalretecParameterSet GetFFDDlist()
         {
@@ -1102,37 +1049,44 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "InFrame" + ":" + p0);
         }
-        public bool HasTextboxInSeletedShape()
+        public void GetTextToTableStatus(ref int p0, ref int p1, ref int p2)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "TextboxInSeletedShape");
-        }
-        public bool IsCaretInTable()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "CaretInTable");
-        }
-        public nint DrawPreviewCombineChars(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(nint);
         }
         public global::System.Windows.Point GetSmartTagRangePos(bool p0)
         {
             return global::HwordAppModule.StandInState.Get<global::System.Windows.Point>(this, "SmartTagRangePos" + ":" + p0);
         }
-        public bool HasSelection()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "Selection");
-        }
-        public bool IsTableDeleteState()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "TableDeleteState");
-        }
         public global::System.Windows.Point ConvertLayoutToCanvas(global::System.Windows.Point p0)
         {
             return default(global::System.Windows.Point);
         }
-        public bool CanEditTable()
+        public bool IsInFrame()
         {
-            return true;
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InFrame");
+        }
+        public global::System.IntPtr DrawRubyTextPreview(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(global::System.IntPtr);
+        }
+        public bool IsEnableFormField()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "EnableFormField");
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetDocumentProtection()
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "DocumentProtection");
+        }
+        public global::HwordAppModule.HwordStatusManagerProxy GetStatusManagerProxy()
+        {
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordStatusManagerProxy>(this, "StatusManagerProxy");
+        }
+        public int GetCurrentPage()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentPage");
+        }
+        public void SetMouseMode(global::System.IComparable p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "MouseMode", p0);
         }
         public bool IsCustomStyle(int p0)
         {
@@ -1141,26 +1095,6 @@ namespace HwordAppModule
         public global::System.ValueType[] GetStyleListIndex(bool p0)
         {
             return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "StyleListIndex" + ":" + p0);
-        }
-        public bool? CheckBorderStatusSet(int p0)
-        {
-            return default(bool?);
-        }
-        public bool IsEnableFormField()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "EnableFormField");
-        }
-        public int GetCurrentPage()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentPage");
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetDocumentProtection()
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "DocumentProtection");
-        }
-        public global::System.IntPtr DrawPreviewColumns(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(global::System.IntPtr);
         }
         public int GetTotalPage()
         {
@@ -1173,191 +1107,54 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "PagePortrait");
         }
-        public bool? IsCheckedAuthor(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool?>(this, "CheckedAuthor" + ":" + p0);
-        }
-        public bool IsTableDrawState()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "TableDrawState");
-        }
-        public bool CanInsertTable()
-        {
-            return true;
-        }
-        public bool IsChangedColorScheme(object p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ChangedColorScheme" + ":" + p0);
-        }
-        public bool IsQFormatStyle(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "QFormatStyle" + ":" + p0);
-        }
-        public object GetDefaultCharWidth()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultCharWidth");
-        }
-        public string GetTrackChangeAuthorList()
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "TrackChangeAuthorList");
-        }
-        public void SetDocumentProtection(string p0, string p1, bool p2, bool p3)
-        {
-            global::HwordAppModule.StandInState.Set(this, "DocumentProtection" + ":" + p0 + ":" + p1 + ":" + p2, p3);
-        }
-        public object GetTrackChangeAuthorColor(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "TrackChangeAuthorColor" + ":" + p0);
-        }
-        public int GetStyleType(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "StyleType" + ":" + p0);
-        }
-        public bool IsRTL()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "RTL");
-        }
-        public int GetCurrentStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentStyleIndex");
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetSortInfo(global::TalretecParameterSetModule.TalretecParameterSet p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "SortInfo" + ":" + p0);
-        }
-        public string[] GetBookmarkNames(bool p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string[]>(this, "BookmarkNames" + ":" + p0 + ":" + p1);
-        }
-        public bool RelieveDocumentProtection(string p0)
-        {
-            return true;
-        }
-        public int GetFontImageIndex(string p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "FontImageIndex" + ":" + p0 + ":" + p1);
-        }
-        public bool IsInlineShape()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InlineShape");
-        }
-        public int GetCharShapeHighlightIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CharShapeHighlightIndex");
-        }
         public void RequestDrawingCache()
         {
         }
-        public bool? IsHightLightMouseMode()
+        public bool CanEditContentControl()
         {
-            return global::HwordAppModule.StandInState.Get<bool?>(this, "HightLightMouseMode");
+            return true;
         }
-        public bool IsSetTextBorders()
+        public bool IsHeaderFooterMode()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "SetTextBorders");
+            return global::HwordAppModule.StandInState.Get<bool>(this, "HeaderFooterMode");
         }
-        public global::System.ValueType[] GetNumberingLibrary(int p0)
+        public bool IsDoNotShadeFormData()
         {
-            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NumberingLibrary" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<bool>(this, "DoNotShadeFormData");
         }
-        public bool GetCurrentNumberingLibraryIndex(ref int p0, ref int p1)
+        public void ChangeFFDDListItem(string p0)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "CurrentNumberingLibraryIndex" + ":" + p0 + ":" + p1);
         }
-        public nint DrawPreviewAsianVertical(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        public object GetFFDataType()
         {
-            return default(nint);
+            return global::HwordAppModule.StandInState.Get<object>(this, "FFDataType");
         }
-        public bool IsNumberingInSelection()
+        public void SortMailMergeRecords()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "NumberingInSelection");
         }
-        public bool IsActivatedNumbering(int p0)
+        public bool IsCaretInTable()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ActivatedNumbering" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<bool>(this, "CaretInTable");
         }
-        public bool IsLineShapeType()
+        public void SetMailMergeOrderInfo(string p0, bool p1, int p2)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "LineShapeType");
+            global::HwordAppModule.StandInState.Set(this, "MailMergeOrderInfo" + ":" + p0 + ":" + p1, p2);
         }
-        public int GetNumberingLevel()
+        public void SetMailMergeQuery(string p0)
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "NumberingLevel");
+            global::HwordAppModule.StandInState.Set(this, "MailMergeQuery", p0);
         }
-        public global::System.IntPtr DrawPreviewStyle(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2, bool p3, string p4)
+        public bool IsDocumentPropertySelected()
         {
-            return default(global::System.IntPtr);
-        }
-        public nint DrawPreviewAsianCombine(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(nint);
-        }
-        public void SetMouseMode(global::System.IComparable p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "MouseMode", p0);
+            return global::HwordAppModule.StandInState.Get<bool>(this, "DocumentPropertySelected");
         }
         public int GetChartStyleIndex()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleIndex");
         }
-        public bool IsShapeHandlerMultiSelected()
+        public bool HasTextboxInSeletedShape()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeHandlerMultiSelected");
-        }
-        public bool IsExtrusionShape(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ExtrusionShape" + ":" + p0);
-        }
-        public int GetSelectedChartForm()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "SelectedChartForm");
-        }
-        public global::System.IntPtr DrawPreviewFont(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(global::System.IntPtr);
-        }
-        public bool IsWaterMark()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "WaterMark");
-        }
-        public bool IsSelectedChartArea()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "SelectedChartArea");
-        }
-        public global::System.ValueType[] GetNextStyleListIndex(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NextStyleListIndex" + ":" + p0);
-        }
-        public bool IsComposingText()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ComposingText");
-        }
-        public bool HasCaret()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "Caret");
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetShapeList()
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ShapeList");
-        }
-        public bool EnableView3D()
-        {
-            return true;
-        }
-        public int GetShapeStyle()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeStyle");
-        }
-        public int GetSeletedShapeId()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "SeletedShapeId");
-        }
-        public int GetGradientIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "GradientIndex");
-        }
-        public void SortMailMergeRecords()
-        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "TextboxInSeletedShape");
         }
         public void CloseMailMergeRecordDatabase()
         {
@@ -1369,27 +1166,257 @@ namespace HwordAppModule
         public void UpdateMailmergeFields()
         {
         }
-        public void SetMailMergeOrderInfo(string p0, bool p1, int p2)
+        public bool? IsCheckedAuthor(string p0)
         {
-            global::HwordAppModule.StandInState.Set(this, "MailMergeOrderInfo" + ":" + p0 + ":" + p1, p2);
+            return global::HwordAppModule.StandInState.Get<bool?>(this, "CheckedAuthor" + ":" + p0);
         }
-        public void SetMailMergeQuery(string p0)
+        public string GetTrackChangeAuthorList()
         {
-            global::HwordAppModule.StandInState.Set(this, "MailMergeQuery", p0);
+            return global::HwordAppModule.StandInState.Get<string>(this, "TrackChangeAuthorList");
+        }
+        public bool IsRTL()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "RTL");
+        }
+        public bool IsInlineShape()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InlineShape");
+        }
+        public object GetTrackChangeAuthorColor(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "TrackChangeAuthorColor" + ":" + p0);
+        }
+        public bool IsLineShapeType()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "LineShapeType");
+        }
+        public bool IsSetTextBorders()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "SetTextBorders");
+        }
+        public bool IsActivatedNumbering(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ActivatedNumbering" + ":" + p0);
+        }
+        public int GetNumberingLevel()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "NumberingLevel");
+        }
+        public bool IsNumberingInSelection()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "NumberingInSelection");
+        }
+        public global::System.ValueType[] GetNumberingLibrary(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NumberingLibrary" + ":" + p0);
+        }
+        public bool GetCurrentNumberingLibraryIndex(ref int p0, ref int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "CurrentNumberingLibraryIndex" + ":" + p0 + ":" + p1);
+        }
+        public int GetCharShapeHighlightIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CharShapeHighlightIndex");
+        }
+        public bool IsQFormatStyle(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "QFormatStyle" + ":" + p0);
+        }
+        public bool? IsHightLightMouseMode()
+        {
+            return global::HwordAppModule.StandInState.Get<bool?>(this, "HightLightMouseMode");
+        }
+        public bool IsShapeHandlerMultiSelected()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeHandlerMultiSelected");
+        }
+        public int GetStyleType(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "StyleType" + ":" + p0);
+        }
+        public int GetCurrentStyleIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentStyleIndex");
+        }
+        public int GetFontImageIndex(string p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "FontImageIndex" + ":" + p0 + ":" + p1);
+        }
+        public global::System.ValueType[] GetNextStyleListIndex(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NextStyleListIndex" + ":" + p0);
+        }
+        public bool HasSelection()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "Selection");
+        }
+        public bool IsChangedColorScheme(object p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ChangedColorScheme" + ":" + p0);
+        }
+        public bool IsTableDeleteState()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "TableDeleteState");
+        }
+        public bool CanEditTable()
+        {
+            return true;
+        }
+        public bool IsTableDrawState()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "TableDrawState");
+        }
+        public bool CanInsertTable()
+        {
+            return true;
+        }
+        public bool? CheckBorderStatusSet(int p0)
+        {
+            return default(bool?);
+        }
+        public void InsertBookmark(string p0)
+        {
+        }
+        public void DeleteBookmark(string p0)
+        {
+        }
+        public int GetSelectedChartForm()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "SelectedChartForm");
+        }
+        public void GotoBookmark(string p0)
+        {
+        }
+        public string[] GetBookmarkNames(bool p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string[]>(this, "BookmarkNames" + ":" + p0 + ":" + p1);
+        }
+        public string GetSelectedText()
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "SelectedText");
+        }
+        public object GetDefaultRunStyleIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultRunStyleIndex");
+        }
+        public string GetTextNoBreak()
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "TextNoBreak");
+        }
+        public void GotoWhatNumber(int p0, int p1, int p2)
+        {
+        }
+        public bool IsExtrusionShape(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ExtrusionShape" + ":" + p0);
+        }
+        public bool IsInsertablePageChapterNumber(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InsertablePageChapterNumber" + ":" + p0);
+        }
+        public object GetDefaultCharWidth()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultCharWidth");
+        }
+        public string GetCaptionLabel(string p0, int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "CaptionLabel" + ":" + p0 + ":" + p1);
+        }
+        public bool IsValidPrintRange(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ValidPrintRange" + ":" + p0);
+        }
+        public bool RelieveDocumentProtection(string p0)
+        {
+            return true;
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetSortInfo(global::TalretecParameterSetModule.TalretecParameterSet p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "SortInfo" + ":" + p0);
+        }
+        public int GetShapeStyle()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeStyle");
+        }
+        public void SetDocumentProtection(string p0, string p1, bool p2, bool p3)
+        {
+            global::HwordAppModule.StandInState.Set(this, "DocumentProtection" + ":" + p0 + ":" + p1 + ":" + p2, p3);
+        }
+        public int GetGradientIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "GradientIndex");
+        }
+        public int CanSplitCell(int p0, int p1, ref int p2, ref int p3)
+        {
+            return default(int);
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetShapeList()
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ShapeList");
+        }
+        public bool IsValidTOC()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ValidTOC");
+        }
+        public void CheckBookmarkInTOC(ref bool p0, ref bool p1)
+        {
+        }
+        public void UpdateTOC(bool p0)
+        {
+        }
+        public int GetSeletedShapeId()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "SeletedShapeId");
+        }
+        public bool EnableView3D()
+        {
+            return true;
+        }
+        public int GetMacroSize()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "MacroSize");
+        }
+        public nint GetSelectedImageBitmap()
+        {
+            return global::HwordAppModule.StandInState.Get<nint>(this, "SelectedImageBitmap");
+        }
+        public bool IsShapeCropMode()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeCropMode");
+        }
+        public void CheckAllAuthor(bool p0)
+        {
+        }
+        public void SetCharShapeHighlightIndex(int p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "CharShapeHighlightIndex", p0);
+        }
+        public void SetMouseModeHighLight(bool p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "MouseModeHighLight", p0);
         }
         public int GetTableSelectionState()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "TableSelectionState");
         }
-        public void GotoWhatNumber(object p0, int p1, int p2)
+        public bool IsWaterMark()
         {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "WaterMark");
         }
-        public void GotoBookmark(object p0)
+        public bool IsSelectedChartArea()
         {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "SelectedChartArea");
         }
-        public object GetDefaultRunStyleIndex()
+        public bool IsComposingText()
         {
-            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultRunStyleIndex");
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ComposingText");
+        }
+        public bool HasCaret()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "Caret");
+        }
+        public void ApplyThemeLibrary(global::HwordAppModule.HwordFrameProxy p0, int p1, int p2)
+        {
         }
         public object StartHangulConvertion()
         {
@@ -1412,22 +1439,6 @@ namespace HwordAppModule
         public void SkipCurrentHangul(bool p0)
         {
         }
-        public void SetCharShapeHighlightIndex(int p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "CharShapeHighlightIndex", p0);
-        }
-        public void SetMouseModeHighLight(bool p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "MouseModeHighLight", p0);
-        }
-        public bool IsInDefaultSemanticInfo()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InDefaultSemanticInfo");
-        }
-        public void SetSingleHanjaMode(bool p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "SingleHanjaMode", p0);
-        }
         public bool StartHanjaConvertion(bool p0, int p1, bool p2, bool p3)
         {
             return true;
@@ -1445,90 +1456,17 @@ namespace HwordAppModule
         public void EndHanjaConvertion()
         {
         }
-        public nint GetSelectedImageBitmap()
+        public bool IsInDefaultSemanticInfo()
         {
-            return global::HwordAppModule.StandInState.Get<nint>(this, "SelectedImageBitmap");
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InDefaultSemanticInfo");
         }
-        public bool IsShapeCropMode()
+        public void SetSingleHanjaMode(bool p0)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeCropMode");
-        }
-        public bool IsInsertablePageChapterNumber(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InsertablePageChapterNumber" + ":" + p0);
-        }
-        public void CheckAllAuthor(bool p0)
-        {
-        }
-        public bool IsValidTOC()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ValidTOC");
-        }
-        public void CheckBookmarkInTOC(ref bool p0, ref bool p1)
-        {
-        }
-        public void UpdateTOC(bool p0)
-        {
-        }
-        public int GetMacroSize()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "MacroSize");
-        }
-        public bool IsValidPrintRange(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ValidPrintRange" + ":" + p0);
-        }
-        public string GetSelectedText()
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "SelectedText");
-        }
-        public void InsertBookmark(string p0)
-        {
-        }
-        public string GetCaptionLabel(string p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "CaptionLabel" + ":" + p0 + ":" + p1);
-        }
-        public void ChangeFFDDListItem(string p0)
-        {
-        }
-        public void DeleteBookmark(string p0)
-        {
-        }
-        public string GetTextNoBreak()
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "TextNoBreak");
-        }
-        public void ApplyThemeLibrary(global::HwordAppModule.HwordFrameProxy p0, int p1, int p2)
-        {
-        }
-        public global::System.IntPtr DrawPreviewParagraph(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(global::System.IntPtr);
-        }
-        public global::System.IntPtr DrawPreviewNumbering(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(global::System.IntPtr);
+            global::HwordAppModule.StandInState.Set(this, "SingleHanjaMode", p0);
         }
         public bool SelectShape(int p0)
         {
             return true;
-        }
-        public global::System.IntPtr DrawPreviewMultistageList(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2, int p3)
-        {
-            return default(global::System.IntPtr);
-        }
-        public global::System.IntPtr DrawPreviewBullet(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(global::System.IntPtr);
-        }
-        public int CanSplitCell(int p0, int p1, ref int p2, ref int p3)
-        {
-            return default(int);
-        }
-        public object DrawPreviewShading(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(object);
         }
     }
     public partial class HwordNativeUtilFuncCaller
@@ -1621,9 +1559,6 @@ namespace HwordAppModule
         public void OnExit()
         {
         }
-        public void Dispose()
-        {
-        }
         public bool IsErrorHelp()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "ErrorHelp");
@@ -1693,14 +1628,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<string[]>(this, "DocumentLanguage");
         }
-        public int GetTranslateTotalAmount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TranslateTotalAmount");
-        }
-        public int GetTranslateRemainAmount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TranslateRemainAmount");
-        }
         public bool IsServiceInfoFlags(int p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "ServiceInfoFlags" + ":" + p0);
@@ -1712,6 +1639,14 @@ namespace HwordAppModule
         public bool CanTranslation(int p0)
         {
             return true;
+        }
+        public int GetTranslateTotalAmount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TranslateTotalAmount");
+        }
+        public int GetTranslateRemainAmount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TranslateRemainAmount");
         }
         public bool IsValidData(int p0)
         {
@@ -1739,10 +1674,6 @@ namespace HwordAppModule
         public void DBConnectorOpen(string p0, ref string p1)
         {
         }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetParameterSet(object p0, int p1, int p2)
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ParameterSet" + ":" + p0 + ":" + p1 + ":" + p2);
-        }
         public object GetDefualtUnit()
         {
             return global::HwordAppModule.StandInState.Get<object>(this, "DefualtUnit");
@@ -1750,105 +1681,21 @@ namespace HwordAppModule
         public void GetUndoRedoItem(bool p0, global::System.Collections.Generic.List<string> p1)
         {
         }
-        public string GetStyleName(int p0, bool p1, bool p2)
+        public global::TalretecParameterSetModule.TalretecParameterSet GetParameterSet(object p0, int p1, int p2)
         {
-            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1 + ":" + p2);
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ParameterSet" + ":" + p0 + ":" + p1 + ":" + p2);
         }
-        public string GetUserInfo(object p0)
+        public int GetChartStyleCount()
         {
-            return global::HwordAppModule.StandInState.Get<string>(this, "UserInfo" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleCount");
         }
-        public string GetStyleName(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1);
-        }
-        public void SetUserInfo(object p0, string p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "UserInfo" + ":" + p0, p1);
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetParameterSet(global::HwordAppModule.ParameterType p0)
+        public global::TalretecParameterSetModule.TalretecParameterSet GetParameterSet(object p0)
         {
             return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ParameterSet" + ":" + p0);
         }
-        public global::System.Collections.Generic.KeyValuePair<bool, float> GetValue(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<bool, float>>(this, "Value" + ":" + p0);
-        }
-        public string GetPathToAbsolute(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "PathToAbsolute" + ":" + p0);
-        }
-        public int GetCurTableStyleIndex(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CurTableStyleIndex" + ":" + p0);
-        }
-        public int? GetSelctionIndex(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int?>(this, "SelctionIndex" + ":" + p0);
-        }
-        public string GetItemName(int p0, int p1, int p2)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "ItemName" + ":" + p0 + ":" + p1 + ":" + p2);
-        }
-        public int GetLocalStyleIndex(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "LocalStyleIndex" + ":" + p0 + ":" + p1);
-        }
-        public string GetDisplayStyleName(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0 + ":" + p1);
-        }
-        public int GetMathPresetItemCount(int p0, int p1)
+        public int GetMathPresetItemCount(object p0, int p1)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "MathPresetItemCount" + ":" + p0 + ":" + p1);
-        }
-        public bool LoadThemeLibrary(int p0)
-        {
-            return true;
-        }
-        public int GetCurThemeLibraryIndex(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CurThemeLibraryIndex" + ":" + p0);
-        }
-        public int GetItemCount(int p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ItemCount" + ":" + p0 + ":" + p1);
-        }
-        public int GetSelectedItemIndex(int p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "SelectedItemIndex" + ":" + p0 + ":" + p1);
-        }
-        public int GetThemePresetItemCount(int p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ThemePresetItemCount" + ":" + p0 + ":" + p1);
-        }
-        public void SetUpdateStylePreset(bool p0, bool p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "UpdateStylePreset" + ":" + p0, p1);
-        }
-        public string GetCurrentFont()
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "CurrentFont");
-        }
-        public bool IsSafeFont(string p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "SafeFont" + ":" + p0 + ":" + p1);
-        }
-        public double GetCurrentFontSize()
-        {
-            return global::HwordAppModule.StandInState.Get<double>(this, "CurrentFontSize");
-        }
-        public int GetTextFillTypeIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TextFillTypeIndex");
-        }
-        public global::HwordAppModule.UnderLineType GetCurrentUnderlineIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.UnderLineType>(this, "CurrentUnderlineIndex");
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetImageBrush(int p0, string p1)
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ImageBrush" + ":" + p0 + ":" + p1);
         }
         public int GetChartArrowInfoIndex()
         {
@@ -1858,17 +1705,113 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ArrowInfoIndex");
         }
-        public int GetChartStyleCount()
+        public global::System.Collections.Generic.KeyValuePair<int, int> GetSelctionIndex(int p0)
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleCount");
+            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "SelctionIndex" + ":" + p0);
+        }
+        public int GetCurTableStyleIndex(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CurTableStyleIndex" + ":" + p0);
+        }
+        public int GetChartBrushType(bool p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartBrushType" + ":" + p0);
+        }
+        public bool Is3DChart()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChart");
+        }
+        public bool LoadThemeLibrary(int p0)
+        {
+            return true;
+        }
+        public int GetCurThemeLibraryIndex(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CurThemeLibraryIndex" + ":" + p0);
+        }
+        public int GetThemePresetItemCount(int p0, int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ThemePresetItemCount" + ":" + p0 + ":" + p1);
         }
         public int GetShapeGlowIndex()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ShapeGlowIndex");
         }
-        public int GetChartBrushType(bool p0)
+        public int GetLocalStyleIndex(int p0, bool p1)
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartBrushType" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<int>(this, "LocalStyleIndex" + ":" + p0 + ":" + p1);
+        }
+        public string GetDisplayStyleName(int p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0 + ":" + p1);
+        }
+        public object GetChartFormsIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "ChartFormsIndex");
+        }
+        public global::System.Collections.Generic.KeyValuePair<bool, float> GetValue(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<bool, float>>(this, "Value" + ":" + p0);
+        }
+        public void SetUpdateStylePreset(bool p0, bool p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "UpdateStylePreset" + ":" + p0, p1);
+        }
+        public string GetItemName(int p0, int p1, int p2)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "ItemName" + ":" + p0 + ":" + p1 + ":" + p2);
+        }
+        public int GetItemCount(int p0, int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ItemCount" + ":" + p0 + ":" + p1);
+        }
+        public int GetSelectedItemIndex(int p0, int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "SelectedItemIndex" + ":" + p0 + ":" + p1);
+        }
+        public string GetStyleName(int p0, bool p1, bool p2)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1 + ":" + p2);
+        }
+        public int GetChartLayoutCount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutCount");
+        }
+        public int GetChartLayoutGroupIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutGroupIndex");
+        }
+        public bool GetChartSeriesColorIndex(ref int p0, ref int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ChartSeriesColorIndex" + ":" + p0 + ":" + p1);
+        }
+        public global::System.Collections.Generic.KeyValuePair<int, int> GetChangeChartIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ChangeChartIndex");
+        }
+        public int GetTextFillTypeIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TextFillTypeIndex");
+        }
+        public global::HwordAppModule.UnderLineType GetCurrentUnderlineIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.UnderLineType>(this, "CurrentUnderlineIndex");
+        }
+        public double GetCurrentFontSize()
+        {
+            return global::HwordAppModule.StandInState.Get<double>(this, "CurrentFontSize");
+        }
+        public string GetCurrentFont()
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "CurrentFont");
+        }
+        public bool IsSafeFont(string p0, int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "SafeFont" + ":" + p0 + ":" + p1);
+        }
+        public string GetStyleName(int p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1);
         }
         public int GetChartPenBrushType()
         {
@@ -1886,13 +1829,9 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "3DChartPenEnable");
         }
-        public bool ContainsInnerShadow()
+        public string GetPathToAbsolute(string p0)
         {
-            return true;
-        }
-        public int GetShapeFillAlphaValue()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeFillAlphaValue");
+            return global::HwordAppModule.StandInState.Get<string>(this, "PathToAbsolute" + ":" + p0);
         }
         public int GetChartDashStyleIndex()
         {
@@ -1901,6 +1840,42 @@ namespace HwordAppModule
         public int GetDashStyleIndex()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "DashStyleIndex");
+        }
+        public bool ContainsInnerShadow()
+        {
+            return true;
+        }
+        public int GetShapeFillTypeIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeFillTypeIndex");
+        }
+        public int GetChartShapeGlowIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartShapeGlowIndex");
+        }
+        public int GetChartThicknessIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartThicknessIndex");
+        }
+        public int GetThicknessIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ThicknessIndex");
+        }
+        public int GetChartGradientGroupType()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartGradientGroupType");
+        }
+        public int GetGradientGroupType()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "GradientGroupType");
+        }
+        public int GetShapeFillAlphaValue()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeFillAlphaValue");
+        }
+        public string GetUserInfo(object p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "UserInfo" + ":" + p0);
         }
         public global::System.Collections.Generic.KeyValuePair<int, int> GetShapeShadowIndex()
         {
@@ -1918,33 +1893,9 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ShapeBevelIndex");
         }
-        public int GetShapeFillTypeIndex()
+        public int GetShapeLineAlphaValue()
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeFillTypeIndex");
-        }
-        public int GetChartGradientGroupType()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartGradientGroupType");
-        }
-        public int GetGradientGroupType()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "GradientGroupType");
-        }
-        public int GetChartThicknessIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartThicknessIndex");
-        }
-        public int GetThicknessIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ThicknessIndex");
-        }
-        public int GetChartShapeGlowIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartShapeGlowIndex");
-        }
-        public global::System.Collections.Generic.KeyValuePair<int, int> GetCurrentAddShapeUIIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "CurrentAddShapeUIIndex");
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeLineAlphaValue");
         }
         public int GetChartShapeSoftEdgeIndex()
         {
@@ -1954,36 +1905,36 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ChartShapeShadowIndex");
         }
-        public int GetShapeLineAlphaValue()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeLineAlphaValue");
-        }
         public global::System.Collections.Generic.KeyValuePair<int, bool> GetChartGradientBrushIndex()
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, bool>>(this, "ChartGradientBrushIndex");
+        }
+        public global::System.Collections.Generic.KeyValuePair<int, int> GetCurrentAddShapeUIIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "CurrentAddShapeUIIndex");
         }
         public string GetShapeName(int p0)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "ShapeName" + ":" + p0);
         }
-        public bool StgOpenStorage(string p0)
+        public void SetUserInfo(object p0, string p1)
         {
-            return true;
-        }
-        public bool Is3DChart()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChart");
+            global::HwordAppModule.StandInState.Set(this, "UserInfo" + ":" + p0, p1);
         }
         public int GetChartSeriesCount()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ChartSeriesCount");
         }
+        public void SerializePrintSettingData(global::TalretecParameterSetModule.TalretecParameterSet p0, bool p1)
+        {
+        }
         public string GetDisplayStyleName(object p0)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0);
         }
-        public void SerializePrintSettingData(global::TalretecParameterSetModule.TalretecParameterSet p0, bool p1)
+        public bool StgOpenStorage(string p0)
         {
+            return true;
         }
         public string[] GetProductInfo()
         {
@@ -1993,29 +1944,13 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "DateString" + ":" + p0);
         }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetImageBrush(int p0, string p1)
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ImageBrush" + ":" + p0 + ":" + p1);
+        }
         public global::TalretecParameterSetModule.TalretecParameterSet GetRecentBrush(int p0, bool p1)
         {
             return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "RecentBrush" + ":" + p0 + ":" + p1);
-        }
-        public int GetChartLayoutCount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutCount");
-        }
-        public int GetChartLayoutGroupIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutGroupIndex");
-        }
-        public object GetChartFormsIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "ChartFormsIndex");
-        }
-        public bool GetChartSeriesColorIndex(ref int p0, ref int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ChartSeriesColorIndex" + ":" + p0 + ":" + p1);
-        }
-        public global::System.Collections.Generic.KeyValuePair<int, int> GetChangeChartIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ChangeChartIndex");
         }
     }
     public partial class HwordUIImageManager
@@ -2042,13 +1977,17 @@ namespace HwordAppModule
     }
     public partial class HwordViewProxy
     {
+        public global::System.IntPtr GetWindowHandle()
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.IntPtr>(this, "WindowHandle");
+        }
         public void SetDrawContent(bool p0)
         {
             global::HwordAppModule.StandInState.Set(this, "DrawContent", p0);
         }
-        public global::System.IntPtr GetWindowHandle()
+        public void SetDrawFindArea(bool p0)
         {
-            return global::HwordAppModule.StandInState.Get<global::System.IntPtr>(this, "WindowHandle");
+            global::HwordAppModule.StandInState.Set(this, "DrawFindArea", p0);
         }
     }
     public partial class HwordWaterMarkPreviewUtilProxy
@@ -2172,104 +2111,104 @@ namespace HwordAppModule
         public static object HWDParaBackgroundPattern { get; set; }
         public static object HWDParaBackground { get; set; }
         public static object HWDParaBackgroundFill { get; set; }
-        public static object InsertShade { get; set; }
-        public static object PARAM_TYPE_TABLE_BORDER_COLOR { get; set; }
-        public static object ID_PT_COLOR_SCHEME { get; set; }
-        public static object ID_PT_VIEW { get; set; }
-        public static object ColorScheme { get; set; }
-        public static global::HwordAppModule.ParameterType BgFill { get; set; }
-        public static global::HwordAppModule.ParameterType BorderOutline { get; set; }
-        public static object Underline { get; set; }
-        public static object ParameterType_NewUnderline { get; set; }
         public static object PARAMETER_TYPE_SYSTEM { get; set; }
-        public static object ParameterType_CharShape { get; set; }
+        public static object InsertShade { get; set; }
+        public static object ChartParameterSet { get; set; }
         public static object GraphicObject { get; set; }
+        public static object PARAM_TYPE_TABLE_BORDER_COLOR { get; set; }
+        public static object ColorScheme { get; set; }
         public static object PictureRecolor { get; set; }
         public static object Common { get; set; }
-        public static object eChartFormatAxisParam { get; set; }
-        public static object ClrSchParaSetGroup { get; set; }
+        public static global::HwordAppModule.ParameterType BgFill { get; set; }
         public static global::HwordAppModule.ParameterType FrameLine { get; set; }
+        public static global::HwordAppModule.ParameterType BorderOutline { get; set; }
         public static global::HwordAppModule.ParameterType ChartFillLine { get; set; }
         public static object Frame { get; set; }
+        public static object DateIntervalScales { get; set; }
+        public static object IntervalScales { get; set; }
+        public static object AxisParameterSet { get; set; }
         public static object HWORD_OBJECT_PROP { get; set; }
+        public static object ParameterType_NewUnderline { get; set; }
         public static object TextOuterShadowEffect { get; set; }
-        public static object AnchorHeight { get; set; }
         public static object Shape { get; set; }
+        public static object AnchorHeight { get; set; }
+        public static object eChartFormatDateAxisParam { get; set; }
+        public static object ID_PT_VIEW { get; set; }
+        public static object eChartFormatAxisParam { get; set; }
+        public static object ID_PT_COLOR_SCHEME { get; set; }
+        public static object ParameterSet_Trendline { get; set; }
+        public static object ParameterSet_ErrorBarOption { get; set; }
+        public static object eChartLegendFormatDlgParam { get; set; }
+        public static object ParameterType_CharShape { get; set; }
         public static object ObjectProperty { get; set; }
-        public static object TextOutlineColor { get; set; }
         public static object TextGlowColor { get; set; }
+        public static object ClrSchParaSetGroup { get; set; }
+        public static object TextOutlineColor { get; set; }
+        public static object PT_THEME_COLOR { get; set; }
         public static object TextReflectionEffect { get; set; }
         public static global::HwordAppModule.ParameterType GlowColorList { get; set; }
         public static global::HwordAppModule.ParameterType ChartGlowColorList { get; set; }
         public static global::HwordAppModule.ParameterType TextFillColor { get; set; }
-        public static object TextShadowEffect { get; set; }
-        public static object eParaSetBaseObject { get; set; }
         public static object PARAMETER_SOURCE_SHAPE { get; set; }
         public static object PARAMETER_COLOR_SCHEME { get; set; }
-        public static global::HwordAppModule.ParameterType ShadowColorList { get; set; }
-        public static global::HwordAppModule.ParameterType ChartShadowColorList { get; set; }
-        public static global::HwordAppModule.ParameterType eParaSetPenBrush { get; set; }
-        public static global::HwordAppModule.ParameterType eParaSetChartPenBrush { get; set; }
+        public static object eParaSetBaseObject { get; set; }
+        public static object TextShadowEffect { get; set; }
         public static global::HwordAppModule.ParameterType TextOutLineColor { get; set; }
+        public static global::HwordAppModule.ParameterType eParaSetPenBrush { get; set; }
         public static object PARAMETER_CHART_FILL { get; set; }
         public static object PARA_OBJECT { get; set; }
+        public static global::HwordAppModule.ParameterType eParaSetChartPenBrush { get; set; }
+        public static global::HwordAppModule.ParameterType ShadowColorList { get; set; }
+        public static global::HwordAppModule.ParameterType ChartShadowColorList { get; set; }
         public static object ChartFillGradient { get; set; }
         public static object State { get; set; }
-        public static object PARAMETER_MODE_WORD_TASKPANE { get; set; }
         public static object eParaSetChart { get; set; }
-        public static object TexeffectSetID { get; set; }
-        public static object InLnGrdFillColor { get; set; }
         public static object InGrdFillColor { get; set; }
+        public static object InLnGrdFillColor { get; set; }
+        public static object TexeffectSetID { get; set; }
         public static global::HwordAppModule.ParameterType ShapeCommonFormat { get; set; }
-        public static object Chart { get; set; }
         public static object BackgroundPicture { get; set; }
-        public static global::HwordAppModule.ParameterType Null { get; set; }
-        public static object InsertGenuineShape { get; set; }
-        public static object ChartEditType { get; set; }
         public static object TextShadowColor { get; set; }
-        public static object TextGlowEffect { get; set; }
         public static object WaterTextPen { get; set; }
+        public static object PARAMETER_MODE_WORD_TASKPANE { get; set; }
         public static object WaterTextOutline { get; set; }
+        public static object TextGlowEffect { get; set; }
+        public static object Chart { get; set; }
+        public static global::HwordAppModule.ParameterType Null { get; set; }
         public static object PARA_TEXT_ATTR { get; set; }
         public static object PARA_DOCUMENT_COLOR_SCHEME { get; set; }
+        public static object InsertGenuineShape { get; set; }
+        public static object ChartEditType { get; set; }
         public static object PARAMETER_SOURCE_CHART { get; set; }
-        public static object PARA_CHART_TEXT_ATTR { get; set; }
-        public static object hscrat_shape_property_chart { get; set; }
-        public static object hscrat_color_scheme { get; set; }
-        public static object hscrat_shape_property { get; set; }
-        public static global::HwordAppModule.ParameterType Brush { get; set; }
         public static global::HwordAppModule.ParameterType FrameFill { get; set; }
         public static global::HwordAppModule.ParameterType ChartFillFill { get; set; }
-        public static object PARA_CHART_ATTR { get; set; }
-        public static object PT_THEME_COLOR { get; set; }
+        public static global::HwordAppModule.ParameterType Brush { get; set; }
+        public static object PARA_CHART_TEXT_ATTR { get; set; }
         public static object InsertWordArt { get; set; }
+        public static object hscrat_shape_property_chart { get; set; }
+        public static object hscrat_color_scheme { get; set; }
+        public static object PARA_CHART_ATTR { get; set; }
+        public static object hscrat_shape_property { get; set; }
         public static object eParaSetChartCell { get; set; }
         public static object eParaSetTheme { get; set; }
-        public static object PT_NODEPOS { get; set; }
+        public static object Underline { get; set; }
+        public object TYPE_LINE_RECENT { get; set; }
         public static object BackgroundFill { get; set; }
         public global::HwordAppModule.ParameterType ShapePropInternalPenWidth { get; set; }
         public global::HwordAppModule.ParameterType Outline { get; set; }
         public global::HwordAppModule.ParameterType ShapePropertyOutlineLineDashLineStyle { get; set; }
+        public static object PT_NODEPOS { get; set; }
         public static object Line { get; set; }
         public static object ShapeProperty { get; set; }
         public static object Fill { get; set; }
         public static object TYPE_FILL_GRADIENT_ORIGINAL { get; set; }
         public static object TYPE_SHAPE_ATTRIBUTE { get; set; }
-        public static object ChartParameterSet { get; set; }
         public static object TYPE_BACKGROUND_FORECOLOR { get; set; }
-        public static object IntervalScales { get; set; }
-        public static object AxisParameterSet { get; set; }
-        public static object DateIntervalScales { get; set; }
-        public static object eChartFormatDateAxisParam { get; set; }
-        public static object eChartLegendFormatDlgParam { get; set; }
-        public static object ParameterSet_ErrorBarOption { get; set; }
-        public static object ParameterSet_Trendline { get; set; }
-        public object TYPE_LINE_RECENT { get; set; }
         public static object CardRedraw { get; set; }
-        public static object PT_SHAPE { get; set; }
         public static object ChrtLnKindGradPreset { get; set; }
-        public global::HwordAppModule.ParameterType PT { get; set; }
         public static object TYPE_SIZE_ROATE { get; set; }
+        public static object PT_SHAPE { get; set; }
+        public global::HwordAppModule.ParameterType PT { get; set; }
     }
     public partial class ParamSetId
     {

@@ -2106,7 +2106,7 @@ namespace Talretec.Controls.Native
                     // Converts the host-relative pixel point to screen coordinates.
                     // WindowFromPoint can then find the deepest native child actually under the
                     // pointer.
-                    NativeMethods.ClientToScreen(tempHwnd, out startPoint);
+                    NativeMethods.ClientToScreen(tempHwnd, ref startPoint);
 
                     IntPtr realTargetHWND = NativeMethods.WindowFromPoint(startPoint);
                     if (realTargetHWND != IntPtr.Zero && PostProcessInputWnd != null)

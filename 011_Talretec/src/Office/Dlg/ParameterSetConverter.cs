@@ -81,7 +81,7 @@ namespace Talretec.Office.Dlg
             entries.Add(new Entry { DlgId = dlgItemId, EngineId = engineItemId, Dir = dir });
         }
 
-        public void Add(long dlgItemId, Enum dlgType, long engineItemId, Enum engineType, bool isArray, ConvertDir dir = ConvertDir.Both)
+        public void Add(long dlgItemId, System.Enum dlgType, long engineItemId, System.Enum engineType, bool isArray, ConvertDir dir = ConvertDir.Both)
         {
             Add(dlgItemId, Convert.ToInt64(dlgType), engineItemId, Convert.ToInt64(engineType), isArray, dir);
         }

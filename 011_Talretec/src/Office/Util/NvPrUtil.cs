@@ -21,7 +21,7 @@ namespace Talretec.Office.Util
             return nvprSet.GetInt(id) != 0;
         }
 
-        public static bool? GetCheck(TalretecParameterSet nvprSet, Enum id)
+        public static bool? GetCheck(TalretecParameterSet nvprSet, System.Enum id)
         {
             return GetCheck(nvprSet, Convert.ToInt64(id));
         }

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
-using System.Windows.Media;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Widgets;
 
@@ -96,26 +94,84 @@ namespace Talretec.Office.Util
         /// </summary>
         public List<ColorInfo> GetColors(string appName, string id = null)
         {
-            return ReadList(appName, "RecentColors" + id, "RecentColor", "Argb")
-                .Select(value => uint.Parse(value, NumberStyles.HexNumber))
-                .Select(argb => new ColorInfo(Color.FromArgb((byte)(argb >> 24), (byte)(argb >> 16), (byte)(argb >> 8), (byte)argb)))
-                .ToList();
+            List<ColorInfo> colors = new List<ColorInfo>();
+            foreach (string xml in ReadColorXml(appName, "RecentColors" + id))
+            {
+                ColorInfo color = XmlToColor(xml);
+                if (color != null)
+                {
+                    colors.Add(color);
+                }
+            }
+            return colors;
         }
 
         /// <summary>
-        /// Puts the colour (as it is shown, its effect included) at the front of the picker's recent
-        /// colours, once, keeping at most <paramref name="maxCount"/>.
+        /// Puts the colour (as it is shown: scheme colour, effects and description kept) at the
+        /// front of the picker's recent colours; an equal colour already there moves up; at most
+        /// <paramref name="maxCount"/> are kept.
         /// </summary>
         public void AddColor(string appName, ColorInfo color, int maxCount, string id = null)
         {
-            if (color == null)
+            string xml = color == null ? null : ColorToXml(color);
+            if (xml == null || IniManager == null)
             {
                 return;
             }
 
-            Color argb = color.Argb;
-            string value = string.Format("{0:X2}{1:X2}{2:X2}{3:X2}", argb.A, argb.R, argb.G, argb.B);
-            AddToList(appName, "RecentColors" + id, "RecentColor", "Argb", value, maxCount);
+            if (string.IsNullOrEmpty(appName))
+            {
+                appName = PathManager.AppName;
+            }
+
+            string group = "RecentColors" + id;
+            List<string> values = ReadColorXml(appName, group);
+            values.Remove(xml);
+            values.Insert(0, xml);
+            if (maxCount >= 0 && values.Count > maxCount)
+            {
+                values.RemoveRange(maxCount, values.Count - maxCount);
+            }
+
+            bool isCachedCompleted = IniManager.IsCachedCompleted;
+            if (!isCachedCompleted)
+            {
+                IniManager.Lock();
+            }
+            IniManager.Clear(appName, group, "Color");
+            foreach (string value in values)
+            {
+                IniManager.AddData(appName, group, value);
+            }
+            if (!isCachedCompleted)
+            {
+                IniManager.Unlock();
+            }
+        }
+
+        private List<string> ReadColorXml(string appName, string group)
+        {
+            List<string> values = new List<string>();
+            if (IniManager == null)
+            {
+                return values;
+            }
+
+            if (string.IsNullOrEmpty(appName))
+            {
+                appName = PathManager.AppName;
+            }
+
+            int count = IniManager.GetElementCount(appName, group, "Color");
+            for (int index = 0; index < count; ++index)
+            {
+                string xml = IniManager.GetElement(appName, group, "Color", index);
+                if (!string.IsNullOrEmpty(xml))
+                {
+                    values.Add(xml);
+                }
+            }
+            return values;
         }
 
         /// <summary>

@@ -23,6 +23,7 @@ using LanneliaButton = Talretec.Controls.Widgets.Button;
 using Image = Talretec.Controls.Image;
 using View = Talretec.Controls.Views.View;
 using LanneliaApp = Hsl.HslApp;
+using LanneliaCommand = Hsl.HslCommand;
 using LanneliaFrame = Hsl.HslFrame;
 using LanneliaFileDialogManager = Hsl.HslFileDialogManager;
 using ILanneliaPreviewAlbum = Hsl.Controls.Widget.IHslPreviewAlbum;

@@ -4,6 +4,7 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using HsIDF = Talretec.Foundation.Interface;
 using LanneliaApp = Hsl.HslApp;
+using LanneliaCommand = Hsl.HslCommand;
 
 namespace Lannelia.Dlg
 {
