@@ -135,7 +135,27 @@ namespace Talretec.Foundation.Interface
             // The WPF-style names the controls use for Show, Hide and Collapse.
             Visible = Show,
             Hidden = Hide,
-            Collapsed = Collapse
+            Collapsed = Collapse,
+
+            /// <summary>
+            /// 위젯을 출력하되 사용할 수 없는 상태로 정의합니다.
+            /// </summary>
+            VisibleDisable = 4,
+
+            /// <summary>
+            /// 위젯을 이전 출력 상태로 되돌립니다.
+            /// </summary>
+            Restore,
+
+            /// <summary>
+            /// 패널을 최대 크기로 출력합니다.
+            /// </summary>
+            MAX,
+
+            /// <summary>
+            /// 패널만 단독으로 출력합니다.
+            /// </summary>
+            ONLY
         }
     }
 }

@@ -51,7 +51,9 @@ namespace Hsl
             SaveSplitMedia, /// .avi .mp4 분할 파일
             SaveMedia,      ///< 동영상 이름저장 단독
             SaveSlideToImage,
-            ImageAnalyzer   ///< 이미지 분석기능에서 이용
+            ImageAnalyzer,  ///< 이미지 분석기능에서 이용
+            AddSaveMovie = SaveFileAvi,       ///< the recorded show saved as a movie (.avi)
+            AddSaveMovieMp4 = SaveFileMedia   ///< the recorded show saved as .avi or .mp4
         }
         public enum SaveSettingID
         {
@@ -284,7 +286,7 @@ namespace Hsl
         /// Maps a format index to a 1-based filter position for both FileSave and
         /// SaveFileHyperlink: 0 maps to 1, 1 maps to 2, and anything else maps back to 1.
         /// </summary>
-        public void ResetSaveFilter(int formatIndex, string newFileName)
+        public void ResetSaveFilter(int formatIndex, string newFileName = null)
         {
             HslFileInfo hslFileDlgInfo;
             if (m_FilterItems.TryGetValue(Type.FileSave, out hslFileDlgInfo))

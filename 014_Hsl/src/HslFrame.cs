@@ -2175,6 +2175,23 @@ namespace Hsl
             return HslActionManager.GetInstance().ExecuteAction(GetMarker(), actionID);
         }
 
+        // The recorded show (Show/Recorder) names its actions as unsigned engine numbers; these
+        // run the same actions.
+        public bool ExecuteAction(uint actionID)
+        {
+            return ExecuteAction((int)actionID);
+        }
+
+        public bool ExecuteSetAction(uint actionID, TalretecParameterSet set)
+        {
+            return ExecuteSetAction((int)actionID, set);
+        }
+
+        public bool IsEnabledAction(uint actionId, bool isCheckLayout = true)
+        {
+            return IsEnabledAction((int)actionId, isCheckLayout);
+        }
+
         public bool ExecuteSetAction(int actionID, TalretecParameterSet set)
         {
             TalretecAction action = CreateAction(actionID);

@@ -75,6 +75,16 @@ namespace Hsl
     MFUF_TRANSLATOR = 0x4000,
   }
 
+  /// <summary>
+  /// Framework update flags raised by the actors (Framework.Update takes the int):
+  /// UpdateBindingConsumer refreshes the widgets bound to the signed-in account after a login,
+  /// load or save through the web drive; the bit follows MainFrameworkUpdateFlagValues.
+  /// </summary>
+  public static class FrameworkUpdateFlag
+  {
+    public const int UpdateBindingConsumer = 0x8000;
+  }
+
   public static class ConstCore
   {
     public const string EmptyString = "";

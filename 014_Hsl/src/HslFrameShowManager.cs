@@ -1,6 +1,7 @@
 using System;
 using Hsl.Show.Recorder;
 using Hsl.ShowType;
+using Hsl.RemoteControl;
 using Talretec.Controls.Views;
 using System.Windows.Threading;
 

@@ -52,6 +52,11 @@ namespace TalretecParameterSetModule
             node = new SetNode(setId);
         }
 
+        public TalretecParameterSet(uint setId)
+            : this(unchecked((int)setId))
+        {
+        }
+
         internal TalretecParameterSet(SetNode node)
         {
             this.node = node;

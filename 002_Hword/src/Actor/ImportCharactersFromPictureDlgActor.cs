@@ -6,9 +6,7 @@ namespace Hword.Actor
 {
     using HwpDlg = global::Hword.Dlg;
 
-    using HwordFrame = global::Hword.Frame.HwordFrame;
 
-    using HwordFrameActor = global::Hword.Frame.HwordFrameActor;
 
     internal class ImportCharactersFromPictureDlgActor : HwordFrameActor
     {

@@ -15,9 +15,7 @@ namespace Hword.Actor
 {
     using HwpDlg = global::Hword.Dlg;
 
-    using HwordFrame = global::Hword.Frame.HwordFrame;
 
-    using HwordFrameActor = global::Hword.Frame.HwordFrameActor;
     internal class InsertClipartDlgActor : HwordDlgActor
     {
         /// <summary>

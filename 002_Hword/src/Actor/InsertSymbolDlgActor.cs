@@ -4,9 +4,7 @@ namespace Hword.Actor
 {
     using HwpDlg = global::Hword.Dlg;
 
-    using HwordFrame = global::Hword.Frame.HwordFrame;
 
-    using HwordFrameActor = global::Hword.Frame.HwordFrameActor;
 
     /// <summary>
     /// Dialog actor for inserting a symbol; it maps two dialog items to engine items 0x200 and

@@ -2,9 +2,7 @@ using Talretec.Office.Dlg;
 
 namespace Hword.Actor
 {
-    using HwordFrame = global::Hword.Frame.HwordFrame;
 
-    using HwordFrameActor = global::Hword.Frame.HwordFrameActor;
 
     using HwpDlg = global::Hword.Dlg;
 

@@ -174,14 +174,14 @@ namespace Hword.Dlg
         {
             EnableWebState enabled;
             enabled = Talretec.Controls.HelpUtil.CheckEnableWeb(base.Engine, base.Engine.PathManager.NetfficeServerUrl, "IDS_InternetCheck", "IDS_AppName", true);
-            if (enabled == EnableWebState.Fail)
+            if (enabled == EnableWebState.FAIL)
             {
                 string sResource;
                 sResource = base.Engine.StringManager.GetString("IDS_TRANS_STATUS_NETWORK_CONNECTION_FAILED", false);
                 base.Engine.Framework.WarningMessage(sResource, base.Engine.StringManager.AppName);
                 return false;
             }
-            if (enabled == EnableWebState.Cancel)
+            if (enabled == EnableWebState.STOP)
             {
                 return false;
             }

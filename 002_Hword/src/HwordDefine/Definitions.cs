@@ -270,6 +270,82 @@ namespace HwordDefine
     }
     public sealed class HwordCoreDef
     {
+        public enum CompatibilityMode
+        {
+            COMPATIBILITY_MODE_WORD_2010 = 0,
+            OFFICE_2003 = 1,
+        }
+        public enum FillType
+        {
+            FILL_PICTURE = 0,
+            FILL_TEXTURE = 1,
+        }
+        public enum GradientDirection
+        {
+            LINEAR_BOTTOM = 0,
+            LINEAR_LEFT = 1,
+            LINEAR_LOWER_LEFT = 2,
+            LINEAR_LOWER_RIGHT = 3,
+            LINEAR_RIGHT = 4,
+            LINEAR_TOP = 5,
+            LINEAR_UPPER_LEFT = 6,
+            LINEAR_UPPER_RIGHT = 7,
+        }
+        public enum JCValue
+        {
+            JC_BOTH = 0,
+            JC_CENTER = 1,
+            JC_DISTRIBUTE = 2,
+            JC_LEFT = 3,
+            JC_RIGHT = 4,
+            JC_THAI_DISTRIBUTE = 5,
+        }
+        public enum ObjectState
+        {
+            OBJ_STATE_ORIGINAL = 0,
+        }
+        public enum SPLINESPACE
+        {
+            SPLS_ATLEAST = 0,
+            SPLS_EXACTLY = 1,
+            SPLS_MULTIPLE = 2,
+        }
+        public enum TABLEADER
+        {
+            TABLEADER_HEAVY = 0,
+        }
+        public enum UnitType
+        {
+            UNIT_CENTIMETER = 0,
+            UNIT_HEAN_PICA = 1,
+            UNIT_INCH = 2,
+            UNIT_MILI = 3,
+            UNIT_PIXEL = 4,
+            UNIT_POINT = 5,
+        }
+        /// <summary>
+        /// How text flows around an object.
+        /// </summary>
+        public enum WrapType
+        {
+            WRAP_TYPE_SQUARE = 0,
+            WRAP_TYPE_TIGHT = 1,
+            WRAP_TYPE_THROUGH = 2,
+            WRAP_TYPE_TOP_AND_BOTTOM = 3,
+        }
+        public enum SelectionType
+        {
+            SELECTION_TYPE_CELL = 0,
+            SELECTION_TYPE_TABLE = 1,
+        }
+        public enum GradientType
+        {
+            UNDEFINED = 0,
+            GRADIENT_LINEAR = 1,
+            GRADIENT_CIRCLE = 2,
+            GRADIENT_RECTANGLE = 3,
+            GRADIENT_SHAPE = 4,
+        }
         public enum AnchorValue
         {
             ANCHOR_COLUMN = 0,
@@ -296,25 +372,10 @@ namespace HwordDefine
             TB_RL = 3,
             TB_RL_V = 4,
         }
-        public const int CompatibilityMode = 1;
-        public const int FillType = 2;
-        public static object Find(string p0, bool p1)
-        {
-            return default(object);
-        }
-        public const int GradientDirection = 4;
-        public const int GradientType = 5;
-        public const int JCValue = 6;
         public const int OUTLINELVLMAXCOUNT = 7;
-        public const int ObjectState = 8;
         public const int P_HO_SHPDLG_HORIZONTALPOINTTO = 9;
         public const int P_HO_SHPDLG_RELATIVEFROM = 10;
         public const int P_HO_SHPDLG_VERTICALPOINTTO = 11;
-        public const int SPLINESPACE = 12;
-        public const int SelectionType = 13;
-        public const int TABLEADER = 14;
-        public const int UnitType = 15;
-        public const int WrapType = 16;
     }
     public sealed class HwordPropertyId
     {
@@ -327,13 +388,21 @@ namespace HwordDefine
         public enum EHwordElementType
         {
             HwordNodeProp = 0,
+            HwordTextBox = 1,
         }
-        public sealed class EHwordParameterType
+        /// <summary>
+        /// Type codes the shape parameter items are set with.
+        /// </summary>
+        public static class EHwordParameterType
         {
-            public static float PrmUnit_Name { get; set; }
+            public const int PrmComboBox_Sel = 1;
+            public const int PrmNU_CheckBox_Sel = 2;
+            public const int PrmUnit_Name = 3;
         }
-        public sealed class EHwordRunState
+        public enum EHwordRunState
         {
+            eFalseValue = 0,
+            eTrueValue = 1,
         }
         public const long P_HO_BOX_ALL = 1;
         public const int P_HO_BOX_AUTOFIT = 2;
@@ -383,7 +452,22 @@ namespace HwordDefine
     }
     public sealed class ParameterDef
     {
-        public const int PName = 1;
+        /// <summary>
+        /// Item names of the picture and shape size/effect sets.
+        /// </summary>
+        public enum PName
+        {
+            EXPG_FIXEDWIDTH = 0,
+            EXPG_FIXEDHEIGHT = 1,
+            EXPG_GRAPHIC_WIDTH = 2,
+            EXPG_GRAPHIC_HEIGHT = 3,
+            EXPG_GRAPHIC_WIDTH_REL = 4,
+            EXPG_GRAPHIC_HEIGHT_REL = 5,
+            EXPG_REL_WIDTH_FROM = 6,
+            EXPG_REL_HEIGHT_FROM = 7,
+            EXP_DISPLAYTEXEFFECT = 8,
+            PENBRUSH_TYPE = 9,
+        }
     }
     public sealed class Property
     {
@@ -719,5 +803,55 @@ namespace Hword.Dlg
     public enum ParamItemType
     {
         PARAM_ITEM_BULLET_FONT_NAME = 1,
+    }
+}
+
+namespace Hword.Define
+{
+    /// <summary>
+    /// The picture, equation and frame definitions the updaters name under Hword.Define.
+    /// </summary>
+    public static class HwordDefine
+    {
+        public static class Default
+        {
+            /// <summary>
+            /// Item ids of a picture's attribute set (548: whether it sits in a header or footer).
+            /// </summary>
+            public static class Attribute
+            {
+                public const int BRIGHTNESS = 512;
+                public const int CONTRAST = 513;
+                public const int SATURATION = 514;
+                public const int COLOR_TEMPERATURE = 515;
+                public const int PICTURE_FILTER = 516;
+                public const int VALUE_VALIDITY = 517;
+                public const int IN_HEADER_FOOTER = 548;
+            }
+            public static class Constant
+            {
+                public const int TRUE = 1;
+                public const int PICTURE_FILTER_GRAYSCALE = 1;
+                public const int PICTURE_FILTER_BLACKANDWHITE = 2;
+                public const int PICTURE_FILTER_SEPHIA = 3;
+            }
+            /// <summary>
+            /// The equation preset lists of the ribbon.
+            /// </summary>
+            public static class List
+            {
+                public const int MATHPRESET_LIST_UI_DEFAULT = 0;
+                public const int MATHPRESET_LIST_UI_FRACTION = 1;
+                public const int MATHPRESET_LIST_UI_SUPER_SUB_SCRIPT = 2;
+                public const int MATHPRESET_LIST_UI_RADICAL = 3;
+                public const int MATHPRESET_LIST_UI_INTEGRAL = 4;
+                public const int MATHPRESET_LIST_UI_LARGE_OPERATOR = 5;
+                public const int MATHPRESET_LIST_UI_PARENTHESIS = 6;
+                public const int MATHPRESET_LIST_UI_FUNCTION = 7;
+                public const int MATHPRESET_LIST_UI_ACCENT = 8;
+                public const int MATHPRESET_LIST_UI_LIMIT_LOG = 9;
+                public const int MATHPRESET_LIST_UI_CHARACTER = 10;
+            }
+        }
     }
 }

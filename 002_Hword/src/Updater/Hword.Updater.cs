@@ -204,7 +204,7 @@ namespace Hword.Updater
         /// </summary>
         protected override void OnVisible(Widget widget)
         {
-            widget.Visibility = (IsVisible(widget) ? AttrType.Visibility.show : AttrType.Visibility.collapse);
+            widget.Visibility = (IsVisible(widget) ? AttrType.Visibility.Show : AttrType.Visibility.Collapse);
         }
     }
 
@@ -814,7 +814,7 @@ namespace Hword.Updater
             {
                 // Checked means the preview info view is not collapsed; a hidden but not collapsed
                 // view still counts as checked.
-                isChecked = (visibilityItem.Visibility != AttrType.Visibility.collapse) ? true : false;
+                isChecked = (visibilityItem.Visibility != AttrType.Visibility.Collapse) ? true : false;
             }
 
             RightCaptionButton rightCaptionButton = widget as RightCaptionButton;
@@ -843,11 +843,11 @@ namespace Hword.Updater
             // the status bar.
             if (on && isVisibility != false)
             {
-                label.Visibility = AttrType.Visibility.show;
+                label.Visibility = AttrType.Visibility.Show;
             }
             else
             {
-                label.Visibility = AttrType.Visibility.collapse;
+                label.Visibility = AttrType.Visibility.Collapse;
             } 
             // The separator follows the label's visibility so no stray divider remains when the
             // indicator is collapsed.

@@ -14,8 +14,6 @@ using HwordDefine;
 using Application = System.Windows.Application;
 using Button = Talretec.Controls.Widgets.Button;
 using Image = Talretec.Controls.Image;
-using HorizontalAlignment = Talretec.Foundation.Interface.Attribute.HorizontalAlignment;
-using VerticalAlignment = Talretec.Foundation.Interface.Attribute.VerticalAlignment;
 
 namespace Hword.Updater
 {

@@ -39,5 +39,8 @@ namespace Talretec.Controls
         NONE = None,
         Normal = None,
         DefaultContainer = None,
+
+        // 002's name for the status-bar container (Hword.Updater.cs).
+        statusbar = StatusBar,
     }
 }

@@ -11,6 +11,10 @@ namespace Talretec.Controls
         Success,
         OK,
         Cancel,
-        Fail
+        Fail,
+
+        // 002's names (TranslateWS): a check that failed, or one the user stopped.
+        FAIL = Fail,
+        STOP = Cancel,
     }
 }

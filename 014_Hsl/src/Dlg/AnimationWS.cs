@@ -12,7 +12,7 @@ namespace Hsl.Dlg
 
         public AnimationWS() : base(HslApp.ControlEngine)
         {
-            this.Loaded += new EventHandler(AnimationWS_Loaded);
+            this.Loaded += new System.Windows.RoutedEventHandler(AnimationWS_Loaded);
             this.VisibilityChanged += new EventHandler(AnimationWS_VisibilityChanged);
         }
 
@@ -22,7 +22,7 @@ namespace Hsl.Dlg
                 return;
             if (disposing)
             {
-                this.Loaded -= new EventHandler(AnimationWS_Loaded);
+                this.Loaded -= new System.Windows.RoutedEventHandler(AnimationWS_Loaded);
                 this.VisibilityChanged -= new EventHandler(AnimationWS_VisibilityChanged);
                 // Only the cached reference is dropped here; the timeline control itself is not
                 // disposed by this class.

@@ -48,7 +48,7 @@ namespace Hsl.Dlg
         /// <param name="title">테마 이름</param>
         /// <param name="tooltip">테마 tooltip</param>
         /// <param name="isDefault">기본 테마 여부</param>
-        public HslThemeInfo(ThemeType type, LauncherNewDocument.ThumbnailType thumbnailType, int index, string path, string imagePath, string title, string tooltip, bool isDefault)
+        public HslThemeInfo(ThemeType type, LauncherNewDocument.ThumbnailType thumbnailType, int index, string path, string imagePath, string title = null, string tooltip = null, bool isDefault = false)
         {
             // All fields are taken as given, with no checks for null or range.
             Type = type;

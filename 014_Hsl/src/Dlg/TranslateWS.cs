@@ -216,13 +216,13 @@ namespace Hsl.Dlg
             EnableWebState state = Talretec.Controls.HelpUtil.CheckEnableWeb(HslApp.ControlEngine, officeProxy.GetNetfficeDriveUrl(),
                 "IDS_InternetCheck", "IDS_AppName", true);
 
-            if (state == EnableWebState.EnableWebFail)
+            if (state == EnableWebState.Fail)
             {
                 string str = HslApp.ControlEngine.StringManager.GetString("IDS_TRANS_STATUS_NETWORK_CONNECTION_FAILED");
                 HslApp.ControlEngine.Framework.WarningMessage(str, HslApp.ControlEngine.StringManager.AppName);
                 return false;
             }                
-            else if (state == EnableWebState.EnableWebCancel)
+            else if (state == EnableWebState.Cancel)
             {
                 return false;
             }

@@ -9,6 +9,7 @@ using HslAppModule;
 using HslChangeIndentEventArgs = Lannelia.Controls.Widget.LanneliaChangeIndentEventArgs;
 using HslChangeStandardTabEventArgs = Lannelia.Controls.Widget.LanneliaChangeStandardTabEventArgs;
 using HslChangeUserTabEventArgs = Lannelia.Controls.Widget.LanneliaChangeUserTabEventArgs;
+using HslUserTab = Lannelia.Controls.ViewModel.LanneliaUserTab;
 
 namespace Hsl.Ruler
 {
@@ -472,7 +473,7 @@ namespace Hsl.Ruler
 
                 // The engine works in logical units, so the DIP step goes DIP to pixel to logical
                 // at the current DPI and zoom before it is sent.
-                int logicalSize = Util.HslRenderConverter.DeviceToLogical((int)Talretec.Controls.CoordinateUtil.DipToPixel(rulerCtrl.ViewModel.TabStandardMovePos), HslApp.Instance.AppUnit.Dpi, zoom); // 내부는 픽셀단위
+                int logicalSize = Util.HslRenderConverter.DeviceToLogical((int)Talretec.Controls.CoordinateUtil.DipToPixel(rulerCtrl.ViewModel.TabStandardMovePos, true), HslApp.Instance.AppUnit.Dpi, zoom); // 내부는 픽셀단위
                 rulerProxy.ChangeIndentSpaceStep(3, logicalSize);
             }
 
@@ -829,7 +830,7 @@ namespace Hsl.Ruler
 
                 }
                 double spaceHelp = newTabSpace - objectStart;
-                rulerProxy.DrawTabSpaceGuide((float)Talretec.Controls.CoordinateUtil.DipToPixel(newTabSpace), (float)Talretec.Controls.CoordinateUtil.DipToPixel(spaceHelp));
+                rulerProxy.DrawTabSpaceGuide((float)Talretec.Controls.CoordinateUtil.DipToPixel(newTabSpace, true), (float)Talretec.Controls.CoordinateUtil.DipToPixel(spaceHelp, true));
             }
         }
 

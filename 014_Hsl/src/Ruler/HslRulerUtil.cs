@@ -21,7 +21,7 @@ namespace Hsl.Ruler
         ///<param name="nValue">标尺数值</param>
         ///<param name="isWidth">水平或者垂直方向</param>
         ///<returns>布局单位</returns>
-        static public int IntervalToLogical(double nValue, bool isWidth)
+        static public int IntervalToLogical(double nValue, bool isWidth = true)
         {
             // The cm value passes through PixelToDip before CmToLogical, so the result also
             // depends on the display density and the direction.
@@ -35,7 +35,7 @@ namespace Hsl.Ruler
         ///</summary>
         ///<param name="logicalValue">布局单位</param>
         ///<returns>标尺数值</returns>
-        static public double LogicalToInterval(int logicalValue)
+        static public double LogicalToInterval(double logicalValue)
         {
             return Talretec.Office.Util.UnitConverter.LogicalToCm(Convert.ToSingle(logicalValue), HslApp.Instance.AppUnit.Dpi) / TABSPACEINTERVAL / 0.1;
         }
@@ -44,7 +44,7 @@ namespace Hsl.Ruler
         /// <summary>
         /// 将逻辑值转换为屏幕的坐标值
         /// </summary>
-        static public double IntervalToDevice(double interval, double zoom, bool isWidth)
+        static public double IntervalToDevice(double interval, double zoom, bool isWidth = true)
         {
             // The result is rounded to a whole device unit.
             return Math.Round(CoordinateUtil.PixelToDip(Talretec.Office.Util.UnitConverter.LogicalToRender(Talretec.Office.Util.UnitConverter.CmToLogical(interval * TABSPACEINTERVAL * 0.1, HslApp.Instance.AppUnit.Dpi), HslApp.Instance.AppUnit.Dpi) * (float)zoom, isWidth));
@@ -53,7 +53,7 @@ namespace Hsl.Ruler
         /// <summary>
         /// 将屏幕坐标值转换为标尺逻辑值
         /// </summary>
-        static public double DeviceToInterval(double position, double zoom, bool isWidth)
+        static public double DeviceToInterval(double position, double zoom, bool isWidth = true)
         {
             // The DipToPixel result is truncated to an int before the zoom is removed.
             int logicalPos = Hsl.Util.HslRenderConverter.DeviceToLogical((int)CoordinateUtil.DipToPixel(position, isWidth), HslApp.Instance.AppUnit.Dpi, zoom);

@@ -20,6 +20,11 @@ namespace Hsl.Updater
         /// </summary>
         protected HslAppModule.ParameterType parameterType;
 
+        /// <summary>
+        /// The parameter kind of pickers that offer every colour.
+        /// </summary>
+        protected const HslAppModule.ParameterType AllColor = HslAppModule.ParameterType.AllColor;
+
         #region 생성자
 
         /// <summary>

@@ -203,7 +203,7 @@ using HslAddSelectPageEventArgs = Lannelia.Controls.Widget.LanneliaAddSelectPage
                     continue;
                 }
                 
-                HslThumbnailViewCtrlItem item = new HslThumbnailViewCtrlItem(HslApp.ControlEngine, pageGuid, 0);
+                HslThumbnailViewCtrlItem item = new HslThumbnailViewCtrlItem(HslApp.ControlEngine, pageGuid, 0, false);
                 item.PageAspectRatio = pageAcpectRatio;
                 item.ViewZoom = View.ZoomModel.Zoom;
                 item.BaseSizeWidth = View.ZoomModel.BaseSize.Width;

@@ -7,6 +7,6 @@ namespace HslAppModule
     public string m_FilePath { get; set; }
     public string m_ImagePath { get; set; }
     public bool m_IsEncode { get; set; }
-    public object m_Keywords { get; set; }
+    public System.Collections.Generic.List<string> m_Keywords { get; set; } = new System.Collections.Generic.List<string>();
   }
 }

@@ -7,8 +7,8 @@ namespace HslAppModule
     public void Dispose() { }
     public int GetCategoryIdCount(string userSectionName) { return StandInState.Get<int>(this, "CategoryIdCount", userSectionName); }
     public string GetCategoryIdStr(string userSectionName, int i) { return StandInState.Get<string>(this, "CategoryIdStr", userSectionName, i); }
-    public object GetCategoryValueStr(string sysSectionName, int j) { return StandInState.Get<object>(this, "CategoryValueStr", sysSectionName, j); }
-    public sbyte GetItemIdCount(string userSectionName) { return StandInState.Get<sbyte>(this, "ItemIdCount", userSectionName); }
+    public string GetCategoryValueStr(string sysSectionName, int j) { return StandInState.Get<string>(this, "CategoryValueStr", sysSectionName, j); }
+    public int GetItemIdCount(string userSectionName) { return StandInState.Get<int>(this, "ItemIdCount", userSectionName); }
     public string GetItemIdStr(string userSectionName, int i) { return StandInState.Get<string>(this, "ItemIdStr", userSectionName, i); }
     public string GetItemValueStr(string userSectionName, int i) { return StandInState.Get<string>(this, "ItemValueStr", userSectionName, i); }
     public bool LoadCategory() { return default(bool); }

@@ -15,7 +15,7 @@ namespace HslAppModule
     public void ChangedTheme() { }
     public bool CheckWebURL(string url) { return default(bool); }
     public void ClearFindAllData() { }
-    public void CloseDocument() { m_IsAttached = false; m_DocumentPath = null; m_Title = null; m_Pages.Clear(); m_WorkingPage = -1; m_IsModified = false; m_IsReadOnly = false; }
+    public void CloseDocument() { m_IsAttached = false; m_DocumentPath = null; m_Title = null; m_Pages.Clear(); m_HiddenPages.Clear(); m_WorkingPage = -1; m_IsModified = false; m_IsReadOnly = false; }
     public int ConvertAttToDir(int transitionID, int attributeID) { return default(int); }
     public int ConvertDirToAtt(int transitionID, int dir) { return default(int); }
     public void CreateBackupFile() { }
@@ -116,7 +116,52 @@ namespace HslAppModule
     public bool IsReadOnlyFile() { return m_IsReadOnly; }
     public bool IsSavePassword() { return StandInState.Get<bool>(this, "SavePassword"); }
     public bool IsSaveTempFolder() { return StandInState.Get<bool>(this, "SaveTempFolder"); }
-    public bool IsSlideHide(int pageIndex) { return StandInState.Get<bool>(this, "SlideHide", pageIndex); }
+    public bool IsSlideHide(int pageIndex) { string guid = GetSlidePageGUID(pageIndex); return guid != null && m_HiddenPages.Contains(guid); }
+
+    // Page edits the action manager stand-in runs (HslActionManager): each marks the document modified.
+    /// <summary>Whether a document is attached to the frame.</summary>
+    internal bool IsAttached { get { return m_IsAttached; } }
+    /// <summary>Makes pageIndex the working slide; false when out of range.</summary>
+    internal bool SetWorkingPage(int pageIndex)
+    {
+      if (pageIndex < 0 || pageIndex >= m_Pages.Count)
+        return false;
+      m_WorkingPage = pageIndex;
+      return true;
+    }
+    /// <summary>Inserts a new slide at index (clamped to the slide range) and makes it the working slide.</summary>
+    internal int InsertPage(int index)
+    {
+      index = Math.Max(0, Math.Min(index, m_Pages.Count));
+      m_Pages.Insert(index, Guid.NewGuid().ToString("B").ToUpperInvariant());
+      m_WorkingPage = index;
+      m_IsModified = true;
+      return index;
+    }
+    /// <summary>Removes the slide at index, keeping at least one slide; the working slide moves to the nearest remaining one.</summary>
+    internal bool RemovePage(int index)
+    {
+      if (index < 0 || index >= m_Pages.Count || m_Pages.Count <= 1)
+        return false;
+      m_HiddenPages.Remove(m_Pages[index]);
+      m_Pages.RemoveAt(index);
+      m_WorkingPage = Math.Min(m_WorkingPage, m_Pages.Count - 1);
+      m_IsModified = true;
+      return true;
+    }
+    /// <summary>Shows or hides the slide at index in the show.</summary>
+    internal bool SetPageHidden(int index, bool hidden)
+    {
+      string guid = GetSlidePageGUID(index);
+      if (guid == null)
+        return false;
+      if (hidden)
+        m_HiddenPages.Add(guid);
+      else
+        m_HiddenPages.Remove(guid);
+      m_IsModified = true;
+      return true;
+    }
     public bool IsSupportSplitScreen() { return StandInState.Get<bool>(this, "SupportSplitScreen"); }
     /// <summary>No licence is granted here (the licence library refuses every check), so the trial counts as over.</summary>
     public bool IsTrialDaysOver() { return true; }
@@ -200,6 +245,7 @@ namespace HslAppModule
     private string m_Title;
     private readonly List<string> m_Pages = new List<string>();
     private int m_WorkingPage = -1;
+    private readonly HashSet<string> m_HiddenPages = new HashSet<string>();
     private float m_SlideWidth = 960f;
     private float m_SlideHeight = 540f;
     private HslMarker m_Marker;
@@ -221,6 +267,7 @@ namespace HslAppModule
       m_DocumentPath = string.Empty;
       m_Title = string.Empty;
       m_Pages.Clear();
+      m_HiddenPages.Clear();
       m_Pages.Add(Guid.NewGuid().ToString("B").ToUpperInvariant());
       m_WorkingPage = 0;
       m_Marker = null;

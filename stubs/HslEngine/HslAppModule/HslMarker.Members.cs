@@ -13,7 +13,8 @@ namespace HslAppModule
     public void ChangeSelectPage(int lastWorkingPageIndex) { }
     public int EditText() { return default(int); }
     public void EndRecord() { }
-    public HslAxObjectManagerProxy GetAxObjectManager() { return StandInState.Get<HslAxObjectManagerProxy>(this, "AxObjectManager"); }
+    public HslAxObjectManagerProxy GetAxObjectManager() { return m_AxObjectManager ?? (m_AxObjectManager = new HslAxObjectManagerProxy()); }
+    private HslAxObjectManagerProxy m_AxObjectManager;
     public string GetCurrentFilePath() { return StandInState.Get<string>(this, "CurrentFilePath"); }
     public string GetCurrentFontFaceName() { return StandInState.Get<string>(this, "CurrentFontFaceName"); }
     public string GetCurrentPackagePath() { return StandInState.Get<string>(this, "CurrentPackagePath"); }
@@ -43,7 +44,7 @@ namespace HslAppModule
     public string SaveSelectForm() { return default(string); }
     public void SelectAllText() { }
     public System.Collections.Generic.List<byte> SelectFormsGVMLStream() { return default(System.Collections.Generic.List<byte>); }
-    public void SelectTextByParaIndex(int p0, object paraIndex, int p2, int p3, object row, object col) { }
+    public void SelectTextByParaIndex(int p0, int paraIndex, int p2, int p3, int row, int col) { }
     public void SetSelectStateEditor() { }
     public void UnlockDocumentFile(bool p0) { }
   }

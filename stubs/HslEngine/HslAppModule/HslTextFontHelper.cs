@@ -5,7 +5,7 @@ namespace HslAppModule
   {
     public System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, bool>> GetComplexFonts() { return StandInState.Get<System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, bool>>>(this, "ComplexFonts"); }
     public System.Collections.Generic.List<int> GetDefaultFontSizes() { return StandInState.Get<System.Collections.Generic.List<int>>(this, "DefaultFontSizes"); }
-    public object GetDocumentFontTypeFaces() { return StandInState.Get<object>(this, "DocumentFontTypeFaces"); }
+    public System.Collections.Generic.List<string> GetDocumentFontTypeFaces() { return StandInState.Get<System.Collections.Generic.List<string>>(this, "DocumentFontTypeFaces"); }
     public System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, bool>> GetEastAsianFonts() { return StandInState.Get<System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, bool>>>(this, "EastAsianFonts"); }
     public string GetFaceName(int faceCode) { return StandInState.Get<string>(this, "FaceName", faceCode); }
     public int GetFontImageIndex(string text, bool @value) { return StandInState.Get<int>(this, "FontImageIndex", text, @value); }
@@ -13,8 +13,8 @@ namespace HslAppModule
     public System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, bool>> GetLatinFonts() { return StandInState.Get<System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, bool>>>(this, "LatinFonts"); }
     public int GetRegisterLanguageFontTypeface(string typeFace) { return StandInState.Get<int>(this, "RegisterLanguageFontTypeface", typeFace); }
     public System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, bool>> GetSystemFontTypeFaces() { return StandInState.Get<System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, bool>>>(this, "SystemFontTypeFaces"); }
-    public object GetSystemFontTypeFaces(string currentFont) { return StandInState.Get<object>(this, "SystemFontTypeFaces", currentFont); }
+    public System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, bool>> GetSystemFontTypeFaces(string currentFont) { return StandInState.Get<System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, bool>>>(this, "SystemFontTypeFaces", currentFont); }
     public bool IsFontSchemeTypeface(string fontName) { return StandInState.Get<bool>(this, "FontSchemeTypeface", fontName); }
-    public object IsSafeFont(string text) { return StandInState.Get<object>(this, "SafeFont", text); }
+    public bool IsSafeFont(string text) { return StandInState.Get<bool>(this, "SafeFont", text); }
   }
 }

@@ -12,7 +12,7 @@ namespace HslAppModule
     public bool GetLogin() { return StandInState.Get<bool>(this, "Login"); }
     public double GetProgressValue() { return StandInState.Get<double>(this, "ProgressValue"); }
     public string GetSlideId() { return StandInState.Get<string>(this, "SlideId"); }
-    public int GetStartPositionByParaIndex(object paraIndex) { return StandInState.Get<int>(this, "StartPositionByParaIndex", paraIndex); }
+    public int GetStartPositionByParaIndex(int paraIndex) { return StandInState.Get<int>(this, "StartPositionByParaIndex", paraIndex); }
     public System.Collections.Generic.List<string> GetTranslateLanguage(int index) { return StandInState.Get<System.Collections.Generic.List<string>>(this, "TranslateLanguage", index); }
     public void GetTranslateList(ref System.Collections.Generic.List<TranslateData> dataList) { }
     public int GetTranslateState() { return StandInState.Get<int>(this, "TranslateState"); }

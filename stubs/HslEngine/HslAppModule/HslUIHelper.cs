@@ -37,7 +37,7 @@ namespace HslAppModule
     public int GetColorSchemeCount(int type) { return StandInState.Get<int>(this, "ColorSchemeCount", type); }
     public int GetCommentBGAlphaIndex() { return StandInState.Get<int>(this, "CommentBGAlphaIndex"); }
     public int GetCommentBGColorIndex() { return StandInState.Get<int>(this, "CommentBGColorIndex"); }
-    public object GetCurrentAddShapeUIIndex() { return StandInState.Get<object>(this, "CurrentAddShapeUIIndex"); }
+    public System.Collections.Generic.KeyValuePair<int, int> GetCurrentAddShapeUIIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "CurrentAddShapeUIIndex"); }
     public string GetCurrentFontFaceName() { return StandInState.Get<string>(this, "CurrentFontFaceName"); }
     public int GetCurrentThemeIndex(bool p0) { return StandInState.Get<int>(this, "CurrentThemeIndex", p0); }
     public int GetDashStyleIndex() { return StandInState.Get<int>(this, "DashStyleIndex"); }
@@ -52,14 +52,14 @@ namespace HslAppModule
     public bool GetEmphasisColor() { return StandInState.Get<bool>(this, "EmphasisColor"); }
     public bool GetExternalAddInCommandValue(int p0, int key, int num1, ref int pOutValue) { return StandInState.Get<bool>(this, "ExternalAddInCommandValue", p0, key, num1); }
     public int GetFillOverlayCount(int p0) { return StandInState.Get<int>(this, "FillOverlayCount", p0); }
-    public object GetFirstInkHeight() { return StandInState.Get<object>(this, "FirstInkHeight"); }
-    public object GetFirstInkWidth() { return StandInState.Get<object>(this, "FirstInkWidth"); }
+    public float GetFirstInkHeight() { return StandInState.Get<float>(this, "FirstInkHeight"); }
+    public float GetFirstInkWidth() { return StandInState.Get<float>(this, "FirstInkWidth"); }
     public float GetFirstShapeHeight() { return StandInState.Get<float>(this, "FirstShapeHeight"); }
     public float GetFirstShapeWidth() { return StandInState.Get<float>(this, "FirstShapeWidth"); }
     public int GetFontSchemeCount(int p0) { return StandInState.Get<int>(this, "FontSchemeCount", p0); }
     public System.Collections.Generic.List<int> GetFontSizes(string fontFaceName) { return StandInState.Get<System.Collections.Generic.List<int>>(this, "FontSizes", fontFaceName); }
     public int GetFormatSchemeCount(int p0) { return StandInState.Get<int>(this, "FormatSchemeCount", p0); }
-    public object GetGeometryShapeType(int groupIndex, int itemIndex) { return StandInState.Get<object>(this, "GeometryShapeType", groupIndex, itemIndex); }
+    public int GetGeometryShapeType(int groupIndex, int itemIndex) { return StandInState.Get<int>(this, "GeometryShapeType", groupIndex, itemIndex); }
     public int GetGradientBrushCount() { return StandInState.Get<int>(this, "GradientBrushCount"); }
     public System.Collections.Generic.KeyValuePair<int, bool> GetGradientBrushIndex(ParameterType p0) { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, bool>>(this, "GradientBrushIndex", p0); }
     public int GetGradientGroupType() { return StandInState.Get<int>(this, "GradientGroupType"); }
@@ -68,26 +68,26 @@ namespace HslAppModule
     public System.Collections.Generic.KeyValuePair<int, int> GetImageEffectIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "ImageEffectIndex"); }
     public TalretecParameterSet GetImageEffectSet() { return StandInState.Get<TalretecParameterSet>(this, "ImageEffectSet"); }
     public TalretecParameterSet GetInkBrushSet(bool isPen) { return StandInState.Get<TalretecParameterSet>(this, "InkBrushSet", isPen); }
-    public object GetInkBrushType() { return StandInState.Get<object>(this, "InkBrushType"); }
-    public object GetInkNvprSet() { return StandInState.Get<object>(this, "InkNvprSet"); }
-    public object GetInkReplaceTextContent() { return StandInState.Get<object>(this, "InkReplaceTextContent"); }
-    public object GetInkReplaceTextTitle() { return StandInState.Get<object>(this, "InkReplaceTextTitle"); }
+    public int GetInkBrushType() { return StandInState.Get<int>(this, "InkBrushType"); }
+    public TalretecParameterSet GetInkNvprSet() { return StandInState.Get<TalretecParameterSet>(this, "InkNvprSet"); }
+    public string GetInkReplaceTextContent() { return StandInState.Get<string>(this, "InkReplaceTextContent"); }
+    public string GetInkReplaceTextTitle() { return StandInState.Get<string>(this, "InkReplaceTextTitle"); }
     public TalretecParameterSet GetInkTransformationSet() { return StandInState.Get<TalretecParameterSet>(this, "InkTransformationSet"); }
     public int GetLasterSlideMasterLayoutObject() { return StandInState.Get<int>(this, "LasterSlideMasterLayoutObject"); }
     public int GetMarkerHatchBrushIndex() { return StandInState.Get<int>(this, "MarkerHatchBrushIndex"); }
-    public System.Collections.Generic.List<object> GetMonitorInfoDesc() { return StandInState.Get<System.Collections.Generic.List<object>>(this, "MonitorInfoDesc"); }
+    public System.Collections.Generic.List<string> GetMonitorInfoDesc() { return StandInState.GetOr(this, "MonitorInfoDesc", new System.Collections.Generic.List<string>(System.Array.ConvertAll(System.Windows.Forms.Screen.AllScreens, screen => screen.DeviceName))); }
     public int GetMonitorSelectInfo() { return StandInState.Get<int>(this, "MonitorSelectInfo"); }
     public System.Windows.Rect GetMonitorSelectInfoRect() { return StandInState.Get<System.Windows.Rect>(this, "MonitorSelectInfoRect"); }
-    public object GetNvPrSet() { return StandInState.Get<object>(this, "NvPrSet"); }
-    public object GetOleUIAddVerbMenu() { return StandInState.Get<object>(this, "OleUIAddVerbMenu"); }
+    public TalretecParameterSet GetNvPrSet() { return StandInState.Get<TalretecParameterSet>(this, "NvPrSet"); }
+    public System.IntPtr GetOleUIAddVerbMenu() { return StandInState.Get<System.IntPtr>(this, "OleUIAddVerbMenu"); }
     public System.Windows.Size GetOriginalSize(TalretecParameterSet transSet) { return StandInState.Get<System.Windows.Size>(this, "OriginalSize", transSet); }
     public System.Windows.Size GetPageSize() { return StandInState.Get<System.Windows.Size>(this, "PageSize"); }
     public TalretecParameterSet GetParameterSet(ParameterType parameterType, int p1, int p2) { return StandInState.Get<TalretecParameterSet>(this, "ParameterSet", parameterType, p1, p2); }
     public TalretecParameterSet GetParameterSet(ParameterType parameterType) { return StandInState.Get<TalretecParameterSet>(this, "ParameterSet", parameterType); }
     public int GetPenBrushType() { return StandInState.Get<int>(this, "PenBrushType"); }
     public int GetPictrueArtEffectIndex() { return StandInState.Get<int>(this, "PictrueArtEffectIndex"); }
-    public object GetPictrueBrightnessIndex() { return StandInState.Get<object>(this, "PictrueBrightnessIndex"); }
-    public object GetPictrueContrastIndex() { return StandInState.Get<object>(this, "PictrueContrastIndex"); }
+    public System.Collections.Generic.KeyValuePair<int, int> GetPictrueBrightnessIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "PictrueBrightnessIndex"); }
+    public System.Collections.Generic.KeyValuePair<int, int> GetPictrueContrastIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "PictrueContrastIndex"); }
     /// <summary>Install folders of the suite's programs in the order hcell, hp, hshow, hword, common: the program's own folder for each.</summary>
     public System.Collections.Generic.List<string> GetProductFolderInfo()
     {
@@ -112,12 +112,12 @@ namespace HslAppModule
     public System.Collections.Generic.KeyValuePair<int, int> GetShape3DMaterialIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "Shape3DMaterialIndex"); }
     public System.Collections.Generic.KeyValuePair<int, int> GetShape3DRoationIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "Shape3DRoationIndex"); }
     public int GetShapeEffectUIIndex(int actionId) { return StandInState.Get<int>(this, "ShapeEffectUIIndex", actionId); }
-    public object GetShapeShadowIndex() { return StandInState.Get<object>(this, "ShapeShadowIndex"); }
+    public System.Collections.Generic.KeyValuePair<int, int> GetShapeShadowIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "ShapeShadowIndex"); }
     public int GetShapeStyleIndex() { return StandInState.Get<int>(this, "ShapeStyleIndex"); }
     public int GetShowPreviewViewState() { return StandInState.Get<int>(this, "ShowPreviewViewState"); }
     public TalretecParameterSet GetSp3DSet(ParameterType type) { return StandInState.Get<TalretecParameterSet>(this, "Sp3DSet", type); }
     public int GetStampIndex(int actionId) { return StandInState.Get<int>(this, "StampIndex", actionId); }
-    public object GetStatusBarMasterName() { return StandInState.Get<object>(this, "StatusBarMasterName"); }
+    public string GetStatusBarMasterName() { return StandInState.Get<string>(this, "StatusBarMasterName"); }
     public string GetStatusBarPageInfo() { return StandInState.Get<string>(this, "StatusBarPageInfo"); }
     public System.Collections.Generic.IList<int> GetTableBorderStyleDisableIndexes() { return StandInState.Get<System.Collections.Generic.IList<int>>(this, "TableBorderStyleDisableIndexes"); }
     public System.Collections.Generic.IList<int> GetTableBorderStyleIndexes() { return StandInState.Get<System.Collections.Generic.IList<int>>(this, "TableBorderStyleIndexes"); }
@@ -135,7 +135,7 @@ namespace HslAppModule
     public int GetTextGradientStyle(bool isPen) { return StandInState.Get<int>(this, "TextGradientStyle", isPen); }
     public int GetTextHatchBrushIndex() { return StandInState.Get<int>(this, "TextHatchBrushIndex"); }
     public string GetTextLineSpace() { return StandInState.Get<string>(this, "TextLineSpace"); }
-    public object GetTextShadowIndex() { return StandInState.Get<object>(this, "TextShadowIndex"); }
+    public System.Collections.Generic.KeyValuePair<int, int> GetTextShadowIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "TextShadowIndex"); }
     public int GetTextStyleIndex() { return StandInState.Get<int>(this, "TextStyleIndex"); }
     public int GetTextThicknessIndex() { return StandInState.Get<int>(this, "TextThicknessIndex"); }
     public System.Collections.Generic.KeyValuePair<int, int> GetTextWarpIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "TextWarpIndex"); }
@@ -190,18 +190,26 @@ namespace HslAppModule
     public void ReloadUserCatalogComplete(int p0) { }
     public void SetLasterSlideMasterLayoutObject(int realActionID) { StandInState.Set(this, "LasterSlideMasterLayoutObject", realActionID); }
     public void SetRecentBrush(TalretecParameterSet glassSet) { StandInState.Set(this, "RecentBrush", glassSet); }
+    /// <summary>Records the selection's current brush (isPen: its line) at the head of the recent brushes.</summary>
+    public void SetRecentBrush(bool isPen) { StandInState.Set(this, "RecentBrush", isPen, GetBrushSet(isPen)); }
+    /// <summary>The recent ink brush at index (isPen: a line brush).</summary>
+    public TalretecParameterSet GetRecentInkBrush(int index, bool isPen) { return StandInState.Get<TalretecParameterSet>(this, "RecentInkBrush", index, isPen); }
     public void SetRecentBrush(TalretecParameterSet picSet, bool p1) { StandInState.Set(this, "RecentBrush", picSet, p1); }
     public int ToBorderIndex(int index) { return default(int); }
     public int ToBorderStyle(int borderAttr) { return default(int); }
     public void UserCatalogClear(int p0) { }
-    public enum LayoutType
+    /// <summary>
+    /// Layout types (the numbers HslLayoutManager reports) under the helper's names: integer
+    /// constants, since callers compare them with the active layout type.
+    /// </summary>
+    public static class LayoutType
     {
-      EXCELL_EDIT = 0,
-      SLIDE_PREVIEW = 1,
-      SLIDE_EDIT = 2,
-      SLIDE_SHOW = 3,
-      SLIDE_SORTER = 4,
-      SLIDE_NOTES = 5,
+      public const int EXCELL_EDIT = 1;   // normal view with the outline icon
+      public const int SLIDE_SORTER = 2;
+      public const int SLIDE_NOTES = 3;
+      public const int SLIDE_SHOW = 4;    // slide master
+      public const int SLIDE_PREVIEW = 7; // print preview
+      public const int SLIDE_EDIT = 8;    // normal view
     }
   }
 }

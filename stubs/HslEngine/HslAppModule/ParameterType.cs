@@ -149,5 +149,7 @@ namespace HslAppModule
     DocColorScheme = 143,
     GradientBrush = 144,
     FillBrush = 145,
+    /// <summary>Every colour (the picker offers the full palette, not one parameter's colours).</summary>
+    AllColor = 146,
   }
 }

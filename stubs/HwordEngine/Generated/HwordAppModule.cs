@@ -164,9 +164,6 @@ namespace HwordAppModule
         public void SaveAppState()
         {
         }
-        public void GetProperty(uint p0, ref bool p1)
-        {
-        }
         public void SetProperty(object p0, object p1)
         {
             global::HwordAppModule.StandInState.Set(this, "Property" + ":" + p0, p1);
@@ -191,20 +188,43 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ColorProperty" + ":" + p0);
         }
-        public string GetProperty(uint p0)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "Property" + ":" + p0);
-        }
-        public void NotifyDocumentPreview(string p0, global::System.IntPtr p1)
-        {
-        }
         public void SetColorProperty(uint p0, global::TalretecParameterSetModule.TalretecParameterSet p1)
         {
             global::HwordAppModule.StandInState.Set(this, "ColorProperty" + ":" + p0, p1);
         }
+        public void NotifyDocumentPreview(string p0, global::System.IntPtr p1)
+        {
+        }
+        public string GetProperty(uint p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "Property" + ":" + p0);
+        }
     }
     public partial class CHwordFileTemplateMgr
     {
+        public string GetItemTitle(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "ItemTitle" + ":" + p0);
+        }
+        public void SetPath(string p0, string p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "Path" + ":" + p0, p1);
+        }
+        public void SetSectionName(string p0, string p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "SectionName" + ":" + p0, p1);
+        }
+        public void LoadLauncher()
+        {
+        }
+        public int GetLauncherIdCount(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "LauncherIdCount" + ":" + p0);
+        }
+        public string GetLauncherValueStr(string p0, int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "LauncherValueStr" + ":" + p0 + ":" + p1);
+        }
         public void LoadRecentInfo(string p0)
         {
         }
@@ -220,14 +240,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "RecentItemName" + ":" + p0);
         }
-        public void SetPath(string p0, string p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "Path" + ":" + p0, p1);
-        }
-        public void SetSectionName(string p0, string p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "SectionName" + ":" + p0, p1);
-        }
         public void LoadCategory()
         {
         }
@@ -238,10 +250,6 @@ namespace HwordAppModule
         public string GetCategoryIdStr(string p0, int p1)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "CategoryIdStr" + ":" + p0 + ":" + p1);
-        }
-        public string GetItemTitle(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "ItemTitle" + ":" + p0);
         }
         public string GetRecentItemPath(int p0)
         {
@@ -268,17 +276,6 @@ namespace HwordAppModule
         public int GetItemCount()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ItemCount");
-        }
-        public void LoadLauncher()
-        {
-        }
-        public int GetLauncherIdCount(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "LauncherIdCount" + ":" + p0);
-        }
-        public string GetLauncherValueStr(string p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "LauncherValueStr" + ":" + p0 + ":" + p1);
         }
     }
     public partial class CHwordLabelTemplateMgr
@@ -554,10 +551,6 @@ namespace HwordAppModule
         {
             return true;
         }
-        public global::TalretecParameterSetModule.TalretecAction CreateAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
-        {
-            return default(global::TalretecParameterSetModule.TalretecAction);
-        }
         public bool IsExitsAction(int p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "ExitsAction" + ":" + p0);
@@ -566,13 +559,17 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "EnabledAction" + ":" + p0 + ":" + p1 + ":" + p2 + ":" + p3);
         }
-        public bool HasParam(int p0)
+        public global::TalretecParameterSetModule.TalretecAction CreateAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "Param" + ":" + p0);
+            return default(global::TalretecParameterSetModule.TalretecAction);
         }
         public int DoAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
         {
             return default(int);
+        }
+        public bool HasParam(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "Param" + ":" + p0);
         }
     }
     public enum HwordAppModuleType
@@ -672,83 +669,6 @@ namespace HwordAppModule
     public static partial class HwordDef
     {
     }
-    public partial class HwordDlgSetId
-    {
-        public const int HIDP_HWP_CLASS_DOC_PROPERTIES = 1;
-        public const int HIDP_HWP_CLASS_FILE_SAVE_PDF = 2;
-        public const int HIDP_HWP_CLASS_PRINT = 3;
-        public const int HIDP_HWP_DOC_PROPERTIES_AUTHOR = 4;
-        public const int HIDP_HWP_DOC_PROPERTIES_CATEGORY = 5;
-        public const int HIDP_HWP_DOC_PROPERTIES_CHARNUMWITHOUNTPUNTUATION = 6;
-        public const int HIDP_HWP_DOC_PROPERTIES_CHARNUMWITHOUTSPACE = 7;
-        public const int HIDP_HWP_DOC_PROPERTIES_CHARNUMWITHSPACE = 8;
-        public const int HIDP_HWP_DOC_PROPERTIES_CHARNUMWITHSPACEWITHOUNTPUNTUATION = 9;
-        public const int HIDP_HWP_DOC_PROPERTIES_COLUMN = 10;
-        public const int HIDP_HWP_DOC_PROPERTIES_COMMENTS = 11;
-        public const int HIDP_HWP_DOC_PROPERTIES_COMPANY = 12;
-        public const int HIDP_HWP_DOC_PROPERTIES_CREATIONDATE = 13;
-        public const int HIDP_HWP_DOC_PROPERTIES_CREATOR = 14;
-        public const int HIDP_HWP_DOC_PROPERTIES_DEPARTMENT = 15;
-        public const int HIDP_HWP_DOC_PROPERTIES_ENDNOTE = 16;
-        public const int HIDP_HWP_DOC_PROPERTIES_FILENAME = 17;
-        public const int HIDP_HWP_DOC_PROPERTIES_FILEPATH = 18;
-        public const int HIDP_HWP_DOC_PROPERTIES_FILESIZE = 19;
-        public const int HIDP_HWP_DOC_PROPERTIES_FOOTER = 20;
-        public const int HIDP_HWP_DOC_PROPERTIES_FOOTNOTE = 21;
-        public const int HIDP_HWP_DOC_PROPERTIES_HEADER = 22;
-        public const int HIDP_HWP_DOC_PROPERTIES_IS_TOTAL = 23;
-        public const int HIDP_HWP_DOC_PROPERTIES_KEYWORDS = 24;
-        public const int HIDP_HWP_DOC_PROPERTIES_LINE = 25;
-        public const int HIDP_HWP_DOC_PROPERTIES_MODIFIER = 26;
-        public const int HIDP_HWP_DOC_PROPERTIES_PAGE = 27;
-        public const int HIDP_HWP_DOC_PROPERTIES_PARA = 28;
-        public const int HIDP_HWP_DOC_PROPERTIES_PICTURE = 29;
-        public const int HIDP_HWP_DOC_PROPERTIES_PRINTDATE = 30;
-        public const int HIDP_HWP_DOC_PROPERTIES_SAVEDATE = 31;
-        public const int HIDP_HWP_DOC_PROPERTIES_SECTION = 32;
-        public const int HIDP_HWP_DOC_PROPERTIES_SUBJECT = 33;
-        public const int HIDP_HWP_DOC_PROPERTIES_TABLE = 34;
-        public const int HIDP_HWP_DOC_PROPERTIES_TIME = 35;
-        public const int HIDP_HWP_DOC_PROPERTIES_TITLE = 36;
-        public const int HIDP_HWP_DOC_PROPERTIES_TOTAL_SATISTICS = 37;
-        public const int HIDP_HWP_DOC_PROPERTIES_WORD = 38;
-        public const int HIDP_HWP_FILE_SAVE_PDF_OPENONCOMPLETE = 39;
-        public const int HIDP_HWP_FILE_SAVE_PDF_PAGEWHICH = 40;
-        public const int HIDP_HWP_FILE_SAVE_PDF_RANGEOPTION = 41;
-        public const int HIDP_HWP_FILE_SAVE_PDF_RANGEPAGE = 42;
-        public const int HIDP_HWP_PRINT_CHECKBOX1 = 43;
-        public const int HIDP_HWP_PRINT_CHECKBOX2 = 44;
-        public const int HIDP_HWP_PRINT_CHECKBOX3 = 45;
-        public const int HIDP_HWP_PRINT_COPIES = 46;
-        public const int HIDP_HWP_PRINT_COPIESPERPAGE = 47;
-        public const int HIDP_HWP_PRINT_DH = 48;
-        public const int HIDP_HWP_PRINT_FILENAME = 49;
-        public const int HIDP_HWP_PRINT_HNSH = 50;
-        public const int HIDP_HWP_PRINT_OPEN_COUNTPERPAGE = 51;
-        public const int HIDP_HWP_PRINT_OPEN_PAGEWHICH = 52;
-        public const int HIDP_HWP_PRINT_OUTPUT = 53;
-        public const int HIDP_HWP_PRINT_OUTPUT_DIO = 54;
-        public const int HIDP_HWP_PRINT_OUTPUT_POST = 55;
-        public const int HIDP_HWP_PRINT_PAGESIZEOPTION = 56;
-        public const int HIDP_HWP_PRINT_PAGEWHICH = 57;
-        public const int HIDP_HWP_PRINT_PREVIEW_STATUS = 58;
-        public const int HIDP_HWP_PRINT_PRINT_OPEN_STATUS = 59;
-        public const int HIDP_HWP_PRINT_RANGE = 60;
-        public const int HIDP_HWP_PRINT_RANGEOPTION = 61;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION = 62;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION_ITEM = 63;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION_PAGEWHICH = 64;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION_SECTION_ARRAY = 65;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION_SECTION_ARRAY_ITEM = 66;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION_SECTION_ARRAY_ITEM_LINE = 67;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION_SECTION_ARRAY_ITEM_PAGE = 68;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION_SECTION_ARRAY_ITEM_POS = 69;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION_SECTION_ARRAY_ITEM_SECTION_TEXT = 70;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION_SECTION_STR_RANGE = 71;
-        public const int HIDP_HWP_PRINT_RANGE_SEPARATED = 72;
-        public const int HIDP_HWP_PRINT_STR_RESULT = 73;
-        public const int HIDP_HWP_PRINT_YDXZWHDB = 74;
-    }
     public partial class HwordDoc
     {
     }
@@ -777,17 +697,13 @@ namespace HwordAppModule
         {
             return default(string);
         }
-        public int GetTotalPage()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TotalPage");
-        }
-        public bool IsTracking()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "Tracking");
-        }
         public void SetPrintOption(int p0)
         {
             global::HwordAppModule.StandInState.Set(this, "PrintOption", p0);
+        }
+        public int GetTotalPage()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TotalPage");
         }
         public int GetWordCount(bool p0)
         {
@@ -796,6 +712,10 @@ namespace HwordAppModule
         public int GetSelectedWordCount(global::HwordAppModule.HwordFrameProxy p0, bool p1)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "SelectedWordCount" + ":" + p0 + ":" + p1);
+        }
+        public bool IsTracking()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "Tracking");
         }
         public bool GetReadOnlyFile()
         {
@@ -842,73 +762,6 @@ namespace HwordAppModule
             global::HwordAppModule.StandInState.Set(this, "ReadOnlyFile", p0);
         }
     }
-    public partial class HwordEngineSetId
-    {
-        public const int HIDP_HWP_DOC_PROPERTIES_AUTHOR = 1;
-        public const int HIDP_HWP_DOC_PROPERTIES_CATEGORY = 2;
-        public const int HIDP_HWP_DOC_PROPERTIES_CHARNUMWITHOUNTPUNTUATION = 3;
-        public const int HIDP_HWP_DOC_PROPERTIES_CHARNUMWITHOUTSPACE = 4;
-        public const int HIDP_HWP_DOC_PROPERTIES_CHARNUMWITHSPACE = 5;
-        public const int HIDP_HWP_DOC_PROPERTIES_CHARNUMWITHSPACEWITHOUNTPUNTUATION = 6;
-        public const int HIDP_HWP_DOC_PROPERTIES_COLUMN = 7;
-        public const int HIDP_HWP_DOC_PROPERTIES_COMMENTS = 8;
-        public const int HIDP_HWP_DOC_PROPERTIES_COMPANY = 9;
-        public const int HIDP_HWP_DOC_PROPERTIES_CREATIONDATE = 10;
-        public const int HIDP_HWP_DOC_PROPERTIES_DEPARTMENT = 11;
-        public const int HIDP_HWP_DOC_PROPERTIES_ENDNOTE = 12;
-        public const int HIDP_HWP_DOC_PROPERTIES_FILENAME = 13;
-        public const int HIDP_HWP_DOC_PROPERTIES_FILESIZE = 14;
-        public const int HIDP_HWP_DOC_PROPERTIES_FOOTER = 15;
-        public const int HIDP_HWP_DOC_PROPERTIES_FOOTNOTE = 16;
-        public const int HIDP_HWP_DOC_PROPERTIES_HEADER = 17;
-        public const int HIDP_HWP_DOC_PROPERTIES_IS_TOTAL = 18;
-        public const int HIDP_HWP_DOC_PROPERTIES_KEYWORDS = 19;
-        public const int HIDP_HWP_DOC_PROPERTIES_LINE = 20;
-        public const int HIDP_HWP_DOC_PROPERTIES_MODIFIER = 21;
-        public const int HIDP_HWP_DOC_PROPERTIES_PAGE = 22;
-        public const int HIDP_HWP_DOC_PROPERTIES_PARA = 23;
-        public const int HIDP_HWP_DOC_PROPERTIES_PICTURE = 24;
-        public const int HIDP_HWP_DOC_PROPERTIES_PRINTDATE = 25;
-        public const int HIDP_HWP_DOC_PROPERTIES_SAVEDATE = 26;
-        public const int HIDP_HWP_DOC_PROPERTIES_SECTION = 27;
-        public const int HIDP_HWP_DOC_PROPERTIES_SUBJECT = 28;
-        public const int HIDP_HWP_DOC_PROPERTIES_TABLE = 29;
-        public const int HIDP_HWP_DOC_PROPERTIES_TIME = 30;
-        public const int HIDP_HWP_DOC_PROPERTIES_TITLE = 31;
-        public const int HIDP_HWP_DOC_PROPERTIES_WORD = 32;
-        public const int HIDP_HWP_FILE_SAVE_PDF_OPENONCOMPLETE = 33;
-        public const int HIDP_HWP_FILE_SAVE_PDF_PAGERANGE = 34;
-        public const int HIDP_HWP_FILE_SAVE_PDF_PAGERANGEOPTION = 35;
-        public const int HIDP_HWP_FILE_SAVE_PDF_PAGEWHICH = 36;
-        public const int HIDP_HWP_PRINT_CHECKBOX1 = 37;
-        public const int HIDP_HWP_PRINT_CHECKBOX2 = 38;
-        public const int HIDP_HWP_PRINT_CHECKBOX3 = 39;
-        public const int HIDP_HWP_PRINT_COPIES = 40;
-        public const int HIDP_HWP_PRINT_COPIESPERPAGE = 41;
-        public const int HIDP_HWP_PRINT_DH = 42;
-        public const int HIDP_HWP_PRINT_FILENAME = 43;
-        public const int HIDP_HWP_PRINT_HNSH = 44;
-        public const int HIDP_HWP_PRINT_OPEN_COUNTPERPAGE = 45;
-        public const int HIDP_HWP_PRINT_OPEN_PAGEWHICH = 46;
-        public const int HIDP_HWP_PRINT_OUTPUT = 47;
-        public const int HIDP_HWP_PRINT_OUTPUT_DIO = 48;
-        public const int HIDP_HWP_PRINT_PAGESIZEOPTION = 49;
-        public const int HIDP_HWP_PRINT_PAGEWHICH = 50;
-        public const int HIDP_HWP_PRINT_PRINT_OPEN_STATUS = 51;
-        public const int HIDP_HWP_PRINT_RANGE = 52;
-        public const int HIDP_HWP_PRINT_RANGEOPTION = 53;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION = 54;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION_PAGEWHICH = 55;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION_SECTION_ARRAY = 56;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION_SECTION_ARRAY_ITEM_LINE = 57;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION_SECTION_ARRAY_ITEM_PAGE = 58;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION_SECTION_ARRAY_ITEM_POS = 59;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION_SECTION_ARRAY_ITEM_SECTION_TEXT = 60;
-        public const int HIDP_HWP_PRINT_RANGE_SECTION_SECTION_STR_RANGE = 61;
-        public const int HIDP_HWP_PRINT_SEPARATED = 62;
-        public const int HIDP_HWP_PRINT_STR_RESULT = 63;
-        public const int HIDP_HWP_PRINT_YDXZWHDB = 64;
-    }
     public partial class HwordFrameProxy
     {
         public void OnSkinChange()
@@ -917,16 +770,12 @@ namespace HwordAppModule
         public void UpdateAllWindow()
         {
         }
-        public global::HwordAppModule.HwordTranslateManagerProxy GetTranslateManager()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordTranslateManagerProxy>(this, "TranslateManager");
-        }
-        public void LoadAutoSaveFiles()
-        {
-        }
         public float ComputeZoomMultiPage(int p0, int p1)
         {
             return default(float);
+        }
+        public void LoadAutoSaveFiles()
+        {
         }
         public int ComputeZoomFitPage()
         {
@@ -940,12 +789,17 @@ namespace HwordAppModule
         {
             return default(int);
         }
-        public void OnDlgRealTimeSearch()
+        public global::HwordAppModule.HwordTranslateManagerProxy GetTranslateManager()
         {
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordTranslateManagerProxy>(this, "TranslateManager");
         }
         public bool IsURILocalPath(string p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "URILocalPath" + ":" + p0);
+        }
+        public bool SaveVfsFile(global::HwordAppModule.HwordDocProxy p0, string p1, string p2, uint p3)
+        {
+            return true;
         }
         public global::HwordAppModule.FindReplace GetFindReplace(global::HwordAppModule.HwordMarkerProxy p0)
         {
@@ -955,9 +809,8 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordUIImageManager>(this, "UIImageManager");
         }
-        public bool SaveVfsFile(global::HwordAppModule.HwordDocProxy p0, string p1, string p2, uint p3)
+        public void OnDlgRealTimeSearch()
         {
-            return true;
         }
     }
     public partial class HwordFrameWidgetEventHandleHelper
@@ -1021,6 +874,14 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "TableFormulaFunction");
         }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetFFDDlist()
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "FFDDlist");
+        }
+        public bool IsInFrame(ref bool p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InFrame" + ":" + p0);
+        }
         public bool IsInMathRange()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "InMathRange");
@@ -1041,17 +902,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "InTextBox");
         }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetFFDDlist()
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "FFDDlist");
-        }
-        public bool IsInFrame(ref bool p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InFrame" + ":" + p0);
-        }
-        public void GetTextToTableStatus(ref int p0, ref int p1, ref int p2)
-        {
-        }
         public global::System.Windows.Point GetSmartTagRangePos(bool p0)
         {
             return global::HwordAppModule.StandInState.Get<global::System.Windows.Point>(this, "SmartTagRangePos" + ":" + p0);
@@ -1064,17 +914,13 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "InFrame");
         }
-        public global::System.IntPtr DrawRubyTextPreview(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        public global::TalretecParameterSetModule.TalretecParameterSet GetDocumentProtection()
         {
-            return default(global::System.IntPtr);
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "DocumentProtection");
         }
         public bool IsEnableFormField()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "EnableFormField");
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetDocumentProtection()
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "DocumentProtection");
         }
         public global::HwordAppModule.HwordStatusManagerProxy GetStatusManagerProxy()
         {
@@ -1084,10 +930,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "CurrentPage");
         }
-        public void SetMouseMode(global::System.IComparable p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "MouseMode", p0);
-        }
         public bool IsCustomStyle(int p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "CustomStyle" + ":" + p0);
@@ -1095,6 +937,9 @@ namespace HwordAppModule
         public global::System.ValueType[] GetStyleListIndex(bool p0)
         {
             return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "StyleListIndex" + ":" + p0);
+        }
+        public void RequestDrawingCache()
+        {
         }
         public int GetTotalPage()
         {
@@ -1107,7 +952,7 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "PagePortrait");
         }
-        public void RequestDrawingCache()
+        public void GetTextToTableStatus(ref int p0, ref int p1, ref int p2)
         {
         }
         public bool CanEditContentControl()
@@ -1118,6 +963,10 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "HeaderFooterMode");
         }
+        public void SetMouseMode(global::System.IComparable p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "MouseMode", p0);
+        }
         public bool IsDoNotShadeFormData()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "DoNotShadeFormData");
@@ -1125,16 +974,12 @@ namespace HwordAppModule
         public void ChangeFFDDListItem(string p0)
         {
         }
-        public object GetFFDataType()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "FFDataType");
-        }
         public void SortMailMergeRecords()
         {
         }
-        public bool IsCaretInTable()
+        public global::System.IntPtr DrawRubyTextPreview(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "CaretInTable");
+            return default(global::System.IntPtr);
         }
         public void SetMailMergeOrderInfo(string p0, bool p1, int p2)
         {
@@ -1144,17 +989,9 @@ namespace HwordAppModule
         {
             global::HwordAppModule.StandInState.Set(this, "MailMergeQuery", p0);
         }
-        public bool IsDocumentPropertySelected()
+        public object GetFFDataType()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "DocumentPropertySelected");
-        }
-        public int GetChartStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleIndex");
-        }
-        public bool HasTextboxInSeletedShape()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "TextboxInSeletedShape");
+            return global::HwordAppModule.StandInState.Get<object>(this, "FFDataType");
         }
         public void CloseMailMergeRecordDatabase()
         {
@@ -1166,37 +1003,102 @@ namespace HwordAppModule
         public void UpdateMailmergeFields()
         {
         }
+        public bool IsDocumentPropertySelected()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "DocumentPropertySelected");
+        }
+        public void InsertBookmark(string p0)
+        {
+        }
+        public bool IsChangedColorScheme(global::TalretecParameterSetModule.TalretecParameterSet p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ChangedColorScheme" + ":" + p0);
+        }
+        public void DeleteBookmark(string p0)
+        {
+        }
+        public void GotoBookmark(string p0)
+        {
+        }
+        public string[] GetBookmarkNames(bool p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string[]>(this, "BookmarkNames" + ":" + p0 + ":" + p1);
+        }
+        public bool HasTextboxInSeletedShape()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "TextboxInSeletedShape");
+        }
+        public bool IsQFormatStyle(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "QFormatStyle" + ":" + p0);
+        }
+        public bool IsCaretInTable()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "CaretInTable");
+        }
+        public int GetStyleType(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "StyleType" + ":" + p0);
+        }
+        public int GetCurrentStyleIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentStyleIndex");
+        }
         public bool? IsCheckedAuthor(string p0)
         {
             return global::HwordAppModule.StandInState.Get<bool?>(this, "CheckedAuthor" + ":" + p0);
+        }
+        public bool HasSelection()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "Selection");
         }
         public string GetTrackChangeAuthorList()
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "TrackChangeAuthorList");
         }
+        public bool IsTableDeleteState()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "TableDeleteState");
+        }
+        public string GetSelectedText()
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "SelectedText");
+        }
+        public bool CanEditTable()
+        {
+            return true;
+        }
         public bool IsRTL()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "RTL");
-        }
-        public bool IsInlineShape()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InlineShape");
         }
         public object GetTrackChangeAuthorColor(string p0)
         {
             return global::HwordAppModule.StandInState.Get<object>(this, "TrackChangeAuthorColor" + ":" + p0);
         }
-        public bool IsLineShapeType()
+        public bool IsInlineShape()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "LineShapeType");
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InlineShape");
+        }
+        public bool? CheckBorderStatusSet(int p0)
+        {
+            return default(bool?);
         }
         public bool IsSetTextBorders()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "SetTextBorders");
         }
+        public bool IsLineShapeType()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "LineShapeType");
+        }
         public bool IsActivatedNumbering(int p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "ActivatedNumbering" + ":" + p0);
+        }
+        public bool IsShapeHandlerMultiSelected()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeHandlerMultiSelected");
         }
         public int GetNumberingLevel()
         {
@@ -1205,6 +1107,14 @@ namespace HwordAppModule
         public bool IsNumberingInSelection()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "NumberingInSelection");
+        }
+        public bool IsTableDrawState()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "TableDrawState");
+        }
+        public bool CanInsertTable()
+        {
+            return true;
         }
         public global::System.ValueType[] GetNumberingLibrary(int p0)
         {
@@ -1218,86 +1128,9 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "CharShapeHighlightIndex");
         }
-        public bool IsQFormatStyle(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "QFormatStyle" + ":" + p0);
-        }
-        public bool? IsHightLightMouseMode()
-        {
-            return global::HwordAppModule.StandInState.Get<bool?>(this, "HightLightMouseMode");
-        }
-        public bool IsShapeHandlerMultiSelected()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeHandlerMultiSelected");
-        }
-        public int GetStyleType(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "StyleType" + ":" + p0);
-        }
-        public int GetCurrentStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentStyleIndex");
-        }
         public int GetFontImageIndex(string p0, bool p1)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "FontImageIndex" + ":" + p0 + ":" + p1);
-        }
-        public global::System.ValueType[] GetNextStyleListIndex(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NextStyleListIndex" + ":" + p0);
-        }
-        public bool HasSelection()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "Selection");
-        }
-        public bool IsChangedColorScheme(object p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ChangedColorScheme" + ":" + p0);
-        }
-        public bool IsTableDeleteState()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "TableDeleteState");
-        }
-        public bool CanEditTable()
-        {
-            return true;
-        }
-        public bool IsTableDrawState()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "TableDrawState");
-        }
-        public bool CanInsertTable()
-        {
-            return true;
-        }
-        public bool? CheckBorderStatusSet(int p0)
-        {
-            return default(bool?);
-        }
-        public void InsertBookmark(string p0)
-        {
-        }
-        public void DeleteBookmark(string p0)
-        {
-        }
-        public int GetSelectedChartForm()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "SelectedChartForm");
-        }
-        public void GotoBookmark(string p0)
-        {
-        }
-        public string[] GetBookmarkNames(bool p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string[]>(this, "BookmarkNames" + ":" + p0 + ":" + p1);
-        }
-        public string GetSelectedText()
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "SelectedText");
-        }
-        public object GetDefaultRunStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultRunStyleIndex");
         }
         public string GetTextNoBreak()
         {
@@ -1306,53 +1139,21 @@ namespace HwordAppModule
         public void GotoWhatNumber(int p0, int p1, int p2)
         {
         }
-        public bool IsExtrusionShape(int p0)
+        public bool? IsHightLightMouseMode()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ExtrusionShape" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<bool?>(this, "HightLightMouseMode");
         }
-        public bool IsInsertablePageChapterNumber(int p0)
+        public int GetChartStyleIndex()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InsertablePageChapterNumber" + ":" + p0);
-        }
-        public object GetDefaultCharWidth()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultCharWidth");
-        }
-        public string GetCaptionLabel(string p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "CaptionLabel" + ":" + p0 + ":" + p1);
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleIndex");
         }
         public bool IsValidPrintRange(string p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "ValidPrintRange" + ":" + p0);
         }
-        public bool RelieveDocumentProtection(string p0)
+        public string GetCaptionLabel(string p0, int p1)
         {
-            return true;
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetSortInfo(global::TalretecParameterSetModule.TalretecParameterSet p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "SortInfo" + ":" + p0);
-        }
-        public int GetShapeStyle()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeStyle");
-        }
-        public void SetDocumentProtection(string p0, string p1, bool p2, bool p3)
-        {
-            global::HwordAppModule.StandInState.Set(this, "DocumentProtection" + ":" + p0 + ":" + p1 + ":" + p2, p3);
-        }
-        public int GetGradientIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "GradientIndex");
-        }
-        public int CanSplitCell(int p0, int p1, ref int p2, ref int p3)
-        {
-            return default(int);
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetShapeList()
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ShapeList");
+            return global::HwordAppModule.StandInState.Get<string>(this, "CaptionLabel" + ":" + p0 + ":" + p1);
         }
         public bool IsValidTOC()
         {
@@ -1364,59 +1165,33 @@ namespace HwordAppModule
         public void UpdateTOC(bool p0)
         {
         }
-        public int GetSeletedShapeId()
+        public int GetShapeStyle()
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "SeletedShapeId");
-        }
-        public bool EnableView3D()
-        {
-            return true;
-        }
-        public int GetMacroSize()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "MacroSize");
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeStyle");
         }
         public nint GetSelectedImageBitmap()
         {
             return global::HwordAppModule.StandInState.Get<nint>(this, "SelectedImageBitmap");
         }
-        public bool IsShapeCropMode()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeCropMode");
-        }
-        public void CheckAllAuthor(bool p0)
-        {
-        }
-        public void SetCharShapeHighlightIndex(int p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "CharShapeHighlightIndex", p0);
-        }
-        public void SetMouseModeHighLight(bool p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "MouseModeHighLight", p0);
-        }
         public int GetTableSelectionState()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "TableSelectionState");
         }
-        public bool IsWaterMark()
+        public int GetSelectedChartForm()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "WaterMark");
+            return global::HwordAppModule.StandInState.Get<int>(this, "SelectedChartForm");
         }
-        public bool IsSelectedChartArea()
+        public int GetMacroSize()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "SelectedChartArea");
+            return global::HwordAppModule.StandInState.Get<int>(this, "MacroSize");
         }
-        public bool IsComposingText()
+        public global::System.ValueType[] GetNextStyleListIndex(int p0)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ComposingText");
+            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NextStyleListIndex" + ":" + p0);
         }
-        public bool HasCaret()
+        public int GetGradientIndex()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "Caret");
-        }
-        public void ApplyThemeLibrary(global::HwordAppModule.HwordFrameProxy p0, int p1, int p2)
-        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "GradientIndex");
         }
         public object StartHangulConvertion()
         {
@@ -1433,11 +1208,23 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "CurrentHangulJamo");
         }
+        public bool IsInDefaultSemanticInfo()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InDefaultSemanticInfo");
+        }
         public void ConvertCurrentHangulTo(int p0, string p1)
         {
         }
         public void SkipCurrentHangul(bool p0)
         {
+        }
+        public void SetSingleHanjaMode(bool p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "SingleHanjaMode", p0);
+        }
+        public bool IsInsertablePageChapterNumber(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InsertablePageChapterNumber" + ":" + p0);
         }
         public bool StartHanjaConvertion(bool p0, int p1, bool p2, bool p3)
         {
@@ -1456,17 +1243,83 @@ namespace HwordAppModule
         public void EndHanjaConvertion()
         {
         }
-        public bool IsInDefaultSemanticInfo()
+        public object GetDefaultRunStyleIndex()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InDefaultSemanticInfo");
+            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultRunStyleIndex");
         }
-        public void SetSingleHanjaMode(bool p0)
+        public object GetDefaultCharWidth()
         {
-            global::HwordAppModule.StandInState.Set(this, "SingleHanjaMode", p0);
+            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultCharWidth");
         }
         public bool SelectShape(int p0)
         {
             return true;
+        }
+        public bool IsExtrusionShape(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ExtrusionShape" + ":" + p0);
+        }
+        public bool IsWaterMark()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "WaterMark");
+        }
+        public bool IsSelectedChartArea()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "SelectedChartArea");
+        }
+        public bool IsComposingText()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ComposingText");
+        }
+        public bool HasCaret()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "Caret");
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetShapeList()
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ShapeList");
+        }
+        public bool EnableView3D()
+        {
+            return true;
+        }
+        public int GetSeletedShapeId()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "SeletedShapeId");
+        }
+        public void SetCharShapeHighlightIndex(int p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "CharShapeHighlightIndex", p0);
+        }
+        public void SetMouseModeHighLight(bool p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "MouseModeHighLight", p0);
+        }
+        public void ApplyThemeLibrary(global::HwordAppModule.HwordFrameProxy p0, int p1, int p2)
+        {
+        }
+        public bool IsShapeCropMode()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeCropMode");
+        }
+        public void CheckAllAuthor(bool p0)
+        {
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetSortInfo(global::TalretecParameterSetModule.TalretecParameterSet p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "SortInfo" + ":" + p0);
+        }
+        public void SetDocumentProtection(string p0, string p1, bool p2, bool p3)
+        {
+            global::HwordAppModule.StandInState.Set(this, "DocumentProtection" + ":" + p0 + ":" + p1 + ":" + p2, p3);
+        }
+        public bool RelieveDocumentProtection(string p0)
+        {
+            return true;
+        }
+        public int CanSplitCell(int p0, int p1, ref int p2, ref int p3)
+        {
+            return default(int);
         }
     }
     public partial class HwordNativeUtilFuncCaller
@@ -1640,14 +1493,6 @@ namespace HwordAppModule
         {
             return true;
         }
-        public int GetTranslateTotalAmount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TranslateTotalAmount");
-        }
-        public int GetTranslateRemainAmount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TranslateRemainAmount");
-        }
         public bool IsValidData(int p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "ValidData" + ":" + p0);
@@ -1668,58 +1513,78 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.ArrayList>(this, "InvaildTranslateItems" + ":" + p0);
         }
+        public int GetTranslateTotalAmount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TranslateTotalAmount");
+        }
+        public int GetTranslateRemainAmount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TranslateRemainAmount");
+        }
     }
     public partial class HwordUIHelper
     {
         public void DBConnectorOpen(string p0, ref string p1)
         {
         }
-        public object GetDefualtUnit()
+        public global::TalretecParameterSetModule.TalretecParameterSet GetParameterSet(global::System.IComparable p0, int p1, int p2)
         {
-            return global::HwordAppModule.StandInState.Get<object>(this, "DefualtUnit");
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ParameterSet" + ":" + p0 + ":" + p1 + ":" + p2);
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetParameterSet(global::System.IComparable p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ParameterSet" + ":" + p0);
+        }
+        public string GetStyleName(int p0, bool p1, bool p2)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1 + ":" + p2);
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetImageBrush(int p0, string p1)
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ImageBrush" + ":" + p0 + ":" + p1);
+        }
+        public global::System.Collections.Generic.KeyValuePair<bool, float> GetValue(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<bool, float>>(this, "Value" + ":" + p0);
+        }
+        public string GetItemName(int p0, int p1, int p2)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "ItemName" + ":" + p0 + ":" + p1 + ":" + p2);
+        }
+        public int GetItemCount(int p0, int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ItemCount" + ":" + p0 + ":" + p1);
+        }
+        public int GetSelectedItemIndex(int p0, int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "SelectedItemIndex" + ":" + p0 + ":" + p1);
         }
         public void GetUndoRedoItem(bool p0, global::System.Collections.Generic.List<string> p1)
         {
         }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetParameterSet(object p0, int p1, int p2)
+        public bool StgOpenStorage(string p0)
         {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ParameterSet" + ":" + p0 + ":" + p1 + ":" + p2);
+            return true;
         }
-        public int GetChartStyleCount()
+        public int GetLocalStyleIndex(int p0, bool p1)
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleCount");
+            return global::HwordAppModule.StandInState.Get<int>(this, "LocalStyleIndex" + ":" + p0 + ":" + p1);
         }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetParameterSet(object p0)
+        public string GetDisplayStyleName(int p0, bool p1)
         {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ParameterSet" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0 + ":" + p1);
         }
-        public int GetMathPresetItemCount(object p0, int p1)
+        public void SetUpdateStylePreset(bool p0, bool p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "UpdateStylePreset" + ":" + p0, p1);
+        }
+        public object GetDefualtUnit()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "DefualtUnit");
+        }
+        public int GetMathPresetItemCount(int p0, int p1)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "MathPresetItemCount" + ":" + p0 + ":" + p1);
-        }
-        public int GetChartArrowInfoIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartArrowInfoIndex");
-        }
-        public int GetArrowInfoIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ArrowInfoIndex");
-        }
-        public global::System.Collections.Generic.KeyValuePair<int, int> GetSelctionIndex(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "SelctionIndex" + ":" + p0);
-        }
-        public int GetCurTableStyleIndex(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CurTableStyleIndex" + ":" + p0);
-        }
-        public int GetChartBrushType(bool p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartBrushType" + ":" + p0);
-        }
-        public bool Is3DChart()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChart");
         }
         public bool LoadThemeLibrary(int p0)
         {
@@ -1737,69 +1602,9 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ShapeGlowIndex");
         }
-        public int GetLocalStyleIndex(int p0, bool p1)
+        public int GetCurTableStyleIndex(int p0)
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "LocalStyleIndex" + ":" + p0 + ":" + p1);
-        }
-        public string GetDisplayStyleName(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0 + ":" + p1);
-        }
-        public object GetChartFormsIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "ChartFormsIndex");
-        }
-        public global::System.Collections.Generic.KeyValuePair<bool, float> GetValue(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<bool, float>>(this, "Value" + ":" + p0);
-        }
-        public void SetUpdateStylePreset(bool p0, bool p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "UpdateStylePreset" + ":" + p0, p1);
-        }
-        public string GetItemName(int p0, int p1, int p2)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "ItemName" + ":" + p0 + ":" + p1 + ":" + p2);
-        }
-        public int GetItemCount(int p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ItemCount" + ":" + p0 + ":" + p1);
-        }
-        public int GetSelectedItemIndex(int p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "SelectedItemIndex" + ":" + p0 + ":" + p1);
-        }
-        public string GetStyleName(int p0, bool p1, bool p2)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1 + ":" + p2);
-        }
-        public int GetChartLayoutCount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutCount");
-        }
-        public int GetChartLayoutGroupIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutGroupIndex");
-        }
-        public bool GetChartSeriesColorIndex(ref int p0, ref int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ChartSeriesColorIndex" + ":" + p0 + ":" + p1);
-        }
-        public global::System.Collections.Generic.KeyValuePair<int, int> GetChangeChartIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ChangeChartIndex");
-        }
-        public int GetTextFillTypeIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TextFillTypeIndex");
-        }
-        public global::HwordAppModule.UnderLineType GetCurrentUnderlineIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.UnderLineType>(this, "CurrentUnderlineIndex");
-        }
-        public double GetCurrentFontSize()
-        {
-            return global::HwordAppModule.StandInState.Get<double>(this, "CurrentFontSize");
+            return global::HwordAppModule.StandInState.Get<int>(this, "CurTableStyleIndex" + ":" + p0);
         }
         public string GetCurrentFont()
         {
@@ -1809,9 +1614,116 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "SafeFont" + ":" + p0 + ":" + p1);
         }
-        public string GetStyleName(int p0, bool p1)
+        public int GetChartStyleCount()
         {
-            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1);
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleCount");
+        }
+        public int GetTextFillTypeIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TextFillTypeIndex");
+        }
+        public double GetCurrentFontSize()
+        {
+            return global::HwordAppModule.StandInState.Get<double>(this, "CurrentFontSize");
+        }
+        public global::HwordAppModule.UnderLineType GetCurrentUnderlineIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.UnderLineType>(this, "CurrentUnderlineIndex");
+        }
+        public int GetShapeReflectionIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeReflectionIndex");
+        }
+        public bool Is3DChartPenEnable()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChartPenEnable");
+        }
+        public int GetChartShapeGlowIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartShapeGlowIndex");
+        }
+        public void SerializePrintSettingData(global::TalretecParameterSetModule.TalretecParameterSet p0, bool p1)
+        {
+        }
+        public int GetChartArrowInfoIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartArrowInfoIndex");
+        }
+        public int GetArrowInfoIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ArrowInfoIndex");
+        }
+        public bool Is3DChart()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChart");
+        }
+        public int GetShapeFillTypeIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeFillTypeIndex");
+        }
+        public global::System.Collections.Generic.KeyValuePair<int, int> GetChangeChartIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ChangeChartIndex");
+        }
+        public string[] GetProductInfo()
+        {
+            return global::HwordAppModule.StandInState.Get<string[]>(this, "ProductInfo");
+        }
+        public string GetUserInfo(object p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "UserInfo" + ":" + p0);
+        }
+        public string GetDateString(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "DateString" + ":" + p0);
+        }
+        public int GetShapeBevelIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeBevelIndex");
+        }
+        public int GetChartLayoutCount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutCount");
+        }
+        public int GetChartLayoutGroupIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutGroupIndex");
+        }
+        public int GetChartBrushType(bool p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartBrushType" + ":" + p0);
+        }
+        public global::System.Collections.Generic.KeyValuePair<int, bool> GetChartGradientBrushIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, bool>>(this, "ChartGradientBrushIndex");
+        }
+        public bool GetChartSeriesColorIndex(ref int p0, ref int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ChartSeriesColorIndex" + ":" + p0 + ":" + p1);
+        }
+        public int GetChartSeriesCount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartSeriesCount");
+        }
+        public string GetPathToAbsolute(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "PathToAbsolute" + ":" + p0);
+        }
+        public void SetUserInfo(object p0, string p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "UserInfo" + ":" + p0, p1);
+        }
+        public bool ContainsInnerShadow()
+        {
+            return true;
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetRecentBrush(int p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "RecentBrush" + ":" + p0 + ":" + p1);
+        }
+        public object GetChartFormsIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "ChartFormsIndex");
         }
         public int GetChartPenBrushType()
         {
@@ -1825,13 +1737,9 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "EnableChartBrush");
         }
-        public bool Is3DChartPenEnable()
+        public int GetShapeFillAlphaValue()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChartPenEnable");
-        }
-        public string GetPathToAbsolute(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "PathToAbsolute" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeFillAlphaValue");
         }
         public int GetChartDashStyleIndex()
         {
@@ -1841,25 +1749,13 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "DashStyleIndex");
         }
-        public bool ContainsInnerShadow()
+        public global::System.Collections.Generic.KeyValuePair<int, int> GetShapeShadowIndex()
         {
-            return true;
+            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ShapeShadowIndex");
         }
-        public int GetShapeFillTypeIndex()
+        public int GetShapeSoftEdgeIndex()
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeFillTypeIndex");
-        }
-        public int GetChartShapeGlowIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartShapeGlowIndex");
-        }
-        public int GetChartThicknessIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartThicknessIndex");
-        }
-        public int GetThicknessIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ThicknessIndex");
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeSoftEdgeIndex");
         }
         public int GetChartGradientGroupType()
         {
@@ -1869,29 +1765,17 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "GradientGroupType");
         }
-        public int GetShapeFillAlphaValue()
+        public int GetChartThicknessIndex()
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeFillAlphaValue");
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartThicknessIndex");
         }
-        public string GetUserInfo(object p0)
+        public int GetThicknessIndex()
         {
-            return global::HwordAppModule.StandInState.Get<string>(this, "UserInfo" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<int>(this, "ThicknessIndex");
         }
-        public global::System.Collections.Generic.KeyValuePair<int, int> GetShapeShadowIndex()
+        public global::System.Collections.Generic.KeyValuePair<int, int> GetCurrentAddShapeUIIndex()
         {
-            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ShapeShadowIndex");
-        }
-        public int GetShapeReflectionIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeReflectionIndex");
-        }
-        public int GetShapeSoftEdgeIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeSoftEdgeIndex");
-        }
-        public int GetShapeBevelIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeBevelIndex");
+            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "CurrentAddShapeUIIndex");
         }
         public int GetShapeLineAlphaValue()
         {
@@ -1905,52 +1789,17 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ChartShapeShadowIndex");
         }
-        public global::System.Collections.Generic.KeyValuePair<int, bool> GetChartGradientBrushIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, bool>>(this, "ChartGradientBrushIndex");
-        }
-        public global::System.Collections.Generic.KeyValuePair<int, int> GetCurrentAddShapeUIIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "CurrentAddShapeUIIndex");
-        }
         public string GetShapeName(int p0)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "ShapeName" + ":" + p0);
-        }
-        public void SetUserInfo(object p0, string p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "UserInfo" + ":" + p0, p1);
-        }
-        public int GetChartSeriesCount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartSeriesCount");
-        }
-        public void SerializePrintSettingData(global::TalretecParameterSetModule.TalretecParameterSet p0, bool p1)
-        {
         }
         public string GetDisplayStyleName(object p0)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0);
         }
-        public bool StgOpenStorage(string p0)
+        public string GetStyleName(int p0, bool p1)
         {
-            return true;
-        }
-        public string[] GetProductInfo()
-        {
-            return global::HwordAppModule.StandInState.Get<string[]>(this, "ProductInfo");
-        }
-        public string GetDateString(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "DateString" + ":" + p0);
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetImageBrush(int p0, string p1)
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ImageBrush" + ":" + p0 + ":" + p1);
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetRecentBrush(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "RecentBrush" + ":" + p0 + ":" + p1);
+            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1);
         }
     }
     public partial class HwordUIImageManager
@@ -2104,111 +1953,6 @@ namespace HwordAppModule
         public const int CommonFormatKey = 1;
         public const int FillFormatType = 2;
         public const int SelectionStateKey = 3;
-    }
-    public partial class ParameterType
-    {
-        public static object HWDParaBackgroundPattern2 { get; set; }
-        public static object HWDParaBackgroundPattern { get; set; }
-        public static object HWDParaBackground { get; set; }
-        public static object HWDParaBackgroundFill { get; set; }
-        public static object PARAMETER_TYPE_SYSTEM { get; set; }
-        public static object InsertShade { get; set; }
-        public static object ChartParameterSet { get; set; }
-        public static object GraphicObject { get; set; }
-        public static object PARAM_TYPE_TABLE_BORDER_COLOR { get; set; }
-        public static object ColorScheme { get; set; }
-        public static object PictureRecolor { get; set; }
-        public static object Common { get; set; }
-        public static global::HwordAppModule.ParameterType BgFill { get; set; }
-        public static global::HwordAppModule.ParameterType FrameLine { get; set; }
-        public static global::HwordAppModule.ParameterType BorderOutline { get; set; }
-        public static global::HwordAppModule.ParameterType ChartFillLine { get; set; }
-        public static object Frame { get; set; }
-        public static object DateIntervalScales { get; set; }
-        public static object IntervalScales { get; set; }
-        public static object AxisParameterSet { get; set; }
-        public static object HWORD_OBJECT_PROP { get; set; }
-        public static object ParameterType_NewUnderline { get; set; }
-        public static object TextOuterShadowEffect { get; set; }
-        public static object Shape { get; set; }
-        public static object AnchorHeight { get; set; }
-        public static object eChartFormatDateAxisParam { get; set; }
-        public static object ID_PT_VIEW { get; set; }
-        public static object eChartFormatAxisParam { get; set; }
-        public static object ID_PT_COLOR_SCHEME { get; set; }
-        public static object ParameterSet_Trendline { get; set; }
-        public static object ParameterSet_ErrorBarOption { get; set; }
-        public static object eChartLegendFormatDlgParam { get; set; }
-        public static object ParameterType_CharShape { get; set; }
-        public static object ObjectProperty { get; set; }
-        public static object TextGlowColor { get; set; }
-        public static object ClrSchParaSetGroup { get; set; }
-        public static object TextOutlineColor { get; set; }
-        public static object PT_THEME_COLOR { get; set; }
-        public static object TextReflectionEffect { get; set; }
-        public static global::HwordAppModule.ParameterType GlowColorList { get; set; }
-        public static global::HwordAppModule.ParameterType ChartGlowColorList { get; set; }
-        public static global::HwordAppModule.ParameterType TextFillColor { get; set; }
-        public static object PARAMETER_SOURCE_SHAPE { get; set; }
-        public static object PARAMETER_COLOR_SCHEME { get; set; }
-        public static object eParaSetBaseObject { get; set; }
-        public static object TextShadowEffect { get; set; }
-        public static global::HwordAppModule.ParameterType TextOutLineColor { get; set; }
-        public static global::HwordAppModule.ParameterType eParaSetPenBrush { get; set; }
-        public static object PARAMETER_CHART_FILL { get; set; }
-        public static object PARA_OBJECT { get; set; }
-        public static global::HwordAppModule.ParameterType eParaSetChartPenBrush { get; set; }
-        public static global::HwordAppModule.ParameterType ShadowColorList { get; set; }
-        public static global::HwordAppModule.ParameterType ChartShadowColorList { get; set; }
-        public static object ChartFillGradient { get; set; }
-        public static object State { get; set; }
-        public static object eParaSetChart { get; set; }
-        public static object InGrdFillColor { get; set; }
-        public static object InLnGrdFillColor { get; set; }
-        public static object TexeffectSetID { get; set; }
-        public static global::HwordAppModule.ParameterType ShapeCommonFormat { get; set; }
-        public static object BackgroundPicture { get; set; }
-        public static object TextShadowColor { get; set; }
-        public static object WaterTextPen { get; set; }
-        public static object PARAMETER_MODE_WORD_TASKPANE { get; set; }
-        public static object WaterTextOutline { get; set; }
-        public static object TextGlowEffect { get; set; }
-        public static object Chart { get; set; }
-        public static global::HwordAppModule.ParameterType Null { get; set; }
-        public static object PARA_TEXT_ATTR { get; set; }
-        public static object PARA_DOCUMENT_COLOR_SCHEME { get; set; }
-        public static object InsertGenuineShape { get; set; }
-        public static object ChartEditType { get; set; }
-        public static object PARAMETER_SOURCE_CHART { get; set; }
-        public static global::HwordAppModule.ParameterType FrameFill { get; set; }
-        public static global::HwordAppModule.ParameterType ChartFillFill { get; set; }
-        public static global::HwordAppModule.ParameterType Brush { get; set; }
-        public static object PARA_CHART_TEXT_ATTR { get; set; }
-        public static object InsertWordArt { get; set; }
-        public static object hscrat_shape_property_chart { get; set; }
-        public static object hscrat_color_scheme { get; set; }
-        public static object PARA_CHART_ATTR { get; set; }
-        public static object hscrat_shape_property { get; set; }
-        public static object eParaSetChartCell { get; set; }
-        public static object eParaSetTheme { get; set; }
-        public static object Underline { get; set; }
-        public object TYPE_LINE_RECENT { get; set; }
-        public static object BackgroundFill { get; set; }
-        public global::HwordAppModule.ParameterType ShapePropInternalPenWidth { get; set; }
-        public global::HwordAppModule.ParameterType Outline { get; set; }
-        public global::HwordAppModule.ParameterType ShapePropertyOutlineLineDashLineStyle { get; set; }
-        public static object PT_NODEPOS { get; set; }
-        public static object Line { get; set; }
-        public static object ShapeProperty { get; set; }
-        public static object Fill { get; set; }
-        public static object TYPE_FILL_GRADIENT_ORIGINAL { get; set; }
-        public static object TYPE_SHAPE_ATTRIBUTE { get; set; }
-        public static object TYPE_BACKGROUND_FORECOLOR { get; set; }
-        public static object CardRedraw { get; set; }
-        public static object ChrtLnKindGradPreset { get; set; }
-        public static object TYPE_SIZE_ROATE { get; set; }
-        public static object PT_SHAPE { get; set; }
-        public global::HwordAppModule.ParameterType PT { get; set; }
     }
     public partial class ParamSetId
     {

@@ -3,7 +3,6 @@ using HwordDefine;
 
 using TalretecParameterSetModule;
 using static HwordDefine.HwordCoreDef;
-using static HwordApp.ParameterDefine.HwordGlobalShapeDef;
 using static HwordDefine.HwordVariantDef;
 
 namespace Hword.Actor.Shape

@@ -1,4 +1,3 @@
-using static HwordApp.ParameterDefine.HwordGlobalShapeDef;
 using static HwordDefine.HwordVariantDef;
 using TalretecParameterSetModule;
 

@@ -3,7 +3,6 @@ using HwordDefine;
 
 using TalretecParameterSetModule;
 using static HwordDefine.HwordVariantDef;
-using static HwordApp.ParameterDefine.HwordGlobalShapeDef;
 
 namespace Hword.Actor.Shape
 {

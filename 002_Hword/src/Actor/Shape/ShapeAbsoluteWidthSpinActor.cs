@@ -2,8 +2,6 @@ using Talretec.Controls;
 using Talretec.Foundation.Interface;
 using Hser = TalretecParameterSetModule;
 using HAP = HwordAppModule;
-using HDF_CID = HwordDefine.CatalogId;
-using HDF_PID = HwordDefine.ParameterItemId;
 using HDF_CD = HwordDefine.HwordCoreDef;
 
 namespace Hword.Actor.Shape

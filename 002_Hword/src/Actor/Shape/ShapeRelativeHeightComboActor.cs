@@ -1,6 +1,4 @@
 using Hser = TalretecParameterSetModule;
-using HDF_CID = HwordDefine.CatalogId;
-using HDF_PID = HwordDefine.ParameterItemId;
 using HDF_CD = HwordDefine.HwordCoreDef;
 
 namespace Hword.Actor.Shape

@@ -1,8 +1,6 @@
 using Hser = TalretecParameterSetModule;
 using HAP = HwordAppModule;
 using HDF_CD = HwordDefine.HwordCoreDef;
-using HDF_CID = HwordDefine.CatalogId;
-using HDF_PID = HwordDefine.ParameterItemId;
 
 namespace Hword.Actor.Shape
 {

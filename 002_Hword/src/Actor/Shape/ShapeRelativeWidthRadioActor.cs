@@ -1,7 +1,5 @@
 using Hser = TalretecParameterSetModule;
 using HAP = HwordAppModule;
-using HDF_CID = HwordDefine.CatalogId;
-using HDF_PID = HwordDefine.ParameterItemId;
 using HDF_CD = HwordDefine.HwordCoreDef;
 
 namespace Hword.Actor.Shape

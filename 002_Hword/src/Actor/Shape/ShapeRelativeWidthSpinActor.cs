@@ -1,8 +1,6 @@
 using Talretec.Controls;
 using Talretec.Foundation.Interface;
 using Hser = TalretecParameterSetModule;
-using HDF_CID = HwordDefine.CatalogId;
-using HDF_PID = HwordDefine.ParameterItemId;
 using HDF_CD = HwordDefine.HwordCoreDef;
 
 namespace Hword.Actor.Shape

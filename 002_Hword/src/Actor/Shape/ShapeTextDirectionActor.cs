@@ -4,8 +4,6 @@ using HwordAppModule;
 using HwordDefine;
 
 using TalretecParameterSetModule;
-using static HwordApp.ParameterDefine.MainWindowDef;
-using static HwordApp.TextShapeDef;
 using static HwordDefine.HwordVariantDef;
 
 namespace Hword.Actor.Shape

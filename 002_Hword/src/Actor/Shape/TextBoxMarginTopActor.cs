@@ -1,6 +1,5 @@
 
 using TalretecParameterSetModule;
-using static HwordApp.TextShapeDef;
 using static HwordDefine.HwordVariantDef;
 
 namespace Hword.Actor.Shape

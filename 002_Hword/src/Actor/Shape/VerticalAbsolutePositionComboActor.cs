@@ -1,7 +1,6 @@
 
 using TalretecParameterSetModule;
 using static HwordDefine.HwordCoreDef;
-using static HwordApp.ParameterDefine.HwordGlobalShapeDef;
 using static HwordDefine.HwordVariantDef;
 
 namespace Hword.Actor.Shape

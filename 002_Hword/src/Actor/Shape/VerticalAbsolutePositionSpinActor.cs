@@ -2,7 +2,6 @@ using System.Windows.Controls;
 
 using TalretecParameterSetModule;
 using static HwordDefine.HwordVariantDef;
-using static HwordApp.ParameterDefine.HwordGlobalShapeDef;
 
 namespace Hword.Actor.Shape
 {

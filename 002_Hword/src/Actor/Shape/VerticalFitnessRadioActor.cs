@@ -2,7 +2,6 @@ using System.Windows.Controls;
 
 using TalretecParameterSetModule;
 using static HwordDefine.HwordCoreDef;
-using static HwordApp.ParameterDefine.HwordGlobalShapeDef;
 using static HwordAppModule.HwordDef;
 using static HwordDefine.HwordVariantDef;
 

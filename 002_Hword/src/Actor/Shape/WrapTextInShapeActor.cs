@@ -4,7 +4,6 @@ using HwordAppModule;
 using HwordDefine;
 
 using TalretecParameterSetModule;
-using static HwordApp.TextShapeDef;
 using static HwordDefine.HwordVariantDef;
 
 namespace Hword.Actor.Shape

@@ -1,7 +1,6 @@
 using HwordAppModule;
 using HwordDefine;
 using TalretecParameterSetModule;
-using static HwordApp.ParameterDefine.HwordGlobalShapeDef;
 using static HwordDefine.HwordVariantDef;
 
 namespace Hword.Actor.Shape

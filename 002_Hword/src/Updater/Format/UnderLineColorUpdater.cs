@@ -15,7 +15,7 @@ namespace Hword.Updater.Format
 		/// 构造函数
 		/// </summary>
 		public UnderLineColorUpdater()
-      : base(Hword.Define.HwordDefine.Default.FrameProperty.PROPERTY_UNDERLINE_COLOR)
+      : base(HwordDefine.Default.FrameProperty.PROPERTY_UNDERLINE_COLOR)
 		{
 		}
         

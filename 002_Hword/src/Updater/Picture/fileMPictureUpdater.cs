@@ -458,7 +458,7 @@ namespace Hword.Updater.Picture
       }
 
       //获得HEL曾的图形参数集。
-      TalretecParameterSet selectGroupSet = hwordUIHelper.GetParameterSet(Hword.Define.HwordDefine.Default.ParameterType.Common, -1, -1);
+      TalretecParameterSet selectGroupSet = hwordUIHelper.GetParameterSet(HwordAppModule.ParameterType.Common, -1, -1);
 
       //判断结点是否存在
       if (selectGroupSet.ItemExist(Hword.Define.HwordDefine.Default.Attribute.VALUE_VALIDITY))

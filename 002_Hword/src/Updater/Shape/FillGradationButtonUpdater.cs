@@ -1,7 +1,6 @@
 using Talretec.Controls.Widgets;
 using HwordAppModule;
 using HwordDefine;
-using WidgetId = HwordDefine.WidgetId;
 
 namespace Hword.Updater.Shape
 {

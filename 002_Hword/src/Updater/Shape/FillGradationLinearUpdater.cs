@@ -5,7 +5,6 @@ using Talretec.Foundation.Interface;
 using HwordAppModule;
 using HwordDefine;
 using Button = Talretec.Controls.Widgets.Button;
-using WidgetId = HwordDefine.WidgetId;
 using Visibility = Talretec.Foundation.Interface.AttrType.Visibility;
 
 namespace Hword.Updater.Shape

@@ -5,7 +5,6 @@ using HwordAppModule;
 using HwordDefine;
 using Hword.Util;
 using TalretecParameterSetModule;
-using WidgetId = HwordDefine.WidgetId;
 
 namespace Hword.Updater.Shape
 {

@@ -5,7 +5,6 @@ using Hword.Util;
 using HwordAppModule;
 using HwordDefine;
 using Button = Talretec.Controls.Widgets.Button;
-using WidgetId = HwordDefine.WidgetId;
 
 namespace Hword.Updater.Shape
 {

@@ -4,7 +4,6 @@ using Talretec.Controls.Widgets;
 using HwordAppModule;
 using HwordDefine;
 using Button = Talretec.Controls.Widgets.Button;
-using WidgetId = HwordDefine.WidgetId;
 using Visibility = Talretec.Foundation.Interface.AttrType.Visibility;
 
 namespace Hword.Updater.Shape

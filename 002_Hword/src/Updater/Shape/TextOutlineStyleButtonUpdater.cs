@@ -2,7 +2,6 @@ using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using HwordAppModule;
 using HwordDefine;
-using WidgetId = HwordDefine.WidgetId;
 
 namespace Hword.Updater.Shape
 {

@@ -1,3 +1,4 @@
+using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using static Talretec.Controls.Data;
 using Talretec.Controls.Widgets;

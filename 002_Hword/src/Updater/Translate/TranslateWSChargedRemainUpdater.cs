@@ -1,3 +1,4 @@
+using Talretec.Foundation.Interface;
 using System.Text;
 
 using Talretec.Controls;

@@ -1,3 +1,4 @@
+using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation;

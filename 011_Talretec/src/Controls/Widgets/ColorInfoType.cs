@@ -2,15 +2,13 @@ namespace Talretec.Controls.Widgets
 {
     /// <summary>
     /// What a ColorInfo holds: a plain ARGB value, a theme slot of a colour scheme, or a system
-    /// colour. Argb and Scheme are the shorter names some callers (002, 014) use.
+    /// colour. One name per value: RecentManager writes the type with ToString() and compares
+    /// the stored name, so an alias could change what is written.
     /// </summary>
     public enum ColorInfoType
     {
         ArgbValue,
         ColorScheme,
         SystemColor,
-
-        Argb = ArgbValue,
-        Scheme = ColorScheme,
     }
 }

@@ -2,8 +2,9 @@ namespace Talretec.Controls.Widgets
 {
     /// <summary>
     /// Theme colour slot, in theme order; ColorScheme copies Dark1 through FollowedHyperlink.
-    /// After them come the roles of the program's own UI colour scheme (the skin's), then aliases
-    /// under which callers name some theme slots.
+    /// After them come the roles of the program's own UI colour scheme (the skin's). One name per
+    /// value: RecentManager stores a scheme colour by name and reads it back by the name's
+    /// position in Enum.GetNames, which aliases would shift.
     /// </summary>
     public enum ColorSchemeStyle
     {
@@ -35,14 +36,5 @@ namespace Talretec.Controls.Widgets
         Editor_String,
         Editor_Number,
         Editor_GuidingLines,
-
-        /// <summary>Background 1 of a theme (bg1), the Light1 slot.</summary>
-        BackGround1 = Light1,
-
-        /// <summary>Text on background 1 (tx1), the Dark1 slot.</summary>
-        TextBackGround = Dark1,
-
-        /// <summary>Text on the dark background 2 (Dark2), the Light2 slot.</summary>
-        TextBackGround1 = Light2,
     }
 }

@@ -40,6 +40,7 @@ namespace Talretec.Office.Dlg
             ToEngineSet = ToEngine,
             DialogToParameterSet = ToEngine,
             DlgToSet = ToEngine,
+            DLG_TO_PSET = ToEngine,
 
             ToBoth = Both,
             BiDirection = Both,
@@ -49,7 +50,11 @@ namespace Talretec.Office.Dlg
             ConvSync = Both,
             DirAllAttr = Both,
             Cmp = Both,
-            Default = Both
+            Default = Both,
+
+            // Carries the item both ways: the table-of-contents dialog reads its choices back
+            // through it, the thesaurus its look-up word in.
+            TO_DIC = Both
         }
 
         private sealed class Entry
@@ -76,12 +81,12 @@ namespace Talretec.Office.Dlg
         /// stored, so a value keeps its kind on the way through. A later entry for the same target
         /// item overwrites an earlier one. Without a direction the item goes both ways.
         /// </summary>
-        public void Add(long dlgItemId, long dlgType, long engineItemId, long engineType, bool isArray, ConvertDir dir = ConvertDir.Both)
+        public void Add(long dlgItemId, long dlgType, long engineItemId, long engineType, bool isArray = false, ConvertDir dir = ConvertDir.Both)
         {
             entries.Add(new Entry { DlgId = dlgItemId, EngineId = engineItemId, Dir = dir });
         }
 
-        public void Add(long dlgItemId, System.Enum dlgType, long engineItemId, System.Enum engineType, bool isArray, ConvertDir dir = ConvertDir.Both)
+        public void Add(long dlgItemId, System.Enum dlgType, long engineItemId, System.Enum engineType, bool isArray = false, ConvertDir dir = ConvertDir.Both)
         {
             Add(dlgItemId, Convert.ToInt64(dlgType), engineItemId, Convert.ToInt64(engineType), isArray, dir);
         }

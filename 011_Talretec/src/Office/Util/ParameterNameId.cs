@@ -14,6 +14,13 @@ namespace Talretec.Office.Util
         DuotoneColor = 0x6007,
         CameraFOV = 0x6008,
         LightRigAngle = 0x6009,
-        ExtrusionColorDestination = 0x600A
+
+        /// <summary>The colour of the extrusion (the depth) of a 3-D shape (a colour set).</summary>
+        ExtrusionColorDestination1 = 0x600A,
+
+        /// <summary>The 3-D rotation of a shape about the x, y and z axes, in degrees (floats).</summary>
+        Effect3DRotationX = 0x600B,
+        Effect3DRotationY = 0x600C,
+        Effect3DRotationZ = 0x600D
     }
 }

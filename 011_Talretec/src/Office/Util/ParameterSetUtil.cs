@@ -109,7 +109,7 @@ namespace Talretec.Office.Util
             return new ColorInfo(ToColor((uint)set.GetUInt(ColorArgb)), scheme, effect, desc);
         }
 
-        public static TalretecParameterSet ToColorSchemeParameterSet(ColorScheme colorScheme)
+        public static TalretecParameterSet ToColorSchemeParameterSet(this ColorScheme colorScheme)
         {
             TalretecParameterSet set = new TalretecParameterSet();
             if (colorScheme == null)

@@ -1,3 +1,4 @@
+using HslAppModule;
 using Talretec.Controls;
 using Talretec.Controls.Panels;
 using TalretecParameterSetModule;

@@ -31,7 +31,7 @@ namespace Hsl.Actor.File
                     args.Engine.RecentManager.AddRecentFileList(item);
                 else
                 {
-                    if (PathUtil.IsWebPath(item.PathName) && item.PathName.Contains("netffice"))
+                    if (Talretec.Util.PathUtil.IsWebPath(item.PathName) && item.PathName.Contains("netffice"))
                     {
                         NetfficeUtilProxy netfficeUtil = new NetfficeUtilProxy();
                         // Online entries are dropped when the module is unusable or the session is

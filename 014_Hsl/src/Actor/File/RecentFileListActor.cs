@@ -47,7 +47,7 @@ namespace Hsl.Actor.File
 						HslApp.ControlEngine.Framework.WarningMessage(msg);
 					}
 				}
-				else if (PathUtil.IsWebPath(recentFileList.SelectedData.PathName))
+				else if (Talretec.Util.PathUtil.IsWebPath(recentFileList.SelectedData.PathName))
 				{
 					TalretecCloudServiceUtilProxy cloudServiceUtil;
 					CloudServiceType type;

@@ -115,7 +115,7 @@ namespace Hsl.Actor.Insert
                 }
                 for (int j = 0; j < categoryIdCount2; j++)
                 {
-                    DirectoryInfo directoryInfo = new DirectoryInfo(PathUtil.PathToAbsolute(this.clipartManager.GetCategoryValueStr(this.Dlg.SysSectionName, j)));
+                    DirectoryInfo directoryInfo = new DirectoryInfo(TalretecOfficeModule.PathUtil.PathToAbsolute(this.clipartManager.GetCategoryValueStr(this.Dlg.SysSectionName, j)));
                     // System categories whose folder does not exist on disk are skipped.
                     if (directoryInfo != null && directoryInfo.Exists)
                     {
@@ -175,7 +175,7 @@ namespace Hsl.Actor.Insert
                     // Entries with no id or no path are skipped, as are files that do not exist.
                     if (!string.IsNullOrEmpty(str2) && !string.IsNullOrEmpty(str))
                     {
-                        str = PathUtil.PathToAbsolute(str);
+                        str = TalretecOfficeModule.PathUtil.PathToAbsolute(str);
                         Image image = this.GetImage(str);
                         if (image != null)
                         {
@@ -223,8 +223,8 @@ namespace Hsl.Actor.Insert
                     text = stringBuilder.ToString();
                     if (!string.IsNullOrEmpty(clipart_name) && !string.IsNullOrEmpty(text))
                     {
-                        text = PathUtil.PathToAbsolute(text);
-                        if (!string.IsNullOrEmpty(text) && File.Exists(text))
+                        text = TalretecOfficeModule.PathUtil.PathToAbsolute(text);
+                        if (!string.IsNullOrEmpty(text) && System.IO.File.Exists(text))
                         {
                             Image image = this.GetImage(text);
                             if (image != null)

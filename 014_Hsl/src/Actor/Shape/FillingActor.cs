@@ -3,6 +3,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 
 using TalretecParameterSetModule;
+using HslAppModule;
 using Talretec.Controls;
 
 using Talretec.Office.Presentation;

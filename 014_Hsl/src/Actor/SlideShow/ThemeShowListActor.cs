@@ -1,3 +1,4 @@
+using Talretec.Controls;
 using System.Collections.Generic;
 using TalretecParameterSetModule;
 using Talretec.Controls.Widgets;

@@ -1,4 +1,4 @@
-using Hsl.Define.HslDef;using Talretec.Foundation.Interface;
+using static Hsl.Define.HslDef;using Talretec.Foundation.Interface;
 
 namespace Hsl.Actor.Table
 {

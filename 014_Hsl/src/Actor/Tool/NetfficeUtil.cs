@@ -139,7 +139,7 @@ namespace Hsl.Actor.Tool
 				HelpUtil.CheckEnableWeb(HslApp.ControlEngine, noticeAddress, "IDS_InternetCheck", "IDS_AppName");
 			// Only the no-server state shows a warning here; the web-off state returns false with
 			// no message of its own.
-			if (state == EnableWebState.EnableWebStateNoServer)
+			if (state == EnableWebState.Fail)
 			{
 				string noServerString =
 					HslApp.ControlEngine.StringManager.GetString("IDS_TRANS_STATUS_NETWORK_CONNECTION_FAILED");
@@ -148,7 +148,7 @@ namespace Hsl.Actor.Tool
 				return false;
 			}
 
-			if (state == EnableWebState.EnableWebStateOff)
+			if (state == EnableWebState.Cancel)
 				return false;
 
 			return true;

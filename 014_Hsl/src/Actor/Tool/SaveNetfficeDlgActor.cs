@@ -1,3 +1,4 @@
+using TalretecParameterSetModule;
 using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Views;

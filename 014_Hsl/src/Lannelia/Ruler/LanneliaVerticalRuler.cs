@@ -1,5 +1,6 @@
 using Talretec.Controls;
 using Lannelia.Controls.ViewModel;
+using Hsl.Controls.ViewModel;
 using Lannelia.Controls.Widget;
 using System;
 using System.Linq;
@@ -633,7 +634,7 @@ namespace Lannelia.Ruler
                 int logicalStep = LanneliaRenderConverter.DeviceToLogical(
                     (int)CoordinateUtil.DipToPixel(rulerCtrl.ViewModel.TabStandardMovePos, false), LanneliaApp.Instance.AppUnit.Dpi, zoom);
                 // 重设自动制表位
-                rulerProxy.ChangeIndentSpaceStep(3, (float)logicalStep);
+                rulerProxy.ChangeIndentSpaceStep(3, logicalStep);
 
             }
 

@@ -1,3 +1,4 @@
+using Talretec.Controls.Widgets;
 using Talretec.Controls;
 using Talretec.Foundation.Interface;
 

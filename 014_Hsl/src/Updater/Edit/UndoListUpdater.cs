@@ -1,3 +1,4 @@
+using Talretec.Controls.Widgets;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,11 +4,9 @@ using Talretec.Office.Util;
 using TalretecOfficeModule;
 using TalretecParameterSetModule;
 using System;
-using static Talretec.Controls.Static.Static;
 using static Talretec.Foundation.Interface.AttrType;
 using static Talretec.Foundation.Interface.Buffer;
 using static Talretec.Foundation.Interface.Number;
-using static Talretec.Foundation.Interface.Static;
 using static Talretec.Office.Util.ParameterSetUtil;
 
 namespace Hsl.Updater.Shape

@@ -4,9 +4,7 @@ using Talretec.Office.Util;
 using TalretecParameterSetModule;
 using System;
 using System.Collections.Generic;
-using static Talretec.Controls.Static.Static;
 using static Talretec.Foundation.Interface.AttrType;
-using static Talretec.Foundation.Interface.Static;
 
 namespace Hsl.Updater.Shape
 {

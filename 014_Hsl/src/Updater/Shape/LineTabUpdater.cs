@@ -2,7 +2,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using TalretecOfficeModule;
 using System;
-using static Talretec.Controls.Static.Static;
 using static Talretec.Foundation.Interface.AttrType;
 
 namespace Hsl.Updater.Shape

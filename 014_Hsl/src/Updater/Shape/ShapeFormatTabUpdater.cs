@@ -39,7 +39,7 @@ namespace Hsl.Updater.Shape
             if (helper == null)
                 return;
             System.Nullable<bool> bcheck = null;
-            Talretec.PublicFoundation.TalretecParameterSetModule.TalretecParameterSet parameterSet = helper.GetNvPrSet();
+            TalretecParameterSetModule.TalretecParameterSet parameterSet = helper.GetNvPrSet();
             if (parameterSet != null)
                 bcheck = Talretec.Office.Util.NvPrUtil.GetCheck(parameterSet, Talretec.PublicFoundation.TalretecParameterItemDef.ParameterItemType.PTNP_BOOLLOCKASPECTRATIO);
 

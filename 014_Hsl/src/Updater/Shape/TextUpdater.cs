@@ -194,7 +194,7 @@ namespace Hsl.Updater.Shape
         /// The text fill reads the text brush set instead of the shape fill set. It returns null
         /// when there is no frame or helper.
         /// </summary>
-        protected override Talretec.PublicFoundation.TalretecParameterSetModule.TalretecParameterSet GetParameterSet()
+        protected override TalretecParameterSetModule.TalretecParameterSet GetParameterSet()
         {
             HslFrame Frame = HslApp.Instance.Current;
             if (Frame == null)
@@ -230,7 +230,7 @@ namespace Hsl.Updater.Shape
 
 
             //文本填充
-            Talretec.PublicFoundation.TalretecParameterSetModule.TalretecParameterSet pSet = uiHelper.GetParameterSet(ParameterType.HSL_PARAMETER_TYPE_TEXT_COLOR, -1, -1);
+            TalretecParameterSetModule.TalretecParameterSet pSet = uiHelper.GetParameterSet(ParameterType.HSL_PARAMETER_TYPE_TEXT_COLOR, -1, -1);
             // Both sets are disposed on every path after this point, so any new early return must
             // dispose them too.
             if (pSet == null)
@@ -238,7 +238,7 @@ namespace Hsl.Updater.Shape
 
 
             //图形区填充
-            Talretec.PublicFoundation.TalretecParameterSetModule.TalretecParameterSet fillSet = null;
+            TalretecParameterSetModule.TalretecParameterSet fillSet = null;
             // An absent fill set disposes the outer set and leaves the editor unchanged.
             if (pSet.ItemExist(Talretec.PublicFoundation.TalretecParameterItemDef.ParameterItemType.PT_FILLSET))
             {
@@ -346,7 +346,7 @@ namespace Hsl.Updater.Shape
         /// Returns null unless the text colour set holds a gradient brush. The set is returned
         /// undisposed for the caller.
         /// </summary>
-        protected override Talretec.PublicFoundation.TalretecParameterSetModule.TalretecParameterSet GetParameterSet()
+        protected override TalretecParameterSetModule.TalretecParameterSet GetParameterSet()
         {
             HslFrame Frame = HslApp.Instance.Current;
             if (Frame == null)
@@ -354,7 +354,7 @@ namespace Hsl.Updater.Shape
             HslAppModule.HslUIHelper helper = Frame.GetUIHelper();
             if (helper == null)
                 return null;
-            Talretec.PublicFoundation.TalretecParameterSetModule.TalretecParameterSet pSet = helper.GetParameterSet(ParameterType.HSL_PARAMETER_TYPE_TEXT_COLOR, -1, -1);
+            TalretecParameterSetModule.TalretecParameterSet pSet = helper.GetParameterSet(ParameterType.HSL_PARAMETER_TYPE_TEXT_COLOR, -1, -1);
             if (pSet == null)
                 return null;
             // When the gradient item is absent, the fetched set is dropped here without being
@@ -378,7 +378,7 @@ namespace Hsl.Updater.Shape
         /// Same lookup as the gradient brush updater: null unless the text colour set has a
         /// gradient brush.
         /// </summary>
-        protected override Talretec.PublicFoundation.TalretecParameterSetModule.TalretecParameterSet GetParameterSet()
+        protected override TalretecParameterSetModule.TalretecParameterSet GetParameterSet()
         {
             HslFrame Frame = HslApp.Instance.Current;
             if (Frame == null)
@@ -386,7 +386,7 @@ namespace Hsl.Updater.Shape
             HslAppModule.HslUIHelper helper = Frame.GetUIHelper();
             if (helper == null)
                 return null;
-            Talretec.PublicFoundation.TalretecParameterSetModule.TalretecParameterSet pSet = helper.GetParameterSet(ParameterType.HSL_PARAMETER_TYPE_TEXT_COLOR, -1, -1);
+            TalretecParameterSetModule.TalretecParameterSet pSet = helper.GetParameterSet(ParameterType.HSL_PARAMETER_TYPE_TEXT_COLOR, -1, -1);
             if (pSet == null)
                 return null;
             if (!pSet.ItemExist(Talretec.PublicFoundation.TalretecParameterItemDef.ParameterItemType.PT_FILL_GRADIENT_BRUSH))

@@ -1,5 +1,4 @@
 using HslApp = Hsl.HslApp;
-using HWND = HslAppModule.SvrType.HWND;
 namespace Hsl.Updater.Transition
 {
     /// <summary>

@@ -5,7 +5,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 
 using HslApp = Hsl.HslApp;
-using HWND = HslAppModule.SvrType.HWND;
 namespace Hsl.Updater.Transition
 {
     /// <summary>

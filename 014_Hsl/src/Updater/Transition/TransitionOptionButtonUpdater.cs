@@ -4,7 +4,6 @@ using Button = Talretec.Controls.Widgets.Button;
 using Talretec.Foundation.Interface;
 
 using HslApp = Hsl.HslApp;
-using HWND = HslAppModule.SvrType.HWND;
 using Image = Talretec.Controls.Image;
 namespace Hsl.Updater.Transition
 {

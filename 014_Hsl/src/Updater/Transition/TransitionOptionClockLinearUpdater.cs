@@ -4,7 +4,6 @@ using Talretec.Foundation.Interface;
 
 using Linear = Talretec.Controls.Panels.Linear;
 using HslApp = Hsl.HslApp;
-using HWND = HslAppModule.SvrType.HWND;
 namespace Hsl.Updater.Transition
 {
     /// <summary>

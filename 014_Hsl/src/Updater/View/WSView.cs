@@ -5,6 +5,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Controls;
 using TalretecOfficeModule;
+using HslAppModule;
 
 namespace Hsl.Updater.View
 {

@@ -1,4 +1,5 @@
 using Hsl.Define;
+using Hsl.Updater.Format;
 using Hsl.Messenger;
 
 namespace Hsl.Updater.View

@@ -75,14 +75,14 @@ namespace Hsl.Controls.Widget
                     if (IsDark)
                         color = ColorSchemeRef[ColorSchemeStyle.Dark2];
                     else
-                        color = ColorSchemeRef[ColorSchemeStyle.BackGround1];
+                        color = ColorSchemeRef[ColorSchemeStyle.Light1];
                     break;
 
                 case BrushType.Text:
                     if (IsDark)
-                        color = ColorSchemeRef[ColorSchemeStyle.TextBackGround1];
+                        color = ColorSchemeRef[ColorSchemeStyle.Light2];
                     else
-                        color = ColorSchemeRef[ColorSchemeStyle.TextBackGround];
+                        color = ColorSchemeRef[ColorSchemeStyle.Dark1];
                     break;
 
                 case BrushType.Hyperlink:
