@@ -38,7 +38,7 @@ namespace Talretec.Foundation.Interface
         /// <param name="id">식별자를 지정합니다.</param>
         /// <param name="descendant">하위 위젯들에 대해 검색할 지의 여부를 지정합니다.</param>
         /// <returns>컨트롤 또는 위젯을 반환합니다.</returns>
-        ITalretecView Find(string id, bool descendant);
+        ITalretecView Find(string id, bool descendant = true);
 
         /// <summary>
         /// 위젯 갱신시 사용합니다.

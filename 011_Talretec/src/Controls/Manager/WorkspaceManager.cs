@@ -157,6 +157,11 @@ namespace Talretec.Controls.Manager
 			disposed = true;
 		}
 
+		public View Find(string id)
+		{
+			return Find(id, true);
+		}
+
 		public View Find(string id, bool descendant)
 		{
 			foreach (WorkspaceItem wsi in WorkspaceItems)
