@@ -7,6 +7,7 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;
+using Talretec.Office.Dlg;
 
 namespace Hword
 {

@@ -16,6 +16,19 @@ namespace Hword
         }
 
         /// <summary>
+        /// Properties of the letter wizard's greeting texts kept in the engine site.
+        /// </summary>
+        public enum PropertyId
+        {
+            HPP_Category = 1,
+            HPP_Item = 2,
+            HPP_Greeting = 3,
+            HPP_MonthGreeting = 4,
+            HPP_OpeningGreeting = 5,
+            HPP_Appreciation = 6,
+        }
+
+        /// <summary>
         /// Online documents are saved back automatically only while the online services are in
         /// use; the engine is told again whenever that may have changed (engine start, account menu
         /// closed).

@@ -198,7 +198,7 @@ namespace Hsl
             {
                 protected override bool OnExecute(TalretecParameterSet set)
                 {
-                    if (Framework.InfoMessage((string)HslApp.StringManager.GetString("IDS_UserCatalogConfirm", ContainerType.MessageBox), HslApp.StringManager.GetString("IDS_UserCatalog", ContainerType.None), Talretec.Controls.Framework.MB_YESNO) == Talretec.Controls.Framework.IDYES)
+                    if (HslApp.Framework.InfoMessage((string)HslApp.StringManager.GetString("IDS_UserCatalogConfirm", ContainerType.MessageBox), HslApp.StringManager.GetString("IDS_UserCatalog", ContainerType.None), Talretec.Controls.Framework.MB_YESNO) == Talretec.Controls.Framework.IDYES)
                     {
                         Linear savedLinear = HslApp.FrameManager.CurrentFrame.WorkspaceManager.Find("IDC_UserCatalogLinear", true) as Linear;
 

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using Talretec.Util;
 using HslAppModule;
 using TalretecOfficeModule;
+using PathUtil = Talretec.Office.Util.PathUtil;
 
 namespace Hsl
 {

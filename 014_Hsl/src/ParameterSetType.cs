@@ -19,5 +19,6 @@ namespace Hsl
     public const int PARAMETERSET_OBJECT = 1;
     public const int PARAMETERSET_ATTR_SPEED = 2;
     public const int PARAMETERSET_TRANS_SOUND = 3;
+    public const int PARAMETERSET_ATTR_PATTERN = 4;
   }
 }

@@ -12,6 +12,8 @@ using HwordAppModule;
 using Hword.Dlg;
 using HwordDefine;
 
+using PathUtil = Talretec.Office.Util.PathUtil;
+
 namespace Hword.Actor
 {
     class SaveYandexDiskDlgActor : HwordFrameActor

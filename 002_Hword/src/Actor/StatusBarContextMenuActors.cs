@@ -109,7 +109,7 @@ namespace Hword.Actor
         protected override bool OnRun(RunEventArgs args)
         {
             // Toggles the preview info pane directly on the current frame's status bar panel.
-            ITalretecView talretecView = ((View)HwordApp.FrameManager.CurrentFrame.StatusBarPanel).Find(
+            ITalretecView talretecView = ((Talretec.Controls.Views.View)HwordApp.FrameManager.CurrentFrame.StatusBarPanel).Find(
                 "IDC_PreviewStatusBarInfo", true);
             if (talretecView != null)
             {

@@ -22,6 +22,8 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Xml;
 
+using PathUtil = Talretec.Office.Util.PathUtil;
+
 namespace Hword.Dlg
 {
     /// <summary>

@@ -156,11 +156,11 @@ namespace Hword.Dlg
                 // present; it is offered only when no category is found.
                 if (Engine.Framework.IsOption("TalroTo") && Engine.Framework.IsOption("LightSize"))
                 {
-                    addinButton.Visibility = AttrType.Visibility.HIDE;
+                    addinButton.Visibility = AttrType.Visibility.Hide;
                 }
                 else if (categoryCombo.Count > 0)
                 {
-                    addinButton.Visibility = AttrType.Visibility.HIDE;
+                    addinButton.Visibility = AttrType.Visibility.Hide;
                 }
                 else
                 {
@@ -465,7 +465,7 @@ namespace Hword.Dlg
                     RefreshCategory();
                     CategoryCombo_Commanding(null, null);
                     var button = sender as Button;
-                    button.Visibility = AttrType.Visibility.HIDE;
+                    button.Visibility = AttrType.Visibility.Hide;
                 }
             }
         }

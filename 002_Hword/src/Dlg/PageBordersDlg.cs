@@ -163,16 +163,16 @@ namespace Hword.Dlg
                 mColorScheme = ParameterSetUtil.ToColorScheme(parameterSet);
                 mThemeColors = new ColorInfo[]
                 {
-                    new ColorInfo(ColorSchemeStyle.BACKGROUND_1),
-                    new ColorInfo(ColorSchemeStyle.TEXT_1),
-                    new ColorInfo(ColorSchemeStyle.BACKGROUND_2),
-                    new ColorInfo(ColorSchemeStyle.TEXT_2),
-                    new ColorInfo(ColorSchemeStyle.ACCENT_1),
-                    new ColorInfo(ColorSchemeStyle.ACCENT_2),
-                    new ColorInfo(ColorSchemeStyle.ACCENT_3),
-                    new ColorInfo(ColorSchemeStyle.ACCENT_4),
-                    new ColorInfo(ColorSchemeStyle.ACCENT_5),
-                    new ColorInfo(ColorSchemeStyle.ACCENT_6)
+                    new ColorInfo(ColorSchemeStyle.Light1),
+                    new ColorInfo(ColorSchemeStyle.Dark1),
+                    new ColorInfo(ColorSchemeStyle.Light2),
+                    new ColorInfo(ColorSchemeStyle.Dark2),
+                    new ColorInfo(ColorSchemeStyle.Accent1),
+                    new ColorInfo(ColorSchemeStyle.Accent2),
+                    new ColorInfo(ColorSchemeStyle.Accent3),
+                    new ColorInfo(ColorSchemeStyle.Accent4),
+                    new ColorInfo(ColorSchemeStyle.Accent5),
+                    new ColorInfo(ColorSchemeStyle.Accent6)
                 };
             }
 			Tab tab = this.Find("IDC_TAB_ActivePage", true) as Tab;

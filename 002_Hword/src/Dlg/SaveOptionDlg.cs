@@ -6,6 +6,9 @@ using Talretec.Controls;
 using Talretec.Office.Dlg;
 
 
+using Button = Talretec.Controls.Widgets.Button;
+using DialogResult = System.Windows.Forms.DialogResult;
+
 namespace Hword.Dlg
 {
     /// <summary>

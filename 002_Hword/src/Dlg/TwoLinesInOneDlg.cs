@@ -6,6 +6,8 @@ using Talretec.Controls.Views;
 using Talretec.Office.Dlg;
 using Talretec.Foundation.Interface;
 
+using TalretecParameterSetModule;
+
 namespace Hword.Dlg
 {
     /// <summary>

@@ -2,10 +2,13 @@
 // Values the code spells out are kept; the others only need to be distinct.
 namespace Hword
 {
+    /// <summary>
+    /// What a mouse drag does in the editing view (the engine's mode of the same numbers).
+    /// </summary>
     public enum MouseHandlerType
     {
-        DragToSmartSearch = 0,
-        MOUSE_NORMAL = 1,
+        MOUSE_NORMAL = 0,
+        DragToSmartSearch = 1,
     }
 }
 
@@ -373,9 +376,6 @@ namespace HwordDefine
             TB_RL_V = 4,
         }
         public const int OUTLINELVLMAXCOUNT = 7;
-        public const int P_HO_SHPDLG_HORIZONTALPOINTTO = 9;
-        public const int P_HO_SHPDLG_RELATIVEFROM = 10;
-        public const int P_HO_SHPDLG_VERTICALPOINTTO = 11;
     }
     public sealed class HwordPropertyId
     {
@@ -421,6 +421,7 @@ namespace HwordDefine
         public const int P_HO_SHPDLG_HORIZONTALPOINTTO = 15;
         public const int P_HO_SHPDLG_VERTICALPOINT = 16;
         public const int P_HO_SHPDLG_VERTICALPOINTTO = 17;
+        public const int P_HO_SHPDLG_RELATIVEFROM = 19;
         public const int P_HO_WRA_WRAPTYPE = 18;
     }
     public enum MIME_TYPE
@@ -493,6 +494,7 @@ namespace HwordDefine.Default
     public enum FrameProperty
     {
         PROPERTY_HYPERLINK_DLG_LASTTAB_INDEX = 0,
+        PROPERTY_PICTURE_COLOR = 100,
         PROPERTY_INIT_SEARCH_KEYWORD = 1,
         PROPERTY_NONE = 2,
         PROPERTY_OUTLINE_COLOR = 3,

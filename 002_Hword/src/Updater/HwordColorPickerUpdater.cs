@@ -66,16 +66,16 @@ namespace Hword.Updater
                         new ColorInfo(ColorSchemeStyle.Accent1),
 
                         // FirstBackgroundColor,
-                        new ColorInfo(ColorSchemeStyle.Background1),
+                        new ColorInfo(ColorSchemeStyle.Light1),
 
                         //FirstTextColor,
-                        new ColorInfo(ColorSchemeStyle.Text1),
+                        new ColorInfo(ColorSchemeStyle.Dark1),
 
                         // SecondBackgroundColor,
-                        new ColorInfo(ColorSchemeStyle.Background2),
+                        new ColorInfo(ColorSchemeStyle.Light2),
 
                         // SecondTextColor,
-                        new ColorInfo(ColorSchemeStyle.Text2),
+                        new ColorInfo(ColorSchemeStyle.Dark2),
 
                         // Accent1 LightGray  (표와 차트, 스타일시트 등에서 적용하는 순서와 다름)
                         new ColorInfo(ColorSchemeStyle.Accent2),

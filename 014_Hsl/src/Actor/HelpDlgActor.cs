@@ -226,6 +226,16 @@ namespace Hsl.Actor
     
     class HslActor : IHslActor
     {
+        /// <summary>
+        /// Results of OnModify: UnModified (0) stops the command before Execute, Modified lets it
+        /// run.
+        /// </summary>
+        public enum Modified
+        {
+            UnModified = 0,
+            Modified = 1,
+        }
+
         bool disposed;
 
         protected bool IsInit { get; set; }

@@ -11,7 +11,7 @@ namespace Hsl.Define
     /// Lowest line-spacing value the text editor stores. A stored spacing is the percentage times
     /// 100 plus this value, so anything below it (the -1 of an invalid item too) means none.
     /// </summary>
-    public const double HTEXTEDIT_MINLINEGAP = 0;
+    public const float HTEXTEDIT_MINLINEGAP = 0f;
 
     public enum HslLayout
     {
@@ -126,15 +126,20 @@ namespace Hsl.Define
       ATTR_TYPE_NATIVE_UINT32 = 1,
     }
 
-    public enum EntityActionType
+    /// <summary>
+    /// Transition actions of the slide entity (ACTION_SET_ENTITY_ANIM), on the numbers of the
+    /// transition commands that run them (HslCommandManager); integer constants, since the
+    /// actors pass them straight as action numbers.
+    /// </summary>
+    public static class EntityActionType
     {
-      TRANSITION_AUTOMATIC_TIME = 0,
-      TRANSITION_SPEED = 1,
-      TRANSITION_SOUND = 2,
-      TRANSITION_APPLY_TO_ALL = 3,
-      TRANSITION_PATTERN_SUB = 4,
-      TRANSITION_SOUND_LOOP = 5,
-      TRANSITION_START = 6,
+      public const int TRANSITION_AUTOMATIC_TIME = 34398;
+      public const int TRANSITION_SPEED = 34389;
+      public const int TRANSITION_SOUND = 34424;
+      public const int TRANSITION_APPLY_TO_ALL = 34392;
+      public const int TRANSITION_PATTERN_SUB = 34385;
+      public const int TRANSITION_SOUND_LOOP = 34395;
+      public const int TRANSITION_START = 34396;
     }
 
     public static class HslObjectItem
@@ -621,6 +626,13 @@ namespace Hsl.Define
       eShowPenMarkerPen = 4,
       eShowPenEraser = 5,
       eShowPenErase = 6,
+      eShowPenLaser = 7,
+    }
+
+    /// <summary>The show pen kinds the show toolbar names apart: the laser pointer draws nothing.</summary>
+    public static class PEN_TYPE
+    {
+      public const HslSlideShowPenType PEN_TYPE_LASER = HslSlideShowPenType.eShowPenLaser;
     }
 
     public enum HslSlideShowStampType

@@ -618,8 +618,8 @@ namespace Hsl.Dlg
 
         private void SetColorSchemeData(ColorSchemeStyle style, ColorInfo colorInfo)
         {
-            // The ARGB value is stored as an unsigned 32-bit value into the slot for this style.
-            m_ColorScheme.SetAt(style, (uint)colorInfo.ArgbValue);
+            // The colour's ARGB value goes into the slot for this style.
+            m_ColorScheme.SetAt(style, colorInfo.ArgbValue);
         }
 
         private void SetColorSchemeColorPicker(ColorPicker colorPicker, ColorScheme colorScheme)

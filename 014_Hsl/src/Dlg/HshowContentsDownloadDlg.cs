@@ -11,6 +11,12 @@ namespace Hsl.Dlg
     /// </summary>
     public class HshowContentsDownloadDlg : ContentsDownloadDlg
     {
+        /// <summary>
+        /// The file of the first downloaded item, set when a download completes; empty while
+        /// nothing was downloaded.
+        /// </summary>
+        public string savePath { get; private set; } = string.Empty;
+
         public HshowContentsDownloadDlg(Engine engine) : base(engine)
         {
 			// Contents Service의 URL 설정
@@ -20,6 +26,12 @@ namespace Hsl.Dlg
 		override public void OnDownloadComplete(IList<DownloadInfo> items)
 		{
 			base.OnDownloadComplete(items);
+
+			if (items == null || items.Count == 0)
+			{
+				return;
+			}
+			savePath = items[0].filePath ?? string.Empty;
 
 			// Only the first item's category decides whether the new-document template list must
 			// be refreshed.

@@ -706,6 +706,23 @@ namespace Hsl.Dlg
             }
         }
 
+        /// <summary>
+        /// A bookmark chosen in the favorites tree puts its URL into the web address box; folders
+        /// (no URL) change nothing.
+        /// </summary>
+        private void Bookmark_Commanding(object sender, EventArgs e)
+        {
+            Bookmark bookmark = sender as Bookmark;
+            BookmarkItem item = bookmark == null ? null : bookmark.SelectedItem as BookmarkItem;
+            if (item == null || String.IsNullOrEmpty(item.Url)) return;
+
+            Combo webAddrCombo = this.Find("IDC_WebAddress") as Combo;
+            ITalretecTextable webText = webAddrCombo as ITalretecTextable;
+            if (webText == null) return;
+
+            webText.Text = item.Url;
+        }
+
         #endregion Event : Web Address
 
 

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 namespace Hsl.Dlg;
 
@@ -90,7 +91,7 @@ internal sealed class SaveConfigDlg : ParameterSetDlg
     {
         FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
         folderBrowserDialog.ShowNewFolderButton = false;
-        if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
+        if (folderBrowserDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
         {
             Edit edit = Find("IDC_MakeBackupSavePath") as Edit;
             if (edit != null)

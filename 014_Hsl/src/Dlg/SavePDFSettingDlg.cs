@@ -596,7 +596,7 @@ namespace Hsl.Dlg
             // crossed
             if (isCommaOrder) itemIndex += 6 + 3;
 
-            Talretec.Base.Type.Pixels imagePixels;
+            Talretec.Presenter.Pixels imagePixels;
             if (isNote)
             {
                 // A null cached image passes a null source on to the pixel conversion.

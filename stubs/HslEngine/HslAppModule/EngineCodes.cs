@@ -46,3 +46,68 @@ namespace HslAppModule
     ISF_2042 = 2042,
   }
 }
+
+namespace HslAppModule
+{
+  /// <summary>Special background skin ids of the theme show, beyond the index range of the regular skins: the logo skin, which shows the set's logo image.</summary>
+  public enum enumBackgroundSkinSpecialId
+  {
+    enumBKSkinID_Logo = 0xFFFF,
+  }
+}
+
+namespace HslAppModule
+{
+  /// <summary>Items of the show pen's ink set (ParameterType.InkSet): the line width, in logical units (float).</summary>
+  public enum eHPPenAttributes
+  {
+    ePenAttr_ColorScheme_txLineWidth = 2,
+  }
+}
+
+namespace HslAppModule
+{
+  /// <summary>Kinds of paragraph bullet in the bullet property (PropertyID.oBulletProperty).</summary>
+  public enum BulletType
+  {
+    None = 0,
+    Character = 1,
+    Picture = 2,
+    Number = 3,
+  }
+}
+
+namespace HslAppModule
+{
+  /// <summary>Format actions asked through IsCheckedAction: whether the selected line can carry arrowheads (command ArrowBeginStyle, 45455).</summary>
+  public enum ActionIndex
+  {
+    EA_FORMATSHAPE_ARROWED = 45455,
+  }
+}
+
+namespace HslAppModule
+{
+  /// <summary>Workspace update flags the engine raises towards the workspace panels: a selection change, and the 2005/2006 change notices the comment list reacts to.</summary>
+  public enum WSUF
+  {
+    WSUF_SELECT = 0x1,
+    WSUF_CHANGE_2005 = 0x20,
+    WSUF_CHANGE_2006 = 0x800,
+  }
+
+  /// <summary>Camera kinds of the 3-D rotation toolbar (HslUIHelper.GetCameraType): 1 is the right-angle axonometric camera, the one with a field of view to edit.</summary>
+  public enum ToolbarCheckID
+  {
+    RightAngleAxonometric = 1,
+  }
+}
+
+namespace HslAppModule
+{
+  /// <summary>Item type codes as the engine's interface names them: an item that holds no value.</summary>
+  public enum TalretecInterfaceType
+  {
+    OADT_VOID = TalretecParameterSetModule.TalretecTypeEnum.Invalid,
+  }
+}

@@ -66,7 +66,8 @@ namespace HslAppModule
       return new TalretecAction(actionID, 0);
     }
 
-    public void DoAction(HslMarker oMarker, int actionId) { ExecuteAction(oMarker, actionId); }
+    /// <summary>Runs the action without a set: 0 on success, -1 when it failed.</summary>
+    public int DoAction(HslMarker oMarker, int actionId) { return ExecuteAction(oMarker, actionId) ? 0 : -1; }
 
     public bool ExecuteAction(HslMarker marker, int actionID)
     {

@@ -3,6 +3,9 @@ namespace HslAppModule
 {
   public static class HslFillBrush
   {
-    public const int Prop = 1;
+    public enum Prop
+    {
+      glass = 0,
+    }
   }
 }

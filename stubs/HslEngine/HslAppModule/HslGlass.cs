@@ -3,6 +3,11 @@ namespace HslAppModule
 {
   public static class HslGlass
   {
-    public const int Prop = 1;
+    public enum Prop
+    {
+      filling = 0,
+      gradient = 1,
+      hatch = 2,
+    }
   }
 }

@@ -3,6 +3,10 @@ namespace HslAppModule
 {
   public static class HslGradient
   {
-    public const int Prop = 1;
+    public enum Prop
+    {
+      direction = 0,
+      gradientStops = 1,
+    }
   }
 }

@@ -3,6 +3,11 @@ namespace HslAppModule
 {
   public static class HslGradientStop
   {
-    public const int Prop = 1;
+    public enum Prop
+    {
+      alpha = 0,
+      color = 1,
+      position = 2,
+    }
   }
 }

@@ -3,6 +3,12 @@ namespace HslAppModule
 {
   public static class HslHatch
   {
-    public const int Prop = 1;
+    public enum Prop
+    {
+      backAlpha = 0,
+      backColor = 1,
+      foreAlpha = 2,
+      foreColor = 3,
+    }
   }
 }

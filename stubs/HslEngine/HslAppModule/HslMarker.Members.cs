@@ -31,7 +31,8 @@ namespace HslAppModule
     public bool GetSlideSize(TalretecParameterSet xSlideSize) { return StandInState.Get<bool>(this, "SlideSize", xSlideSize); }
     public string GetTempFilePath() { return StandInState.Get<string>(this, "TempFilePath"); }
     public string GetTextString(bool p0, bool p1) { return StandInState.Get<string>(this, "TextString", p0, p1); }
-    public uint GetWorkingPageIndex() { return StandInState.Get<uint>(this, "WorkingPageIndex"); }
+    /// <summary>The frame's working slide.</summary>
+    public int GetWorkingPageIndex() { return Frame != null ? Frame.GetSlidePageIndex() : -1; }
     public bool IsContainedShape(int p0) { return StandInState.Get<bool>(this, "ContainedShape", p0); }
     public bool IsContainedShape(int p0, bool p1) { return StandInState.Get<bool>(this, "ContainedShape", p0, p1); }
     public bool IsEmbeddedFontSave() { return StandInState.Get<bool>(this, "EmbeddedFontSave"); }

@@ -3,6 +3,10 @@ namespace HslAppModule
 {
   public static class HslRGBAPixel
   {
-    public const int Prop = 1;
+    public enum Prop
+    {
+      alpha = 0,
+      color = 1,
+    }
   }
 }

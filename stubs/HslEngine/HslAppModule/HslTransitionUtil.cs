@@ -5,6 +5,7 @@ namespace HslAppModule
   {
     public static string GetAttributeName(int transitionID, int attributeID) { return StandInState.Get<string>(typeof(HslTransitionUtil), "AttributeName", transitionID, attributeID); }
     public static string GetExtTransitionTypeName(int i) { return StandInState.Get<string>(typeof(HslTransitionUtil), "ExtTransitionTypeName", i); }
-    public static object GetThemeSkinNames() { return StandInState.Get<object>(typeof(HslTransitionUtil), "ThemeSkinNames"); }
+    /// <summary>Names of the theme show background skins; the stand-in knows none unless set.</summary>
+    public static System.Collections.Generic.List<string> GetThemeSkinNames() { return StandInState.GetOr(typeof(HslTransitionUtil), "ThemeSkinNames", new System.Collections.Generic.List<string>()); }
   }
 }

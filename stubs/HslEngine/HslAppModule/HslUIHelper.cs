@@ -198,6 +198,8 @@ namespace HslAppModule
     public int ToBorderIndex(int index) { return default(int); }
     public int ToBorderStyle(int borderAttr) { return default(int); }
     public void UserCatalogClear(int p0) { }
+    /// <summary>Records whether the catalog group at index is expanded in the catalog panel whose id is given.</summary>
+    public void SetUserCatalogOpenStatus(int index, bool isOpen, int panelId) { StandInState.Set(this, "UserCatalogOpenStatus", panelId, index, isOpen ? 1 : 0); }
     /// <summary>
     /// Layout types (the numbers HslLayoutManager reports) under the helper's names: integer
     /// constants, since callers compare them with the active layout type.

@@ -151,5 +151,16 @@ namespace HslAppModule
     FillBrush = 145,
     /// <summary>Every colour (the picker offers the full palette, not one parameter's colours).</summary>
     AllColor = 146,
+    // The format panel's sets of the selected shape (MPT_*) and of its text (MPT_TEXT_*).
+    MPT_COLORSCHEME = 147,
+    MPT_GLOW = 148,
+    MPT_OUTLINE = 149,
+    MPT_ReflectionEff = 150,
+    MPT_SHADOWEFF = 151,
+    MPT_SOFTEDGEEFF = 152,
+    MPT_TEXT_GLOW = 153,
+    MPT_TEXT_OUTLINE = 154,
+    MPT_TEXT_ReflectionEff = 155,
+    MPT_TEXT_SHADOWEFF = 156,
   }
 }

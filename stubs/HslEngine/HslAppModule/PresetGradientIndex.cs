@@ -1,9 +1,10 @@
-// Stand-in for the presentation engine's managed face (HslAppModule): PresetGradientIndex.
+// Stand-in for the engine's gradient list groups (HslAppModule.PresetGradientIndex): the preset
+// gradients and the custom ones; integer constants, as the updaters compare them with group indexes.
 namespace HslAppModule
 {
-  public enum PresetGradientIndex
+  public static class PresetGradientIndex
   {
-    PGI_Preset = 0,
-    PGI_Customize = 1,
+    public const int PGI_Preset = 0;
+    public const int PGI_Customize = 1;
   }
 }

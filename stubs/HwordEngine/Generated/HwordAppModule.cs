@@ -143,13 +143,13 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "AvailableClipboard" + ":" + p0);
         }
-        public bool IsOverwriteMode()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "OverwriteMode");
-        }
         public int GetMacroSecurity()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "MacroSecurity");
+        }
+        public bool IsOverwriteMode()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "OverwriteMode");
         }
         public global::System.Collections.Generic.List<global::HwordAppModule.ClipboardData> GetClipboardDatas()
         {
@@ -158,15 +158,15 @@ namespace HwordAppModule
     }
     public partial class CHwordEngineSiteProxy
     {
+        public void SetProperty(object p0, object p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "Property" + ":" + p0, p1);
+        }
         public void LoadAppState()
         {
         }
         public void SaveAppState()
         {
-        }
-        public void SetProperty(object p0, object p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "Property" + ":" + p0, p1);
         }
         public void SetSecurityLevel(int p0)
         {
@@ -192,12 +192,12 @@ namespace HwordAppModule
         {
             global::HwordAppModule.StandInState.Set(this, "ColorProperty" + ":" + p0, p1);
         }
-        public void NotifyDocumentPreview(string p0, global::System.IntPtr p1)
-        {
-        }
         public string GetProperty(uint p0)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "Property" + ":" + p0);
+        }
+        public void NotifyDocumentPreview(string p0, global::System.IntPtr p1)
+        {
         }
     }
     public partial class CHwordFileTemplateMgr
@@ -444,9 +444,6 @@ namespace HwordAppModule
     {
         public const int GradientStopList = 1;
     }
-    public partial class FillType
-    {
-    }
     public partial class FindReplace
     {
         public void EnumFoundRange()
@@ -551,25 +548,25 @@ namespace HwordAppModule
         {
             return true;
         }
-        public bool IsExitsAction(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ExitsAction" + ":" + p0);
-        }
         public bool IsEnabledAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "EnabledAction" + ":" + p0 + ":" + p1 + ":" + p2 + ":" + p3);
+        }
+        public bool IsExitsAction(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ExitsAction" + ":" + p0);
         }
         public global::TalretecParameterSetModule.TalretecAction CreateAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
         {
             return default(global::TalretecParameterSetModule.TalretecAction);
         }
-        public int DoAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
-        {
-            return default(int);
-        }
         public bool HasParam(int p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "Param" + ":" + p0);
+        }
+        public int DoAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
+        {
+            return default(int);
         }
     }
     public enum HwordAppModuleType
@@ -625,12 +622,6 @@ namespace HwordAppModule
     }
     public partial class HwordAppProxy
     {
-        public void OnChangeSkin()
-        {
-        }
-        public void ReleaseSDSManager()
-        {
-        }
         public HwordAppProxy(global::TalretecOfficeModule.IOfficeFrameworkSiteCli p0, global::Talretec.Frame.ShapeEngineResSite p1, global::Talretec.Frame.UIEngineResSite p2, global::Talretec.Frame.EditorResSite p3, global::Talretec.Frame.ChartResSite p4, global::Talretec.Frame.DiagramEngineResSite p5) { }
         public void SetAppSite(object p0)
         {
@@ -654,6 +645,12 @@ namespace HwordAppModule
         public void SetEmbedded(bool p0)
         {
             global::HwordAppModule.StandInState.Set(this, "Embedded", p0);
+        }
+        public void OnChangeSkin()
+        {
+        }
+        public void ReleaseSDSManager()
+        {
         }
         public void RegisterClassObjects()
         {
@@ -689,17 +686,25 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "PrintOption");
         }
+        public void SetPrintOption(int p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "PrintOption", p0);
+        }
         public void SetReadOnlyMode(bool p0)
         {
             global::HwordAppModule.StandInState.Set(this, "ReadOnlyMode", p0);
         }
-        public string Password(object p0, int p1)
+        public string Password(string p0, int p1)
         {
             return default(string);
         }
-        public void SetPrintOption(int p0)
+        public bool GetReadOnlyFile()
         {
-            global::HwordAppModule.StandInState.Set(this, "PrintOption", p0);
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ReadOnlyFile");
+        }
+        public bool IsTracking()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "Tracking");
         }
         public int GetTotalPage()
         {
@@ -713,14 +718,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "SelectedWordCount" + ":" + p0 + ":" + p1);
         }
-        public bool IsTracking()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "Tracking");
-        }
-        public bool GetReadOnlyFile()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ReadOnlyFile");
-        }
         public bool SaveAsPdf(string p0)
         {
             return true;
@@ -728,14 +725,6 @@ namespace HwordAppModule
         public uint GetDocLastError()
         {
             return global::HwordAppModule.StandInState.Get<uint>(this, "DocLastError");
-        }
-        public string GetLocalFilePath()
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "LocalFilePath");
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetStatisticInfo(global::TalretecParameterSetModule.TalretecParameterSet p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "StatisticInfo" + ":" + p0);
         }
         public uint GetDocumentType()
         {
@@ -761,21 +750,20 @@ namespace HwordAppModule
         {
             global::HwordAppModule.StandInState.Set(this, "ReadOnlyFile", p0);
         }
+        public string GetLocalFilePath()
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "LocalFilePath");
+        }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetStatisticInfo(global::TalretecParameterSetModule.TalretecParameterSet p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "StatisticInfo" + ":" + p0);
+        }
     }
     public partial class HwordFrameProxy
     {
-        public void OnSkinChange()
-        {
-        }
-        public void UpdateAllWindow()
-        {
-        }
         public float ComputeZoomMultiPage(int p0, int p1)
         {
             return default(float);
-        }
-        public void LoadAutoSaveFiles()
-        {
         }
         public int ComputeZoomFitPage()
         {
@@ -789,9 +777,14 @@ namespace HwordAppModule
         {
             return default(int);
         }
-        public global::HwordAppModule.HwordTranslateManagerProxy GetTranslateManager()
+        public void OnSkinChange()
         {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordTranslateManagerProxy>(this, "TranslateManager");
+        }
+        public void UpdateAllWindow()
+        {
+        }
+        public void LoadAutoSaveFiles()
+        {
         }
         public bool IsURILocalPath(string p0)
         {
@@ -800,6 +793,10 @@ namespace HwordAppModule
         public bool SaveVfsFile(global::HwordAppModule.HwordDocProxy p0, string p1, string p2, uint p3)
         {
             return true;
+        }
+        public global::HwordAppModule.HwordTranslateManagerProxy GetTranslateManager()
+        {
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordTranslateManagerProxy>(this, "TranslateManager");
         }
         public global::HwordAppModule.FindReplace GetFindReplace(global::HwordAppModule.HwordMarkerProxy p0)
         {
@@ -842,13 +839,48 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<uint>(this, "MailMergeRecordCount");
         }
+        public bool IsEnableFormField()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "EnableFormField");
+        }
         public int GetMailMergeActiveRecordIndex()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "MailMergeActiveRecordIndex");
         }
+        public global::System.Windows.Point GetSmartTagRangePos(bool p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.Windows.Point>(this, "SmartTagRangePos" + ":" + p0);
+        }
         public string[] GetAllMailMergeColumnNames()
         {
             return global::HwordAppModule.StandInState.Get<string[]>(this, "AllMailMergeColumnNames");
+        }
+        public void RequestDrawingCache()
+        {
+        }
+        public bool IsInMathRange()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InMathRange");
+        }
+        public bool IsOnlyMathSelection()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "OnlyMathSelection");
+        }
+        public global::HwordAppModule.StoryType GetStoryType()
+        {
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.StoryType>(this, "StoryType");
+        }
+        public global::HwordAppModule.SelectionType GetSelectionType()
+        {
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.SelectionType>(this, "SelectionType");
+        }
+        public bool IsInTextBox()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InTextBox");
+        }
+        public global::System.Windows.Point ConvertLayoutToCanvas(global::System.Windows.Point p0)
+        {
+            return default(global::System.Windows.Point);
         }
         public bool IsTOCExist()
         {
@@ -882,78 +914,38 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "InFrame" + ":" + p0);
         }
-        public bool IsInMathRange()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InMathRange");
-        }
-        public bool IsOnlyMathSelection()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "OnlyMathSelection");
-        }
-        public global::HwordAppModule.StoryType GetStoryType()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.StoryType>(this, "StoryType");
-        }
-        public global::HwordAppModule.SelectionType GetSelectionType()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.SelectionType>(this, "SelectionType");
-        }
-        public bool IsInTextBox()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InTextBox");
-        }
-        public global::System.Windows.Point GetSmartTagRangePos(bool p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.Windows.Point>(this, "SmartTagRangePos" + ":" + p0);
-        }
-        public global::System.Windows.Point ConvertLayoutToCanvas(global::System.Windows.Point p0)
-        {
-            return default(global::System.Windows.Point);
-        }
         public bool IsInFrame()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "InFrame");
         }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetDocumentProtection()
+        public void SortMailMergeRecords()
         {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "DocumentProtection");
-        }
-        public bool IsEnableFormField()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "EnableFormField");
         }
         public global::HwordAppModule.HwordStatusManagerProxy GetStatusManagerProxy()
         {
             return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordStatusManagerProxy>(this, "StatusManagerProxy");
         }
-        public int GetCurrentPage()
+        public void SetMailMergeOrderInfo(string p0, bool p1, int p2)
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentPage");
+            global::HwordAppModule.StandInState.Set(this, "MailMergeOrderInfo" + ":" + p0 + ":" + p1, p2);
         }
-        public bool IsCustomStyle(int p0)
+        public void SetMailMergeQuery(string p0)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "CustomStyle" + ":" + p0);
+            global::HwordAppModule.StandInState.Set(this, "MailMergeQuery", p0);
         }
-        public global::System.ValueType[] GetStyleListIndex(bool p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "StyleListIndex" + ":" + p0);
-        }
-        public void RequestDrawingCache()
+        public void CloseMailMergeRecordDatabase()
         {
         }
-        public int GetTotalPage()
+        public global::TalretecParameterSetModule.TalretecParameterSet GetMailMergeConnectionInfo()
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TotalPage");
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "MailMergeConnectionInfo");
         }
-        public void GetCurrentPageSize(ref int p0, ref int p1)
+        public void UpdateMailmergeFields()
         {
         }
-        public bool IsPagePortrait()
+        public global::TalretecParameterSetModule.TalretecParameterSet GetDocumentProtection()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "PagePortrait");
-        }
-        public void GetTextToTableStatus(ref int p0, ref int p1, ref int p2)
-        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "DocumentProtection");
         }
         public bool CanEditContentControl()
         {
@@ -974,131 +966,105 @@ namespace HwordAppModule
         public void ChangeFFDDListItem(string p0)
         {
         }
-        public void SortMailMergeRecords()
-        {
-        }
-        public global::System.IntPtr DrawRubyTextPreview(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
-        {
-            return default(global::System.IntPtr);
-        }
-        public void SetMailMergeOrderInfo(string p0, bool p1, int p2)
-        {
-            global::HwordAppModule.StandInState.Set(this, "MailMergeOrderInfo" + ":" + p0 + ":" + p1, p2);
-        }
-        public void SetMailMergeQuery(string p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "MailMergeQuery", p0);
-        }
         public object GetFFDataType()
         {
             return global::HwordAppModule.StandInState.Get<object>(this, "FFDataType");
-        }
-        public void CloseMailMergeRecordDatabase()
-        {
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetMailMergeConnectionInfo()
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "MailMergeConnectionInfo");
-        }
-        public void UpdateMailmergeFields()
-        {
-        }
-        public bool IsDocumentPropertySelected()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "DocumentPropertySelected");
-        }
-        public void InsertBookmark(string p0)
-        {
-        }
-        public bool IsChangedColorScheme(global::TalretecParameterSetModule.TalretecParameterSet p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ChangedColorScheme" + ":" + p0);
-        }
-        public void DeleteBookmark(string p0)
-        {
-        }
-        public void GotoBookmark(string p0)
-        {
-        }
-        public string[] GetBookmarkNames(bool p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string[]>(this, "BookmarkNames" + ":" + p0 + ":" + p1);
-        }
-        public bool HasTextboxInSeletedShape()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "TextboxInSeletedShape");
-        }
-        public bool IsQFormatStyle(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "QFormatStyle" + ":" + p0);
         }
         public bool IsCaretInTable()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "CaretInTable");
         }
-        public int GetStyleType(int p0)
+        public int GetChartStyleIndex()
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "StyleType" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleIndex");
         }
-        public int GetCurrentStyleIndex()
+        public bool IsDocumentPropertySelected()
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentStyleIndex");
-        }
-        public bool? IsCheckedAuthor(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool?>(this, "CheckedAuthor" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<bool>(this, "DocumentPropertySelected");
         }
         public bool HasSelection()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "Selection");
         }
-        public string GetTrackChangeAuthorList()
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "TrackChangeAuthorList");
-        }
         public bool IsTableDeleteState()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "TableDeleteState");
-        }
-        public string GetSelectedText()
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "SelectedText");
         }
         public bool CanEditTable()
         {
             return true;
         }
-        public bool IsRTL()
+        public bool IsCustomStyle(int p0)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "RTL");
+            return global::HwordAppModule.StandInState.Get<bool>(this, "CustomStyle" + ":" + p0);
         }
-        public object GetTrackChangeAuthorColor(string p0)
+        public global::System.ValueType[] GetStyleListIndex(bool p0)
         {
-            return global::HwordAppModule.StandInState.Get<object>(this, "TrackChangeAuthorColor" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "StyleListIndex" + ":" + p0);
         }
-        public bool IsInlineShape()
+        public bool HasTextboxInSeletedShape()
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InlineShape");
-        }
-        public bool? CheckBorderStatusSet(int p0)
-        {
-            return default(bool?);
-        }
-        public bool IsSetTextBorders()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "SetTextBorders");
+            return global::HwordAppModule.StandInState.Get<bool>(this, "TextboxInSeletedShape");
         }
         public bool IsLineShapeType()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "LineShapeType");
         }
-        public bool IsActivatedNumbering(int p0)
+        public bool? CheckBorderStatusSet(int p0)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ActivatedNumbering" + ":" + p0);
+            return default(bool?);
         }
         public bool IsShapeHandlerMultiSelected()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeHandlerMultiSelected");
+        }
+        public bool IsTableDrawState()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "TableDrawState");
+        }
+        public bool CanInsertTable()
+        {
+            return true;
+        }
+        public bool IsChangedColorScheme(global::TalretecParameterSetModule.TalretecParameterSet p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ChangedColorScheme" + ":" + p0);
+        }
+        public bool IsInsertablePageChapterNumber(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InsertablePageChapterNumber" + ":" + p0);
+        }
+        public int GetTotalPage()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TotalPage");
+        }
+        public bool? IsCheckedAuthor(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool?>(this, "CheckedAuthor" + ":" + p0);
+        }
+        public bool IsRTL()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "RTL");
+        }
+        public string GetTrackChangeAuthorList()
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "TrackChangeAuthorList");
+        }
+        public bool IsInlineShape()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "InlineShape");
+        }
+        public object GetTrackChangeAuthorColor(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "TrackChangeAuthorColor" + ":" + p0);
+        }
+        public bool IsSetTextBorders()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "SetTextBorders");
+        }
+        public bool IsActivatedNumbering(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ActivatedNumbering" + ":" + p0);
         }
         public int GetNumberingLevel()
         {
@@ -1108,13 +1074,9 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "NumberingInSelection");
         }
-        public bool IsTableDrawState()
+        public bool IsQFormatStyle(int p0)
         {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "TableDrawState");
-        }
-        public bool CanInsertTable()
-        {
-            return true;
+            return global::HwordAppModule.StandInState.Get<bool>(this, "QFormatStyle" + ":" + p0);
         }
         public global::System.ValueType[] GetNumberingLibrary(int p0)
         {
@@ -1128,24 +1090,75 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "CharShapeHighlightIndex");
         }
+        public bool? IsHightLightMouseMode()
+        {
+            return global::HwordAppModule.StandInState.Get<bool?>(this, "HightLightMouseMode");
+        }
+        public int GetStyleType(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "StyleType" + ":" + p0);
+        }
+        public int GetCurrentStyleIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentStyleIndex");
+        }
         public int GetFontImageIndex(string p0, bool p1)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "FontImageIndex" + ":" + p0 + ":" + p1);
+        }
+        public int GetSelectedChartForm()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "SelectedChartForm");
+        }
+        public bool IsExtrusionShape(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ExtrusionShape" + ":" + p0);
+        }
+        public int GetCurrentPage()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CurrentPage");
+        }
+        public void GetCurrentPageSize(ref int p0, ref int p1)
+        {
+        }
+        public bool IsPagePortrait()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "PagePortrait");
+        }
+        public string GetSelectedText()
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "SelectedText");
+        }
+        public void InsertBookmark(string p0)
+        {
+        }
+        public void DeleteBookmark(string p0)
+        {
+        }
+        public void GotoBookmark(string p0)
+        {
+        }
+        public string[] GetBookmarkNames(bool p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string[]>(this, "BookmarkNames" + ":" + p0 + ":" + p1);
+        }
+        public global::System.ValueType[] GetNextStyleListIndex(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NextStyleListIndex" + ":" + p0);
+        }
+        public void GotoWhatNumber(int p0, int p1, int p2)
+        {
+        }
+        public global::System.IntPtr DrawRubyTextPreview(global::TalretecParameterSetModule.TalretecParameterSet p0, int p1, int p2)
+        {
+            return default(global::System.IntPtr);
         }
         public string GetTextNoBreak()
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "TextNoBreak");
         }
-        public void GotoWhatNumber(int p0, int p1, int p2)
+        public void GetTextToTableStatus(ref int p0, ref int p1, ref int p2)
         {
-        }
-        public bool? IsHightLightMouseMode()
-        {
-            return global::HwordAppModule.StandInState.Get<bool?>(this, "HightLightMouseMode");
-        }
-        public int GetChartStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleIndex");
         }
         public bool IsValidPrintRange(string p0)
         {
@@ -1165,33 +1178,23 @@ namespace HwordAppModule
         public void UpdateTOC(bool p0)
         {
         }
-        public int GetShapeStyle()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeStyle");
-        }
         public nint GetSelectedImageBitmap()
         {
             return global::HwordAppModule.StandInState.Get<nint>(this, "SelectedImageBitmap");
-        }
-        public int GetTableSelectionState()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TableSelectionState");
-        }
-        public int GetSelectedChartForm()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "SelectedChartForm");
         }
         public int GetMacroSize()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "MacroSize");
         }
-        public global::System.ValueType[] GetNextStyleListIndex(int p0)
+        public void CheckAllAuthor(bool p0)
         {
-            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NextStyleListIndex" + ":" + p0);
         }
-        public int GetGradientIndex()
+        public int GetShapeStyle()
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "GradientIndex");
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeStyle");
+        }
+        public void ApplyThemeLibrary(global::HwordAppModule.HwordFrameProxy p0, int p1, int p2)
+        {
         }
         public object StartHangulConvertion()
         {
@@ -1222,10 +1225,6 @@ namespace HwordAppModule
         {
             global::HwordAppModule.StandInState.Set(this, "SingleHanjaMode", p0);
         }
-        public bool IsInsertablePageChapterNumber(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "InsertablePageChapterNumber" + ":" + p0);
-        }
         public bool StartHanjaConvertion(bool p0, int p1, bool p2, bool p3)
         {
             return true;
@@ -1243,9 +1242,25 @@ namespace HwordAppModule
         public void EndHanjaConvertion()
         {
         }
+        public int GetTableSelectionState()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TableSelectionState");
+        }
+        public void SetCharShapeHighlightIndex(int p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "CharShapeHighlightIndex", p0);
+        }
+        public void SetMouseModeHighLight(bool p0)
+        {
+            global::HwordAppModule.StandInState.Set(this, "MouseModeHighLight", p0);
+        }
         public object GetDefaultRunStyleIndex()
         {
             return global::HwordAppModule.StandInState.Get<object>(this, "DefaultRunStyleIndex");
+        }
+        public int GetGradientIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "GradientIndex");
         }
         public object GetDefaultCharWidth()
         {
@@ -1254,10 +1269,6 @@ namespace HwordAppModule
         public bool SelectShape(int p0)
         {
             return true;
-        }
-        public bool IsExtrusionShape(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ExtrusionShape" + ":" + p0);
         }
         public bool IsWaterMark()
         {
@@ -1275,6 +1286,10 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "Caret");
         }
+        public bool IsShapeCropMode()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeCropMode");
+        }
         public global::TalretecParameterSetModule.TalretecParameterSet GetShapeList()
         {
             return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ShapeList");
@@ -1283,39 +1298,21 @@ namespace HwordAppModule
         {
             return true;
         }
+        public bool RelieveDocumentProtection(string p0)
+        {
+            return true;
+        }
         public int GetSeletedShapeId()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "SeletedShapeId");
-        }
-        public void SetCharShapeHighlightIndex(int p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "CharShapeHighlightIndex", p0);
-        }
-        public void SetMouseModeHighLight(bool p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "MouseModeHighLight", p0);
-        }
-        public void ApplyThemeLibrary(global::HwordAppModule.HwordFrameProxy p0, int p1, int p2)
-        {
-        }
-        public bool IsShapeCropMode()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ShapeCropMode");
-        }
-        public void CheckAllAuthor(bool p0)
-        {
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetSortInfo(global::TalretecParameterSetModule.TalretecParameterSet p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "SortInfo" + ":" + p0);
         }
         public void SetDocumentProtection(string p0, string p1, bool p2, bool p3)
         {
             global::HwordAppModule.StandInState.Set(this, "DocumentProtection" + ":" + p0 + ":" + p1 + ":" + p2, p3);
         }
-        public bool RelieveDocumentProtection(string p0)
+        public global::TalretecParameterSetModule.TalretecParameterSet GetSortInfo(global::TalretecParameterSetModule.TalretecParameterSet p0)
         {
-            return true;
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "SortInfo" + ":" + p0);
         }
         public int CanSplitCell(int p0, int p1, ref int p2, ref int p3)
         {
@@ -1493,6 +1490,14 @@ namespace HwordAppModule
         {
             return true;
         }
+        public int GetTranslateTotalAmount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TranslateTotalAmount");
+        }
+        public int GetTranslateRemainAmount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TranslateRemainAmount");
+        }
         public bool IsValidData(int p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "ValidData" + ":" + p0);
@@ -1513,35 +1518,114 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.ArrayList>(this, "InvaildTranslateItems" + ":" + p0);
         }
-        public int GetTranslateTotalAmount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TranslateTotalAmount");
-        }
-        public int GetTranslateRemainAmount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TranslateRemainAmount");
-        }
     }
     public partial class HwordUIHelper
     {
-        public void DBConnectorOpen(string p0, ref string p1)
-        {
-        }
         public global::TalretecParameterSetModule.TalretecParameterSet GetParameterSet(global::System.IComparable p0, int p1, int p2)
         {
             return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ParameterSet" + ":" + p0 + ":" + p1 + ":" + p2);
+        }
+        public bool StgOpenStorage(string p0)
+        {
+            return true;
         }
         public global::TalretecParameterSetModule.TalretecParameterSet GetParameterSet(global::System.IComparable p0)
         {
             return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ParameterSet" + ":" + p0);
         }
+        public global::TalretecParameterSetModule.TalretecParameterSet GetImageBrush(int p0, string p1)
+        {
+            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ImageBrush" + ":" + p0 + ":" + p1);
+        }
+        public void DBConnectorOpen(string p0, ref string p1)
+        {
+        }
+        public int GetChartStyleCount()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleCount");
+        }
+        public void GetUndoRedoItem(bool p0, global::System.Collections.Generic.List<string> p1)
+        {
+        }
+        public int GetChartArrowInfoIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartArrowInfoIndex");
+        }
+        public int GetArrowInfoIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ArrowInfoIndex");
+        }
         public string GetStyleName(int p0, bool p1, bool p2)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1 + ":" + p2);
         }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetImageBrush(int p0, string p1)
+        public int GetMathPresetItemCount(int p0, int p1)
         {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ImageBrush" + ":" + p0 + ":" + p1);
+            return global::HwordAppModule.StandInState.Get<int>(this, "MathPresetItemCount" + ":" + p0 + ":" + p1);
+        }
+        public int GetChartBrushType(bool p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartBrushType" + ":" + p0);
+        }
+        public int GetShapeGlowIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeGlowIndex");
+        }
+        public int GetCurTableStyleIndex(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CurTableStyleIndex" + ":" + p0);
+        }
+        public bool Is3DChart()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChart");
+        }
+        public bool LoadThemeLibrary(int p0)
+        {
+            return true;
+        }
+        public int GetCurThemeLibraryIndex(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "CurThemeLibraryIndex" + ":" + p0);
+        }
+        public int GetThemePresetItemCount(int p0, int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ThemePresetItemCount" + ":" + p0 + ":" + p1);
+        }
+        public int GetLocalStyleIndex(int p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "LocalStyleIndex" + ":" + p0 + ":" + p1);
+        }
+        public string GetDisplayStyleName(int p0, bool p1)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0 + ":" + p1);
+        }
+        public int GetTextFillTypeIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "TextFillTypeIndex");
+        }
+        public global::HwordAppModule.UnderLineType GetCurrentUnderlineIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.UnderLineType>(this, "CurrentUnderlineIndex");
+        }
+        public void SetUpdateStylePreset(bool p0, bool p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "UpdateStylePreset" + ":" + p0, p1);
+        }
+        public double GetCurrentFontSize()
+        {
+            return global::HwordAppModule.StandInState.Get<double>(this, "CurrentFontSize");
+        }
+        public string GetCurrentFont()
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "CurrentFont");
+        }
+        public bool IsSafeFont(string p0, int p1)
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "SafeFont" + ":" + p0 + ":" + p1);
+        }
+        public object GetChartFormsIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "ChartFormsIndex");
         }
         public global::System.Collections.Generic.KeyValuePair<bool, float> GetValue(int p0)
         {
@@ -1559,84 +1643,17 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "SelectedItemIndex" + ":" + p0 + ":" + p1);
         }
-        public void GetUndoRedoItem(bool p0, global::System.Collections.Generic.List<string> p1)
+        public int GetChartLayoutCount()
         {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutCount");
         }
-        public bool StgOpenStorage(string p0)
+        public int GetChartLayoutGroupIndex()
         {
-            return true;
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutGroupIndex");
         }
-        public int GetLocalStyleIndex(int p0, bool p1)
+        public bool GetChartSeriesColorIndex(ref int p0, ref int p1)
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "LocalStyleIndex" + ":" + p0 + ":" + p1);
-        }
-        public string GetDisplayStyleName(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0 + ":" + p1);
-        }
-        public void SetUpdateStylePreset(bool p0, bool p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "UpdateStylePreset" + ":" + p0, p1);
-        }
-        public object GetDefualtUnit()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "DefualtUnit");
-        }
-        public int GetMathPresetItemCount(int p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "MathPresetItemCount" + ":" + p0 + ":" + p1);
-        }
-        public bool LoadThemeLibrary(int p0)
-        {
-            return true;
-        }
-        public int GetCurThemeLibraryIndex(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CurThemeLibraryIndex" + ":" + p0);
-        }
-        public int GetThemePresetItemCount(int p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ThemePresetItemCount" + ":" + p0 + ":" + p1);
-        }
-        public int GetShapeGlowIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeGlowIndex");
-        }
-        public int GetCurTableStyleIndex(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CurTableStyleIndex" + ":" + p0);
-        }
-        public string GetCurrentFont()
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "CurrentFont");
-        }
-        public bool IsSafeFont(string p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "SafeFont" + ":" + p0 + ":" + p1);
-        }
-        public int GetChartStyleCount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartStyleCount");
-        }
-        public int GetTextFillTypeIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TextFillTypeIndex");
-        }
-        public double GetCurrentFontSize()
-        {
-            return global::HwordAppModule.StandInState.Get<double>(this, "CurrentFontSize");
-        }
-        public global::HwordAppModule.UnderLineType GetCurrentUnderlineIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.UnderLineType>(this, "CurrentUnderlineIndex");
-        }
-        public int GetShapeReflectionIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeReflectionIndex");
-        }
-        public bool Is3DChartPenEnable()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChartPenEnable");
+            return global::HwordAppModule.StandInState.Get<bool>(this, "ChartSeriesColorIndex" + ":" + p0 + ":" + p1);
         }
         public int GetChartShapeGlowIndex()
         {
@@ -1645,25 +1662,33 @@ namespace HwordAppModule
         public void SerializePrintSettingData(global::TalretecParameterSetModule.TalretecParameterSet p0, bool p1)
         {
         }
-        public int GetChartArrowInfoIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartArrowInfoIndex");
-        }
-        public int GetArrowInfoIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ArrowInfoIndex");
-        }
-        public bool Is3DChart()
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChart");
-        }
-        public int GetShapeFillTypeIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeFillTypeIndex");
-        }
         public global::System.Collections.Generic.KeyValuePair<int, int> GetChangeChartIndex()
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ChangeChartIndex");
+        }
+        public bool Is3DChartPenEnable()
+        {
+            return global::HwordAppModule.StandInState.Get<bool>(this, "3DChartPenEnable");
+        }
+        public int GetShapeReflectionIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeReflectionIndex");
+        }
+        public void SetRecentBrush(global::TalretecParameterSetModule.TalretecParameterSet p0, bool p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "RecentBrush" + ":" + p0, p1);
+        }
+        public object GetDefualtUnit()
+        {
+            return global::HwordAppModule.StandInState.Get<object>(this, "DefualtUnit");
+        }
+        public string GetDisplayStyleName(object p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0);
+        }
+        public int GetChartPenBrushType()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartPenBrushType");
         }
         public string[] GetProductInfo()
         {
@@ -1677,41 +1702,21 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "DateString" + ":" + p0);
         }
-        public int GetShapeBevelIndex()
+        public int GetShapeFillTypeIndex()
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeBevelIndex");
-        }
-        public int GetChartLayoutCount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutCount");
-        }
-        public int GetChartLayoutGroupIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartLayoutGroupIndex");
-        }
-        public int GetChartBrushType(bool p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartBrushType" + ":" + p0);
-        }
-        public global::System.Collections.Generic.KeyValuePair<int, bool> GetChartGradientBrushIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, bool>>(this, "ChartGradientBrushIndex");
-        }
-        public bool GetChartSeriesColorIndex(ref int p0, ref int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "ChartSeriesColorIndex" + ":" + p0 + ":" + p1);
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeFillTypeIndex");
         }
         public int GetChartSeriesCount()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ChartSeriesCount");
         }
-        public string GetPathToAbsolute(string p0)
+        public int GetShapeBevelIndex()
         {
-            return global::HwordAppModule.StandInState.Get<string>(this, "PathToAbsolute" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeBevelIndex");
         }
-        public void SetUserInfo(object p0, string p1)
+        public global::System.Collections.Generic.KeyValuePair<int, bool> GetChartGradientBrushIndex()
         {
-            global::HwordAppModule.StandInState.Set(this, "UserInfo" + ":" + p0, p1);
+            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, bool>>(this, "ChartGradientBrushIndex");
         }
         public bool ContainsInnerShadow()
         {
@@ -1721,41 +1726,9 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "RecentBrush" + ":" + p0 + ":" + p1);
         }
-        public object GetChartFormsIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "ChartFormsIndex");
-        }
-        public int GetChartPenBrushType()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartPenBrushType");
-        }
-        public void SetRecentBrush(global::TalretecParameterSetModule.TalretecParameterSet p0, bool p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "RecentBrush" + ":" + p0, p1);
-        }
         public bool IsEnableChartBrush()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "EnableChartBrush");
-        }
-        public int GetShapeFillAlphaValue()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeFillAlphaValue");
-        }
-        public int GetChartDashStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartDashStyleIndex");
-        }
-        public int GetDashStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "DashStyleIndex");
-        }
-        public global::System.Collections.Generic.KeyValuePair<int, int> GetShapeShadowIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ShapeShadowIndex");
-        }
-        public int GetShapeSoftEdgeIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeSoftEdgeIndex");
         }
         public int GetChartGradientGroupType()
         {
@@ -1773,33 +1746,57 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ThicknessIndex");
         }
+        public int GetShapeFillAlphaValue()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeFillAlphaValue");
+        }
         public global::System.Collections.Generic.KeyValuePair<int, int> GetCurrentAddShapeUIIndex()
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "CurrentAddShapeUIIndex");
         }
-        public int GetShapeLineAlphaValue()
+        public int GetChartDashStyleIndex()
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeLineAlphaValue");
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartDashStyleIndex");
         }
-        public int GetChartShapeSoftEdgeIndex()
+        public int GetDashStyleIndex()
         {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ChartShapeSoftEdgeIndex");
+            return global::HwordAppModule.StandInState.Get<int>(this, "DashStyleIndex");
         }
         public global::System.Collections.Generic.KeyValuePair<int, int> GetChartShapeShadowIndex()
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ChartShapeShadowIndex");
         }
-        public string GetShapeName(int p0)
+        public global::System.Collections.Generic.KeyValuePair<int, int> GetShapeShadowIndex()
         {
-            return global::HwordAppModule.StandInState.Get<string>(this, "ShapeName" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ShapeShadowIndex");
         }
-        public string GetDisplayStyleName(object p0)
+        public int GetChartShapeSoftEdgeIndex()
         {
-            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<int>(this, "ChartShapeSoftEdgeIndex");
+        }
+        public int GetShapeSoftEdgeIndex()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeSoftEdgeIndex");
+        }
+        public int GetShapeLineAlphaValue()
+        {
+            return global::HwordAppModule.StandInState.Get<int>(this, "ShapeLineAlphaValue");
         }
         public string GetStyleName(int p0, bool p1)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1);
+        }
+        public string GetShapeName(int p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "ShapeName" + ":" + p0);
+        }
+        public void SetUserInfo(object p0, string p1)
+        {
+            global::HwordAppModule.StandInState.Set(this, "UserInfo" + ":" + p0, p1);
+        }
+        public string GetPathToAbsolute(string p0)
+        {
+            return global::HwordAppModule.StandInState.Get<string>(this, "PathToAbsolute" + ":" + p0);
         }
     }
     public partial class HwordUIImageManager
@@ -1826,13 +1823,13 @@ namespace HwordAppModule
     }
     public partial class HwordViewProxy
     {
-        public global::System.IntPtr GetWindowHandle()
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.IntPtr>(this, "WindowHandle");
-        }
         public void SetDrawContent(bool p0)
         {
             global::HwordAppModule.StandInState.Set(this, "DrawContent", p0);
+        }
+        public global::System.IntPtr GetWindowHandle()
+        {
+            return global::HwordAppModule.StandInState.Get<global::System.IntPtr>(this, "WindowHandle");
         }
         public void SetDrawFindArea(bool p0)
         {
@@ -1880,9 +1877,6 @@ namespace HwordAppModule
     {
         public const int OKCANCEL = 1;
         public const int YESNO = 2;
-    }
-    public partial class MouseHandlerType
-    {
     }
     public partial class ObjectTreeItem
     {
@@ -2378,10 +2372,6 @@ namespace HwordAppModule
     {
         public const int HWP_SET_CHANGE_CELL_DATA_IN_CHART_TABLE = 1;
         public const int HWP_SET_INSERT_CHART_TYPE = 2;
-    }
-    public partial class WdpConvertCaseDlgParameterSetItem
-    {
-        public const int WdpConvertCaseDlgParameterSet_Item_Type = 1;
     }
     public partial class WdpConvertCaseParameterSetItem
     {

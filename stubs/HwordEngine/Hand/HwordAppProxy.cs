@@ -98,3 +98,20 @@ namespace HwordAppModule
         }
     }
 }
+
+namespace HwordAppModule
+{
+    public partial class CHwordDrawTemplateMgr : System.IDisposable
+    {
+        public void Dispose()
+        {
+        }
+    }
+
+    public partial class HwordSpellingHelper : System.IDisposable
+    {
+        public void Dispose()
+        {
+        }
+    }
+}

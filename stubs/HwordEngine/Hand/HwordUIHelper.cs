@@ -18,6 +18,19 @@ namespace HwordAppModule
         public int Group { get; private set; }
         public int Item { get; private set; }
 
+        /// <summary>
+        /// The pair's names when it is read as a (group, item) pair.
+        /// </summary>
+        public int Key
+        {
+            get { return Group; }
+        }
+
+        public int Value
+        {
+            get { return Item; }
+        }
+
         public static implicit operator KeyValuePair<int, int>(SelectionIndex index)
         {
             return new KeyValuePair<int, int>(index.Group, index.Item);

@@ -31,7 +31,7 @@ namespace Hword.Actor.Chart
                 return;
             }
 
-            workspaceitem.VisibilityStatus = AttrType.Visibility.VISIBLE;
+            workspaceitem.VisibilityStatus = AttrType.Visibility.Visible;
 
             ITalretecView view = workspaceitem.Find("IDC_ShapeProperty", true);
             Tab tab = null;

@@ -33,7 +33,7 @@ namespace Hword.Actor.Chart
             WorkspaceItem workspaceitem = frameWindow.WorkspaceManager.Find("IDC_WORKSPACE_ObjectPropertyDlg", false) as WorkspaceItem;
             if (workspaceitem != null)
             {
-                workspaceitem.VisibilityStatus = AttrType.Visibility.VISIBLE;
+                workspaceitem.VisibilityStatus = AttrType.Visibility.Visible;
             }
         }
 

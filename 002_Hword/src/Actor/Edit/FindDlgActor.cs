@@ -178,7 +178,7 @@ namespace Hword.Actor.Edit
                 FindWS workspace = (FindWS)currentFrame.FrameWindow.WorkspaceManager.Find("IDC_WORKSPACE_Find", true);
                 if (workspace != null)
                 {
-                    ((View)workspace).Update(-1);
+                    ((Talretec.Controls.Views.View)workspace).Update(-1);
                 }
             }
 

@@ -30,14 +30,14 @@ namespace Hword.Actor.View
             ToolBoxPanel boxPanel = frameWindow.ToolBoxPanel;
 
             bool needShow = true;
-            if (toolPanel.Visibility == AttrType.Visibility.VISIBLE ||
-                boxPanel.Visibility == AttrType.Visibility.VISIBLE)
+            if (toolPanel.Visibility == AttrType.Visibility.Visible ||
+                boxPanel.Visibility == AttrType.Visibility.Visible)
             {
                 // 현재 하나라도 VISIBLE 상태면 둘다 INVISIBLE처리.
                 needShow = false;
             }
-            toolPanel.Visibility = needShow ? AttrType.Visibility.VISIBLE : AttrType.Visibility.INVISIBLE;
-            boxPanel.Visibility = needShow ? AttrType.Visibility.VISIBLE : AttrType.Visibility.INVISIBLE;
+            toolPanel.Visibility = needShow ? AttrType.Visibility.Visible : AttrType.Visibility.Hide;
+            boxPanel.Visibility = needShow ? AttrType.Visibility.Visible : AttrType.Visibility.Hide;
 
             // Returns false even after changing visibility, like the split-screen actors.
             return false;

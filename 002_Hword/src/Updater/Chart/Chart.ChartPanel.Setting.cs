@@ -299,7 +299,7 @@ namespace Hword.Updater.Chart
                 handle.Text = xsubdis.ToString();
             }
 
-            ((View)widget).IsEnabled = !UIHelper.Is3DChart();
+            ((Talretec.Controls.Views.View)widget).IsEnabled = !UIHelper.Is3DChart();
 
             wPs.Dispose();
             wPs = null;
@@ -319,7 +319,7 @@ namespace Hword.Updater.Chart
             HwordAppModule.HwordUIHelper UIHelper = HwordFrame.GetUIHelper();
             if (null == UIHelper)
                 return;
-            ((View)widget).IsEnabled = !UIHelper.Is3DChart();
+            ((Talretec.Controls.Views.View)widget).IsEnabled = !UIHelper.Is3DChart();
         }
     }
 
@@ -336,7 +336,7 @@ namespace Hword.Updater.Chart
             HwordAppModule.HwordUIHelper UIHelper = HwordFrame.GetUIHelper();
             if (null == UIHelper)
                 return;
-            ((View)widget).IsEnabled = !UIHelper.Is3DChart();
+            ((Talretec.Controls.Views.View)widget).IsEnabled = !UIHelper.Is3DChart();
         }
     }
 
@@ -355,9 +355,9 @@ namespace Hword.Updater.Chart
             if (null == UIHelper)
                 return;
             if (UIHelper.Is3DChart())
-                ((View)widget).Visibility = AttrType.Visibility.Gone;
+                ((Talretec.Controls.Views.View)widget).Visibility = AttrType.Visibility.Collapsed;
             else
-                ((View)widget).Visibility = AttrType.Visibility.Visible;
+                ((Talretec.Controls.Views.View)widget).Visibility = AttrType.Visibility.Visible;
         }
     }
 
@@ -382,7 +382,7 @@ namespace Hword.Updater.Chart
                 TalretecParameterSetModule.TalretecParameterSet tempPs = UIHelper.GetParameterSet(HwordAppModule.ParameterType.AxisParameterSet, -1, -1);
                 if (tempPs.ItemExist(40968))
                 {
-                    ((View)widget).Visibility = AttrType.Visibility.Gone;
+                    ((Talretec.Controls.Views.View)widget).Visibility = AttrType.Visibility.Collapsed;
                 }
                 tempPs.Dispose();
                 tempPs = null;
@@ -399,16 +399,16 @@ namespace Hword.Updater.Chart
                 }
                 if (catAxis)
                 {
-                    ((View)widget).Visibility = AttrType.Visibility.Gone;
+                    ((Talretec.Controls.Views.View)widget).Visibility = AttrType.Visibility.Collapsed;
                 }
                 else
                 {
-                    ((View)widget).Visibility = AttrType.Visibility.Visible;
+                    ((Talretec.Controls.Views.View)widget).Visibility = AttrType.Visibility.Visible;
                 }
             }
             else
             {
-                ((View)widget).Visibility = AttrType.Visibility.Gone;
+                ((Talretec.Controls.Views.View)widget).Visibility = AttrType.Visibility.Collapsed;
             }
             wPs.Dispose();
             wPs = null;
@@ -431,11 +431,11 @@ namespace Hword.Updater.Chart
             // The axis parameter set is used without a null check.
             if (wTSPs.ItemExist(40968))
             {
-                ((View)widget).Visibility = AttrType.Visibility.Visible;
+                ((Talretec.Controls.Views.View)widget).Visibility = AttrType.Visibility.Visible;
             }
             else
             {
-                ((View)widget).Visibility = AttrType.Visibility.Gone;
+                ((Talretec.Controls.Views.View)widget).Visibility = AttrType.Visibility.Collapsed;
             }
             wTSPs.Dispose();
             wTSPs = null;
@@ -807,11 +807,11 @@ namespace Hword.Updater.Chart
             }
             if (isVisible)
             {
-                ((View)widget).Visibility = AttrType.Visibility.Visible;
+                ((Talretec.Controls.Views.View)widget).Visibility = AttrType.Visibility.Visible;
             }
             else
             {
-                ((View)widget).Visibility = AttrType.Visibility.Gone;
+                ((Talretec.Controls.Views.View)widget).Visibility = AttrType.Visibility.Collapsed;
             }
             chartPs.Dispose();
             chartPs = null;
@@ -850,11 +850,11 @@ namespace Hword.Updater.Chart
             }
             if (isVisible)
             {
-                ((View)widget).Visibility = AttrType.Visibility.Visible;
+                ((Talretec.Controls.Views.View)widget).Visibility = AttrType.Visibility.Visible;
             }
             else
             {
-                ((View)widget).Visibility = AttrType.Visibility.Gone;
+                ((Talretec.Controls.Views.View)widget).Visibility = AttrType.Visibility.Collapsed;
             }
             chartPs.Dispose();
             chartPs = null;
@@ -1039,7 +1039,7 @@ namespace Hword.Updater.Chart
             {
                 foreach (Widget child in linear.Children)
                 {
-                    ((View)child).IsEnabled = enable;
+                    ((Talretec.Controls.Views.View)child).IsEnabled = enable;
                 }
             }
             dataSeriesPs.Dispose();
@@ -1084,11 +1084,11 @@ namespace Hword.Updater.Chart
             }
             if (isVisible)
             {
-                ((View)widget).Visibility = AttrType.Visibility.Visible;
+                ((Talretec.Controls.Views.View)widget).Visibility = AttrType.Visibility.Visible;
             }
             else
             {
-                ((View)widget).Visibility = AttrType.Visibility.Gone;
+                ((Talretec.Controls.Views.View)widget).Visibility = AttrType.Visibility.Collapsed;
             }
             // Stored 0 disables the group, a missing value enables it, and any other stored value
             // leaves the enabled state as it was.
@@ -1096,18 +1096,18 @@ namespace Hword.Updater.Chart
             {
                 if (chartPs.GetInt(40985) == 0)
                 {
-                    ((View)widget).IsEnabled = false;
+                    ((Talretec.Controls.Views.View)widget).IsEnabled = false;
                 }
             }
             else
             {
-                ((View)widget).IsEnabled = true;
+                ((Talretec.Controls.Views.View)widget).IsEnabled = true;
             }
             // This check runs after the enabled state is set above, so a type 9 chart always ends
             // up disabled.
             if (xy)
             {
-                ((View)widget).IsEnabled = false;
+                ((Talretec.Controls.Views.View)widget).IsEnabled = false;
             }
             chartPs.Dispose();
             chartPs = null;

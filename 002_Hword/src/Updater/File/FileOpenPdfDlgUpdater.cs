@@ -8,7 +8,7 @@ namespace Hword.Updater.File
         protected override void OnVisible(Talretec.Controls.Widgets.Widget widget)
         {
             // Always hidden, whatever the document or selection.
-            widget.Visibility = AttrType.Visibility.GONE;
+            widget.Visibility = AttrType.Visibility.Collapsed;
         }
     }
 }

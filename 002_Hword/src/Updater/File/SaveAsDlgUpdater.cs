@@ -15,13 +15,13 @@ namespace Hword.Updater.File
                 return;
             }
 
-            AttrType.Visibility visibility = AttrType.Visibility.VISIBLE;
+            AttrType.Visibility visibility = AttrType.Visibility.Visible;
 
             HwordMarkerProxy Marker = hwordFrame.Marker;
             // Hidden only for squiggle selections. A missing marker leaves the item visible.
             if (Marker != null && Marker.GetSelectionType() == SelectionType.SELECTION_TYPE_SQUIG)
             {
-                visibility = AttrType.Visibility.GONE;
+                visibility = AttrType.Visibility.Collapsed;
             }
 
             widget.Visibility = visibility;

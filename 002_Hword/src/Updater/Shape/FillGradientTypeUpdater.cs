@@ -50,7 +50,7 @@ namespace Hword.Updater.Shape
 				gradientType = FillGradationListUpdater.GetShapeSelectedGridentType (); 
 			}
 
-                button.IsChecked = GetCheck((widget as View).Id, gradientType);
+                button.IsChecked = GetCheck((widget as Talretec.Controls.Views.View).Id, gradientType);
         }
     }
 }

@@ -150,9 +150,9 @@ namespace Hword.Updater.Shape
                 {
                     // A stop that uses the Background 1 theme color is shown as Text 1 in the
                     // editor.
-                    if (colorInfo.ColorSchemeStyle== ColorSchemeStyle.ClrSchemeStyleBACKGROUND1)
+                    if (colorInfo.ColorSchemeStyle== ColorSchemeStyle.Light1)
                     {
-                        colorInfo.ColorSchemeStyle = ColorSchemeStyle.ClrSchemeStyleTEXT1;
+                        colorInfo.ColorSchemeStyle = ColorSchemeStyle.Dark1;
                     }
                     GradientStopData gdStopData = new GradientStopData(colorInfo, offset);
                     gradientStopData_Array[i] = gdStopData;

@@ -59,10 +59,10 @@ namespace Hword.Updater.Shape
                     fillValue = attrSet.GetInt(557);
                 }
                 // The auto colour tab is only for charts, so it is collapsed for shapes.
-                pChart3dTabItem.Visibility = AttrType.Visibility.Visibility_Collapsed;
+                pChart3dTabItem.Visibility = AttrType.Visibility.Collapsed;
             }
               
-            ((View)pTab.Children[fillValue]).Visibility = AttrType.Visibility.Visibility_Visible;
+            ((Talretec.Controls.Views.View)pTab.Children[fillValue]).Visibility = AttrType.Visibility.Visible;
             // The fill value is used directly as a child index, so it must be within the tab's
             // child count.
             pTab.SelectedIndex = fillValue;

@@ -165,11 +165,11 @@ namespace Hword.Updater.Shape
                 colorInfo.ColorSchemeRef = colorScheme;
                 if (colorInfo != null)
                 {
-                    if (colorInfo.ColorSchemeStyle == ColorSchemeStyle.ClrSchemeStyleBACKGROUND1)
+                    if (colorInfo.ColorSchemeStyle == ColorSchemeStyle.Light1)
                     {
                         // Background 1 in the scheme is set to white for these stops before they
                         // are shown.
-                        colorInfo.ColorSchemeRef.SetAt(ColorSchemeStyle.ClrSchemeStyleBACKGROUND1, System.Windows.Media.Colors.White);
+                        colorInfo.ColorSchemeRef.SetAt(ColorSchemeStyle.Light1, System.Windows.Media.Colors.White);
                     }
                     GradientStopData gdStopData = new GradientStopData(colorInfo, offset);
                     gradientStopArray[i] = gdStopData;

@@ -26,11 +26,11 @@ namespace Hword.Updater.Shape
                     nObjectState = objSet.GetUInt(HwordDefine.Default.ParameterName.NAME_OBJ_STATUS);
                 if (nObjectState == (int)HwordCoreDef.ObjectState.OBJ_STATE_ORIGINAL)
                 {
-                    (widget as View).IsEnabled = true;
+                    (widget as Talretec.Controls.Views.View).IsEnabled = true;
                     return;
                 }
             }
-            (widget as View).IsEnabled = false;
+            (widget as Talretec.Controls.Views.View).IsEnabled = false;
         }
     }
 }

@@ -7,6 +7,8 @@ using HwordAppModule;
 
 using Hword.Util;
 
+using TalretecParameterSetModule;
+
 namespace Hword.Updater.Shape
 {
     /// <summary>
@@ -51,7 +53,7 @@ namespace Hword.Updater.Shape
 
             // The panel is made visible but starts disabled; it is enabled only when the effect
             // mask read below is positive.
-            linear.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.visible;
+            linear.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
             linear.IsEnabled = false;
 
             HwordUIHelper uiHelper = frame.FrameProxy.GetUIHelper();

@@ -21,7 +21,7 @@ namespace Hword.Updater.Shape
             HwordMarkerProxy markerProxy = HwordFrameManager.Instance.ActiveFrame.Marker;
 
             bool enabled = markerProxy.GetSelectionType() == SelectionType.SEL_PICTURE;
-            (widget as View).IsEnabled = enabled;
+            (widget as Talretec.Controls.Views.View).IsEnabled = enabled;
             // Stays zero if the picture size entries are absent, so the label then shows the
             // format of zero.
             float OrgWidth = 0;

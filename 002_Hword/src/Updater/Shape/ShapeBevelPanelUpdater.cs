@@ -29,7 +29,7 @@ namespace Hword.Updater.Shape
 			if (shape3DPanel == null)
 				return;
 
-			shape3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE;
+			shape3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
 
 			// 차트 3D입체효과
 			Linear chart3DPanel = widget.Find("IDC_Chart3DPanel", true) as Linear;
@@ -38,7 +38,7 @@ namespace Hword.Updater.Shape
 			if (chart3DPanel == null)
 				return;
 
-			chart3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.GONE;
+			chart3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
 
 			HwordMarkerProxy marker = frame.Marker;
 			if (marker == null)
@@ -47,7 +47,7 @@ namespace Hword.Updater.Shape
 			SelectionType selectionType = marker.GetSelectionType();
 			if (selectionType == SelectionType.SELECTION_CHART)
 			{
-				shape3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.GONE;
+				shape3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
 
 				bool isMixed3DChart = false;
 				int chartForm = marker.GetSelectedChartForm();
@@ -72,7 +72,7 @@ namespace Hword.Updater.Shape
 
 					if (marker.EnableView3D() && isMixed3DChart)
 					{
-						chart3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE;
+						chart3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
 					}
 				}
 			}

@@ -22,7 +22,7 @@ namespace Hword.Updater.Shape
 			if (marker == null)
 				return;
 
-			widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE;
+			widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
 
 
 			SelectionType selectionType = marker.GetSelectionType();
@@ -40,7 +40,7 @@ namespace Hword.Updater.Shape
 					bool fIsEnableChartBrush = (bool)uihelper.IsEnableChartBrush();
 					if (fIsEnableChartBrush == false)
 					{
-						widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.GONE;
+						widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
 						return;
 					}
 				}
@@ -50,7 +50,7 @@ namespace Hword.Updater.Shape
 				bool isLineShapeType = marker.IsLineShapeType();
 				if (isLineShapeType)
 				{
-					widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.GONE;
+					widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
 					return;
 				}
 			}

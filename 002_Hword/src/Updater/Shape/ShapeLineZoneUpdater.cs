@@ -22,11 +22,11 @@ namespace Hword.Updater.Shape
             int nLineType = pParaSet.GetInt(614);
             if (nLineType != 1)
             {
-                widget.Visibility = AttrType.Visibility.Visibility_Visible;
+                widget.Visibility = AttrType.Visibility.Visible;
             }
             else
             {
-                widget.Visibility = AttrType.Visibility.Visibility_Collapsed;
+                widget.Visibility = AttrType.Visibility.Collapsed;
             }
             pParaSet.Dispose();
             pParaSet = null;

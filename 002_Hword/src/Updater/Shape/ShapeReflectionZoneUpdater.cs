@@ -22,9 +22,9 @@ namespace Hword.Updater.Shape
 				HwordMarkerProxy markerProxy = frame.Marker;
 				SelectionType objectItemType = markerProxy.GetSelectionType();
 				if(objectItemType == SelectionType.SEL_CHART_AREA)
-                    (widget as View).Visibility = Visibility.Hide;
+                    (widget as Talretec.Controls.Views.View).Visibility = Visibility.Hide;
 				else
-                    (widget as View).Visibility = Visibility.Show;
+                    (widget as Talretec.Controls.Views.View).Visibility = Visibility.Show;
 			return;
         }
     }

@@ -25,11 +25,11 @@ namespace Hword.Updater.Shape
 			int chartForm = marker.GetSelectedChartForm();
 			if (chartForm != -1)
 			{
-				widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.GONE;
+				widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
 			}
 			else
 			{
-				widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE;
+				widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
 			}
 		}
 	}

@@ -49,14 +49,14 @@ namespace Hword.Updater.Shape
 			{
 				foreach (Widget item in panel.Children)
 				{
-					item.Visibility = AttrType.Visibility.GONE;
+					item.Visibility = AttrType.Visibility.Collapsed;
 				}
 			}
 			else
 			{
 				foreach (Widget item in panel.Children)
 				{
-					item.Visibility = AttrType.Visibility.VISIBLE;
+					item.Visibility = AttrType.Visibility.Visible;
 				}
 			}
 		}

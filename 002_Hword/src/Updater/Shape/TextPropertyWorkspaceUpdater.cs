@@ -27,11 +27,11 @@ namespace Hword.Updater.Shape
 
 			if (marker.HasTextboxInSeletedShape())
 			{
-				widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.VISIBLE;
+				widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
 			}
 			else
 			{
-				widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.GONE;
+				widget.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
 			}
 		}
 	}

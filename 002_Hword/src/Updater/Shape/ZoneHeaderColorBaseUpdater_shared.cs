@@ -108,7 +108,7 @@ namespace Hword.Updater.Shape
             if (colorButton.ColorInfo == null)
                 return;
 
-            if (colorButton.ColorInfo.Type == ColorInfoType.Argb)
+            if (colorButton.ColorInfo.Type == ColorInfoType.ArgbValue)
             {
                 // For ARGB swatches the reference colour takes the swatch's scheme before
                 // comparing, so both values resolve against the same scheme.

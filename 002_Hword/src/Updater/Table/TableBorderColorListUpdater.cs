@@ -50,10 +50,10 @@ namespace Hword.Updater.Table
 					// Ten theme slots go in a fixed order: two background/text pairs, then accents
 					// 1 to 6.
 					Talretec.Controls.Widgets.ColorInfo[] buffer = {
-																	  new Talretec.Controls.Widgets.ColorInfo(ColorSchemeStyle.Background1),
-																	  new Talretec.Controls.Widgets.ColorInfo(ColorSchemeStyle.Text1),
-																	  new Talretec.Controls.Widgets.ColorInfo(ColorSchemeStyle.Background2),
-																	  new Talretec.Controls.Widgets.ColorInfo(ColorSchemeStyle.Text2),
+																	  new Talretec.Controls.Widgets.ColorInfo(ColorSchemeStyle.Light1),
+																	  new Talretec.Controls.Widgets.ColorInfo(ColorSchemeStyle.Dark1),
+																	  new Talretec.Controls.Widgets.ColorInfo(ColorSchemeStyle.Light2),
+																	  new Talretec.Controls.Widgets.ColorInfo(ColorSchemeStyle.Dark2),
 																	  new Talretec.Controls.Widgets.ColorInfo(ColorSchemeStyle.Accent1),
 																	  new Talretec.Controls.Widgets.ColorInfo(ColorSchemeStyle.Accent2),
 																	  new Talretec.Controls.Widgets.ColorInfo(ColorSchemeStyle.Accent3),

@@ -12,11 +12,11 @@ namespace Hword.Updater.Tool
             // otherwise.
             if (nMarcoVisibility == 1)
             {
-                widget.Visibility = AttrType.Visibility.VISIBLE;
+                widget.Visibility = AttrType.Visibility.Visible;
             }
             else
             {
-                widget.Visibility = AttrType.Visibility.GONE;
+                widget.Visibility = AttrType.Visibility.Collapsed;
             }
         }
     }

@@ -14,11 +14,11 @@ namespace Hword.Updater.Tool
             // so at most one of the three shows.
             if (nFFDataType == 2)
             {
-                widget.Visibility = AttrType.Visibility.VISIBLE;
+                widget.Visibility = AttrType.Visibility.Visible;
             }
             else
             {
-                widget.Visibility = AttrType.Visibility.GONE;
+                widget.Visibility = AttrType.Visibility.Collapsed;
             }
         }
     }

@@ -26,6 +26,32 @@ namespace Hsl.Actor.Edit
         }
 
         /// <summary>
+        /// After the dialog is made, its buttons are wired to the search handlers below and it
+        /// is shown modeless, so the user can search repeatedly while it stays open.
+        /// </summary>
+        protected override bool OnInit(HslCommand command)
+        {
+            if (!base.OnInit(command))
+            {
+                return false;
+            }
+
+            FindDlg_HShow dlg = this.Dlg as FindDlg_HShow;
+            if (dlg != null)
+            {
+                dlg.ExecuteFind += FindDlgActor_ExecuteFind;
+                dlg.ExecuteFindAll += FindDlgActor_ExecuteFindAll;
+                dlg.ExecuteReplace += FindDlgActor_ExecuteReplace;
+                dlg.ExecuteReplaceAll += FindDlgActor_ExecuteReplaceAll;
+                dlg.CloseDlg += FindDlgActor_CloseDlg;
+                dlg.CheckDRMCommand += Dlg_CheckDRMCommand;
+                this.IsModeless = true;
+            }
+
+            return true;
+        }
+
+        /// <summary>
         /// Runs before the dialog shows, to push the replace mode and the replace lock into dialog
         /// slots 12 and 13.
         /// </summary>

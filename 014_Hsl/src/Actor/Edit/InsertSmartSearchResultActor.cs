@@ -20,7 +20,7 @@ namespace Hsl.Actor.Edit
             }
 
             // Without a marker there is nowhere to insert, so the command fails.
-            Talretec.Controls.Views.Marker marker = frame.GetMarker();
+            HslAppModule.HslMarker marker = frame.GetMarker();
             if (marker == null)
             {
                 return false;

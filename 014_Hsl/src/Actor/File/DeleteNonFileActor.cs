@@ -8,6 +8,7 @@ using System.IO;
 using System.Windows.Controls;
 using Hsl;
 using System.Text;
+using PathUtil = Talretec.Office.Util.PathUtil;
 
 namespace Hsl.Actor.File
 {

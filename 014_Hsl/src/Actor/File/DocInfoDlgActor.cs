@@ -3,6 +3,7 @@ using System.IO;
 using Talretec.Office.Dlg;
 using Talretec.Util;
 using TalretecOfficeModule;
+using PathUtil = Talretec.Office.Util.PathUtil;
 
 namespace Hsl.Actor.File
 {

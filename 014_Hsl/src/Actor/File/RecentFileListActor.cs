@@ -4,6 +4,7 @@ using TalretecOfficeModule;
 using Talretec.Util;
 using Hsl.Actor.Tool;
 using System.IO;
+using PathUtil = Talretec.Office.Util.PathUtil;
 
 namespace Hsl.Actor.File
 {

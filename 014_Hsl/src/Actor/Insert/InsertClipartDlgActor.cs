@@ -11,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using PathUtil = Talretec.Office.Util.PathUtil;
 
 namespace Hsl.Actor.Insert
 {

@@ -9,6 +9,7 @@ using TalretecBaseModule;
 using Talretec.Office.Util;
 using Talretec.Controls.Widgets;
 using HslAppModule;
+using PathUtil = Talretec.Office.Util.PathUtil;
 
 namespace Hsl.Actor.Insert
 {

@@ -4,6 +4,7 @@ using System.Windows;
 using Talretec.Controls.Widgets;
 
 using TalretecParameterSetModule;
+using Talretec.Office.Presentation;
 
 using HWP = Talretec.Office.Presentation;
 
@@ -63,7 +64,7 @@ namespace Hsl.Actor.Shape
             if (null == args)
                 return false;
 
-            var edit = args.Sender as Edit;
+            var edit = args.Sender as Talretec.Controls.Widgets.Edit;
             if (null == edit)
                 return false;
 
@@ -92,7 +93,7 @@ namespace Hsl.Actor.Shape
             if (null == args)
                 return false;
 
-            var edit = args.Sender as Edit;
+            var edit = args.Sender as Talretec.Controls.Widgets.Edit;
             if (null == edit)
                 return false;
 

@@ -5,6 +5,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 
 using TalretecParameterSetModule;
+using Talretec.Office.Presentation;
 using Talretec.Controls;
 
 using HWP = Talretec.Office.Presentation;

@@ -37,7 +37,7 @@ namespace Hsl.Actor.Tool
                 {
                     // An IOException, such as an existing target, leaves the earlier file in place
                     // and opens that one. Other exceptions propagate.
-                    File.Copy(dlg.savePath, target);
+                    System.IO.File.Copy(dlg.savePath, target);
                 }
                 catch (IOException)
                 {

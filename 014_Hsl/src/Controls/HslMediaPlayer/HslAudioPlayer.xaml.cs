@@ -9,13 +9,12 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Linq;
-using HslMediaPlayerUtil = Lannelia.Controls.LanneliaMediaPlayer.LanneliaMediaPlayerUtil;
 
 namespace Hsl.Controls.HslMediaPlayer
 {
     public partial class HslAudioPlayer : HslMediaPlayer
     {
-        protected override HslMediaSlider Slider => audioSlider;
+        protected override Lannelia.Controls.LanneliaMediaPlayer.LanneliaMediaSlider Slider => audioSlider;
 
         private readonly int SoundWaveImageWidth = 435;
         private readonly int SoundWaveImageHeight = 80;
@@ -124,7 +123,7 @@ namespace Hsl.Controls.HslMediaPlayer
                 this.MediaContentsMove(audioSlider.ValueSeconds);
                 audioSlider.InitMediaPlayer();
                 audioSlider.FullTime.Text =
-                    HslMediaPlayerUtil.GetMediaPlayerTimeString(audioSlider.TotalSeconds);
+                    Lannelia.Controls.LanneliaMediaPlayer.LanneliaMediaPlayerUtil.GetMediaPlayerTimeString(audioSlider.TotalSeconds);
                 DrawSoundWaveImage();
             }
         }

@@ -5,6 +5,8 @@ using Talretec.Office.Dlg;
 using Lannelia.Controls.Widget;
 using LanneliaFileDialogManager = Hsl.HslFileDialogManager;
 using ILanneliaDrawPreviewAudioWave = Hsl.Controls.Widget.IHslDrawPreviewAudioWave;
+using ILanneliaAudioRecorderSite = HslAppModule.IHslAudioRecorderSite;
+using LanneliaAudioRecorderHelper = HslAppModule.HslAudioRecorderHelper;
 
 namespace Lannelia.Dlg
 {
@@ -143,7 +145,7 @@ namespace Lannelia.Dlg
 
             // The clip goes to a temporary WAV file, and its path is handed back through
             // IDC_FilePath.
-            string path = LanneliaBasePath.LanneliaMakePathTemp("~X", 0u, "wav");
+            string path = HslAppModule.HslBasePath.HslMakePathTemp("~X", 0u, "wav");
 
             // If saving fails, the dialog stays open and no path is recorded.
             if (!m_RecorderHelper.SaveFile(path))
@@ -393,7 +395,7 @@ namespace Lannelia.Dlg
         /// </summary>
         private void OnSave()
         {
-            LanneliaFileDialogManager.LanneliaFileDialogInfo fileInfo = null;
+            LanneliaFileDialogManager.HslFileDialogInfo fileInfo = null;
 
             string soundString = Engine.StringManager.GetString("IDS_Sound");
             // The suggested name is the localised prefix plus a two-digit counter, e.g. index 3

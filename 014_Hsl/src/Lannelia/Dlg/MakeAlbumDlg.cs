@@ -14,6 +14,7 @@ using Lannelia.AlbumMaker.Filter.Pipe;
 using Lannelia.AlbumMaker.Model;
 using Lannelia.AlbumMaker.Service;
 using Lannelia.AlbumMaker.Util;
+using MatrixConverter = Lannelia.AlbumMaker.Util.MatrixConverter;
 using Lannelia.Controls.Widget;
 using TalretecParameterSetModule;
 
@@ -23,6 +24,7 @@ using LanneliaButton = Talretec.Controls.Widgets.Button;
 using Image = Talretec.Controls.Image;
 using View = Talretec.Controls.Views.View;
 using LanneliaApp = Hsl.HslApp;
+using LanneliaUIImageManager = HslAppModule.HslUIImageManager;
 using LanneliaCommand = Hsl.HslCommand;
 using LanneliaFrame = Hsl.HslFrame;
 using LanneliaFileDialogManager = Hsl.HslFileDialogManager;
@@ -434,7 +436,7 @@ namespace Lannelia.Dlg
                 return;
             }
 
-            LanneliaFileDialogManager.LanneliaFileDialogInfo fileInfo = null;
+            LanneliaFileDialogManager.HslFileDialogInfo fileInfo = null;
             if (LanneliaFileDialogManager.Instance.OnPopupDialog(LanneliaFileDialogManager.Type.ImageAlbum, "",
                     out fileInfo, true, false, GetHandle(), null, null, null))
             {

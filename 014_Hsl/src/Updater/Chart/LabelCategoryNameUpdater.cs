@@ -39,7 +39,7 @@ namespace Hsl.Updater.Chart
                 return;
             }
             
-            uint uNum = parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_CHARTTYPE);
+            uint uNum = (uint)parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_CHARTTYPE);
             // Scatter and bubble charts use the X-value check box instead, which reads the same
             // category-name item.
             if (uNum == (uint)ChartParameterConverter.ControlType.ControlType_XYScatter ||

@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 using Visibility = Talretec.Foundation.Interface.AttrType.Visibility;
+using Talretec.Controls.Panels;
 
 namespace Hsl.Updater.Chart
 {
@@ -33,7 +34,7 @@ namespace Hsl.Updater.Chart
                 return;
             }
 
-            uint uType = parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_CHARTTYPE);
+            uint uType = (uint)parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_CHARTTYPE);
 
             // These types get no position choice, so the whole group collapses.
             switch (uType)

@@ -32,7 +32,7 @@ namespace Hsl.Updater.Chart
             int nIndex = 0;
             if (parameter.ItemExist((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_POS))
             {
-                uint uPos = parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_POS);
+                uint uPos = (uint)parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_POS);
                 // The list order differs from the enum order; for example Right is item 8 and Left
                 // item 7.
                 switch (uPos)

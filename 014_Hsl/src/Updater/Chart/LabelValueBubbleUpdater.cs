@@ -37,7 +37,7 @@ namespace Hsl.Updater.Chart
                 return;
             }
 
-            uint uNum = parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_CHARTTYPE);
+            uint uNum = (uint)parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_CHARTTYPE);
             // Scatter charts have no size dimension, so only bubble shows this box.
             if (uNum == (uint)ChartParameterConverter.ControlType.ControlType_Bubble)
             {

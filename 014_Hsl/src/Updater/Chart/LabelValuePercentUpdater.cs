@@ -38,7 +38,7 @@ namespace Hsl.Updater.Chart
                 return;
             }
 
-            uint uNum = parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_CHARTTYPE);
+            uint uNum = (uint)parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_CHARTTYPE);
             // Percentages are offered only for these circular types; every other type collapses
             // the box.
             if ( uNum == (uint)ChartParameterConverter.ControlType.ControlType_Pie ||

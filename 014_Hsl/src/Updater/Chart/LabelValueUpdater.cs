@@ -38,7 +38,7 @@ namespace Hsl.Updater.Chart
                 return;
             }
 
-            uint uNum = parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_CHARTTYPE);
+            uint uNum = (uint)parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_CHARTTYPE);
             // The Y-value box shows the same value item for scatter and bubble charts, so only one
             // of the two is visible.
             if (uNum == (uint)ChartParameterConverter.ControlType.ControlType_XYScatter ||

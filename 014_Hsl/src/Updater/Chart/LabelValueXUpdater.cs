@@ -38,7 +38,7 @@ namespace Hsl.Updater.Chart
                 return;
             }
 
-            uint uNum = parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_CHARTTYPE);
+            uint uNum = (uint)parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_CHARTTYPE);
             // The reverse of the category-name box: visible only for scatter and bubble charts.
             if (uNum == (uint)ChartParameterConverter.ControlType.ControlType_XYScatter ||
                 uNum == (uint)ChartParameterConverter.ControlType.ControlType_Bubble)

@@ -38,7 +38,7 @@ namespace Hsl.Updater.Chart
                 return;
             }
 
-            uint uNum = parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_CHARTTYPE);
+            uint uNum = (uint)parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_CHARTTYPE);
             // Visible only where the value box is collapsed, so exactly one of the two appears.
             if (uNum == (uint)ChartParameterConverter.ControlType.ControlType_XYScatter ||
                 uNum == (uint)ChartParameterConverter.ControlType.ControlType_Bubble)

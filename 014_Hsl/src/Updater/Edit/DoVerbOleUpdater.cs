@@ -4,6 +4,7 @@ using HslAppModule;
 using Talretec.Controls.Native;
 using Talretec.Controls.Manager;
 using Talretec.Foundation.Interface;
+using Talretec.Controls.Widgets;
 
 namespace Hsl.Updater.Edit
 {

@@ -7,6 +7,7 @@ using TalretecParameterSetModule;
 using HslAppModule;
 using Hsl.Define;
 using Hsl.Messenger;
+using Hsl.Util;
 using System.Drawing;
 
 namespace Hsl.Updater.Format

@@ -1100,6 +1100,26 @@ namespace Hsl.Updater.Format
             return "";
         }
 
+        /// <summary>
+        /// Puts the help text for the current text direction on the button: the tooltip caption
+        /// and the description. An empty text from the subclass leaves the button's own.
+        /// </summary>
+        protected void ChangeDesc(Talretec.Controls.Widgets.Button button)
+        {
+            string caption = GetHelpTooltipCaption(button);
+            if (!string.IsNullOrEmpty(caption))
+            {
+                button.ToolTip = caption;
+            }
+
+            string desc = GetHelpTooltipDesc(button);
+            if (!string.IsNullOrEmpty(desc))
+            {
+                button.Desc = desc;
+            }
+        }
+
+
         protected virtual string GetHelpTooltipDesc(Talretec.Controls.Widgets.Button button)
         {
             return "";

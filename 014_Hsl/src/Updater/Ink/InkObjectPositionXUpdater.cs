@@ -213,7 +213,7 @@ namespace Hsl.Updater.Ink
     {
         protected override void OnUpdate(Widget widget, int flag)
         {
-            Edit edit = widget as Edit;
+            Talretec.Controls.Widgets.Edit edit = widget as Talretec.Controls.Widgets.Edit;
             if (edit == null)
             {
                 return;
@@ -242,7 +242,7 @@ namespace Hsl.Updater.Ink
     {
         protected override void OnUpdate(Widget widget, int flag)
         {
-            Edit edit = widget as Edit;
+            Talretec.Controls.Widgets.Edit edit = widget as Talretec.Controls.Widgets.Edit;
             if (edit == null)
             {
                 return;

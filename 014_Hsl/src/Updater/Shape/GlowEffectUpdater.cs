@@ -3,6 +3,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Office.Util;
 using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;
+using HslAppModule;
 
 namespace Hsl.Updater.Shape
 {

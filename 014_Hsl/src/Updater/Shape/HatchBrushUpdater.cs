@@ -5,8 +5,6 @@ using TalretecOfficeModule;
 using TalretecParameterSetModule;
 using System;
 using static Talretec.Foundation.Interface.AttrType;
-using static Talretec.Foundation.Interface.Buffer;
-using static Talretec.Foundation.Interface.Number;
 using static Talretec.Office.Util.ParameterSetUtil;
 
 namespace Hsl.Updater.Shape

@@ -6,6 +6,7 @@ using TalretecOfficeModule;
 using TalretecParameterSetModule;
 using System.Collections.Generic;
 using static Hsl.HslApp;
+using HslAppModule;
 
 namespace Hsl.Updater.Shape
 {

@@ -1,5 +1,6 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
+using HslAppModule;
 
 
 namespace Hsl.Updater.Shape

@@ -62,7 +62,7 @@ namespace Hsl.Updater.Shape
                 imageEffectSet = null;
                 return;
             }
-            uint enumArt = artEffect.GetUInt((uint)ART.Type);
+            uint enumArt = (uint)artEffect.GetUInt((uint)ART.Type);
             // Every art type except BACKLIT also shows the transparency control, so this block
             // runs before the type-specific branches and adds to them rather than replacing them.
             if(enumArt != (int)ArtType.BACKLIT)

@@ -3,6 +3,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;
 using System;
+using HslAppModule;
 
 namespace Hsl.Updater.Shape
 {

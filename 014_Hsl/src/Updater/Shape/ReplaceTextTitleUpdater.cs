@@ -4,6 +4,7 @@ using AttrType = Talretec.Foundation.Interface.AttrType;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Util;
 using TalretecParameterSetModule;
+using IView = Talretec.Foundation.Interface.ITalretecView;
 
 namespace Hsl.Updater.Shape
 {

@@ -4,6 +4,7 @@ using Talretec.Office.Util;
 using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;
 using System;
+using HslAppModule;
 
 namespace Hsl.Updater.Shape
 {

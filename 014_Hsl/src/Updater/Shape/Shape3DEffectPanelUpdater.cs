@@ -1,6 +1,7 @@
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using TalretecParameterSetModule;
+using Talretec.Foundation.Interface;
 
 namespace Hsl.Updater.Shape
 {

@@ -2,6 +2,7 @@ using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
 using TalretecParameterSetModule;
 using static Hsl.HslApp;
+using HslAppModule;
 
 namespace Hsl.Updater.Shape
 {

@@ -474,7 +474,7 @@ namespace Hsl.Updater.Translate
                     manager.RefreshPaidRemainAmount();
                     if (manager.GetIsPaymentFlag(2))
                     {
-                        if (HslApp.Framework.WarningMessage(message, "", (int)Talretec.Controls.MessageButtons.OKCancel) == (int)Talretec.Controls.DialogResult.OK)
+                        if (HslApp.Framework.WarningMessage(message, "", Talretec.Controls.Framework.MB_OKCANCEL) == Talretec.Controls.Framework.IDOK)
                         {
                             Talretec.Controls.Command loginCommand = Hsl.HslApp.CommandManager.GetCommand("TranslateLogIn");
                             Hsl.HslApp.ActorManager.Run(loginCommand, null);
@@ -482,11 +482,11 @@ namespace Hsl.Updater.Translate
                     }
                     else
                     {
-                        HslApp.Framework.WarningMessage(message, "", (int)Talretec.Controls.MessageButtons.OK);
+                        HslApp.Framework.WarningMessage(message, "", Talretec.Controls.Framework.MB_OK);
                     }
                     break;
                 case 212: // 실시간 번역 USER HAVE NO PAID REMAIN (무료문서 유료번호 첨부X)
-                    if (HslApp.Framework.WarningMessage(message, "", (int)Talretec.Controls.MessageButtons.OKCancel) == (int)Talretec.Controls.DialogResult.OK)
+                    if (HslApp.Framework.WarningMessage(message, "", Talretec.Controls.Framework.MB_OKCANCEL) == Talretec.Controls.Framework.IDOK)
                     {
                         // Failures to open the payment page in the browser are ignored so the
                         // panel keeps working.
@@ -501,14 +501,14 @@ namespace Hsl.Updater.Translate
                     }
                     break;
                 case 213: // 프로세스에서 해제 (비정상 로그인)
-                    HslApp.Framework.WarningMessage(message, "", (int)Talretec.Controls.MessageButtons.OK);
+                    HslApp.Framework.WarningMessage(message, "", Talretec.Controls.Framework.MB_OK);
                     // After 213 the user is logged out and the remaining amount refreshed, so
                     // account menus switch back to the login state on their next update.
                     NetfficeUtil.LogoutNetffice();
                     manager.RefreshPaidRemainAmount();
                     break;
                 default: // 실시간 번역 > commHttp 등 NT Test 에러메세지
-                    HslApp.Framework.WarningMessage(message, "", (int)Talretec.Controls.MessageButtons.OK);  
+                    HslApp.Framework.WarningMessage(message, "", Talretec.Controls.Framework.MB_OK);  
                     break;
             }
         }

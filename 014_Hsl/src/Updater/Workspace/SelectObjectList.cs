@@ -95,7 +95,7 @@ namespace Hsl.Updater.Workspace
                 // moves on to the next item. This keeps items and data in step by position.
                 if (WSSelectObjectBase.GetShapeDataByID(item.shapeID, item.IsInk, ref strCaption, ref isCheck, ref isLock))
                 {
-                    childItem.Style = ObjectTreeViewItemStyle.Shape;
+                    childItem.Style = TreeViewItemStyle.Object;
 
                     // 캡션 변경
                     childItem.Caption = strCaption;
@@ -333,7 +333,7 @@ namespace Hsl.Updater.Workspace
 
                 if (WSSelectObjectBase.GetShapeDataByID(child.shapeID, child.IsInk, ref strCaption, ref isCheck, ref isLock))
                 {
-                    item.Style = ObjectTreeViewItemStyle.Shape;
+                    item.Style = TreeViewItemStyle.Object;
 
                     // 캡션 변경
                     item.Caption = strCaption;

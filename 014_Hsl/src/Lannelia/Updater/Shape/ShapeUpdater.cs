@@ -115,7 +115,7 @@ namespace Lannelia.Updater.Shape
 			int sourceMapIndex = -1;
 			// A gallery is selected only when its Id maps to the current shape's group. Every
 			// other gallery gets -1, so only one list highlights the item.
-			if (Lannelia.Actor.Shape.InsertShapeMap.GetMap().TryGetValue(id, out sourceMapIndex)
+			if (Hsl.Actor.Shape.InsertShapeMap.GetMap().TryGetValue(id, out sourceMapIndex)
 				&& groupIndex == sourceMapIndex)
 			{
 				runningIndex = itemIndex;

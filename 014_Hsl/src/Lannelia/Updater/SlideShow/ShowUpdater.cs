@@ -14,6 +14,8 @@ using LanneliaCheckableUpdater = Hsl.Updater.HslCheckableUpdater;
 using LanneliaSelectEditableUpdater = Hsl.Updater.HslSelectEditableUpdater;
 using LanneliaColorPickerUpdater = Hsl.Updater.HslColorPickerUpdater;
 using Talretec.Office.UI;
+using static Hsl.Define.HslDef;
+using HslAppModule;
 
 namespace Lannelia.Updater.SlideShow
 {
