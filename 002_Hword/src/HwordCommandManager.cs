@@ -23,9 +23,9 @@ namespace Hword
             foreach (Type type in Assembly.GetExecutingAssembly().GetTypes())
             {
                 HwordActorTypeAttribute attr = type.GetCustomAttribute<HwordActorTypeAttribute>(false);
-                if (attr != null && attr.HwordCommand >= 0)
+                if (attr != null && attr.HwordCommand is int actionId && actionId >= 0)
                 {
-                    actionIdByActor[type.Name] = attr.HwordCommand;
+                    actionIdByActor[type.Name] = actionId;
                 }
                 if (typeof(Talretec.Office.Dlg.ParameterSetDlg).IsAssignableFrom(type) && !type.IsAbstract)
                 {

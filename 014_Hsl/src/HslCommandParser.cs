@@ -283,22 +283,22 @@ namespace Hsl
                                 {
                                     IsSplit = true;
                                 }
-                                else if (strCmd[0] == 's' && strCmd[1] == '=') //원본
+                                else if (strCmd.StartsWith("s=")) //원본
                                 {
                                     string strPath = strCmd.Substring("s=".Length);
                                     HslSourcePath = strPath;
                                 }
-                                else if (strCmd[0] == 'd' && strCmd[1] == '=') //대상위치
+                                else if (strCmd.StartsWith("d=")) //대상위치
                                 {
                                     string strPath = strCmd.Substring("d=".Length);
                                     DestPath = strPath;
                                 }
-                                else if (strCmd[0] == 't' && strCmd[1] == '=') //이미지 포멧
+                                else if (strCmd.StartsWith("t=")) //이미지 포멧
                                 {
                                     string strPath = strCmd.Substring("t=".Length);
                                     ImageType = strPath;
                                 }
-                                else if (strCmd[0] == 'w' && strCmd[1] == '=') //너비
+                                else if (strCmd.StartsWith("w=")) //너비
                                 {
                                     int outValue;
                                     // A value that does not parse leaves the earlier width in
@@ -308,7 +308,7 @@ namespace Hsl
                                         ImageWidth = outValue;
                                     }
                                 }
-                                else if (strCmd[0] == 'h' && strCmd[1] == '=') //높이
+                                else if (strCmd.StartsWith("h=")) //높이
                                 {
                                     int outValue;
                                     if (int.TryParse(strCmd.Substring("h=".Length), out outValue))
@@ -316,7 +316,7 @@ namespace Hsl
                                         ImageHeight = outValue;
                                     }
                                 }
-                                else if (strCmd[0] == 'r' && strCmd[1] == '=') //해상도
+                                else if (strCmd.StartsWith("r=")) //해상도
                                 {
                                     float outValue;
                                     if (float.TryParse(strCmd.Substring("r=".Length), out outValue))

@@ -38,9 +38,10 @@ namespace Hword.Actor
         public HwordActorType ActorType { get; private set; }
 
         /// <summary>
-        /// The engine action id the actor is registered for; -1 when none is named.
+        /// The engine action id the actor is registered for (-1 when none is named), or the name of
+        /// the command it runs (a dialog command, whose dialog is found by that name).
         /// </summary>
-        public int HwordCommand { get; set; }
+        public object HwordCommand { get; set; }
     }
 
     /// <summary>

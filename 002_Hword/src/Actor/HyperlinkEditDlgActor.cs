@@ -1,7 +1,6 @@
 using Hword.Dlg;
 using TalretecParameterSetModule;
 using HwordAppModule;
-using ActionID = Hword.GeneratedDefinitions.ActionID;
 
 namespace Hword.Actor
 {

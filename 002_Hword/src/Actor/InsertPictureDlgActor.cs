@@ -4,7 +4,6 @@ using System.Drawing;
 
 namespace Hword.Actor
 {
-    using HwordFrame = Frame.HwordFrame;
 
     /// <summary>
     /// 그림끼워넣기 대화상자의 액터

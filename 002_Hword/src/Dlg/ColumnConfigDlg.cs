@@ -692,7 +692,7 @@ namespace Hword.Dlg
 
             var v1 = Spin.Create(HwordApp.ControlEngine);
             v1.ContainerType = ContainerType.Dialog;    // Spin의 입력 최대, 최솟값을 계산할 때 어떤 컨테이너 타입형식을 사용할 것인지 지정
-            v1.Unit = UnitType.InchUSRound;             // 초깃값 설정 및 입력된 값을 가져올 때 어떤 단위 타입으로 가져올 것인지 결정
+            v1.Unit = UnitType.Inch;             // 초깃값 설정 및 입력된 값을 가져올 때 어떤 단위 타입으로 가져올 것인지 결정
             v1.Increase = 1;                            // 하나의 step 단위가 얼마인지
             // Spin values are HWPUNIT, with 1440 per inch. The spin's Id holds the row index that
             // the Commanding handlers parse back.
@@ -707,14 +707,14 @@ namespace Hword.Dlg
             // A positive unit-type property switches both spins to character units.
             if (d > 0)// Character 단위일 때
             {
-                v1.Unit = Talretec.Controls.Native.UnitType.UnitChar;
+                v1.Unit = Talretec.Controls.UnitType.Character;
             }
             v1.Commanding += WidthSpin_Commanding;
             results.Add(v1);
 
             var v2 = Spin.Create(HwordApp.ControlEngine);
             v2.ContainerType = ContainerType.Dialog;    // Spin의 입력 최대, 최솟값을 계산할 때 어떤 컨테이너 타입형식을 사용할 것인지 지정
-            v2.Unit = UnitType.InchUSRound;             // 초깃값 설정 및 입력된 값을 가져올 때 어떤 단위 타입으로 가져올 것인지 결정
+            v2.Unit = UnitType.Inch;             // 초깃값 설정 및 입력된 값을 가져올 때 어떤 단위 타입으로 가져올 것인지 결정
             v2.Increase = 1;                            // 하나의 step 단위가 얼마인지
             v2.BaseUnit = 1440;                         // 기본 단위
             v2.Precision = 1;	
@@ -725,7 +725,7 @@ namespace Hword.Dlg
             HwordApp.Instance.EngineSiteProxy.GetProperty((uint)HwordSitePropertyID.SDP_UnitType, ref d);
             if (d > 0)// Character 단위일 때
             {
-                v2.Unit = Talretec.Controls.Native.UnitType.UnitChar;
+                v2.Unit = Talretec.Controls.UnitType.Character;
             }
             v2.Commanding += SpacingSpin_Commanding;
             results.Add(v2);

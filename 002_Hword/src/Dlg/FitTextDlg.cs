@@ -74,7 +74,7 @@ namespace Hword.Dlg
                         newTextFitSpin.Min = Set.GetFloat((int)ItemId.ID_NewTextFitMin);
                         newTextFitSpin.Max = Set.GetFloat((int)ItemId.ID_NewTextFitMax);
                     }
-                    Binder.BindNumberEdit(newTextFitSpin, Set, (int)ItemId.IDC_NewTextFit, (int)ValueType.VTF);
+                    Binder.BindNumberEdit(newTextFitSpin, Set, (int)ItemId.IDC_NewTextFit, (int)TalretecParameterSetModule.TalretecTypeEnum.Float);
                 }
 
                 // One spin step is five default character widths.
@@ -84,7 +84,7 @@ namespace Hword.Dlg
                 HwordApp.Instance.EngineSiteProxy.GetProperty(45, ref iUnit);
                 if (iUnit > 0)
                 {
-                    newTextFitSpin.Unit = UnitType.CM;
+                    newTextFitSpin.Unit = UnitType.Centimeter;
                 }
             }
 
@@ -108,7 +108,7 @@ namespace Hword.Dlg
         {
             // Remove works by storing a width of 0 and closing with OK, so the caller reads a zero
             // width as removal.
-            Set.SetFloat(0, (int)ValueType.VTF, 0);
+            Set.SetFloat(0, (int)TalretecParameterSetModule.TalretecTypeEnum.Float, 0);
             this.OnOK();
             
         }

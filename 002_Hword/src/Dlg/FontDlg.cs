@@ -10,12 +10,10 @@ using Talretec.Office.Dlg;
 using Talretec.Office.Controls.Widgets;
 using Hword.Util;
 using HEA = Talretec.Foundation;
-using HEM = Talretec.Foundation.ExtensionMethods;
 using HEI = Talretec.Foundation.Interface;
 using HHO = Talretec.Office.HwordObject;
 using TalretecParaSet = TalretecParameterSetModule.TalretecParameterSet;
 using TalretecParaSetObjType = TalretecParameterSetModule.TalretecParaSetObjType;
-using HwordColor = Hword.Object.Color;
 
 namespace Hword.Dlg
 {

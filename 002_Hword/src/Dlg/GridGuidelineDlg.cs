@@ -131,7 +131,7 @@ namespace Hword.Dlg
                 HwordApp.Instance.EngineSiteProxy.GetProperty(45u, ref displayUnit);
                 if (displayUnit > 0)
                 {
-                    horizontalSpacingSpin.Unit = UnitType.CHARACTER;
+                    horizontalSpacingSpin.Unit = UnitType.Character;
                 }
                 Binder.BindNumberEdit(horizontalSpacingSpin, Set, (int)ItemId.IDC_HorizontalSpacing, 8);
             }
@@ -148,7 +148,7 @@ namespace Hword.Dlg
                 HwordApp.Instance.EngineSiteProxy.GetProperty(45u, ref displayUnit);
                 if (displayUnit > 0)
                 {
-                    verticalSpacingSpin.Unit = UnitType.LINE;
+                    verticalSpacingSpin.Unit = UnitType.Line;
                 }
 
                 Binder.BindNumberEdit(verticalSpacingSpin, Set, (int)ItemId.IDC_VerticalSpacing, 8);

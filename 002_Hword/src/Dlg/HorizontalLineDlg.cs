@@ -288,7 +288,7 @@ namespace Hword.Dlg
                 combo.SelectedIndex = 0;
                 widthSpin.Max = 100;
                 widthSpin.Value = value;
-                widthSpin.Unit = UnitType.Percent;
+                widthSpin.Unit = UnitType.Percentage;
                 widthSpin.Precision = 0;
             }
             else
@@ -306,11 +306,11 @@ namespace Hword.Dlg
                         widthSpin.Precision = 1;
                         break;
                     case 2:
-                        widthSpin.Unit = UnitType.Mili;
+                        widthSpin.Unit = UnitType.Milimeter;
                         widthSpin.Precision = 1;
                         break;
                     case 3:
-                        widthSpin.Unit = UnitType.Centi;
+                        widthSpin.Unit = UnitType.Centimeter;
                         widthSpin.Precision = 2;
                         break;
                     case 4:
@@ -326,7 +326,7 @@ namespace Hword.Dlg
                         widthSpin.Precision = 0;
                         break;
                     default:
-                        widthSpin.Unit = UnitType.Mili;
+                        widthSpin.Unit = UnitType.Milimeter;
                         widthSpin.Precision = 1;
                         break;
                 }

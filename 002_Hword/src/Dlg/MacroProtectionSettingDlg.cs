@@ -7,7 +7,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
-using IRegister = Talretec.Foundation.Interface.IRegister;
 
 namespace Hword.Dlg
 {

@@ -9,7 +9,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
-using IRegister = Talretec.Foundation.Interface.IRegister;
 using Button = Talretec.Controls.Widgets.Button;
 
 namespace Hword.Dlg

@@ -376,13 +376,13 @@ namespace Hword.Dlg
             if (ret == true)
             {               
                 int  numPos= allOptionDlg.NumberPosition;
-                Set.SetInt((int)ItemId.IDC_PosNumber,    (int)ValueType.VTI4, (int)numPos);
+                Set.SetInt((int)ItemId.IDC_PosNumber,    (int)TalretecTypeEnum.Int, (int)numPos);
 
                 int  txtPos= allOptionDlg.TextPosition;
-                Set.SetInt((int)ItemId.IDC_PostText,     (int)ValueType.VTI4, (int)txtPos);
+                Set.SetInt((int)ItemId.IDC_PostText,     (int)TalretecTypeEnum.Int, (int)txtPos);
 
                 int aTxtPos= allOptionDlg.AddedTextPosition;
-                Set.SetInt((int)ItemId.IDC_PostAddedText,(int)ValueType.VTI4, (int)aTxtPos);
+                Set.SetInt((int)ItemId.IDC_PostAddedText,(int)TalretecTypeEnum.Int, (int)aTxtPos);
 
                 TalretecParameterSet dlgSet = Set;
                 // The engine recomputes positions from the new options, so the controls are
@@ -417,13 +417,13 @@ namespace Hword.Dlg
             // With no style selected, the stored number style is left as it was.
             if (selIndex >= 0)
             {
-                Set.SetInt((int)ItemId.IDC_NumberStyle, (int)ValueType.VTI1, (int)styleMap[selIndex].numValue);
+                Set.SetInt((int)ItemId.IDC_NumberStyle, (int)TalretecTypeEnum.Int8, (int)styleMap[selIndex].numValue);
             }
-            Set.SetInt((int)ItemId.IDC_NumberStyleBefore, (int)ValueType.VTI1, (int)numberStyleBeforeCombo.SelectedIndex);
-            Set.SetInt((int)ItemId.IDC_Sort, (int)ValueType.VTI1, (int)alignCombo.SelectedIndex);
+            Set.SetInt((int)ItemId.IDC_NumberStyleBefore, (int)TalretecTypeEnum.Int8, (int)numberStyleBeforeCombo.SelectedIndex);
+            Set.SetInt((int)ItemId.IDC_Sort, (int)TalretecTypeEnum.Int8, (int)alignCombo.SelectedIndex);
 
-            Set.SetInt((int)ItemId.IDC_Position,     (int)ValueType.VTI4, (int)alignPosSpin.Value);
-            Set.SetInt((int)ItemId.IDC_ListMargin,   (int)ValueType.VTI4, (int)distanceSpin.Value);
+            Set.SetInt((int)ItemId.IDC_Position,     (int)TalretecTypeEnum.Int, (int)alignPosSpin.Value);
+            Set.SetInt((int)ItemId.IDC_ListMargin,   (int)TalretecTypeEnum.Int, (int)distanceSpin.Value);
 
             TalretecParameterSet dlgSet = Set;
             SetParameterItemSet(ref dlgSet, currLevel);

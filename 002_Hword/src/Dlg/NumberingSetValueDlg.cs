@@ -54,7 +54,7 @@ namespace Hword.Dlg
             Spin newValueSpin = Find("IDC_SetValueTo") as Spin;
             if (newValueSpin != null)
             {
-                Binder.BindNumberEdit(newValueSpin, Set, (int)ItemId.IDC_SetValueTo, (int)ValueType.VTI4);
+                Binder.BindNumberEdit(newValueSpin, Set, (int)ItemId.IDC_SetValueTo, (int)TalretecParameterSetModule.TalretecTypeEnum.Int);
             }
         }
 

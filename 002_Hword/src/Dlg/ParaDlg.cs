@@ -278,7 +278,7 @@ namespace Hword.Dlg
                 int step = this.Set.GetInt((int)ItemId.ID_Indent_Left_Char);
                 if(step == 1)
                 {
-                    spinIndentLeft.Unit = UnitType.UC_CHAR;
+                    spinIndentLeft.Unit = UnitType.Character;
                     // The character unit allows ±63360, double the default ±31680. The same ranges
                     // are reapplied in the change listener.
                     spinIndentLeft.Min = -63360;
@@ -305,7 +305,7 @@ namespace Hword.Dlg
                 int step = this.Set.GetInt((int)ItemId.ID_Indent_Right_Char);
                 if (step == 1)
                 {
-                    spinIndentRight.Unit = UnitType.UC_CHAR;
+                    spinIndentRight.Unit = UnitType.Character;
                     spinIndentRight.Min = -63360;
                     spinIndentRight.Max = 63360;
                 }
@@ -348,7 +348,7 @@ namespace Hword.Dlg
                 int step = this.Set.GetInt((int)ItemId.ID_Indent_FirstLine_Char);
                 if (step == 1)
                 {
-                    spinFirstLine.Unit = UnitType.UC_CHAR;
+                    spinFirstLine.Unit = UnitType.Character;
                     spinFirstLine.Max = 63360;
                 }
                 else
@@ -504,7 +504,7 @@ namespace Hword.Dlg
                     if (comboLineSpace.SelectedIndex == (int)alineType.LINESPACING_MULTIPLE)
                     {
                         float value = (float)spacevalue;
-                        spinLineSpace.Unit = UnitType.UC_LINE;
+                        spinLineSpace.Unit = UnitType.Line;
                         if (spacevalue > 0)
                         {
                             // Multiple spacing is stored scaled by 240, so a stored 360 shows as
@@ -521,7 +521,7 @@ namespace Hword.Dlg
                     }
                     else
                     {
-                        spinLineSpace.Unit = UnitType.UC_POINT;
+                        spinLineSpace.Unit = UnitType.Point;
                         if (spacevalue > 0)
                         {
                             spinLineSpace.Cur = (double)spacevalue;
@@ -832,7 +832,7 @@ namespace Hword.Dlg
 					// empty.
 					if(dontCare)
 					{
-                        if (firstSpin.Unit == UnitType.UC_CHAR)
+                        if (firstSpin.Unit == UnitType.Character)
 						{
                             firstSpin.Value = 400;
                             this.Set.SetInt((int)ItemId.IDC_SPIN_FirstLineBy, 5, 400);
@@ -864,7 +864,7 @@ namespace Hword.Dlg
             {
                 int selectedIndex = lineSpacingCombo.SelectedIndex;
 				bool isLineType = (selectedIndex == (int)alineType.LINESPACING_ATLEAST || selectedIndex == (int)alineType.LINESPACING_EXACT) ? true : false; // 값 설정 단위
-				spacingSpin.Unit = isLineType ? UnitType.UC_POINT : UnitType.UC_LINE;
+				spacingSpin.Unit = isLineType ? UnitType.Point : UnitType.Line;
 				
 				// Unit is chosen first: at-least and exact use points, and every other index uses
 				// lines.
@@ -967,7 +967,7 @@ namespace Hword.Dlg
             Spin spinIndentLeft = this.Find("IDC_SPIN_IndentationLeft", true) as Spin;
             if (spinIndentLeft != null)
             {
-                if (spinIndentLeft.Unit == UnitType.UC_CHAR)
+                if (spinIndentLeft.Unit == UnitType.Character)
                 {
                     // The unit flag is written back on every change, so Set records whether the
                     // indent is in characters (1) or in the default unit (0). The Char unit allows
@@ -1003,7 +1003,7 @@ namespace Hword.Dlg
             Spin spinIndentRight = this.Find("IDC_SPIN_IndentationRight", true) as Spin;
             if (spinIndentRight != null)
             {
-                if (spinIndentRight.Unit == UnitType.UC_CHAR)
+                if (spinIndentRight.Unit == UnitType.Character)
                 {
                     this.Set.SetInt((int)ItemId.ID_Indent_Right_Char, 5, 1);
                     spinIndentRight.Min = -63360;
@@ -1040,7 +1040,7 @@ namespace Hword.Dlg
             Spin spinFirstLine = this.Find("IDC_SPIN_FirstLineBy", true) as Spin;
             if (spinFirstLine != null)
             {
-                if (spinFirstLine.Unit == UnitType.UC_CHAR)
+                if (spinFirstLine.Unit == UnitType.Character)
                 {
                     this.Set.SetInt((int)ItemId.ID_Indent_FirstLine_Char, 5, 1);
                     spinFirstLine.Max = 63360;

@@ -272,23 +272,23 @@ internal class TabConfigDlg : ParameterSetDlg {
 				// On load, the text uses the application's default unit or the character-unit
 				// property. Later refreshes use the spin's unit instead, so the two can show
 				// different units.
-				if (nCurSelect == Talretec.Controls.Native.UnitType.Ch || nCharunit == 1)
+				if (nCurSelect == Talretec.Controls.UnitType.Character || nCharunit == 1)
 				{
 					mTabPos = Twip2Char(pos);
 				}
-				else if (nCurSelect == Talretec.Controls.Native.UnitType.Cm)
+				else if (nCurSelect == Talretec.Controls.UnitType.Centimeter)
 				{
 					mTabPos = Twip2Cm(pos);
 				}
-				else if (nCurSelect == Talretec.Controls.Native.UnitType.Mm)
+				else if (nCurSelect == Talretec.Controls.UnitType.Milimeter)
 				{
 					mTabPos = Twip2mm(pos);
 				}
-				else if (nCurSelect == Talretec.Controls.Native.UnitType.Inch || nCurSelect == Talretec.Controls.Native.UnitType.Pica)
+				else if (nCurSelect == Talretec.Controls.UnitType.Inch || nCurSelect == Talretec.Controls.UnitType.Pica)
 				{
 					mTabPos = Twip2Inch(pos);
 				}
-				else if (nCurSelect == Talretec.Controls.Native.UnitType.GC || nCurSelect == Talretec.Controls.Native.UnitType.Px )
+				else if (nCurSelect == Talretec.Controls.UnitType.Geup || nCurSelect == Talretec.Controls.UnitType.Pixel )
 				{
 					mTabPos = Twip2mm(pos);
 				}
@@ -347,7 +347,7 @@ internal class TabConfigDlg : ParameterSetDlg {
 				mSpinDefaultTab.Value = default_size;
 				if (nCharunit > 0)
 				{
-					mSpinDefaultTab.Unit = Talretec.Controls.Native.UnitType.Ch;
+					mSpinDefaultTab.Unit = Talretec.Controls.UnitType.Character;
 				}
 			}
 		}
@@ -586,19 +586,19 @@ internal class TabConfigDlg : ParameterSetDlg {
 		// it shows characters.
 		if (spin != null && strMetric.Length == 0)
 		{
-			if (spin.Unit == Talretec.Controls.Native.UnitType.Mm)
+			if (spin.Unit == Talretec.Controls.UnitType.Milimeter)
 			{
 				fPosition = (float)(ConvertMilliToTwip(fPosition));
 			}
-			else if (spin.Unit == Talretec.Controls.Native.UnitType.Cm)
+			else if (spin.Unit == Talretec.Controls.UnitType.Centimeter)
 			{
 				fPosition = (float)(ConvertCmtoTwip(fPosition));
 			}
-			else if (spin.Unit == Talretec.Controls.Native.UnitType.Inch)
+			else if (spin.Unit == Talretec.Controls.UnitType.Inch)
 			{
 				fPosition = (float)(ConvertInchToTwip(fPosition));
 			}
-			else if (spin.Unit == Talretec.Controls.Native.UnitType.Ch)
+			else if (spin.Unit == Talretec.Controls.UnitType.Character)
 			{
 				fPosition = (float)(ConvertChToTwip(fPosition));
 			}
@@ -704,19 +704,19 @@ internal class TabConfigDlg : ParameterSetDlg {
 
 		if (spin != null)
 		{
-			if (spin.Unit == Talretec.Controls.Native.UnitType.Ch)
+			if (spin.Unit == Talretec.Controls.UnitType.Character)
 			{
 				mEditTabPos.Text = Twip2Char(tabStatus.position);
 			}
-			else if (spin.Unit == Talretec.Controls.Native.UnitType.Cm)
+			else if (spin.Unit == Talretec.Controls.UnitType.Centimeter)
 			{
 				mEditTabPos.Text = Twip2Cm(tabStatus.position);
 			}
-			else if (spin.Unit == Talretec.Controls.Native.UnitType.Mm)
+			else if (spin.Unit == Talretec.Controls.UnitType.Milimeter)
 			{
 				mEditTabPos.Text = Twip2mm(tabStatus.position);
 			}
-			else if (spin.Unit == Talretec.Controls.Native.UnitType.Inch)
+			else if (spin.Unit == Talretec.Controls.UnitType.Inch)
 			{
 				mEditTabPos.Text = Twip2Inch(tabStatus.position);
 			}
@@ -783,23 +783,23 @@ internal class TabConfigDlg : ParameterSetDlg {
 			{
 				int n31680 = 31680;
 				string MinVal;
-                if (HwordApp.RecentManager.GetDefaultUnit() == Talretec.Controls.Native.UnitType.Ch || nCharunit == 1)
+                if (HwordApp.RecentManager.GetDefaultUnit() == Talretec.Controls.UnitType.Character || nCharunit == 1)
                 {
                     MinVal = "-" + Twip2Char(n31680);
                 }
-                else if (HwordApp.RecentManager.GetDefaultUnit() == Talretec.Controls.Native.UnitType.Cm)
+                else if (HwordApp.RecentManager.GetDefaultUnit() == Talretec.Controls.UnitType.Centimeter)
                 {
                     MinVal = "-" + Twip2Cm(n31680);
                 }
-                else if (HwordApp.RecentManager.GetDefaultUnit() == Talretec.Controls.Native.UnitType.Mm)
+                else if (HwordApp.RecentManager.GetDefaultUnit() == Talretec.Controls.UnitType.Milimeter)
                 {
                     MinVal = "-" + Twip2mm(n31680);
                 }
-                else if (HwordApp.RecentManager.GetDefaultUnit() == Talretec.Controls.Native.UnitType.Inch || HwordApp.RecentManager.GetDefaultUnit() == Talretec.Controls.Native.UnitType.Pica)
+                else if (HwordApp.RecentManager.GetDefaultUnit() == Talretec.Controls.UnitType.Inch || HwordApp.RecentManager.GetDefaultUnit() == Talretec.Controls.UnitType.Pica)
                 {
                     MinVal = "-" + Twip2Inch(n31680);
                 }
-                else if (HwordApp.RecentManager.GetDefaultUnit() == Talretec.Controls.Native.UnitType.GC ||HwordApp.RecentManager.GetDefaultUnit() == Talretec.Controls.Native.UnitType.Px)
+                else if (HwordApp.RecentManager.GetDefaultUnit() == Talretec.Controls.UnitType.Geup ||HwordApp.RecentManager.GetDefaultUnit() == Talretec.Controls.UnitType.Pixel)
                 {
                     MinVal = "-" + Twip2mm(n31680);
                 }
@@ -823,19 +823,19 @@ internal class TabConfigDlg : ParameterSetDlg {
 			Spin spin = Find("IDC_SPIN_DefaultTabStops", true) as Spin;
 			if (spin != null)
 			{
-				if (spin.Unit == Talretec.Controls.Native.UnitType.Ch)
+				if (spin.Unit == Talretec.Controls.UnitType.Character)
 				{
 					Num2Char(position, ref strNew);
 				}
-				else if (spin.Unit == Talretec.Controls.Native.UnitType.Cm)
+				else if (spin.Unit == Talretec.Controls.UnitType.Centimeter)
 				{
 					Num2Cm(position, ref strNew);
 				}
-				else if (spin.Unit == Talretec.Controls.Native.UnitType.Mm)
+				else if (spin.Unit == Talretec.Controls.UnitType.Milimeter)
 				{
 					Num2mm(position, ref strNew);
 				}
-				else if (spin.Unit == Talretec.Controls.Native.UnitType.Inch || spin.Unit == Talretec.Controls.Native.UnitType.Pica)
+				else if (spin.Unit == Talretec.Controls.UnitType.Inch || spin.Unit == Talretec.Controls.UnitType.Pica)
 				{
 					Num2Inch(position, ref strNew);
 				}
@@ -863,19 +863,19 @@ internal class TabConfigDlg : ParameterSetDlg {
 					position = mListTabStatus[i].position;
 					if (spin != null)
 					{
-						if (spin.Unit == Talretec.Controls.Native.UnitType.Ch)
+						if (spin.Unit == Talretec.Controls.UnitType.Character)
 						{
 							Num2Char(position, ref strNew);
 						}
-						else if (spin.Unit == Talretec.Controls.Native.UnitType.Cm)
+						else if (spin.Unit == Talretec.Controls.UnitType.Centimeter)
 						{
 							Num2Cm(position, ref strNew);
 						}
-						else if (spin.Unit == Talretec.Controls.Native.UnitType.Mm)
+						else if (spin.Unit == Talretec.Controls.UnitType.Milimeter)
 						{
 							Num2mm(position, ref strNew);
 						}
-						else if (spin.Unit == Talretec.Controls.Native.UnitType.Inch || spin.Unit == Talretec.Controls.Native.UnitType.Pica)
+						else if (spin.Unit == Talretec.Controls.UnitType.Inch || spin.Unit == Talretec.Controls.UnitType.Pica)
 						{
 							Num2Inch(position, ref strNew);
 						}
@@ -962,19 +962,19 @@ internal class TabConfigDlg : ParameterSetDlg {
 
 			if (spin != null)
 			{
-				if (spin.Unit == Talretec.Controls.Native.UnitType.Ch)
+				if (spin.Unit == Talretec.Controls.UnitType.Character)
 				{
 					mEditTabPos.Text = Twip2Char(tabStatus.position);
 				}
-				else if (spin.Unit == Talretec.Controls.Native.UnitType.Cm)
+				else if (spin.Unit == Talretec.Controls.UnitType.Centimeter)
 				{
 					mEditTabPos.Text = Twip2Cm(tabStatus.position);
 				}
-				else if (spin.Unit == Talretec.Controls.Native.UnitType.Mm)
+				else if (spin.Unit == Talretec.Controls.UnitType.Milimeter)
 				{
 					mEditTabPos.Text = Twip2mm(tabStatus.position);
 				}
-				else if (spin.Unit == Talretec.Controls.Native.UnitType.Inch)
+				else if (spin.Unit == Talretec.Controls.UnitType.Inch)
 				{
 					mEditTabPos.Text = Twip2Inch(tabStatus.position);
 				}

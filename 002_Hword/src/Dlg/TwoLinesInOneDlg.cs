@@ -183,13 +183,13 @@ namespace Hword.Dlg
         /// </summary>
         private void OnRemove_Commanding(object sender, EventArgs e)
         {
-            Set.SetInt((int)ItemId.ID_IsApplied, (int)ValueType.VTI4, 0);
+            Set.SetInt((int)ItemId.ID_IsApplied, (int)TalretecTypeEnum.Int, 0);
             base.OnOK();
         }
 
         protected override void OnOK()
         {
-            Set.SetInt((int)ItemId.ID_IsApplied, (int)ValueType.VTI4, 1);
+            Set.SetInt((int)ItemId.ID_IsApplied, (int)TalretecTypeEnum.Int, 1);
             base.OnOK();
         }
 
@@ -201,7 +201,7 @@ namespace Hword.Dlg
                 return;
             }
 
-            Set.SetInt((int)ItemId.IDC_CombineBracket, (int)ValueType.VTI4, combo.SelectedIndex);
+            Set.SetInt((int)ItemId.IDC_CombineBracket, (int)TalretecTypeEnum.Int, combo.SelectedIndex);
 
             DrawTwoLinesInOnePreview();
         }
@@ -212,7 +212,7 @@ namespace Hword.Dlg
             if (check == null) return;
 
             int isCombine = (check.IsChecked == true) ? 1 : 0;
-            Set.SetInt((int)ItemId.IDC_IsCombine, (int)ValueType.VTI4, isCombine);
+            Set.SetInt((int)ItemId.IDC_IsCombine, (int)TalretecTypeEnum.Int, isCombine);
 
             EnableCombineBracketsComponent();
             DrawTwoLinesInOnePreview();
@@ -237,7 +237,7 @@ namespace Hword.Dlg
             {
                 // The preview always renders as applied; OnOK and Remove later write the final
                 // flag.
-                Set.SetInt((int)ItemId.ID_IsApplied, (int)ValueType.VTI4, 1);
+                Set.SetInt((int)ItemId.ID_IsApplied, (int)TalretecTypeEnum.Int, 1);
                 preview.Set = ToEngineSet(Set);
                 // During dialog init the first paint draws the preview anyway, so no invalidate is
                 // needed.

@@ -383,6 +383,34 @@ namespace HwordDefine
         public const int HWORD_PROP_TABLE_BORDER_DASHSTYLE = 2;
         public const int HWORD_PROP_TABLE_BORDER_PENWIDTH = 3;
     }
+    /// <summary>
+    /// Item ids of the engine's parameter sets that the program names by set: the character shape
+    /// (colour 523, underline colour 521, as the colour actors set them) and the borders dialog's
+    /// border kinds (0 is "none chosen").
+    /// </summary>
+    public static class HwordSetId
+    {
+        public enum HWORDSETID_CHAR_SHAPE
+        {
+            HWORDITID_CHAR_SHAPE_UNDERLINE_COLOR = 521,
+            HWORDITID_CHAR_SHAPE_COLOR = 523,
+        }
+        public enum HWORDSETID_BORDERS_DIALOG
+        {
+            HWORDITID_BORDERS_BOTTOM = 1,
+            HWORDITID_BORDERS_TOP = 2,
+            HWORDITID_BORDERS_LEFT = 3,
+            HWORDITID_BORDERS_RIGHT = 4,
+            HWORDITID_BORDERS_NO = 5,
+            HWORDITID_BORDERS_ALL = 6,
+            HWORDITID_BORDERS_OUTSIDE = 7,
+            HWORDITID_BORDERS_INSIDE = 8,
+            HWORDITID_BORDERS_INSIDE_HORIZONTAL = 9,
+            HWORDITID_BORDERS_INSIDE_VERTICAL = 10,
+            HWORDITID_BORDERS_DIAGONAL_DOWN = 11,
+            HWORDITID_BORDERS_DIAGONAL_UP = 12,
+        }
+    }
     public sealed class HwordVariantDef
     {
         public enum EHwordElementType

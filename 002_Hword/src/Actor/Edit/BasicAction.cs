@@ -201,7 +201,7 @@ namespace Hword.Actor.Edit
             {
                 markerProxy.EndHangulConvertion();
 
-                RunEventArgs runEventArgs = new RunEventArgs(HwordApp.ControlEngine, HwordApp.CommandManager.GetCommand("ConvertKoreanDlg"), CommandType.CtExecute);
+                RunEventArgs runEventArgs = new RunEventArgs(HwordApp.ControlEngine, HwordApp.CommandManager.GetCommand("ConvertKoreanDlg"), CommandType.Done_Click);
                 runEventArgs.AddedDatas.Add(true);
                 return HwordApp.ActorManager.Run(runEventArgs);
             }
@@ -428,7 +428,7 @@ namespace Hword.Actor.Edit
             {
                 markerProxy.EndHangulConvertion();
 
-                RunEventArgs runEventArgs = new RunEventArgs(HwordApp.ControlEngine, HwordApp.CommandManager.GetCommand("ConvertKoreanDlg"), CommandType.CtExecute);
+                RunEventArgs runEventArgs = new RunEventArgs(HwordApp.ControlEngine, HwordApp.CommandManager.GetCommand("ConvertKoreanDlg"), CommandType.Done_Click);
                 runEventArgs.AddedDatas.Add(true);
                 return HwordApp.ActorManager.Run(runEventArgs);
             }

@@ -26,7 +26,7 @@ namespace Hword.Actor.Edit
 			}
 
 			// A check-type command always overrides ActionId with 53805 before running.
-			if (args.CommandType == CommandType.Check)
+			if (args.CommandType == CommandType.Done_IsCheck)
 			{ 
 				ActionId = 53805;
 			}

@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using HwordAppModule;
-using HwordUtil = Hword.Util.TalretecParameterSetUtility;
 using TalretecParameterSetModule;
 using Talretec.Controls.Views;
 

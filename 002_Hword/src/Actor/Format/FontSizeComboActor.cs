@@ -36,7 +36,7 @@ namespace Hword.Actor.Format
             }
 
             // 组合框改动时不弹出下拉列表框
-            if (args.CommandType == CommandType.List)
+            if (args.CommandType == CommandType.Select)
             {
                 return false;
             }
@@ -46,11 +46,11 @@ namespace Hword.Actor.Format
             if (combo.IsDontCare)
             {
                 int id = -1;
-                if (args.CommandType == CommandType.Increase)
+                if (args.CommandType == CommandType.Previous_RepeatUp)
                 {
                     id = HwordAppModule.HwordActionManager.GetInstance().DoAction(frame.Marker, frame.ActiveView.GetViewProxy(), frame.Document, 54551);
                 }
-                else if (args.CommandType == CommandType.Decrease)
+                else if (args.CommandType == CommandType.Previous_RepeatDown)
                 {
                     id = HwordAppModule.HwordActionManager.GetInstance().DoAction(frame.Marker, frame.ActiveView.GetViewProxy(), frame.Document, 54550);
                 }
@@ -75,7 +75,7 @@ namespace Hword.Actor.Format
 
             // Converts the combo's value and unit into a point string; an empty string leaves the
             // size at 0.
-            string sizeResult = Talretec.Controls.UnitTypeConverter.ValueToString(combo.Cur, Talretec.Controls.Native.UnitType.FontPoint, combo.BaseUnit, Talretec.Controls.Native.DefaultPrecision.GetDefaultPrecision(Talretec.Controls.Native.UnitType.FontPoint, false), combo.Ratio, null);
+            string sizeResult = Talretec.Controls.UnitTypeConverter.ValueToString(combo.Cur, Talretec.Controls.UnitType.Point, combo.BaseUnit, Talretec.Controls.DefaultPrecision.GetDefaultPrecision(Talretec.Controls.UnitType.Point, false), combo.Ratio, null);
 
             double size = 0;
             if (sizeResult.Length > 0)

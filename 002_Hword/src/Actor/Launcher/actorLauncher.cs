@@ -5,8 +5,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation;
 using Talretec.Controls.Views;
 using Talretec.Office.Util;
-using HWPEntity = Hwp.Entity;
-using HWPConf = Hwp.Conf;
 using TalretecOfficeModule;
 using HwordAppModule;
 using HwordDefine;
@@ -45,7 +43,7 @@ namespace Hword.Actor.Launcher
         /// <returns>정상적으로 동작 되었는지 여부</returns>
         protected override bool OnRun(RunEventArgs args)
         {
-            if (args.CommandType == CommandType.Button)
+            if (args.CommandType == CommandType.Done_Click)
             {
                 // The ${App} and ${Culture} tokens are resolved by PathToAbsolute below, so the
                 // template is taken from the folder for the current UI culture.

@@ -89,7 +89,7 @@ namespace Hword.Actor.Page
 
     class WaterMarkListActor : HwordSelectEditableActor
     {
-        CommandType commandType = CommandType.CommandRun;
+        CommandType commandType = CommandType.None;
 
         protected override bool OnRun(RunEventArgs args)
         {

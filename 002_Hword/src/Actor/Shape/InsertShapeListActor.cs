@@ -14,7 +14,7 @@ namespace Hword.Actor.Shape
     /// </summary>
     class InsertShapeListActor : HwordSelectEditableActor
     {
-        CommandType commandType = CommandType.List;
+        CommandType commandType = CommandType.Done_Click;
 
         protected override bool OnRun(RunEventArgs args)
         {
@@ -125,8 +125,8 @@ namespace Hword.Actor.Shape
         {
             // A plain list pick, or a deleted-item command on group 2 items 0 or 1, inserts once;
             // any other command type switches to repeated insert.
-            if (CommandType.List == commandType
-                || (CommandType.ListItemDeleted == commandType 
+            if (CommandType.Done_Click == commandType
+                || (CommandType.Done_Unselect == commandType 
                     && 2 == groupIndex && (0 == itemIndex || 1 == itemIndex)))
             {
                 return false;

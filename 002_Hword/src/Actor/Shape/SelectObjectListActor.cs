@@ -19,7 +19,7 @@ namespace Hword.Actor.Shape
     {
       var activeFrame = HwordFrameManager.Instance.ActiveFrame;
       if (null == activeFrame) return false;
-      if (args.CommandType == CommandType.LeftClick)
+      if (args.CommandType == CommandType.Done_Click)
       {
         // When the button is no longer down, as after a drag, nothing is selected but the command
         // still reports success.
@@ -48,7 +48,7 @@ namespace Hword.Actor.Shape
           return false;
         }
       }
-      else if (args.CommandType == CommandType.MouseDown)
+      else if (args.CommandType == CommandType.Done_IsCheck)
       {
         // Dispatches on the sender's short type name; any other sender type is treated as a list
         // item.

@@ -29,7 +29,7 @@ namespace Hword.Actor.Shape
                 return false;
             }
             // Preview events are ignored, so the height is applied only when it is committed.
-            if (args.CommandType == CommandType.Preview)
+            if (args.CommandType == CommandType.Previous_Drag)
             {
                 return false;
             }

@@ -31,7 +31,7 @@ namespace Hword.Actor.Shape
 			{
 				return false;
 			}
-            if (args.CommandType == CommandType.Preview)
+            if (args.CommandType == CommandType.Previous_Drag)
             {
                 return false;
             }

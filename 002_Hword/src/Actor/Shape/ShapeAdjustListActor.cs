@@ -85,7 +85,7 @@ namespace Hword.Actor.Shape
     /// </summary>
     class ShapeStyleListActor : HwordSelectEditableActor
     {
-        CommandType commandType = CommandType.Active;
+        CommandType commandType = CommandType.None;
         protected override bool OnRun(RunEventArgs args)
         {
             System.Console.WriteLine("ShapeStyleListActor");
@@ -133,7 +133,7 @@ namespace Hword.Actor.Shape
     /// </summary>
     class ShapeAnotherStyleListActor : HwordSelectEditableActor
     {
-        CommandType commandType = CommandType.Active;
+        CommandType commandType = CommandType.None;
         protected override bool OnRun(RunEventArgs args)
         {
             if (args == null)

@@ -29,7 +29,7 @@ namespace Hword.Actor.Shape
                 return false;
             }
 
-            if (args.CommandType == CommandType.kPrevious)
+            if (args.CommandType == CommandType.Previous_Drag)
             {
                 return false;
             }

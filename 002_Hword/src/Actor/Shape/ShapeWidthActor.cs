@@ -30,7 +30,7 @@ namespace Hword.Actor.Shape
             }
 
             // Only the exact Previous command type is skipped here.
-            if (args.CommandType == CommandType.kPrevious)
+            if (args.CommandType == CommandType.Previous_Drag)
             {
                 return false;
             }

@@ -7,8 +7,6 @@ using Talretec.Foundation;
 using C = Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Office.Dlg;
-using HWPEntity = Hwp.Entity;
-using HWPConf = Hwp.Conf;
 using Talretec.Foundation.UI;
 using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;

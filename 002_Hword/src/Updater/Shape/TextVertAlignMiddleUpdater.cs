@@ -6,7 +6,6 @@ using Talretec.Foundation.Interface;
 using Hword.Util;
 using HwordDefine;
 using Hword.Updater;
-using Hword.Updater.HwordUpdater.Util;
 
 namespace Hword.Updater.Shape
 {
