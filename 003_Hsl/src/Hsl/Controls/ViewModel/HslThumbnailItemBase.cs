@@ -10,6 +10,15 @@ namespace Hsl.Controls.ViewModel
     /// </summary>
 	public class HslThumbnailItemBase: IDisposable, INotifyPropertyChanged
 	{
+		/// <summary>
+		/// How deep a slide item shows its slide; the item takes it where it takes a page number,
+		/// which the caller sets right after.
+		/// </summary>
+		public static class SlideItemViewDepth
+		{
+			public const int Normal = 0;
+		}
+
 		public Engine Engine
 		{
 			get;
