@@ -150,7 +150,7 @@ namespace Hword
                 {
                     string strMessage = HwordApp.StringManager.GetString("IDS_TEST_CONNECTION_SUCCEEDED");
                     string strTitle = HwordApp.StringManager.GetString("IDS_APP_TITLE");
-                    HwordApp.Framework.ShowMessageBox(strMessage, strTitle, (uint)MessageBoxType.Information);
+                    HwordApp.Framework.ShowMessageBox(strMessage, strTitle, (int)MessageBoxType.Information);
                     okButton.IsEnabled = true;
                     return;
                 }

@@ -20,12 +20,12 @@ namespace Hword
         /// </summary>
         public enum PropertyId
         {
-            HPP_Category = 1,
-            HPP_Item = 2,
-            HPP_Greeting = 3,
-            HPP_MonthGreeting = 4,
-            HPP_OpeningGreeting = 5,
-            HPP_Appreciation = 6,
+            HPP_Category = 0x1701,
+            HPP_Item = 0x1702,
+            HPP_Greeting = 0x1703,
+            HPP_MonthGreeting = 0x1704,
+            HPP_OpeningGreeting = 0x1705,
+            HPP_Appreciation = 0x1706,
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 using Talretec.Frame;
 using Talretec.Frame.Loader;
-using Talretec.Office.Dlg;
 using Talretec.Office.Util;
 using Hsl.Controls;
 using Hsl.Define;

@@ -29,8 +29,6 @@ using Hsl.Presenter;
 using Hsl.Show.Recorder;
 using Hsl.Dlg;
 
-using Talretec.Office.Controls;
-using Talretec.Office.Controls.Widgets;
 using Talretec.Office.Util;
 
 using HslAppModule;

@@ -2,7 +2,6 @@ using Hsl;
 using HslAppModule;
 using System;
 using System.ComponentModel;
-using Talretec.Office.UI;
 
 namespace Hsl
 {

@@ -9,6 +9,10 @@ namespace Hsl
 	/// </summary>
 	class HslWorkspaceProperty : IDisposable
 	{
+		// The property ids under this class's name (the actors write HslWorkspaceProperty.X).
+		public const HslDef.HslWorkspaceProperty HSL_TIMELINE_SCROLL_POSITION = HslDef.HslWorkspaceProperty.HSL_TIMELINE_SCROLL_POSITION;
+		public const HslDef.HslWorkspaceProperty HSL_TIMELINE_SECONDS_UNITSIZE = HslDef.HslWorkspaceProperty.HSL_TIMELINE_SECONDS_UNITSIZE;
+
 		private double ScrollPosition { get; set; }
 		private double SecondsUnitSize { get; set; }
 

@@ -20,7 +20,7 @@ namespace Hword.Actor
             // 프레임이 없으면 취소한다.
             HwordFrame activeFrame = HwordFrameManager.Instance.ActiveFrame;
             if (activeFrame == null)
-                return (int)Result.CANCEL;
+                return (int)HwordResult.CANCEL;
 
             bool isForeign = false;
             // Action 47742 sets isForeign to false, the same as the default, so both paths pass
@@ -35,11 +35,11 @@ namespace Hword.Actor
             // file list after it.
             if (HwordFileDialogManager.Instance.OnPopupDialog(HwordFileDialogManager.Type.Image, "", "", isForeign, out fileInfo, activeFrame.GetWindowHandle())
                 && fileInfo == null)
-                return (int)Result.CANCEL;
+                return (int)HwordResult.CANCEL;
 
 
             if (fileInfo == null || fileInfo.FileNames == null || fileInfo.FileNames.Length == 0)
-                return (int)Result.CANCEL;
+                return (int)HwordResult.CANCEL;
 
             engineSet.SetString(512, fileInfo.FileName);
 
@@ -48,7 +48,7 @@ namespace Hword.Actor
 
             HwordAppModule.HwordMarkerProxy marker = activeFrame.Marker;
 
-            return (int)Result.OK;
+            return (int)HwordResult.OK;
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace Hword.Actor
             if (!HwordApp.Marker.IsValidTOC())
             {
                 string title = HwordApp.ControlEngine.StringManager.AppName;
-                string message = HwordApp.ControlEngine.StringManager.GetFormatString("IDS_TOC_NO_TOC_ENTRY_MSG", ContainerType.DIALOG);
+                string message = HwordApp.ControlEngine.StringManager.GetFormatString("IDS_TOC_NO_TOC_ENTRY_MSG", ContainerType.Dialog);
 
                 HwordApp.Framework.WarningMessage(message, title);
 

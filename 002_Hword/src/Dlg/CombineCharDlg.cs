@@ -82,6 +82,40 @@ namespace Hword.Dlg
             this.DrawCombineCharPreview(true);
         }
 
+        /// <summary>
+        /// Fills the widgets from the set (text, font, size) and hooks their handlers.
+        /// </summary>
+        private void InitComponent()
+        {
+            Talretec.Controls.Widgets.Edit editText = this.Find("IDC_CombineCharEdit", true) as Talretec.Controls.Widgets.Edit;
+            if (editText != null)
+            {
+                editText.Text = Set.GetString((int)ItemId.IDC_CombineCharEdit);
+                editText.TextChanged += CombineCharEdit_TextChanged;
+            }
+
+            Talretec.Controls.Widgets.Combo fontNameCombo = this.Find("IDC_COMBO_FontName", true) as Talretec.Controls.Widgets.Combo;
+            if (fontNameCombo != null)
+            {
+                fontNameCombo.Text = Set.GetString((int)ItemId.IDC_COMBO_FontName);
+                fontNameCombo.Commanding += FontNameCombo_Commanding;
+            }
+
+            Talretec.Controls.Widgets.SpinCombo fontSizeCombo = this.Find("IDC_FontSizeCombo", true) as Talretec.Controls.Widgets.SpinCombo;
+            if (fontSizeCombo != null)
+            {
+                fontSizeCombo.Value = Set.GetFloat((int)ItemId.IDC_FontSizeCombo);
+                fontSizeCombo.Commanding += FontSizeCombo_Commanding;
+                fontSizeCombo.LostFocused += FontSizeCombo_LostFocused;
+            }
+
+            Talretec.Controls.Widgets.DialogButton removeButton = this.Find("IDC_Remove", true) as Talretec.Controls.Widgets.DialogButton;
+            if (removeButton != null)
+            {
+                removeButton.Commanding += RemoveButton_Commanding;
+            }
+        }
+
         private void RemoveButton_Commanding(object sender, EventArgs e)
         {
             // Marks the set as a removal request, then closes through the base OK path so this

@@ -856,6 +856,21 @@ namespace Hword.Dlg
 			}
 		}
 
+		/// <summary>
+		/// Asks, and on Yes (6) puts the font list back to its default.
+		/// </summary>
+		private void DefaultFontList_Commanding(object sender, EventArgs e)
+		{
+			string question = Engine.StringManager.GetString("IDS_ResetFontListQuestion", true);
+			string caption = Engine.StringManager.GetString("IDS_SetFontList", true);
+			if (Engine.Framework.WarningMessage(question, caption, 4) == 6)
+			{
+				Talretec.Office.Controls.OfficeControlEngine officeControlEngine = HwordApp.ControlEngine as Talretec.Office.Controls.OfficeControlEngine;
+				officeControlEngine.FontListInfoManager.ResetList();
+				Engine.Framework.WarningMessage(Engine.StringManager.GetString("IDS_ResetFontListResultMsg", true), caption);
+			}
+		}
+
 		private void SetFontList_Commanding(object sender, EventArgs e)
 		{
             // The font-list dialog is modal and is disposed as soon as it closes.

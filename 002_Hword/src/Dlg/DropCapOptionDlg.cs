@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
+using Talretec.Controls.Panels;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;

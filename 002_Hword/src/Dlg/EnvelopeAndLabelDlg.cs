@@ -652,11 +652,11 @@ namespace Hword.Dlg
 				// every label item unchanged.
 				if (this.Set.ItemExist((int)ItemId.ID_LableCategoryName))
 				{
-					set.SetString((int)LabelOptionDlg.ItemId.ID_LabelCategoryName, this.Set.GetString((int)ItemId.ID_LableCategoryName));
+					set.SetString((int)LabelOptionDlg.ItemId.ID_CategoryName, this.Set.GetString((int)ItemId.ID_LableCategoryName));
 				}
 				if (this.Set.ItemExist((int)ItemId.ID_LableItemName))
 				{
-					set.SetString((int)LabelOptionDlg.ItemId.ID_LabelItemName, this.Set.GetString((int)ItemId.ID_LableItemName));
+					set.SetString((int)LabelOptionDlg.ItemId.ID_ItemName, this.Set.GetString((int)ItemId.ID_LableItemName));
 				}
 				isChangePage = dlgLabelOption.ShowDialog() == true;
 			}
@@ -716,13 +716,13 @@ namespace Hword.Dlg
 					this.Set.SetInt((int)ItemId.ID_LableColCount, 5, dlgLabelOption.Set.GetInt((int)LabelOptionDlg.ItemId.ID_LableColCount));
 				}
 
-				if (dlgLabelOption.Set.ItemExist((int)LabelOptionDlg.ItemId.ID_LabelCategoryName))
+				if (dlgLabelOption.Set.ItemExist((int)LabelOptionDlg.ItemId.ID_CategoryName))
 				{
-					this.Set.SetString((int)ItemId.ID_LableCategoryName, dlgLabelOption.Set.GetString((int)LabelOptionDlg.ItemId.ID_LabelCategoryName));
+					this.Set.SetString((int)ItemId.ID_LableCategoryName, dlgLabelOption.Set.GetString((int)LabelOptionDlg.ItemId.ID_CategoryName));
 				}
-				if (dlgLabelOption.Set.ItemExist((int)LabelOptionDlg.ItemId.ID_LabelItemName))
+				if (dlgLabelOption.Set.ItemExist((int)LabelOptionDlg.ItemId.ID_ItemName))
 				{
-					this.Set.SetString((int)ItemId.ID_LableItemName, dlgLabelOption.Set.GetString((int)LabelOptionDlg.ItemId.ID_LabelItemName));
+					this.Set.SetString((int)ItemId.ID_LableItemName, dlgLabelOption.Set.GetString((int)LabelOptionDlg.ItemId.ID_ItemName));
 				}
 
 				//切换类型之后，需要初始化界面对应的部分

@@ -59,7 +59,7 @@ namespace Hword.Dlg
                 // Item 0 is IDC_NewTextFit; here it is read as the current width before the spin
                 // binding can change it.
                 float nowTextFit = Set.GetFloat(0);
-                fitTextLabel.Text = String.Format("{0:N2}", Hword.Util.HwordUnitConverter.ConvertTwipToMilli(nowTextFit)) + " mm";
+                fitTextLabel.Caption = String.Format("{0:N2}", Hword.Util.HwordUnitConverter.ConvertTwipToMilli(nowTextFit)) + " mm";
             }
             
             Spin newTextFitSpin = Find("IDC_NewTextFit") as Spin;

@@ -59,6 +59,28 @@ namespace Hword.Dlg
             list.ItemsSource = ds;
         }
 
+        /// <summary>
+        /// Fills the list with a copy of the fonts of the manager's category at the index.
+        /// </summary>
+        void LoadOrgList(List list, int index)
+        {
+            list.SelectedIndex = -1;
+            list.Clear();
+
+            FontListInfoManager fontListInfoManager = (Engine as Talretec.Office.Controls.OfficeControlEngine).FontListInfoManager;
+            DataSource ds = new DataSource(Engine);
+            int count = fontListInfoManager.GetFontListCount(index);
+            for (int i = 0; i < count; i++)
+            {
+                FontData data = fontListInfoManager.GetFontData(index, i);
+                if (data != null)
+                {
+                    ds.Add(data);
+                }
+            }
+            list.ItemsSource = ds;
+        }
+
         // 사용자가 정의한 글꼴 목록인지 판단해서 반환한다.
         bool isUserCategory(string categoryName)
         {

@@ -8,6 +8,11 @@ namespace Hword.Dlg
 {
     public class HwordContentsDownloadDlg : ContentsDownloadDlg
     {
+        /// <summary>
+        /// The file of the first finished download; empty when nothing was downloaded.
+        /// </summary>
+        public string savePath { get; private set; } = string.Empty;
+
         public HwordContentsDownloadDlg(Engine engine)
            : base(engine)
         {
@@ -18,6 +23,7 @@ namespace Hword.Dlg
         public override void OnDownloadComplete(IList<DownloadInfo> items)
         {
             base.OnDownloadComplete(items);
+            savePath = items[0].filePath ?? string.Empty;
             // Only the first item's category is checked; an empty list would throw here.
             string category = items[0].category;
             if (category == "HWORD_FORM")

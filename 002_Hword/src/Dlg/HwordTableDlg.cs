@@ -463,7 +463,7 @@ namespace Hword.Dlg
                 {
                     Check tableInTable = Find(ItemId.IDC_CHECK_TableInTable.ToString()) as Check;
                     if (tableInTable != null)
-                        tableInTable.IsEnabled = (paragraphRadio.SelectedIndex == SEPARATOR_PARAGRAPH) ? true : false;
+                        tableInTable.IsEnabled = (((ITalretecSelectable)paragraphRadio).SelectedIndex == SEPARATOR_PARAGRAPH) ? true : false;
                 }
             }
         }

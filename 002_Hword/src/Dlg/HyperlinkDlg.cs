@@ -458,7 +458,7 @@ namespace Hword.Dlg
                 if ((this.mIsShape == true) ||
                     (this.mIsResultComplex == true))
                 {
-                    string szSelectedText = HwordApp.StringManager.GetString("IDS_SelectionInDocument", ContainerType.HwpRangeCopy);
+                    string szSelectedText = HwordApp.StringManager.GetString("IDS_SelectionInDocument", ContainerType.Dialog);
                     this.mTextToDisplay.Text = (string)szSelectedText;
 
                     this.mTextToDisplay.IsEnabled = false;
@@ -624,7 +624,7 @@ namespace Hword.Dlg
             var talretecRemailTree = this.Find(ItemId.IDC_ExplorerBookmarkTree.ToString(), true) as Bookmark;
             if (talretecRemailTree != null)
             {
-                talretecRemailTree.Commanding += this.Bookmark_Commanding;
+                talretecRemailTree.Commanding += this.TreeViewSelected_Commanding;
             }
 
             //E-mail

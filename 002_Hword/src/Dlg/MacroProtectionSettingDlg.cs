@@ -73,7 +73,7 @@ namespace Hword.Dlg
                     iLevel = 0;
                     break;
             }
-            Level.SelectedIndex = iLevel;
+            ((ITalretecSelectable)Level).SelectedIndex = iLevel;
             Level.Commanding += OnChangeSelect;
 
         }

@@ -375,13 +375,13 @@ namespace Hword.Dlg
 
             if (ret == true)
             {               
-                int  numPos= allOptionDlg.NumberPosition;
+                double  numPos= allOptionDlg.NumberPosition;
                 Set.SetInt((int)ItemId.IDC_PosNumber,    (int)TalretecTypeEnum.Int, (int)numPos);
 
-                int  txtPos= allOptionDlg.TextPosition;
+                double  txtPos= allOptionDlg.TextPosition;
                 Set.SetInt((int)ItemId.IDC_PostText,     (int)TalretecTypeEnum.Int, (int)txtPos);
 
-                int aTxtPos= allOptionDlg.AddedTextPosition;
+                double aTxtPos= allOptionDlg.AddedTextPosition;
                 Set.SetInt((int)ItemId.IDC_PostAddedText,(int)TalretecTypeEnum.Int, (int)aTxtPos);
 
                 TalretecParameterSet dlgSet = Set;

@@ -318,7 +318,7 @@ namespace Hword.Dlg
                 if (this.mColorScheme != null)
                 {
                     colorPicker.ColorScheme = this.mColorScheme;
-                    colorPicker.SetDefaultPaletteColors(this.mThemeColors);
+                    colorPicker.SetDefaultPaletteColors(this.mThemeColors, null);
                 }
                 colorPicker.CurrentColorChanged += new EventHandler(ColorPicker_CurrentColorChanged);
                 if (base.Set.ItemExist((int)PageBordersDlg.ItemId.ID_BORDERLINE_COLOR) == true)
@@ -519,7 +519,7 @@ namespace Hword.Dlg
                 if (this.mColorScheme != null)
                 {
                     colorPicker.ColorScheme = this.mColorScheme;
-                    colorPicker.SetDefaultPaletteColors(this.mThemeColors);
+                    colorPicker.SetDefaultPaletteColors(this.mThemeColors, null);
                 }
                 colorPicker.CurrentColorChanged += new EventHandler(ColorPicker_CurrentColorChanged);
                 if (base.Set.ItemExist((int)PageBordersDlg.ItemId.ID_PAGE_BORDERLINE_COLOR) == true)
@@ -755,7 +755,7 @@ namespace Hword.Dlg
                 if (this.mColorScheme != null)
                 {
                     colorPicker.ColorScheme = this.mColorScheme;
-                    colorPicker.SetDefaultPaletteColors(this.mThemeColors);
+                    colorPicker.SetDefaultPaletteColors(this.mThemeColors, null);
                 }
                 colorPicker.CurrentColorChanged += new EventHandler(ColorPicker_CurrentColorChanged);
                 if (base.Set.ItemExist((int)PageBordersDlg.ItemId.IDC_BUTTON_FillColor) == true)
@@ -832,7 +832,7 @@ namespace Hword.Dlg
                 if (this.mColorScheme != null)
                 {
                     colorPicker.ColorScheme = this.mColorScheme;
-                    colorPicker.SetDefaultPaletteColors(this.mThemeColors);
+                    colorPicker.SetDefaultPaletteColors(this.mThemeColors, null);
                 }
                 colorPicker.CurrentColorChanged += new EventHandler(ColorPicker_CurrentColorChanged);
                 if (base.Set.ItemExist((int)PageBordersDlg.ItemId.IDC_BUTTON_HatchColor) == true)

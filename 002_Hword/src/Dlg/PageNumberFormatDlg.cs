@@ -58,7 +58,7 @@ namespace Hword.Dlg
 			get
 			{
 				Radio crPreviousSection = Find("IDC_ContinueFromPreviousSection", true) as Radio;
-				return crPreviousSection != null && crPreviousSection.SelectedIndex == 1;
+				return crPreviousSection != null && ((ITalretecSelectable)crPreviousSection).SelectedIndex == 1;
 			}
 		}
 

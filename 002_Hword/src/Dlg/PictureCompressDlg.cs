@@ -76,7 +76,7 @@ namespace Hword.Dlg
             Radio radio = this.Find("IDC_KeepCurrentDIP", true) as Radio;
             if(radio != null)
             {
-                Binder.BindSelect(radio, this.Set, (int)ItemId.IDC_KeepCurrentDIP, (int)HwordApp.PictureResave.KeepCurrentDIP);
+                Binder.BindSelect(radio, this.Set, (int)ItemId.IDC_KeepCurrentDIP, (int)global::HwordApp.PictureResave.KeepCurrentDIP);
             }
         }
 
@@ -91,7 +91,7 @@ namespace Hword.Dlg
 		/// </summary>
 		private void CheckApplyAllItemCommanding(object sender, System.EventArgs e)
 		{
-            Set.SetUInt((int)ItemId.IDC_ApplyAll, (int)SetArg.Apply.Optional, (int)HwordApp.Dlg.ApplyAll.Enabled);
+            Set.SetUInt((int)ItemId.IDC_ApplyAll, (int)SetArg.Apply.Optional, (int)global::HwordApp.Dlg.ApplyAll.Enabled);
             OnOK();
         }
 		#endregion

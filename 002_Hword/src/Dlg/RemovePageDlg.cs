@@ -165,7 +165,7 @@ namespace Hword.Dlg
             if (pageRangeEdit != null)
             {
                 mPageRangeEdit = pageRangeEdit;
-                mPageRangeEdit.HintText = Engine.StringManager.GetString("IDS_PageRemoveExample", ContainerType.Vertical2Edit, false);
+                mPageRangeEdit.HintText = Engine.StringManager.GetString("IDS_PageRemoveExample", ContainerType.Dialog, false);
             }
         }
 

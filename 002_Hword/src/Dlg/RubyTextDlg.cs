@@ -195,6 +195,86 @@ namespace Hword.Dlg
             return item;
         }
 
+        /// <summary>
+        /// Builds a row of edits for each entry (at least ITEM_MINCOUNT rows), shows the original
+        /// alignment, spacing, font and size, and hooks the handlers.
+        /// </summary>
+        private void InitComponent()
+        {
+            mItemCount = mRubyTextInfoCount > ITEM_MINCOUNT ? mRubyTextInfoCount : ITEM_MINCOUNT;
+            Linear editLinear = Find("IDC_EditLinear", true) as Linear;
+            for (int i = 0; i < mItemCount; i++)
+            {
+                if (editLinear != null)
+                {
+                    editLinear.Add(CreateItem(i + 1));
+                }
+                Edit text = Find("IDC_Text" + (i + 1), true) as Edit;
+                if (text != null)
+                {
+                    text.TextChanged += OnEditText_TextChanged;
+                    text.KeyDown += OnEditText_KeyDown;
+                }
+                Edit rubyText = Find("IDC_RubyText" + (i + 1), true) as Edit;
+                if (rubyText != null)
+                {
+                    rubyText.TextChanged += OnEditRubyText_TextChanged;
+                }
+            }
+
+            Combo fit = Find("IDC_Fit", true) as Combo;
+            if (fit != null)
+            {
+                fit.SelectedIndex = mOriAlign;
+                fit.Commanding += OnChangeRuby_Commanding;
+            }
+            Spin spacing = Find("IDC_Spacing", true) as Spin;
+            if (spacing != null)
+            {
+                spacing.Value = mOriSpacing;
+                spacing.Commanding += OnChangeRuby_Commanding;
+            }
+            Combo fontName = Find("IDC_FontName", true) as Combo;
+            if (fontName != null)
+            {
+                for (int i = 0; i < fontName.Count; i++)
+                {
+                    if (fontName.GetItemAt(i).Caption == mOriFontName)
+                    {
+                        fontName.SelectedIndex = i;
+                        break;
+                    }
+                }
+                fontName.Commanding += OnChangeRuby_Commanding;
+            }
+            Spin fontSize = Find("IDC_Size", true) as Spin;
+            if (fontSize != null)
+            {
+                fontSize.Value = mOriFontSize;
+                fontSize.Commanding += OnChangeRuby_Commanding;
+            }
+
+            HookButton("IDC_Bind", OnClickBind_Commanding);
+            HookButton("IDC_OneByOne", OnClickOneByOne_Commanding);
+            HookButton("IDC_DeleteRubyText", OnClickDeleteRubyText_Commanding);
+            HookButton("IDC_ResetRubyText", OnClickReset_Commanding);
+
+            Scroll scroll = Find("IDC_Scroll", true) as Scroll;
+            if (scroll != null)
+            {
+                scroll.ScrollChanged += OnScroll_ScrollChanged;
+            }
+        }
+
+        private void HookButton(string id, EventHandler handler)
+        {
+            Talretec.Controls.Widgets.Button button = Find(id, true) as Talretec.Controls.Widgets.Button;
+            if (button != null)
+            {
+                button.Commanding += handler;
+            }
+        }
+
         // 更新对话框控件状态
         private void UpdateControlState()
         {

@@ -103,6 +103,27 @@ namespace Hword.Dlg
         bool        disposed        = false;
 
         /// <summary>
+        /// Makes the open style-properties dialog the active window again, so that a dialog opened
+        /// from it (the tab dialog) finds it as the active one.
+        /// </summary>
+        public static void SetCurStylePropertiesDlg()
+        {
+            if (System.Windows.Application.Current == null)
+            {
+                return;
+            }
+            foreach (System.Windows.Window window in System.Windows.Application.Current.Windows)
+            {
+                Talretec.Controls.Native.DialogImpl dialog = window as Talretec.Controls.Native.DialogImpl;
+                if (dialog != null && dialog.IsVisible && dialog.DialogID == "StylePropertiesDlg")
+                {
+                    dialog.Activate();
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
         /// The disposed flag makes a second Dispose a no-op. The three status sets are released
         /// only on the explicit path, never from a finaliser.
         /// </summary>
@@ -232,7 +253,7 @@ namespace Hword.Dlg
         protected override void OnOK()
         {
             String styleName            = styleNameEdit.Text;
-            styleName = StyleDlgUtil.CheckStyleName(editStyleIndex, styleName);
+            styleName = StyleDlgUtil.CheckStyleName(editStyleIndex, styleName, false);
             if (string.IsNullOrEmpty(styleName))
             {
                 String msg = HwordApp.StringManager.GetString("IDS_StyleAddErrorName");
@@ -611,6 +632,67 @@ namespace Hword.Dlg
         /// This refreshes the basic font controls from setDlgStyleStatus. It is also called after
         /// the font dialog so the controls show the merged result.
         /// </summary>
+        /// <summary>
+        /// Finds the format widgets (language, font list filled from the frame's fonts, size,
+        /// colour, bold, italic, underline), hooks their handlers and shows the style's values.
+        /// </summary>
+        private void InitComponentFormat()
+        {
+            fontLanguageCombo = this.Find("IDC_Combo_FontLanguage") as Talretec.Controls.Widgets.Combo;
+            if (fontLanguageCombo != null)
+            {
+                fontLanguageCombo.Commanding += new System.EventHandler(FormatLanguageCombo_Commanding);
+            }
+            fontListCombo = this.Find("IDC_Combo_FontList") as Talretec.Controls.Widgets.Combo;
+            if (fontListCombo != null)
+            {
+                HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
+                if (frame != null)
+                {
+                    foreach (string fontName in frame.GetFontList())
+                    {
+                        fontListCombo.Add(new Data(fontName));
+                    }
+                }
+                fontListCombo.Commanding += new System.EventHandler(FontListCombo_Commanding);
+            }
+            fontSizeSpinCombo = this.Find("IDC_SpinCombo_FontSize") as Talretec.Controls.Widgets.SpinCombo;
+            if (fontSizeSpinCombo != null)
+            {
+                fontSizeSpinCombo.Commanding += new System.EventHandler(FontSizeSpinCombo_Commanding);
+            }
+            fontColorButton = this.Find("IDC_ColorButton_FontColor") as ColorButton;
+            ColorPicker colorPicker = this.Find("IDC_ColorPicker_FontColor") as ColorPicker;
+            if (colorPicker != null)
+            {
+                colorPicker.CurrentColorChanged += new System.EventHandler(ColorPicker_CurrentColorChanged);
+            }
+            Talretec.Controls.Widgets.Button autoColorButton = this.Find("IDC_BUTTON_FontColorAuto") as Talretec.Controls.Widgets.Button;
+            if (autoColorButton != null)
+            {
+                autoColorButton.Commanding += new System.EventHandler(AutoColor_Commanding);
+            }
+            boldButton = this.Find("IDC_Button_Bold") as Talretec.Controls.Widgets.Button;
+            if (boldButton != null)
+            {
+                boldButton.Commanding += new System.EventHandler(BoldButton_Commanding);
+            }
+            italicButton = this.Find("IDC_Button_Italic") as Talretec.Controls.Widgets.Button;
+            if (italicButton != null)
+            {
+                italicButton.Commanding += new System.EventHandler(ItalicButton_Commanding);
+            }
+            underlineButton = this.Find("IDC_Button_Underline") as Talretec.Controls.Widgets.Button;
+            if (underlineButton != null)
+            {
+                underlineButton.Commanding += new System.EventHandler(UnderlineButton_Commanding);
+            }
+            if (fontLanguageCombo != null)
+            {
+                UpdateComponentFormat();
+            }
+        }
+
         private void UpdateComponentFormat()
         {
             TalretecParameterSet setFontProperties   = setDlgStyleStatus.GetItemSet((int)HwordAppModuleType.SID_PS_FONTPROPERTIES);

@@ -725,8 +725,8 @@ internal class TabConfigDlg : ParameterSetDlg {
 				mEditTabPos.Text = Twip2mm(tabStatus.position);
 			}
 
-			mRadioLeft.SelectedIndex = tabStatus.align;
-			mRadioNone.SelectedIndex = tabStatus.leader;
+			((ITalretecSelectable)mRadioLeft).SelectedIndex = tabStatus.align;
+			((ITalretecSelectable)mRadioNone).SelectedIndex = tabStatus.leader;
 
 			UpdateTabConfigStatus();
 		}
@@ -735,7 +735,7 @@ internal class TabConfigDlg : ParameterSetDlg {
 	void RadioFit_Commanding(object sender, EventArgs e) {
 		Radio radio = sender as Radio;
 		if (radio != null) {
-			int nIndex = radio.SelectedIndex;
+			int nIndex = ((ITalretecSelectable)radio).SelectedIndex;
 			// Index 4 is the bar alignment (ALIGN_BAR). Choosing it forces the "none" leader and
 			// disables the leader choices.
 			if (nIndex == 4) {
@@ -773,8 +773,8 @@ internal class TabConfigDlg : ParameterSetDlg {
 			// An empty edit box is treated as "0ch", which adds a stop at position zero.
 			string strNew = mEditTabPos.Text;
 			int position = 0;
-			int align = mRadioLeft.SelectedIndex;
-			int leader = mRadioNone.SelectedIndex;
+			int align = ((ITalretecSelectable)mRadioLeft).SelectedIndex;
+			int leader = ((ITalretecSelectable)mRadioNone).SelectedIndex;
 			if (strNew.Length <= 0) {
 				strNew = "0ch";
 			}
@@ -988,8 +988,8 @@ internal class TabConfigDlg : ParameterSetDlg {
 				mEditTabPos.Text = Twip2mm(tabStatus.position);
 			}
 
-			mRadioLeft.SelectedIndex = tabStatus.align;
-			mRadioNone.SelectedIndex = tabStatus.leader;
+			((ITalretecSelectable)mRadioLeft).SelectedIndex = tabStatus.align;
+			((ITalretecSelectable)mRadioNone).SelectedIndex = tabStatus.leader;
 		}
 		else {
 			mEditTabPos.Text = "";

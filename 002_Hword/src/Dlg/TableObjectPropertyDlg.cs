@@ -195,9 +195,9 @@ namespace Hword.Dlg
                     // In the "around" state the alignment buttons must show the non-square images.
                     // This line uses buttonLeft, buttonCenter and buttonRight without a null
                     // check, so this branch assumes all three were found.
-                    buttonLeft.Image = ImageManager.GetImage("lg_none_square_table_left.png");
-                    buttonCenter.Image = ImageManager.GetImage("lg_none_square_table_center.png");
-                    buttonRight.Image = ImageManager.GetImage("lg_none_square_table_right.png");
+                    buttonLeft.Image = Engine.ImageManager.GetImage("lg_none_square_table_left.png");
+                    buttonCenter.Image = Engine.ImageManager.GetImage("lg_none_square_table_center.png");
+                    buttonRight.Image = Engine.ImageManager.GetImage("lg_none_square_table_right.png");
                 }
 
                 buttonTablePosition.Commanding += new EventHandler(tablePositionButton_Commanding);
@@ -712,19 +712,19 @@ namespace Hword.Dlg
                                 // The square images are used when wrapping is off, and the
                                 // non-square images when it is around. This matches the initial
                                 // setup in InitTableTab.
-                                buttonLeft.Image = ImageManager.GetImage("lg_square_table_left.png");
+                                buttonLeft.Image = Engine.ImageManager.GetImage("lg_square_table_left.png");
                             }
 
                             Button buttonCenter = Find("IDC_BUTTON_Center", true) as Button;
                             if (buttonCenter != null)
                             {
-                                buttonCenter.Image = ImageManager.GetImage("lg_square_table_center.png");
+                                buttonCenter.Image = Engine.ImageManager.GetImage("lg_square_table_center.png");
                             }
 
                             Button buttonRight = Find("IDC_BUTTON_Right", true) as Button;
                             if (buttonRight != null)
                             {
-                                buttonRight.Image = ImageManager.GetImage("lg_square_table_right.png");
+                                buttonRight.Image = Engine.ImageManager.GetImage("lg_square_table_right.png");
                             }
 
                             buttonArrangeNone.IsChecked = true;
@@ -740,19 +740,19 @@ namespace Hword.Dlg
                             Button buttonLeft = Find("IDC_BUTTON_Left", true) as Button;
                             if (buttonLeft != null)
                             {
-                                buttonLeft.Image = ImageManager.GetImage("lg_none_square_table_left.png");
+                                buttonLeft.Image = Engine.ImageManager.GetImage("lg_none_square_table_left.png");
                             }
 
                             Button buttonCenter = Find("IDC_BUTTON_Center", true) as Button;
                             if (buttonCenter != null)
                             {
-                                buttonCenter.Image = ImageManager.GetImage("lg_none_square_table_center.png");
+                                buttonCenter.Image = Engine.ImageManager.GetImage("lg_none_square_table_center.png");
                             }
 
                             Button buttonRight = Find("IDC_BUTTON_Right", true) as Button;
                             if (buttonRight != null)
                             {
-                                buttonRight.Image = ImageManager.GetImage("lg_none_square_table_right.png");
+                                buttonRight.Image = Engine.ImageManager.GetImage("lg_none_square_table_right.png");
                             }
 
                             buttonArrangeNone.IsChecked = false;
@@ -828,7 +828,7 @@ namespace Hword.Dlg
         {
             // Borders and shading opens as a separate command through the engine, not as a child
             // of this dialog's Set.
-            Command pCommand = CommandManager.GetCommand("BorderDlg");
+            Command pCommand = HwordApp.CommandManager.GetCommand("BorderDlg");
             Engine.ActorManager.Run(pCommand, null);
         }
         #endregion

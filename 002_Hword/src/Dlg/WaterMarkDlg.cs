@@ -200,6 +200,91 @@ namespace Hword.Dlg
         }
 
         /// <summary>
+        /// Shows the set's values (mode, picture path, ratio, text, font, size, colour, layout)
+        /// and the language names with the UI language's samples, and hooks the handlers.
+        /// </summary>
+        private void InitComponent()
+        {
+            Radio modeRadio = Find(nameof(ItemId.IDC_RADIO_NoWaterMark), true) as Radio;
+            if (modeRadio != null)
+            {
+                ((Talretec.Foundation.Interface.ITalretecSelectable)modeRadio).SelectedIndex = Set.GetInt((int)ItemId.IDC_RADIO_NoWaterMark);
+                foreach (Radio radio in modeRadio.GetSiblings() ?? new List<Radio> { modeRadio })
+                {
+                    radio.Commanding += WatermarkRadio_Commanding;
+                }
+            }
+
+            Edit editPath = Find(nameof(ItemId.IDC_EDIT_WaterMarkPath), true) as Edit;
+            if (editPath != null)
+            {
+                editPath.Text = Set.GetString((int)ItemId.IDC_EDIT_WaterMarkPath);
+            }
+            Button pathButton = Find("IDC_BUTTON_SavePathBrowser", true) as Button;
+            if (pathButton != null)
+            {
+                pathButton.Commanding += InsertPictureButton_Commanding;
+            }
+
+            Combo comboRatio = Find(nameof(ItemId.IDC_COMBO_Ratio), true) as Combo;
+            if (comboRatio != null && Set.ItemExist((int)ItemId.IDC_COMBO_Ratio))
+            {
+                comboRatio.Text = Set.GetInt((int)ItemId.IDC_COMBO_Ratio) + "%";
+            }
+
+            Combo comboLanguage = Find(nameof(ItemId.IDC_COMBO_Language), true) as Combo;
+            string[] sectionNames = GetInitSectionNames();
+            if (comboLanguage != null && sectionNames != null)
+            {
+                foreach (string name in sectionNames)
+                {
+                    comboLanguage.Add(new Data(name));
+                }
+                int index = Set.ItemExist((int)ItemId.IDC_COMBO_Language) ? Set.GetInt((int)ItemId.IDC_COMBO_Language) : Array.IndexOf(sectionNames, GetLocaleName());
+                comboLanguage.Commanding += LanguageCombo_Commanding;
+                comboLanguage.SelectedIndex = index < 0 ? 0 : index;
+                LanguageCombo_Commanding(comboLanguage, EventArgs.Empty);
+            }
+
+            Combo comboInputText = Find(nameof(ItemId.IDC_COMBO_InputText), true) as Combo;
+            if (comboInputText != null && Set.GetString((int)ItemId.IDC_COMBO_InputText).Length != 0)
+            {
+                comboInputText.Text = Set.GetString((int)ItemId.IDC_COMBO_InputText);
+            }
+
+            Combo comboFontName = Find(nameof(ItemId.IDC_COMBO_FontName), true) as Combo;
+            if (comboFontName != null)
+            {
+                if (FontNameList != null)
+                {
+                    foreach (string name in FontNameList())
+                    {
+                        comboFontName.Add(new Data(name));
+                    }
+                }
+                comboFontName.Text = Set.GetString((int)ItemId.IDC_COMBO_FontName);
+            }
+
+            Combo comboSize = Find(nameof(ItemId.IDC_COMBO_Size), true) as Combo;
+            if (comboSize != null && Set.GetInt((int)ItemId.IDC_COMBO_Size) > 0)
+            {
+                comboSize.Text = Set.GetInt((int)ItemId.IDC_COMBO_Size).ToString();
+            }
+
+            ColorPicker colorPicker = Find("IDC_COLORPICKER_TextColor", true) as ColorPicker;
+            if (colorPicker != null)
+            {
+                colorPicker.CurrentColorChanged += ColorPicker_CurrentColorChanged;
+            }
+
+            Check colorCheck = Find(nameof(ItemId.IDC_CHECK_TextColor), true) as Check;
+            if (colorCheck != null)
+            {
+                colorCheck.IsChecked = Set.GetInt((int)ItemId.IDC_CHECK_TextColor) != 0;
+            }
+        }
+
+        /// <summary>
         /// Sets the initial enable state from the stored watermark mode.
         /// </summary>
         private void InitEnable()
@@ -216,7 +301,7 @@ namespace Hword.Dlg
             var wmRadio = sender as Radio;
             if (wmRadio != null)
             {
-                UpdateComponentEnable(wmRadio.SelectedIndex);
+                UpdateComponentEnable(((Talretec.Foundation.Interface.ITalretecSelectable)wmRadio).SelectedIndex);
             }
         }
 

@@ -56,11 +56,25 @@ namespace Hword.Util
         public const long SH_DST = 23;
         public const long SH_SKW = 24;
     }
+    /// <summary>
+    /// Values of the table position dialog: the type code of items applied at once, the item that
+    /// records the last preset horizontal position, and the first position entry that is not a
+    /// preset (a typed value; the five presets come before it).
+    /// </summary>
     public sealed class TablePropertyArg
     {
-        public const int Apply = 1;
-        public const int FocusOrder = 2;
-        public const int PositionType = 3;
+        public enum Apply
+        {
+            OnChange = Talretec.Office.Dlg.SetArg.Apply.OnChange,
+        }
+        public enum FocusOrder
+        {
+            Horizontal = 51,
+        }
+        public enum PositionType
+        {
+            Text = 5,
+        }
     }
     public enum VerticalBaseType
     {
@@ -72,6 +86,14 @@ namespace Hword.Util
 
 namespace HwordApp
 {
+    /// <summary>
+    /// The picture-compression dialog's resolution choice; its radio item is stored with this
+    /// type code.
+    /// </summary>
+    public enum PictureResave
+    {
+        KeepCurrentDIP = (int)TalretecParameterSetModule.TalretecTypeEnum.UInt,
+    }
     public enum AttrStatus
     {
         Valid = 0,
@@ -135,6 +157,18 @@ namespace HwordApp
     }
 }
 
+namespace HwordApp.Dlg
+{
+    /// <summary>
+    /// The "apply to all pictures" flag of the picture-compression dialog.
+    /// </summary>
+    public enum ApplyAll
+    {
+        Disabled = 0,
+        Enabled = 1,
+    }
+}
+
 namespace HwordDefine
 {
     public sealed class ActionID
@@ -159,6 +193,11 @@ namespace HwordDefine
         public const int TABLE_EDIT_CELL_HEIGHT = 18;
         public const int TABLE_EDIT_CELL_WIDTH = 19;
         public const int TEXT_TO_TABLE_OPTION = 20;
+        public const int INSERT_GENUINE_SHAPE = 21;
+        public const int SHAPE_BEVEL_DLG = 22;
+        public const int SHAPE_REFLECTION = 23;
+        public const int SHAPE_SHADOW_DLG = 24;
+        public const int SHAPE_SOFT_EDGE = 25;
     }
     public enum CodePage
     {
@@ -229,6 +268,18 @@ namespace HwordDefine
     {
         HWORD_COLOR_TYPE_LINE = 0,
     }
+    /// <summary>
+    /// Legend positions as the engine numbers its legend locations (LegendPositionActor: left 0,
+    /// top 1, bottom 2, none 3, right 4).
+    /// </summary>
+    public enum eLegendPositionType
+    {
+        eLegendPositionLeft = 0,
+        eLegendPositionTop = 1,
+        eLegendPositionBottom = 2,
+        eLegendPositionRight = 4,
+        eLegendPositionTopRight = 5,
+    }
     public sealed class EChartLegendParamId
     {
         public const int EChartLegendParamId_Overlay = 1;
@@ -263,6 +314,8 @@ namespace HwordDefine
         Int16 = 2,
         Int32 = 3,
         Point = 4,
+        Boolean = 5,
+        UInt32 = 6,
     }
     public enum HangulHanjaConvertStatus
     {
@@ -278,10 +331,17 @@ namespace HwordDefine
             COMPATIBILITY_MODE_WORD_2010 = 0,
             OFFICE_2003 = 1,
         }
+        /// <summary>
+        /// Page background fill kinds (the background set's BNI_FILLTYPE item).
+        /// </summary>
         public enum FillType
         {
-            FILL_PICTURE = 0,
-            FILL_TEXTURE = 1,
+            FILL_BACKGROUND = 0,
+            FILL_SOLID = 1,
+            FILL_SHADE = 2,
+            FILL_PATTERN = 3,
+            FILL_TEXTURE = 4,
+            FILL_PICTURE = 5,
         }
         public enum GradientDirection
         {
@@ -313,9 +373,13 @@ namespace HwordDefine
             SPLS_EXACTLY = 1,
             SPLS_MULTIPLE = 2,
         }
+        /// <summary>
+        /// The engine's heavy tab leader, which the tab dialog shows as its up-dots leader (the
+        /// other leaders share the dialog's numbers 0 to 3).
+        /// </summary>
         public enum TABLEADER
         {
-            TABLEADER_HEAVY = 0,
+            TABLEADER_HEAVY = 5,
         }
         public enum UnitType
         {
@@ -366,6 +430,10 @@ namespace HwordDefine
         }
         public sealed class BackgroundNodeItemDef
         {
+            /// <summary>
+            /// The fill kind item of the page background set (the picture fill actor writes 512).
+            /// </summary>
+            public const int BNI_FILLTYPE = 512;
         }
         public enum TextFlow
         {
@@ -379,9 +447,9 @@ namespace HwordDefine
     }
     public sealed class HwordPropertyId
     {
-        public const int HWORD_PROP_TABLE_BORDERSSET_SCALE = 1;
-        public const int HWORD_PROP_TABLE_BORDER_DASHSTYLE = 2;
-        public const int HWORD_PROP_TABLE_BORDER_PENWIDTH = 3;
+        public const int HWORD_PROP_TABLE_BORDERSSET_SCALE = 0x1101;
+        public const int HWORD_PROP_TABLE_BORDER_DASHSTYLE = 0x1102;
+        public const int HWORD_PROP_TABLE_BORDER_PENWIDTH = 0x1103;
     }
     /// <summary>
     /// Item ids of the engine's parameter sets that the program names by set: the character shape
@@ -500,7 +568,7 @@ namespace HwordDefine
     }
     public sealed class Property
     {
-        public const int PT_IsJapanese = 1;
+        public const int PT_IsJapanese = 0x1201;
     }
     public enum SaveActionValue
     {
@@ -508,8 +576,17 @@ namespace HwordDefine
     }
     public sealed class Script
     {
-        public const int HwordScriptSecurityLevel = 1;
-        public const int HwordScriptType = 2;
+        /// <summary>
+        /// Macro security levels (0 to 3; 3 blocks every macro).
+        /// </summary>
+        public enum HwordScriptSecurityLevel
+        {
+            WdscpPerformSecurityEachTime = 1,
+        }
+        public enum HwordScriptType
+        {
+            WdmdScriptVBA = 0,
+        }
     }
     public sealed class WindowsColors
     {
@@ -652,6 +729,10 @@ namespace HwordDefine.Default
         public const int kGlowPreset = 1;
         public const int kReflectionPreset = 2;
         public const int kShadowPreset = 3;
+        public const int kSetObjLineStyle = 4;
+        public const int kSetSolidFillTransparency = 5;
+        public const int kShapeOulineFill = 6;
+        public const int kShapeOulineTransparency = 7;
     }
     public sealed class TalretecShapeItemID
     {
@@ -706,26 +787,47 @@ namespace HwordDefine.Default
 
 namespace HwordDefine.DlgDef
 {
+    /// <summary>
+    /// Items of the change-text-direction dialog's set: the text (ChangeTextDirectionDlg's
+    /// SetId.Main) and the layout (its ItemId.ID_VerticalStatus).
+    /// </summary>
     public sealed class HWordDlgChangeTextDirectionDef
     {
-        public const int c_TextDirectionLayOut = 1;
-        public const long c_TextRangeString = 2;
+        public const int c_TextDirectionLayOut = 3;
+        public const long c_TextRangeString = 0;
     }
+    /// <summary>
+    /// The layouts of horizontally displayed text, numbered as ChangeTextDirectionDlg's
+    /// VerticalStatusType (none yet, vertical, vertical compressed on one line).
+    /// </summary>
+    public enum horizontaldisplayID
+    {
+        HORIZONTALDISPLAY_ROTATECHAR = 0,
+        HORIZONTALDISPLAY_PRESERVELINES = 1,
+        HORIZONTALDISPLAY_SAMELINE = 2,
+    }
+    /// <summary>
+    /// Items of the combine-characters dialog's set, as CombineCharDlg.ItemId numbers them: the
+    /// text, the font, the size and the remove flag.
+    /// </summary>
     public sealed class HWordDlgCombineCharDef
     {
-        public const int c_TextCharSize = 1;
-        public const long c_TextCombineString = 2;
-        public const long c_TextEncloseChar = 3;
-        public const int c_TextEncloseIndex = 4;
+        public const long c_TextCombineString = 0;
+        public const long c_TextEncloseChar = 1;
+        public const int c_TextCharSize = 2;
+        public const int c_TextEncloseIndex = 3;
     }
+    /// <summary>
+    /// Items of the tab dialog's set, as TabConfigDlg.ItemId numbers them.
+    /// </summary>
     public sealed class HWordDlgTabDef
     {
-        public const long c_TabItem = 1;
-        public const int c_tabItemAlign = 2;
-        public const int c_tabItemLead = 3;
-        public const int c_tabItemPos = 4;
-        public const int c_taboldTabStopsTotal = 5;
-        public const int e_NullSet = 6;
+        public const long c_TabItem = 0;
+        public const int c_taboldTabStopsTotal = 1;
+        public const int c_tabItemPos = 2;
+        public const int c_tabItemAlign = 3;
+        public const int c_tabItemLead = 4;
+        public const int e_NullSet = 7;
     }
     public sealed class PsID
     {
@@ -834,6 +936,20 @@ namespace Hword.Dlg
     {
         PARAM_ITEM_BULLET_FONT_NAME = 1,
     }
+
+    /// <summary>
+    /// Codes the envelope and form-field dialogs use: the value types they write items with
+    /// (a manual envelope size is an int), the engine property that keeps the chosen envelope
+    /// type, and the preview set's font item.
+    /// </summary>
+    public enum PropertyType : uint
+    {
+        Int = 4,
+        UInt = 8,
+        PT_ManualSize = 4,
+        PT_EnvelopeType = 0x2001,
+        PT_FontPreview = 0x2002,
+    }
 }
 
 namespace Hword.Define
@@ -883,5 +999,22 @@ namespace Hword.Define
                 public const int MATHPRESET_LIST_UI_CHARACTER = 10;
             }
         }
+    }
+}
+
+namespace Talretec.Foundation.Framework
+{
+    /// <summary>
+    /// Items of the engine's half/full-width conversion set (ConvertFullHalfWidthDlgActor copies
+    /// the dialog's character-class flags to them).
+    /// </summary>
+    public enum WdpConvertHalfFullCharParameterSetItem
+    {
+        WdpConvertHalfFullCharParameterSet_Item_IncludeAlphabet = 0,
+        WdpConvertHalfFullCharParameterSet_Item_IncludeNumber = 1,
+        WdpConvertHalfFullCharParameterSet_Item_IncludeSign = 2,
+        WdpConvertHalfFullCharParameterSet_Item_IncludePunc = 3,
+        WdpConvertHalfFullCharParameterSet_Item_IncludeHangul = 4,
+        WdpConvertHalfFullCharParameterSet_Item_IncludeKatakana = 5,
     }
 }

@@ -38,7 +38,7 @@ namespace Hword
     }
     public static partial class CltProperty
     {
-        public const int CP_TOC_TAB_POS = 1;
+        public const int CP_TOC_TAB_POS = 0x1301;
     }
     public static partial class ConstantParameters
     {
@@ -78,7 +78,7 @@ namespace Hword
     }
     public static partial class DocProperty
     {
-        public const int DP_CURRENT_CURSORMODE = 1;
+        public const int DP_CURRENT_CURSORMODE = 0x1401;
     }
     public static partial class EChartAxisValueParamId
     {
@@ -217,9 +217,9 @@ namespace Hword
     }
     public static partial class HwordDocumentPropID
     {
-        public const int ALLPAGE_FIT_ACTIVE = 1;
-        public const int DISPLAY_MODE = 2;
-        public const int ZOOMRATE = 3;
+        public const int ALLPAGE_FIT_ACTIVE = 0x1501;
+        public const int DISPLAY_MODE = 0x1502;
+        public const int ZOOMRATE = 0x1503;
     }
     public static partial class HwordEngineSetId
     {
@@ -295,18 +295,30 @@ namespace Hword
         public const int HIDP_HWP_PRINT_STR_RESULT = 70;
         public const int HIDP_HWP_PRINT_YDXZWHDB = 71;
     }
+    /// <summary>
+    /// What a dialog actor's popup step returns: nothing is executed on CANCEL (0), as
+    /// ParameterSetDlg.DialogResults counts it.
+    /// </summary>
     public enum HwordResult
     {
-        OK = 0,
+        CANCEL = 0,
+        OK = 1,
     }
     public static partial class HwordSitePropertyID
     {
-        public const int SDP_UnitType = 1;
+        public const int SDP_UnitType = 0x1601;
+    }
+    /// <summary>
+    /// What a command asks the engine to insert (MakeTOCDlgActor: a table-of-contents item).
+    /// </summary>
+    public enum Need
+    {
+        HWORD_NEED_INSERT_TOCITEM = 1,
     }
     public static partial class OptionAttr
     {
-        public const string LightSize = "";
-        public const string TalroTo = "";
+        public const string LightSize = "LightSize";
+        public const string TalroTo = "TalroTo";
     }
     public static partial class ParameterSetId
     {
@@ -454,18 +466,81 @@ namespace Hword
     }
     public static partial class TalretecResourceKeyword
     {
-        public const int Translate = 1;
+        public static class Translate
+        {
+            /// <summary>
+            /// Command names of the translate workspace's result lists, one per part of the
+            /// document.
+            /// </summary>
+            public static class Result
+            {
+                public const string LIST_BODY_TEXT = "TranslateWSResultBodyText";
+                public const string LIST_HEADER_FOOTER = "TranslateWSResultHeaderFooter";
+                public const string LIST_BODY_TEXTBOX = "TranslateWSResultBodyTextBox";
+                public const string LIST_HEADER_TEXTBOX = "TranslateWSResultHeaderTextBox";
+                public const string LIST_COMMENT = "TranslateWSResultComment";
+                public const string LIST_FOOTNOTE = "TranslateWSResultFootnote";
+                public const string LIST_ENDNOTE = "TranslateWSResultEndnote";
+            }
+        }
     }
+    /// <summary>
+    /// The visibility the content-control dialog gives the property panel of the control's kind.
+    /// </summary>
     public static partial class TalretecVisibility
     {
-        public static global::Talretec.Foundation.Interface.AttrType.Visibility Visible { get; set; }
+        public static global::Talretec.Foundation.Interface.AttrType.Visibility Visible
+        {
+            get { return global::Talretec.Foundation.Interface.AttrType.Visibility.Visible; }
+        }
     }
+    /// <summary>
+    /// Items of the text form field's set (FFDataTextInputDlg).
+    /// </summary>
     public static partial class TextInputData
     {
-        public const int ItemId = 1;
+        public enum ItemId
+        {
+            Type = 0,
+            DefaultText = 1,
+            MaxLen = 2,
+            Form = 3,
+            BookmarkName = 4,
+            EnabledTextInput = 5,
+            CalcOnExit = 6,
+        }
     }
     public static partial class Utility
     {
         public const int HwordUtility = 1;
+    }
+}
+
+namespace Hword.Updater.Shape
+{
+    /// <summary>
+    /// Items of the word-art pen set (ParameterType.WaterTextPen).
+    /// </summary>
+    public static class Pen
+    {
+        public const int Type = 1;
+    }
+}
+
+namespace Hword.Office
+{
+    /// <summary>
+    /// Engine site properties of the envelope and label dialogs: the return address, the printed
+    /// envelope size, whether the envelope template is shown, and the last label category and
+    /// type.
+    /// </summary>
+    public static class Site
+    {
+        public const uint IDH_VAL_MAIL_MERGE_RETURNADDRESS = 0x3001;
+        public const uint IDH_VAL_ENVELOPES_PRINT_WIDTH = 0x3002;
+        public const uint IDH_VAL_ENVELOPES_PRINT_HIGH = 0x3003;
+        public const uint IDH_VAL_ENVELOPES_TEMPLATE = 0x3004;
+        public const uint IDH_VAL_LABELS_CCLASS = 0x3005;
+        public const uint IDH_VAL_LABELS_CTYLE = 0x3006;
     }
 }

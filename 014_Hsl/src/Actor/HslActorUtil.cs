@@ -8,9 +8,7 @@ using HslAppModule;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Talretec.Office.Util;
 using System.Windows.Forms;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor
 {

@@ -4,7 +4,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Office.Util;
 using static Hsl.Define.HslDef;
 using HslAppModule;
-using Talretec.Office.UI;
 
 
 namespace Hsl.Actor

@@ -2,6 +2,7 @@ using Hsl.Define;
 
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
+using static Hsl.Define.HslAnimationDef;
 
 namespace Hsl.Dlg
 {

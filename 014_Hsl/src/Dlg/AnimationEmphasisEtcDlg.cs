@@ -1,6 +1,7 @@
 using Hsl.Define;
 
 using Talretec.Controls;
+using static Hsl.Define.HslAnimationDef;
 
 namespace Hsl.Dlg
 {

@@ -9,6 +9,7 @@ using Talretec.Office.Dlg;
 using Talretec.Foundation.Interface;
 using HslAppModule;
 using static Hsl.Define.HslDef;
+using static Hsl.Define.HslAnimationDef;
 
 namespace Hsl.Dlg
 {

@@ -1,4 +1,5 @@
 using Talretec.Controls;
+using static Hsl.Define.HslAnimationDef;
 
 namespace Hsl.Dlg
 {

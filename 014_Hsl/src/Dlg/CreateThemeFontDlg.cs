@@ -11,14 +11,11 @@ namespace Hsl.Dlg
 	using Talretec.Controls.Panels;
 	using Talretec.Controls.Widgets;
 	using Talretec.Foundation.Interface;
-	using Talretec.Office.Controls;
-	using Talretec.Office.Controls.Manager;
 	using Talretec.Office.Dlg;
 
 	using Hsl.Controls.Widget;
 
 	using GroupBox = Talretec.Controls.Panels.GroupBox;
-using Talretec.Office.UI;
 
 	/// <summary>
 	/// Dialog that builds a custom theme font set: title and body fonts for three script groups,

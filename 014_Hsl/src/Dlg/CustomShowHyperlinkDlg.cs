@@ -6,7 +6,6 @@ namespace Hsl.Dlg
 	using Talretec.Controls;
 	using Talretec.Controls.Widgets;
 	using Talretec.Foundation.Interface;
-	using Talretec.Office.Controls;
 	using Talretec.Office.Dlg;
 
 	using TalretecParameterSetModule;

@@ -5,9 +5,7 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Office.Dlg;
-using Talretec.Office.Controls.Manager;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Controls;
 
 #endregion
 

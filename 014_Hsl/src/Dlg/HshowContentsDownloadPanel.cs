@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Office.Dlg;
-using Talretec.Office.Util;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Foundation.UI;
 using Talretec.Office.Dlg;
-using Talretec.Office.Util;
 using Hsl.Controls.Widget;
 using Hsl.Define;
 using Hsl.Util;

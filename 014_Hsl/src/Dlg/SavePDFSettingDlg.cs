@@ -5,7 +5,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
-using Talretec.Office.Engine;
 using Int32Rect = System.Windows.Int32Rect;
 using System.Windows.Media.Imaging;
 using Talretec.Base;

@@ -4,7 +4,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
-using Talretec.Office.Engine;
 
 namespace Hsl.Dlg
 {

@@ -1,7 +1,6 @@
 using HShow.Controls;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Controls;
 using Talretec.Office.Dlg;
 using System;
 

@@ -5,7 +5,6 @@ using Talretec.Controls.Native;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Dlg;
 using Hsl.Dlg;
 
 namespace Hsl.Dlg

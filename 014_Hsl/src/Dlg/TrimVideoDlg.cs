@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using Hsl.Controls.HslMediaPlayer;
 using System.Windows;
 using TalretecParameterSetModule;
-using Talretec.Office.Util;
 using Talretec.Controls.Views;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;

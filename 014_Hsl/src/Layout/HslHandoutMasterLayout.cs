@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Talretec.Controls;
 using Talretec.Controls.Manager;
-using Talretec.Office.UI;
 
 namespace Hsl.Layout
 {

@@ -1,5 +1,4 @@
 using Talretec.Controls.Widgets;
-using Talretec.Office.Util;
 using Hsl;
 using Hsl.Define;
 using HslAppModule;

@@ -1,6 +1,5 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Util;
 using Hsl;
 using HslAppModule;
 using System.Collections.Generic;

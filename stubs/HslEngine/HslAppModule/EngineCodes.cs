@@ -111,3 +111,52 @@ namespace HslAppModule
     OADT_VOID = TalretecParameterSetModule.TalretecTypeEnum.Invalid,
   }
 }
+
+namespace HslAppModule
+{
+  /// <summary>When an animation starts, as the timeline's selection menu names it (the enter types of HShowModule.Anim).</summary>
+  public enum AnimationEffectActionType
+  {
+    AEAT_ONCLICK = HShowModule.Anim.HSHOW_ENTER_TYPE.HSHOW_ENTER_TYPE_CLICK,
+    AEAT_WITHPREVIOUS = HShowModule.Anim.HSHOW_ENTER_TYPE.HSHOW_ENTER_TYPE_WITH,
+    AEAT_AFTERPREVIOUS = HShowModule.Anim.HSHOW_ENTER_TYPE.HSHOW_ENTER_TYPE_AFTER,
+  }
+
+  /// <summary>Commands of the animation timeline's media button.</summary>
+  public enum HslCommandType
+  {
+    eCommandType_Play = 0,
+    eCommandType_Pause = 1,
+    eCommandType_Stop = 2,
+  }
+
+  /// <summary>Layout kinds under the layout definition's names (the layout types HslLayoutManager reports).</summary>
+  public static class HslLayoutDef
+  {
+    public enum HslLayoutType
+    {
+      Workspace = AnimationLayout.Type.Workspace,
+      Grid = AnimationLayout.Type.Grid,
+    }
+  }
+}
+
+namespace HslAppModule
+{
+  /// <summary>The chart engine's UI helper names: the chart format panels (HslUIHelper.GetSelectedChartForm); the trendline panels take the numbers from ChartTrendlinePanel up to ChartErrorBarPanel.</summary>
+  public static class TalretecChartUIHelper
+  {
+    public enum PanelType
+    {
+      ChartAreaPanel = 0,
+      ChartPlotAreaPanel = 1,
+      ChartAxisPanel = 2,
+      ChartAxisPanel3D = 3,
+      ChartDataLabelPanel = 4,
+      ChartDataLabelPanel3D = 5,
+      ChartTrendlinePanel = 6,
+      ChartTrendlinePanel3D = 7,
+      ChartErrorBarPanel = 8,
+    }
+  }
+}

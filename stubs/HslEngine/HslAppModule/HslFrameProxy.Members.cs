@@ -24,7 +24,8 @@ namespace HslAppModule
     public void DestroyPresentator() { }
     public System.IntPtr ExecuteRunShow(int showMode, System.IntPtr hParent, int nTitleBarSize) { return default(System.IntPtr); }
     public System.IntPtr GetActiveShowView() { return StandInState.Get<System.IntPtr>(this, "ActiveShowView"); }
-    public int GetActiveViewStyle() { return StandInState.Get<int>(this, "ActiveViewStyle"); }
+    /// <summary>The view that has the focus: the slide editor (view style 1) unless set otherwise.</summary>
+    public int GetActiveViewStyle() { return StandInState.GetOr(this, "ActiveViewStyle", 1); }
     public int GetAttributeCount(int transitionID) { return StandInState.Get<int>(this, "AttributeCount", transitionID); }
     public int GetAttributeID(int transitionID, int index) { return StandInState.Get<int>(this, "AttributeID", transitionID, index); }
     public int GetAttributeType(int transitionID) { return StandInState.Get<int>(this, "AttributeType", transitionID); }

@@ -106,7 +106,8 @@ namespace HslAppModule
     public string GetReplaceTextTitle() { return StandInState.Get<string>(this, "ReplaceTextTitle"); }
     public TalretecParameterSet GetScene3DSet(ParameterType type) { return StandInState.Get<TalretecParameterSet>(this, "Scene3DSet", type); }
     public float GetSelectMediaTotalDuration() { return StandInState.Get<float>(this, "SelectMediaTotalDuration"); }
-    public int GetSelectedChartForm() { return StandInState.Get<int>(this, "SelectedChartForm"); }
+    /// <summary>The chart format panel shown (TalretecChartUIHelper.PanelType), -1 when none.</summary>
+    public int GetSelectedChartForm() { return StandInState.GetOr(this, "SelectedChartForm", -1); }
     public int GetSelectionMode() { return StandInState.Get<int>(this, "SelectionMode"); }
     public System.Collections.Generic.KeyValuePair<int, int> GetShape3DLightIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "Shape3DLightIndex"); }
     public System.Collections.Generic.KeyValuePair<int, int> GetShape3DMaterialIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "Shape3DMaterialIndex"); }

@@ -160,7 +160,10 @@ namespace HwordAppModule
     {
         public void SetProperty(object p0, object p1)
         {
-            global::HwordAppModule.StandInState.Set(this, "Property" + ":" + p0, p1);
+            // An id given as an enum or any integer type is kept under its number, as the
+            // GetProperty(uint, …) reads look it up.
+            object id = p0 is global::System.IConvertible && !(p0 is string) ? (object)global::System.Convert.ToInt64(p0) : p0;
+            global::HwordAppModule.StandInState.Set(this, "Property" + ":" + id, p1);
         }
         public void LoadAppState()
         {
@@ -304,8 +307,9 @@ namespace HwordAppModule
         {
             return true;
         }
-        public void LoadItem(string p0)
+        public bool LoadItem(string p0)
         {
+            return true;
         }
         public int GetItemIdCount(string p0)
         {
@@ -322,6 +326,18 @@ namespace HwordAppModule
         public string GetItemValueStrForIndex(string p0, int p1)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "ItemValueStrForIndex" + ":" + p0 + ":" + p1);
+        }
+    }
+    /// <summary>
+    /// Value kinds of the engine's style and page items (the type code they are stored with).
+    /// </summary>
+    public static class StyleType
+    {
+        public enum StyleValueType
+        {
+            ENUMERATED = 4,
+            TWIP = 5,
+            LENGTH = 10,
         }
     }
     public partial class ClipboardData
@@ -474,7 +490,7 @@ namespace HwordAppModule
     }
     public partial class GlobalPropertyID
     {
-        public const int PROPERTY_CHAR_UNIT = 1;
+        public const int PROPERTY_CHAR_UNIT = 0x1801;
     }
     public partial class GradationAngleItem
     {
@@ -505,9 +521,20 @@ namespace HwordAppModule
         public const int SelectedHanja = 2;
         public const int SetString_CurrentHangul = 3;
     }
+    public partial class CommandId
+    {
+        public const int ExecuteSetChartGradientBrushAction = 1;
+        public const int ExecuteSetGradientTypeFromListAction = 2;
+    }
     public partial class Hncp
     {
-        public const int TalretecProperty = 1;
+        public static class TalretecProperty
+        {
+            public enum PropertyString
+            {
+                DefaultOpenType = 0x1B01,
+            }
+        }
     }
     public partial class HwordActionId
     {
@@ -540,33 +567,13 @@ namespace HwordAppModule
     }
     public partial class HwordActionManager
     {
-        public static global::HwordAppModule.HwordActionManager GetInstance()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordActionManager>(typeof(HwordActionManager), "Instance");
-        }
-        public bool UpdateAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3, ref bool p4, ref bool p5)
-        {
-            return true;
-        }
-        public bool IsEnabledAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "EnabledAction" + ":" + p0 + ":" + p1 + ":" + p2 + ":" + p3);
-        }
         public bool IsExitsAction(int p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "ExitsAction" + ":" + p0);
         }
-        public global::TalretecParameterSetModule.TalretecAction CreateAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
-        {
-            return default(global::TalretecParameterSetModule.TalretecAction);
-        }
         public bool HasParam(int p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "Param" + ":" + p0);
-        }
-        public int DoAction(global::HwordAppModule.HwordMarkerProxy p0, global::HwordAppModule.HwordViewProxy p1, global::HwordAppModule.HwordDocProxy p2, int p3)
-        {
-            return default(int);
         }
     }
     public enum HwordAppModuleType
@@ -761,21 +768,29 @@ namespace HwordAppModule
     }
     public partial class HwordFrameProxy
     {
+        /// <summary>
+        /// The ratio that fits rows by columns pages: the pages of one row share the width that
+        /// one page fills at 100%.
+        /// </summary>
         public float ComputeZoomMultiPage(int p0, int p1)
         {
-            return default(float);
+            return 1f / System.Math.Max(1, System.Math.Max(p0, p1));
         }
-        public int ComputeZoomFitPage()
+        /// <summary>
+        /// The fit ratios of the view (page, width, text); the stand-in lays out no page in a
+        /// window, so each fits at 100%.
+        /// </summary>
+        public double ComputeZoomFitPage()
         {
-            return default(int);
+            return 1.0;
         }
-        public int ComputeZoomFitWidth()
+        public double ComputeZoomFitWidth()
         {
-            return default(int);
+            return 1.0;
         }
-        public int ComputeZoomFitText()
+        public double ComputeZoomFitText()
         {
-            return default(int);
+            return 1.0;
         }
         public void OnSkinChange()
         {
@@ -808,25 +823,6 @@ namespace HwordAppModule
         }
         public void OnDlgRealTimeSearch()
         {
-        }
-    }
-    public partial class HwordFrameWidgetEventHandleHelper
-    {
-        public static bool OnGroupItemSelected(global::HwordAppModule.HwordFrameProxy p0, int p1, int p2, int p3)
-        {
-            return true;
-        }
-        public static bool OnGroupItemSelected(global::HwordAppModule.HwordFrameProxy p0, int p1, int p2, int p3, bool p4)
-        {
-            return true;
-        }
-        public static bool OnListChange(global::HwordAppModule.HwordFrameProxy p0, int p1, int p2)
-        {
-            return true;
-        }
-        public static bool OnSpinChange(global::HwordAppModule.HwordFrameProxy p0, int p1, double p2)
-        {
-            return true;
         }
     }
     public partial class HwordMarkerProxy
@@ -1010,9 +1006,9 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "LineShapeType");
         }
-        public bool? CheckBorderStatusSet(int p0)
+        public bool CheckBorderStatusSet(int p0)
         {
-            return default(bool?);
+            return global::HwordAppModule.StandInState.Get<bool>(this, "BorderStatusSet" + ":" + p0);
         }
         public bool IsShapeHandlerMultiSelected()
         {
@@ -1038,9 +1034,9 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "TotalPage");
         }
-        public bool? IsCheckedAuthor(string p0)
+        public bool IsCheckedAuthor(string p0)
         {
-            return global::HwordAppModule.StandInState.Get<bool?>(this, "CheckedAuthor" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<bool>(this, "CheckedAuthor" + ":" + p0);
         }
         public bool IsRTL()
         {
@@ -1090,9 +1086,9 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "CharShapeHighlightIndex");
         }
-        public bool? IsHightLightMouseMode()
+        public bool IsHightLightMouseMode()
         {
-            return global::HwordAppModule.StandInState.Get<bool?>(this, "HightLightMouseMode");
+            return global::HwordAppModule.StandInState.Get<bool>(this, "HightLightMouseMode");
         }
         public int GetStyleType(int p0)
         {
@@ -1254,9 +1250,9 @@ namespace HwordAppModule
         {
             global::HwordAppModule.StandInState.Set(this, "MouseModeHighLight", p0);
         }
-        public object GetDefaultRunStyleIndex()
+        public int GetDefaultRunStyleIndex()
         {
-            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultRunStyleIndex");
+            return global::HwordAppModule.StandInState.Get<int>(this, "DefaultRunStyleIndex");
         }
         public int GetGradientIndex()
         {
@@ -1559,10 +1555,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1 + ":" + p2);
         }
-        public int GetMathPresetItemCount(int p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "MathPresetItemCount" + ":" + p0 + ":" + p1);
-        }
         public int GetChartBrushType(bool p0)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ChartBrushType" + ":" + p0);
@@ -1623,9 +1615,9 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "SafeFont" + ":" + p0 + ":" + p1);
         }
-        public object GetChartFormsIndex()
+        public global::System.Collections.Generic.Dictionary<int, string> GetChartFormsIndex()
         {
-            return global::HwordAppModule.StandInState.Get<object>(this, "ChartFormsIndex");
+            return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.Dictionary<int, string>>(this, "ChartFormsIndex") ?? new global::System.Collections.Generic.Dictionary<int, string>();
         }
         public global::System.Collections.Generic.KeyValuePair<bool, float> GetValue(int p0)
         {
@@ -1944,9 +1936,21 @@ namespace HwordAppModule
     }
     public partial class Parameters
     {
-        public const int CommonFormatKey = 1;
-        public const int FillFormatType = 2;
-        public const int SelectionStateKey = 3;
+        public enum CommonFormatKey
+        {
+            Type = 1,
+        }
+        public enum FillFormatType
+        {
+            NoFill = 0,
+        }
+        public enum SelectionStateKey
+        {
+            IsOnlyPicture = 1,
+            IsOnlyShape = 2,
+            IsSelectedChart = 3,
+            IsSelectedInk = 4,
+        }
     }
     public partial class ParamSetId
     {
@@ -1965,8 +1969,8 @@ namespace HwordAppModule
     }
     public partial class PropCode
     {
-        public const int PropCode_DoDoColor = 1;
-        public const int PropCode_IsThaiVersion = 2;
+        public const int PropCode_DoDoColor = 0x1901;
+        public const int PropCode_IsThaiVersion = 0x1902;
     }
     public partial class ProtectionParamID
     {
@@ -2192,8 +2196,17 @@ namespace HwordAppModule
         public const int PARA_SHADE_TYPE2 = 11;
         public const int PARA_TYPE = 12;
         public const int PARA_WIDTH = 13;
-        public const int SCHEMECLR = 14;
-        public const int gradationDirection = 15;
+        public enum SCHEMECLR
+        {
+            talretecSCHEMECLR_BKGROUND = 0,
+        }
+        public enum gradationDirection
+        {
+            talretecGradationDirectionLeftTop = 0,
+            talretecGradationDirectionRightTop = 1,
+            talretecGradationDirectionLeftBottom = 2,
+            talretecGradationDirectionRightBottom = 3,
+        }
     }
     public partial class talretecColorParameterSet
     {
@@ -2210,7 +2223,12 @@ namespace HwordAppModule
     }
     public partial class talretecEnumerateParameterSet
     {
-        public const int CONNECTORS = 1;
+        public enum CONNECTORS
+        {
+            talretecCONNECTORS_MITER = 0,
+            talretecCONNECTORS_ROUND = 1,
+            talretecCONNECTORS_BEVEL = 2,
+        }
     }
     public partial class talretecFloatParameterSet
     {
@@ -2290,7 +2308,7 @@ namespace HwordAppModule
     }
     public partial class TalretecSiteProperty
     {
-        public const int TALRETEC_SITE_PROPERITY_OPENATTR_TYPE = 1;
+        public const int TALRETEC_SITE_PROPERITY_OPENATTR_TYPE = 0x1A01;
     }
     public partial class talretecSizeParameterSet
     {

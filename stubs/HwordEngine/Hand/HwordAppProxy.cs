@@ -108,6 +108,13 @@ namespace HwordAppModule
         }
     }
 
+    public partial class CHwordFileTemplateMgr : System.IDisposable
+    {
+        public void Dispose()
+        {
+        }
+    }
+
     public partial class HwordSpellingHelper : System.IDisposable
     {
         public void Dispose()

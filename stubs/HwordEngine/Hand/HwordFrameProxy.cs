@@ -117,11 +117,6 @@ namespace HwordAppModule
             return DateTime.Now.ToString(string.IsNullOrEmpty(format) ? "d" : format, culture);
         }
 
-        public IntPtr GetOwnerDrawItem(int actionId, int groupIndex, int itemIndex, int imageWidth, int imageHeight, int ctrlId)
-        {
-            return IntPtr.Zero;
-        }
-
         public bool IsResetOwnerDraw(int actionId, int groupIndex, int itemIndex, int ctrlId)
         {
             return false;

@@ -77,3 +77,40 @@ namespace HwordAppModule
         }
     }
 }
+
+namespace HwordAppModule
+{
+    public partial class HwordMarkerProxy
+    {
+        /// <summary>
+        /// Keeps the paper settings as the user's default template (a copy, under the user
+        /// template's path); the template document itself is not written.
+        /// </summary>
+        public void SetCustomPaper(TalretecParameterSet set, string templatePath, string templateDir, string userTemplatePath)
+        {
+            if (set == null)
+            {
+                return;
+            }
+            TalretecParameterSet copy = new TalretecParameterSet(set.GetSetID());
+            set.Clone(copy);
+            StandInState.Set(this, "Paper:" + userTemplatePath, copy);
+        }
+
+        /// <summary>
+        /// The paper settings kept for the template; null when none were kept (no template
+        /// document is read).
+        /// </summary>
+        public TalretecParameterSet GetDefaultPaper(TalretecParameterSet set, string templatePath, string templateDir)
+        {
+            TalretecParameterSet kept = StandInState.Get<TalretecParameterSet>(this, "Paper:" + templatePath);
+            if (kept == null)
+            {
+                return null;
+            }
+            TalretecParameterSet copy = new TalretecParameterSet(kept.GetSetID());
+            kept.Clone(copy);
+            return copy;
+        }
+    }
+}

@@ -60,11 +60,11 @@ namespace Hword.Actor.Chart
             if (uiHelper.Is3DChart())
             {
                 // 把下一个窗口和无对应位置
-                if (combo.GetSelectedItem().Caption == StringManager.GetString("IDS_AxisLabelNext", false))
+                if (combo.GetSelectedItem().Caption == HwordApp.StringManager.GetString("IDS_AxisLabelNext", false))
                 {
                     itemIndex = (int)Position.AxisLabelNext;
                 }
-                else if (combo.GetSelectedItem().Caption == StringManager.GetString("IDS_None", false))
+                else if (combo.GetSelectedItem().Caption == HwordApp.StringManager.GetString("IDS_None", false))
                 {
                     itemIndex = (int)Position.None;
                 }

@@ -4,6 +4,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation;
 using Talretec.Foundation.Interface;
 using HwordAppModule;
+using Hword.Dlg;
 using TalretecParameterSetModule;
 
 namespace Hword.Actor.Chart

@@ -5,7 +5,8 @@ namespace Hword.Actor.Equation
     /// Each equation actor forwards its ribbon item to OnRunGroupItem with its own action ID, 37133
     /// to 37145 in order.
     /// </summary>
-    class EquationDefaultUIActor : HwordSelectEditableActor
+    [HwordActorType(HwordActorType.Frame, HwordCommand = 37133)]
+    class EquationDefaultUIActor : EquationEditorActor
     {
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {
@@ -13,7 +14,8 @@ namespace Hword.Actor.Equation
         }
     }
 
-    class EquationSymbolUIActor : HwordSelectEditableActor
+    [HwordActorType(HwordActorType.Frame, HwordCommand = 37134)]
+    class EquationSymbolUIActor : EquationEditorActor
     {
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {
@@ -40,7 +42,8 @@ namespace Hword.Actor.Equation
         }
     }
 
-    class EquationFractionUIActor : HwordSelectEditableActor
+    [HwordActorType(HwordActorType.Frame, HwordCommand = 37135)]
+    class EquationFractionUIActor : EquationEditorActor
     {
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {
@@ -60,7 +63,8 @@ namespace Hword.Actor.Equation
         }
     }
 
-    class EquationScriptUIActor : HwordSelectEditableActor
+    [HwordActorType(HwordActorType.Frame, HwordCommand = 37136)]
+    class EquationScriptUIActor : EquationEditorActor
     {
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {
@@ -76,7 +80,8 @@ namespace Hword.Actor.Equation
         }
     }
 
-    class EquationRadicalUIActor : HwordSelectEditableActor
+    [HwordActorType(HwordActorType.Frame, HwordCommand = 37137)]
+    class EquationRadicalUIActor : EquationEditorActor
     {
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {
@@ -92,7 +97,8 @@ namespace Hword.Actor.Equation
         }
     }
     
-    class EquationIntegralUIActor : HwordSelectEditableActor
+    [HwordActorType(HwordActorType.Frame, HwordCommand = 37138)]
+    class EquationIntegralUIActor : EquationEditorActor
     {
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {
@@ -109,7 +115,8 @@ namespace Hword.Actor.Equation
         }
     }
 
-    class EquationLargeOperatorUIActor : HwordSelectEditableActor
+    [HwordActorType(HwordActorType.Frame, HwordCommand = 37139)]
+    class EquationLargeOperatorUIActor : EquationEditorActor
     {
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {
@@ -128,7 +135,8 @@ namespace Hword.Actor.Equation
         }
     }
 
-    class EquationParenthesisUIActor : HwordSelectEditableActor
+    [HwordActorType(HwordActorType.Frame, HwordCommand = 37140)]
+    class EquationParenthesisUIActor : EquationEditorActor
     {
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {
@@ -147,7 +155,8 @@ namespace Hword.Actor.Equation
         }
     }
 
-    class EquationFunctionUIActor : HwordSelectEditableActor
+    [HwordActorType(HwordActorType.Frame, HwordCommand = 37141)]
+    class EquationFunctionUIActor : EquationEditorActor
     {
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {
@@ -166,7 +175,8 @@ namespace Hword.Actor.Equation
         }
     }
 
-    class EquationAccentUIActor : HwordSelectEditableActor
+    [HwordActorType(HwordActorType.Frame, HwordCommand = 37142)]
+    class EquationAccentUIActor : EquationEditorActor
     {
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {
@@ -184,7 +194,8 @@ namespace Hword.Actor.Equation
         }
     }
 
-    class EquationLimitAndLogActor : HwordSelectEditableActor
+    [HwordActorType(HwordActorType.Frame, HwordCommand = 37143)]
+    class EquationLimitAndLogActor : EquationEditorActor
     {
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {
@@ -202,7 +213,8 @@ namespace Hword.Actor.Equation
         }
     }
 
-    class EquationOperatorUIActor : HwordSelectEditableActor
+    [HwordActorType(HwordActorType.Frame, HwordCommand = 37144)]
+    class EquationOperatorUIActor : EquationEditorActor
     {
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {
@@ -220,7 +232,8 @@ namespace Hword.Actor.Equation
         }
     }
 
-    class EquationMatrixUIActor : HwordSelectEditableActor
+    [HwordActorType(HwordActorType.Frame, HwordCommand = 37145)]
+    class EquationMatrixUIActor : EquationEditorActor
     {
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {

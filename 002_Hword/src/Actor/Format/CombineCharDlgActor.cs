@@ -99,7 +99,7 @@ namespace Hword.Actor.Format
                 }
                 dlgSet.SetFloat(HWordDlgCombineCharDef.c_TextCharSize, 10, size);
 
-                uint temp = 0;
+                int temp = 0;
                 if (engineSet.ItemExist(PsID.ID_Tv2CharType))
                 {
                     temp = engineSet.GetUInt(PsID.ID_Tv2CharType); ;

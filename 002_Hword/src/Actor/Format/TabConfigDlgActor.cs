@@ -81,7 +81,7 @@ namespace Hword.Actor.Format
                             {
                                 childDlgSet.SetInt(HWordDlgTabDef.c_tabItemLead,
                                         TalretecParameterSet.HWORDPARAM,
-                                        (int)pagesetLeadID.LEAD_UPDOTS);
+                                        (int)Hword.Dlg.TabConfigDlg.leadID.LEAD_UPDOTS);
                             }
                             else
                             {
@@ -152,7 +152,7 @@ namespace Hword.Actor.Format
                                 item = dlgChildItem.GetInt(HWordDlgTabDef.c_tabItemLead);
                                 // Reverses the leader mapping: up-dots becomes the engine's heavy
                                 // leader.
-                                if (item == (int)pagesetLeadID.LEAD_UPDOTS)
+                                if (item == (int)Hword.Dlg.TabConfigDlg.leadID.LEAD_UPDOTS)
                                 {
                                     engineChildItem.SetInt(PsID.ID_TAB_LEADER,
                                                 TalretecParameterSet.HWORDPARAM,

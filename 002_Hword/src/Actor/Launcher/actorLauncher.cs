@@ -5,6 +5,7 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation;
 using Talretec.Controls.Views;
 using Talretec.Office.Util;
+using PathUtil = Talretec.Office.Util.PathUtil;
 using TalretecOfficeModule;
 using HwordAppModule;
 using HwordDefine;
@@ -24,7 +25,7 @@ namespace Hword.Actor.Launcher
         public override LauncherBodyType GetBodyType()
         {
             // This body type selects the new-document panel for the start screen.
-            return LauncherBodyType.LAUNCHER_NEWDOC_BODY; // 새문서 작성의 경우 새문서 만들기 메뉴를 표시.
+            return LauncherBodyType.NewDocument; // 새문서 작성의 경우 새문서 만들기 메뉴를 표시.
         }
 
         /// <summary>
@@ -89,7 +90,7 @@ namespace Hword.Actor.Launcher
         /// <returns>LauncherBodyType</returns>
         public override LauncherBodyType GetBodyType()
         {            
-            return LauncherBodyType.LAUNCHER_CONTENTS_DOWNLOAD_BODY;
+            return LauncherBodyType.ContentDownload;
         }
 
         protected override bool OnIsShowLauncher()
@@ -110,7 +111,7 @@ namespace Hword.Actor.Launcher
         /// <returns>LauncherBodyType</returns>
         public override LauncherBodyType GetBodyType()
         {
-            return LauncherBodyType.LAUNCHER_PUBLIC_FREE_FONT_BANNER_BODY;
+            return LauncherBodyType.PublicFreeFontDownloadBanner;
         }
 
         protected override bool OnIsShowLauncher()
@@ -131,7 +132,7 @@ namespace Hword.Actor.Launcher
         /// <returns>LauncherBodyType</returns>
         public override LauncherBodyType GetBodyType()
         {
-            return LauncherBodyType.LAUNCHER_VIEWALLAPPS;
+            return LauncherBodyType.ViewAllApps;
         }
 
         protected override bool OnIsShowLauncher()

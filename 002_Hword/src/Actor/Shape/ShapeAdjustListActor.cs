@@ -49,7 +49,7 @@ namespace Hword.Actor.Shape
             if (frame == null)
                 return false;
             CreateShapeMap();
-            Widgets.List list = args.Sender as Widgets.List;
+            List list = args.Sender as List;
             if (list == null || list.Id == null)
                 return false;
 
@@ -372,7 +372,7 @@ namespace Hword.Actor.Shape
             if (frame == null)
                 return false;
 
-            var list = args.Sender as Widgets.List;
+            var list = args.Sender as List;
             if (list == null || list.Id == null)
                 return false;
 
@@ -909,7 +909,7 @@ namespace Hword.Actor.Shape
             if (frame == null)
                 return false;
 
-            var list = args.Sender as Widgets.List;
+            var list = args.Sender as List;
             if (list == null)
                 return false;
 

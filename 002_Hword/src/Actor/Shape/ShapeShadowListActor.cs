@@ -34,7 +34,7 @@ namespace Hword.Actor.Shape
             if (frame == null)
                 return false;
             CreateShapeMap();
-            var list = args.Sender as Widgets.List;
+            var list = args.Sender as List;
             if (list == null || list.Id == null)
                 return false;
             int Index = -1;
@@ -151,7 +151,7 @@ namespace Hword.Actor.Shape
             if (frame == null)
                 return false;
 
-            var list = args.Sender as Widgets.List;
+            var list = args.Sender as List;
             if (list == null)
                 return false;
 
@@ -193,7 +193,7 @@ namespace Hword.Actor.Shape
             if (frame == null)
                 return false;
 
-            var list = args.Sender as Widgets.List;
+            var list = args.Sender as List;
             if (list == null)
                 return false;
 

@@ -16,7 +16,7 @@ namespace Hword.Actor.Tool
 
             // The result of ShellExecute is not checked, so the message below appears even if the
             // page failed to open.
-            NativeMethods.ShellExecute(new IntPtr(0), "open", args.Engine.PathManager.DramezaDocsSubscriptionUrl, null, null, ShowCommands.SW_NORMAL);
+            NativeMethods.ShellExecute(new IntPtr(0), "open", args.Engine.PathManager.DramezaDocsSubscriptionUrl, null, null, ShowCommands.SW_SHOW);
 
             var engine = args.Engine; 
             engine.Framework.InfoMessageUsingKey("IDS_DramezaDocsSubscriptionMsg");

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Talretec.Controls;
 
 using Talretec.Office.Dlg;
+using Hword.Dlg;
 using Talretec.Controls.Widgets;
 
 

@@ -8,8 +8,9 @@ using Talretec.Foundation.Interface;
 using Talretec.Office.Dlg;
 using TalretecOfficeModule;
 using TalretecParameterSetModule;
+using Hword.Util;
 
-namespace Branenix.Dlg
+namespace Hword.Dlg
 {
 	internal sealed class SetupPaperDlg : ParameterSetDlg
 	{
@@ -44,16 +45,16 @@ namespace Branenix.Dlg
 
 		private void UnregisterEvent()
 		{
-			BranenixExtensionMethods.Dispose(this.ToEngineSet);
-			BranenixExtensionMethods.Dispose(this.ToDlgSet);
+			HwordExtensionMethods.Dispose(this.ToEngineSet);
+			HwordExtensionMethods.Dispose(this.ToDlgSet);
 		}
 
 		protected override void OnInitDialog()
 		{
 			base.OnInitDialog();
-			BranenixFrame branenixFrame = BranenixFrameManager.Instance.ActiveFrame as BranenixFrame;
+			HwordFrame branenixFrame = HwordFrameManager.Instance.ActiveFrame as HwordFrame;
 			// The caption is replaced only for the MS2016 layout with an active frame.
-			if (branenixFrame != null && BranenixApp.ControlEngine.PathManager.UxXmlName == "MS2016")
+			if (branenixFrame != null && HwordApp.ControlEngine.PathManager.UxXmlName == "MS2016")
 			{
 				base.Caption = base.Engine.StringManager.GetString("IDS_SetupPaperDlg", false);
 			}
@@ -343,7 +344,7 @@ namespace Branenix.Dlg
 				int num = 3;
 				// The endnote option is enabled only when property 63 reports 2. The initial 3
 				// keeps it disabled if the property is not filled in.
-				BranenixApp.Instance.EngineSiteProxy.GetProperty(63U, ref num);
+				HwordApp.Instance.EngineSiteProxy.GetProperty(63U, ref num);
 				if (num == 2)
 				{
 					check.IsEnabled = true;
@@ -792,8 +793,8 @@ namespace Branenix.Dlg
 				this.pageTypeCombo.SelectedIndex = -1;
 				return;
 			}
-			float num = BranenixUnitConverter.ConvertTwipToMilli((float)this.widthSpin.Cur);
-			float num2 = BranenixUnitConverter.ConvertTwipToMilli((float)this.heightSpin.Cur);
+			float num = HwordUnitConverter.ConvertTwipToMilli((float)this.widthSpin.Cur);
+			float num2 = HwordUnitConverter.ConvertTwipToMilli((float)this.heightSpin.Cur);
 			// Default is the last combo entry, which PageTypeCombo_Commanding treats as custom
 			// size.
 			int num3 = this.pageTypeCombo.Count - 1;
@@ -1170,7 +1171,7 @@ namespace Branenix.Dlg
 			int num3 = 0;
 			if (this.GetWidth(ref num2) && this.GetHeight(ref num3))
 			{
-				uint num4 = 0U;
+				int num4 = 0;
 				int num5 = 0;
 				int num6 = 0;
 				int num7 = 0;
@@ -1708,8 +1709,8 @@ namespace Branenix.Dlg
 			{
 				// Row 0 is read with its columns swapped relative to every other row, so its first
 				// column supplies the height.
-				float num = BranenixUnitConverter.ConvertMilliToTwip(this.PageSizeData[selectedIndex, (selectedIndex == 0) ? 1 : 0]);
-				float num2 = BranenixUnitConverter.ConvertMilliToTwip(this.PageSizeData[selectedIndex, (selectedIndex == 0) ? 0 : 1]);
+				float num = HwordUnitConverter.ConvertMilliToTwip(this.PageSizeData[selectedIndex, (selectedIndex == 0) ? 1 : 0]);
+				float num2 = HwordUnitConverter.ConvertMilliToTwip(this.PageSizeData[selectedIndex, (selectedIndex == 0) ? 0 : 1]);
 				if (base.Set.GetInt(19) == 1)
 				{
 					this.widthSpin.Cur = (double)num;
@@ -2081,18 +2082,18 @@ namespace Branenix.Dlg
 					return;
 				}
 			}
-			string text = Talretec.Controls.Manager.PathManager.ExeDir + "Branenix\\Docx\\" + BranenixApp.PathManager.CultureName;
-			string filename = text + "\\" + BranenixApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
+			string text = Talretec.Controls.Manager.PathManager.ExeDir + "Hword\\Docx\\" + HwordApp.PathManager.CultureName;
+			string filename = text + "\\" + HwordApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
 			// Falls back from the culture-specific template folder to the shared one when the
 			// culture file is absent.
 			if (!File.Exists(filename))
 			{
-				text = Talretec.Controls.Manager.PathManager.ExeDir + "Branenix\\Docx";
-				filename = text + "\\" + BranenixApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
+				text = Talretec.Controls.Manager.PathManager.ExeDir + "Hword\\Docx";
+				filename = text + "\\" + HwordApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
 			}
-			string text2 = PathUtil.PathToAbsolute("${UserData}\\User\\Branenix\\Template\\") + BranenixApp.PathManager.CultureName + "\\";
+			string text2 = PathUtil.PathToAbsolute("${UserData}\\User\\Hword\\Template\\") + HwordApp.PathManager.CultureName + "\\";
 			Directory.CreateDirectory(text2);
-			text2 = text2 + BranenixApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
+			text2 = text2 + HwordApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
 			// Any previous user template is deleted before the marker writes the new one to the
 			// same path.
 			if (File.Exists(text2))
@@ -2100,20 +2101,20 @@ namespace Branenix.Dlg
 				File.Delete(text2);
 			}
 			TalretecParameterSet set = this.ToEngineSet(base.Set);
-			BranenixApp.Marker.SetCustomPaper(set, filename, text, text2);
+			HwordApp.Marker.SetCustomPaper(set, filename, text, text2);
 		}
 
 		private void resetButtom_Commanding(object sender, EventArgs e)
 		{
-			string text = Talretec.Controls.Manager.PathManager.ExeDir + "Branenix\\Docx\\" + BranenixApp.PathManager.CultureName;
-			string filename = text + "\\" + BranenixApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
+			string text = Talretec.Controls.Manager.PathManager.ExeDir + "Hword\\Docx\\" + HwordApp.PathManager.CultureName;
+			string filename = text + "\\" + HwordApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
 			if (!File.Exists(filename))
 			{
-				text = Talretec.Controls.Manager.PathManager.ExeDir + "Branenix\\Docx";
-				filename = text + "\\" + BranenixApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
+				text = Talretec.Controls.Manager.PathManager.ExeDir + "Hword\\Docx";
+				filename = text + "\\" + HwordApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
 			}
 			TalretecParameterSet set = this.ToEngineSet(base.Set);
-			set = BranenixApp.Marker.GetDefaultPaper(set, filename, text);
+			set = HwordApp.Marker.GetDefaultPaper(set, filename, text);
 			// A null result leaves the dialog and its set untouched.
 			if (null == set)
 			{
@@ -2179,7 +2180,7 @@ namespace Branenix.Dlg
 			{
 				num7 = base.Set.GetInt(6);
 			}
-			string text = BranenixApp.StringManager.AppName;
+			string text = HwordApp.StringManager.AppName;
 			// With the gutter at the top it is subtracted from the height; otherwise it is
 			// subtracted from the width. Either way the text width must be at least 720, or the
 			// dialog stays open with a message. A zero or missing dimension skips its checks.
@@ -2188,19 +2189,19 @@ namespace Branenix.Dlg
 				if (num > 0 && num - num3 - num4 - num7 <= 0)
 				{
 					string @string = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_HEIGHT", false);
-					BranenixApp.Framework.ShowMessageBox(@string, text, 48);
+					HwordApp.Framework.ShowMessageBox(@string, text, 48);
 					return;
 				}
 				if (num2 > 0 && num2 - num5 - num6 <= 0)
 				{
 					string string2 = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_WIDTH", false);
-					BranenixApp.Framework.ShowMessageBox(string2, text, 48);
+					HwordApp.Framework.ShowMessageBox(string2, text, 48);
 					return;
 				}
 				if (num2 > 0 && num2 - num5 - num6 < 720)
 				{
 					string string5 = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_COLUMN", false);
-					BranenixApp.Framework.ShowMessageBox(string5, text, 48);
+					HwordApp.Framework.ShowMessageBox(string5, text, 48);
 					return;
 				}
 			}
@@ -2209,19 +2210,19 @@ namespace Branenix.Dlg
 				if (num > 0 && num - num3 - num4 <= 0)
 				{
 					string string3 = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_HEIGHT", false);
-					BranenixApp.Framework.ShowMessageBox(string3, text, 48);
+					HwordApp.Framework.ShowMessageBox(string3, text, 48);
 					return;
 				}
 				if (num2 > 0 && num2 - num5 - num6 - num7 <= 0)
 				{
 					string string4 = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_WIDTH", false);
-					BranenixApp.Framework.ShowMessageBox(string4, text, 48);
+					HwordApp.Framework.ShowMessageBox(string4, text, 48);
 					return;
 				}
 				if (num2 > 0 && num2 - num5 - num6 - num7 < 720)
 				{
 					string string6 = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_COLUMN", false);
-					BranenixApp.Framework.ShowMessageBox(string6, text, 48);
+					HwordApp.Framework.ShowMessageBox(string6, text, 48);
 					return;
 				}
 			}

@@ -1,4 +1,4 @@
-using Talretec.Controls.Native;
+using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;

@@ -17,7 +17,7 @@ namespace Hword.Updater.MailMerge
             if (HwordApp.Marker == null)
                 return;
 
-            Edit edit = widget as Edit;
+            Talretec.Controls.Widgets.Edit edit = widget as Talretec.Controls.Widgets.Edit;
 
             if (edit == null)
                 return;

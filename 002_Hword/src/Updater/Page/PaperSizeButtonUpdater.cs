@@ -31,7 +31,7 @@ namespace Hword.Updater.Page
             if (type == StoryType.StoryType_Endnote || type == StoryType.StoryType_Footnote || type == StoryType.StoryType_Cell)
                 return false;
 
-            if (marker.GetSelectionType() == SelectionType.selNone)
+            if (marker.GetSelectionType() == HwordAppModule.SelectionType.selNone)
                 return false;
             if (marker.IsInTextBox())
                 return false;

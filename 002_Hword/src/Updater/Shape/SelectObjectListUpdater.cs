@@ -137,7 +137,7 @@ namespace Hword.Updater.Shape
 
                     ObjectTreeViewItem stItem = ObjectTreeViewItem.Create(widget.Engine);
 
-                    stItem.Style = TreeViewItemStyle.CheckBoxWidget;
+                    stItem.Style = TreeViewItemStyle.Checkable;
 
                     stItem.Caption = shapeName;
 

@@ -15,7 +15,7 @@ namespace Hword.Updater.Shape
 	class ShapeBevelZoneHeaderUpdater : ShapeEffectZoneHeaderUpdater
 	{
 
-		public ShapeBevelZoneHeaderUpdater() : base((int)ActionID.SHAPE_BEVEL_DLG)
+		public ShapeBevelZoneHeaderUpdater() : base((int)HwordDefine.ActionID.SHAPE_BEVEL_DLG)
 		{
 		}
 

@@ -153,7 +153,7 @@ namespace Hword.Updater.Shape
 			// i gets preset image i-1 drawn at 26 by 26.
 			for(int i = 1; i < widget_ids.Length; i++)
 			{
-				IntPtr hbitmap_default = imageProvider.GetDrawItem((int)ActionID.INSERT_GENUINE_SHAPE,(uint)0,i-1, 26, 26, 0);
+				IntPtr hbitmap_default = imageProvider.GetDrawItem((int)HwordDefine.ActionID.INSERT_GENUINE_SHAPE,(uint)0,i-1, 26, 26, 0);
 				button = panel.Find(widget_ids[i], true) as Button;
 				var image = Talretec.Controls.Image.CreateFromHBitmap(HwordApp.ControlEngine, hbitmap_default);
 

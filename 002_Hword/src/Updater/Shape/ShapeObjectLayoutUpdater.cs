@@ -1,4 +1,5 @@
 using Talretec.Controls.Widgets;
+using Talretec.Controls.Panels;
 using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;
 using Hword.Updater;

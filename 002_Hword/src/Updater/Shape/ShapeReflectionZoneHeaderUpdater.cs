@@ -15,7 +15,7 @@ namespace Hword.Updater.Shape
 	class ShapeReflectionZoneHeaderUpdater : ShapeEffectZoneHeaderUpdater
 	{
 
-		public ShapeReflectionZoneHeaderUpdater() : base((int)ActionID.SHAPE_REFLECTION)
+		public ShapeReflectionZoneHeaderUpdater() : base((int)HwordDefine.ActionID.SHAPE_REFLECTION)
 		{
 		}
 

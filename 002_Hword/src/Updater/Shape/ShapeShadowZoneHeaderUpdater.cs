@@ -18,7 +18,7 @@ namespace Hword.Updater.Shape
 	class ShapeShadowZoneHeaderUpdater : ShapeEffectZoneHeaderUpdater
 	{
 
-		public ShapeShadowZoneHeaderUpdater() : base((int)ActionID.SHAPE_SHADOW_DLG)
+		public ShapeShadowZoneHeaderUpdater() : base((int)HwordDefine.ActionID.SHAPE_SHADOW_DLG)
 		{
 		}
 

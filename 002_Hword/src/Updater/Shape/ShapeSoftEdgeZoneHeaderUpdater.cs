@@ -16,7 +16,7 @@ namespace Hword.Updater.Shape
 	class ShapeSoftEdgeZoneHeaderUpdater : ShapeEffectZoneHeaderUpdater
 	{
 
-		public ShapeSoftEdgeZoneHeaderUpdater() : base((int)ActionID.SHAPE_SOFT_EDGE)
+		public ShapeSoftEdgeZoneHeaderUpdater() : base((int)HwordDefine.ActionID.SHAPE_SOFT_EDGE)
 		{
 		}
 

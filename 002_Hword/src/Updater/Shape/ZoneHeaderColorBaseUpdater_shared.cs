@@ -38,29 +38,29 @@ namespace Hword.Updater.Shape
 
             // Ids not listed in the switch keep this default, so they show the first accent
             // colour.
-            ColorSchemeStyle colorStyle = ColorSchemeStyle.AccentStyle1;
+            ColorSchemeStyle colorStyle = ColorSchemeStyle.Accent1;
             switch (btn.Id)
             {
                 case "IDC_Bright":
-                    colorStyle = ColorSchemeStyle.LightStyle1;
+                    colorStyle = ColorSchemeStyle.Light1;
                     break;
                 case "IDC_Dark":
-                    colorStyle = ColorSchemeStyle.DarkStyle1;
+                    colorStyle = ColorSchemeStyle.Dark1;
                     break;
                 case "IDC_Effect1":
-                    colorStyle = ColorSchemeStyle.AccentStyle1;
+                    colorStyle = ColorSchemeStyle.Accent1;
                     break;
                 case "IDC_Effect2":
-                    colorStyle = ColorSchemeStyle.AccentStyle2;
+                    colorStyle = ColorSchemeStyle.Accent2;
                     break;
                 case "IDC_Effect3":
-                    colorStyle = ColorSchemeStyle.AccentStyle3;
+                    colorStyle = ColorSchemeStyle.Accent3;
                     break;
                 case "IDC_Effect4":
-                    colorStyle = ColorSchemeStyle.AccentStyle4;
+                    colorStyle = ColorSchemeStyle.Accent4;
                     break;
                 case "IDC_Effect5":
-                    colorStyle = ColorSchemeStyle.AccentStyle5;
+                    colorStyle = ColorSchemeStyle.Accent5;
                     break;
                 default:
                     break;

@@ -74,9 +74,9 @@ namespace Hword.Updater.Style
                 {
                     return;
                 }
-                if (list.Style != ListItemStyle.OwnerDrawImageCaptionHorzAlign)
+                if (list.Style != ListItemStyle.IconText)
                 {
-                    list.Style = ListItemStyle.OwnerDrawImageCaptionHorzAlign;
+                    list.Style = ListItemStyle.IconText;
                 }
                 base.OnUpdate(widget, flag);
             }
@@ -86,11 +86,11 @@ namespace Hword.Updater.Style
                 // back on, since 0 + 30 differs from any real width above 30.
                 frame.ImageWidthStyleWS = 0;
                 // Presets are rebuilt only when leaving the preview layout.
-                if (list.Style == ListItemStyle.OwnerDrawImageCaptionHorzAlign)
+                if (list.Style == ListItemStyle.IconText)
                 {
                     frame.FrameProxy.GetUIHelper().SetUpdateStylePreset(true, true);
                 }
-                list.Style = ListItemStyle.OwnerDrawImageCaption;
+                list.Style = ListItemStyle.BottomText;
 
                 int actionId = OnGetActionId();
                 int groupIdx = OnGetGroupIndex(widget.Id);

@@ -4,7 +4,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Hword;
 using HwordDefine;
-using HwordEngineModule;
 
 namespace Hword.Updater.Table
 {
@@ -28,7 +27,7 @@ namespace Hword.Updater.Table
             bool islightgrey = false;
             // Group-button containers get the large "lg_" images and every other container gets
             // the small "sm_" set.
-            if (button.ContainerType == ContainerType.GroupButton) islightgrey = true;
+            if (button.ContainerType == ContainerType.ToolBox) islightgrey = true;
             // A zero from the engine counts as "nothing chosen" and falls back to bottom border.
             if (titemId == 0) titemId = (int)(HwordDefine.HwordSetId.HWORDSETID_BORDERS_DIALOG.HWORDITID_BORDERS_BOTTOM); //Default
 

@@ -5,7 +5,6 @@ using Talretec.Foundation.Interface;
 using Hword;
 using HwordAppModule;
 using HwordDefine;
-using HwordEngineModule;
 
 namespace Hword.Updater.Table
 {

@@ -3,7 +3,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Hword;
 using HwordDefine;
-using HwordEngineModule;
 
 namespace Hword.Updater.Table
 {

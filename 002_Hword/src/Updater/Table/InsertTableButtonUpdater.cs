@@ -4,7 +4,6 @@ using Talretec.Controls.Widgets;
 using Hword;
 using HwordAppModule;
 using HwordDefine;
-using HwordEngineModule;
 
 namespace Hword.Updater.Table
 {

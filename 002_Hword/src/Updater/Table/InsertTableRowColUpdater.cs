@@ -4,7 +4,6 @@ using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HwordAppModule;
 using HwordDefine;
-using HwordEngineModule;
 using Hword;
 
 namespace Hword.Updater.Table

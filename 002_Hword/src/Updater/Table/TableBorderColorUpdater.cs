@@ -6,7 +6,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Office.Util;
 using HwordAppModule;
 using HwordDefine;
-using HwordEngineModule;
 using Hword;
 using Hword.Util;
 

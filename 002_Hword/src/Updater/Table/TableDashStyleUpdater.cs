@@ -4,7 +4,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using HwordAppModule;
 using HwordDefine;
-using HwordEngineModule;
 using Hword;
 
 namespace Hword.Updater.Table

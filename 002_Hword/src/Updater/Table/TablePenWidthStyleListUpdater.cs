@@ -3,7 +3,6 @@ using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using HwordDefine;
-using HwordEngineModule;
 using Hword;
 
 namespace Hword.Updater.Table

@@ -23,7 +23,7 @@ namespace Hword.Updater.Tool
 			// effect only for a new updater.
 			isTalroto = ((Talretec.Controls.Framework)HwordApp.Framework).IsOption("TalroTo");
 			dicPath = PathUtil.PathToAbsolute("${App}") + "\\TalretecDic.exe";
-			isExistTalretecDic = File.Exists(dicPath);
+			isExistTalretecDic = System.IO.File.Exists(dicPath);
 		}
 
 		public override bool IsVisible(Talretec.Controls.Widgets.Widget widget)

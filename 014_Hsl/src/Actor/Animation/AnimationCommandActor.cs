@@ -7,7 +7,6 @@ using Talretec.Office.Dlg;
 using System.Windows.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls;
-using Talretec.Office.Util;
 using Talretec.Controls.Views;
 using TalretecOfficeModule;
 using System.Windows.Threading;

@@ -1,5 +1,4 @@
 using Talretec.Controls;
-using Talretec.Office.Dlg;
 using HslAppModule;
 using UIAppModule;
 using TalretecBaseModule;

@@ -4,7 +4,6 @@ using Talretec.Controls.Panels;
 using TalretecParameterSetModule;
 using System.Windows;
 using System.Windows.Shell;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

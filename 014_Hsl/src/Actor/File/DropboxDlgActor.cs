@@ -1,11 +1,8 @@
 using Talretec.Controls;
 using Talretec.IO;
-using Talretec.Office.Dlg;
 using Talretec.Util;
 using TalretecParameterSetModule;
 using System.IO;
-using Talretec.Office.Controls;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

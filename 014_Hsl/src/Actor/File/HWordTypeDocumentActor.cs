@@ -4,7 +4,6 @@ using System.Windows.Interop;
 using Talretec.Controls;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
-using Talretec.Office.Util;
 using Hsl.Define;
 
 namespace Hsl.Actor.File

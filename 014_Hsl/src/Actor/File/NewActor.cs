@@ -1,13 +1,10 @@
 using System.Windows;
 
 using Talretec.Foundation.UI;
-using Talretec.Office.Dlg;
-using Talretec.Office.Util;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Hsl.Define;
 using Hsl.Dlg;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

@@ -1,7 +1,5 @@
 using System;
 
-using Talretec.Office;
-using Talretec.Office.Dlg;
 using Talretec.Foundation.UI;
 using Talretec.Controls;
 using Talretec.Controls.Panels;
@@ -10,7 +8,6 @@ using HslAppModule;
 using Hsl.Dlg;
 using Talretec.Controls.Views;
 using TalretecParameterSetModule;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

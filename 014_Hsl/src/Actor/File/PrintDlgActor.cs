@@ -7,7 +7,6 @@ using System;
 using Talretec.Office.Controls;
 using HslAppModule;
 using Hsl;
-using Talretec.Office.UI;
 using Talretec.Office.Dlg.Rtf_Dlg;
 
 namespace Hsl.Actor.File

@@ -3,7 +3,6 @@ using TalretecParameterSetModule;
 using TalretecOfficeModule;
 using System.Windows;
 
-using TalretecOfficeModule;
 namespace Hsl.Actor.File
 {
     /// <summary>

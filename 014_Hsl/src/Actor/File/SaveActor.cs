@@ -2,10 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 
-using Talretec.Office;
-using Talretec.Office.Dlg;
 using Talretec.Foundation.UI;
-using Talretec.Office.Util;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Hsl.Define;

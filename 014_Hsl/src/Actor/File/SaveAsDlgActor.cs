@@ -1,7 +1,5 @@
 using System.IO;
 
-using Talretec.Office;
-using Talretec.Office.Dlg;
 using Talretec.Office.Util;
 using Hsl.Define;
 using Hsl.Util;
@@ -12,7 +10,6 @@ using Talretec.Controls.Views;
 using Hsl.Dlg;
 using TalretecParameterSetModule;
 using HslAppModule;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using Talretec.Office.Dlg;
-using Talretec.Office.Util;
 using Hsl.Dlg;
 
 using Talretec.Controls;
@@ -10,12 +9,10 @@ using Talretec.Controls.Panels;
 using Talretec.Controls.Views;
 
 using Talretec.Foundation.UI;
-using Talretec.Office;
 using Hsl.Define;
 using HslAppModule;
 using TalretecOfficeModule;
 using TalretecParameterSetModule;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

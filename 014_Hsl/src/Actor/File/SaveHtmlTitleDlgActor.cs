@@ -2,14 +2,12 @@ using System.Text;
 using Talretec.Office.Dlg;
 using Talretec.Foundation.UI;
 using Hsl.Define;
-using Talretec.Office.Util;
 using Talretec.Controls;
 using Hsl.Dlg;
 
 using Talretec.Controls.Views;
 using Talretec.Controls.Panels;
 using TalretecParameterSetModule;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

@@ -1,18 +1,15 @@
 using System.Text;
 using Talretec.Office.Dlg;
-using Talretec.Office.Util;
 using Hsl.Dlg;
 
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Panels;
 using Talretec.Foundation.UI;
-using Talretec.Office;
 using TalretecOfficeModule;
 using Hsl.Define;
 using TalretecParameterSetModule;
 using HslAppModule;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

@@ -1,11 +1,8 @@
-using Talretec.Office;
-using Talretec.Office.Dlg;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Foundation.UI;
 using Hsl.Define;
 using TalretecParameterSetModule;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor.File
 {

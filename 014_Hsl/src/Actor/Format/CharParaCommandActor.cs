@@ -1,7 +1,6 @@
 using System.Windows;
 
 using Talretec.Controls;
-using Talretec.Office.Controls.Widgets;
 using TalretecParameterSetModule;
 using Talretec.Office.Dlg;
 

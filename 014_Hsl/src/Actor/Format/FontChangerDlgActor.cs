@@ -1,10 +1,6 @@
 using TalretecParameterSetModule;
 using Talretec.Controls;
-using Talretec.Office.Controls;
-using Talretec.Office.Controls.Manager;
-using Talretec.Office.Controls.Widgets;
 using Talretec.Office.Dlg;
-using Talretec.Office.Util;
 using Hsl.Define;
 using System.Windows;
 using System.Windows.Controls;

@@ -3,7 +3,6 @@ using System.Windows;
 using TalretecParameterSetModule;
 
 using Talretec.Controls;
-using Talretec.Office.Controls.Widgets;
 using Talretec.Office.Util;
 
 using Hsl.Define;

@@ -3,7 +3,6 @@ using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
 using Talretec.Controls;
 using TalretecParameterSetModule;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor.Format {
     class TextHighlightListActor : HslColorPickerActor {

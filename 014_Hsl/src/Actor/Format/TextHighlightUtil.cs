@@ -6,7 +6,6 @@ using Talretec.Controls.Native;
 using Talretec.Office.Util;
 using TalretecParameterSetModule;
 using HslAppModule;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor.Format {
     internal class TextHighlightUtil {

@@ -1,7 +1,4 @@
 using TalretecParameterSetModule;
-using Talretec.Office.Controls;
-using Talretec.Office.Dlg;
-using Talretec.Office.Util;
 
 using Hsl.Define;
 using Hsl.Dlg;

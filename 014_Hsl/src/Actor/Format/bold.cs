@@ -3,10 +3,6 @@ using System.Windows;
 using TalretecParameterSetModule;
 
 using Talretec.Controls;
-using Talretec.Office.Dlg;
-using Talretec.Office.Util;
-using Talretec.Office.Controls.Widgets;
-using Talretec.Office.Controls.Manager;
 
 using Hsl.Define;
 using Hsl.Dlg;

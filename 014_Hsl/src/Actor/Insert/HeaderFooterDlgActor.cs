@@ -1,5 +1,4 @@
 using Talretec.Controls.Views;
-using Talretec.Office.Controls;
 using Talretec.Office.Dlg;
 using Hsl.Dlg;
 

@@ -2,7 +2,6 @@ using HslAppModule;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Controls;
 using Talretec.Office.Dlg;
 using Talretec.Util;
 using TalretecOfficeModule;

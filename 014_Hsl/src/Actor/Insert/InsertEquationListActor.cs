@@ -1,6 +1,5 @@
 using TalretecParameterSetModule;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Dlg;
 
 namespace Hsl.Actor.Insert
 {

@@ -1,7 +1,6 @@
 using TalretecParameterSetModule;
 using Talretec.Controls;
 using Talretec.Controls.Manager;
-using Talretec.Office.Controls;
 using Talretec.Office.Dlg;
 using Hsl.Define;
 using System;

@@ -2,7 +2,6 @@ using TalretecParameterSetModule;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Office.Controls;
-using Talretec.Office.Dlg;
 using Hsl.Define;
 using System.Collections.Generic;
 

@@ -6,7 +6,6 @@ using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 using Talretec.Controls;
 using TalretecBaseModule;
-using Talretec.Office.Util;
 using Talretec.Controls.Widgets;
 using HslAppModule;
 using PathUtil = Talretec.Office.Util.PathUtil;

@@ -6,7 +6,6 @@ using TalretecParameterSetModule;
 using HslAppModule;
 using Talretec.Controls;
 
-using Talretec.Office.Presentation;
 
 
 namespace Hsl.Actor.Shape

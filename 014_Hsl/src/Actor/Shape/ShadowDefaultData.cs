@@ -2,7 +2,6 @@ using Hsl.Dlg;
 using Hsl.Define;
 using Talretec.Controls;
 using Talretec.Office;
-using Talretec.Office.Dlg;
 using HslAppModule;
 using Talretec.Office.Util;
 using Talretec.Controls.Widgets;

@@ -4,7 +4,6 @@ using TalretecParameterSetModule;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using System.Windows;
-using Talretec.Office.Dlg;
 
 
 namespace Hsl.Actor.SlideShow

@@ -2,7 +2,6 @@ using System;
 using TalretecParameterSetModule;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Talretec.Office.Dlg;
 using HslAppModule;
 namespace Hsl.Actor.SlideShow
 {

@@ -2,7 +2,6 @@ using Hsl.Define;
 
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Util;
 using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;
 

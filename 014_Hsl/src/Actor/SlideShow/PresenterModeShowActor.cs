@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using TalretecParameterSetModule;
 using Talretec.Controls;
-using Talretec.Office.Dlg;
 using HslAppModule;
 using Talretec.Controls.Native;
 

@@ -8,7 +8,6 @@ using Hsl.Define;
 using HslAppModule;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Talretec.Office.Util;
 using Talretec;
 using TalretecParameterSetModule;
 

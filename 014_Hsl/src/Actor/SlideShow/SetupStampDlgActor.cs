@@ -1,6 +1,5 @@
 using Hsl.Dlg;
 using Talretec.Controls;
-using Talretec.Office.Dlg;
 using Hsl.Define;
 
 using HslAppModule;

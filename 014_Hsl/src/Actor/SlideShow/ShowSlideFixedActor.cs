@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using TalretecParameterSetModule;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Dlg;
 using HslAppModule;
 
 

@@ -2,7 +2,6 @@ using Talretec.Controls;
 using System.Collections.Generic;
 using TalretecParameterSetModule;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Dlg;
 using HslAppModule;
 
 namespace Hsl.Actor.SlideShow

@@ -2,7 +2,6 @@ using System;
 using Hsl.Define;
 using Talretec.Controls.Views;
 using Talretec.Controls.Widgets;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor.SlideShow
 {

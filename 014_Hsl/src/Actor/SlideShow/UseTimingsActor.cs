@@ -1,5 +1,4 @@
 using TalretecParameterSetModule;
-using Talretec.Office.Dlg;
 using HslAppModule;
 
 namespace Hsl.Actor.SlideShow

@@ -1,6 +1,5 @@
 using TalretecParameterSetModule;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Dlg;
 using HslAppModule;
 using Talretec.Controls;
 using Talretec.Controls.Views;

@@ -1,6 +1,5 @@
 
 using Talretec.Foundation.Interface;
-using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 using TalretecOfficeModule;
 

@@ -3,7 +3,6 @@ using Talretec.Foundation.Interface;
 using Hsl.Define;
 using Hsl.Dlg;
 using TalretecParameterSetModule;
-using Talretec.Office.Dlg;
 using Hsl;
 using TalretecOfficeModule;
 

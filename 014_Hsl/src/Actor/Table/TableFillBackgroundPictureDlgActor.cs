@@ -4,7 +4,6 @@ using Hsl.Define;
 using Hsl.Dlg;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Talretec.Office.Dlg;
 using TalretecOfficeModule;
 using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;

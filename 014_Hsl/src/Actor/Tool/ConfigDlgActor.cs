@@ -1,6 +1,5 @@
 using System;
 using Hsl.Dlg;
-using Talretec.Office.Dlg;
 using System.Windows;
 using System.Text;
 

@@ -1,7 +1,6 @@
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Dlg;
 using Hsl.Dlg;
 using TalretecParameterSetModule;
 

@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Foundation.Interface;
-using Talretec.Office;
 using TalretecParameterSetModule;
 using Hsl.Define;
 using TalretecOfficeModule;

@@ -3,7 +3,6 @@ using System.IO.Packaging;
 using Talretec.Controls;
 using TalretecParameterSetModule;
 using Hsl.Dlg;
-using Talretec.Office.Dlg;
 
 namespace Hsl.Actor.Tool
 {

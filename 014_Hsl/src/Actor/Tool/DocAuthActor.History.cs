@@ -3,7 +3,6 @@ using Hsl.Dlg;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 
 namespace Hsl.Actor.Tool

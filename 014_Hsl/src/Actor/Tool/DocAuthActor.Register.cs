@@ -5,9 +5,6 @@ using System.Windows.Controls;
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Views;
-using Talretec.Office;
-using Talretec.Office.Dlg;
-using Talretec.Office.Util;
 using Talretec.Foundation.Interface;
 using TalretecParameterSetModule;
 

@@ -1,6 +1,5 @@
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 
 namespace Hsl.Actor.Tool

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Talretec.Controls;
 using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Dlg;
 using Hsl.Dlg;
 using TalretecParameterSetModule;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Hsl.Define;
-using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 using static Talretec.Office.Dlg.SpellingDlg;
 

@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Views;
 
-using Talretec.Office.Dlg;
 using Hsl.Dlg;
 using TalretecParameterSetModule;
 using Talretec.Foundation.Interface;

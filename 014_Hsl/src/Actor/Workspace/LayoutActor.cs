@@ -2,7 +2,6 @@ using Talretec.Controls;
 using System.Collections.Generic;
 using HslAppModule;
 using TalretecParameterSetModule;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor.Workspace
 {

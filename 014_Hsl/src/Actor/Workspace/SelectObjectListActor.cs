@@ -6,7 +6,6 @@ using HslAppModule;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Talretec.Office.UI;
 
 namespace Hsl.Actor.Workspace
 {

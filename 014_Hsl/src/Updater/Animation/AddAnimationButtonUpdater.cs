@@ -24,7 +24,7 @@ namespace Hsl.Updater.Animation
 
             // The frame reports whether the action is currently available; any missing frame
             // disables the button.
-            return current.IsEnabledAction(34376, doPostMessage: true);
+            return current.IsEnabledAction(34376, true);
         }
 
         protected override string GetDRMCommandName()

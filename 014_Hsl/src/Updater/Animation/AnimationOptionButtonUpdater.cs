@@ -214,7 +214,7 @@ namespace Hsl.Updater.Animation
             }
 
             // Enabled only when the frame allows action 34372.
-            return current.IsEnabledAction(34372, doPostMessage: true);
+            return current.IsEnabledAction(34372, true);
         }
 
         protected override string GetDRMCommandName()

@@ -5,6 +5,7 @@ using Hsl.Updater;
 
 using Talretec.Controls.Views;
 using TalretecParameterSetModule;
+using Hsl.Define;
 
 namespace Hsl.Updater.Animation
 {
@@ -391,7 +392,7 @@ namespace Hsl.Updater.Animation
 
             // The motion path type is read from the top-level set after checking only for the
             // animation type entry.
-            uint motionType = paraSet.GetUInt((int)HslFrame.HslAnimationPropertyID.property_animation_motion_path_type);
+            uint motionType = (uint)paraSet.GetUInt((int)HslFrame.HslAnimationPropertyID.property_animation_motion_path_type);
             if (motionType != (int)HslFrame.HslMotionPathType.path_type_rotation)
             {
                 paraSet.Dispose();

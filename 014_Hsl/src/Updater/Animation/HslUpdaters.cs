@@ -1,6 +1,7 @@
 using Hsl.Define;
 using Hsl.Util;
 using HslAppModule;
+using OfficeModel;
 using TalretecParameterSetModule;
 using Talretec.Office.Util;
 using Talretec.Controls;
@@ -154,7 +155,7 @@ namespace Hsl.Updater.Animation
                         // Scheme colours only hold a reference into the theme. The current scheme
                         // from the UI helper is attached so the button can resolve the actual
                         // colour.
-                        if (sciColor.Type == ColorInfoType.Scheme)
+                        if (sciColor.Type == ColorInfoType.ColorScheme)
                         {
                             HslUIHelper uiHelper = frame.GetUIHelper();
                             if (uiHelper != null)//匹配scheme

@@ -12,6 +12,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
+using List = Talretec.Controls.Widgets.List;
 
 namespace Hsl.Updater.Chart
 {
@@ -168,13 +169,13 @@ namespace Hsl.Updater.Chart
             NumberFormatControlSet set = NumberFormatManager.GetControlSet();
 
             set.comboCategory = linear.Find("IDC_FormatCategoryCombo", true) as Combo;
-            set.editDecimalPlace = linear.Find("IDC_DECIMAL_PLACES", true) as Edit;
+            set.editDecimalPlace = linear.Find("IDC_DECIMAL_PLACES", true) as Talretec.Controls.Widgets.Edit;
             set.checkUnitComma = linear.Find("IDC_CHECK_UNIT_COMMA", true) as Check;
             set.listNegativeNumber = linear.Find("IDC_NEGATIVE_NUMBER", true) as List;
             set.comboSymbol = linear.Find("IDC_Symbol", true) as Combo;
             set.comboPreset = linear.Find("IDC_Preset", true) as Combo;
             set.comboCountry = linear.Find("IDC_SelectCountry", true) as Combo;
-            set.editFormatCode = linear.Find("IDC_FormatCodeEdit", true) as Edit;
+            set.editFormatCode = linear.Find("IDC_FormatCodeEdit", true) as Talretec.Controls.Widgets.Edit;
 
             set.comboSymbol_Label = linear.Find("IDC_Symbol_Label", true) as Label;
             set.comboPreset_Label = linear.Find("IDC_Preset_Label", true) as Label;

@@ -1,6 +1,5 @@
 using Talretec.Controls.Panels;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Controls;
 using Talretec.Office.Controls.Widgets;
 using Hsl.Updater.DicSearch;
 

@@ -1,6 +1,5 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Controls;
 using Talretec.Office.Controls.Native;
 using Talretec.Office.Controls.Widgets;
 using Hsl.Updater.DicSearch;

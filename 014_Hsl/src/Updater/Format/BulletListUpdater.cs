@@ -1,7 +1,6 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Dlg;
 using TalretecOfficeModule;
 using TalretecParameterSetModule;
 using HslAppModule;

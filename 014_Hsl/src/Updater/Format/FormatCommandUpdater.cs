@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using Hsl.Define;
 using Talretec.Controls;
-using Talretec.Office.Controls;
 using Talretec.Office.Controls.Widgets;
 using Talretec.Controls.Panels;
 using Talretec.Controls.Views;

@@ -9,11 +9,9 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls.Views;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Panels;
-using Talretec.Office;
 using Talretec.Office.Dlg;
 
 using HslAppModule;
-using Talretec.Office.UI;
 
 namespace Hsl.Updater.Insert
 {

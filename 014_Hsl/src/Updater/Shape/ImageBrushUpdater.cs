@@ -1,6 +1,5 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Util;
 using TalretecParameterSetModule;
 using System;
 using System.Collections.Generic;

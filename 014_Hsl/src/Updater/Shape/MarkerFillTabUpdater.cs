@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Talretec.Controls.Widgets;
-using Talretec.Office;
 using Talretec.Controls;
 using TalretecParameterSetModule;
 

@@ -1,5 +1,4 @@
 using Talretec.Controls.Widgets;
-using Talretec.Office;
 using TalretecParameterSetModule;
 
 namespace Hsl.Updater.Shape

@@ -2,7 +2,6 @@ using Talretec.Controls.Views;
 using Talretec.Foundation.Interface;
 using AttrType = Talretec.Foundation.Interface.AttrType;
 using Talretec.Controls.Widgets;
-using Talretec.Office.Util;
 using TalretecParameterSetModule;
 using IView = Talretec.Foundation.Interface.ITalretecView;
 

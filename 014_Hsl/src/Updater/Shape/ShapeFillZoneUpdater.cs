@@ -1,5 +1,4 @@
 using Talretec.Controls.Widgets;
-using Talretec.Office;
 
 namespace Hsl.Updater.Shape
 {

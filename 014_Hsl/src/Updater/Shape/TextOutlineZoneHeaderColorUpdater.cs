@@ -1,5 +1,4 @@
 using Talretec.Controls.Widgets;
-using Talretec.Office.Util;
 using TalretecParameterSetModule;
 
 namespace Hsl.Updater.Shape

@@ -4,7 +4,6 @@ using Talretec.Foundation.Interface;
 using Talretec.Controls.Views;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Panels;
-using Talretec.Office;
 
 using HslAppModule;
 

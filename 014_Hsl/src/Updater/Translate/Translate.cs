@@ -12,7 +12,6 @@ using Talretec.Foundation;
 using System;
 using Talretec.Controls.Panels;
 using Talretec.Foundation.Interface;
-using Talretec.Office.UI;
 
 namespace Hsl.Updater.Translate
 {

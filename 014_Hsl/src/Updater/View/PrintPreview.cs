@@ -3,7 +3,6 @@ using Hsl.Define;
 using HslAppModule;
 using System.Text;
 using System.Collections.Generic;
-using Talretec.Office.Util;
 using Talretec.Foundation.Interface;
 using Talretec.Controls.Widgets;
 using Talretec.Controls.Panels;

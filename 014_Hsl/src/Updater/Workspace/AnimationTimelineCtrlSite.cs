@@ -1,3 +1,4 @@
+using HslAppModule;
 using Hsl.View;
 using Hsl.Controls.Widget;
 namespace Hsl.Updater.Workspace {

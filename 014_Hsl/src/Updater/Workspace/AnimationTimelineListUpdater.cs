@@ -13,6 +13,7 @@ using static Hsl.Define.HslDef;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using static Hsl.Define.HslAnimationDef;
+using HslTimeNodePresetClassType = Hsl.Controls.Widget.HslTimeNodePresetClassType;
 using HslAnimationTimelineListItem = Lannelia.Controls.Widget.LanneliaAnimationTimelineListItem;
 using Talretec.Presenter;
 
@@ -164,7 +165,7 @@ namespace Hsl.Updater.Workspace
             // A selection update only syncs selection and never rebuilds rows. When the selection
             // came from the list itself (IsItemSelected), the flag is cleared and nothing is
             // pushed back, so it does not echo.
-            if (flag == Update.ActiveSelection)
+            if (flag == (int)WSUF.WSUF_SELECT)
             {
                 if (timeline.IsItemSelected)
                 {
@@ -546,7 +547,7 @@ namespace Hsl.Updater.Workspace
                             timeline.IsChagedTime = false;
                         }
                     }
-                    HslApp.Framework.Update();                    
+                    HslApp.Framework.Update(-1);                 
                 }
             }
         }

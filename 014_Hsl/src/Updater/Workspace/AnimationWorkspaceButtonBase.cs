@@ -1,3 +1,4 @@
+using HslAppModule;
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
 using Hsl.Controls.Widget;

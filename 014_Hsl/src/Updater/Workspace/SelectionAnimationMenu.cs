@@ -1,3 +1,4 @@
+using HslAppModule;
 using Talretec.Controls.Widgets;
 using Hsl.Controls.Widget;
 

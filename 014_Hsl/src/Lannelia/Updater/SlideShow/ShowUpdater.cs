@@ -13,7 +13,6 @@ using LanneliaUpdater = Hsl.Updater.HslUpdater;
 using LanneliaCheckableUpdater = Hsl.Updater.HslCheckableUpdater;
 using LanneliaSelectEditableUpdater = Hsl.Updater.HslSelectEditableUpdater;
 using LanneliaColorPickerUpdater = Hsl.Updater.HslColorPickerUpdater;
-using Talretec.Office.UI;
 using static Hsl.Define.HslDef;
 using HslAppModule;
 

@@ -1,0 +1,136 @@
+// Stand-in for the engine's action manager and widget event helper: commands run through the frame's actions on the open document; a toggle command's checked state is kept and read back.
+using System.Collections.Generic;
+using TalretecParameterSetModule;
+
+namespace HwordAppModule
+{
+    public partial class HwordActionManager
+    {
+        private static readonly HwordActionManager instance = new HwordActionManager();
+        private readonly HashSet<int> checkedActions = new HashSet<int>();
+
+        public static HwordActionManager GetInstance()
+        {
+            return instance;
+        }
+
+        /// <summary>
+        /// An action on the document (view and marker unused here); runs only with a document.
+        /// </summary>
+        public TalretecAction CreateAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, int actionId)
+        {
+            return doc == null || actionId <= 0 ? null : new TalretecAction(actionId, 0);
+        }
+
+        /// <summary>
+        /// Runs the action on the document and flips its checked state; 0 on success, -1 when
+        /// there is no document or no action.
+        /// </summary>
+        public int DoAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, int actionId)
+        {
+            TalretecAction action = CreateAction(marker, view, doc, actionId);
+            if (action == null)
+            {
+                return -1;
+            }
+            using (action)
+            using (TalretecParameterSet set = new TalretecParameterSet(actionId))
+            {
+                if (!action.Execute(set))
+                {
+                    return -1;
+                }
+            }
+            lock (checkedActions)
+            {
+                if (!checkedActions.Remove(actionId))
+                {
+                    checkedActions.Add(actionId);
+                }
+            }
+            doc.SetModified(true);
+            return 0;
+        }
+
+        /// <summary>
+        /// An action is enabled when there is a document; it is checked after an odd number of
+        /// runs. Always answers (true).
+        /// </summary>
+        public bool UpdateAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, int actionId, ref bool isEnabled, ref bool isChecked)
+        {
+            isEnabled = IsEnabledAction(marker, view, doc, actionId);
+            lock (checkedActions)
+            {
+                isChecked = isEnabled && checkedActions.Contains(actionId);
+            }
+            return true;
+        }
+
+        public bool IsEnabledAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, int actionId)
+        {
+            return doc != null && actionId > 0;
+        }
+    }
+
+    public partial class HwordFrameWidgetEventHandleHelper
+    {
+        /// <summary>
+        /// A gallery pick: the control's action runs on the frame's document with the group
+        /// (item 0) and item (item 1) picked.
+        /// </summary>
+        public static bool OnGroupItemSelected(HwordFrameProxy frame, int ctrlId, int groupIndex, int itemIndex)
+        {
+            return OnGroupItemSelected(frame, ctrlId, groupIndex, itemIndex, false);
+        }
+
+        /// <summary>
+        /// The same; <paramref name="isPreview"/> (item 2) marks a live preview of the pick.
+        /// </summary>
+        public static bool OnGroupItemSelected(HwordFrameProxy frame, int ctrlId, int groupIndex, int itemIndex, bool isPreview)
+        {
+            if (frame == null)
+            {
+                return false;
+            }
+            using (TalretecParameterSet set = new TalretecParameterSet(ctrlId))
+            {
+                set.SetInt(0, groupIndex);
+                set.SetInt(1, itemIndex);
+                set.SetInt(2, isPreview ? 1 : 0);
+                return frame.ExecuteAction(ctrlId, set);
+            }
+        }
+
+        /// <summary>
+        /// A list's selection: the action runs with the selected position (item 0).
+        /// </summary>
+        public static bool OnListChange(HwordFrameProxy frame, int selectedIndex, int actionId)
+        {
+            if (frame == null)
+            {
+                return false;
+            }
+            using (TalretecParameterSet set = new TalretecParameterSet(actionId))
+            {
+                set.SetInt(0, selectedIndex);
+                return frame.ExecuteAction(actionId, set);
+            }
+        }
+
+        /// <summary>
+        /// A spin's value: the action runs with the value (item 0).
+        /// </summary>
+        public static bool OnSpinChange(HwordFrameProxy frame, int actionId, double value)
+        {
+            if (frame == null)
+            {
+                return false;
+            }
+            using (TalretecParameterSet set = new TalretecParameterSet(actionId))
+            {
+                set.SetDouble(0, value);
+                return frame.ExecuteAction(actionId, set);
+            }
+        }
+    }
+}

@@ -1,0 +1,106 @@
+using System;
+using System.Reflection;
+using Hword.Dlg;
+using HwordDefine;
+using HwordDefine.DlgDef;
+using Talretec.Office.Dlg;
+using TalretecParameterSetModule;
+using Xunit;
+
+namespace Hword.Tests
+{
+    /// <summary>
+    /// The dialog actors' parameter-set converters (what HwordDlgActor.OnPopup runs between the
+    /// engine's set and the dialog's), checked against the item ids the dialogs read.
+    /// </summary>
+    public class DialogConverterTests
+    {
+        /// <summary>
+        /// The converter the actor's OnCreateParameterSetConverter creates (its private nested
+        /// class), made with the dialog set id 0 the actor passes; the actor type itself has a
+        /// field of the WPF dialog's type, which Mono cannot always load.
+        /// </summary>
+        private static IParameterSetConverter ConverterOf(string actorName, string converterName)
+        {
+            Type type = typeof(HwordApp).Assembly.GetType(actorName + "+" + converterName, true);
+            return (IParameterSetConverter)Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { 0, 1 }, null);
+        }
+
+        [Theory]
+        [InlineData(0, 0, ChangeTextDirectionDlg.VerticalStatusType.NONE)]
+        [InlineData(2, 0, ChangeTextDirectionDlg.VerticalStatusType.VERTICAL)]
+        [InlineData(2, 1, ChangeTextDirectionDlg.VerticalStatusType.VERTICAL_COMPRESS)]
+        public void Text_direction_reaches_the_dialog_and_comes_back(int valid, int twoInOne, ChangeTextDirectionDlg.VerticalStatusType status)
+        {
+            IParameterSetConverter converter = ConverterOf("Hword.Actor.Format.ChangeTextDirectionDlgActor", "ChangeTextDirectionDlgParameterSetConverter");
+            TalretecParameterSet engine = new TalretecParameterSet(1);
+            engine.SetString(PsID.ID_TextRange, "AB");
+            engine.SetInt(PsID.ID_TVaild, valid);
+            engine.SetInt(PsID.ID_TV2In1, twoInOne);
+
+            TalretecParameterSet dlg = converter.ToDlgSet(engine);
+            Assert.Equal("AB", dlg.GetString((int)ChangeTextDirectionDlg.SetId.Main));
+            Assert.Equal((int)status, dlg.GetInt((int)ChangeTextDirectionDlg.ItemId.ID_VerticalStatus));
+
+            TalretecParameterSet back = converter.ToEngineSet(dlg);
+            Assert.Equal("AB", back.GetString(PsID.ID_TextRange));
+            Assert.Equal((int)status, back.GetInt(513));
+        }
+
+        [Fact]
+        public void Without_a_text_range_the_dialog_gets_empty_text()
+        {
+            TalretecParameterSet dlg = ConverterOf("Hword.Actor.Format.ChangeTextDirectionDlgActor", "ChangeTextDirectionDlgParameterSetConverter").ToDlgSet(new TalretecParameterSet(1));
+            Assert.Equal(string.Empty, dlg.GetString((int)ChangeTextDirectionDlg.SetId.Main));
+            Assert.Equal((int)ChangeTextDirectionDlg.VerticalStatusType.NONE, dlg.GetInt((int)ChangeTextDirectionDlg.ItemId.ID_VerticalStatus));
+        }
+
+        [Fact]
+        public void Combined_characters_and_the_remove_choice_reach_the_engine()
+        {
+            IParameterSetConverter converter = ConverterOf("Hword.Actor.Format.CombineCharDlgActor", "CombineCharDlgParameterSetConvert");
+            TalretecParameterSet engine = new TalretecParameterSet(1);
+            engine.SetString(PsID.ID_TP2In1MutipleReplace, "ABC");
+            engine.SetFloat(PsID.ID_Tv2OfCharSize, 10, 10.5f);
+
+            TalretecParameterSet dlg = converter.ToDlgSet(engine);
+            Assert.Equal("ABC", dlg.GetString((int)CombineCharDlg.ItemId.IDC_CombineCharEdit));
+            Assert.Equal(10.5f, dlg.GetFloat((int)CombineCharDlg.ItemId.IDC_FontSizeCombo));
+
+            dlg.SetUInt((int)CombineCharDlg.ItemId.IDC_Remove, 2, 1);
+            TalretecParameterSet back = converter.ToEngineSet(dlg);
+            Assert.Equal("ABC", back.GetString(PsID.ID_TP2In1MutipleReplace));
+            Assert.Equal(1, back.GetUInt(515));
+        }
+
+        [Fact]
+        public void Tab_stops_keep_their_leader_both_ways()
+        {
+            IParameterSetConverter converter = ConverterOf("Hword.Actor.Format.TabConfigDlgActor", "TabConfigDlgParameterSetConverter");
+            TalretecParameterSet engine = new TalretecParameterSet(1);
+            TalretecParameterArray tabs = new TalretecParameterArray(2);
+            int[] leaders = { 0, (int)HwordCoreDef.TABLEADER.TABLEADER_HEAVY };
+            for (int i = 0; i < leaders.Length; i++)
+            {
+                TalretecParameterSet tab = new TalretecParameterSet(PsID.ID_TABARRAYITEM);
+                tab.SetInt(PsID.ID_TAB_POS, 720 * (i + 1));
+                tab.SetInt(PsID.ID_TAB_KIND, 1);
+                tab.SetInt(PsID.ID_TAB_LEADER, leaders[i]);
+                tabs.SetItemSet(i, tab);
+            }
+            engine.SetInt(PsID.ID_TAB_COUNT, 2);
+            engine.SetItemArray(PsID.ID_TABARRAY, tabs);
+
+            TalretecParameterSet dlg = converter.ToDlgSet(engine);
+            Assert.Equal(2, dlg.GetInt((int)TabConfigDlg.ItemId.ID_TAB_STATUS_COUNT));
+            TalretecParameterArray dlgTabs = dlg.GetItemArray((int)TabConfigDlg.ItemId.ID_SET_TAB_STATUS_ARRAY);
+            Assert.Equal(1440, dlgTabs.GetItemSet(1).GetInt((int)TabConfigDlg.ItemId.ID_TAB_STATUS_POSITION));
+            Assert.Equal((int)TabConfigDlg.leadID.LEAD_NONE, dlgTabs.GetItemSet(0).GetInt((int)TabConfigDlg.ItemId.ID_TAB_STATUS_LEADER));
+            Assert.Equal((int)TabConfigDlg.leadID.LEAD_UPDOTS, dlgTabs.GetItemSet(1).GetInt((int)TabConfigDlg.ItemId.ID_TAB_STATUS_LEADER));
+
+            TalretecParameterArray backTabs = converter.ToEngineSet(dlg).GetItemArray(PsID.ID_TABARRAY);
+            Assert.Equal(0, backTabs.GetItemSet(0).GetInt(PsID.ID_TAB_LEADER));
+            Assert.Equal((int)HwordCoreDef.TABLEADER.TABLEADER_HEAVY, backTabs.GetItemSet(1).GetInt(PsID.ID_TAB_LEADER));
+        }
+    }
+}
