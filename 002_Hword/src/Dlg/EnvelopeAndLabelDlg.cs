@@ -377,7 +377,7 @@ namespace Hword.Dlg
 					string showText = HwordApp.StringManager.GetString("IDS_MAILMERGE_DEFAULT_ADDRESS");
 					if (HwordApp.Framework.ShowMessageBox(showText
 						, null
-						, (int)(Talretec.Controls.Framework.MB.MB_YESNO | Talretec.Controls.Framework.MB.MB_ICONQUESTION)) == (int)Talretec.Controls.Framework.MB.IDYES)
+						, (int)(Talretec.Controls.Framework.MB_YESNO | Talretec.Controls.Framework.MB_ICONQUESTION)) == (int)Talretec.Controls.Framework.IDYES)
 					{
 						//更修改配置数据
 						HwordApp.Instance.EngineSiteProxy.SetProperty(Hword.Office.Site.IDH_VAL_MAIL_MERGE_RETURNADDRESS, oldReturn);

@@ -510,10 +510,6 @@ namespace Hword
             CalcOnExit = 6,
         }
     }
-    public static partial class Utility
-    {
-        public const int HwordUtility = 1;
-    }
 }
 
 namespace Hword.Updater.Shape

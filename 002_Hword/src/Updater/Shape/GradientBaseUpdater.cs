@@ -109,7 +109,7 @@ namespace Hword.Updater.Shape
                 ColorInfo colorInfo = new ColorInfo(gardientStopData[gradientStopsCombo.SelectedIndex].ColorInfo);
                 if (colorInfo.ColorEffect != null)
                 {
-                    colorInfo.ColorEffect.Remove(ColorEffectType.ColorEffectTypeNONE);
+                    colorInfo.ColorEffect.Remove(ColorEffectType.None);
                 }
                 gradientStopColor.ColorInfo = colorInfo;
             }            
@@ -119,7 +119,7 @@ namespace Hword.Updater.Shape
                 ColorInfo colorInfo = new ColorInfo(gardientStopData[gradientStopsCombo.SelectedIndex].ColorInfo);
                 if (colorInfo.ColorEffect != null)
                 {
-                    colorInfo.ColorEffect.Remove(ColorEffectType.ColorEffectTypeNONE);
+                    colorInfo.ColorEffect.Remove(ColorEffectType.None);
                 }
                 gradientStopColorPicker.CurrentColor = colorInfo;
             }            

@@ -32,6 +32,9 @@ namespace Talretec.Controls.Widgets
         Comp,
         Gamma,
         InvGamma,
-        Inv
+        Inv,
+
+        // No effect: removing it from a colour removes nothing.
+        None
     }
 }

@@ -21,10 +21,11 @@ namespace Talretec.Office.Util
         }
 
         /// <summary>
-        /// Offers the service's sign-in; afterwards the caller looks for the session again.
+        /// Offers the service's sign-in; false when no session was opened (none can be here).
         /// </summary>
-        public static void SignInCloudService(Talretec.Controls.Engine engine, CloudServiceType serviceType)
+        public static bool SignInCloudService(Talretec.Controls.Engine engine, CloudServiceType serviceType)
         {
+            return false;
         }
     }
 }
