@@ -345,7 +345,8 @@ namespace Talretec.Controls.Views
             if (this.Id == id)
                 return this;
 
-            if (descendant && this.Panel != null)
+            // As Dialog.Find: the item's own panel answers, for its direct children too.
+            if (this.Panel != null)
                 return this.Panel.Find(id, descendant);
 
             return null;

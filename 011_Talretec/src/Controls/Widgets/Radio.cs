@@ -13,7 +13,7 @@ namespace Talretec.Controls.Widgets
     /// Radio button widget that can hold a nested sub panel and finds the radios of its group
     /// either by explicit group name or by its parent's children.
     /// </summary>
-    public sealed class Radio : Widget, ITalretecRadio, ITalretecSelectEditable
+    public sealed class Radio : Widget, ITalretecRadio, ITalretecSelectEditable, ITalretecCheckable
     {
         private RadioImpl impl;
         private Panel subPanel;
