@@ -10,15 +10,15 @@ namespace Talretec.Controls
     public class ActorFactory
     {
         /// <summary>
-        /// Returns null when the assembly is missing, when no instance is created, or when the
-        /// instance does not implement IActor.
+        /// The type of that name that implements IActor (another type of the same name, such as
+        /// an updater, is passed over); null when the assembly is missing or holds no such type.
         /// </summary>
         protected IActor Create(Assembly assembly, string actorName)
         {
             if (assembly == null)
                 return null;
 
-            object obj = ReflectionUtil.CreateInstance(assembly, actorName);
+            object obj = ReflectionUtil.CreateInstance(assembly, actorName, typeof(IActor));
             if (obj == null)
                 return null;
 

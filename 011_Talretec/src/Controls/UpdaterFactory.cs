@@ -7,11 +7,12 @@ namespace Talretec.Controls
     public class UpdaterFactory
     {
         /// <summary>
-        /// Returns null when the type cannot be created or does not implement IUpdater.
+        /// The type of that name that implements IUpdater (another type of the same name, such as
+        /// an actor, is passed over); null when there is none or it cannot be created.
         /// </summary>
         protected IUpdater Create(Assembly assembly, string updaterName)
         {
-            object obj = ReflectionUtil.CreateInstance(assembly, updaterName);
+            object obj = ReflectionUtil.CreateInstance(assembly, updaterName, typeof(IUpdater));
             if (obj == null)
             {
                 return null;

@@ -7,10 +7,11 @@ namespace Talretec.Util
     {
         /// <summary>
         /// Matches the simple type name only, with no namespace, and creates the first match
-        /// through its parameterless constructor. Returns null for a null assembly, an empty name
-        /// or no match. Exceptions from GetTypes or the constructor propagate.
+        /// that is a <paramref name="kind"/> (any type when null) through its parameterless
+        /// constructor. Returns null for a null assembly, an empty name or no match. Exceptions
+        /// from GetTypes or the constructor propagate.
         /// </summary>
-        public static object CreateInstance(Assembly assembly, string className)
+        public static object CreateInstance(Assembly assembly, string className, Type kind = null)
         {
             if (assembly == null)
             {
@@ -26,7 +27,7 @@ namespace Talretec.Util
 
             foreach (Type type in types)
             {
-                if (type.Name == className)
+                if (type.Name == className && (kind == null || kind.IsAssignableFrom(type)))
                 {
                     return Activator.CreateInstance(type);
                 }
