@@ -22,36 +22,443 @@ namespace Talretec.Controls
             return null;
         }
 
-        // The rules themselves stand in UnitConversion (no WPF), which these forward to.
-
         public static string ToUnitText(UnitType unitType)
         {
-            return UnitConversion.ToUnitText(unitType);
+            switch (unitType)
+            {
+            case UnitType.None:
+                return "";
+            case UnitType.Milimeter:
+                return "mm";
+            case UnitType.Centimeter:
+                return "cm";
+            case UnitType.Inch:
+                return "″";
+            case UnitType.Pica:
+                return "pi";
+            case UnitType.Pixel:
+                return "px";
+            case UnitType.Point:
+                return "pt";
+            case UnitType.Geup:
+                return "Q";
+            case UnitType.Angle:
+                return "°";
+            case UnitType.Percentage:
+                return "%";
+            case UnitType.Second:
+                return "sec";
+            case UnitType.Character:
+                return "ch";
+            case UnitType.Twip:
+                return "tw";
+            case UnitType.Line:
+                return "line";
+            // Time shares the "sec" suffix with Second but is formatted as clock text elsewhere.
+            case UnitType.Time:
+                return "sec";
+            default:
+                return "";
+            }
         }
 
+        /// <summary>
+        /// Converts a user value to document units, where baseUnit is the document units per inch.
+        /// Example: 1 inch at baseUnit 7200 gives 7200; 72 pt gives 7200.
+        /// </summary>
         public static double ToLogical(double value, UnitType unit, double baseUnit, int ratio)
         {
-            return UnitConversion.ToLogical(value, unit, baseUnit, ratio);
+            double num = value;
+            switch (unit)
+            {
+            case UnitType.Milimeter:
+                // The three known bases use their own fixed factors instead of the general /25.4
+                // formula, so results differ slightly from that formula.
+                if (baseUnit == 914400.0)
+                {
+                    num = num * baseUnit / 25.396825;
+                }
+                else if (baseUnit == 7200.0)
+                {
+                    num *= 283.465;
+                }
+                else if (baseUnit == 1440.0)
+                {
+                    num *= 56.7;
+                }
+                else
+                {
+                    num = num * baseUnit / 25.4;
+                }
+
+                break;
+            case UnitType.Centimeter:
+                if (baseUnit == 914400.0)
+                {
+                    num = num * baseUnit / 2.5396825;
+                }
+                else if (baseUnit == 7200.0)
+                {
+                    num *= 2834.65;
+                }
+                else if (baseUnit == 1440.0)
+                {
+                    num *= 567.0;
+                }
+                else
+                {
+                    num = num * baseUnit / 2.54;
+                }
+
+                break;
+            case UnitType.Inch:
+                num *= baseUnit;
+                break;
+            case UnitType.Pica:
+                num = num * baseUnit / 6.0;
+                break;
+            case UnitType.Pixel:
+                num = num * baseUnit / 96.0;
+                break;
+            case UnitType.Point:
+                num = num * baseUnit / 72.0;
+                break;
+            case UnitType.Geup:
+                num = num * baseUnit / 102.0;
+                break;
+            case UnitType.Character:
+                // Character values scale by ratio over a 7200 reference; ratio 0 yields 0 here and
+                // a division by zero when converting back.
+                num = (num * (double)ratio * baseUnit) / 7200.0;
+                break;
+            case UnitType.Twip:
+                num = num * baseUnit / 1440.0;
+                break;
+            case UnitType.Line:
+                num = num * baseUnit / 6.0;
+                break;
+            }
+
+            return num;
         }
 
+        /// <summary>
+        /// Inverse of ToLogical, formatted with precision digits; NaN becomes an empty string.
+        /// </summary>
         public static string ValueToString(double value, UnitType unit, double baseUnit, int precision, int ratio, bool? isRoundOff = null)
         {
-            return UnitConversion.ValueToString(value, unit, baseUnit, precision, ratio, isRoundOff);
+            double num = 0.0;
+            if (double.IsNaN(value))
+            {
+                return "";
+            }
+
+            switch (unit)
+            {
+            case UnitType.None:
+                num = value;
+                break;
+            case UnitType.Milimeter:
+                if (baseUnit == 914400.0)
+                {
+                    num = value * 25.396825 / baseUnit;
+                }
+                else if (baseUnit == 7200.0)
+                {
+                    num = value / 283.465;
+                }
+                else if (baseUnit == 1440.0)
+                {
+                    num = value / 56.7;
+                }
+                else
+                {
+                    num = value * 25.4 / baseUnit;
+                }
+
+                break;
+            case UnitType.Centimeter:
+                if (baseUnit == 914400.0)
+                {
+                    num = value * 2.5396825 / baseUnit;
+                }
+                else if (baseUnit == 7200.0)
+                {
+                    num = value / 2834.65;
+                }
+                else if (baseUnit == 1440.0)
+                {
+                    num = value / 567.0;
+                }
+                else
+                {
+                    num = value * 2.54 / baseUnit;
+                }
+
+                break;
+            case UnitType.Inch:
+                num = value / baseUnit;
+                break;
+            case UnitType.Pica:
+                num = value * 6.0 / baseUnit;
+                break;
+            case UnitType.Pixel:
+                num = value * 96.0 / baseUnit;
+                break;
+            case UnitType.Point:
+                num = value * 72.0 / baseUnit;
+                break;
+            case UnitType.Geup:
+                num = value * 102.0 / baseUnit;
+                break;
+            case UnitType.Character:
+                num = value / (double)ratio * 7200.0 / baseUnit;
+                break;
+            case UnitType.Angle:
+                num = value;
+                break;
+            case UnitType.Percentage:
+                num = value;
+                break;
+            case UnitType.Second:
+                num = value;
+                break;
+            case UnitType.Twip:
+                num = value * 1440.0 / baseUnit;
+                break;
+            case UnitType.Line:
+                num = value * 6.0 / baseUnit;
+                break;
+            case UnitType.Time:
+                return ValueToStringTime(value, precision);
+            }
+
+            // With isRoundOff null the value is left to the F format's own rounding; true rounds
+            // up and false truncates at precision digits. Example, precision 1: 2.41 gives "2.5"
+            // with true and "2.4" with false.
+            if (isRoundOff.HasValue)
+            {
+                if (isRoundOff.Value)
+                {
+                    if (precision > 0)
+                    {
+                        num *= Math.Pow(10.0, precision);
+                        double num2 = Math.Truncate(num);
+                        num = ((num2 < num) ? (num2 + 1.0) : num2);
+                        num /= Math.Pow(10.0, precision);
+                    }
+                    else if (precision == 0)
+                    {
+                        num = Math.Truncate(num);
+                    }
+                }
+
+                if (!isRoundOff.Value)
+                {
+                    if (precision > 0)
+                    {
+                        num *= Math.Pow(10.0, precision);
+                        num = Math.Truncate(num);
+                        num /= Math.Pow(10.0, precision);
+                    }
+                    else if (precision == 0)
+                    {
+                        num = Math.Truncate(num);
+                    }
+                }
+            }
+
+            return num.ToString(string.Format("F{0}", precision));
         }
 
+        /// <summary>
+        /// Parses "[[h:]m:]s[.f]" from the right, so "90" is 90 seconds and "1:30" is 90 as well.
+        /// Parts that fail to parse count as zero.
+        /// </summary>
         public static double StringToValueTime(string value, int precision)
         {
-            return UnitConversion.StringToValueTime(value, precision);
+            double num = 0.0;
+            string[] array = value.Split(new char[1] { ':' }, 3);
+            List<int> parts = new List<int>();
+            double fraction = 0.0;
+            bool isFirst = true;
+            foreach (string text in array.Reverse())
+            {
+                if (isFirst)
+                {
+                    isFirst = false;
+                    foreach (string piece in text.Split(new char[1] { '.' }, 2))
+                    {
+                        if (parts.Count == 0)
+                        {
+                            int whole = 0;
+                            if (!int.TryParse(piece, out whole))
+                            {
+                                whole = 0;
+                            }
+
+                            parts.Add(whole);
+                        }
+                        else
+                        {
+                            int digits = 0;
+                            if (!int.TryParse(piece, out digits))
+                            {
+                                digits = 0;
+                            }
+
+                            // The fraction is scaled down to precision digits before rounding.
+                            // Example, precision 1: ".25" becomes 2.5, rounds to 2 under banker's
+                            // rounding, so gives 0.2.
+                            double excess = digits.ToString().Length - precision;
+                            if (excess > 0.0)
+                            {
+                                fraction = digits / Math.Pow(10.0, excess);
+                            }
+                            else
+                            {
+                                fraction = digits;
+                            }
+
+                            fraction = Math.Round(fraction);
+                        }
+                    }
+                }
+                else
+                {
+                    int num2 = 0;
+                    if (!int.TryParse(text, out num2))
+                    {
+                        num2 = 0;
+                    }
+
+                    parts.Add(num2);
+                }
+            }
+
+            int hours = 0;
+            int minutes = 0;
+            int seconds = 0;
+            for (int index = 0; index < parts.Count; index++)
+            {
+                switch (index)
+                {
+                case 0:
+                    seconds = parts[index];
+                    break;
+                case 1:
+                    minutes = parts[index];
+                    break;
+                case 2:
+                    hours = parts[index];
+                    break;
+                }
+            }
+
+            // Precision zero or below drops any fractional part.
+            if (precision > 0)
+            {
+                num = (double)hours * 3600.0 + (double)minutes * 60.0 + (double)seconds + fraction / Math.Pow(10.0, precision);
+            }
+            else
+            {
+                num = (double)hours * 3600.0 + (double)minutes * 60.0 + (double)seconds;
+            }
+
+            return num;
         }
 
+        /// <summary>
+        /// Formats seconds as mm:ss, or hh:mm:ss when at least an hour, with a fraction only when
+        /// one remains. Example: 3725.5 with precision 1 gives "01:02:05.5". The uint casts make
+        /// negative input undefined.
+        /// </summary>
         public static string ValueToStringTime(double value, int precision)
         {
-            return UnitConversion.ValueToStringTime(value, precision);
+            uint num = (uint)(value / 60.0);
+            uint num2 = (uint)((double)num / 60.0);
+            uint num3 = num % 60u;
+            uint num4 = (uint)value % 60u;
+            string text = "";
+            string text2 = num2.ToString("D2");
+            string text3 = num3.ToString("D2");
+            string text4 = num4.ToString("D2");
+            if (precision > 0)
+            {
+                double num5 = value - (double)(int)value;
+                if (num5 > 0.0)
+                {
+                    num5 = Math.Round(num5 * Math.Pow(10.0, precision));
+                    string format = string.Format("D{0}", precision);
+                    text = ((int)num5).ToString(format);
+                }
+            }
+
+            string result = "";
+            if (num2 > 0)
+            {
+                if (string.IsNullOrEmpty(text))
+                {
+                    result = $"{text2}:{text3}:{text4}";
+                }
+                else
+                {
+                    result = $"{text2}:{text3}:{text4}.{text}";
+                }
+            }
+            else if (string.IsNullOrEmpty(text))
+            {
+                result = $"{text3}:{text4}";
+            }
+            else
+            {
+                result = $"{text3}:{text4}.{text}";
+            }
+
+            return result;
         }
 
+        /// <summary>
+        /// Empty input gives NaN so callers can tell "no value" from zero; a lone minus sign is
+        /// read as zero.
+        /// </summary>
         public static double StringToValue(string value, UnitType unit, double baseUnit, int ratio, int precision = -1)
         {
-            return UnitConversion.StringToValue(value, unit, baseUnit, ratio, precision);
+            double result = double.NaN;
+            if (string.IsNullOrEmpty(value))
+            {
+                return result;
+            }
+
+            if (value.Equals("-"))
+            {
+                return 0.0;
+            }
+
+            try
+            {
+                if (unit == UnitType.Time)
+                {
+                    result = StringToValueTime(value, precision);
+                    return result;
+                }
+                // Rounding the text to precision digits first makes the stored value match what
+                // will be shown.
+                if (0 < precision)
+                {
+                    double result2 = System.Convert.ToDouble(value);
+                    value = result2.ToString(string.Format("F{0}", precision));
+                }
+
+                result = System.Convert.ToDouble(value);
+                result = ToLogical(result, unit, baseUnit, ratio);
+            }
+            catch
+            {
+                result = double.NaN;
+            }
+
+            return result;
         }
     }
 }
