@@ -106,7 +106,8 @@ namespace Talretec.Office.Dlg
 
         /// <summary>
         /// Raises the event the button stands for (read when clicked, so a handler added after
-        /// the dialog opened is called too), after taking the texts as they stand.
+        /// the dialog opened is called too), after taking the texts as they stand; nothing runs
+        /// when the document-rights check refuses the button.
         /// </summary>
         private void Hook(string buttonId, System.Func<RoutedEventHandler> handler)
         {
@@ -118,6 +119,11 @@ namespace Talretec.Office.Dlg
 
             button.Commanding += (sender, e) =>
             {
+                if (!OnCheckDRMCommand(button))
+                {
+                    return;
+                }
+
                 TakeText(ItemId.IDC_FindText);
                 TakeText(ItemId.IDC_ReplaceText);
                 RoutedEventHandler raise = handler();
