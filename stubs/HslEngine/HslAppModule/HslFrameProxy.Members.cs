@@ -36,7 +36,7 @@ namespace HslAppModule
     public string GetCustomShowsName(int index) { return StandInState.Get<string>(this, "CustomShowsName", index); }
     public string GetDocumentPath() { return m_DocumentPath; }
     public string GetDocumentTitle() { return m_Title; }
-    public System.IntPtr GetFontListInfo() { return StandInState.Get<System.IntPtr>(this, "FontListInfo"); }
+    public System.IntPtr GetFontListInfo() { return TalretecOfficeModule.FontListInfo.Installed.Handle; }
     public System.IntPtr GetFrameSite() { return StandInState.Get<System.IntPtr>(this, "FrameSite"); }
     public string GetHptPathName() { return m_DocumentPath; }
     public int GetLayoutIndexAtWorkingPage(int masterIndex) { return StandInState.Get<int>(this, "LayoutIndexAtWorkingPage", masterIndex); }

@@ -75,12 +75,11 @@ namespace HwordAppModule
     public partial class HwordFrameProxy
     {
         /// <summary>
-        /// The engine's native font list; the stand-in has none (IntPtr.Zero), so the framework's
-        /// own font enumeration is used.
+        /// The engine's font list info: this machine's fonts in the engine's categories.
         /// </summary>
         public System.IntPtr GetFontListInfo()
         {
-            return System.IntPtr.Zero;
+            return TalretecOfficeModule.FontListInfo.Installed.Handle;
         }
     }
 }

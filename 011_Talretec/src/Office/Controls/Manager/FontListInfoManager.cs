@@ -10,7 +10,7 @@ namespace Talretec.Office.Controls.Manager
     /// The font categories the font name combos and the font list setup dialogs show: the ones the
     /// programs provide (all fonts, head, body, design, office, system, recently used, favorites)
     /// and the user's own. The engine hands in its native font list info; the categories are built
-    /// on Init and replaced by what the setup dialog saves.
+    /// from it on Init and replaced by what the setup dialog saves.
     /// </summary>
     public class FontListInfoManager
     {
@@ -50,8 +50,9 @@ namespace Talretec.Office.Controls.Manager
         }
 
         /// <summary>
-        /// Builds the categories once: every installed font goes into "all", the recently used
-        /// ones into "recently", the other provided categories start empty. Later calls keep what was built or saved.
+        /// Builds the categories once: each provided category holds the fonts of the engine's
+        /// category of that name (without the engine's font list info, "all" holds every installed
+        /// font), "recently" the recently used ones. Later calls keep what was built or saved.
         /// </summary>
         public void Init()
         {
@@ -66,8 +67,17 @@ namespace Talretec.Office.Controls.Manager
                 categories.Add(new Category { Name = GetCategoryName(type), Type = type });
             }
 
+            TalretecOfficeModule.FontListInfo info = TalretecOfficeModule.FontListInfo.FromHandle(fontListInfo);
+            foreach (Category category in categories.Where(c => info != null && ProvidedTypes.Contains(c.Type.Value)))
+            {
+                foreach (TalretecOfficeModule.FontListInfo.Font font in info.GetFonts(category.Type.ToString()))
+                {
+                    category.Fonts.Add(new FontData(font.Name, GetFontTypeImage(font.Type), font.Type, null));
+                }
+            }
+
             Category all = categories[0];
-            foreach (string name in GetInstalledFontNames())
+            foreach (string name in info == null ? GetInstalledFontNames() : new string[0])
             {
                 all.Fonts.Add(new FontData(name, GetFontTypeImage((int)Widgets.FONTTYPE.TTF), (int)Widgets.FONTTYPE.TTF, null));
             }
