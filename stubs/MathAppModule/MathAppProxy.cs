@@ -36,9 +36,9 @@ namespace MathAppModule
         private static readonly int[] ZoomRatios = { 50, 75, 100, 125, 150, 200, 300, 400 };
 
         /// <summary>
-        /// Space that the "add space before/after paragraph" actions put in, in points.
+        /// Space that the "add space before/after paragraph" actions put in, in twips (12 pt).
         /// </summary>
-        private const short ParagraphSpace = 12;
+        private const short ParagraphSpace = 240;
 
         private CMathDataSet dataSet;
         private MathEditorUIHelper uiHelper;
@@ -258,7 +258,8 @@ namespace MathAppModule
         }
 
         /// <summary>
-        /// Keeps the size in the unit the size combo hands in; 0 and below are refused.
+        /// Keeps the size in twips, the size combo's base unit (200 is 10 pt); 0 and below are
+        /// refused.
         /// </summary>
         public bool OnSelFontSizeCombo(double size)
         {
@@ -314,7 +315,8 @@ namespace MathAppModule
         }
 
         /// <summary>
-        /// Rule 0 is a multiple of the line in 1/240 units, rule 2 an exact height.
+        /// Rule 0 is a multiple of the line in 1/240 units, rule 2 an exact height in twips; the
+        /// space before and after is in twips.
         /// </summary>
         public void GetLineSpacing(ref sbyte rule, ref short spacing, ref short before, ref short after)
         {
@@ -326,7 +328,8 @@ namespace MathAppModule
 
         /// <summary>
         /// A negative spacing, space before or space after leaves that value as it was (the rule
-        /// goes with the spacing).
+        /// goes with the spacing). The space before and after comes in points (the line-spacing
+        /// dialog's twips divided by 20) and is kept in twips.
         /// </summary>
         public void SetLineSpacing(sbyte rule, short spacing, short before, short after)
         {
@@ -337,11 +340,11 @@ namespace MathAppModule
             }
             if (before >= 0)
             {
-                spaceBefore = before;
+                spaceBefore = (short)(before * 20);
             }
             if (after >= 0)
             {
-                spaceAfter = after;
+                spaceAfter = (short)(after * 20);
             }
         }
 

@@ -126,19 +126,26 @@ namespace MathEditor.Tests
         [Fact]
         public void OptionDialogValuesGoBackToTheEngine()
         {
+            // The dialog's spins hold twips: exactly 20 pt, 12 pt before.
             var dlgSet = new TalretecParameterSet(0);
             dlgSet.SetInt((int)LineSpacingOptionDlg.ItemId.IDC_COMBO_LineSpacing, 5, (int)LineSpacingOptionDlg.LineSpacingType.LINESPACING_EXACT);
             dlgSet.SetInt((int)LineSpacingOptionDlg.ItemId.IDC_SPIN_LineSpacing, 5, 400);
-            dlgSet.SetInt((int)LineSpacingOptionDlg.ItemId.IDC_SPIN_ParaBefore, 5, 250);
+            dlgSet.SetInt((int)LineSpacingOptionDlg.ItemId.IDC_SPIN_ParaBefore, 5, 240);
             WithoutConstructor<LineSpacingDlgActor>().ToEngine(dlgSet);
+
+            // Opened again and closed with OK, the dialog keeps every value.
+            var reopened = new TalretecParameterSet(0);
+            WithoutConstructor<LineSpacingDlgActor>().ToDialog(reopened);
+            Assert.Equal(240, reopened.GetInt((int)LineSpacingOptionDlg.ItemId.IDC_SPIN_ParaBefore));
+            WithoutConstructor<LineSpacingDlgActor>().ToEngine(reopened);
 
             sbyte rule = 0;
             short value = 0, before = 0, after = 0;
             proxy.GetLineSpacing(ref rule, ref value, ref before, ref after);
             Assert.Equal(2, rule);
             Assert.Equal(400, value);
-            // Space before is divided by 20 and truncated; the absent space after stays.
-            Assert.Equal(12, before);
+            Assert.Equal(240, before);
+            // The absent space after stays.
             Assert.Equal(0, after);
         }
 
