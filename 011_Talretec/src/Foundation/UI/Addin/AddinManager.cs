@@ -15,8 +15,8 @@ namespace Talretec.Foundation.UI.Addin
     /// <summary>
     /// Finds the add-ins installed under PathManager.AddinRootDir (one folder each, holding a
     /// manifest.xml), keeps an adapter for each by its id, and joins what their FrameOverrides add
-    /// to the frame: context menu entries, workspace items, dialogs and the add-in menu.
-    /// FrameEngine creates it unless the "DisableAddin" option is set.
+    /// to the frame: context menu entries, workspace items, dialogs and the add-in menu. DLL add-ins
+    /// start as it loads them. FrameEngine creates it unless the "DisableAddin" option is set.
     /// </summary>
     public sealed class AddinManager : IDisposable
     {
@@ -70,6 +70,15 @@ namespace Talretec.Foundation.UI.Addin
 
                 manifest.DirName = Path.GetFileName(dir);
                 AddinAdapters.Add(manifest.Id, CreateAdapter(manifest));
+            }
+
+            // A DLL add-in starts with the program: its entry assembly is loaded and its main
+            // class's OnStartup runs.
+            foreach (AddinAdapter adapter in AddinAdapters.Values)
+            {
+                DllAddinAdapter dllAdapter = adapter as DllAddinAdapter;
+                if (dllAdapter != null)
+                    dllAdapter.Startup();
             }
         }
 

@@ -134,6 +134,15 @@ namespace Talretec.Foundation.UI.Addin
         }
         #endregion Ctor
 
+        /// <summary>
+        /// Loads the entry assembly, which creates the add-in's main class and runs its OnStartup;
+        /// false when the assembly cannot be loaded.
+        /// </summary>
+        internal bool Startup()
+        {
+            return Assembly != null;
+        }
+
         #region Implements AddinAdapter
         protected override void Dispose(bool disposing)
         {
