@@ -333,6 +333,7 @@ namespace Hword
 
             switch (commandParser.ShellCommand)
             {
+                case CommandParser.ShellCommandType.FileNone:
                 case CommandParser.ShellCommandType.FileNew:
                     {
                         HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
@@ -494,6 +495,7 @@ namespace Hword
                             }
                             return false;
                         }
+                        frame.ShowFrame(true);
                     }
                     break;
                 case CommandParser.ShellCommandType.FileVfs:

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows;
 using Talretec.Controls;
+using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
 using HwordAppModule;
 using HwordDefine;
@@ -86,6 +87,8 @@ namespace Hword
             HwordAppMain.UpdateSplashProgress(85.0);
             FrameWindow.AppTitle = HwordApp.StringManager.GetString("IDS_APP_TITLE", false);
             FrameWindow.Activated += FrameWindow_Activated;
+            FrameWindow.Loaded += FrameWindow_Loaded;
+            FrameWindow.WindowMessageProc += FrameWindow_WindowMessageProc;
             FrameProxy.SetWindowHandle(FrameWindow.GetWindowHandle(true));
             FrameView = new HwordFrameView(this);
             StatusbarManager = new HwordStatusbarManager();
@@ -171,6 +174,35 @@ namespace Hword
         private void FrameWindow_Activated(object sender, EventArgs e)
         {
             HwordFrameManager.Instance.ActiveFrame = this;
+        }
+
+        /// <summary>
+        /// The first start holds the frame mutex until its first window has loaded
+        /// (HwordAppMain.Main); a second start waits on it before it hands its command line over.
+        /// </summary>
+        private void FrameWindow_Loaded(object sender, EventArgs e)
+        {
+            FrameWindow.Loaded -= FrameWindow_Loaded;
+            if (HwordAppMain.FrameMutex != null)
+            {
+                HwordAppMain.FrameMutex.ReleaseMutex();
+                HwordAppMain.FrameMutex.Dispose();
+                HwordAppMain.FrameMutex = null;
+            }
+        }
+
+        /// <summary>
+        /// A second start of the program posts UM_FILE_OPEN to this window instead of opening its
+        /// own (HwordAppMain.Run); the lParam is the key under which it left its command line.
+        /// </summary>
+        private void FrameWindow_WindowMessageProc(object sender, WindowMessageEventArgs e)
+        {
+            if (e.Msg != unchecked((int)HwordAppMain.UM_FILE_OPEN) || HwordApp.Instance.AppMain == null)
+            {
+                return;
+            }
+            HwordApp.Instance.AppMain.OpenFromOtherInstance(e.IParam.ToInt64());
+            e.Handled = true;
         }
 
         /// <summary>
@@ -270,7 +302,7 @@ namespace Hword
                 SetDocument(doc, path);
                 if (isAddRecent && (openAttr & OpenAttr.TEMPLATEFILE_OPEN) == 0)
                 {
-                    FrameProxy.RegisterFilePath(path);
+                    RegisterFilePath(path);
                 }
                 return true;
             }
@@ -278,6 +310,16 @@ namespace Hword
             {
                 IsOpeningDocument = false;
             }
+        }
+
+        /// <summary>
+        /// An opened or saved path goes to the engine's list of the frame and to the program's
+        /// recent-file list (shown by the RecentFileList widgets).
+        /// </summary>
+        public void RegisterFilePath(string path)
+        {
+            FrameProxy.RegisterFilePath(path);
+            HwordApp.RecentManager.AddRecentFileList(new RecentFileData(HwordApp.PathManager.AppName, path, false, string.Empty));
         }
 
         public bool IsOpenedDoc(string path)
@@ -306,6 +348,7 @@ namespace Hword
             }
             FrameProxy.SetDocument(doc);
             ActiveView = doc == null ? null : new HwordAppView(this, doc);
+            FrameWindow.View = ActiveView;
             FrameView.DocProxy = doc;
             UpdateCaptionTitle();
             Update(-1, FrameWindow.UpdatePriority.Loaded);
@@ -390,7 +433,7 @@ namespace Hword
                     saveWhere = SaveAttr.IMAGE;
                     break;
                 default:
-                    saveWhere = SaveAttr.HWP;
+                    saveWhere = SaveAttr.NONE;
                     break;
             }
             return true;

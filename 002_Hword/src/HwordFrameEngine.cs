@@ -17,7 +17,7 @@ namespace Hword
 
         /// <summary>
         /// The word processor's own command factory, office control engine and framework, actor
-        /// factory and managers are registered before Init, which reads them.
+        /// and updater factories and managers are registered before Init, which reads them.
         /// </summary>
         public HwordFrameEngine()
             : base(false)
@@ -26,6 +26,7 @@ namespace Hword
             CommandManager.AppCommandManager = new HwordCommandManager();
             ControlEngine = new OfficeDlgControlEngine(new HwordOfficeFramework(), false, false, false, false, false);
             ControlEngine.ActorManager.ActorFactory = new Actor.HwordActorFactory();
+            ControlEngine.UpdaterManager.UpdaterFactory = new Updater.HwordUpdaterFactory();
             ControlEngine.ContextMenuManager = new HwordContextMenuManager(ControlEngine);
             ControlEngine.RecentManager = new HwordRecentManager();
             (ControlEngine as OfficeControlEngine).TalretecSpaceConfigManager = new HwordSpaceConfigManager();

@@ -268,7 +268,7 @@ namespace Hword.Actor
 
                     // The path is registered only after the save succeeds; a failed save returns
                     // false.
-                    frame.FrameProxy.RegisterFilePath(path);
+                    frame.RegisterFilePath(path);
                     return true;
                 }                
             }

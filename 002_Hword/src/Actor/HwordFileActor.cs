@@ -159,7 +159,7 @@ namespace Hword.Actor
                     bool ret = activeFrame.FrameProxy.SaveVfsFile(doc, savePath, fileType, 64u);
                     if (ret)
                     {
-                        activeFrame.FrameProxy.RegisterFilePath(savePath);
+                        activeFrame.RegisterFilePath(savePath);
                     }
                     return ret;
                 }
@@ -233,7 +233,7 @@ namespace Hword.Actor
                         ret = activeFrame.FrameProxy.SaveVfsFile(doc, strPathName, strFilePath, (uint)saveWhere);
                         if (ret)
                         {
-                            activeFrame.FrameProxy.RegisterFilePath(strPathName);
+                            activeFrame.RegisterFilePath(strPathName);
                         }
                     }
                     netfficeFileDlg.Dispose();
@@ -452,7 +452,7 @@ namespace Hword.Actor
                 activeFrame.SetCaptionTitle(doc);
             }
 
-            activeFrame.FrameProxy.RegisterFilePath(savePath);
+            activeFrame.RegisterFilePath(savePath);
 
             // Local saves are uploaded through the VFS manager afterwards. The remote branch above
             // returned before reaching this point.
@@ -506,7 +506,7 @@ namespace Hword.Actor
                     isSavedNetffice = activeFrame.FrameProxy.SaveVfsFile(doc, strPathName, strFilePath, SaveSaveAs);
                     if (isSavedNetffice)
                     {
-                        activeFrame.FrameProxy.RegisterFilePath(strPathName);
+                        activeFrame.RegisterFilePath(strPathName);
                     }
                 }
                 netfficeFileDlg.Dispose();
@@ -672,7 +672,7 @@ namespace Hword.Actor
                 activeFrame.SetCaptionTitle(doc);
             }
 
-            activeFrame.FrameProxy.RegisterFilePath(strSaveFile);
+            activeFrame.RegisterFilePath(strSaveFile);
 
             return true;
         }
@@ -974,7 +974,7 @@ namespace Hword.Actor
                 }
                 HwordApp.ControlEngine.VfsManager.UnLockFile(docFileName);
             }
-            activeFrame.FrameProxy.RegisterFilePath(strSaveFile);
+            activeFrame.RegisterFilePath(strSaveFile);
             // Save-and-open only has an effect for PDF targets.
             if (selectInfo.SaveAndOpen)
             {

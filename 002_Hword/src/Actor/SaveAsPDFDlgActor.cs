@@ -177,7 +177,7 @@ namespace Hword.Actor
                     // The path is registered only after a successful save.
                     if (ret == true)
                     {
-                        frame.FrameProxy.RegisterFilePath(path);
+                        frame.RegisterFilePath(path);
                     }
                     pFilePDFSaveDlg.Dispose();
                     return ret;

@@ -982,21 +982,22 @@ namespace Hword.Define
                 public const int PICTURE_FILTER_SEPHIA = 3;
             }
             /// <summary>
-            /// The equation preset lists of the ribbon.
+            /// The equation preset lists of the ribbon, numbered as the action of the gallery that
+            /// inserts from them (EquationActor.cs: 37133 to 37145).
             /// </summary>
             public static class List
             {
-                public const int MATHPRESET_LIST_UI_DEFAULT = 0;
-                public const int MATHPRESET_LIST_UI_FRACTION = 1;
-                public const int MATHPRESET_LIST_UI_SUPER_SUB_SCRIPT = 2;
-                public const int MATHPRESET_LIST_UI_RADICAL = 3;
-                public const int MATHPRESET_LIST_UI_INTEGRAL = 4;
-                public const int MATHPRESET_LIST_UI_LARGE_OPERATOR = 5;
-                public const int MATHPRESET_LIST_UI_PARENTHESIS = 6;
-                public const int MATHPRESET_LIST_UI_FUNCTION = 7;
-                public const int MATHPRESET_LIST_UI_ACCENT = 8;
-                public const int MATHPRESET_LIST_UI_LIMIT_LOG = 9;
-                public const int MATHPRESET_LIST_UI_CHARACTER = 10;
+                public const int MATHPRESET_LIST_UI_DEFAULT = 37133;
+                public const int MATHPRESET_LIST_UI_FRACTION = 37135;
+                public const int MATHPRESET_LIST_UI_SUPER_SUB_SCRIPT = 37136;
+                public const int MATHPRESET_LIST_UI_RADICAL = 37137;
+                public const int MATHPRESET_LIST_UI_INTEGRAL = 37138;
+                public const int MATHPRESET_LIST_UI_LARGE_OPERATOR = 37139;
+                public const int MATHPRESET_LIST_UI_PARENTHESIS = 37140;
+                public const int MATHPRESET_LIST_UI_FUNCTION = 37141;
+                public const int MATHPRESET_LIST_UI_ACCENT = 37142;
+                public const int MATHPRESET_LIST_UI_LIMIT_LOG = 37143;
+                public const int MATHPRESET_LIST_UI_CHARACTER = 37134;
             }
         }
     }

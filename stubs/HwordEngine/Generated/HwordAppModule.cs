@@ -737,10 +737,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<uint>(this, "DocumentType");
         }
-        public bool Save(string p0, string p1, uint p2)
-        {
-            return true;
-        }
         public bool SaveHtml(string p0, int p1, int p2, bool p3)
         {
             return true;
@@ -800,10 +796,6 @@ namespace HwordAppModule
         }
         public void LoadAutoSaveFiles()
         {
-        }
-        public bool IsURILocalPath(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "URILocalPath" + ":" + p0);
         }
         public bool SaveVfsFile(global::HwordAppModule.HwordDocProxy p0, string p1, string p2, uint p3)
         {
@@ -916,10 +908,6 @@ namespace HwordAppModule
         }
         public void SortMailMergeRecords()
         {
-        }
-        public global::HwordAppModule.HwordStatusManagerProxy GetStatusManagerProxy()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordStatusManagerProxy>(this, "StatusManagerProxy");
         }
         public void SetMailMergeOrderInfo(string p0, bool p1, int p2)
         {
@@ -1412,13 +1400,6 @@ namespace HwordAppModule
         public int GetHelpInfo()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "HelpInfo");
-        }
-    }
-    public partial class HwordStatusManagerProxy
-    {
-        public global::HwordAppModule.HwordDocPropertiesSetHandlerProxy GetDocPropertiesSetHandlerProxy()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordDocPropertiesSetHandlerProxy>(this, "DocPropertiesSetHandlerProxy");
         }
     }
     public enum HwordTextArtEffectType
@@ -1987,18 +1968,24 @@ namespace HwordAppModule
     {
         public const int SchemaMinimum = 1;
     }
+    /// <summary>
+    /// How a document is saved; flags, on the bits the save-as command passes as numbers (HWP
+    /// 0x0004, TEMP 0x0020, per page 0x0200, web page 0x0400, picture 0x1000; an online save
+    /// 0x0040).
+    /// </summary>
+    [System.Flags]
     public enum SaveAttr
     {
-        COMPATIBLE = 0,
-        HTML_SAVE_PER_PAGE = 1,
-        HTML_SAVE_RICH_WEB_PAGE = 2,
-        HWP = 3,
-        IMAGE = 4,
-        MACRO = 5,
-        NETFFICE = 6,
-        NONE = 7,
-        TEMP = 8,
-        USERDATA = 9,
+        COMPATIBLE = 0x0008,
+        HTML_SAVE_PER_PAGE = 0x0200,
+        HTML_SAVE_RICH_WEB_PAGE = 0x0400,
+        HWP = 0x0004,
+        IMAGE = 0x1000,
+        MACRO = 0x0010,
+        NETFFICE = 0x0040,
+        NONE = 0,
+        TEMP = 0x0020,
+        USERDATA = 0x0080,
     }
     public enum SelectionType
     {

@@ -96,6 +96,16 @@ namespace HwordAppModule
         {
             return StandInState.Get<string>(this, "ServerFileId") ?? string.Empty;
         }
+
+        /// <summary>
+        /// A path on this machine (or a new document's empty one) is local; an address of another
+        /// scheme (http, https, a cloud service's) is not.
+        /// </summary>
+        public bool IsURILocalPath(string path)
+        {
+            System.Uri uri;
+            return !System.Uri.TryCreate(path, System.UriKind.Absolute, out uri) || uri.IsFile;
+        }
     }
 }
 

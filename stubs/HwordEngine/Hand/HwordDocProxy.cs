@@ -1,4 +1,4 @@
-// Stand-in for the engine's document: path, title, modified and read-only state kept in memory; the document model itself is not rebuilt.
+// Stand-in for the engine's document: path, title, modified and read-only state kept in memory; a save writes the bytes of the file it was opened from (an empty file for a new document); the document model itself is not rebuilt.
 using System.IO;
 using System.Threading;
 
@@ -8,7 +8,12 @@ namespace HwordAppModule
     {
         private static int untitledCount;
         private string filePath;
-        private readonly string title;
+        /// <summary>
+        /// Saves that write a copy and leave the document where it was: a block (0x0001), the
+        /// HWP conversion's temporary file (0x0004), a temporary file (0x0020), a picture (0x1000).
+        /// </summary>
+        private const uint CopyOnlySaves = 0x1025;
+        private string title;
         private bool modified;
         private HwordMarkerProxy marker;
 
@@ -26,6 +31,49 @@ namespace HwordAppModule
         public void SetFilePath(string path)
         {
             filePath = path ?? string.Empty;
+        }
+
+        /// <summary>
+        /// Writes the document to path. Without the document engine no new content is written:
+        /// the file the document was opened from is copied there, a document that never had a
+        /// file is written empty. Unless the save only writes a copy, path becomes the document's
+        /// own and the title follows it. False when the file cannot be written.
+        /// </summary>
+        public bool Save(string path, string fileType, uint saveAttr)
+        {
+            if (string.IsNullOrEmpty(path))
+            {
+                return false;
+            }
+            try
+            {
+                if (filePath.Length != 0 && File.Exists(filePath))
+                {
+                    if (!string.Equals(Path.GetFullPath(filePath), Path.GetFullPath(path), System.StringComparison.OrdinalIgnoreCase))
+                    {
+                        File.Copy(filePath, path, true);
+                    }
+                }
+                else
+                {
+                    File.WriteAllBytes(path, new byte[0]);
+                }
+            }
+            catch (IOException)
+            {
+                return false;
+            }
+            catch (System.UnauthorizedAccessException)
+            {
+                return false;
+            }
+            if ((saveAttr & CopyOnlySaves) == 0)
+            {
+                filePath = path;
+                title = Path.GetFileNameWithoutExtension(path);
+                modified = false;
+            }
+            return true;
         }
 
         public string GetTitle()
@@ -82,6 +130,38 @@ namespace HwordAppModule
 
         public void ConvertBetweenFileAndJson(string path)
         {
+        }
+    }
+
+    public partial class HwordMarkerProxy
+    {
+        private HwordStatusManagerProxy statusManager;
+
+        /// <summary>
+        /// The document's status (protection, document properties): one for the marker, so what
+        /// is set on it stays.
+        /// </summary>
+        public HwordStatusManagerProxy GetStatusManagerProxy()
+        {
+            if (statusManager == null)
+            {
+                statusManager = new HwordStatusManagerProxy();
+            }
+            return statusManager;
+        }
+    }
+
+    public partial class HwordStatusManagerProxy
+    {
+        private HwordDocPropertiesSetHandlerProxy docPropertiesSetHandler;
+
+        public HwordDocPropertiesSetHandlerProxy GetDocPropertiesSetHandlerProxy()
+        {
+            if (docPropertiesSetHandler == null)
+            {
+                docPropertiesSetHandler = new HwordDocPropertiesSetHandlerProxy();
+            }
+            return docPropertiesSetHandler;
         }
     }
 

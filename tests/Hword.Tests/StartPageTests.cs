@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using Talretec.Controls.Manager;
+using Talretec.Frame.UxXml;
+using Talretec.Util;
+using Xunit;
+
+namespace Hword.Tests
+{
+    /// <summary>
+    /// The start's window: FrameLoader gives each frame its launcher from the StartPage of the
+    /// frame description the framework finds. A start with files closes that launcher
+    /// (HwordApp.ProcessShellCommand, FileOpen); a plain or /n start gets its blank document when
+    /// it closes (HwordFrame.CurrentFrameLauncher_Closed). The window itself is WPF, so the
+    /// description is read as FrameLoader reads it.
+    /// </summary>
+    public class StartPageTests
+    {
+        [Fact]
+        public void Every_window_gets_a_start_page()
+        {
+            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+            var pathManager = new PathManager();
+            pathManager.Init(null, "hoffice", "120", "Hword");
+
+            XmlNode frame = XmlUtil.CreateXmlNodeByFilePath(pathManager.FrameUxXmlFilePath);
+            Assert.Single(frame.ChildNodes.Cast<XmlNode>(), n => n.Name == ElementName.StartPage);
+        }
+    }
+}
