@@ -427,10 +427,14 @@ namespace HwordAppModule
     {
         STATUS_NONE = 0,
     }
+    /// <summary>
+    /// The kind GetDocumentType reports for a document that is not an ordinary one (0): an online
+    /// block-storage file, a temporary HWP file.
+    /// </summary>
     public enum FileKind
     {
-        BlockFile = 0,
-        TempHwpFile = 1,
+        BlockFile = 1,
+        TempHwpFile = 2,
     }
     public partial class FillFormat
     {
