@@ -477,6 +477,9 @@ namespace Hsl {
 						}
 					}
 					break;
+				case HslCommandParser.HslShellCommandType.HSL_NEW:				//新規作成
+					ret = HslFileManager.Instance.NewDocument(true);
+					break;
 				case HslCommandParser.HslShellCommandType.HSL_PRINTTO:			//プリンタ指定で印刷
 				case HslCommandParser.HslShellCommandType.HSL_PRINT:			//印刷
 					ret = HslFileManager.Instance.PrintDocument(commandParser.HslSourcePath, commandParser.HslPrinterName, (int)commandParser.PrintOption, commandParser.PrintPageCount, (int)commandParser.ColorType);

@@ -448,7 +448,7 @@ namespace Hsl {
       } // 런쳐에서 열기 등, 추가 미리보기
       else if (commandParser.HslShellCommand == (int)Bt.CommandId.Preview || commandParser.HslShellCommand == (int)Bt.CommandId.OverridePreview || commandParser.HslShellCommand == (int)Bt.CommandId.PreviewCache || commandParser.HslShellCommand == (int)Bt.CommandId.OverridePreviewCache)
         frameMode = HslDef.FrameModeFlag.None;
-      else if (commandParser.HslShellCommand == (int)Bt.CommandId.ConvertClientOpenGet)
+      else if (commandParser.HslShellCommand == (int)Bt.CommandId.ConvertClientOpenGet || commandParser.HslShellCommand == (int)Bt.CommandId.New)
         frameMode = HslDef.FrameModeFlag.NormalNoLauncher;
 
       HslFrame frame = null;

@@ -48,9 +48,10 @@ namespace Hsl
 
             // The names HslApp's start-up switches use for the same codes: no command opens a new
             // document, file open opens the files listed (a new document when there are none),
-            // and the base parser's codes for print, registration, OLE and automation.
+            // and the base parser's codes for new, print, registration, OLE and automation.
             HSL_OPEN = 0,
             HSL_OPENS = CommandFileOpen,
+            HSL_NEW = ShellCommandType.FileNew,
             HSL_PRINT = CommandPrint,
             HSL_PRINTTO = CommandPrintTo,
             HSL_EMBEDDED = CommandEmbedded,

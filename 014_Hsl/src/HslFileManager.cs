@@ -100,7 +100,7 @@ namespace Hsl
 
     public bool ExportJsonDocument(string filePath, string destPath, string docId, bool isDB, bool isCollection)
     {
-      return Export(filePath, destPath, "json");
+      return Export(filePath, destPath, "json", 0f, 0, 0, docId, isDB, isCollection);
     }
 
     public bool ImportJsonDocument(string sourceFileName, string zipFileName, string extractDir, string docId, bool isDB, bool isCollection)
@@ -120,7 +120,7 @@ namespace Hsl
 
     public bool ExportImage(string filePath, string destPath, string imageType, float resolution, int width, int height)
     {
-      return Export(filePath, destPath, string.IsNullOrEmpty(imageType) ? "png" : imageType);
+      return Export(filePath, destPath, string.IsNullOrEmpty(imageType) ? "png" : imageType, resolution, width, height);
     }
 
     public bool ExportText(string filePath, string destPath)
@@ -133,14 +133,15 @@ namespace Hsl
       return Export(filePath, destPath, "pdf");
     }
 
-    private bool Export(string filePath, string destPath, string format)
+    /// <summary>Opens filePath hidden and writes it to destPath in format, with the image size and JSON document options the command line gave.</summary>
+    private bool Export(string filePath, string destPath, string format, float resolution = 0f, int width = 0, int height = 0, string docId = null, bool isDB = false, bool isCollection = false)
     {
       if (string.IsNullOrEmpty(destPath))
         return false;
       HslFrame frame = OpenHidden(filePath);
       if (frame == null)
         return false;
-      return frame.FrameProxy.ExportDocument(destPath, format);
+      return frame.FrameProxy.ExportDocument(destPath, format, resolution, width, height, docId, isDB, isCollection);
     }
 
     private HslFrame OpenHidden(string filePath)

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using TalretecOfficeModule;
+using TalretecParameterSetModule;
 
 namespace HslAppModule
 {
@@ -66,6 +67,25 @@ namespace HslAppModule
       m_Frames.Remove(frameProxy);
       if (m_ActiveFrame == frameProxy)
         m_ActiveFrame = null;
+    }
+
+    /// <summary>A new document (action 53760) in a frame the program makes, or its empty current frame.</summary>
+    internal bool NewDocument() { return m_Site != null && m_Site.CreateFrame(true, true) != null; }
+
+    /// <summary>
+    /// Opens each file of the list (action 53761) in a frame the program makes, or its empty current
+    /// frame; a file that is open already only brings its frame to the front.
+    /// </summary>
+    internal bool OpenDocuments(TalretecParameterArray files, bool isReadOnly)
+    {
+      bool isOpened = false;
+      for (int i = 0; files != null && m_Site != null && i < files.GetCount(); i++)
+      {
+        int index = FindDocumentOpened(files.GetString(i));
+        HslFrameProxy frame = index >= 0 ? m_Frames[index] : m_Site.CreateFrame(true, false);
+        isOpened |= frame != null && frame.OpenInSite(files.GetString(i), isReadOnly);
+      }
+      return isOpened;
     }
 
     public void SetActiveFrame(HslFrameProxy frameProxy, bool isActivate) { m_ActiveFrame = frameProxy; }

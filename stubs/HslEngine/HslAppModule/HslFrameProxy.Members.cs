@@ -20,9 +20,10 @@ namespace HslAppModule
     public int ConvertDirToAtt(int transitionID, int dir) { return default(int); }
     public void CreateBackupFile() { }
     public void CreateFontList() { }
-    public HslPresenterProxy CreateNativePresentator() { return default(HslPresenterProxy); }
+    public HslPresenterProxy CreateNativePresentator() { return new HslPresenterProxy(); }
     public void DestroyPresentator() { }
-    public System.IntPtr ExecuteRunShow(int showMode, System.IntPtr hParent, int nTitleBarSize) { return default(System.IntPtr); }
+    /// <summary>The show's view in a show window: an empty child window of hParent, as the stand-in's views are.</summary>
+    public System.IntPtr ExecuteRunShow(int showMode, System.IntPtr hParent, int nTitleBarSize) { return new HslViewProxy(this, 0).InitNativeView(0, hParent); }
     public System.IntPtr GetActiveShowView() { return StandInState.Get<System.IntPtr>(this, "ActiveShowView"); }
     /// <summary>The view that has the focus: the slide editor (view style 1) unless set otherwise.</summary>
     public int GetActiveViewStyle() { return StandInState.GetOr(this, "ActiveViewStyle", 1); }
@@ -97,7 +98,15 @@ namespace HslAppModule
     public int GetWorkPageSlideType() { return m_IsAttached ? 1 : 0; }
     public HslWorkspaceManager GetWorkspaceManager() { return m_WorkspaceManager ?? (m_WorkspaceManager = new HslWorkspaceManager()); }
     public void InitDocTemplate() { }
-    public void InitFrameLayout(bool isRegisterFilePath) { StandInState.Set(this, "RegisterFilePath", isRegisterFilePath); }
+    /// <summary>Once the frame's window has loaded and a document is attached, the frame lays out the normal view (layout 8) and makes it active.</summary>
+    public void InitFrameLayout(bool isRegisterFilePath)
+    {
+      StandInState.Set(this, "RegisterFilePath", isRegisterFilePath);
+      if (m_Site == null || !m_IsAttached || !StandInState.Get<bool>(this, "Loaded"))
+        return;
+      m_Site.InitLayout(HslUIHelper.LayoutType.SLIDE_EDIT, true);
+      m_Site.SetActiveLayout(HslUIHelper.LayoutType.SLIDE_EDIT, IsRTLView());
+    }
     public bool InitializeVFSPath() { return default(bool); }
     public bool IsAnimationSpeedSupport() { return StandInState.Get<bool>(this, "AnimationSpeedSupport"); }
     public bool IsAttachDocument() { return m_IsAttached; }
@@ -119,7 +128,8 @@ namespace HslAppModule
     public bool IsSaveTempFolder() { return StandInState.Get<bool>(this, "SaveTempFolder"); }
     public bool IsSlideHide(int pageIndex) { string guid = GetSlidePageGUID(pageIndex); return guid != null && m_HiddenPages.Contains(guid); }
 
-    // Page edits the action manager stand-in runs (HslActionManager): each marks the document modified.
+    // Page edits the action manager stand-in runs (HslActionManager): each marks the document
+    // modified and is shown in the frame's thumbnail views.
     /// <summary>Whether a document is attached to the frame.</summary>
     internal bool IsAttached { get { return m_IsAttached; } }
     /// <summary>Makes pageIndex the working slide; false when out of range.</summary>
@@ -128,15 +138,18 @@ namespace HslAppModule
       if (pageIndex < 0 || pageIndex >= m_Pages.Count)
         return false;
       m_WorkingPage = pageIndex;
+      NotifyViews(null);
       return true;
     }
     /// <summary>Inserts a new slide at index (clamped to the slide range) and makes it the working slide.</summary>
     internal int InsertPage(int index)
     {
       index = Math.Max(0, Math.Min(index, m_Pages.Count));
-      m_Pages.Insert(index, Guid.NewGuid().ToString("B").ToUpperInvariant());
+      string guid = Guid.NewGuid().ToString("B").ToUpperInvariant();
+      m_Pages.Insert(index, guid);
       m_WorkingPage = index;
       m_IsModified = true;
+      NotifyViews(view => view.InsertSlidePage(guid, index));
       return index;
     }
     /// <summary>Removes the slide at index, keeping at least one slide; the working slide moves to the nearest remaining one.</summary>
@@ -144,10 +157,26 @@ namespace HslAppModule
     {
       if (index < 0 || index >= m_Pages.Count || m_Pages.Count <= 1)
         return false;
-      m_HiddenPages.Remove(m_Pages[index]);
+      string guid = m_Pages[index];
+      m_HiddenPages.Remove(guid);
       m_Pages.RemoveAt(index);
       m_WorkingPage = Math.Min(m_WorkingPage, m_Pages.Count - 1);
       m_IsModified = true;
+      NotifyViews(view => view.RemoveSlidePage(guid));
+      return true;
+    }
+    /// <summary>Moves the slide at index to the gap before slot (0 to the slide count, as the thumbnails drop it) and makes it the working slide.</summary>
+    internal bool MovePage(int index, int slot)
+    {
+      if (index < 0 || index >= m_Pages.Count || slot < 0 || slot > m_Pages.Count)
+        return false;
+      string guid = m_Pages[index];
+      int to = slot > index ? slot - 1 : slot;
+      m_Pages.RemoveAt(index);
+      m_Pages.Insert(to, guid);
+      m_WorkingPage = to;
+      m_IsModified = true;
+      NotifyViews(view => { view.RemoveSlidePage(guid); view.InsertSlidePage(guid, to); });
       return true;
     }
     /// <summary>Shows or hides the slide at index in the show.</summary>
@@ -161,6 +190,65 @@ namespace HslAppModule
       else
         m_HiddenPages.Remove(guid);
       m_IsModified = true;
+      NotifyViews(view => view.NotifyChangePageProperty(guid, 0));
+      return true;
+    }
+    /// <summary>The thumbnail views over this frame's document (HslViewProxy registers them).</summary>
+    internal readonly List<HslViewProxy> Views = new List<HslViewProxy>();
+    /// <summary>Tells each view of the edit (notify, when given) and of the working slide.</summary>
+    private void NotifyViews(Action<IHslNotifyPropertyChangedCli> notify)
+    {
+      foreach (HslViewProxy view in Views.ToArray())
+      {
+        IHslNotifyPropertyChangedCli site = StandInState.Get<IHslNotifyPropertyChangedCli>(view, "NotifyPropertyChanged");
+        if (notify != null && site != null)
+          notify(site);
+        IHslViewUpdateCli update = StandInState.Get<IHslViewUpdateCli>(view, "ViewUpdate");
+        if (update != null)
+          update.UpdateChangePage(false);
+      }
+    }
+
+    // The show the action manager stand-in starts and quits: the engine shows nothing itself, it
+    // has the frame open its show windows, on the primary screen, with the presenter view on
+    // another screen.
+    internal const int ShowSlides = 0;
+    internal const int ShowPresenter = 1;
+    internal const int ShowRehearsal = 2;
+    internal bool StartShow(int kind)
+    {
+      if (m_Site == null)
+        return false;
+      System.Drawing.Rectangle main = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
+      if (kind == ShowRehearsal)
+        m_Site.CreateRecordShowFrame(0, main.Left, main.Top, main.Right, main.Bottom, IsRTLView());
+      else
+        m_Site.CreateWebShowFrame(0, main.Left, main.Top, main.Right, main.Bottom);
+      if (kind == ShowPresenter)
+      {
+        System.Windows.Forms.Screen other = Array.Find(System.Windows.Forms.Screen.AllScreens, screen => !screen.Primary) ?? System.Windows.Forms.Screen.PrimaryScreen;
+        m_Site.CreatePresentator(IsRTLView());
+        m_Site.ShowPresenterFrame(other.Bounds.Left, other.Bounds.Top, other.Bounds.Right, other.Bounds.Bottom);
+      }
+      return true;
+    }
+    internal bool QuitShow()
+    {
+      if (m_Site == null)
+        return false;
+      m_Site.DestroyPresentator();
+      m_Site.DestroyWebShowFrame();
+      m_Site.DestroyRecordShowFrame();
+      return true;
+    }
+    /// <summary>Opens filePath in this frame (unless it is open already), lays it out and shows the frame's window.</summary>
+    internal bool OpenInSite(string filePath, bool isReadOnly)
+    {
+      if (m_Site == null || (!string.Equals(filePath, m_DocumentPath, StringComparison.OrdinalIgnoreCase) && OpenDocument(filePath, null, false, isReadOnly, false) != 0))
+        return false;
+      InitFrameLayout(true);
+      m_Site.ShowWindow(true);
+      m_Site.Activate();
       return true;
     }
     public bool IsSupportSplitScreen() { return StandInState.Get<bool>(this, "SupportSplitScreen"); }
@@ -193,7 +281,7 @@ namespace HslAppModule
       return 0;
     }
     public void PostSaveDocument(string filePath) { }
-    public bool PreSaveDocument(string filePath) { return default(bool); }
+    public bool PreSaveDocument(string filePath) { return m_IsAttached && !string.IsNullOrEmpty(filePath); }
     public bool ProcessOleCmdMsg(int actionID) { return default(bool); }
     public void RegisterStartPluginActionModule() { }
     public void RegisterStartPluginWorkspaceModule() { }
@@ -311,14 +399,17 @@ namespace HslAppModule
     public bool ImportJson(string sourceFileName, string zipFileName, string extractDir) { return false; }
 
     /// <summary>
-    /// Writes the document's text to destPath: "txt" as one block per slide, "json" as a slides array
-    /// of text runs. The text is read from the Open XML package's slides (a:t runs). Other formats
-    /// need the renderer and fail.
+    /// Writes the document to destPath: "txt" as one block per slide of its text, "json" as the
+    /// document id (docId), the DB and collection flags and a slides array of text runs, an image
+    /// format (png, jpg, bmp, gif, tif) as one image a slide. The text is read from the Open XML
+    /// package's slides (a:t runs). Other formats need the renderer and fail.
     /// </summary>
-    public bool ExportDocument(string destPath, string format)
+    public bool ExportDocument(string destPath, string format, float resolution, int width, int height, string docId, bool isDB, bool isCollection)
     {
       if (!m_IsAttached || string.IsNullOrEmpty(m_DocumentPath) || !File.Exists(m_DocumentPath))
         return false;
+      if (CreateImageEncoder(format) != null)
+        return ExportImages(destPath, format, m_Pages.Count, resolution, width, height);
       List<List<string>> slides = ReadPackageText(m_DocumentPath);
       if (slides == null)
         return false;
@@ -334,7 +425,7 @@ namespace HslAppModule
       }
       else if (format == "json")
       {
-        sb.Append("{\"slides\":[");
+        sb.Append("{\"docId\":").Append(docId == null ? "null" : "\"" + JsonEscape(docId) + "\"").Append(",\"db\":").Append(isDB ? "true" : "false").Append(",\"collection\":").Append(isCollection ? "true" : "false").Append(",\"slides\":[");
         for (int i = 0; i < slides.Count; i++)
         {
           if (i > 0)
@@ -356,6 +447,55 @@ namespace HslAppModule
       }
       File.WriteAllText(destPath, sb.ToString(), Encoding.UTF8);
       return true;
+    }
+
+    /// <summary>
+    /// Writes count images of format to destPath (numbered from 1 before the extension when more
+    /// than one): blank pages, since nothing is rendered, width x height pixels when given (one of
+    /// them alone keeps the slide's shape), else the slide's size at resolution dots an inch (96
+    /// when not given).
+    /// </summary>
+    private bool ExportImages(string destPath, string format, int count, float resolution, int width, int height)
+    {
+      double dpi = resolution > 0 ? resolution : 96;
+      if (width <= 0 && height <= 0)
+      {
+        width = (int)Math.Round(m_SlideWidth * dpi / 72);
+        height = (int)Math.Round(m_SlideHeight * dpi / 72);
+      }
+      else if (width <= 0)
+        width = (int)Math.Round(height * m_SlideWidth / m_SlideHeight);
+      else if (height <= 0)
+        height = (int)Math.Round(width * m_SlideHeight / m_SlideWidth);
+      if (!Path.HasExtension(destPath))
+        destPath += "." + format;
+      byte[] page = new byte[width * 3 * height];
+      for (int i = 0; i < page.Length; i++)
+        page[i] = 255;
+      for (int i = 0; i < count; i++)
+      {
+        System.Windows.Media.Imaging.BitmapEncoder encoder = CreateImageEncoder(format);
+        encoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(System.Windows.Media.Imaging.BitmapSource.Create(width, height, dpi, dpi, System.Windows.Media.PixelFormats.Rgb24, null, page, width * 3)));
+        string path = count == 1 ? destPath : Path.Combine(Path.GetDirectoryName(Path.GetFullPath(destPath)), Path.GetFileNameWithoutExtension(destPath) + (i + 1) + Path.GetExtension(destPath));
+        using (FileStream stream = File.Create(path))
+          encoder.Save(stream);
+      }
+      return true;
+    }
+
+    private static System.Windows.Media.Imaging.BitmapEncoder CreateImageEncoder(string format)
+    {
+      switch (format)
+      {
+        case "png": return new System.Windows.Media.Imaging.PngBitmapEncoder();
+        case "jpg":
+        case "jpeg": return new System.Windows.Media.Imaging.JpegBitmapEncoder();
+        case "bmp": return new System.Windows.Media.Imaging.BmpBitmapEncoder();
+        case "gif": return new System.Windows.Media.Imaging.GifBitmapEncoder();
+        case "tif":
+        case "tiff": return new System.Windows.Media.Imaging.TiffBitmapEncoder();
+      }
+      return null;
     }
 
     private static List<List<string>> ReadPackageText(string filePath)

@@ -82,7 +82,20 @@ namespace HslAppModule
     public System.IntPtr GetOleUIAddVerbMenu() { return StandInState.Get<System.IntPtr>(this, "OleUIAddVerbMenu"); }
     public System.Windows.Size GetOriginalSize(TalretecParameterSet transSet) { return StandInState.Get<System.Windows.Size>(this, "OriginalSize", transSet); }
     public System.Windows.Size GetPageSize() { return StandInState.Get<System.Windows.Size>(this, "PageSize"); }
-    public TalretecParameterSet GetParameterSet(ParameterType parameterType, int p1, int p2) { return StandInState.Get<TalretecParameterSet>(this, "ParameterSet", parameterType, p1, p2); }
+    /// <summary>
+    /// The set of an item of the program's item lists: for the owner's lists (slide design themes,
+    /// layouts, new slides) the item's group at 28672 and its index at 28673, which the list's
+    /// action runs with; other sets as they were kept.
+    /// </summary>
+    public TalretecParameterSet GetParameterSet(ParameterType parameterType, int p1, int p2)
+    {
+      if (parameterType != ParameterType.OWNER || p1 < 0 || p2 < 0)
+        return StandInState.Get<TalretecParameterSet>(this, "ParameterSet", parameterType, p1, p2);
+      TalretecParameterSet set = new TalretecParameterSet(0);
+      set.SetUInt(28672, (int)TalretecTypeEnum.UInt, p1);
+      set.SetUInt(28673, (int)TalretecTypeEnum.UInt, p2);
+      return set;
+    }
     public TalretecParameterSet GetParameterSet(ParameterType parameterType) { return StandInState.Get<TalretecParameterSet>(this, "ParameterSet", parameterType); }
     public int GetPenBrushType() { return StandInState.Get<int>(this, "PenBrushType"); }
     public int GetPictrueArtEffectIndex() { return StandInState.Get<int>(this, "PictrueArtEffectIndex"); }

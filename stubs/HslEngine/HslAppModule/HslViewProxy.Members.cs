@@ -13,7 +13,8 @@ namespace HslAppModule
     public string GetThumbnailImagePath(int pageIndex) { return StandInState.Get<string>(this, "ThumbnailImagePath", pageIndex); }
     public bool IsPreserveMaster(int pageIndex) { return false; }
 
-    public void AddSelectPage(int p0, string pageGuid) { }
+    /// <summary>A slide picked in the thumbnails becomes the working slide (the stand-in keeps no multiple selection).</summary>
+    public void AddSelectPage(int p0, string pageGuid) { if (Frame != null) Frame.SetWorkingPage(Frame.GetSlidePageIndex(pageGuid)); }
     public void Dispose() { Destroy(); }
     public void ExecuteAnimationIcon(int pageIndex) { }
     public HslThumbnailInsertCursor GetInsertCursor() { return StandInState.Get<HslThumbnailInsertCursor>(this, "InsertCursor"); }

@@ -19,12 +19,14 @@ namespace HslAppModule
     {
     }
 
-    /// <summary>A thumbnail view over the document of marker, calling back site.</summary>
+    /// <summary>A thumbnail view over the document of marker, calling back site (and told of the frame's slide edits).</summary>
     public HslViewProxy(HslMarker marker, int viewStyle, IHslViewSiteCli site)
     {
       Frame = marker != null ? marker.Frame : null;
       m_ViewStyle = viewStyle;
       Site = site;
+      if (Frame != null)
+        Frame.Views.Add(this);
     }
 
     /// <summary>An editing view of the frame's document.</summary>
@@ -48,6 +50,8 @@ namespace HslAppModule
 
     public void Destroy()
     {
+      if (Frame != null)
+        Frame.Views.Remove(this);
       if (m_Window != IntPtr.Zero)
       {
         DestroyWindow(m_Window);

@@ -1,7 +1,19 @@
-// Stand-in for the presentation engine's managed face (HslAppModule): IHslFrameSiteCli.
+// Stand-in for the presentation engine's managed face (HslAppModule): IHslFrameSiteCli, the frame
+// (HslFrame) the engine calls back to lay out its views and open and close the show windows.
 namespace HslAppModule
 {
   public interface IHslFrameSiteCli
   {
+    void ShowWindow(bool isShow);
+    void Activate();
+    bool InitLayout(int layoutType, bool isAttach);
+    void SetActiveLayout(int layoutType, bool isRTLView);
+    void CreatePresentator(bool isRTLView);
+    void DestroyPresentator();
+    System.IntPtr ShowPresenterFrame(int left, int top, int right, int bottom);
+    void CreateWebShowFrame(int showMode, int left, int top, int right, int bottom);
+    void DestroyWebShowFrame();
+    void CreateRecordShowFrame(int showMode, int left, int top, int right, int bottom, bool isRTLView);
+    void DestroyRecordShowFrame();
   }
 }

@@ -14,6 +14,9 @@ namespace Talretec.Builder.Task
     /// <summary>Open the files given (none: a new document).</summary>
     Open = 1,
 
+    /// <summary>Make a new document (/n, /new).</summary>
+    New = 4,
+
     /// <summary>Started by OLE to edit an embedded presentation.</summary>
     OpenAsOleBrief = 8,
 
