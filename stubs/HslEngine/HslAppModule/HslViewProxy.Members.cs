@@ -22,7 +22,8 @@ namespace HslAppModule
     public string GetPageGUID(int ix) { return Frame != null ? Frame.GetSlidePageGUID(ix) : null; }
     public int GetPageIndex(string pageGUID) { return Frame != null ? Frame.GetSlidePageIndex(pageGUID) : -1; }
     public double GetPageSizeRatio() { return Frame != null ? Frame.GetPageSizeRatio() : 16d / 9d; }
-    public System.Windows.Size GetRenderThumbnailSize() { return StandInState.Get<System.Windows.Size>(this, "RenderThumbnailSize"); }
+    /// <summary>The size a slide's thumbnail is made at, the zoom's base: 160 pixels wide, of the slide's shape.</summary>
+    public System.Windows.Size GetRenderThumbnailSize() { return StandInState.GetOr(this, "RenderThumbnailSize", new System.Windows.Size(160, 160 / GetPageSizeRatio())); }
     public System.Collections.Generic.List<int> GetSelectPageIndexs() { return StandInState.Get<System.Collections.Generic.List<int>>(this, "SelectPageIndexs"); }
     public int GetSelectSlideSectionIndex() { return StandInState.Get<int>(this, "SelectSlideSectionIndex"); }
     public int GetSlideLayoutCount(string masterGuid) { return StandInState.Get<int>(this, "SlideLayoutCount", masterGuid); }
