@@ -57,7 +57,7 @@ namespace HslAppModule
       {
         int index = frame.GetSlidePageIndex();
         bool hidden = frame.IsSlideHide(index);
-        int copy = frame.InsertPage(index + 1);
+        int copy = frame.InsertPage(index + 1, index);
         return !hidden || frame.SetPageHidden(copy, true);
       };
       m_Handlers[ActionHideSlide] = (frame, set) =>

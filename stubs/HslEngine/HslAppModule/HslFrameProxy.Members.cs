@@ -1,4 +1,4 @@
-// Stand-in for the engine's frame proxy members that 014 calls: the frame's document (path, title, slides, modified and read-only state) kept in memory, and the engine helpers it hands out.
+// Stand-in for the engine's frame proxy members that 014 calls: the frame's document (path, title, slides, modified and read-only state) kept in memory and saved as a plain Open XML package, and the engine helpers it hands out.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,7 +15,7 @@ namespace HslAppModule
     public void ChangedTheme() { }
     public bool CheckWebURL(string url) { return default(bool); }
     public void ClearFindAllData() { }
-    public void CloseDocument() { m_IsAttached = false; m_DocumentPath = null; m_Title = null; m_Pages.Clear(); m_HiddenPages.Clear(); m_WorkingPage = -1; m_IsModified = false; m_IsReadOnly = false; }
+    public void CloseDocument() { m_IsAttached = false; m_DocumentPath = null; m_Title = null; m_Pages.Clear(); m_HiddenPages.Clear(); m_SlideXml.Clear(); m_WorkingPage = -1; m_IsModified = false; m_IsReadOnly = false; }
     public int ConvertAttToDir(int transitionID, int attributeID) { return default(int); }
     public int ConvertDirToAtt(int transitionID, int dir) { return default(int); }
     public void CreateBackupFile() { }
@@ -141,11 +141,14 @@ namespace HslAppModule
       NotifyViews(null);
       return true;
     }
-    /// <summary>Inserts a new slide at index (clamped to the slide range) and makes it the working slide.</summary>
-    internal int InsertPage(int index)
+    /// <summary>Inserts a new slide at index (clamped to the slide range), with the content of the slide at copyOf when given, and makes it the working slide.</summary>
+    internal int InsertPage(int index, int copyOf = -1)
     {
       index = Math.Max(0, Math.Min(index, m_Pages.Count));
       string guid = Guid.NewGuid().ToString("B").ToUpperInvariant();
+      XElement content;
+      if (copyOf >= 0 && copyOf < m_Pages.Count && m_SlideXml.TryGetValue(m_Pages[copyOf], out content))
+        m_SlideXml[guid] = new XElement(content);
       m_Pages.Insert(index, guid);
       m_WorkingPage = index;
       m_IsModified = true;
@@ -159,6 +162,7 @@ namespace HslAppModule
         return false;
       string guid = m_Pages[index];
       m_HiddenPages.Remove(guid);
+      m_SlideXml.Remove(guid);
       m_Pages.RemoveAt(index);
       m_WorkingPage = Math.Min(m_WorkingPage, m_Pages.Count - 1);
       m_IsModified = true;
@@ -264,7 +268,8 @@ namespace HslAppModule
     public void OnMenuTabChanged() { }
     /// <summary>
     /// Opens filePath: 0 on success, -1 when the file does not exist. The pages are the slides of
-    /// an Open XML package (ppt/slides/slideN.xml), one page for any other file.
+    /// an Open XML package (ppt/slides/slideN.xml, hidden where show="0"), their content kept to be
+    /// saved again; one page for any other file.
     /// </summary>
     public int OpenDocument(string filePath, string password, bool isRecover, bool isReadOnly, bool isShowOnly)
     {
@@ -275,9 +280,16 @@ namespace HslAppModule
       m_Title = Path.GetFileName(filePath);
       m_IsReadOnly = isReadOnly || (File.GetAttributes(filePath) & FileAttributes.ReadOnly) != 0;
       ReadPackageSlideSize(filePath, ref m_SlideWidth, ref m_SlideHeight);
-      int slides = CountPackageSlides(filePath);
-      for (int i = 1; i < slides; i++)
-        m_Pages.Add(Guid.NewGuid().ToString("B").ToUpperInvariant());
+      List<XElement> slides = ReadPackageSlides(filePath);
+      for (int i = 0; i < slides.Count; i++)
+      {
+        if (i > 0)
+          m_Pages.Add(Guid.NewGuid().ToString("B").ToUpperInvariant());
+        m_SlideXml[m_Pages[i]] = slides[i];
+        string show = (string)slides[i].Attribute("show");
+        if (show == "0" || show == "false")
+          m_HiddenPages.Add(m_Pages[i]);
+      }
       return 0;
     }
     public void PostSaveDocument(string filePath) { }
@@ -289,10 +301,9 @@ namespace HslAppModule
     public void SaveAutoSaveDocument() { }
     public void SaveAutoSaveDocument_DramezaSpace() { }
     /// <summary>
-    /// Saves the document to filePath (its own path when empty): 0 on success, -1 when there is no
-    /// document or path. Without the document engine the stand-in cannot write new content, so it
-    /// keeps the document's bytes: saving to another path copies the opened file there, and a
-    /// new document that was never opened from a file cannot be saved.
+    /// Saves the document kept in memory to filePath (its own path when empty), new or opened
+    /// alike, as the package open reads (WritePackage): 0 on success, -1 when there is no document
+    /// or path. The document then stands at filePath.
     /// </summary>
     public int SaveDocument(string filePath, bool isSaveAs, bool isResetPassword)
     {
@@ -302,14 +313,9 @@ namespace HslAppModule
         filePath = m_DocumentPath;
       if (string.IsNullOrEmpty(filePath))
         return -1;
-      if (!string.Equals(filePath, m_DocumentPath, StringComparison.OrdinalIgnoreCase))
-      {
-        if (string.IsNullOrEmpty(m_DocumentPath) || !File.Exists(m_DocumentPath))
-          return -1;
-        File.Copy(m_DocumentPath, filePath, true);
-        m_DocumentPath = filePath;
-        m_Title = Path.GetFileName(filePath);
-      }
+      WritePackage(filePath);
+      m_DocumentPath = filePath;
+      m_Title = Path.GetFileName(filePath);
       m_IsModified = false;
       m_IsReadOnly = false;
       return 0;
@@ -335,6 +341,8 @@ namespace HslAppModule
     private readonly List<string> m_Pages = new List<string>();
     private int m_WorkingPage = -1;
     private readonly HashSet<string> m_HiddenPages = new HashSet<string>();
+    /// <summary>The p:sld element of each page read from a package or copied from one, by page GUID; a page without one is empty.</summary>
+    private readonly Dictionary<string, XElement> m_SlideXml = new Dictionary<string, XElement>();
     private float m_SlideWidth = 960f;
     private float m_SlideHeight = 540f;
     private HslMarker m_Marker;
@@ -357,6 +365,7 @@ namespace HslAppModule
       m_Title = string.Empty;
       m_Pages.Clear();
       m_HiddenPages.Clear();
+      m_SlideXml.Clear();
       m_Pages.Add(Guid.NewGuid().ToString("B").ToUpperInvariant());
       m_WorkingPage = 0;
       m_Marker = null;
@@ -555,26 +564,77 @@ namespace HslAppModule
       return sb.ToString();
     }
 
-    private static int CountPackageSlides(string filePath)
+    /// <summary>The p:sld elements of an Open XML package's slides (ppt/slides/slideN.xml, by N); none for any other file.</summary>
+    private static List<XElement> ReadPackageSlides(string filePath)
     {
+      SortedDictionary<int, XElement> slides = new SortedDictionary<int, XElement>();
       try
       {
         using (ZipArchive zip = ZipFile.OpenRead(filePath))
         {
-          int count = 0;
           foreach (ZipArchiveEntry entry in zip.Entries)
           {
             string name = entry.FullName;
-            if (name.StartsWith("ppt/slides/slide", StringComparison.OrdinalIgnoreCase) && name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase) && name.IndexOf('/', "ppt/slides/".Length) < 0)
-              count++;
+            int number;
+            if (name.StartsWith("ppt/slides/slide", StringComparison.OrdinalIgnoreCase) && name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase)
+              && int.TryParse(name.Substring("ppt/slides/slide".Length, name.Length - "ppt/slides/slide".Length - 4), out number))
+            {
+              using (Stream stream = entry.Open())
+                slides[number] = XDocument.Load(stream).Root;
+            }
           }
-          return Math.Max(count, 1);
         }
       }
       catch (InvalidDataException)
       {
-        return 1;
       }
+      return new List<XElement>(slides.Values);
+    }
+
+    /// <summary>
+    /// Writes the document to filePath as a plain Open XML presentation package: ppt/presentation.xml
+    /// with the slide list and p:sldSz (points as EMU), ppt/slides/slideN.xml a page in order, each
+    /// with the content it was read with (an empty slide for a new one) and show="0" when hidden, and
+    /// the content types and relationships that join them.
+    /// </summary>
+    private void WritePackage(string filePath)
+    {
+      XNamespace p = "http://schemas.openxmlformats.org/presentationml/2006/main";
+      XNamespace r = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
+      XNamespace rels = "http://schemas.openxmlformats.org/package/2006/relationships";
+      XNamespace types = "http://schemas.openxmlformats.org/package/2006/content-types";
+      XElement contentTypes = new XElement(types + "Types",
+        new XElement(types + "Default", new XAttribute("Extension", "rels"), new XAttribute("ContentType", "application/vnd.openxmlformats-package.relationships+xml")),
+        new XElement(types + "Default", new XAttribute("Extension", "xml"), new XAttribute("ContentType", "application/xml")),
+        new XElement(types + "Override", new XAttribute("PartName", "/ppt/presentation.xml"), new XAttribute("ContentType", "application/vnd.openxmlformats-officedocument.presentationml.presentation.main+xml")));
+      XElement slideList = new XElement(p + "sldIdLst");
+      XElement presentationRels = new XElement(rels + "Relationships");
+      using (ZipArchive zip = new ZipArchive(File.Create(filePath), ZipArchiveMode.Create))
+      {
+        for (int i = 0; i < m_Pages.Count; i++)
+        {
+          string name = "slide" + (i + 1) + ".xml", id = "rId" + (i + 1);
+          XElement content;
+          XElement slide = m_SlideXml.TryGetValue(m_Pages[i], out content) ? new XElement(content) : new XElement(p + "sld", new XAttribute(XNamespace.Xmlns + "p", p), new XElement(p + "cSld", new XElement(p + "spTree")));
+          slide.SetAttributeValue("show", m_HiddenPages.Contains(m_Pages[i]) ? "0" : null);
+          WritePackagePart(zip, "ppt/slides/" + name, slide);
+          contentTypes.Add(new XElement(types + "Override", new XAttribute("PartName", "/ppt/slides/" + name), new XAttribute("ContentType", "application/vnd.openxmlformats-officedocument.presentationml.slide+xml")));
+          presentationRels.Add(new XElement(rels + "Relationship", new XAttribute("Id", id), new XAttribute("Type", r.NamespaceName + "/slide"), new XAttribute("Target", "slides/" + name)));
+          slideList.Add(new XElement(p + "sldId", new XAttribute("id", 256 + i), new XAttribute(r + "id", id)));
+        }
+        WritePackagePart(zip, "ppt/presentation.xml", new XElement(p + "presentation", new XAttribute(XNamespace.Xmlns + "p", p), new XAttribute(XNamespace.Xmlns + "r", r), slideList,
+          new XElement(p + "sldSz", new XAttribute("cx", (long)Math.Round(m_SlideWidth * 12700d)), new XAttribute("cy", (long)Math.Round(m_SlideHeight * 12700d)))));
+        WritePackagePart(zip, "ppt/_rels/presentation.xml.rels", presentationRels);
+        WritePackagePart(zip, "_rels/.rels", new XElement(rels + "Relationships",
+          new XElement(rels + "Relationship", new XAttribute("Id", "rId1"), new XAttribute("Type", r.NamespaceName + "/officeDocument"), new XAttribute("Target", "ppt/presentation.xml"))));
+        WritePackagePart(zip, "[Content_Types].xml", contentTypes);
+      }
+    }
+
+    private static void WritePackagePart(ZipArchive zip, string name, XElement root)
+    {
+      using (Stream stream = zip.CreateEntry(name).Open())
+        new XDocument(new XDeclaration("1.0", "UTF-8", "yes"), root).Save(stream);
     }
   }
 }
