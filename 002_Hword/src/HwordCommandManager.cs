@@ -1,37 +1,747 @@
-using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Talretec.Controls;
 using Talretec.Frame;
-using Hword.Actor;
+using HwordDefine;
 
 namespace Hword
 {
     /// <summary>
-    /// Gives the word processor's commands their engine data once the command table is loaded: the
-    /// action id an actor class names in its HwordActorType attribute, and, for a command whose
-    /// name is a dialog class of this program, that dialog's name. GetCommand finds a command by
-    /// action id for the framework's Run/GetDefault/Modify/Execute.
+    /// The word processor's command table: once the commands are loaded, each gets the engine
+    /// action it runs (-1: none, the actor works on the window alone), the parameter set the engine
+    /// keeps for that action (0: none), the dialog its actor opens and its actor flags. GetCommand
+    /// finds a command by action id for the framework's Run/GetDefault/Modify/Execute.
     /// </summary>
     internal sealed class HwordCommandManager : IAppCommandManager
     {
-        private readonly Dictionary<string, int> actionIdByActor = new Dictionary<string, int>();
-        private readonly HashSet<string> dlgNames = new HashSet<string>();
+        // Actor flags (HwordCommand.ActorFlagsEx), read by HwordCommand.IsEnabled and
+        // HwordUpdater.Update/PreEnabled; each carries the 0x20000000 marker.
+        private const uint AllowedWithoutDocument = 0x20000040;
+        private const uint AllowedReadOnly = 0x20000004;
+        private const uint AllowedProtected = 0x20000080;
+        private const uint OnlineService = 0x20000008;
+        private const uint MemoRights = 0x20000100;
+        private const uint DocInfoRights = 0x20000200;
+        private const uint NotInOleServer = 0x20000400;
+        // A command that leaves the document as it is.
+        private const uint View = AllowedReadOnly | AllowedProtected;
+        private const uint NoDocument = AllowedWithoutDocument | View;
+        private const uint NewOrOpen = NoDocument | NotInOleServer;
+        private const uint OpenOnline = NoDocument | OnlineService;
 
-        public HwordCommandManager()
+        private sealed class Entry
         {
-            foreach (Type type in Assembly.GetExecutingAssembly().GetTypes())
-            {
-                HwordActorTypeAttribute attr = type.GetCustomAttribute<HwordActorTypeAttribute>(false);
-                if (attr != null && attr.HwordCommand is int actionId && actionId >= 0)
-                {
-                    actionIdByActor[type.Name] = actionId;
-                }
-                if (typeof(Talretec.Office.Dlg.ParameterSetDlg).IsAssignableFrom(type) && !type.IsAbstract)
-                {
-                    dlgNames.Add(type.Name);
-                }
-            }
+            public int ActionId;
+            public int ParameterSetId;
+            public string DlgName;
+            public uint ActorFlags;
+        }
+
+        private static readonly Dictionary<string, Entry> Table = new Dictionary<string, Entry>();
+
+        /// <summary>
+        /// One line per command of Hword_commands.xml: name, action id, parameter-set id, dialog
+        /// name, actor flags. The action ids the code names (equation galleries 37133 on, the table
+        /// actions of ActionID, the new comment 49153 with its set 20) are kept; the others are the
+        /// engine's, 60000 plus the command's place in the list, and the engine answers each with the
+        /// set given here.
+        /// </summary>
+        static HwordCommandManager()
+        {
+            Add("New", -1, 0, null, NewOrOpen);
+            Add("OpenDlg", -1, 0, null, NewOrOpen);
+            Add("Save", -1);
+            Add("SaveAsDlg", -1, 0, null, View);
+            Add("CloseDocument", -1, 0, null, View);
+            Add("Exit", -1, 0, null, NoDocument);
+            Add("Preview", -1, 0, null, View);
+            Add("ClosePreview", -1, 0, null, View);
+            Add("RecentFileList", -1, 0, null, NewOrOpen);
+            Add("Paste", 60010);
+            Add("FindDlg", 60011, 301, "FindDlg_Hword", View);
+            Add("FindReplaceDlg", 60012, 301, "FindDlg_Hword");
+            Add("GotoDlg", 60013, 302, "GotoDlg", View);
+            Add("BookmarkDlg", 60014, 303, "BookmarkDlg");
+            Add("EquationDefaultUI", 37133);
+            Add("EquationSymbolUI", 37134);
+            Add("EquationFractionUI", 37135);
+            Add("EquationScriptUI", 37136);
+            Add("EquationRadicalUI", 37137);
+            Add("EquationIntegralUI", 37138);
+            Add("EquationLargeOperatorUI", 37139);
+            Add("EquationParenthesisUI", 37140);
+            Add("EquationFunctionUI", 37141);
+            Add("EquationAccentUI", 37142);
+            Add("EquationLimitAndLog", 37143);
+            Add("EquationOperatorUI", 37144);
+            Add("EquationMatrixUI", 37145);
+            Add("AddCellDlg", 60028, 304, "AddCellDlg");
+            Add("AddressBlockDlg", 60029, 305, "AddressBlockDlg");
+            Add("AllReviewers", -1, 0, null, View);
+            Add("AllowOverlap", 60031);
+            Add("AngleOfFirstSlide", 60032);
+            Add("ApplyDocumentProtectionDlg", 60033, 306, "ApplyDocumentProtectionDlg");
+            Add("ArrowOptionDlg", -1);
+            Add("ArrowSizeEnd", 60035);
+            Add("ArrowSizeStart", 60036);
+            Add("ArrowStyleEnd", 60037);
+            Add("ArrowStyleList", 60038);
+            Add("ArrowStyleStart", 60039);
+            Add("AxisCrossesCategory", 60040);
+            Add("AxisCrossesCategoryAt", 60041);
+            Add("AxisCrossesDate", 60042);
+            Add("AxisCrossesDateAt", 60043);
+            Add("AxisCrossesValue", 60044);
+            Add("AxisCrossesValueAt", 60045);
+            Add("AxisLabelPosition", 60046);
+            Add("AxisMajorTick", 60047);
+            Add("AxisMaxDate", 60048);
+            Add("AxisMaxDateAuto", 60049);
+            Add("AxisMaxValue", 60050);
+            Add("AxisMaxValueAuto", 60051);
+            Add("AxisMinDate", 60052);
+            Add("AxisMinDateAuto", 60053);
+            Add("AxisMinValue", 60054);
+            Add("AxisMinValueAuto", 60055);
+            Add("AxisMinorTick", 60056);
+            Add("AxisPosition", 60057);
+            Add("AxisTypes", 60058);
+            Add("BackgroundFillColorList", 60059);
+            Add("BackgroundFillGradientDirection", -1);
+            Add("BackgroundFillGradientPreset", -1);
+            Add("BackgroundFillPatternBackgroundColorList", 60062);
+            Add("BackgroundFillPatternForegroundColorList", 60063);
+            Add("BackgroundFillPatternPreset", -1);
+            Add("BackgroundFillPictureDlg", 60065, 307);
+            Add("BackgroundFillTab", -1);
+            Add("BackgroundFillTextureList", -1);
+            Add("BackgroundFillZoneHeaderColor", 60068);
+            Add("BackgroundWorkspaceToggle", -1);
+            Add("BaseDateUnit", 60070);
+            Add("BaseDateUnitAuto", 60071);
+            Add("BaseGradientDirection", -1);
+            Add("BorderDlg", 60073, 308, "PageBordersDlg");
+            Add("BrightnessNone", 60074);
+            Add("BulletDlg", 60075, 309, "BulletDlg");
+            Add("BulletLevelChangeUI", 60076);
+            Add("BulletUI", 60077);
+            Add("Cancel", 60078, 0, null, View);
+            Add("CancelSearchPen", 60079);
+            Add("CategoryLabel", 60080);
+            Add("ChangeChartList", 60081);
+            Add("ChangePictureDlg", 60082, 310);
+            Add("ChangeSelectedDDList", -1);
+            Add("ChangeShapeList", 60084);
+            Add("ChangeStyleQFormat", -1);
+            Add("ChangeTextDirectionDlg", 60086, 311, "ChangeTextDirectionDlg");
+            Add("Chart3DRotationDlg", -1);
+            Add("Chart3DRotationX", 60088);
+            Add("Chart3DRotationY", 60089);
+            Add("ChartAnalyzeLineContextMenu", -1);
+            Add("ChartAreaRoundedCorners", 60091);
+            Add("ChartDataDlg", 60092, 312, "ChartDataDlg");
+            Add("ChartErrorBarDeviation", -1);
+            Add("ChartErrorBarNone", -1);
+            Add("ChartErrorBarOption", -1);
+            Add("ChartErrorBarPercent", -1);
+            Add("ChartErrorBarStandard", -1);
+            Add("ChartLayoutList", 60098);
+            Add("ChartLineSmoothedLine", 60099);
+            Add("ChartOutlineColorList", 60100);
+            Add("ChartSelectedCombo", 60101);
+            Add("ChartSeriesColorList", 60102);
+            Add("ChartSeriesInvertIfNegative", 60103);
+            Add("ChartSeriesVaryColorsByPoints", 60104);
+            Add("ChartShapeStyleList", 60105);
+            Add("ChartStyleList", 60106);
+            Add("ChartTrendlineExp", -1);
+            Add("ChartTrendlineLinear", -1);
+            Add("ChartTrendlineLinearForecast", -1);
+            Add("ChartTrendlineMovingAvg", -1);
+            Add("ChartTrendlineNone", 60111);
+            Add("ChartTrendlineOption", -1);
+            Add("ChartUpDownBar", -1);
+            Add("ChartUpDownBarNone", -1);
+            Add("ChartUpDownBarOption", -1);
+            Add("CircleCharsDlg", 60116, 313, "CircleCharsDlg");
+            Add("ClearImageEffectsAndSize", 60117);
+            Add("ClipboardDelete", -1);
+            Add("ClipboardDeleteAll", -1);
+            Add("ClipboardList", 60120);
+            Add("ClipboardPaste", 60121);
+            Add("ClipboardPasteAll", 60122);
+            Add("ColumnConfigDlg", 60123, 314, "ColumnConfigDlg");
+            Add("ColumnShapeRadio", 60124);
+            Add("CombineCharDlg", 60125, 315, "CombineCharDlg");
+            Add("ConfigDlg", 60126, 316, "ConfigDlg", View);
+            Add("ConfigInternetFolderDlg", 60127, 317, null, OnlineService);
+            Add("ContentControlPropertiesDlg", 60128, 318, "ContentControlPropertiesDlg");
+            Add("ContrastNone", 60129);
+            Add("ConvertBetweenFileAndJsonDlg", -1);
+            Add("ConvertBrailleSettingDlg", 60131, 319, "ConvertBrailleSettingDlg_Hword");
+            Add("ConvertCaseDlg", 60132, 320, "ConvertCaseDlg");
+            Add("ConvertFullHalfWidthDlg", 60133, 321);
+            Add("ConvertHanjaDlg", -1);
+            Add("ConvertKoreanDlg", -1, 0, "ConvertKoreanDlg");
+            Add("ConvertTableToText", 60136, 322, "ConvertTableToTextDlg");
+            Add("CopyProperty", 60137);
+            Add("DashStyleList", 60138);
+            Add("DateTimeDlg", 60139, 323, "DateTimeFormatDlg_HWord");
+            Add("DecreaseMarginAll", 60140);
+            Add("DefaultThemeColorList", 60141);
+            Add("DefaultThemeFontList", 60142);
+            Add("DefaultThemeList", 60143);
+            Add("DeleteCellDlg", 60144, 324, "DeleteCellDlg");
+            Add("DeleteCellOption", ActionID.DELETE_CELL_OPTION);
+            Add("DeleteNonFile", -1);
+            Add("DicDlg", 60147, 0, null, View);
+            Add("DirectAddStyle", -1);
+            Add("DisabledLinkedStyles", -1);
+            Add("DisplayNotesDlg", 60150, 325, "DisplayNotesDlg");
+            Add("DisplayUnits", 60151);
+            Add("DistanceFromAxis", 60152);
+            Add("DocAuthHistoryDlg", 60153, 326, null, OnlineService);
+            Add("DocAuthRegisterDlg", 60154, 327, null, OnlineService);
+            Add("DocAuthUpdateDlg", 60155, 328, null, OnlineService);
+            Add("DocInfoDlg", 60156, 329, "DocInfoDlg_HShow", DocInfoRights);
+            Add("DocPasswordDlg", 60157, 330, "RWPasswordDlg");
+            Add("DocSecurityDlg", 60158, 331, "DocSecurityDlg");
+            Add("DocStatisticsDlg", 60159, 329, "DocInfoDlg_HShow", View);
+            Add("DownloadThemes", -1, 0, null, OnlineService);
+            Add("DramezaAssetDlg", -1, 0, null, OnlineService);
+            Add("DramezaDocsSubscription", -1, 0, null, OnlineService);
+            Add("DropCapOptionDlg", 60163, 332, "DropCapOptionDlg");
+            Add("DropboxDlg", -1, 0, null, OpenOnline);
+            Add("EditCurrentPage", -1, 0, null, View);
+            Add("EditRecipientListDlg", 60166, 333, "EditRecipientListDlg");
+            Add("EnvelopeAndLabelDlg", 60167, 334, "EnvelopeAndLabelDlg");
+            Add("EnvelopesDlg", 60168, 334, "EnvelopeAndLabelDlg");
+            Add("EquationEditor", 60169);
+            Add("FileFinderDlg", -1);
+            Add("FillColor", 60171);
+            Add("FillColorList", 60172);
+            Add("FillColorListWS", 60173);
+            Add("FillColorWS", 60174);
+            Add("FillEmpty", 60175);
+            Add("FillEmptyWS", 60176);
+            Add("FillGradationList", 60177);
+            Add("FillGradationOptionDlg", -1);
+            Add("FillGradientType", 60179);
+            Add("FillHatchList", 60180);
+            Add("FillHatchOptionDlg", -1);
+            Add("FillInsertClipartDlg", 60182, 335, "InsertClipartDlg");
+            Add("FillPictureDlg", 60183, 307);
+            Add("FillTab", -1);
+            Add("FillTextureList", 60185);
+            Add("FillTextureOptionDlg", -1);
+            Add("FillZoneHeaderColor", 60187);
+            Add("FitTextDlg", 60188, 336, "FitTextDlg");
+            Add("FixShapeWrapOnPage", 60189);
+            Add("FontDetailsDlg", 60190, 337, "FontDlg");
+            Add("FontDlg", 60191, 337, "FontDlg");
+            Add("FontNameCombo", -1);
+            Add("FontSizeCombo", -1);
+            Add("FooterList", 60194);
+            Add("FormatStyleList", 60195);
+            Add("FormulaAvgAuto", ActionID.INSERT_AUTOAVERAGE);
+            Add("FormulaBlockTitleButton", ActionID.INSERT_AUTOSUM);
+            Add("FormulaEasyTitleButton", ActionID.INSERT_FORMULA_EASY);
+            Add("FormulaProAuto", ActionID.INSERT_AUTOPRODUCT);
+            Add("FormulaSumAuto", ActionID.INSERT_AUTOSUM);
+            Add("FramePropertiesDlg", 60201, 338, "FramePropertiesDlg");
+            Add("GapDepth", 60202);
+            Add("GapWidth", 60203);
+            Add("GoogleDriveDlg", -1, 0, null, OpenOnline);
+            Add("GradientAngle", -1);
+            Add("GradientDirection", 60206);
+            Add("GradientPresetList", -1);
+            Add("GradientStop", -1);
+            Add("GreetingLineDlg", 60209, 339, "GreetingLineDlg");
+            Add("GridGuidelineDlg", 60210, 340, "GridGuidelineDlg");
+            Add("GroupListPicture", 60211);
+            Add("HCellTypeDocument", -1);
+            Add("HShowTypeDocument", -1);
+            Add("HanjaDictionaryDlg", 60214, 341);
+            Add("HanjaNamesDicDlg", -1);
+            Add("HatchBackgroundAlpha", -1);
+            Add("HatchBackgroundColorList", 60217);
+            Add("HatchForegroundAlpha", -1);
+            Add("HatchForegroundColorList", 60219);
+            Add("HeaderList", 60220);
+            Add("HorizRuler", -1, 0, null, View);
+            Add("HorizScrollBar", -1, 0, null, View);
+            Add("HorizontalAbsolutePositionCombo", 60223);
+            Add("HorizontalAbsolutePositionRadio", 60224);
+            Add("HorizontalAbsolutePositionSpin", 60225);
+            Add("HorizontalBookLayoutCombo", 60226);
+            Add("HorizontalBookLayoutRadio", 60227);
+            Add("HorizontalBookLayoutRelativeTo", 60228);
+            Add("HorizontalFitnessCombo", 60229);
+            Add("HorizontalFitnessRadio", 60230);
+            Add("HorizontalFitnessRelativeTo", 60231);
+            Add("HorizontalLineDlg", 60232, 342, "HorizontalLineDlg");
+            Add("HorizontalRelativePositionCombo", 60233);
+            Add("HorizontalRelativePositionRadio", 60234);
+            Add("HorizontalRelativePositionSpin", 60235);
+            Add("HwordFrameList", 60236, 0, null, View);
+            Add("HyperLinkOpen", 60237);
+            Add("HyperlinkDlg", 60238, 343, "HyperlinkDlg");
+            Add("HyperlinkEditDlg", 60239, 343, "HyperlinkDlg");
+            Add("HyphenationAuto", 60240);
+            Add("HyphenationDlg", 60241, 344, "HyphenationDlg");
+            Add("HyphenationNone", 60242);
+            Add("ImportCharactersFromPicture", -1);
+            Add("ImportCharactersFromPictureDlg", -1);
+            Add("IncreaseMarginAll", 60245);
+            Add("InsertBuildingBlockContentControl", 60246);
+            Add("InsertCaptionDlg", 60247, 345, "InsertCaptionDlg");
+            Add("InsertCell", 60248, 304, "AddCellDlg");
+            Add("InsertChartList", 60249);
+            Add("InsertCheckBoxContentControl", 60250);
+            Add("InsertClipartDlg", 60251, 335, "InsertClipartDlg");
+            Add("InsertComboBoxContentControl", 60252);
+            Add("InsertDatePickerContentControl", 60253);
+            Add("InsertDropDownListContentControl", 60254);
+            Add("InsertEquationList", 60255);
+            Add("InsertFileDlg", 60256, 346, "InsertFileDlg");
+            Add("InsertFormulaDlg", 60257, 347, "FormulaDlg");
+            Add("InsertMergeField", -1);
+            Add("InsertPageNumBottom", 60259);
+            Add("InsertPageNumMargin", 60260);
+            Add("InsertPageNumPage", 60261);
+            Add("InsertPageNumTop", 60262);
+            Add("InsertPictureContentControl", 60263);
+            Add("InsertPictureDlg", 60264, 307);
+            Add("InsertPlainTextContentControl", 60265);
+            Add("InsertRecentSymbol", 60266);
+            Add("InsertRecentSymbolList", -1);
+            Add("InsertRepeatingSectionContentControl", 60268);
+            Add("InsertRichTextContentControl", 60269);
+            Add("InsertScreenShot", 60270);
+            Add("InsertScreenShotList", 60271);
+            Add("InsertShapeList", 60272);
+            Add("InsertShapeMulti", 60273);
+            Add("InsertSmartSearchedText", 60274);
+            Add("InsertSymbolDlg", 60275, 348, "InsertSymbolDlg");
+            Add("InsertTableDlg", 60276, 349, "InsertTableDlg");
+            Add("InsertTableMakeDlg", 60277, 349, "InsertTableDlg");
+            Add("InsertTablePresetButton", ActionID.ACTION_TABLE_PRESET);
+            Add("InsertTablePresetList", ActionID.ACTION_TABLE_PRESET_LIST);
+            Add("InsertTableRowCol", ActionID.ACTION_TABLE_ADDTABLE_ROWCOL);
+            Add("InsertTextBoxTemplate", 60281);
+            Add("InsertWordshopList", 60282);
+            Add("IntersectSelection", 60283);
+            Add("IntervalBetweenLables", 60284);
+            Add("IntervalBetweenTickMarks", 60285);
+            Add("InverseOrder", 60286);
+            Add("JapaneseClosingGreetingsDlg", 60287, 350, "JapaneseClosingGreetingsDlg");
+            Add("JapaneseGreetingsDlg", 60288, 351, "JapaneseGreetingsDlg");
+            Add("JapaneseOpeningGreetingsDlg", 60289, 352, "JapaneseOpeningGreetingsDlg");
+            Add("LabelTemplateDlg", 60290, 334, "EnvelopeAndLabelDlg");
+            Add("LanguageDlg", -1, 0, null, View);
+            Add("LauncherContentsDownload", -1, 0, null, OpenOnline);
+            Add("LauncherNewDocument", 60293, 0, null, NoDocument);
+            Add("LauncherPublicFreeFontBanner", -1, 0, null, NoDocument);
+            Add("LauncherViewAllApps", -1, 0, null, NoDocument);
+            Add("LayoutInTableCell", 60296);
+            Add("LayoutOptionDlg", -1);
+            Add("LegendOverlay", -1);
+            Add("LegendPosition", 60299);
+            Add("LineCompoundList", 60300);
+            Add("LineNumberOptionDlg", 60301, 353, "LineNumberOptionDlg");
+            Add("LineSpacingOptionDlg", 60302, 354, "LineSpacingOptionDlg");
+            Add("LoadNetfficeDlg", -1, 0, null, OpenOnline);
+            Add("LockAnchor", 60304);
+            Add("LockAspectRatio", -1);
+            Add("LogBaseValue", 60306);
+            Add("LogInDropboxDlg", 60307, 0, null, OpenOnline);
+            Add("LogInGoogleDriveDlg", 60308, 0, null, OpenOnline);
+            Add("LogInNetffice", -1, 0, null, OpenOnline);
+            Add("LogInYandexDiskDlg", 60310, 0, null, OpenOnline);
+            Add("MacroProtectionSettingDlg", 60311, 355, "MacroProtectionSettingDlg");
+            Add("MacroRunnerDlg", 60312, 356, "MacroRunnerDlg");
+            Add("MajorDateBaseUnit", 60313);
+            Add("MajorDateUnit", 60314);
+            Add("MajorDateUnitAuto", 60315);
+            Add("MajorUnit", 60316);
+            Add("MajorUnitAuto", 60317);
+            Add("MakeTOCDlg", 60318, 357, "MakeTOCDlg");
+            Add("MarginUserDefineDlg", 60319, 358);
+            Add("MarkerFormat", 60320);
+            Add("MarkerSize", 60321);
+            Add("MarkerTypes", 60322);
+            Add("MatchFieldDlg", 60323, 359, "MatchFieldDlg");
+            Add("MellevanConnectDlg", -1);
+            Add("MergeNewDocumentDlg", 60325, 360, "MailMergeDocumentDlg");
+            Add("MergePrintDlg", 60326, 361, "MailMergePrintDlg");
+            Add("MergeSendEmailDlg", 60327, 362, "MailMergeSendMessageDlg");
+            Add("MinorDateBaseUnit", 60328);
+            Add("MinorDateUnit", 60329);
+            Add("MinorDateUnitAuto", 60330);
+            Add("MinorUnit", 60331);
+            Add("MinorUnitAuto", 60332);
+            Add("MirrorPage", 60333, 0, null, View);
+            Add("ModifyCellHeight", ActionID.TABLE_EDIT_CELL_HEIGHT);
+            Add("ModifyCellWidth", ActionID.TABLE_EDIT_CELL_WIDTH);
+            Add("MoveObjectWithText", 60336);
+            Add("MoveRecord", -1);
+            Add("MultiLevelListDlg", 60338, 363, "MultiLevelListDlg");
+            Add("MultiplePagesButton", 60339, 0, null, View);
+            Add("NetfficeOpen", -1, 0, null, OpenOnline);
+            Add("NetfficeSave", 60341, 0, null, OnlineService);
+            Add("NetfficeSaveAs", 60342, 0, null, OnlineService);
+            Add("NewWindow", -1, 0, null, View);
+            Add("NotesOptionDlg", 60344, 364, "NotesOptionDlg");
+            Add("NumberingSetValueDlg", 60345, 365, "NumberingSetValueDlg");
+            Add("NumberingStyleDlg", 60346, 366, "ParaNumberStyleDlg");
+            Add("ObjectDistanceBottom", 60347);
+            Add("ObjectDistanceLeft", 60348);
+            Add("ObjectDistanceRight", 60349);
+            Add("ObjectDistanceTop", 60350);
+            Add("ObjectHeightRatio", 60351);
+            Add("ObjectPositionList", 60352);
+            Add("ObjectPropertyDlg", -1);
+            Add("ObjectPropertyWorkspace", -1);
+            Add("ObjectRotation", 60355);
+            Add("ObjectSetRatioSize", -1);
+            Add("ObjectWidthRatio", 60357);
+            Add("OfficeTalkWorkspace", -1, 0, null, OnlineService);
+            Add("OpenDataLinkAttributeDlg", 60359, 367, "DataLinkAttributeDlg");
+            Add("OpenDropboxDlg", -1, 0, null, OpenOnline);
+            Add("OpenFormatStyleWS", -1, 0, null, View);
+            Add("OpenGoogleDriveDlg", -1, 0, null, OpenOnline);
+            Add("OpenYandexDiskDlg", -1, 0, null, OpenOnline);
+            Add("OriginPicture", 60364);
+            Add("OtherPaperSizeDlg", 60365, 358, "SetupPaperDlg");
+            Add("OutLineNumberUI", 60366);
+            Add("OutlineColor", 60367);
+            Add("OutlineColorList", 60368);
+            Add("OutlineColorListWS", 60369);
+            Add("OutlineColorWS", 60370);
+            Add("OutlineEmpty", 60371);
+            Add("OutlineEmptyWS", 60372);
+            Add("OutlineFillTab", -1);
+            Add("OutlineGradientBrushAngle", -1);
+            Add("OutlineGradientDirection", -1);
+            Add("OutlineGradientPresetList", -1);
+            Add("OutlineGradientStop", -1);
+            Add("OutlineNumberLevelChangeUI", 60378);
+            Add("OutlineOptionDlg", -1);
+            Add("OutlineZoneHeaderColor", 60380);
+            Add("PageBordersDlg", 60381, 308, "PageBordersDlg");
+            Add("PageCoverList", 60382);
+            Add("PageMarginDlg", 60383, 358, "SetupPaperDlg");
+            Add("PageNumberFormatDlg", 60384, 368, "PageNumberFormatDlg");
+            Add("ParaDlg", 60385, 354, "ParaDlg");
+            Add("ParaNumberLevelChangeUI", 60386);
+            Add("ParaNumberUI", 60387);
+            Add("ParagraphForbiddenConfigDlg", 60388, 316, "ConfigDlg");
+            Add("PasteSpecialDlg", 60389, 369);
+            Add("PasteSpecialOriginal", 60390);
+            Add("PasteSpecialTextOnly", 60391);
+            Add("PdfDocPasswordDlg", 60392, 370);
+            Add("PenCap", 60393);
+            Add("PenJoin", 60394);
+            Add("PenWidthStyle", -1);
+            Add("PenWidthStyleList", 60396);
+            Add("PictureBorderStyleList", 60397);
+            Add("PictureBorderStyleNone", 60398);
+            Add("PictureBrightness", 60399);
+            Add("PictureBrightnessList", 60400);
+            Add("PictureColorSaturation", 60401);
+            Add("PictureColorTemperature", 60402);
+            Add("PictureCompressDlg", 60403, 371, "PictureCompressDlg");
+            Add("PictureContrast", 60404);
+            Add("PictureContrastList", 60405);
+            Add("PictureCorrections", 60406);
+            Add("PictureCrop", 60407);
+            Add("PictureCropAllDecrease", 60408);
+            Add("PictureCropAllIncrease", 60409);
+            Add("PictureCropBottom", 60410);
+            Add("PictureCropLeft", 60411);
+            Add("PictureCropRight", 60412);
+            Add("PictureCropTop", 60413);
+            Add("PictureEffectOptionDlg", -1);
+            Add("PictureGlowList", 60415);
+            Add("PictureObjectPropertyDlg", -1);
+            Add("PictureOtherColorList", 60417);
+            Add("PictureRecolor", 60418);
+            Add("PictureRecolorButton", -1);
+            Add("PictureRecolorDlg", -1);
+            Add("PictureRecolorList", 60421);
+            Add("PictureSaturationList", 60422);
+            Add("PictureSetOriginSize", -1);
+            Add("PictureTemperatureList", 60424);
+            Add("PlotSeriesOn", 60425);
+            Add("PreviewComment", -1, 0, null, View | MemoRights);
+            Add("PreviewDrawingObject", -1, 0, null, View);
+            Add("PreviewMarginBorder", 60428, 0, null, View);
+            Add("PreviewPictureObject", -1, 0, null, View);
+            Add("PreviewPrintOption", -1, 0, null, View);
+            Add("PreviewStatusBarInfoCtx", -1, 0, null, View);
+            Add("PreviewTextMarkerColor", -1, 0, null, View);
+            Add("PrintDlg", 60433, 372, "PrintDlg_HWord", View);
+            Add("RecolorNone", 60434);
+            Add("RelativeOriginalSize", 60435);
+            Add("RelieveDocumentProtectionDlg", 60436, 373, "RelieveDocumentProtectionDlg", View);
+            Add("RemovePageDlg", 60437, 374, "RemovePageDlg");
+            Add("ReplacePrivateInfoDlg", 60438, 375);
+            Add("RestrictEditingWorkspace", -1, 0, null, View);
+            Add("ReviewTrackChanges", -1, 0, null, View);
+            Add("Reviewers", -1, 0, null, View);
+            Add("RightAngleAxes", 60442);
+            Add("RubyTextDlg", 60443, 376, "RubyTextDlg");
+            Add("SBPaneOver", -1, 0, null, View);
+            Add("SBPanePageInfo", -1, 0, null, View);
+            Add("SBPaneTrackChange", -1, 0, null, View);
+            Add("SBPaneWordCount", -1, 0, null, View);
+            Add("SaveAsPDFDlg", -1, 0, null, View);
+            Add("SaveBlockDlg", -1);
+            Add("SaveDropboxDlg", -1, 0, null, OnlineService);
+            Add("SaveGoogleDriveDlg", -1, 0, null, OnlineService);
+            Add("SaveNetfficeDlg", -1, 0, null, OnlineService);
+            Add("SaveOptionDlg", 60453, 377, "SaveOptionDlg", View);
+            Add("SavePdfSetting", 60454, 378, "SavePDFSettingDlg", View);
+            Add("SaveYandexDiskDlg", -1, 0, null, OnlineService);
+            Add("SelectObjectList", 60456);
+            Add("SelectionDlg", -1);
+            Add("SeriesOverlap", 60458);
+            Add("SetupPaperDlg", 60459, 358, "SetupPaperDlg");
+            Add("ShadingDlg", 60460, 308, "PageBordersDlg");
+            Add("ShapeAbsoluteHeightRadio", 60461);
+            Add("ShapeAbsoluteHeightSpin", 60462);
+            Add("ShapeAbsoluteWidthRadio", 60463);
+            Add("ShapeAbsoluteWidthSpin", 60464);
+            Add("ShapeAnotherStyleList", 60465);
+            Add("ShapeBevelList", 60466);
+            Add("ShapeBevelTopNone", 60467);
+            Add("ShapeBevelZoneHeader", -1);
+            Add("ShapeDefaultProperty", 60469);
+            Add("ShapeFillAlphaWS", -1);
+            Add("ShapeGlowColorList", 60471);
+            Add("ShapeGlowList", 60472);
+            Add("ShapeGlowNone", 60473);
+            Add("ShapeGlowOptionDlg", -1);
+            Add("ShapeGlowSize", -1);
+            Add("ShapeGlowTransparency", -1);
+            Add("ShapeGlowZoneHeader", -1);
+            Add("ShapeHeight", 60478);
+            Add("ShapeLineAlphaWS", -1);
+            Add("ShapeReflectionBlur", -1);
+            Add("ShapeReflectionDistance", -1);
+            Add("ShapeReflectionList", 60482);
+            Add("ShapeReflectionNone", 60483);
+            Add("ShapeReflectionOptionDlg", -1);
+            Add("ShapeReflectionSize", -1);
+            Add("ShapeReflectionTransparency", -1);
+            Add("ShapeReflectionZoneHeader", -1);
+            Add("ShapeRelativeHeightCombo", 60488);
+            Add("ShapeRelativeHeightRadio", 60489);
+            Add("ShapeRelativeHeightSpin", 60490);
+            Add("ShapeRelativeWidthCombo", 60491);
+            Add("ShapeRelativeWidthRadio", 60492);
+            Add("ShapeRelativeWidthSpin", 60493);
+            Add("ShapeShadowAngle", -1);
+            Add("ShapeShadowBlur", -1);
+            Add("ShapeShadowColorList", 60496);
+            Add("ShapeShadowDistance", -1);
+            Add("ShapeShadowList", 60498);
+            Add("ShapeShadowNone", 60499);
+            Add("ShapeShadowOptionDlg", -1);
+            Add("ShapeShadowSize", -1);
+            Add("ShapeShadowSkew", -1);
+            Add("ShapeShadowTransparency", -1);
+            Add("ShapeShadowZoneHeader", -1);
+            Add("ShapeSoftEdgeList", 60505);
+            Add("ShapeSoftEdgeNone", 60506);
+            Add("ShapeSoftEdgeOptionDlg", -1);
+            Add("ShapeSoftEdgeSize", -1);
+            Add("ShapeSoftEdgeZoneHeader", -1);
+            Add("ShapeStyleList", 60510);
+            Add("ShapeTextAutoFit", -1);
+            Add("ShapeTextDirection", -1);
+            Add("ShapeTextNoRoation", -1);
+            Add("ShapeWidth", 60514);
+            Add("ShiftDeleteBack", 60515);
+            Add("ShowClipBoardWS", -1, 0, null, View);
+            Add("ShowDisplayUnits", 60517);
+            Add("ShowFormCheckBoxDlg", 60518, 379, "FFDataCheckBoxDlg");
+            Add("ShowFormDDListDlg", 60519, 380, "FFDataDDListDlg");
+            Add("ShowFormTextInputDlg", 60520, 381, "FFDataTextInputDlg");
+            Add("ShowLanguageDlg", 60521, 382, "ShowLanguageDlg", View);
+            Add("ShowPreviewStyle", -1);
+            Add("SmartSearchPen", -1);
+            Add("SortTextDlg", 60524, 383, "SortTextDlg");
+            Add("SpecifyIntervalUnit", 60525);
+            Add("SplitCellDlg", 60526, 384, "SplitCellDlg");
+            Add("SplitScreenAll", -1, 0, null, View);
+            Add("SplitScreenHoriz", -1, 0, null, View);
+            Add("SplitScreenNone", -1, 0, null, View);
+            Add("SplitScreenVert", -1, 0, null, View);
+            Add("StartSmartSearchPen", -1);
+            Add("StatusBarCapslock", -1, 0, null, View);
+            Add("StatusBarCapslockCtx", -1, 0, null, View);
+            Add("StatusBarContextMenu", -1, 0, null, View);
+            Add("StatusBarOverCtx", -1, 0, null, View);
+            Add("StatusBarPageInfoCtx", -1, 0, null, View);
+            Add("StatusBarSlider", -1, 0, null, View);
+            Add("StatusBarTrackChangeCtx", -1, 0, null, View);
+            Add("StatusBarViewModeCtx", -1, 0, null, View);
+            Add("StatusBarWordInfoCtx", -1, 0, null, View);
+            Add("StatusBarZoomInfoCtx", -1, 0, null, View);
+            Add("StatusBarZoomSliderCtx", -1, 0, null, View);
+            Add("StyleAddDlg", 60543, 385, "StyleAddDlg");
+            Add("StyleDlg", 60544, 386);
+            Add("StylePropertiesDlg", 60545, 387, "StylePropertiesDlg");
+            Add("StylePropertiesWithName", 60546, 387, "StylePropertiesDlg");
+            Add("StyleRenameDlg", 60547, 388, "StyleRenameDlg");
+            Add("StyleWSOption", 60548, 389, "WSStyleOptionDlg");
+            Add("TabConfigDlg", 60549, 390, "TabConfigDlg");
+            Add("TableBorderColor", ActionID.ACTION_TABLE_OUTLINE_COLOR);
+            Add("TableBorderColorAuto", ActionID.ACTION_TABLE_OUTLINE_COLOR_AUTO);
+            Add("TableBorderColorList", ActionID.ACTION_TABLE_OUTLINE_COLOR_LIST);
+            Add("TableDashStyleList", ActionID.ACTION_TABLE_DASH_STYlE_LIST);
+            Add("TableFillColor", ActionID.ACTION_TABLE_FILL_COLOR);
+            Add("TableFillColorList", ActionID.ACTION_TABLE_FILL_COLOR_LIST);
+            Add("TableFillEmpty", ActionID.ACTION_TABLE_FILL_EMPTY);
+            Add("TableObjectPropertyDlg", 60557, 391, "TableObjectPropertyDlg");
+            Add("TablePenWidthStyleList", ActionID.ACTION_TABLE_PEN_WIDTH_STYlE_LIST);
+            Add("TableStyleList", ActionID.ACTION_TABLE_STYLE_LIST);
+            Add("TemplateDlg", -1, 0, null, NewOrOpen);
+            Add("TextBoxMarginBottom", 60561);
+            Add("TextBoxMarginLeft", 60562);
+            Add("TextBoxMarginRight", 60563);
+            Add("TextBoxMarginTop", 60564);
+            Add("TextColor", 60565);
+            Add("TextColorAuto", 60566);
+            Add("TextColorList", 60567);
+            Add("TextCompoundDashSytleList", 60568);
+            Add("TextDashStyleList", 60569);
+            Add("TextDirectionCombo", 60570);
+            Add("TextDirectionDlg", 60571, 392, "TextDirectionDlg");
+            Add("TextEffectUI", 60572);
+            Add("TextFillColorTransparency", 60573);
+            Add("TextFillEmpty", 60574);
+            Add("TextFillGlobalColor", 60575);
+            Add("TextFillGradientBrushAngle", -1);
+            Add("TextFillTab", -1);
+            Add("TextFillZoneHeaderColor", 60578);
+            Add("TextGlowColorList", 60579);
+            Add("TextGlowList", 60580);
+            Add("TextGlowNone", 60581);
+            Add("TextGlowOptionDlg", -1);
+            Add("TextGlowSize", 60583);
+            Add("TextGlowTransparency", 60584);
+            Add("TextGlowZoneHeader", -1);
+            Add("TextGradientDirection", -1);
+            Add("TextGradientPresetList", 60587);
+            Add("TextGradientStop", -1);
+            Add("TextHighLight", -1);
+            Add("TextMarkerColor", -1);
+            Add("TextMarkerColorList", 60591);
+            Add("TextMarkerColorNone", -1);
+            Add("TextOutlineColor", 60593);
+            Add("TextOutlineColorList", 60594);
+            Add("TextOutlineColorTransparency", 60595);
+            Add("TextOutlineEmpty", 60596);
+            Add("TextOutlineFillGlobalColor", 60597);
+            Add("TextOutlineOptionDlg", -1);
+            Add("TextOutlineTab", -1);
+            Add("TextOutlineZoneHeaderColor", 60600);
+            Add("TextPenCap", 60601);
+            Add("TextPenJoin", 60602);
+            Add("TextPenWidth", -1);
+            Add("TextPenWidthStyleList", 60604);
+            Add("TextPropertyWorkspace", -1);
+            Add("TextReflectionBlur", 60606);
+            Add("TextReflectionDistance", 60607);
+            Add("TextReflectionList", 60608);
+            Add("TextReflectionNone", 60609);
+            Add("TextReflectionOptionDlg", -1);
+            Add("TextReflectionSize", 60611);
+            Add("TextReflectionTransparency", 60612);
+            Add("TextReflectionZoneHeader", -1);
+            Add("TextShading", 60614);
+            Add("TextShadingColorList", 60615);
+            Add("TextShadingEmpty", 60616);
+            Add("TextShadowAngle", 60617);
+            Add("TextShadowBlur", 60618);
+            Add("TextShadowColorList", 60619);
+            Add("TextShadowDistance", 60620);
+            Add("TextShadowList", 60621);
+            Add("TextShadowNone", 60622);
+            Add("TextShadowOptionDlg", -1);
+            Add("TextShadowSize", 60624);
+            Add("TextShadowSkew", 60625);
+            Add("TextShadowTransparency", 60626);
+            Add("TextShadowZoneHeader", -1);
+            Add("TextStyleList", 60628);
+            Add("TextToTableDlg", 60629, 393, "TextToTableDlg");
+            Add("TextToTableOptionDlg", ActionID.TEXT_TO_TABLE_OPTION);
+            Add("TextTransformList", 60631);
+            Add("TextTransformNone", 60632);
+            Add("TextTransformOptionDlg", -1);
+            Add("ThesaurusDlg", 60634, 394);
+            Add("ToggleGrid", 60635, 0, null, View);
+            Add("ToggleSelectionShape", -1);
+            Add("ToggleStatusBar", -1, 0, null, View);
+            Add("ToggleToolBox", -1, 0, null, View);
+            Add("TrackingChangesOptionDlg", 60639, 395, "TrackingChangesOptionDlg");
+            Add("TrendlineCustomName", 60640);
+            Add("TrendlineForecastBackward", 60641);
+            Add("TrendlineForecastForward", 60642);
+            Add("TrendlineMovingAvgPeriod", 60643);
+            Add("TrendlineName", 60644);
+            Add("TrendlinePolynomialOrder", 60645);
+            Add("TrendlineType", 60646);
+            Add("TwoLinesInOneDlg", 60647, 396, "TwoLinesInOneDlg");
+            Add("Underline", 60648);
+            Add("UnderlineColorAuto", 60649);
+            Add("UnderlineColorList", 60650);
+            Add("UnderlineList", 60651);
+            Add("UndoList", -1);
+            Add("UpdateField", 60653);
+            Add("UpdateFormulaDlg", 60654, 347, "FormulaDlg");
+            Add("UpdateStyleToSelection", -1);
+            Add("UpdateTOCDlg", 60656, 397, "UpdateTOCDlg");
+            Add("UserConfigDlg", -1);
+            Add("VertRuler", -1, 0, null, View);
+            Add("VertScrollBar", -1, 0, null, View);
+            Add("VerticalAbsolutePositionCombo", 60660);
+            Add("VerticalAbsolutePositionRadio", 60661);
+            Add("VerticalAbsolutePositionSpin", 60662);
+            Add("VerticalFitnessCombo", 60663);
+            Add("VerticalFitnessRadio", 60664);
+            Add("VerticalFitnessRelativeTo", 60665);
+            Add("VerticalRelativePositionCombo", 60666);
+            Add("VerticalRelativePositionRadio", 60667);
+            Add("VerticalRelativePositionSpin", 60668);
+            Add("WSStyleList", 60669);
+            Add("WaterMarkDlg", 60670, 398, "WaterMarkDlg");
+            Add("WaterMarkList", 60671);
+            Add("WindowList", -1, 0, null, View);
+            Add("WindowListDlg", -1, 0, "WindowListDlg", View);
+            Add("WorkspaceFind", -1, 0, null, View);
+            Add("WrapTextInShape", -1);
+            Add("WrappingText", 60676);
+            Add("YandexDiskDlg", -1, 0, null, OpenOnline);
+            Add("ZoomDlg", 60678, 399, "ZoomDlg_Hword", View);
+            Add("ZoomList", -1, 0, null, View);
+            Add("Bold", 60680);
+            Add("Italic", 60681);
+            Add("Copy", 60682, 0, null, View);
+            Add("Cut", 60683);
+            Add("Undo", 60684);
+            Add("Redo", 60685);
+            Add("SelectAll", 60686, 0, null, View);
+            Add("InsertMemo", 49153, 20);
+            Add("DeleteMemo", 60688);
+            Add("TrackChanges", 60689);
+            Add("ToggleInputMode", 60690);
+        }
+
+        private static void Add(string name, int actionId, int parameterSetId = 0, string dlgName = null, uint actorFlags = 0)
+        {
+            Table[name] = new Entry { ActionId = actionId, ParameterSetId = parameterSetId, DlgName = dlgName, ActorFlags = actorFlags };
         }
 
         public void InitCommands()
@@ -39,11 +749,10 @@ namespace Hword
             foreach (Command command in HwordApp.CommandManager.Commands.Values)
             {
                 HwordCommand hwordCommand = command as HwordCommand;
-                if (hwordCommand == null)
+                if (hwordCommand != null)
                 {
-                    continue;
+                    Configure(hwordCommand);
                 }
-                Configure(hwordCommand);
             }
         }
 
@@ -72,23 +781,21 @@ namespace Hword
             return null;
         }
 
-        private void Configure(HwordCommand command)
+        /// <summary>
+        /// Gives the command its line of the table; a command the table does not list keeps what
+        /// it has.
+        /// </summary>
+        internal static void Configure(HwordCommand command)
         {
-            int actionId;
-            string actorName = command.Actor ?? string.Empty;
-            int dot = actorName.LastIndexOf('.');
-            if (dot >= 0)
+            Entry entry;
+            if (command == null || !Table.TryGetValue(command.Name, out entry))
             {
-                actorName = actorName.Substring(dot + 1);
+                return;
             }
-            if (command.ActionId <= 0 && actionIdByActor.TryGetValue(actorName, out actionId))
-            {
-                command.ActionId = actionId;
-            }
-            if (string.IsNullOrEmpty(command.DlgName) && dlgNames.Contains(command.Name))
-            {
-                command.DlgName = command.Name;
-            }
+            command.ActionId = entry.ActionId;
+            command.ParameterSetId = entry.ParameterSetId;
+            command.DlgName = entry.DlgName;
+            command.ActorFlagsEx = entry.ActorFlags;
         }
     }
 }

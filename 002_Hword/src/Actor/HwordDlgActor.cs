@@ -57,13 +57,15 @@ namespace Hword.Actor
             {
                 return false;
             }
-            if (Dlg == null)
+            // A command that names no dialog runs an actor that shows its own (a file or system
+            // dialog in OnPopup), or none.
+            if (Dlg == null && !string.IsNullOrEmpty(command.DlgName))
             {
                 Dlg = new DlgFactory(HwordApp.ControlEngine).Create(command.DlgName);
-            }
-            if (Dlg == null)
-            {
-                return false;
+                if (Dlg == null)
+                {
+                    return false;
+                }
             }
             IParameterSetConverter converter = OnCreateParameterSetConverter();
             ParameterSetConverter = converter as ParameterSetConverter ?? (converter == null ? null : new ConverterAdapter(converter));

@@ -173,31 +173,31 @@ namespace HwordDefine
 {
     public sealed class ActionID
     {
-        public const int ACTION_TABLE_ADDTABLE_ROWCOL = 1;
-        public const int ACTION_TABLE_DASH_STYlE_LIST = 2;
-        public const int ACTION_TABLE_FILL_COLOR = 3;
-        public const int ACTION_TABLE_FILL_COLOR_LIST = 4;
-        public const int ACTION_TABLE_FILL_EMPTY = 5;
-        public const int ACTION_TABLE_OUTLINE_COLOR = 6;
-        public const int ACTION_TABLE_OUTLINE_COLOR_AUTO = 7;
-        public const int ACTION_TABLE_OUTLINE_COLOR_LIST = 8;
-        public const int ACTION_TABLE_PEN_WIDTH_STYlE_LIST = 9;
-        public const int ACTION_TABLE_PRESET = 10;
-        public const int ACTION_TABLE_PRESET_LIST = 11;
-        public const int ACTION_TABLE_STYLE_LIST = 12;
-        public const int DELETE_CELL_OPTION = 13;
-        public const int INSERT_AUTOAVERAGE = 14;
-        public const int INSERT_AUTOPRODUCT = 15;
-        public const int INSERT_AUTOSUM = 16;
-        public const int INSERT_FORMULA_EASY = 17;
-        public const int TABLE_EDIT_CELL_HEIGHT = 18;
-        public const int TABLE_EDIT_CELL_WIDTH = 19;
-        public const int TEXT_TO_TABLE_OPTION = 20;
-        public const int INSERT_GENUINE_SHAPE = 21;
-        public const int SHAPE_BEVEL_DLG = 22;
-        public const int SHAPE_REFLECTION = 23;
-        public const int SHAPE_SHADOW_DLG = 24;
-        public const int SHAPE_SOFT_EDGE = 25;
+        public const int ACTION_TABLE_ADDTABLE_ROWCOL = 59001;
+        public const int ACTION_TABLE_DASH_STYlE_LIST = 59002;
+        public const int ACTION_TABLE_FILL_COLOR = 59003;
+        public const int ACTION_TABLE_FILL_COLOR_LIST = 59004;
+        public const int ACTION_TABLE_FILL_EMPTY = 59005;
+        public const int ACTION_TABLE_OUTLINE_COLOR = 59006;
+        public const int ACTION_TABLE_OUTLINE_COLOR_AUTO = 59007;
+        public const int ACTION_TABLE_OUTLINE_COLOR_LIST = 59008;
+        public const int ACTION_TABLE_PEN_WIDTH_STYlE_LIST = 59009;
+        public const int ACTION_TABLE_PRESET = 59010;
+        public const int ACTION_TABLE_PRESET_LIST = 59011;
+        public const int ACTION_TABLE_STYLE_LIST = 59012;
+        public const int DELETE_CELL_OPTION = 59013;
+        public const int INSERT_AUTOAVERAGE = 59014;
+        public const int INSERT_AUTOPRODUCT = 59015;
+        public const int INSERT_AUTOSUM = 59016;
+        public const int INSERT_FORMULA_EASY = 59017;
+        public const int TABLE_EDIT_CELL_HEIGHT = 59018;
+        public const int TABLE_EDIT_CELL_WIDTH = 59019;
+        public const int TEXT_TO_TABLE_OPTION = 59020;
+        public const int INSERT_GENUINE_SHAPE = 59021;
+        public const int SHAPE_BEVEL_DLG = 59022;
+        public const int SHAPE_REFLECTION = 59023;
+        public const int SHAPE_SHADOW_DLG = 59024;
+        public const int SHAPE_SOFT_EDGE = 59025;
     }
     public enum CodePage
     {
@@ -625,11 +625,15 @@ namespace HwordDefine.Default
         PROPERTY_WORKSPACE_LINE_GRADIENT = 23,
         PROPERTY_WORKSPACE_TEXT_FILL_GRADIENT = 24,
     }
+    /// <summary>
+    /// Tabs of the object property pane, by their place in its IDC_ShapeProperty tab
+    /// (ObjectPropertyWorkspaceBaseActor.ObjectPropertyTab).
+    /// </summary>
     public sealed class ObjectPropertySheet
     {
-        public const int kSHEET_LAYOUT_SIZE = 1;
-        public const int kSHEET_TEXT_EFFECT = 2;
-        public const int kSHEET_TEXT_FORMAT = 3;
+        public const int kSHEET_LAYOUT_SIZE = 4;
+        public const int kSHEET_TEXT_EFFECT = 3;
+        public const int kSHEET_TEXT_FORMAT = 2;
     }
     public sealed class ParameterName
     {

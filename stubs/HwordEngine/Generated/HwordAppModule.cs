@@ -486,7 +486,7 @@ namespace HwordAppModule
     }
     public partial class FrameWorkSpaceTabs
     {
-        public const int Picture = 1;
+        public const int Picture = 5;
     }
     public partial class GlobalPropertyID
     {

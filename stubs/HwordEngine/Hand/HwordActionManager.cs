@@ -19,7 +19,7 @@ namespace HwordAppModule
         /// </summary>
         public TalretecAction CreateAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, int actionId)
         {
-            return doc == null || actionId <= 0 ? null : new TalretecAction(actionId, 0);
+            return doc == null || actionId <= 0 ? null : new TalretecAction(actionId, ActionSets.Of(actionId));
         }
 
         /// <summary>

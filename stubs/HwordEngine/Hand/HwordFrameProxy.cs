@@ -53,9 +53,12 @@ namespace HwordAppModule
             return uiHelper;
         }
 
+        /// <summary>
+        /// The action with the parameter set it takes (ActionSets).
+        /// </summary>
         public TalretecAction CreateAction(int actionId)
         {
-            return new TalretecAction(actionId, 0);
+            return new TalretecAction(actionId, ActionSets.Of(actionId));
         }
 
         /// <summary>

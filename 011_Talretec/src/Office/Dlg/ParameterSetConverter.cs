@@ -37,7 +37,8 @@ namespace Talretec.Office.Dlg
 
             DlgToEngine = ToEngine,
             OutFromDlg = ToEngine,
-            ToEngineSet = ToEngine,
+            // The page dialogs, its only users, open on every item it carries.
+            ToEngineSet = Both,
             DialogToParameterSet = ToEngine,
             DlgToSet = ToEngine,
             DLG_TO_PSET = ToEngine,
