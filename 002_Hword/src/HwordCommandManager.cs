@@ -348,7 +348,7 @@ namespace Hword
             Add("LegendPosition", 60299);
             Add("LineCompoundList", 60300);
             Add("LineNumberOptionDlg", 60301, 353, "LineNumberOptionDlg");
-            Add("LineSpacingOptionDlg", 60302, 354, "LineSpacingOptionDlg");
+            Add("LineSpacingOptionDlg", 60302, 354, "ParaDlg");
             Add("LoadNetfficeDlg", -1, 0, null, OpenOnline);
             Add("LockAnchor", 60304);
             Add("LockAspectRatio", -1);
