@@ -490,7 +490,7 @@ namespace HwordAppModule
     }
     public partial class FrameWorkSpaceTabs
     {
-        public const int Picture = 1;
+        public const int Picture = 5;
     }
     public partial class GlobalPropertyID
     {
