@@ -737,6 +737,7 @@ namespace Hword
             Add("DeleteMemo", 60688);
             Add("TrackChanges", 60689);
             Add("ToggleInputMode", 60690);
+            Add("TextToTable", 60629, 393, "TextToTableDlg");
         }
 
         private static void Add(string name, int actionId, int parameterSetId = 0, string dlgName = null, uint actorFlags = 0)

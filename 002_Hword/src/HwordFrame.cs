@@ -250,6 +250,9 @@ namespace Hword
             return OpenNewDocument(true);
         }
 
+        /// <summary>
+        /// A blank document in this frame; the start page, when it is up, closes on it.
+        /// </summary>
         public bool OpenNewDocument(bool isShow)
         {
             HwordDocProxy doc = HwordApp.Instance.AppProxy.NewDocument();
@@ -258,6 +261,10 @@ namespace Hword
                 return false;
             }
             SetDocument(doc, string.Empty);
+            if (FrameWindow.Launcher != null)
+            {
+                FrameWindow.Launcher.Close();
+            }
             if (isShow)
             {
                 ShowFrame(true);
@@ -272,7 +279,8 @@ namespace Hword
 
         /// <summary>
         /// Opens the file into this frame; a missing file or one the engine cannot read shows the
-        /// error and gives false.
+        /// error and gives false. The start page closes once the document is in the frame, so it
+        /// stays up when the open fails and its closing makes no blank document.
         /// </summary>
         public bool OpenDocument(string path, OpenType openType, OpenAttr openAttr, bool isAddRecent = true)
         {
@@ -300,6 +308,10 @@ namespace Hword
                     return false;
                 }
                 SetDocument(doc, path);
+                if (FrameWindow.Launcher != null)
+                {
+                    FrameWindow.Launcher.Close();
+                }
                 if (isAddRecent && (openAttr & OpenAttr.TEMPLATEFILE_OPEN) == 0)
                 {
                     RegisterFilePath(path);

@@ -92,7 +92,8 @@ namespace Hword.Actor
     }
 
     /// <summary>
-    /// A launcher menu entry: shows the body panel of GetBodyType in the current frame's launcher.
+    /// A launcher menu entry: shows the body panel of GetBodyType in the current frame's launcher,
+    /// creating the word processor's panel for it the first time.
     /// </summary>
     public abstract class HwordLauncherActor : HwordFrameActor
     {
@@ -115,7 +116,31 @@ namespace Hword.Actor
             {
                 current.Launcher.CategoryFocus(args.Sender.CommandRef.Name);
             }
-            current.Launcher.SetBodyPanel(type);
+            if (current.Launcher.ContainBodyPanel(type))
+            {
+                current.Launcher.SetBodyPanel(type);
+                return true;
+            }
+            switch (type)
+            {
+                case LauncherBodyType.NewDocument:
+                    current.Launcher.SetBodyPanel(type, new Hword.Dlg.LauncherNewDocument(HwordApp.ControlEngine));
+                    break;
+                case LauncherBodyType.ContentDownload:
+                    // The store page needs the web browser; without it no panel is created.
+                    if (!Talretec.Util.TalretecWebBrowserUtil.IsUsable("IDS_DownloadOnlineTemplates"))
+                    {
+                        return false;
+                    }
+                    current.Launcher.SetBodyPanel(type, new Hword.Dlg.HwordContentsDownloadPanel(HwordApp.ControlEngine));
+                    break;
+                case LauncherBodyType.ViewAllApps:
+                    current.Launcher.SetBodyPanel(type, new Talretec.Office.Dlg.ViewAllAppsPanel(HwordApp.ControlEngine));
+                    break;
+                default:
+                    current.Launcher.SetBodyPanel(type);
+                    break;
+            }
             return true;
         }
     }

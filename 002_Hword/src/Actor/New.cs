@@ -15,6 +15,15 @@ namespace Hword.Actor
     /// </summary>
     internal class NewActor : HwordFrameActor
     {
+        /// <summary>
+        /// On the start page the frame has no view: the new document goes into it and closes the
+        /// start page (HwordFrame.OpenNewDocument), instead of the closing making one first.
+        /// </summary>
+        protected override bool OnIsShowLauncher()
+        {
+            return true;
+        }
+
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {
             // A frame with no view is reused for the new document; otherwise a new frame is made.
@@ -143,6 +152,15 @@ namespace Hword.Actor
     /// </summary>
     internal class RecentFileListActor : HwordFrameActor
     {
+        /// <summary>
+        /// The start page stays until the file is open (HwordFrame.OpenDocument closes it), so
+        /// picking a recent file makes no blank document first.
+        /// </summary>
+        protected override bool OnIsShowLauncher()
+        {
+            return true;
+        }
+
         protected override bool OnRun(Talretec.Controls.RunEventArgs args)
         {
             Talretec.Controls.Widgets.RecentFileList widget = args.Sender as Talretec.Controls.Widgets.RecentFileList;

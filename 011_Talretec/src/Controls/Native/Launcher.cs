@@ -80,7 +80,7 @@ namespace Talretec.Controls.Native
 
         /// <summary>
         /// Keeps panel as the body of that type (a panel kept before for it is disposed) and
-        /// shows it.
+        /// shows it; a launcher panel loads its layout first (LauncherPanel.Init).
         /// </summary>
         public void SetBodyPanel(LauncherBodyType type, View panel)
         {
@@ -90,6 +90,10 @@ namespace Talretec.Controls.Native
 
             if (panel != null)
                 panel.Parent = this;
+
+            LauncherPanel launcherPanel = panel as LauncherPanel;
+            if (launcherPanel != null && !launcherPanel.IsInit)
+                launcherPanel.Init();
 
             this.bodyPanels[type] = panel;
             SetBodyPanel(type);
