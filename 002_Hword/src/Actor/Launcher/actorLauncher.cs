@@ -44,9 +44,7 @@ namespace Hword.Actor.Launcher
         /// <returns>정상적으로 동작 되었는지 여부</returns>
         protected override bool OnRun(RunEventArgs args)
         {
-            // A click on the launcher's button makes the document; a run with no button (the
-            // launcher's default command as it is shown) shows the new-document panel.
-            if (args.CommandType == CommandType.Done_Click && args.Sender is Button)
+            if (args.CommandType == CommandType.Done_Click)
             {
                 // The ${App} and ${Culture} tokens are resolved by PathToAbsolute below, so the
                 // template is taken from the folder for the current UI culture.

@@ -120,7 +120,8 @@ namespace Talretec.Controls.Native
             if (commandName == null && this.DefaultCommandRef != null)
             {
                 commandName = this.DefaultCommandRef.Name;
-                this.Engine.ActorManager.Run(this.DefaultCommandRef, null);
+                // Not a click: the page's command shows its body panel rather than acting.
+                this.Engine.ActorManager.Run(new RunEventArgs(this.Engine, this.DefaultCommandRef, CommandType.None), null);
             }
 
             GetImpl().OnShow(this.Engine.StringManager.AppName, commandName);
