@@ -100,6 +100,14 @@ namespace Talretec.Controls.Native
             UpdateText();
         }
 
+        /// <summary>
+        /// For the spins a control template holds (the colour spectrum's PART_Spin1-3); nothing
+        /// here reads the engine.
+        /// </summary>
+        public SpinImpl() : this(null)
+        {
+        }
+
         #region Events
 
         /// <summary>
