@@ -54,5 +54,28 @@ namespace Hsl.Tests
             Assert.Equal("Quarterly review", converter.ToEngineSet(dlg).GetString((int)Hsl.Define.HDEngineSet.eHDEngineSetId.HwpParamHtmlPageTitle));
             Assert.False(converter.ToEngineSet(new TalretecParameterSet(0)).ItemExist((int)Hsl.Define.HDEngineSet.eHDEngineSetId.HwpParamHtmlPageTitle));
         }
+
+        [Fact]
+        public void A_section_rename_shows_every_section_name_and_hands_back_only_the_new_name()
+        {
+            IParameterSetConverter converter = Make("Hsl.Actor.Edit.SectionRenameDlgActor", "SectionRenameDlgParameterSetConvert", 0, 592);
+            TalretecParameterSet engine = new TalretecParameterSet(0);
+            TalretecParameterArray names = new TalretecParameterArray(2);
+            names.SetString(0, "Intro");
+            names.SetString(1, "Results");
+            engine.SetString(16384, "Results");
+            engine.SetItemArray(16385, names);
+
+            // The dialog's items: 0 the section's name (IDC_SectionName), 1 every name (IDC_SectionNames).
+            TalretecParameterSet dlg = converter.ToDlgSet(engine);
+            Assert.Equal("Results", dlg.GetString(0));
+            Assert.Equal("Intro", dlg.GetItemArray(1).GetString(0));
+
+            dlg.SetString(0, "Summary");
+            TalretecParameterSet back = converter.ToEngineSet(dlg);
+            Assert.Equal(592, back.GetSetID());
+            Assert.Equal("Summary", back.GetString(16384));
+            Assert.False(back.ItemExist(16385));
+        }
     }
 }

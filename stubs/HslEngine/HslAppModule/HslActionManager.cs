@@ -1,9 +1,11 @@
 // Stand-in for the engine's action manager (HslAppModule.HslActionManager): creates and runs the
 // engine actions the program's commands name. Slide actions (insert, duplicate, hide, remove,
-// move, move between slides, change the working slide) edit the frame's in-memory document; new,
-// open, save and save as make, open and write documents; the show actions open and close the
-// frame's show windows; every other action keeps the last parameter set it ran with and hands it
-// back as its defaults (TalretecParameterSetModule.TalretecAction without handlers).
+// move, move between slides, change the working slide, transition, animation effect, add and
+// rename section) edit the frame's in-memory document; new, open, save and save as make, open and
+// write documents; the view actions have the frame lay out the normal and master views; the show
+// actions open and close the frame's show windows; every other action keeps the last parameter
+// set it ran with and hands it back as its defaults (TalretecParameterSetModule.TalretecAction
+// without handlers).
 using System;
 using System.Collections.Generic;
 using TalretecParameterSetModule;
@@ -41,12 +43,37 @@ namespace HslAppModule
     /// <summary>Makes the slide at item WorkingPageIndexItem of the set the working slide.</summary>
     public const int ActionChangeWorkingPage = 53704;
     public const int WorkingPageIndexItem = 0;
+    /// <summary>Gives the working slide the transition whose number is at item TransitionValueItem (the transition galleries, TransitionListActor).</summary>
+    public const int ActionTransition = 34309;
+    public const int TransitionValueItem = 1;
+    /// <summary>Adds the effect whose id is at item EffectIdItem to the working slide (the add-effect lists, AnimationListActor).</summary>
+    public const int ActionAddEntranceEffect = 36256;
+    public const int ActionAddEmphasisEffect = 36257;
+    public const int ActionAddExitEffect = 36258;
+    public const int ActionAddPathEffect = 36259;
+    public const int EffectIdItem = 16384;
+    public const int ActionAddSection = 34177;
+    /// <summary>Renames the chosen section to the name at item SectionNameItem; its defaults hold the name and, at SectionNamesItem, every section's name.</summary>
+    public const int ActionRenameSection = 34178;
+    public const int SectionNameItem = 16384;
+    public const int SectionNamesItem = 16385;
+    public const int ActionSlideMaster = 53312;
+    public const int ActionHandoutMaster = 53313;
+    public const int ActionNoteMaster = 53314;
+    public const int ActionNormalView = 53315;
+    public const int ActionCloseMaster = 53318;
 
+    /// <summary>The preset class (entrance 0, exit 1, emphasis 2, motion path 3) of the effects each add-effect action adds (set before s_Instance, whose constructor reads them); 36024 and 36025 add the last two motion paths of the list.</summary>
+    private static readonly Dictionary<int, uint> s_EffectClasses = new Dictionary<int, uint> { { ActionAddEntranceEffect, 0 }, { ActionAddEmphasisEffect, 2 }, { ActionAddExitEffect, 1 }, { ActionAddPathEffect, 3 }, { 36024, 3 }, { 36025, 3 } };
+    /// <summary>The layout (HslLayoutManager's numbers: 4 slide master, 5 handout master, 6 notes master, 8 normal) each view action shows; closing a master view goes back to the normal view.</summary>
+    private static readonly Dictionary<int, int> s_ViewLayouts = new Dictionary<int, int> { { ActionSlideMaster, 4 }, { ActionHandoutMaster, 5 }, { ActionNoteMaster, 6 }, { ActionNormalView, HslUIHelper.LayoutType.SLIDE_EDIT }, { ActionCloseMaster, HslUIHelper.LayoutType.SLIDE_EDIT } };
     private static readonly HslActionManager s_Instance = new HslActionManager();
 
     private readonly Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>> m_Handlers = new Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>>();
+    /// <summary>The handled actions that fill their set with the document's values before a dialog opens on it.</summary>
+    private readonly Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>> m_Defaults = new Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>>();
     /// <summary>The handled actions that take a parameter set.</summary>
-    private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs };
+    private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs, ActionTransition, ActionAddEntranceEffect, ActionAddEmphasisEffect, ActionAddExitEffect, ActionAddPathEffect, 36024, 36025, ActionRenameSection };
     /// <summary>The handled actions that run without a document (from the launcher).</summary>
     private static readonly HashSet<int> s_WithoutDocument = new HashSet<int> { ActionNew, ActionOpen };
 
@@ -81,6 +108,20 @@ namespace HslAppModule
       m_Handlers[ActionPresenterShow] = (frame, set) => frame.StartShow(HslFrameProxy.ShowPresenter);
       m_Handlers[ActionRehearsal] = (frame, set) => frame.StartShow(HslFrameProxy.ShowRehearsal);
       m_Handlers[ActionQuitShow] = (frame, set) => frame.QuitShow();
+      m_Handlers[ActionTransition] = (frame, set) => set != null && set.ItemExist(TransitionValueItem) && frame.SetTransition(set.GetUInt(TransitionValueItem));
+      foreach (KeyValuePair<int, uint> effect in s_EffectClasses)
+      {
+        uint presetClass = effect.Value;
+        m_Handlers[effect.Key] = (frame, set) => set != null && set.ItemExist(EffectIdItem) && frame.AddEffect(presetClass, (uint)set.GetUInt(EffectIdItem));
+      }
+      m_Handlers[ActionAddSection] = (frame, set) => frame.AddSection();
+      m_Handlers[ActionRenameSection] = (frame, set) => set != null && frame.RenameSection(set.GetString(SectionNameItem));
+      m_Defaults[ActionRenameSection] = (frame, set) => frame.GetSectionNames(set, SectionNameItem, SectionNamesItem);
+      foreach (KeyValuePair<int, int> view in s_ViewLayouts)
+      {
+        int layoutType = view.Value;
+        m_Handlers[view.Key] = (frame, set) => frame.ShowLayout(layoutType);
+      }
     }
 
     public static HslActionManager GetInstance() { return s_Instance; }
@@ -96,7 +137,11 @@ namespace HslAppModule
       {
         HslFrameProxy frame = marker != null ? marker.Frame : null;
         bool isWithoutDocument = s_WithoutDocument.Contains(actionID);
-        return new TalretecAction(actionID, 0, set => (isWithoutDocument || frame != null && frame.IsAttached) && handler(frame, set), set => set != null);
+        Func<HslFrameProxy, TalretecParameterSet, bool> defaults;
+        Func<TalretecParameterSet, bool> getDefault = set => set != null;
+        if (m_Defaults.TryGetValue(actionID, out defaults))
+          getDefault = set => set != null && frame != null && frame.IsAttached && defaults(frame, set);
+        return new TalretecAction(actionID, 0, set => (isWithoutDocument || frame != null && frame.IsAttached) && handler(frame, set), getDefault);
       }
       return new TalretecAction(actionID, 0);
     }
@@ -139,6 +184,8 @@ namespace HslAppModule
           return index < count - 1;
         case ActionRemoveSlide:
           return count > 1;
+        case ActionRenameSection:
+          return frame.GetSectionCount() > 0;
       }
       return true;
     }

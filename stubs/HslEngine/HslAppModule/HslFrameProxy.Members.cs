@@ -15,7 +15,7 @@ namespace HslAppModule
     public void ChangedTheme() { }
     public bool CheckWebURL(string url) { return default(bool); }
     public void ClearFindAllData() { }
-    public void CloseDocument() { m_IsAttached = false; m_DocumentPath = null; m_Title = null; m_Pages.Clear(); m_HiddenPages.Clear(); m_SlideXml.Clear(); m_WorkingPage = -1; m_IsModified = false; m_IsReadOnly = false; }
+    public void CloseDocument() { m_IsAttached = false; m_DocumentPath = null; m_Title = null; m_Pages.Clear(); m_HiddenPages.Clear(); m_SlideXml.Clear(); m_Transitions.Clear(); m_Effects.Clear(); m_Sections.Clear(); m_WorkingPage = -1; m_IsModified = false; m_IsReadOnly = false; }
     public int ConvertAttToDir(int transitionID, int attributeID) { return default(int); }
     public int ConvertDirToAtt(int transitionID, int dir) { return default(int); }
     public void CreateBackupFile() { }
@@ -87,7 +87,6 @@ namespace HslAppModule
     public int GetTransitionDelayedTime() { return StandInState.Get<int>(this, "TransitionDelayedTime"); }
     public int GetTransitionDirection() { return StandInState.Get<int>(this, "TransitionDirection"); }
     public int GetTransitionDuration() { return StandInState.Get<int>(this, "TransitionDuration"); }
-    public int GetTransitionID() { return StandInState.Get<int>(this, "TransitionID"); }
     public bool GetTransitionIsDelayed() { return StandInState.Get<bool>(this, "TransitionIsDelayed"); }
     public bool GetTransitionIsMouseClick() { return StandInState.Get<bool>(this, "TransitionIsMouseClick"); }
     public bool GetTransitionIsSoundRepeat() { return StandInState.Get<bool>(this, "TransitionIsSoundRepeat"); }
@@ -96,7 +95,7 @@ namespace HslAppModule
     public HslUIHelper GetUIHelper() { return m_UIHelper ?? (m_UIHelper = new HslUIHelper()); }
     public HslUIImageManager GetUIImageManager() { return m_UIImageManager ?? (m_UIImageManager = new HslUIImageManager()); }
     public int GetWorkPageSlideType() { return m_IsAttached ? 1 : 0; }
-    public HslWorkspaceManager GetWorkspaceManager() { return m_WorkspaceManager ?? (m_WorkspaceManager = new HslWorkspaceManager()); }
+    public HslWorkspaceManager GetWorkspaceManager() { return m_WorkspaceManager ?? (m_WorkspaceManager = new HslWorkspaceManager { Frame = this }); }
     public void InitDocTemplate() { }
     /// <summary>Once the frame's window has loaded and a document is attached, the frame lays out the normal view (layout 8) and makes it active.</summary>
     public void InitFrameLayout(bool isRegisterFilePath)
@@ -138,6 +137,7 @@ namespace HslAppModule
       if (pageIndex < 0 || pageIndex >= m_Pages.Count)
         return false;
       m_WorkingPage = pageIndex;
+      m_SelectedSection = -1;
       NotifyViews(null);
       return true;
     }
@@ -149,7 +149,10 @@ namespace HslAppModule
       XElement content;
       if (copyOf >= 0 && copyOf < m_Pages.Count && m_SlideXml.TryGetValue(m_Pages[copyOf], out content))
         m_SlideXml[guid] = new XElement(content);
+      if (copyOf >= 0 && copyOf < m_Pages.Count)
+        CopySlideProperties(m_Pages[copyOf], guid);
       m_Pages.Insert(index, guid);
+      ShiftSections(index, 1);
       m_WorkingPage = index;
       m_IsModified = true;
       NotifyViews(view => view.InsertSlidePage(guid, index));
@@ -163,7 +166,10 @@ namespace HslAppModule
       string guid = m_Pages[index];
       m_HiddenPages.Remove(guid);
       m_SlideXml.Remove(guid);
+      m_Transitions.Remove(guid);
+      m_Effects.Remove(guid);
       m_Pages.RemoveAt(index);
+      ShiftSections(index, -1);
       m_WorkingPage = Math.Min(m_WorkingPage, m_Pages.Count - 1);
       m_IsModified = true;
       NotifyViews(view => view.RemoveSlidePage(guid));
@@ -177,7 +183,9 @@ namespace HslAppModule
       string guid = m_Pages[index];
       int to = slot > index ? slot - 1 : slot;
       m_Pages.RemoveAt(index);
+      ShiftSections(index, -1);
       m_Pages.Insert(to, guid);
+      ShiftSections(to, 1);
       m_WorkingPage = to;
       m_IsModified = true;
       NotifyViews(view => { view.RemoveSlidePage(guid); view.InsertSlidePage(guid, to); });
@@ -199,7 +207,7 @@ namespace HslAppModule
     }
     /// <summary>The thumbnail views over this frame's document (HslViewProxy registers them).</summary>
     internal readonly List<HslViewProxy> Views = new List<HslViewProxy>();
-    /// <summary>Tells each view of the edit (notify, when given) and of the working slide.</summary>
+    /// <summary>Tells each view of the edit (notify, when given) and of the working slide, and the animation pane of the working slide's effects.</summary>
     private void NotifyViews(Action<IHslNotifyPropertyChangedCli> notify)
     {
       foreach (HslViewProxy view in Views.ToArray())
@@ -211,6 +219,7 @@ namespace HslAppModule
         if (update != null)
           update.UpdateChangePage(false);
       }
+      UpdateAnimationWorkspace();
     }
 
     // The show the action manager stand-in starts and quits: the engine shows nothing itself, it
@@ -366,6 +375,9 @@ namespace HslAppModule
       m_Pages.Clear();
       m_HiddenPages.Clear();
       m_SlideXml.Clear();
+      m_Transitions.Clear();
+      m_Effects.Clear();
+      m_Sections.Clear();
       m_Pages.Add(Guid.NewGuid().ToString("B").ToUpperInvariant());
       m_WorkingPage = 0;
       m_Marker = null;

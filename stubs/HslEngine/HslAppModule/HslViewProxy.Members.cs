@@ -1,13 +1,13 @@
-// Stand-in for the engine's view proxy members 014 calls: the pages of the frame's document, and the view state (zoom, selection) kept in memory.
+// Stand-in for the engine's view proxy members 014 calls: the pages and sections of the frame's document, and the view state (zoom, selection) kept in memory.
 namespace HslAppModule
 {
   public partial class HslViewProxy : IHslUpdateThumbnailSiteCli
   {
-    // IHslUpdateThumbnailSiteCli: the stand-in's pages carry no master links, hidden flags,
-    // transitions, edits or rendered images.
+    // IHslUpdateThumbnailSiteCli: the stand-in's pages carry hidden flags, transitions and
+    // effects, but no master links, edits or rendered images.
     public int GetMasterPageIndex(string pageGuid) { return -1; }
     public bool IsHideSlide(int pageIndex) { return Frame != null && Frame.IsSlideHide(pageIndex); }
-    public bool IsAnimationTransition(int pageIndex) { return false; }
+    public bool IsAnimationTransition(int pageIndex) { return Frame != null && Frame.HasTransitionOrEffect(pageIndex); }
     public bool IsEditedSlide(int pageIndex) { return false; }
     public string GetAutoTransitionTime(int pageIndex) { return string.Empty; }
     public string GetThumbnailImagePath(int pageIndex) { return StandInState.Get<string>(this, "ThumbnailImagePath", pageIndex); }
@@ -25,14 +25,16 @@ namespace HslAppModule
     /// <summary>The size a slide's thumbnail is made at, the zoom's base: 160 pixels wide, of the slide's shape.</summary>
     public System.Windows.Size GetRenderThumbnailSize() { return StandInState.GetOr(this, "RenderThumbnailSize", new System.Windows.Size(160, 160 / GetPageSizeRatio())); }
     public System.Collections.Generic.List<int> GetSelectPageIndexs() { return StandInState.Get<System.Collections.Generic.List<int>>(this, "SelectPageIndexs"); }
-    public int GetSelectSlideSectionIndex() { return StandInState.Get<int>(this, "SelectSlideSectionIndex"); }
+    /// <summary>The section picked in the thumbnails, -1 when a slide is picked instead.</summary>
+    public int GetSelectSlideSectionIndex() { return Frame != null ? Frame.SelectedSection : -1; }
     public int GetSlideLayoutCount(string masterGuid) { return StandInState.Get<int>(this, "SlideLayoutCount", masterGuid); }
     public string GetSlideLayoutGUID(string pageGUID, int index) { return StandInState.Get<string>(this, "SlideLayoutGUID", pageGUID, index); }
     public int GetSlideMasterCount() { return StandInState.Get<int>(this, "SlideMasterCount"); }
     public string GetSlideMasterGUID(int i) { return StandInState.Get<string>(this, "SlideMasterGUID", i); }
-    public HslSlideSection GetSlideSection(int i) { return StandInState.Get<HslSlideSection>(this, "SlideSection", i); }
-    public HslSlideSection GetSlideSection(string sectionGuid) { return StandInState.Get<HslSlideSection>(this, "SlideSectionByGuid", sectionGuid); }
-    public int GetSlideSectionCount() { return StandInState.Get<int>(this, "SlideSectionCount"); }
+    /// <summary>The document's sections (HslFrameProxy keeps them).</summary>
+    public HslSlideSection GetSlideSection(int i) { return Frame != null ? Frame.GetSection(i) : null; }
+    public HslSlideSection GetSlideSection(string sectionGuid) { return Frame != null ? Frame.GetSection(sectionGuid) : null; }
+    public int GetSlideSectionCount() { return Frame != null ? Frame.GetSectionCount() : 0; }
     /// <summary>Number shown on the first slide (slides are numbered from 1).</summary>
     public int GetStartPageIndex() { return StandInState.GetOr(this, "StartPageIndex", 1); }
     public string GetThumbnailTooltip(int index) { return StandInState.Get<string>(this, "ThumbnailTooltip", index); }
@@ -43,12 +45,12 @@ namespace HslAppModule
     public bool IsMouseOver(System.Windows.Point pt) { return StandInState.Get<bool>(this, "MouseOver", pt); }
     public bool OnKeyEvent(int p0, bool p1, bool p2) { return default(bool); }
     public bool OnKeyUpEvent(int p0) { return default(bool); }
-    public void SelectSlideSection(int sectionIndex) { }
+    public void SelectSlideSection(int sectionIndex) { if (Frame != null) Frame.SelectedSection = sectionIndex; }
     public void Serialize(bool isSave) { }
     public void SetFocus() { }
     public void SetInsertCursor(int sectionIndex, int thumbnailIndex, bool isValid) { StandInState.Set(this, "InsertCursor", sectionIndex, thumbnailIndex, isValid); }
     public void SetNotifyPropertyChanged(IHslNotifyPropertyChangedCli p0) { StandInState.Set(this, "NotifyPropertyChanged", p0); }
-    public void SetSlideSectionExpanded(int sectionIndex, bool isExpanded) { StandInState.Set(this, "SlideSectionExpanded", sectionIndex, isExpanded); }
+    public void SetSlideSectionExpanded(int sectionIndex, bool isExpanded) { if (Frame != null) Frame.SetSectionExpanded(sectionIndex, isExpanded); }
     public void SetViewScroll(IHslViewScrollSiteCli p0) { StandInState.Set(this, "ViewScroll", p0); }
     public void SetViewUpdate(IHslViewUpdateCli p0) { StandInState.Set(this, "ViewUpdate", p0); }
     public void SetViewZoomSite(IHslViewZoomSiteCli p0) { StandInState.Set(this, "ViewZoomSite", p0); }

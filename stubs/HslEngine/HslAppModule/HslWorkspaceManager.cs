@@ -3,10 +3,15 @@ namespace HslAppModule
 {
   public partial class HslWorkspaceManager
   {
-    public object GetAnimationBase() { return StandInState.Get<object>(this, "AnimationBase"); }
+    /// <summary>The frame whose panes this manager serves.</summary>
+    internal HslFrameProxy Frame;
+    /// <summary>The program's panes (HslWorkspace), told when the working slide's effects change.</summary>
+    internal IHslWorkspaceSite Site;
+    /// <summary>The frame's animation list, which HslWSAnimationBase reads: the working slide's effects.</summary>
+    public object GetAnimationBase() { return Frame; }
     public object GetCommentBase() { return StandInState.Get<object>(this, "CommentBase"); }
     public object GetSelectObjectBase() { return StandInState.Get<object>(this, "SelectObjectBase"); }
     public HslWSItem GetUserCatalog() { return StandInState.Get<HslWSItem>(this, "UserCatalog"); }
-    public void SetSite(IHslWorkspaceSite workspaceSite) { StandInState.Set(this, "Site", workspaceSite); }
+    public void SetSite(IHslWorkspaceSite workspaceSite) { Site = workspaceSite; }
   }
 }

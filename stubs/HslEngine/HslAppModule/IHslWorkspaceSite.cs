@@ -3,5 +3,7 @@ namespace HslAppModule
 {
   public interface IHslWorkspaceSite
   {
+    /// <summary>Refreshes the animation pane after the working slide's effects changed.</summary>
+    void UpdateAnimationWorkspace();
   }
 }

@@ -1,0 +1,232 @@
+// Stand-in for the engine's frame proxy: what the document keeps beside its slides (each slide's
+// transition and animation effects, the slide sections) and the view the frame shows, kept in
+// memory and handed to the program's thumbnails, timeline, galleries and layouts through its sites.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using TalretecParameterSetModule;
+
+namespace HslAppModule
+{
+  public partial class HslFrameProxy
+  {
+    /// <summary>A slide section: the slides from its start up to the next section's start.</summary>
+    private sealed class SlideSection
+    {
+      public string Guid;
+      public string Title;
+      public int Start;
+      public bool IsExpand = true;
+    }
+
+    /// <summary>The transition number of each slide that has one, by page GUID.</summary>
+    private readonly Dictionary<string, int> m_Transitions = new Dictionary<string, int>();
+    /// <summary>The animation effects of each slide that has some, in play order, by page GUID.</summary>
+    private readonly Dictionary<string, List<AnimItemDataType>> m_Effects = new Dictionary<string, List<AnimItemDataType>>();
+    private uint m_LastTimenodeID;
+    /// <summary>The working slide's effects picked in the timeline, by their index there.</summary>
+    private List<int> m_SelectedEffects = new List<int>();
+    private readonly List<SlideSection> m_Sections = new List<SlideSection>();
+    /// <summary>The section picked in the thumbnails, -1 when a slide is picked instead.</summary>
+    private int m_SelectedSection = -1;
+
+    /// <summary>The working slide's transition number, 0 for none.</summary>
+    public int GetTransitionID()
+    {
+      string guid = GetSlidePageGUID(m_WorkingPage);
+      int transitionID;
+      return guid != null && m_Transitions.TryGetValue(guid, out transitionID) ? transitionID : 0;
+    }
+
+    /// <summary>Gives the working slide transition transitionID (0 takes its transition away).</summary>
+    internal bool SetTransition(int transitionID)
+    {
+      string guid = GetSlidePageGUID(m_WorkingPage);
+      if (guid == null || transitionID < 0)
+        return false;
+      if (transitionID == 0)
+        m_Transitions.Remove(guid);
+      else
+        m_Transitions[guid] = transitionID;
+      m_IsModified = true;
+      NotifyViews(view => view.NotifyChangePageProperty(guid, 0));
+      return true;
+    }
+
+    /// <summary>Whether the slide at pageIndex has a transition or an animation effect.</summary>
+    internal bool HasTransitionOrEffect(int pageIndex)
+    {
+      string guid = GetSlidePageGUID(pageIndex);
+      return guid != null && (m_Transitions.ContainsKey(guid) || m_Effects.ContainsKey(guid));
+    }
+
+    /// <summary>The working slide's effects (an empty list when it has none).</summary>
+    internal List<AnimItemDataType> GetWorkingEffects()
+    {
+      string guid = GetSlidePageGUID(m_WorkingPage);
+      List<AnimItemDataType> effects;
+      return guid != null && m_Effects.TryGetValue(guid, out effects) ? effects : new List<AnimItemDataType>();
+    }
+
+    /// <summary>The picked effects of the working slide's timeline.</summary>
+    internal List<int> SelectedEffects
+    {
+      get { return m_SelectedEffects.FindAll(index => index >= 0 && index < GetWorkingEffects().Count); }
+      set { m_SelectedEffects = value != null ? new List<int>(value) : new List<int>(); }
+    }
+
+    /// <summary>
+    /// Adds effect effectId of class presetClass (entrance 0, exit 1, emphasis 2, motion path 3) to
+    /// the working slide's selection: it starts on a click and plays half a second, named after the
+    /// selected shapes. The new effect is picked and the timeline told.
+    /// </summary>
+    internal bool AddEffect(uint presetClass, uint effectId)
+    {
+      string guid = GetSlidePageGUID(m_WorkingPage);
+      if (guid == null)
+        return false;
+      List<AnimItemDataType> effects;
+      if (!m_Effects.TryGetValue(guid, out effects))
+        m_Effects[guid] = effects = new List<AnimItemDataType>();
+      List<string> shapes = new List<string>();
+      TalretecParameterArray shapeIDs = GetSelectShapeIDs();
+      for (int i = 0; shapeIDs != null && i < shapeIDs.GetCount(); i++)
+        shapes.Add("Shape " + shapeIDs.GetUInt(i));
+      effects.Add(new AnimItemDataType { TimenodeID = ++m_LastTimenodeID, PresetClass = presetClass, PresetID = effectId, AnimationID = effectId, NodeType = HslTimeNodeType.eTimeNodeType_OnClick, EndTime = 500, RepeatCount = 1, GroupID = (uint)effects.Count, Name = string.Join(", ", shapes), IsEnable = true });
+      m_SelectedEffects = new List<int> { effects.Count - 1 };
+      m_IsModified = true;
+      NotifyViews(view => view.NotifyChangePageProperty(guid, 0));
+      return true;
+    }
+
+    /// <summary>Copies every field of effect into copy.</summary>
+    internal static AnimItemDataType CopyEffect(AnimItemDataType effect, AnimItemDataType copy)
+    {
+      foreach (FieldInfo field in typeof(AnimItemDataType).GetFields())
+        field.SetValue(copy, field.GetValue(effect));
+      return copy;
+    }
+
+    /// <summary>Gives the slide toGuid (a duplicate) the transition and effects of the slide fromGuid.</summary>
+    private void CopySlideProperties(string fromGuid, string toGuid)
+    {
+      int transitionID;
+      if (m_Transitions.TryGetValue(fromGuid, out transitionID))
+        m_Transitions[toGuid] = transitionID;
+      List<AnimItemDataType> effects;
+      if (m_Effects.TryGetValue(fromGuid, out effects))
+        m_Effects[toGuid] = effects.ConvertAll(effect => { AnimItemDataType copy = CopyEffect(effect, new AnimItemDataType()); copy.TimenodeID = ++m_LastTimenodeID; return copy; });
+    }
+
+    internal int GetSectionCount() { return m_Sections.Count; }
+
+    /// <summary>The section at index, its slides running up to the next section's start.</summary>
+    internal HslSlideSection GetSection(int index)
+    {
+      if (index < 0 || index >= m_Sections.Count)
+        return null;
+      SlideSection section = m_Sections[index];
+      int end = (index + 1 < m_Sections.Count ? m_Sections[index + 1].Start : m_Pages.Count) - 1;
+      return new HslSlideSection(section.Guid, section.Title, section.Start, end, section.IsExpand);
+    }
+
+    internal HslSlideSection GetSection(string sectionGuid) { return GetSection(m_Sections.FindIndex(section => section.Guid == sectionGuid)); }
+
+    internal int SelectedSection
+    {
+      get { return m_SelectedSection < m_Sections.Count ? m_SelectedSection : -1; }
+      set { m_SelectedSection = value; }
+    }
+
+    internal void SetSectionExpanded(int index, bool isExpanded)
+    {
+      if (index >= 0 && index < m_Sections.Count)
+        m_Sections[index].IsExpand = isExpanded;
+    }
+
+    /// <summary>
+    /// Starts a new section at the working slide and picks it; the slides before it go into a
+    /// default section when there was none yet.
+    /// </summary>
+    internal bool AddSection()
+    {
+      if (m_WorkingPage < 0)
+        return false;
+      if (m_Sections.Count == 0 && m_WorkingPage > 0)
+        m_Sections.Add(new SlideSection { Guid = Guid.NewGuid().ToString("B").ToUpperInvariant(), Title = "Default Section", Start = 0 });
+      int index = m_Sections.FindLastIndex(section => section.Start <= m_WorkingPage) + 1;
+      m_Sections.Insert(index, new SlideSection { Guid = Guid.NewGuid().ToString("B").ToUpperInvariant(), Title = "Untitled Section", Start = m_WorkingPage });
+      m_SelectedSection = index;
+      m_IsModified = true;
+      NotifyViews(view => view.InsertSlideSection());
+      return true;
+    }
+
+    /// <summary>The section a rename works on: the one picked in the thumbnails, else the working slide's.</summary>
+    private int GetChosenSection()
+    {
+      return SelectedSection >= 0 ? SelectedSection : m_Sections.FindLastIndex(section => section.Start <= m_WorkingPage);
+    }
+
+    /// <summary>Fills set with the chosen section's name at nameItem and every section's name at namesItem; false without a section.</summary>
+    internal bool GetSectionNames(TalretecParameterSet set, int nameItem, int namesItem)
+    {
+      int index = GetChosenSection();
+      if (index < 0)
+        return false;
+      TalretecParameterArray names = new TalretecParameterArray(m_Sections.Count);
+      for (int i = 0; i < m_Sections.Count; i++)
+        names.SetString(i, m_Sections[i].Title);
+      set.SetString(nameItem, m_Sections[index].Title);
+      set.SetItemArray(namesItem, names);
+      return true;
+    }
+
+    /// <summary>Gives the chosen section the name title.</summary>
+    internal bool RenameSection(string title)
+    {
+      int index = GetChosenSection();
+      if (index < 0 || string.IsNullOrEmpty(title))
+        return false;
+      SlideSection section = m_Sections[index];
+      section.Title = title;
+      m_IsModified = true;
+      NotifyViews(view => view.NotifySectionProperty(section.Guid));
+      return true;
+    }
+
+    /// <summary>
+    /// Moves the section starts after a slide was inserted at index (count 1) or removed from it
+    /// (count -1): an inserted slide joins the section of the slide before it.
+    /// </summary>
+    private void ShiftSections(int index, int count)
+    {
+      foreach (SlideSection section in m_Sections)
+      {
+        if (count > 0 ? section.Start >= index && section.Start > 0 : section.Start > index)
+          section.Start += count;
+      }
+    }
+
+    /// <summary>
+    /// Has the frame lay out and show the view of layoutType (HslLayoutManager's numbers: 4 slide
+    /// master, 5 handout master, 6 notes master, 8 normal), whose tabs HslFrameUI then shows.
+    /// </summary>
+    internal bool ShowLayout(int layoutType)
+    {
+      if (m_Site == null)
+        return false;
+      m_Site.InitLayout(layoutType, true);
+      m_Site.SetActiveLayout(layoutType, IsRTLView());
+      return true;
+    }
+
+    /// <summary>Tells the program's animation pane (the timeline) that the working slide's effects changed.</summary>
+    private void UpdateAnimationWorkspace()
+    {
+      IHslWorkspaceSite site = m_WorkspaceManager != null ? m_WorkspaceManager.Site : null;
+      if (site != null)
+        site.UpdateAnimationWorkspace();
+    }
+  }
+}
