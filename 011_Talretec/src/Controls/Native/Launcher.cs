@@ -48,12 +48,13 @@ namespace Talretec.Controls.Native
         public bool IsInitShow { get; private set; }
 
         /// <summary>
-        /// True while the owning frame's program is still starting (FrameWindow.IsAppLoading):
-        /// a launcher command then closes the launcher only after its document exists.
+        /// True while the owning frame's program is still starting (FrameWindow.IsAppLoading), or
+        /// the launcher was shown at program start over a frame with no document yet: a launcher
+        /// command then makes its document in that frame and closes the launcher only after.
         /// </summary>
         public bool IsAppLoading
         {
-            get { return this.OwnerFrameRef != null && this.OwnerFrameRef.IsAppLoading; }
+            get { return this.IsInitShow || (this.OwnerFrameRef != null && this.OwnerFrameRef.IsAppLoading); }
         }
 
         /// <summary>
@@ -104,7 +105,8 @@ namespace Talretec.Controls.Native
         }
 
         /// <summary>
-        /// Shows the launcher with the page of the given command, or of DefaultCommandRef.
+        /// Shows the launcher with the page of the given command, or of DefaultCommandRef (run
+        /// without a click, so it shows its page rather than doing what its button does).
         /// </summary>
         public void Show(string commandName, bool isInitShow)
         {
@@ -116,7 +118,7 @@ namespace Talretec.Controls.Native
             if (commandName == null && this.DefaultCommandRef != null)
             {
                 commandName = this.DefaultCommandRef.Name;
-                this.Engine.ActorManager.Run(this.DefaultCommandRef, null);
+                this.Engine.ActorManager.Run(new RunEventArgs(this.Engine, this.DefaultCommandRef, CommandType.None), null);
             }
 
             GetImpl().OnShow(this.Engine.StringManager.AppName, commandName);
