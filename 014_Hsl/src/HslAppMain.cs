@@ -483,7 +483,10 @@ namespace Hsl {
       HslApp.Instance.FrameEngine.ControlEngine.SetShowAdView(false);
 
       HslAppModule.HslLogProfiler.GetInstance().Log("Process Shell Command - Start");
-      if (HslApp.Instance.ProcessShellCommand(commandParser, isShowLauncher)) {
+      // A conversion from the command line (export, import) is the whole job: once its result has
+      // been reported, its frame is closed as a failed command's is, and the program ends with it.
+      bool isConversion = commandParser.HslShellCommand >= (int)HslCommandParser.HslShellCommandType.ExportJson && commandParser.HslShellCommand <= (int)HslCommandParser.HslShellCommandType.ExportPdf;
+      if (HslApp.Instance.ProcessShellCommand(commandParser, isShowLauncher) && !isConversion) {
         if (frame != null) {
           if (isShowLauncher) {
             HslAppModule.HslLogProfiler.GetInstance().Log("Process Shell Command - ShowFrame");

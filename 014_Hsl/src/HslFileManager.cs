@@ -133,15 +133,23 @@ namespace Hsl
       return Export(filePath, destPath, "pdf");
     }
 
-    /// <summary>Opens filePath hidden and writes it to destPath in format, with the image size and JSON document options the command line gave.</summary>
+    /// <summary>
+    /// Opens filePath hidden and writes it to destPath in format, with the image size and JSON
+    /// document options the command line gave. A frame opened for it is closed again, but for the
+    /// last one: the start closes that once the result has been reported (HslAppMain.StartApp).
+    /// </summary>
     private bool Export(string filePath, string destPath, string format, float resolution = 0f, int width = 0, int height = 0, string docId = null, bool isDB = false, bool isCollection = false)
     {
       if (string.IsNullOrEmpty(destPath))
         return false;
+      HslFrame opened = HslApp.Instance.GetFrame(filePath);
       HslFrame frame = OpenHidden(filePath);
       if (frame == null)
         return false;
-      return frame.FrameProxy.ExportDocument(destPath, format, resolution, width, height, docId, isDB, isCollection);
+      bool isExported = frame.FrameProxy.ExportDocument(destPath, format, resolution, width, height, docId, isDB, isCollection);
+      if (frame != opened && HslApp.Instance.GetFrameCount() > 1)
+        frame.CloseForceFrame();
+      return isExported;
     }
 
     private HslFrame OpenHidden(string filePath)
