@@ -1,11 +1,12 @@
 // Stand-in for the engine's action manager (HslAppModule.HslActionManager): creates and runs the
 // engine actions the program's commands name. Slide actions (insert, duplicate, hide, remove,
 // move, move between slides, change the working slide, transition, animation effect, add and
-// rename section) edit the frame's in-memory document; new, open, save and save as make, open and
-// write documents; the view actions have the frame lay out the normal and master views; the show
-// actions open and close the frame's show windows; every other action keeps the last parameter
-// set it ran with and hands it back as its defaults (TalretecParameterSetModule.TalretecAction
-// without handlers).
+// rename section) edit the frame's in-memory document; insert text box, shape and picture add the
+// object to the working slide and select it; new, open, save and save as make, open and write
+// documents (save's defaults give the document's own path); the view actions have the frame lay
+// out the normal and master views; the show actions open and close the frame's show windows; every
+// other action keeps the last parameter set it ran with and hands it back as its defaults
+// (TalretecParameterSetModule.TalretecAction without handlers).
 using System;
 using System.Collections.Generic;
 using TalretecParameterSetModule;
@@ -31,6 +32,8 @@ namespace HslAppModule
     public const int ActionSave = 53766;
     public const int ActionSaveAs = 53767;
     public const int SavePathItem = 0;
+    /// <summary>0 at item SaveDialogItem saves to the path at SavePathItem without the file dialog.</summary>
+    public const int SaveDialogItem = 3;
     public const int ActionRunShow = 53443;
     public const int ActionCurrentShow = 53445;
     public const int ActionRehearsal = 53446;
@@ -62,6 +65,17 @@ namespace HslAppModule
     public const int ActionNoteMaster = 53314;
     public const int ActionNormalView = 53315;
     public const int ActionCloseMaster = 53318;
+    /// <summary>Add a horizontal or vertical text box, a shape (the shape galleries' item set at InsertShapeItem) or a picture (the files picked at InsertPictureItem) to the working slide and select it.</summary>
+    public const int ActionInsertTextBox = 45434;
+    public const int ActionInsertVertTextBox = 45435;
+    public const int ActionInsertShape = 33663;
+    public const int InsertShapeItem = 28672;
+    public const int ActionInsertPicture = 45548;
+    public const int InsertPictureItem = 28672;
+    /// <summary>The object types GetObjectTypeAtFirst reports for them (HslDef.HslObjectType: shape 1, text box 3; a picture 4, the type the format pane shows its picture page for).</summary>
+    public const int ObjectShape = 1;
+    public const int ObjectTextBox = 3;
+    public const int ObjectPicture = 4;
 
     /// <summary>The preset class (entrance 0, exit 1, emphasis 2, motion path 3) of the effects each add-effect action adds (set before s_Instance, whose constructor reads them); 36024 and 36025 add the last two motion paths of the list.</summary>
     private static readonly Dictionary<int, uint> s_EffectClasses = new Dictionary<int, uint> { { ActionAddEntranceEffect, 0 }, { ActionAddEmphasisEffect, 2 }, { ActionAddExitEffect, 1 }, { ActionAddPathEffect, 3 }, { 36024, 3 }, { 36025, 3 } };
@@ -73,7 +87,7 @@ namespace HslAppModule
     /// <summary>The handled actions that fill their set with the document's values before a dialog opens on it.</summary>
     private readonly Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>> m_Defaults = new Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>>();
     /// <summary>The handled actions that take a parameter set.</summary>
-    private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs, ActionTransition, ActionAddEntranceEffect, ActionAddEmphasisEffect, ActionAddExitEffect, ActionAddPathEffect, 36024, 36025, ActionRenameSection };
+    private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs, ActionTransition, ActionAddEntranceEffect, ActionAddEmphasisEffect, ActionAddExitEffect, ActionAddPathEffect, 36024, 36025, ActionRenameSection, ActionInsertShape, ActionInsertPicture };
     /// <summary>The handled actions that run without a document (from the launcher).</summary>
     private static readonly HashSet<int> s_WithoutDocument = new HashSet<int> { ActionNew, ActionOpen };
 
@@ -103,6 +117,15 @@ namespace HslAppModule
       m_Handlers[ActionOpen] = (frame, set) => set != null && HslAppProxy.GetInstance().OpenDocuments(set.GetItemArray(OpenListItem), set.ItemExist(OpenReadOnlyItem) && set.GetUInt(OpenReadOnlyItem) != 0);
       m_Handlers[ActionSave] = (frame, set) => set != null && frame.SaveDocument(set.GetString(SavePathItem), false, false) == 0;
       m_Handlers[ActionSaveAs] = (frame, set) => set != null && frame.SaveDocument(set.GetString(SavePathItem), true, false) == 0;
+      m_Defaults[ActionSave] = (frame, set) =>
+      {
+        if (frame.IsValidSaveFile() && !string.IsNullOrEmpty(frame.GetDocumentPath()))
+        {
+          set.SetString(SavePathItem, frame.GetDocumentPath());
+          set.SetUInt(SaveDialogItem, (int)TalretecTypeEnum.UInt, 0);
+        }
+        return true;
+      };
       m_Handlers[ActionRunShow] = (frame, set) => frame.StartShow(HslFrameProxy.ShowSlides);
       m_Handlers[ActionCurrentShow] = (frame, set) => frame.StartShow(HslFrameProxy.ShowSlides);
       m_Handlers[ActionPresenterShow] = (frame, set) => frame.StartShow(HslFrameProxy.ShowPresenter);
@@ -117,6 +140,11 @@ namespace HslAppModule
       m_Handlers[ActionAddSection] = (frame, set) => frame.AddSection();
       m_Handlers[ActionRenameSection] = (frame, set) => set != null && frame.RenameSection(set.GetString(SectionNameItem));
       m_Defaults[ActionRenameSection] = (frame, set) => frame.GetSectionNames(set, SectionNameItem, SectionNamesItem);
+      // The frame shows the Shape tab (object tab 8, tabs 128) for a text box or shape, the Picture tab (7, tabs 64) for a picture (HslFrameUI.UpdateToolboxObjectTab).
+      m_Handlers[ActionInsertTextBox] = (frame, set) => frame.AddObject(ObjectTextBox, 8, 128);
+      m_Handlers[ActionInsertVertTextBox] = (frame, set) => frame.AddObject(ObjectTextBox, 8, 128);
+      m_Handlers[ActionInsertShape] = (frame, set) => set != null && set.ItemExist(InsertShapeItem) && frame.AddObject(ObjectShape, 8, 128);
+      m_Handlers[ActionInsertPicture] = (frame, set) => set != null && set.ItemExist(InsertPictureItem) && frame.AddObject(ObjectPicture, 7, 64);
       foreach (KeyValuePair<int, int> view in s_ViewLayouts)
       {
         int layoutType = view.Value;

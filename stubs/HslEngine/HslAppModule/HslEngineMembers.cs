@@ -71,7 +71,8 @@ namespace HslAppModule
     /// <summary>Clears the selection (all shapes, and the slide selection too when isAll).</summary>
     public void UnselectAll(bool isAll)
     {
-      StandInState.Set(this, "SelectShapeCount", 0);
+      if (Frame != null)
+        Frame.SelectObject(default(KeyValuePair<string, int>), 0, 0);
     }
   }
 

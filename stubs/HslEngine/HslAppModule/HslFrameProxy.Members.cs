@@ -15,7 +15,7 @@ namespace HslAppModule
     public void ChangedTheme() { }
     public bool CheckWebURL(string url) { return default(bool); }
     public void ClearFindAllData() { }
-    public void CloseDocument() { m_IsAttached = false; m_DocumentPath = null; m_Title = null; m_Pages.Clear(); m_HiddenPages.Clear(); m_SlideXml.Clear(); m_Transitions.Clear(); m_Effects.Clear(); m_Sections.Clear(); m_WorkingPage = -1; m_IsModified = false; m_IsReadOnly = false; }
+    public void CloseDocument() { m_IsAttached = false; m_DocumentPath = null; m_Title = null; m_Pages.Clear(); m_HiddenPages.Clear(); m_SlideXml.Clear(); m_Transitions.Clear(); m_Effects.Clear(); m_Sections.Clear(); m_Objects.Clear(); m_WorkingPage = -1; m_IsModified = false; m_IsReadOnly = false; }
     public int ConvertAttToDir(int transitionID, int attributeID) { return default(int); }
     public int ConvertDirToAtt(int transitionID, int dir) { return default(int); }
     public void CreateBackupFile() { }
@@ -45,7 +45,6 @@ namespace HslAppModule
     public HslMarker GetMarker() { return m_IsAttached ? (m_Marker ?? (m_Marker = new HslMarker { Frame = this })) : null; }
     public bool GetNormalViewProperty(TalretecParameterSet set) { return StandInState.Get<bool>(this, "NormalViewProperty", set); }
     public string GetOLEClientAppName() { return StandInState.Get<string>(this, "OLEClientAppName"); }
-    public int GetObjectTypeAtFirst() { return StandInState.Get<int>(this, "ObjectTypeAtFirst"); }
     public int GetPageShapeCount() { return StandInState.Get<int>(this, "PageShapeCount"); }
     public bool GetPageShapeIdAt(int index, ref int shapeID) { return StandInState.Get<bool>(this, "PageShapeIdAt", index); }
     public bool GetPageShapeIndexById(int shapeID, ref int comboIndex) { return StandInState.Get<bool>(this, "PageShapeIndexById", shapeID); }
@@ -57,7 +56,7 @@ namespace HslAppModule
     public int GetSelectShapeAnimationDuration() { return StandInState.Get<int>(this, "SelectShapeAnimationDuration"); }
     public int GetSelectShapeAnimationProperty(TalretecParameterSet set) { return StandInState.Get<int>(this, "SelectShapeAnimationProperty", set); }
     public int GetSelectShapeAnimationStartBy() { return StandInState.Get<int>(this, "SelectShapeAnimationStartBy"); }
-    public int GetSelectShapeCount() { return StandInState.Get<int>(this, "SelectShapeCount"); }
+    public int GetSelectShapeCount() { return GetObjectTypeAtFirst() != 0 ? 1 : 0; }
     public TalretecParameterArray GetSelectShapeIDs() { return StandInState.Get<TalretecParameterArray>(this, "SelectShapeIDs"); }
     public int GetShortCutMode() { return StandInState.Get<int>(this, "ShortCutMode"); }
     public int GetShowCursorType() { return StandInState.Get<int>(this, "ShowCursorType"); }
@@ -92,7 +91,7 @@ namespace HslAppModule
     public bool GetTransitionIsSoundRepeat() { return StandInState.Get<bool>(this, "TransitionIsSoundRepeat"); }
     public int GetTransitionSoundIndex() { return StandInState.Get<int>(this, "TransitionSoundIndex"); }
     public HslTranslateManager GetTranslateManager() { return m_TranslateManager ?? (m_TranslateManager = new HslTranslateManager()); }
-    public HslUIHelper GetUIHelper() { return m_UIHelper ?? (m_UIHelper = new HslUIHelper()); }
+    public HslUIHelper GetUIHelper() { return m_UIHelper ?? (m_UIHelper = new HslUIHelper { Frame = this }); }
     public HslUIImageManager GetUIImageManager() { return m_UIImageManager ?? (m_UIImageManager = new HslUIImageManager()); }
     public int GetWorkPageSlideType() { return m_IsAttached ? 1 : 0; }
     public HslWorkspaceManager GetWorkspaceManager() { return m_WorkspaceManager ?? (m_WorkspaceManager = new HslWorkspaceManager { Frame = this }); }
@@ -168,6 +167,7 @@ namespace HslAppModule
       m_SlideXml.Remove(guid);
       m_Transitions.Remove(guid);
       m_Effects.Remove(guid);
+      m_Objects.Remove(guid);
       m_Pages.RemoveAt(index);
       ShiftSections(index, -1);
       m_WorkingPage = Math.Min(m_WorkingPage, m_Pages.Count - 1);
@@ -207,9 +207,11 @@ namespace HslAppModule
     }
     /// <summary>The thumbnail views over this frame's document (HslViewProxy registers them).</summary>
     internal readonly List<HslViewProxy> Views = new List<HslViewProxy>();
-    /// <summary>Tells each view of the edit (notify, when given) and of the working slide, and the animation pane of the working slide's effects.</summary>
+    /// <summary>Tells each view of the edit (notify, when given) and of the working slide, the animation pane of the working slide's effects, and the frame of a selection the working slide no longer holds.</summary>
     private void NotifyViews(Action<IHslNotifyPropertyChangedCli> notify)
     {
+      if (m_SelectedObject.Key != null && GetObjectTypeAtFirst() == 0)
+        SelectObject(default(KeyValuePair<string, int>), 0, 0);
       foreach (HslViewProxy view in Views.ToArray())
       {
         IHslNotifyPropertyChangedCli site = StandInState.Get<IHslNotifyPropertyChangedCli>(view, "NotifyPropertyChanged");
@@ -378,6 +380,7 @@ namespace HslAppModule
       m_Transitions.Clear();
       m_Effects.Clear();
       m_Sections.Clear();
+      m_Objects.Clear();
       m_Pages.Add(Guid.NewGuid().ToString("B").ToUpperInvariant());
       m_WorkingPage = 0;
       m_Marker = null;

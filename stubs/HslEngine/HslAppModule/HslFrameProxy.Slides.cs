@@ -1,6 +1,7 @@
 // Stand-in for the engine's frame proxy: what the document keeps beside its slides (each slide's
-// transition and animation effects, the slide sections) and the view the frame shows, kept in
-// memory and handed to the program's thumbnails, timeline, galleries and layouts through its sites.
+// transition, animation effects and inserted objects, the selected object, the slide sections) and
+// the view the frame shows, kept in memory and handed to the program's thumbnails, timeline,
+// galleries, object tabs and layouts through its sites.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -29,6 +30,43 @@ namespace HslAppModule
     private readonly List<SlideSection> m_Sections = new List<SlideSection>();
     /// <summary>The section picked in the thumbnails, -1 when a slide is picked instead.</summary>
     private int m_SelectedSection = -1;
+    /// <summary>The objects inserted on each slide that has some (text boxes, shapes, pictures), as their object types, by page GUID.</summary>
+    private readonly Dictionary<string, List<int>> m_Objects = new Dictionary<string, List<int>>();
+    /// <summary>The selected object: its slide's GUID and its index among that slide's objects; a null GUID when none is selected.</summary>
+    private KeyValuePair<string, int> m_SelectedObject;
+
+    /// <summary>The object type of the selected object (HslActionManager's object types), 0 when no object of the working slide is selected.</summary>
+    public int GetObjectTypeAtFirst()
+    {
+      List<int> objects;
+      return m_SelectedObject.Key != null && m_SelectedObject.Key == GetSlidePageGUID(m_WorkingPage) && m_Objects.TryGetValue(m_SelectedObject.Key, out objects) ? objects[m_SelectedObject.Value] : 0;
+    }
+
+    /// <summary>
+    /// Adds an object of objectType to the working slide and selects it, the frame showing the
+    /// object's tabs (toolboxType and showTabs as HslFrameUI.UpdateToolboxObjectTab reads them).
+    /// </summary>
+    internal bool AddObject(int objectType, int toolboxType, int showTabs)
+    {
+      string guid = GetSlidePageGUID(m_WorkingPage);
+      if (guid == null)
+        return false;
+      List<int> objects;
+      if (!m_Objects.TryGetValue(guid, out objects))
+        m_Objects[guid] = objects = new List<int>();
+      objects.Add(objectType);
+      m_IsModified = true;
+      SelectObject(new KeyValuePair<string, int>(guid, objects.Count - 1), toolboxType, showTabs);
+      return true;
+    }
+
+    /// <summary>Selects selected (nothing for a null GUID) and has the frame show the selection's object tabs (none for type and tabs 0).</summary>
+    internal void SelectObject(KeyValuePair<string, int> selected, int toolboxType, int showTabs)
+    {
+      m_SelectedObject = selected;
+      if (m_Site != null)
+        m_Site.UpdateToolboxObjectTab(toolboxType, showTabs, selected.Key != null);
+    }
 
     /// <summary>The working slide's transition number, 0 for none.</summary>
     public int GetTransitionID()
@@ -107,9 +145,12 @@ namespace HslAppModule
       return copy;
     }
 
-    /// <summary>Gives the slide toGuid (a duplicate) the transition and effects of the slide fromGuid.</summary>
+    /// <summary>Gives the slide toGuid (a duplicate) the transition, effects and objects of the slide fromGuid.</summary>
     private void CopySlideProperties(string fromGuid, string toGuid)
     {
+      List<int> objects;
+      if (m_Objects.TryGetValue(fromGuid, out objects))
+        m_Objects[toGuid] = new List<int>(objects);
       int transitionID;
       if (m_Transitions.TryGetValue(fromGuid, out transitionID))
         m_Transitions[toGuid] = transitionID;

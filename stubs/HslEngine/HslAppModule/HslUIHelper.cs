@@ -5,6 +5,8 @@ namespace HslAppModule
 {
   public partial class HslUIHelper
   {
+    /// <summary>The frame whose document the helper answers for.</summary>
+    internal HslFrameProxy Frame;
     public int ColorMapping(int p0) { return default(int); }
     public bool ContainsImage() { return default(bool); }
     public int ConvertBulletCode(int bulletCode, int font) { return default(int); }
@@ -37,7 +39,8 @@ namespace HslAppModule
     public int GetColorSchemeCount(int type) { return StandInState.Get<int>(this, "ColorSchemeCount", type); }
     public int GetCommentBGAlphaIndex() { return StandInState.Get<int>(this, "CommentBGAlphaIndex"); }
     public int GetCommentBGColorIndex() { return StandInState.Get<int>(this, "CommentBGColorIndex"); }
-    public System.Collections.Generic.KeyValuePair<int, int> GetCurrentAddShapeUIIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "CurrentAddShapeUIIndex"); }
+    /// <summary>The gallery group and item of the shape armed for drawing: (-1, -1), none, since the stand-in inserts a shape at once.</summary>
+    public System.Collections.Generic.KeyValuePair<int, int> GetCurrentAddShapeUIIndex() { return StandInState.GetOr(this, "CurrentAddShapeUIIndex", new System.Collections.Generic.KeyValuePair<int, int>(-1, -1)); }
     public string GetCurrentFontFaceName() { return StandInState.Get<string>(this, "CurrentFontFaceName"); }
     public int GetCurrentThemeIndex(bool p0) { return StandInState.Get<int>(this, "CurrentThemeIndex", p0); }
     public int GetDashStyleIndex() { return StandInState.Get<int>(this, "DashStyleIndex"); }
@@ -172,7 +175,8 @@ namespace HslAppModule
     public bool? Is3DChartPenEnable() { return StandInState.Get<bool?>(this, "Is3DChartPenEnable"); }
     public bool IsAutoCorrect() { return StandInState.Get<bool>(this, "AutoCorrect"); }
     public bool IsBackgroundRemovalNeedToResizeImage() { return StandInState.Get<bool>(this, "BackgroundRemovalNeedToResizeImage"); }
-    public bool IsCheckedAction(int p0) { return StandInState.Get<bool>(this, "CheckedAction", p0); }
+    /// <summary>Whether the action's check shows checked: for hide slide, whether the working slide is hidden.</summary>
+    public bool IsCheckedAction(int p0) { return p0 == HslActionManager.ActionHideSlide && Frame != null ? Frame.IsSlideHide(Frame.GetSlidePageIndex()) : StandInState.Get<bool>(this, "CheckedAction", p0); }
     public bool IsCheckedSegmentEdtPoint(int actionId) { return StandInState.Get<bool>(this, "CheckedSegmentEdtPoint", actionId); }
     public bool IsCheckedTextVAlignAnchorCenter() { return StandInState.Get<bool>(this, "CheckedTextVAlignAnchorCenter"); }
     public bool IsEmptyShape3DSet() { return StandInState.Get<bool>(this, "EmptyShape3DSet"); }

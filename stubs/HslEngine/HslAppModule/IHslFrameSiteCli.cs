@@ -1,5 +1,6 @@
 // Stand-in for the presentation engine's managed face (HslAppModule): IHslFrameSiteCli, the frame
-// (HslFrame) the engine calls back to lay out its views and open and close the show windows.
+// (HslFrame) the engine calls back to lay out its views, show the tabs of the selected object and
+// open and close the show windows.
 namespace HslAppModule
 {
   public interface IHslFrameSiteCli
@@ -8,6 +9,7 @@ namespace HslAppModule
     void Activate();
     bool InitLayout(int layoutType, bool isAttach);
     void SetActiveLayout(int layoutType, bool isRTLView);
+    void UpdateToolboxObjectTab(int type, int showTabs, bool isSelect);
     void CreatePresentator(bool isRTLView);
     void DestroyPresentator();
     System.IntPtr ShowPresenterFrame(int left, int top, int right, int bottom);
