@@ -278,7 +278,8 @@ namespace Hword
         }
 
         /// <summary>
-        /// Opens the file into this frame; a missing file or one the engine cannot read shows the
+        /// Opens the file into this frame, or into a new shown frame when this one already holds a
+        /// document (that document stays); a missing file or one the engine cannot read shows the
         /// error and gives false. The start page closes once the document is in the frame, so it
         /// stays up when the open fails and its closing makes no blank document.
         /// </summary>
@@ -302,19 +303,34 @@ namespace Hword
                     HwordApp.Framework.ErrorMessageUsingKey("IDS_FILE_OPEN_FAIL");
                     return false;
                 }
-                if (Document != null && !CloseDocument())
+                HwordFrame frame = this;
+                if (Document != null)
                 {
-                    doc.Close();
-                    return false;
+                    // A frame the command line made hidden is shown before the next file takes a
+                    // window of its own.
+                    if (!FrameWindow.IsVisible())
+                    {
+                        ShowFrame(true);
+                    }
+                    frame = HwordFrameManager.Instance.CreateFrame(FrameModeFlag.NormalNoRuncher);
+                    if (frame == null)
+                    {
+                        doc.Close();
+                        return false;
+                    }
                 }
-                SetDocument(doc, path);
-                if (FrameWindow.Launcher != null)
+                frame.SetDocument(doc, path);
+                if (frame.FrameWindow.Launcher != null)
                 {
-                    FrameWindow.Launcher.Close();
+                    frame.FrameWindow.Launcher.Close();
                 }
                 if (isAddRecent && (openAttr & OpenAttr.TEMPLATEFILE_OPEN) == 0)
                 {
-                    RegisterFilePath(path);
+                    frame.RegisterFilePath(path);
+                }
+                if (frame != this)
+                {
+                    frame.ShowFrame(true);
                 }
                 return true;
             }
