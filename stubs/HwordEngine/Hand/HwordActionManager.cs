@@ -1,4 +1,4 @@
-// Stand-in for the engine's action manager and widget event helper: commands run through the frame's actions on the open document; a toggle command's checked state is kept and read back.
+// Stand-in for the engine's action manager and widget event helper: commands run through the frame's actions on the open document; a toggle command's checked state is kept per document and read back.
 using System.Collections.Generic;
 using TalretecParameterSetModule;
 
@@ -7,7 +7,12 @@ namespace HwordAppModule
     public partial class HwordActionManager
     {
         private static readonly HwordActionManager instance = new HwordActionManager();
-        private readonly HashSet<int> checkedActions = new HashSet<int>();
+        /// <summary>
+        /// The toggle actions the word processor's checks run through the frame (Bold, Italic,
+        /// TrackChanges, the stand-in's own numbers); each run flips their checked state.
+        /// </summary>
+        internal static readonly HashSet<int> CheckActions = new HashSet<int> { 60680, 60681, 60689 };
+        private const int TrackChangesAction = 60689;
 
         public static HwordActionManager GetInstance()
         {
@@ -41,15 +46,23 @@ namespace HwordAppModule
                     return -1;
                 }
             }
-            lock (checkedActions)
-            {
-                if (!checkedActions.Remove(actionId))
-                {
-                    checkedActions.Add(actionId);
-                }
-            }
+            Toggle(doc, actionId);
             doc.SetModified(true);
             return 0;
+        }
+
+        /// <summary>
+        /// Flips the action's checked state on the document; track changes is also what
+        /// IsTracking reads.
+        /// </summary>
+        internal static void Toggle(HwordDocProxy doc, int actionId)
+        {
+            bool isChecked = !StandInState.Get<bool>(doc, "Checked:" + actionId);
+            StandInState.Set(doc, "Checked:" + actionId, isChecked);
+            if (actionId == TrackChangesAction)
+            {
+                StandInState.Set(doc, "Tracking", isChecked);
+            }
         }
 
         /// <summary>
@@ -59,10 +72,7 @@ namespace HwordAppModule
         public bool UpdateAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, int actionId, ref bool isEnabled, ref bool isChecked)
         {
             isEnabled = IsEnabledAction(marker, view, doc, actionId);
-            lock (checkedActions)
-            {
-                isChecked = isEnabled && checkedActions.Contains(actionId);
-            }
+            isChecked = isEnabled && StandInState.Get<bool>(doc, "Checked:" + actionId);
             return true;
         }
 

@@ -62,7 +62,8 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// Runs the action on the document; without a document nothing runs.
+        /// Runs the action on the document (a check's action flips its checked state, as
+        /// HwordActionManager.DoAction does); without a document nothing runs.
         /// </summary>
         public bool ExecuteAction(int actionId, TalretecParameterSet set)
         {
@@ -80,6 +81,10 @@ namespace HwordAppModule
             if (result)
             {
                 document.SetModified(true);
+                if (HwordActionManager.CheckActions.Contains(actionId))
+                {
+                    HwordActionManager.Toggle(document, actionId);
+                }
             }
             return result;
         }
