@@ -279,7 +279,7 @@ namespace Hword
 
         /// <summary>
         /// Opens the file into this frame, or into a new shown frame when this one already holds a
-        /// document (that document stays); a missing file or one the engine cannot read shows the
+        /// saved or changed document (that document stays; an untouched new one gives way); a missing file or one the engine cannot read shows the
         /// error and gives false. The start page closes once the document is in the frame, so it
         /// stays up when the open fails and its closing makes no blank document.
         /// </summary>
@@ -304,7 +304,16 @@ namespace Hword
                     return false;
                 }
                 HwordFrame frame = this;
-                if (Document != null)
+                if (Document != null && !Document.IsModified() && string.IsNullOrEmpty(Document.GetFilePath()))
+                {
+                    // An untouched new document gives its window to the file.
+                    if (!CloseDocument())
+                    {
+                        doc.Close();
+                        return false;
+                    }
+                }
+                else if (Document != null)
                 {
                     // A frame the command line made hidden is shown before the next file takes a
                     // window of its own.
