@@ -585,11 +585,12 @@ namespace Hsl.Define
       HSL_WS_TYPE_TRANSLATION = 2,
     }
 
+    /// <summary>The theme galleries' groups on the engine's theme types (HslAppModule.ThemeType): current 0, user 1, default 2.</summary>
     public enum ThemeType
     {
-      DefaultTheme = 0,
-      CurrentTheme = 1,
-      UserTheme = 2,
+      DefaultTheme = 2,
+      CurrentTheme = 0,
+      UserTheme = 1,
     }
 
     public enum HslRecorderState
