@@ -1,7 +1,8 @@
 // Stand-in for the engine's action manager (HslAppModule.HslActionManager): creates and runs the
 // engine actions the program's commands name. Slide actions (insert, duplicate, hide, remove,
 // move, move between slides, change the working slide, transition, animation effect, add and
-// rename section) edit the frame's in-memory document; insert text box, shape and picture add the
+// rename section) edit the frame's in-memory document; the theme actions give the document the
+// theme of the theme list item's set; insert text box, shape and picture add the
 // object to the working slide and select it; new, open, save and save as make, open and write
 // documents (save's defaults give the document's own path); the view actions have the frame lay
 // out the normal and master views; the show actions open and close the frame's show windows; every
@@ -72,6 +73,11 @@ namespace HslAppModule
     public const int InsertShapeItem = 28672;
     public const int ActionInsertPicture = 45548;
     public const int InsertPictureItem = 28672;
+    /// <summary>Give the document the theme of the theme list item's set (ThemeListActor: to the slide master of notes, to the slides of the master, to all slides, to the selected slides).</summary>
+    public const int ActionApplyThemeSelectMaster = 33976;
+    public const int ActionApplyThemeAgreePage = 33978;
+    public const int ActionApplyThemeAllPage = 33979;
+    public const int ActionApplyThemeSelectPage = 33980;
     /// <summary>The object types GetObjectTypeAtFirst reports for them (HslDef.HslObjectType: shape 1, text box 3; a picture 4, the type the format pane shows its picture page for).</summary>
     public const int ObjectShape = 1;
     public const int ObjectTextBox = 3;
@@ -87,7 +93,7 @@ namespace HslAppModule
     /// <summary>The handled actions that fill their set with the document's values before a dialog opens on it.</summary>
     private readonly Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>> m_Defaults = new Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>>();
     /// <summary>The handled actions that take a parameter set.</summary>
-    private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs, ActionTransition, ActionAddEntranceEffect, ActionAddEmphasisEffect, ActionAddExitEffect, ActionAddPathEffect, 36024, 36025, ActionRenameSection, ActionInsertShape, ActionInsertPicture };
+    private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs, ActionTransition, ActionAddEntranceEffect, ActionAddEmphasisEffect, ActionAddExitEffect, ActionAddPathEffect, 36024, 36025, ActionRenameSection, ActionInsertShape, ActionInsertPicture, ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage };
     /// <summary>The handled actions that run without a document (from the launcher).</summary>
     private static readonly HashSet<int> s_WithoutDocument = new HashSet<int> { ActionNew, ActionOpen };
 
@@ -145,6 +151,8 @@ namespace HslAppModule
       m_Handlers[ActionInsertVertTextBox] = (frame, set) => frame.AddObject(ObjectTextBox, 8, 128);
       m_Handlers[ActionInsertShape] = (frame, set) => set != null && set.ItemExist(InsertShapeItem) && frame.AddObject(ObjectShape, 8, 128);
       m_Handlers[ActionInsertPicture] = (frame, set) => set != null && set.ItemExist(InsertPictureItem) && frame.AddObject(ObjectPicture, 7, 64);
+      foreach (int themeAction in new[] { ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage })
+        m_Handlers[themeAction] = (frame, set) => frame.ApplyTheme(set);
       foreach (KeyValuePair<int, int> view in s_ViewLayouts)
       {
         int layoutType = view.Value;

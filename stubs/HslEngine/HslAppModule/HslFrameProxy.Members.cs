@@ -92,7 +92,7 @@ namespace HslAppModule
     public int GetTransitionSoundIndex() { return StandInState.Get<int>(this, "TransitionSoundIndex"); }
     public HslTranslateManager GetTranslateManager() { return m_TranslateManager ?? (m_TranslateManager = new HslTranslateManager()); }
     public HslUIHelper GetUIHelper() { return m_UIHelper ?? (m_UIHelper = new HslUIHelper { Frame = this }); }
-    public HslUIImageManager GetUIImageManager() { return m_UIImageManager ?? (m_UIImageManager = new HslUIImageManager()); }
+    public HslUIImageManager GetUIImageManager() { return m_UIImageManager ?? (m_UIImageManager = new HslUIImageManager { Frame = this }); }
     public int GetWorkPageSlideType() { return m_IsAttached ? 1 : 0; }
     public HslWorkspaceManager GetWorkspaceManager() { return m_WorkspaceManager ?? (m_WorkspaceManager = new HslWorkspaceManager { Frame = this }); }
     public void InitDocTemplate() { }
@@ -386,6 +386,7 @@ namespace HslAppModule
       m_Marker = null;
       m_SlideWidth = 960f;
       m_SlideHeight = 540f;
+      ResetTheme();
     }
 
     /// <summary>Reads p:sldSz (cx, cy in EMU) of ppt/presentation.xml into points; leaves the sizes as they are for other files.</summary>

@@ -87,12 +87,12 @@ namespace HslAppModule
     public System.Windows.Size GetPageSize() { return StandInState.Get<System.Windows.Size>(this, "PageSize"); }
     /// <summary>
     /// The set of an item of the program's item lists: for the owner's lists (slide design themes,
-    /// layouts, new slides) the item's group at 28672 and its index at 28673, which the list's
-    /// action runs with; other sets as they were kept.
+    /// layouts, new slides) and the theme lists (theme icons) the item's group at 28672 and its
+    /// index at 28673, which the list's action runs with; other sets as they were kept.
     /// </summary>
     public TalretecParameterSet GetParameterSet(ParameterType parameterType, int p1, int p2)
     {
-      if (parameterType != ParameterType.OWNER || p1 < 0 || p2 < 0)
+      if ((parameterType != ParameterType.OWNER && parameterType != ParameterType.ThemeIcon) || p1 < 0 || p2 < 0)
         return StandInState.Get<TalretecParameterSet>(this, "ParameterSet", parameterType, p1, p2);
       TalretecParameterSet set = new TalretecParameterSet(0);
       set.SetUInt(28672, (int)TalretecTypeEnum.UInt, p1);
@@ -157,7 +157,8 @@ namespace HslAppModule
     public int GetTextThicknessIndex() { return StandInState.Get<int>(this, "TextThicknessIndex"); }
     public System.Collections.Generic.KeyValuePair<int, int> GetTextWarpIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "TextWarpIndex"); }
     public bool GetThemeColorIndex(ref int sel1, ref int sel2) { return StandInState.Get<bool>(this, "ThemeColorIndex"); }
-    public int GetThemeCount(int p0) { return StandInState.Get<int>(this, "ThemeCount", p0); }
+    /// <summary>Themes of a type (ThemeType): the frame's document's.</summary>
+    public int GetThemeCount(int p0) { return Frame != null ? Frame.GetThemeCount(p0) : 0; }
     public string GetThemeDesignName() { return StandInState.Get<string>(this, "ThemeDesignName"); }
     public bool GetThemeEffectIndex(ref int groupIndex, ref int index) { return StandInState.Get<bool>(this, "ThemeEffectIndex"); }
     public bool GetThemeFontIndex(ref int groupIndex, ref int index) { return StandInState.Get<bool>(this, "ThemeFontIndex"); }
@@ -204,7 +205,8 @@ namespace HslAppModule
     public bool LoadFontSchemes() { return default(bool); }
     public void LoadFormatSchemes() { }
     public bool ReloadColorScheme() { return default(bool); }
-    public bool ReloadTheme(ref bool isUserRemoved) { return default(bool); }
+    /// <summary>Whether the theme lists are to be filled again (the document's theme changed); no user theme is ever removed.</summary>
+    public bool ReloadTheme(ref bool isUserRemoved) { isUserRemoved = false; return Frame != null && Frame.ReloadTheme(); }
     public void ReloadUserCatalogComplete(int p0) { }
     public void SetLasterSlideMasterLayoutObject(int realActionID) { StandInState.Set(this, "LasterSlideMasterLayoutObject", realActionID); }
     public void SetRecentBrush(TalretecParameterSet glassSet) { StandInState.Set(this, "RecentBrush", glassSet); }
