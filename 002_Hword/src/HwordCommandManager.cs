@@ -301,7 +301,7 @@ namespace Hword
             Add("InsertComboBoxContentControl", 60252);
             Add("InsertDatePickerContentControl", 60253);
             Add("InsertDropDownListContentControl", 60254);
-            Add("InsertEquationList", 60255);
+            Add("InsertEquationList", 54328);
             Add("InsertFileDlg", 60256, 346, "InsertFileDlg");
             Add("InsertFormulaDlg", 60257, 347, "FormulaDlg");
             Add("InsertMergeField", -1);

@@ -351,7 +351,7 @@ namespace HwordAppModule
         public const int FormatApplyTheme = 1;
         public const int FormatApplyThemeColor = 2;
         public const int FormatApplyThemeFont = 3;
-        public const int InsertAutoFormula = 4;
+        public const int InsertAutoFormula = 54328;
         public const int InsertFloatingTextBox = 5;
     }
     public partial class CommandIdLogItem

@@ -1,4 +1,4 @@
-// Stand-in for the word engine's equation galleries: their presets are the equation engine's (MathAppModule), galleries 37133–37145 being its preset lists 0xD650–0xD65C in the same order.
+// Stand-in for the word engine's equation galleries: their presets are the equation engine's (MathAppModule), galleries 37133–37145 being its preset lists 0xD650–0xD65C in the same order; the Insert tab's auto-formula gallery (54328) lists the default presets.
 using System;
 
 namespace HwordAppModule
@@ -10,11 +10,15 @@ namespace HwordAppModule
         private const int FirstPresetListId = 0xD650;
 
         /// <summary>
-        /// The equation engine's preset list of a gallery; -1 for a control that is no equation
-        /// gallery.
+        /// The equation engine's preset list of a gallery (the Insert tab's auto-formula gallery
+        /// lists the default presets); -1 for a control that is no equation gallery.
         /// </summary>
         public static int PresetListOf(int ctrlId)
         {
+            if (ctrlId == ComCommandIDDef.InsertAutoFormula)
+            {
+                return FirstPresetListId;
+            }
             return ctrlId >= FirstGalleryId && ctrlId <= LastGalleryId ? FirstPresetListId + (ctrlId - FirstGalleryId) : -1;
         }
     }
