@@ -17,8 +17,8 @@ namespace HslAppModule
   public partial class HslUIImageManager
   {
     /// <summary>
-    /// Whether an owner-drawn gallery item has to be drawn again. The stand-in draws no item
-    /// images, so an item never goes stale once asked for.
+    /// Whether an owner-drawn gallery item has to be drawn again: only the first time it is
+    /// asked for (the stand-in's item pictures are plain names, their captions come anew).
     /// </summary>
     public bool IsResetOwnerDraw(int controlId, int groupIndex, int itemIndex, int imageWidth, int imageHeight)
     {
