@@ -20,11 +20,15 @@ namespace Hword.Tests
     /// layout is found and read as UxXmlLoader.LoadDialog does (DlgFileMap, then XmlUtil); the
     /// loader itself builds WPF widgets, so the elements are checked by the loader's element names
     /// instead. The lookups are read from 002's sources: Find("id"), Find(ItemId.id.ToString()),
-    /// Find(nameof(ItemId.id)).
+    /// Find(nameof(ItemId.id)). The framework's User Config dialogs, which the word processor opens,
+    /// are checked the same way.
     /// </summary>
     public class DialogLayoutTests
     {
         private static readonly string Source = Path.Combine(Path.GetDirectoryName(ThisFile()), "..", "..", "002_Hword", "src");
+
+        // The framework's User Config dialog and its rename dialog, which the Tools tab opens.
+        private static readonly string[] FrameworkDialogs = Directory.GetFiles(Path.Combine(Source, "..", "..", "011_Talretec", "src", "Frame", "Dlg"), "UserConfig*.cs");
 
         private static string ThisFile([CallerFilePath] string path = null)
         {
@@ -66,7 +70,7 @@ namespace Hword.Tests
         private static Dictionary<string, Class> ReadClasses()
         {
             var classes = new Dictionary<string, Class>();
-            foreach (string file in Directory.GetFiles(Source, "*.cs", SearchOption.AllDirectories))
+            foreach (string file in Directory.GetFiles(Source, "*.cs", SearchOption.AllDirectories).Concat(FrameworkDialogs))
             {
                 // Comments out (strings kept), so that no word "class" in a comment opens a block.
                 string text = Comment.Replace(File.ReadAllText(file), m => m.Groups[1].Success ? m.Value : " ");
