@@ -405,7 +405,7 @@ namespace Talretec.Frame.UxXml
                         if (!String.IsNullOrEmpty(caption))
                         {
                             file.WriteLine("\t<!--{0}-->", caption);
-                            file.WriteLine("\t<Command name=\"{0}\" custom=\"true\"/>", commandName);
+                            file.WriteLine("\t<Command name=\"{0}\" isCustom=\"true\"/>", commandName);
 
                             addedCommandNames.Add(commandName);
                         }
