@@ -1,7 +1,15 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
 using System.Xml;
 using Hsl;
+using Hsl.Define;
 using Hsl.Util;
+using HslAppModule;
+using Talretec.Controls;
 using Talretec.Controls.Manager;
+using TalretecParameterSetModule;
 using Xunit;
 
 namespace Hsl.Tests
@@ -83,6 +91,104 @@ namespace Hsl.Tests
         {
             Assert.Throws<XmlException>(() => HslRecentManager.XmlToHShowLastFileListInfo("<LastFileListInfo PathName="));
             Assert.Throws<System.FormatException>(() => HslRecentManager.XmlToHShowLastFileListInfo("<LastFileListInfo LastPageIndex=\"x\" />"));
+        }
+    }
+
+    /// <summary>
+    /// The file commands' engine actions as the program hands them over: opening with the open
+    /// dialog's or the recent-file dialog's items, saving under a new name, and the recent list
+    /// (the program's HslRecentManager, behind the framework the engine is given) they fill.
+    /// </summary>
+    public class OpenAndRecentTests : IDisposable
+    {
+        /// <summary>The program's side as the engine sees it: a frame made on request, whose window does nothing.</summary>
+        private sealed class Site : IHslAppSiteCli, IHslFrameSiteCli
+        {
+            public HslFrameProxy Frame;
+            public HslFrameProxy CreateFrame(bool isShow, bool isNewDoc) { Frame = HslAppProxy.GetInstance().CreateNewFrame(); Frame.SetFrameSite(this, null); return Frame; }
+            public void ShowWindow(bool isShow) { }
+            public void Activate() { }
+            public bool InitLayout(int layoutType, bool isAttach) { return true; }
+            public void SetActiveLayout(int layoutType, bool isRTLView) { }
+            public void UpdateToolboxObjectTab(int type, int showTabs, bool isSelect) { }
+            public void CreatePresentator(bool isRTLView) { }
+            public void DestroyPresentator() { }
+            public IntPtr ShowPresenterFrame(int left, int top, int right, int bottom) { return IntPtr.Zero; }
+            public void CreateWebShowFrame(int showMode, int left, int top, int right, int bottom) { }
+            public void DestroyWebShowFrame() { }
+            public void CreateRecordShowFrame(int showMode, int left, int top, int right, int bottom, bool isRTLView) { }
+            public void DestroyRecordShowFrame() { }
+            public bool ProcessShortCut(int mode, int nChar, int scanCode) { return false; }
+        }
+
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "hsl-open-" + Path.GetRandomFileName());
+        private readonly Site site = new Site();
+        private readonly Engine engine = (Engine)FormatterServices.GetUninitializedObject(typeof(Engine));
+
+        public OpenAndRecentTests()
+        {
+            Directory.CreateDirectory(folder);
+            var paths = new PathManager();
+            paths.Init(null, "hoffice", "120", "HShow");
+            typeof(Engine).GetProperty("PathManager").SetValue(engine, paths);
+            engine.RecentManager = new HslRecentManager { IniManager = new IniManager(Path.Combine(folder, "recentInfo.xml")) };
+            var framework = (HslOfficeFramework)FormatterServices.GetUninitializedObject(typeof(HslOfficeFramework));
+            typeof(Framework).GetProperty("Engine").SetValue(framework, engine);
+            HslAppProxy.GetInstance().CreateInstance(framework, null, null, null, null, null, null);
+            HslAppProxy.GetInstance().SetSite(site);
+        }
+
+        public void Dispose()
+        {
+            HslAppProxy.GetInstance().ExitInstance();
+            Directory.Delete(folder, true);
+        }
+
+        private string NewFile(string name)
+        {
+            string path = Path.Combine(folder, name);
+            File.WriteAllText(path, string.Empty);
+            return path;
+        }
+
+        private static bool Run(int actionId, HslFrameProxy frame, Action<TalretecParameterSet> fill)
+        {
+            using (TalretecAction action = HslActionManager.GetInstance().CreateAction(frame == null ? null : frame.GetMarker(), actionId))
+            {
+                var set = new TalretecParameterSet(0);
+                fill(set);
+                return action.Execute(set);
+            }
+        }
+
+        [Fact]
+        public void A_presentation_opened_and_saved_under_a_new_name_are_both_in_the_recent_list()
+        {
+            string opened = NewFile("talk.pptx"), saved = Path.Combine(folder, "talk 2.pptx");
+            var files = new TalretecParameterArray(1);
+            files.SetString(0, opened);
+            // OpenDlgActor's items, then SaveAsDlgActor's path.
+            Assert.True(Run(HslAID.HSLAID_OPEN_DOCUMENT, null, set => set.SetItemArray((int)HDEngineSet.eHDEngineSetId.HWPParam_IDM_FILE_OPEN_List, files)));
+            Assert.True(Run(HslAID.HSLAID_SAVE_AS_DOCUMENT, site.Frame, set => set.SetString(HslActionManager.SavePathItem, saved)));
+
+            Assert.Equal(new[] { saved, opened }, engine.RecentManager.GetRecentFileListInfos("HShow", null).Select(data => data.PathName));
+        }
+
+        [Fact]
+        public void The_recent_file_buttons_files_open_read_only_as_chosen()
+        {
+            string chosen = NewFile("old talk.pptx");
+            var files = new TalretecParameterArray(1);
+            files.SetString(0, chosen);
+            // RecentFileActor's items.
+            Assert.True(Run(HslAID.HSLAID_OPEN_DOCUMENT, null, set =>
+            {
+                set.SetItemArray(Const.D.RecentFileName, files);
+                set.SetUInt(Const.D.RecentFileOpenReadOnly, 1u);
+            }));
+
+            Assert.Equal(chosen, site.Frame.GetDocumentPath());
+            Assert.True(site.Frame.IsReadOnlyFile());
         }
     }
 }

@@ -53,7 +53,7 @@ namespace Talretec.Controls {
 			return null;
 		}
 
-		protected Engine Engine {
+		public Engine Engine {
 			get;
 			private set;
 		}

@@ -1,7 +1,8 @@
 // Stand-in for the engine's action manager (HslAppModule.HslActionManager): creates and runs the
 // engine actions the program's commands name. Slide actions (insert, duplicate, hide, remove,
 // move, move between slides, change the working slide, transition, animation effect, add and
-// rename section) edit the frame's in-memory document; the theme actions give the document the
+// rename section) edit the frame's in-memory document (an effect gallery's change action adds
+// its effect to the selected object); the theme actions give the document the
 // theme of the theme list item's set; insert text box, shape and picture add the
 // object to the working slide and select it; new, open, save and save as make, open and write
 // documents (save's defaults give the document's own path); the view actions have the frame lay
@@ -25,7 +26,7 @@ namespace HslAppModule
     public const int ActionMoveSlide = 34170;
     public const int MoveSlotItem = 16384;
     public const int ActionNew = 53760;
-    /// <summary>Opens the files of the array at item OpenListItem, read-only when item OpenReadOnlyItem is not 0.</summary>
+    /// <summary>Opens the files of the array at item OpenListItem (the open dialog's) or Const.D.RecentFileName (the recent-file dialog's), read-only when the item beside it (OpenReadOnlyItem, Const.D.RecentFileOpenReadOnly) is not 0.</summary>
     public const int ActionOpen = 53761;
     public const int OpenListItem = 23;
     public const int OpenReadOnlyItem = 24;
@@ -56,6 +57,11 @@ namespace HslAppModule
     public const int ActionAddExitEffect = 36258;
     public const int ActionAddPathEffect = 36259;
     public const int EffectIdItem = 16384;
+    /// <summary>The effect gallery's change actions (AnimationListActor): with an object selected they add the effect as the add actions do.</summary>
+    public const int ActionChangeEntranceEffect = 36261;
+    public const int ActionChangeEmphasisEffect = 36262;
+    public const int ActionChangeExitEffect = 36263;
+    public const int ActionChangePathEffect = 36264;
     public const int ActionAddSection = 34177;
     /// <summary>Renames the chosen section to the name at item SectionNameItem; its defaults hold the name and, at SectionNamesItem, every section's name.</summary>
     public const int ActionRenameSection = 34178;
@@ -85,6 +91,8 @@ namespace HslAppModule
 
     /// <summary>The preset class (entrance 0, exit 1, emphasis 2, motion path 3) of the effects each add-effect action adds (set before s_Instance, whose constructor reads them); 36024 and 36025 add the last two motion paths of the list.</summary>
     private static readonly Dictionary<int, uint> s_EffectClasses = new Dictionary<int, uint> { { ActionAddEntranceEffect, 0 }, { ActionAddEmphasisEffect, 2 }, { ActionAddExitEffect, 1 }, { ActionAddPathEffect, 3 }, { 36024, 3 }, { 36025, 3 } };
+    /// <summary>The preset class of each change action's effect; 36088 and 36089 change to the last two motion paths.</summary>
+    private static readonly Dictionary<int, uint> s_ChangeEffectClasses = new Dictionary<int, uint> { { ActionChangeEntranceEffect, 0 }, { ActionChangeEmphasisEffect, 2 }, { ActionChangeExitEffect, 1 }, { ActionChangePathEffect, 3 }, { 36088, 3 }, { 36089, 3 } };
     /// <summary>The layout (HslLayoutManager's numbers: 4 slide master, 5 handout master, 6 notes master, 8 normal) each view action shows; closing a master view goes back to the normal view.</summary>
     private static readonly Dictionary<int, int> s_ViewLayouts = new Dictionary<int, int> { { ActionSlideMaster, 4 }, { ActionHandoutMaster, 5 }, { ActionNoteMaster, 6 }, { ActionNormalView, HslUIHelper.LayoutType.SLIDE_EDIT }, { ActionCloseMaster, HslUIHelper.LayoutType.SLIDE_EDIT } };
     private static readonly HslActionManager s_Instance = new HslActionManager();
@@ -93,7 +101,7 @@ namespace HslAppModule
     /// <summary>The handled actions that fill their set with the document's values before a dialog opens on it.</summary>
     private readonly Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>> m_Defaults = new Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>>();
     /// <summary>The handled actions that take a parameter set.</summary>
-    private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs, ActionTransition, ActionAddEntranceEffect, ActionAddEmphasisEffect, ActionAddExitEffect, ActionAddPathEffect, 36024, 36025, ActionRenameSection, ActionInsertShape, ActionInsertPicture, ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage };
+    private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs, ActionTransition, ActionAddEntranceEffect, ActionAddEmphasisEffect, ActionAddExitEffect, ActionAddPathEffect, 36024, 36025, ActionChangeEntranceEffect, ActionChangeEmphasisEffect, ActionChangeExitEffect, ActionChangePathEffect, 36088, 36089, ActionRenameSection, ActionInsertShape, ActionInsertPicture, ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage };
     /// <summary>The handled actions that run without a document (from the launcher).</summary>
     private static readonly HashSet<int> s_WithoutDocument = new HashSet<int> { ActionNew, ActionOpen };
 
@@ -120,7 +128,11 @@ namespace HslAppModule
       m_Handlers[ActionRemoveSlide] = (frame, set) => frame.RemovePage(frame.GetSlidePageIndex());
       m_Handlers[ActionMoveSlide] = (frame, set) => set != null && set.ItemExist(MoveSlotItem) && frame.MovePage(frame.GetSlidePageIndex(), set.GetUInt(MoveSlotItem));
       m_Handlers[ActionNew] = (frame, set) => HslAppProxy.GetInstance().NewDocument();
-      m_Handlers[ActionOpen] = (frame, set) => set != null && HslAppProxy.GetInstance().OpenDocuments(set.GetItemArray(OpenListItem), set.ItemExist(OpenReadOnlyItem) && set.GetUInt(OpenReadOnlyItem) != 0);
+      m_Handlers[ActionOpen] = (frame, set) =>
+      {
+        int list = set != null && set.ItemExist(Const.D.RecentFileName) ? Const.D.RecentFileName : OpenListItem, readOnly = list == OpenListItem ? OpenReadOnlyItem : Const.D.RecentFileOpenReadOnly;
+        return set != null && HslAppProxy.GetInstance().OpenDocuments(set.GetItemArray(list), set.ItemExist(readOnly) && set.GetUInt(readOnly) != 0);
+      };
       m_Handlers[ActionSave] = (frame, set) => set != null && frame.SaveDocument(set.GetString(SavePathItem), false, false) == 0;
       m_Handlers[ActionSaveAs] = (frame, set) => set != null && frame.SaveDocument(set.GetString(SavePathItem), true, false) == 0;
       m_Defaults[ActionSave] = (frame, set) =>
@@ -142,6 +154,11 @@ namespace HslAppModule
       {
         uint presetClass = effect.Value;
         m_Handlers[effect.Key] = (frame, set) => set != null && set.ItemExist(EffectIdItem) && frame.AddEffect(presetClass, (uint)set.GetUInt(EffectIdItem));
+      }
+      foreach (KeyValuePair<int, uint> effect in s_ChangeEffectClasses)
+      {
+        uint presetClass = effect.Value;
+        m_Handlers[effect.Key] = (frame, set) => set != null && set.ItemExist(EffectIdItem) && frame.GetObjectTypeAtFirst() != 0 && frame.AddEffect(presetClass, (uint)set.GetUInt(EffectIdItem));
       }
       m_Handlers[ActionAddSection] = (frame, set) => frame.AddSection();
       m_Handlers[ActionRenameSection] = (frame, set) => set != null && frame.RenameSection(set.GetString(SectionNameItem));

@@ -1,4 +1,4 @@
-// Stand-in for the presentation engine's application object (HslAppProxy): its frames, start-up and option state, kept in memory.
+// Stand-in for the presentation engine's application object (HslAppProxy): its frames, start-up and option state, kept in memory, and the keys of their show windows.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -128,8 +128,30 @@ namespace HslAppModule
     public void SetAutomated(bool isAutomated) { m_IsAutomated = isAutomated; }
     public bool IsAutomated() { return m_IsAutomated; }
 
-    /// <summary>The engine handles no keyboard message itself.</summary>
-    public bool PreTranslateMessage(System.Windows.Interop.MSG msg) { return false; }
+    /// <summary>
+    /// A key pressed in a show window (the show view or the window holding it) goes to that show's
+    /// view, which hands it to its frame's show shortcuts; true when one ran. The engine handles
+    /// no other message.
+    /// </summary>
+    public bool PreTranslateMessage(System.Windows.Interop.MSG msg)
+    {
+      if (msg.message != WM_KEYDOWN)
+        return false;
+      IntPtr root = GetAncestor(msg.hwnd, GA_ROOT);
+      foreach (HslFrameProxy frame in m_Frames)
+      {
+        IntPtr view = frame.GetActiveShowView();
+        if (view != IntPtr.Zero && (view == msg.hwnd || GetAncestor(view, GA_ROOT) == root))
+          return frame.ProcessShowKey(msg.wParam.ToInt32(), (int)((msg.lParam.ToInt64() >> 16) & 0xFF));
+      }
+      return false;
+    }
+
+    private const int WM_KEYDOWN = 0x0100;
+    private const uint GA_ROOT = 2;
+
+    [System.Runtime.InteropServices.DllImport("user32.dll")]
+    private static extern IntPtr GetAncestor(IntPtr hwnd, uint flags);
 
     /// <summary>A Netffice (cloud document) link: a path with the netffice: scheme.</summary>
     public bool IsNetfficeProtocol(string filePath)

@@ -22,9 +22,9 @@ namespace HslAppModule
     public void CreateFontList() { }
     public HslPresenterProxy CreateNativePresentator() { return new HslPresenterProxy(); }
     public void DestroyPresentator() { }
-    /// <summary>The show's view in a show window: an empty child window of hParent, as the stand-in's views are.</summary>
-    public System.IntPtr ExecuteRunShow(int showMode, System.IntPtr hParent, int nTitleBarSize) { return new HslViewProxy(this, 0).InitNativeView(0, hParent); }
-    public System.IntPtr GetActiveShowView() { return StandInState.Get<System.IntPtr>(this, "ActiveShowView"); }
+    /// <summary>The show's view in a show window: an empty child window of hParent, as the stand-in's views are; it is the active show view until the show is quit.</summary>
+    public System.IntPtr ExecuteRunShow(int showMode, System.IntPtr hParent, int nTitleBarSize) { return m_ShowView = new HslViewProxy(this, 0).InitNativeView(0, hParent); }
+    public System.IntPtr GetActiveShowView() { return m_ShowView; }
     /// <summary>The view that has the focus: the slide editor (view style 1) unless set otherwise.</summary>
     public int GetActiveViewStyle() { return StandInState.GetOr(this, "ActiveViewStyle", 1); }
     public int GetAttributeCount(int transitionID) { return StandInState.Get<int>(this, "AttributeCount", transitionID); }
@@ -58,7 +58,21 @@ namespace HslAppModule
     public int GetSelectShapeAnimationStartBy() { return StandInState.Get<int>(this, "SelectShapeAnimationStartBy"); }
     public int GetSelectShapeCount() { return GetObjectTypeAtFirst() != 0 ? 1 : 0; }
     public TalretecParameterArray GetSelectShapeIDs() { return StandInState.Get<TalretecParameterArray>(this, "SelectShapeIDs"); }
-    public int GetShortCutMode() { return StandInState.Get<int>(this, "ShortCutMode"); }
+    /// <summary>The shortcut map (Talretec.Controls.ShortCutMode) of the selection: shape (4) for a selected text box or shape, object (14) for a picture, none edit (18) with nothing selected; -1 (no map) without a document.</summary>
+    public int GetShortCutMode()
+    {
+      if (!m_IsAttached)
+        return -1;
+      switch (GetObjectTypeAtFirst())
+      {
+        case HslActionManager.ObjectShape:
+        case HslActionManager.ObjectTextBox:
+          return 4;
+        case HslActionManager.ObjectPicture:
+          return 14;
+      }
+      return 18;
+    }
     public int GetShowCursorType() { return StandInState.Get<int>(this, "ShowCursorType"); }
     public unsafe HslShowMarker GetShowMarker() { if (m_ShowMarker == null) m_ShowMarker = new HslShowMarker(Module1.New<Show.IHslShowMarker>()); return m_ShowMarker; }
     public TalretecParameterSet GetShowPenColor() { return StandInState.Get<TalretecParameterSet>(this, "ShowPenColor"); }
@@ -96,10 +110,15 @@ namespace HslAppModule
     public int GetWorkPageSlideType() { return m_IsAttached ? 1 : 0; }
     public HslWorkspaceManager GetWorkspaceManager() { return m_WorkspaceManager ?? (m_WorkspaceManager = new HslWorkspaceManager { Frame = this }); }
     public void InitDocTemplate() { }
-    /// <summary>Once the frame's window has loaded and a document is attached, the frame lays out the normal view (layout 8) and makes it active.</summary>
+    /// <summary>
+    /// The document's file goes to the recent list when isRegisterFilePath; once the frame's window
+    /// has loaded and a document is attached, the frame lays out the normal view (layout 8) and
+    /// makes it active.
+    /// </summary>
     public void InitFrameLayout(bool isRegisterFilePath)
     {
-      StandInState.Set(this, "RegisterFilePath", isRegisterFilePath);
+      if (isRegisterFilePath)
+        RegisterRecentFile();
       if (m_Site == null || !m_IsAttached || !StandInState.Get<bool>(this, "Loaded"))
         return;
       m_Site.InitLayout(HslUIHelper.LayoutType.SLIDE_EDIT, true);
@@ -234,6 +253,7 @@ namespace HslAppModule
     {
       if (m_Site == null)
         return false;
+      m_ShowShortCutMode = kind == ShowRehearsal ? ShortCutRecordSlideShow : ShortCutSlideShow;
       System.Drawing.Rectangle main = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
       if (kind == ShowRehearsal)
         m_Site.CreateRecordShowFrame(0, main.Left, main.Top, main.Right, main.Bottom, IsRTLView());
@@ -254,7 +274,26 @@ namespace HslAppModule
       m_Site.DestroyPresentator();
       m_Site.DestroyWebShowFrame();
       m_Site.DestroyRecordShowFrame();
+      m_ShowView = IntPtr.Zero;
       return true;
+    }
+    /// <summary>The shortcut maps (Talretec.Controls.ShortCutMode) of a show and of a recorded (rehearsal) show.</summary>
+    private const int ShortCutSlideShow = 7;
+    private const int ShortCutRecordSlideShow = 20;
+    private int m_ShowShortCutMode = ShortCutSlideShow;
+    private IntPtr m_ShowView;
+    /// <summary>The show view hands a key (virtual key and scan code) to the frame's shortcuts of the show (Esc quits it); false when no show runs or no shortcut took it.</summary>
+    internal bool ProcessShowKey(int virtualKey, int scanCode)
+    {
+      return m_Site != null && m_ShowView != IntPtr.Zero && m_Site.ProcessShortCut(m_ShowShortCutMode, virtualKey, scanCode);
+    }
+    /// <summary>Puts the document's file first in the program's recent list (the framework's RecentManager, under the program's name), as the engine does for a file opened or saved.</summary>
+    private void RegisterRecentFile()
+    {
+      Talretec.Controls.Framework framework = HslAppProxy.GetInstance().Framework as Talretec.Controls.Framework;
+      Talretec.Controls.Engine engine = framework != null ? framework.Engine : null;
+      if (m_IsAttached && !string.IsNullOrEmpty(m_DocumentPath) && engine != null && engine.RecentManager != null)
+        engine.RecentManager.AddRecentFileList(new Talretec.Controls.Manager.RecentFileData(engine.PathManager.AppName, m_DocumentPath, false, string.Empty));
     }
     /// <summary>Opens filePath in this frame (unless it is open already), lays it out and shows the frame's window.</summary>
     internal bool OpenInSite(string filePath, bool isReadOnly)
@@ -314,7 +353,7 @@ namespace HslAppModule
     /// <summary>
     /// Saves the document kept in memory to filePath (its own path when empty), new or opened
     /// alike, as the package open reads (WritePackage): 0 on success, -1 when there is no document
-    /// or path. The document then stands at filePath.
+    /// or path. The document then stands at filePath, which goes to the recent list.
     /// </summary>
     public int SaveDocument(string filePath, bool isSaveAs, bool isResetPassword)
     {
@@ -329,6 +368,7 @@ namespace HslAppModule
       m_Title = Path.GetFileName(filePath);
       m_IsModified = false;
       m_IsReadOnly = false;
+      RegisterRecentFile();
       return 0;
     }
     public void SetAutoSave(IHslAutoSaveCli autoSave) { StandInState.Set(this, "AutoSave", autoSave); }

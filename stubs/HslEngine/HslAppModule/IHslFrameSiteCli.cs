@@ -1,6 +1,6 @@
 // Stand-in for the presentation engine's managed face (HslAppModule): IHslFrameSiteCli, the frame
-// (HslFrame) the engine calls back to lay out its views, show the tabs of the selected object and
-// open and close the show windows.
+// (HslFrame) the engine calls back to lay out its views, show the tabs of the selected object,
+// open and close the show windows and run the shortcut of a key its show view got.
 namespace HslAppModule
 {
   public interface IHslFrameSiteCli
@@ -17,5 +17,6 @@ namespace HslAppModule
     void DestroyWebShowFrame();
     void CreateRecordShowFrame(int showMode, int left, int top, int right, int bottom, bool isRTLView);
     void DestroyRecordShowFrame();
+    bool ProcessShortCut(int mode, int nChar, int scanCode);
   }
 }
