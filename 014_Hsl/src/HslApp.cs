@@ -212,6 +212,10 @@ namespace Hsl {
 		/// <returns></returns>
 		public HslFrameProxy CreateFrame(bool isShow, bool isNewDoc) {
 			HslFrame frame = Instance.Current;
+			// A file opened over an untouched new presentation takes its window.
+			if (!isNewDoc && null != frame) {
+				frame.GiveWayToOpenedFile();
+			}
 			// A new frame is made only when there is no current frame or the current one already
 			// holds a document. An empty current frame is reused, and null comes back when the
 			// window limit stops creation.

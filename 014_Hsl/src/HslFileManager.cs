@@ -58,6 +58,9 @@ namespace Hsl
         return true;
       }
 
+      // A shown file takes the window of an untouched new presentation.
+      if (isShow && HslApp.Instance.Current != null)
+        HslApp.Instance.Current.GiveWayToOpenedFile();
       HslFrame frame = GetEmptyFrame();
       if (frame == null)
         return false;
@@ -66,6 +69,9 @@ namespace Hsl
         return false;
 
       frame.InitFrameLayout(!isCopy);
+      // The start page gives way to a shown file; its closing lays the file out (Launcher_Closed).
+      if (isShow && frame.FrameWindow.Launcher != null)
+        frame.FrameWindow.Launcher.Close();
       if (isShow)
         frame.ShowFrame(true);
       if (isShowFile)

@@ -3226,6 +3226,18 @@ namespace Hsl
         }
 
         /// <summary>
+        /// An untouched new presentation (never saved, not changed) gives its window to a file
+        /// opened over it: its document is closed, so the frame takes the file as an empty one does.
+        /// </summary>
+        public void GiveWayToOpenedFile()
+        {
+            if (IsAttachDocument() && !IsModifiedDocument() && string.IsNullOrEmpty(GetDocumentPath()))
+            {
+                CloseDocument();
+            }
+        }
+
+        /// <summary>
         /// FrameWindow를 직접 Close할 경우, FrameWindow_Closed를 처리 못해 메모리 Leak이 발생하여 Dispatcher로 ...
         /// </summary>
         private void CloseFrame()
