@@ -26,6 +26,30 @@ namespace Hword.Tests
             return (IParameterSetConverter)Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { 0, 1 }, null);
         }
 
+        [Fact]
+        public void The_paragraph_dialogs_alignment_indents_and_spacing_reach_the_engine()
+        {
+            IParameterSetConverter converter = ConverterOf("Hword.Actor.Format.ParaDlgActor", "ParaDlgParameterSetConvert");
+            TalretecParameterSet dlg = new TalretecParameterSet(0);
+            dlg.SetInt((int)ParaDlg.ItemId.IDC_BUTTON_AlignmentLeft, (int)Hword.Actor.Format.ParaDlgActor.alignID.ALIGNMENTRIGHT);
+            dlg.SetInt((int)ParaDlg.ItemId.IDC_SPIN_IndentationLeft, 720);
+            dlg.SetInt((int)ParaDlg.ItemId.IDC_COMBO_FirstLine, 1);
+            dlg.SetInt((int)ParaDlg.ItemId.IDC_SPIN_FirstLineBy, 360);
+            dlg.SetInt((int)ParaDlg.ItemId.IDC_SPIN_ParaBefore, 120);
+            dlg.SetInt((int)ParaDlg.ItemId.IDC_SPIN_ParaAfter, -1);
+            dlg.SetInt((int)ParaDlg.ItemId.IDC_COMBO_LineSpacing, (int)ParaDlg.alineType.LINESPACING_EXACT);
+            dlg.SetInt((int)ParaDlg.ItemId.IDC_SPIN_LineSpacing, 300);
+
+            TalretecParameterSet engine = converter.ToEngineSet(dlg);
+            Assert.Equal((int)HwordCoreDef.JCValue.JC_RIGHT, engine.GetInt(PsID.ID_JC));
+            Assert.Equal(720, engine.GetInt(PsID.ID_LeftInd));
+            Assert.Equal(360, engine.GetInt(PsID.ID_FirstInd));
+            Assert.Equal(120, engine.GetInt(PsID.ID_SpaceBefore));
+            Assert.Equal(1, engine.GetInt(PsID.ID_SpaceAfterLines));
+            Assert.Equal((int)HwordCoreDef.SPLINESPACE.SPLS_EXACTLY, engine.GetInt(PsID.ID_RangeRule));
+            Assert.Equal(300, engine.GetInt(PsID.ID_LineSpace));
+        }
+
         [Theory]
         [InlineData(0, 0, ChangeTextDirectionDlg.VerticalStatusType.NONE)]
         [InlineData(2, 0, ChangeTextDirectionDlg.VerticalStatusType.VERTICAL)]

@@ -833,6 +833,9 @@ namespace HwordDefine.DlgDef
         public const int c_tabItemLead = 4;
         public const int e_NullSet = 7;
     }
+    /// <summary>
+    /// Items of the format dialogs' engine sets (ID_*) and of the paragraph dialog's set (PS_*).
+    /// </summary>
     public sealed class PsID
     {
         public const int ID_EndParaNewPage = 1;
@@ -876,33 +879,37 @@ namespace HwordDefine.DlgDef
         public const long ID_Tv2CharType = 39;
         public const long ID_Tv2OfCharSize = 40;
         public const int ID_UseOverfirstchar = 41;
-        public const int PS_CB_ALIGNMENT = 42;
-        public const int PS_CB_MULTIPLE_TYPE = 43;
-        public const int PS_CB_SAME_MATCH_GRID = 44;
-        public const int PS_CB_SPECIAL_INDENT_TYPE = 45;
-        public const int PS_CHK_AFTERAUTO = 46;
-        public const int PS_CHK_ALLOW_CP_PROOFING = 47;
-        public const int PS_CHK_ALLOW_DECORATE_JOONG = 48;
-        public const int PS_CHK_ALLOW_DECORATE_KINSOKU = 49;
-        public const int PS_CHK_ALLOW_DECORATE_OVERFIRSTCHAR = 50;
-        public const int PS_CHK_BEFOREAUTO = 51;
-        public const int PS_CHK_DEC_CHANGE = 52;
-        public const int PS_CHK_INDENT_MIRROR = 53;
-        public const int PS_CHK_KEEPLINES = 54;
-        public const int PS_CHK_KEEPNEXT = 55;
-        public const int PS_CHK_LINESMATCHGRID = 56;
-        public const int PS_CHK_NOTLINENUMBER = 57;
-        public const int PS_CHK_NOTSHOWTEXT = 58;
-        public const int PS_CHK_OVERFIRSTCHAR_FIX = 59;
-        public const int PS_CHK_PAGE_SPLIT = 60;
-        public const int PS_CHK_PARAKEEP = 61;
-        public const int PS_CHK_PARANEXTPAGE = 62;
-        public const int PS_CHK_SAME_WORD_COUNT = 63;
-        public const int PS_EDIT_LEFT_INDENT = 64;
-        public const int PS_EDIT_LEVEL = 65;
-        public const int PS_EDIT_MULTIPLE_VALUE = 66;
-        public const int PS_EDIT_RIGHT_INDENT = 67;
-        public const int PS_EDIT_SPECIAL_INDENT = 68;
+        // The paragraph dialog's items (ParaDlg.ItemId), which ParaDlgActor's converter reads and
+        // writes; the dialog's own code uses the same numbers (20 to 25 for the indents' units).
+        public const int PS_CB_ALIGNMENT = (int)Hword.Dlg.ParaDlg.ItemId.IDC_BUTTON_AlignmentLeft;
+        public const int PS_EDIT_LEVEL = (int)Hword.Dlg.ParaDlg.ItemId.IDC_COMBO_OutlineLevel;
+        public const int PS_EDIT_LEFT_INDENT = (int)Hword.Dlg.ParaDlg.ItemId.IDC_SPIN_IndentationLeft;
+        public const int PS_EDIT_RIGHT_INDENT = (int)Hword.Dlg.ParaDlg.ItemId.IDC_SPIN_IndentationRight;
+        public const int PS_CB_SPECIAL_INDENT_TYPE = (int)Hword.Dlg.ParaDlg.ItemId.IDC_COMBO_FirstLine;
+        public const int PS_EDIT_SPECIAL_INDENT = (int)Hword.Dlg.ParaDlg.ItemId.IDC_SPIN_FirstLineBy;
+        public const int PS_CHK_INDENT_MIRROR = (int)Hword.Dlg.ParaDlg.ItemId.IDC_CHECK_MirrorIndent;
+        public const int PS_CHK_BEFOREAUTO = (int)Hword.Dlg.ParaDlg.ItemId.IDC_SPIN_ParaBefore;
+        public const int PS_CHK_AFTERAUTO = (int)Hword.Dlg.ParaDlg.ItemId.IDC_SPIN_ParaAfter;
+        public const int PS_CB_MULTIPLE_TYPE = (int)Hword.Dlg.ParaDlg.ItemId.IDC_COMBO_LineSpacing;
+        public const int PS_EDIT_MULTIPLE_VALUE = (int)Hword.Dlg.ParaDlg.ItemId.IDC_SPIN_LineSpacing;
+        public const int PS_CHK_SAME_WORD_COUNT = (int)Hword.Dlg.ParaDlg.ItemId.IDC_CHECK_SnapToGrid;
+        public const int PS_CHK_PAGE_SPLIT = (int)Hword.Dlg.ParaDlg.ItemId.IDC_CHECK_ParaWindowControl;
+        public const int PS_CHK_PARAKEEP = (int)Hword.Dlg.ParaDlg.ItemId.IDC_CHECK_ParaKeepNext;
+        public const int PS_CHK_KEEPLINES = (int)Hword.Dlg.ParaDlg.ItemId.IDC_CHECK_ParaKeepLines;
+        public const int PS_CHK_PARANEXTPAGE = (int)Hword.Dlg.ParaDlg.ItemId.IDC_CHECK_ParaBreakBefore;
+        public const int PS_CHK_NOTLINENUMBER = (int)Hword.Dlg.ParaDlg.ItemId.IDC_CHECK_SupressLineNumbers;
+        public const int PS_CHK_ALLOW_DECORATE_KINSOKU = (int)Hword.Dlg.ParaDlg.ItemId.IDC_CHECK_Kinsoku;
+        public const int PS_CHK_ALLOW_DECORATE_OVERFIRSTCHAR = (int)Hword.Dlg.ParaDlg.ItemId.IDC_CHECK_OverflowPunct;
+        public const int PS_CB_SAME_MATCH_GRID = (int)Hword.Dlg.ParaDlg.ItemId.IDC_COMBO_TextAlign;
+        // Engine values the dialog has no control for: numbered after its last item, so what the
+        // engine gave comes back through the dialog unchanged.
+        public const int PS_CHK_KEEPNEXT = (int)Hword.Dlg.ParaDlg.ItemId.ID_TAB_DISABLE + 1;
+        public const int PS_CHK_LINESMATCHGRID = PS_CHK_KEEPNEXT + 1;
+        public const int PS_CHK_DEC_CHANGE = PS_CHK_KEEPNEXT + 2;
+        public const int PS_CHK_NOTSHOWTEXT = PS_CHK_KEEPNEXT + 3;
+        public const int PS_CHK_ALLOW_CP_PROOFING = PS_CHK_KEEPNEXT + 4;
+        public const int PS_CHK_ALLOW_DECORATE_JOONG = PS_CHK_KEEPNEXT + 5;
+        public const int PS_CHK_OVERFIRSTCHAR_FIX = PS_CHK_KEEPNEXT + 6;
     }
 }
 
