@@ -80,6 +80,27 @@ namespace Hword.Tests
         }
 
         [Fact]
+        public void The_gallery_lists_data_sources_ship_with_a_shape_per_insert_action()
+        {
+            XElement frame = Load(Paths.Value.FrameUxXmlFilePath);
+            Dictionary<string, int> sources = Load(Paths.Value.DefaultAppDataSourceFilePath).Elements()
+                .ToDictionary(e => (string)e.Attribute("name"), e => e.Elements().Count());
+            Assert.All(frame.Descendants().Select(e => (string)e.Attribute("dataSource")).Where(n => n != null), n => Assert.True(sources.ContainsKey(n), n));
+
+            // The recent list reads each shape group back by name (InsertShapeListUpdater); the
+            // insert action of a shape is numbered by its place in the groups (InsertShapeMap).
+            List<XElement> lists = frame.Descendants().Where(e => (string)e.Attribute("command") == "InsertShapeList" && e.Attribute("dataSource") != null).ToList();
+            List<string> read = Regex.Matches(Source(Path.Combine("Updater", "Shape", "InsertShapeListUpdater.cs")), @"""(IDD_\w+)""").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.NotEmpty(read);
+            for (int group = 0; group < read.Count; group++)
+            {
+                string listed = (string)lists.Single(e => Hword.Actor.Shape.InsertShapeMap.GetMap()[(string)e.Attribute("id")] == group).Attribute("dataSource");
+                Assert.Equal(read[group], listed);
+                Assert.Equal(Hword.Actor.Shape.InsertShapeMap.GetGroupStartPos(group + 1) - Hword.Actor.Shape.InsertShapeMap.GetGroupStartPos(group), sources[listed]);
+            }
+        }
+
+        [Fact]
         public void The_format_actors_find_their_tab_and_zone_in_the_object_pane()
         {
             XElement tab = ById(Pane("hword_ws_object_property.xml"), "IDC_ShapeProperty");
