@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Windows;
+using System.Windows.Input;
 using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Controls.Views;
@@ -89,6 +90,8 @@ namespace Hword
             FrameWindow.Activated += FrameWindow_Activated;
             FrameWindow.Loaded += FrameWindow_Loaded;
             FrameWindow.WindowMessageProc += FrameWindow_WindowMessageProc;
+            FrameWindow.KeyDown += FrameWindow_KeyDown;
+            FrameWindow.RequestTargetShortCutMode += FrameWindow_RequestTargetShortCutMode;
             FrameProxy.SetWindowHandle(FrameWindow.GetWindowHandle(true));
             FrameView = new HwordFrameView(this);
             StatusbarManager = new HwordStatusbarManager();
@@ -206,6 +209,23 @@ namespace Hword
         }
 
         /// <summary>
+        /// A key pressed in the window runs the command the edit map gives it (Hword_shortcuts.xml).
+        /// </summary>
+        private void FrameWindow_KeyDown(object sender, KeyEventArgs e)
+        {
+            e.Handled = FrameWindow.ProcessShortCut(e, ShortCutMode.Edit, true) != null;
+        }
+
+        /// <summary>
+        /// The keys the document view hands on (Framework.ProcessShortCut) are looked up in the
+        /// same edit map.
+        /// </summary>
+        private void FrameWindow_RequestTargetShortCutMode(object sender, RequestTargetShortCutModeArgs e)
+        {
+            e.TargetMode = ShortCutMode.Edit;
+        }
+
+        /// <summary>
         /// The launcher was closed: a frame still without a document gets a blank one.
         /// </summary>
         public void CurrentFrameLauncher_Closed(object sender, EventArgs e)
@@ -274,16 +294,20 @@ namespace Hword
 
         public bool OpenDocument(string path, int openType, int openAttr)
         {
-            return OpenDocument(path, (OpenType)openType, (OpenAttr)openAttr, true);
+            return OpenDocument(path, (OpenType)openType, (OpenAttr)openAttr);
         }
 
         /// <summary>
         /// Opens the file into this frame, or into a new shown frame when this one already holds a
-        /// saved or changed document (that document stays; an untouched new one gives way); a missing file or one the engine cannot read shows the
-        /// error and gives false. The start page closes once the document is in the frame, so it
-        /// stays up when the open fails and its closing makes no blank document.
+        /// saved or changed document, or any document when isNewFrame is set (as the hyperlink
+        /// dialog's new document opens beside the one it links from); an untouched new document
+        /// gives way. A new document or a template opens as a new untitled document made from the
+        /// file; any other file the user opens goes to the recent list. A missing file or one the
+        /// engine cannot read shows the error and gives false. The start page closes once the
+        /// document is in the frame, so it stays up when the open fails and its closing makes no
+        /// blank document.
         /// </summary>
-        public bool OpenDocument(string path, OpenType openType, OpenAttr openAttr, bool isAddRecent = true)
+        public bool OpenDocument(string path, OpenType openType, OpenAttr openAttr, bool isNewFrame = false)
         {
             if (string.IsNullOrEmpty(path))
             {
@@ -304,7 +328,8 @@ namespace Hword
                     return false;
                 }
                 HwordFrame frame = this;
-                if (Document != null && !Document.IsModified() && string.IsNullOrEmpty(Document.GetFilePath()))
+                bool isNewDocument = (openAttr & (OpenAttr.NEWDOCUMENT_OPEN | OpenAttr.TEMPLATEFILE_OPEN)) != 0;
+                if (Document != null && !isNewFrame && !Document.IsModified() && string.IsNullOrEmpty(Document.GetFilePath()))
                 {
                     // An untouched new document gives its window to the file.
                     if (!CloseDocument())
@@ -328,12 +353,12 @@ namespace Hword
                         return false;
                     }
                 }
-                frame.SetDocument(doc, path);
+                frame.SetDocument(doc, isNewDocument ? string.Empty : path);
                 if (frame.FrameWindow.Launcher != null)
                 {
                     frame.FrameWindow.Launcher.Close();
                 }
-                if (isAddRecent && (openAttr & OpenAttr.TEMPLATEFILE_OPEN) == 0)
+                if (!isNewDocument)
                 {
                     frame.RegisterFilePath(path);
                 }

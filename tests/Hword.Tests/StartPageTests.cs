@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Frame.UxXml;
 using Talretec.Util;
@@ -27,6 +28,20 @@ namespace Hword.Tests
 
             XmlNode frame = XmlUtil.CreateXmlNodeByFilePath(pathManager.FrameUxXmlFilePath);
             Assert.Single(frame.ChildNodes.Cast<XmlNode>(), n => n.Name == ElementName.StartPage);
+        }
+
+        /// <summary>
+        /// The start page lists its new document only in a culture, and its New document button
+        /// opens the default template shipped under that culture.
+        /// </summary>
+        [Fact]
+        public void The_string_pack_gives_the_culture_the_default_template_ships_under()
+        {
+            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+            string culture = PathManager.GetRealCultureName(null, ThemeInfo.CreateThemeInfo("Hword", "120"), "Hword", "120");
+
+            Assert.Equal("en-US", culture);
+            Assert.Single(Directory.GetFiles(Path.Combine(PathManager.ExeDir, "Hword", "Docx", culture), "*.hwdt"));
         }
     }
 }

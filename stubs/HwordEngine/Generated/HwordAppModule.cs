@@ -633,7 +633,6 @@ namespace HwordAppModule
     }
     public partial class HwordAppProxy
     {
-        public HwordAppProxy(global::TalretecOfficeModule.IOfficeFrameworkSiteCli p0, global::Talretec.Frame.ShapeEngineResSite p1, global::Talretec.Frame.UIEngineResSite p2, global::Talretec.Frame.EditorResSite p3, global::Talretec.Frame.ChartResSite p4, global::Talretec.Frame.DiagramEngineResSite p5) { }
         public void SetAppSite(object p0)
         {
             global::HwordAppModule.StandInState.Set(this, "AppSite", p0);

@@ -8,6 +8,19 @@ namespace HwordAppModule
         private bool initialized;
 
         /// <summary>
+        /// The engine takes the culture its paths name (${Culture}) from the program's framework.
+        /// </summary>
+        public HwordAppProxy(TalretecOfficeModule.IOfficeFrameworkSiteCli framework, Talretec.Frame.ShapeEngineResSite shapeEngineResSite, Talretec.Frame.UIEngineResSite uiEngineResSite,
+            Talretec.Frame.EditorResSite editorResSite, Talretec.Frame.ChartResSite chartResSite, Talretec.Frame.DiagramEngineResSite diagramResSite)
+        {
+            Talretec.Controls.Framework site = framework as Talretec.Controls.Framework;
+            if (site != null)
+            {
+                TalretecOfficeModule.PathUtil.ProgramCulture = site.GetCulture;
+            }
+        }
+
+        /// <summary>
         /// The stand-in always has its (managed) instance.
         /// </summary>
         public bool IsValidNativeInstance()
@@ -41,8 +54,9 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// A document for an existing file (or, with attribute 8, an online address); null when
-        /// the file is not there.
+        /// A document for an existing file (or, with attribute 8, an online address); with
+        /// attribute 1 or 4 (a new document, a template) a new untitled document made from the
+        /// file. Null when the file is not there.
         /// </summary>
         public HwordDocProxy OpenDocument(string path, int openType, int openAttr)
         {
@@ -50,7 +64,7 @@ namespace HwordAppModule
             {
                 return null;
             }
-            return new HwordDocProxy(path);
+            return (openAttr & 5) != 0 ? HwordDocProxy.FromTemplate(path) : new HwordDocProxy(path);
         }
     }
 }

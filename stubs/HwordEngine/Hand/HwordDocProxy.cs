@@ -1,4 +1,4 @@
-// Stand-in for the engine's document: path, title, modified and read-only state kept in memory; a save writes the bytes of the file it was opened from (an empty file for a new document); the document model itself is not rebuilt.
+// Stand-in for the engine's document: path, title, modified and read-only state kept in memory; a save writes the bytes of the file it was opened or made from (an empty file for a blank document); the document model itself is not rebuilt.
 using System.IO;
 using System.Threading;
 
@@ -8,6 +8,10 @@ namespace HwordAppModule
     {
         private static int untitledCount;
         private string filePath;
+        /// <summary>
+        /// The template a new untitled document was made from; its content is the document's.
+        /// </summary>
+        private string templatePath;
         /// <summary>
         /// Saves that write a copy and leave the document where it was: a block (0x0001), the
         /// HWP conversion's temporary file (0x0004), a temporary file (0x0020), a picture (0x1000).
@@ -23,6 +27,13 @@ namespace HwordAppModule
             title = string.IsNullOrEmpty(filePath) ? "Document" + Interlocked.Increment(ref untitledCount) : Path.GetFileNameWithoutExtension(filePath);
         }
 
+        internal static HwordDocProxy FromTemplate(string path)
+        {
+            HwordDocProxy doc = new HwordDocProxy(string.Empty);
+            doc.templatePath = path;
+            return doc;
+        }
+
         public string GetFilePath()
         {
             return filePath;
@@ -35,9 +46,9 @@ namespace HwordAppModule
 
         /// <summary>
         /// Writes the document to path. Without the document engine no new content is written:
-        /// the file the document was opened from is copied there, a document that never had a
-        /// file is written empty. Unless the save only writes a copy, path becomes the document's
-        /// own and the title follows it. False when the file cannot be written.
+        /// the file the document was opened or made from is copied there, a document that never
+        /// had a file is written empty. Unless the save only writes a copy, path becomes the
+        /// document's own and the title follows it. False when the file cannot be written.
         /// </summary>
         public bool Save(string path, string fileType, uint saveAttr)
         {
@@ -45,13 +56,14 @@ namespace HwordAppModule
             {
                 return false;
             }
+            string source = filePath.Length != 0 ? filePath : templatePath;
             try
             {
-                if (filePath.Length != 0 && File.Exists(filePath))
+                if (!string.IsNullOrEmpty(source) && File.Exists(source))
                 {
-                    if (!string.Equals(Path.GetFullPath(filePath), Path.GetFullPath(path), System.StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(Path.GetFullPath(source), Path.GetFullPath(path), System.StringComparison.OrdinalIgnoreCase))
                     {
-                        File.Copy(filePath, path, true);
+                        File.Copy(source, path, true);
                     }
                 }
                 else

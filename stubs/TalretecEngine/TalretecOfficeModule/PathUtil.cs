@@ -9,11 +9,17 @@ namespace TalretecOfficeModule
     /// Turns a path written with the office folder tokens into an absolute path of this machine:
     /// ${App} and ${Common} the program folder, ${HShow} its presentation folder, ${Temp} the
     /// temporary folder, ${UserData} the user's local data, ${UserSharedData} the user's roaming
-    /// data, ${SharedData} the machine-wide data, and ${Culture} the user interface culture name.
+    /// data, ${SharedData} the machine-wide data, and ${Culture} the culture the program runs in
+    /// (the user interface culture until a program's engine is made).
     /// </summary>
     public static class PathUtil
     {
         private const string ProductFolder = "Talretec";
+
+        /// <summary>
+        /// The culture the program runs in, as the engine asks the program's framework for it.
+        /// </summary>
+        public static Func<string> ProgramCulture { get; set; }
 
         public static string PathToAbsolute(string path)
         {
@@ -30,7 +36,7 @@ namespace TalretecOfficeModule
                 .Replace("${UserData}", Folder(Environment.SpecialFolder.LocalApplicationData))
                 .Replace("${UserSharedData}", Folder(Environment.SpecialFolder.ApplicationData))
                 .Replace("${SharedData}", Folder(Environment.SpecialFolder.CommonApplicationData))
-                .Replace("${Culture}", CultureInfo.CurrentUICulture.Name);
+                .Replace("${Culture}", ProgramCulture != null ? ProgramCulture() : CultureInfo.CurrentUICulture.Name);
             return result;
         }
 
