@@ -70,7 +70,7 @@ namespace Hword.Tests
                 // the status bar updaters
                 ["IDC_StatusBarPageInfo"] = "Button", ["IDC_StatusBarWordInfo"] = "Button", ["IDC_StatusBarOver"] = "Button",
                 ["IDC_StatusBarTrackChange"] = "Button", ["IDC_StatusBarSlider"] = "Slider", ["IDC_StatusBarZoomDlg"] = "Button",
-                ["IDC_PreviewStatusBarInfo"] = "Button", ["IDC_StatusBarSeparator5"] = "Separator",
+                ["IDC_PreviewStatusBarInfo"] = "Label", ["IDC_StatusBarSeparator5"] = "Separator",
             };
             Assert.All(kinds, k => Assert.Equal(k.Value, ById(frame, k.Key)?.Name.LocalName));
             Assert.Equal("Underline", (string)ById(frame, "IDC_Underline").Parent.Attribute("command"));
