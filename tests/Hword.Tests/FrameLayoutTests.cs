@@ -70,13 +70,34 @@ namespace Hword.Tests
                 // the status bar updaters
                 ["IDC_StatusBarPageInfo"] = "Button", ["IDC_StatusBarWordInfo"] = "Button", ["IDC_StatusBarOver"] = "Button",
                 ["IDC_StatusBarTrackChange"] = "Button", ["IDC_StatusBarSlider"] = "Slider", ["IDC_StatusBarZoomDlg"] = "Button",
-                ["IDC_PreviewStatusBarInfo"] = "Button", ["IDC_StatusBarSeparator5"] = "Separator",
+                ["IDC_PreviewStatusBarInfo"] = "Label", ["IDC_StatusBarSeparator5"] = "Separator",
             };
             Assert.All(kinds, k => Assert.Equal(k.Value, ById(frame, k.Key)?.Name.LocalName));
             Assert.Equal("Underline", (string)ById(frame, "IDC_Underline").Parent.Attribute("command"));
             // AddinManager.AddAddinMenus fills the tool box button its updater is given.
             Assert.Equal("ToolBox", frame.Descendants().Single(e => e.Name.LocalName == "AddinMenus" && (string)e.Attribute("command") == "AddinMenus").Parent.Name.LocalName);
             Assert.Equal("List", ById(Pane("hword_ws_style.xml"), "IDC_WS_StyleList").Name.LocalName);
+        }
+
+        [Fact]
+        public void The_gallery_lists_data_sources_ship_with_a_shape_per_insert_action()
+        {
+            XElement frame = Load(Paths.Value.FrameUxXmlFilePath);
+            Dictionary<string, int> sources = Load(Paths.Value.DefaultAppDataSourceFilePath).Elements()
+                .ToDictionary(e => (string)e.Attribute("name"), e => e.Elements().Count());
+            Assert.All(frame.Descendants().Select(e => (string)e.Attribute("dataSource")).Where(n => n != null), n => Assert.True(sources.ContainsKey(n), n));
+
+            // The recent list reads each shape group back by name (InsertShapeListUpdater); the
+            // insert action of a shape is numbered by its place in the groups (InsertShapeMap).
+            List<XElement> lists = frame.Descendants().Where(e => (string)e.Attribute("command") == "InsertShapeList" && e.Attribute("dataSource") != null).ToList();
+            List<string> read = Regex.Matches(Source(Path.Combine("Updater", "Shape", "InsertShapeListUpdater.cs")), @"""(IDD_\w+)""").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.NotEmpty(read);
+            for (int group = 0; group < read.Count; group++)
+            {
+                string listed = (string)lists.Single(e => Hword.Actor.Shape.InsertShapeMap.GetMap()[(string)e.Attribute("id")] == group).Attribute("dataSource");
+                Assert.Equal(read[group], listed);
+                Assert.Equal(Hword.Actor.Shape.InsertShapeMap.GetGroupStartPos(group + 1) - Hword.Actor.Shape.InsertShapeMap.GetGroupStartPos(group), sources[listed]);
+            }
         }
 
         [Fact]
