@@ -130,17 +130,28 @@ namespace Hword
 
         #region captions
         /// <summary>
-        /// The labels the user added; the three built-in ones (index 0-2) are set through
-        /// SetCaptionLabel.
+        /// The caption labels as the label list shows them: the built-in ones SetCaptionLabel
+        /// puts first, then those the user added.
         /// </summary>
         public List<string> GetCaptionLabelList()
         {
             return ReadList("CaptionLabels");
         }
 
+        /// <summary>
+        /// Puts label at position index of the label list (the built-in labels take 0-2), moving
+        /// it there when it is listed already.
+        /// </summary>
         public void SetCaptionLabel(int index, string label)
         {
-            SetString("CaptionLabel", "Label" + index, "Value", label ?? string.Empty);
+            if (string.IsNullOrEmpty(label))
+            {
+                return;
+            }
+            List<string> list = ReadList("CaptionLabels");
+            list.Remove(label);
+            list.Insert(Math.Min(index, list.Count), label);
+            WriteList("CaptionLabels", list);
         }
 
         public void AddCaptionLabel(string label)

@@ -203,5 +203,18 @@ namespace Hword.Tests
             recent.AddSecurityLevel(2);
             Assert.Equal(2, new TestRecentManager(path).GetSecurityLevel());
         }
+
+        [Fact]
+        public void Insert_caption_lists_the_pack_labels_first_and_the_user_labels_after()
+        {
+            // InsertCaptionDlgActor.InitLabelInfo: the pack's three labels, then the stored list.
+            Dictionary<string, string> pack = Talretec.Tests.StringPack.Read("Hword");
+            TestRecentManager recent = new TestRecentManager(path);
+            recent.AddCaptionLabel("Chart");
+            recent.SetCaptionLabel(0, pack["IDS_Figure"]);
+            recent.SetCaptionLabel(1, pack["IDS_Equation"]);
+            recent.SetCaptionLabel(2, pack["IDS_ShadingApplyToTable"]);
+            Assert.Equal(new[] { "Figure", "Equation", "Table", "Chart" }, new TestRecentManager(path).GetCaptionLabelList());
+        }
     }
 }
