@@ -173,10 +173,11 @@ namespace Hword
         public const int HIDP_HWP_FILE_SAVE_PDF_PAGEWHICH = 48;
         public const int HIDP_HWP_FILE_SAVE_PDF_RANGEOPTION = 49;
         public const int HIDP_HWP_FILE_SAVE_PDF_RANGEPAGE = 50;
-        public const int HIDP_HWP_PASSWORD_PASSWORD_CHECK = 51;
-        public const int HIDP_HWP_PASSWORD_PASSWORD_MODIFY = 52;
-        public const int HIDP_HWP_PASSWORD_PASSWORD_OPEN = 53;
-        public const int HIDP_HWP_PASSWORD_TITLE = 54;
+        // The items of the common password dialog (RWPasswordDlg.ItemId) that DocPasswordDlgActor fills.
+        public const int HIDP_HWP_PASSWORD_PASSWORD_CHECK = 4;
+        public const int HIDP_HWP_PASSWORD_PASSWORD_MODIFY = 1;
+        public const int HIDP_HWP_PASSWORD_PASSWORD_OPEN = 0;
+        public const int HIDP_HWP_PASSWORD_TITLE = 5;
         public const int HIDP_HWP_PRINT_CHECKBOX1 = 55;
         public const int HIDP_HWP_PRINT_CHECKBOX2 = 56;
         public const int HIDP_HWP_PRINT_CHECKBOX3 = 57;
