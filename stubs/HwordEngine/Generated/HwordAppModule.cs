@@ -930,10 +930,6 @@ namespace HwordAppModule
         public void UpdateMailmergeFields()
         {
         }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetDocumentProtection()
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "DocumentProtection");
-        }
         public bool CanEditContentControl()
         {
             return true;
@@ -1285,17 +1281,9 @@ namespace HwordAppModule
         {
             return true;
         }
-        public bool RelieveDocumentProtection(string p0)
-        {
-            return true;
-        }
         public int GetSeletedShapeId()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "SeletedShapeId");
-        }
-        public void SetDocumentProtection(string p0, string p1, bool p2, bool p3)
-        {
-            global::HwordAppModule.StandInState.Set(this, "DocumentProtection" + ":" + p0 + ":" + p1 + ":" + p2, p3);
         }
         public global::TalretecParameterSetModule.TalretecParameterSet GetSortInfo(global::TalretecParameterSetModule.TalretecParameterSet p0)
         {

@@ -1,4 +1,4 @@
-// Stand-in for the engine's document: path, title, modified and read-only state kept in memory; a save writes the bytes of the file it was opened or made from (an empty file for a blank document); the document model itself is not rebuilt.
+// Stand-in for the engine's document: path, title, modified and read-only state and its protection (applied, with its password) kept in memory; a save writes the bytes of the file it was opened or made from (an empty file for a blank document); the document model itself is not rebuilt.
 using System.IO;
 using System.Threading;
 
@@ -148,6 +148,35 @@ namespace HwordAppModule
     public partial class HwordMarkerProxy
     {
         private HwordStatusManagerProxy statusManager;
+        private readonly TalretecParameterSetModule.TalretecParameterSet documentProtection = new TalretecParameterSetModule.TalretecParameterSet();
+
+        /// <summary>
+        /// The document's protection: whether it is applied and the password it was applied with
+        /// (kept as given under the hash item: no hash is computed).
+        /// </summary>
+        public TalretecParameterSetModule.TalretecParameterSet GetDocumentProtection()
+        {
+            return documentProtection;
+        }
+
+        public void SetDocumentProtection(string password, string algorithmName, bool passwordInHash, bool apply)
+        {
+            documentProtection.SetInt(ProtectionParamID.PPID_BAPPLYDOCUMENTPROTECTION, apply ? 1 : 0);
+            documentProtection.SetString(ProtectionParamID.PPID_STRPASSWORDHASH, password ?? string.Empty);
+        }
+
+        /// <summary>
+        /// Lifts the protection when the password is the one it was applied with.
+        /// </summary>
+        public bool RelieveDocumentProtection(string password)
+        {
+            if (documentProtection.GetString(ProtectionParamID.PPID_STRPASSWORDHASH) != (password ?? string.Empty))
+            {
+                return false;
+            }
+            documentProtection.SetInt(ProtectionParamID.PPID_BAPPLYDOCUMENTPROTECTION, 0);
+            return true;
+        }
 
         /// <summary>
         /// The document's status (protection, document properties): one for the marker, so what
