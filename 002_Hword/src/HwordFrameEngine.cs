@@ -45,6 +45,8 @@ namespace Hword
             // ControlEngine and CommandManager.
             base.Init(productName, versionName, appName, uxXmlName, skinName, cultureName, helpMainUrl);
             WaterMarkPreviewUtil = new HwordWaterMarkPreviewUtil(this);
+            // The watermark gallery's texts, colours and angles come from the data sources just readied.
+            WaterMarkPreviewUtil.Init();
 
             //联机预览
             UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "FontDlgPreview", new Dlg.FontDlgPreviewLoader(this));
