@@ -281,53 +281,6 @@ namespace HwordAppModule
             return global::HwordAppModule.StandInState.Get<int>(this, "ItemCount");
         }
     }
-    public partial class CHwordLabelTemplateMgr
-    {
-        public int GetCategoryIdCount(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CategoryIdCount" + ":" + p0);
-        }
-        public string GetCategoryIdStr(string p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "CategoryIdStr" + ":" + p0 + ":" + p1);
-        }
-        public void SetPath(string p0, string p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "Path" + ":" + p0, p1);
-        }
-        public void SetSectionName(string p0, string p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "SectionName" + ":" + p0, p1);
-        }
-        public void SetCategoryIniName(string p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "CategoryIniName", p0);
-        }
-        public bool LoadCategory()
-        {
-            return true;
-        }
-        public bool LoadItem(string p0)
-        {
-            return true;
-        }
-        public int GetItemIdCount(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ItemIdCount" + ":" + p0);
-        }
-        public string GetItemIdStr(string p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "ItemIdStr" + ":" + p0 + ":" + p1);
-        }
-        public string GetItemValueStrForName(string p0, string p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "ItemValueStrForName" + ":" + p0 + ":" + p1);
-        }
-        public string GetItemValueStrForIndex(string p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "ItemValueStrForIndex" + ":" + p0 + ":" + p1);
-        }
-    }
     /// <summary>
     /// Value kinds of the engine's style and page items (the type code they are stored with).
     /// </summary>

@@ -9,8 +9,9 @@ namespace TalretecOfficeModule
     /// Turns a path written with the office folder tokens into an absolute path of this machine:
     /// ${App} and ${Common} the program folder, ${HShow} its presentation folder, ${Temp} the
     /// temporary folder, ${UserData} the user's local data, ${UserSharedData} the user's roaming
-    /// data, ${SharedData} the machine-wide data, and ${Culture} the culture the program runs in
-    /// (the user interface culture until a program's engine is made).
+    /// data, ${SharedData} the suite's shared data, the Shared folder beside the program folder (where
+    /// the framework's PathManager.SharedDataDir has it), and ${Culture} the culture the program runs
+    /// in (the user interface culture until a program's engine is made).
     /// </summary>
     public static class PathUtil
     {
@@ -35,7 +36,7 @@ namespace TalretecOfficeModule
                 .Replace("${Temp}", Path.GetTempPath().TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar))
                 .Replace("${UserData}", Folder(Environment.SpecialFolder.LocalApplicationData))
                 .Replace("${UserSharedData}", Folder(Environment.SpecialFolder.ApplicationData))
-                .Replace("${SharedData}", Folder(Environment.SpecialFolder.CommonApplicationData))
+                .Replace("${SharedData}", Path.GetFullPath(Path.Combine(appDir, "..", "Shared")))
                 .Replace("${Culture}", ProgramCulture != null ? ProgramCulture() : CultureInfo.CurrentUICulture.Name);
             return result;
         }
