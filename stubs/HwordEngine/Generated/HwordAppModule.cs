@@ -934,14 +934,6 @@ namespace HwordAppModule
         {
             return true;
         }
-        public bool IsCustomStyle(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "CustomStyle" + ":" + p0);
-        }
-        public global::System.ValueType[] GetStyleListIndex(bool p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "StyleListIndex" + ":" + p0);
-        }
         public bool HasTextboxInSeletedShape()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "TextboxInSeletedShape");
@@ -1034,10 +1026,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "HightLightMouseMode");
         }
-        public int GetStyleType(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "StyleType" + ":" + p0);
-        }
         public int GetCurrentStyleIndex()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "CurrentStyleIndex");
@@ -1081,10 +1069,6 @@ namespace HwordAppModule
         public string[] GetBookmarkNames(bool p0, bool p1)
         {
             return global::HwordAppModule.StandInState.Get<string[]>(this, "BookmarkNames" + ":" + p0 + ":" + p1);
-        }
-        public global::System.ValueType[] GetNextStyleListIndex(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NextStyleListIndex" + ":" + p0);
         }
         public void GotoWhatNumber(int p0, int p1, int p2)
         {
@@ -1193,10 +1177,6 @@ namespace HwordAppModule
         public void SetMouseModeHighLight(bool p0)
         {
             global::HwordAppModule.StandInState.Set(this, "MouseModeHighLight", p0);
-        }
-        public int GetDefaultRunStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "DefaultRunStyleIndex");
         }
         public int GetGradientIndex()
         {
@@ -1488,10 +1468,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ArrowInfoIndex");
         }
-        public string GetStyleName(int p0, bool p1, bool p2)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1 + ":" + p2);
-        }
         public int GetChartBrushType(bool p0)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ChartBrushType" + ":" + p0);
@@ -1519,14 +1495,6 @@ namespace HwordAppModule
         public int GetThemePresetItemCount(int p0, int p1)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ThemePresetItemCount" + ":" + p0 + ":" + p1);
-        }
-        public int GetLocalStyleIndex(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "LocalStyleIndex" + ":" + p0 + ":" + p1);
-        }
-        public string GetDisplayStyleName(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0 + ":" + p1);
         }
         public int GetTextFillTypeIndex()
         {
@@ -1559,14 +1527,6 @@ namespace HwordAppModule
         public global::System.Collections.Generic.KeyValuePair<bool, float> GetValue(int p0)
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<bool, float>>(this, "Value" + ":" + p0);
-        }
-        public string GetItemName(int p0, int p1, int p2)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "ItemName" + ":" + p0 + ":" + p1 + ":" + p2);
-        }
-        public int GetItemCount(int p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ItemCount" + ":" + p0 + ":" + p1);
         }
         public int GetSelectedItemIndex(int p0, int p1)
         {

@@ -1,4 +1,4 @@
-// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per action), keeps the frame's document, window handle and recent paths in memory.
+// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per action; a style add adds the document's style), keeps the frame's document, window handle and recent paths in memory.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -49,21 +49,29 @@ namespace HwordAppModule
             if (uiHelper == null)
             {
                 uiHelper = new HwordUIHelper();
+                uiHelper.Frame = this;
             }
             return uiHelper;
         }
 
         /// <summary>
-        /// The action with the parameter set it takes (ActionSets).
+        /// The action with the parameter set it takes (ActionSets); the style-add action's defaults
+        /// are the document's current style.
         /// </summary>
         public TalretecAction CreateAction(int actionId)
         {
+            if (actionId == HwordMarkerProxy.StyleAddAction && document != null)
+            {
+                HwordMarkerProxy marker = document.GetMarker();
+                return new TalretecAction(actionId, ActionSets.Of(actionId), null, marker.GetStyleAddDefault);
+            }
             return new TalretecAction(actionId, ActionSets.Of(actionId));
         }
 
         /// <summary>
         /// Runs the action on the document (a check's action flips its checked state, as
-        /// HwordActionManager.DoAction does); without a document nothing runs.
+        /// HwordActionManager.DoAction does; the style-add action adds its style); without a
+        /// document nothing runs.
         /// </summary>
         public bool ExecuteAction(int actionId, TalretecParameterSet set)
         {
@@ -84,6 +92,10 @@ namespace HwordAppModule
                 if (HwordActionManager.CheckActions.Contains(actionId))
                 {
                     HwordActionManager.Toggle(document, actionId);
+                }
+                if (actionId == HwordMarkerProxy.StyleAddAction)
+                {
+                    document.GetMarker().AddStyle(set);
                 }
             }
             return result;
