@@ -281,53 +281,6 @@ namespace HwordAppModule
             return global::HwordAppModule.StandInState.Get<int>(this, "ItemCount");
         }
     }
-    public partial class CHwordLabelTemplateMgr
-    {
-        public int GetCategoryIdCount(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "CategoryIdCount" + ":" + p0);
-        }
-        public string GetCategoryIdStr(string p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "CategoryIdStr" + ":" + p0 + ":" + p1);
-        }
-        public void SetPath(string p0, string p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "Path" + ":" + p0, p1);
-        }
-        public void SetSectionName(string p0, string p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "SectionName" + ":" + p0, p1);
-        }
-        public void SetCategoryIniName(string p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "CategoryIniName", p0);
-        }
-        public bool LoadCategory()
-        {
-            return true;
-        }
-        public bool LoadItem(string p0)
-        {
-            return true;
-        }
-        public int GetItemIdCount(string p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ItemIdCount" + ":" + p0);
-        }
-        public string GetItemIdStr(string p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "ItemIdStr" + ":" + p0 + ":" + p1);
-        }
-        public string GetItemValueStrForName(string p0, string p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "ItemValueStrForName" + ":" + p0 + ":" + p1);
-        }
-        public string GetItemValueStrForIndex(string p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "ItemValueStrForIndex" + ":" + p0 + ":" + p1);
-        }
-    }
     /// <summary>
     /// Value kinds of the engine's style and page items (the type code they are stored with).
     /// </summary>
@@ -977,14 +930,6 @@ namespace HwordAppModule
         {
             return true;
         }
-        public bool IsCustomStyle(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<bool>(this, "CustomStyle" + ":" + p0);
-        }
-        public global::System.ValueType[] GetStyleListIndex(bool p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "StyleListIndex" + ":" + p0);
-        }
         public bool HasTextboxInSeletedShape()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "TextboxInSeletedShape");
@@ -1077,10 +1022,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "HightLightMouseMode");
         }
-        public int GetStyleType(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "StyleType" + ":" + p0);
-        }
         public int GetCurrentStyleIndex()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "CurrentStyleIndex");
@@ -1124,10 +1065,6 @@ namespace HwordAppModule
         public string[] GetBookmarkNames(bool p0, bool p1)
         {
             return global::HwordAppModule.StandInState.Get<string[]>(this, "BookmarkNames" + ":" + p0 + ":" + p1);
-        }
-        public global::System.ValueType[] GetNextStyleListIndex(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::System.ValueType[]>(this, "NextStyleListIndex" + ":" + p0);
         }
         public void GotoWhatNumber(int p0, int p1, int p2)
         {
@@ -1236,10 +1173,6 @@ namespace HwordAppModule
         public void SetMouseModeHighLight(bool p0)
         {
             global::HwordAppModule.StandInState.Set(this, "MouseModeHighLight", p0);
-        }
-        public int GetDefaultRunStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "DefaultRunStyleIndex");
         }
         public int GetGradientIndex()
         {
@@ -1523,10 +1456,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ArrowInfoIndex");
         }
-        public string GetStyleName(int p0, bool p1, bool p2)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "StyleName" + ":" + p0 + ":" + p1 + ":" + p2);
-        }
         public int GetChartBrushType(bool p0)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ChartBrushType" + ":" + p0);
@@ -1554,14 +1483,6 @@ namespace HwordAppModule
         public int GetThemePresetItemCount(int p0, int p1)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ThemePresetItemCount" + ":" + p0 + ":" + p1);
-        }
-        public int GetLocalStyleIndex(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "LocalStyleIndex" + ":" + p0 + ":" + p1);
-        }
-        public string GetDisplayStyleName(int p0, bool p1)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0 + ":" + p1);
         }
         public int GetTextFillTypeIndex()
         {
@@ -1594,14 +1515,6 @@ namespace HwordAppModule
         public global::System.Collections.Generic.KeyValuePair<bool, float> GetValue(int p0)
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<bool, float>>(this, "Value" + ":" + p0);
-        }
-        public string GetItemName(int p0, int p1, int p2)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "ItemName" + ":" + p0 + ":" + p1 + ":" + p2);
-        }
-        public int GetItemCount(int p0, int p1)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "ItemCount" + ":" + p0 + ":" + p1);
         }
         public int GetSelectedItemIndex(int p0, int p1)
         {
