@@ -2,10 +2,11 @@
 // engine actions the program's commands name. Slide actions (insert, duplicate, hide, remove,
 // move, move between slides, change the working slide, transition, animation effect, add and
 // rename section) edit the frame's in-memory document (an effect gallery's change action adds
-// its effect to the selected object); the theme actions give the document the
-// theme of the theme list item's set; insert text box, shape and picture add the
-// object to the working slide and select it; new, open, save and save as make, open and write
-// documents (save's defaults give the document's own path); the view actions have the frame lay
+// its effect to the selected object); the theme
+// actions give the document the theme of the theme list item's set; insert text box, shape and
+// picture add the object to the working slide and select it (the text box actions leave their
+// kind as the shape to add, which a shape insert or its cancel clears); new, open, save and save
+// as make, open and write documents (save's defaults give the document's own path); the view actions have the frame lay
 // out the normal and master views; the show actions open and close the frame's show windows; every
 // other action keeps the last parameter set it ran with and hands it back as its defaults
 // (TalretecParameterSetModule.TalretecAction without handlers).
@@ -79,6 +80,10 @@ namespace HslAppModule
     public const int InsertShapeItem = 28672;
     public const int ActionInsertPicture = 45548;
     public const int InsertPictureItem = 28672;
+    /// <summary>Cancels the shape to add (InsertShapeListActor, on a pick of the shape the UI helper reports).</summary>
+    public const int ActionCancelAddShape = 45520;
+    /// <summary>The shape galleries' group of the text boxes (item 0 horizontal, 1 vertical), as the UI helper reports the shape to add.</summary>
+    public const int TextBoxShapeGroup = 2;
     /// <summary>Give the document the theme of the theme list item's set (ThemeListActor: to the slide master of notes, to the slides of the master, to all slides, to the selected slides).</summary>
     public const int ActionApplyThemeSelectMaster = 33976;
     public const int ActionApplyThemeAgreePage = 33978;
@@ -164,9 +169,10 @@ namespace HslAppModule
       m_Handlers[ActionRenameSection] = (frame, set) => set != null && frame.RenameSection(set.GetString(SectionNameItem));
       m_Defaults[ActionRenameSection] = (frame, set) => frame.GetSectionNames(set, SectionNameItem, SectionNamesItem);
       // The frame shows the Shape tab (object tab 8, tabs 128) for a text box or shape, the Picture tab (7, tabs 64) for a picture (HslFrameUI.UpdateToolboxObjectTab).
-      m_Handlers[ActionInsertTextBox] = (frame, set) => frame.AddObject(ObjectTextBox, 8, 128);
-      m_Handlers[ActionInsertVertTextBox] = (frame, set) => frame.AddObject(ObjectTextBox, 8, 128);
-      m_Handlers[ActionInsertShape] = (frame, set) => set != null && set.ItemExist(InsertShapeItem) && frame.AddObject(ObjectShape, 8, 128);
+      m_Handlers[ActionInsertTextBox] = (frame, set) => frame.AddObject(ObjectTextBox, 8, 128) && frame.GetUIHelper().SetCurrentAddShapeUIIndex(TextBoxShapeGroup, 0);
+      m_Handlers[ActionInsertVertTextBox] = (frame, set) => frame.AddObject(ObjectTextBox, 8, 128) && frame.GetUIHelper().SetCurrentAddShapeUIIndex(TextBoxShapeGroup, 1);
+      m_Handlers[ActionInsertShape] = (frame, set) => set != null && set.ItemExist(InsertShapeItem) && frame.AddObject(ObjectShape, 8, 128) && frame.GetUIHelper().SetCurrentAddShapeUIIndex(-1, -1);
+      m_Handlers[ActionCancelAddShape] = (frame, set) => frame.GetUIHelper().SetCurrentAddShapeUIIndex(-1, -1);
       m_Handlers[ActionInsertPicture] = (frame, set) => set != null && set.ItemExist(InsertPictureItem) && frame.AddObject(ObjectPicture, 7, 64);
       foreach (int themeAction in new[] { ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage })
         m_Handlers[themeAction] = (frame, set) => frame.ApplyTheme(set);

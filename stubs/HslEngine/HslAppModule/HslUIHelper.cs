@@ -39,8 +39,9 @@ namespace HslAppModule
     public int GetColorSchemeCount(int type) { return StandInState.Get<int>(this, "ColorSchemeCount", type); }
     public int GetCommentBGAlphaIndex() { return StandInState.Get<int>(this, "CommentBGAlphaIndex"); }
     public int GetCommentBGColorIndex() { return StandInState.Get<int>(this, "CommentBGColorIndex"); }
-    /// <summary>The gallery group and item of the shape armed for drawing: (-1, -1), none, since the stand-in inserts a shape at once.</summary>
+    /// <summary>The gallery group and item of the shape to add: the text box kind the text box actions last inserted (HslActionManager), else (-1, -1), none, since the stand-in inserts a shape at once.</summary>
     public System.Collections.Generic.KeyValuePair<int, int> GetCurrentAddShapeUIIndex() { return StandInState.GetOr(this, "CurrentAddShapeUIIndex", new System.Collections.Generic.KeyValuePair<int, int>(-1, -1)); }
+    internal bool SetCurrentAddShapeUIIndex(int groupIndex, int itemIndex) { StandInState.Set(this, "CurrentAddShapeUIIndex", new System.Collections.Generic.KeyValuePair<int, int>(groupIndex, itemIndex)); return true; }
     public string GetCurrentFontFaceName() { return StandInState.Get<string>(this, "CurrentFontFaceName"); }
     public int GetCurrentThemeIndex(bool p0) { return StandInState.Get<int>(this, "CurrentThemeIndex", p0); }
     public int GetDashStyleIndex() { return StandInState.Get<int>(this, "DashStyleIndex"); }
