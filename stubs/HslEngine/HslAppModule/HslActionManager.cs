@@ -1,15 +1,15 @@
 // Stand-in for the engine's action manager (HslAppModule.HslActionManager): creates and runs the
 // engine actions the program's commands name. Slide actions (insert, duplicate, hide, remove,
 // move, move between slides, change the working slide, transition, animation effect, add and
-// rename section) edit the frame's in-memory document (an effect gallery's change action adds
-// its effect to the selected object); the theme
+// rename section) edit the frame's in-memory document (an effect gallery's change action gives
+// the selection's effect its preset, or adds it to a selected object without one); the theme
 // actions give the document the theme of the theme list item's set; insert text box, shape and
 // picture add the object to the working slide and select it (the text box actions leave their
 // kind as the shape to add, which a shape insert or its cancel clears); new, open, save and save
-// as make, open and write documents (save's defaults give the document's own path); the view actions have the frame lay
-// out the normal and master views; the show actions open and close the frame's show windows; every
-// other action keeps the last parameter set it ran with and hands it back as its defaults
-// (TalretecParameterSetModule.TalretecAction without handlers).
+// as make, open and write documents (save's defaults give the document's own path); the view
+// actions have the frame lay out the normal and master views; the show actions open and close the
+// frame's show windows; every other action keeps the last parameter set it ran with and hands it
+// back as its defaults (TalretecParameterSetModule.TalretecAction without handlers).
 using System;
 using System.Collections.Generic;
 using TalretecParameterSetModule;
@@ -58,7 +58,7 @@ namespace HslAppModule
     public const int ActionAddExitEffect = 36258;
     public const int ActionAddPathEffect = 36259;
     public const int EffectIdItem = 16384;
-    /// <summary>The effect gallery's change actions (AnimationListActor): with an object selected they add the effect as the add actions do.</summary>
+    /// <summary>The effect gallery's change actions (AnimationListActor; the option lists send 36264): the selection's effects take the preset of the effect at EffectIdItem, keeping trigger, timing, order and id; a selected object without an effect gets it added.</summary>
     public const int ActionChangeEntranceEffect = 36261;
     public const int ActionChangeEmphasisEffect = 36262;
     public const int ActionChangeExitEffect = 36263;
@@ -163,7 +163,7 @@ namespace HslAppModule
       foreach (KeyValuePair<int, uint> effect in s_ChangeEffectClasses)
       {
         uint presetClass = effect.Value;
-        m_Handlers[effect.Key] = (frame, set) => set != null && set.ItemExist(EffectIdItem) && frame.GetObjectTypeAtFirst() != 0 && frame.AddEffect(presetClass, (uint)set.GetUInt(EffectIdItem));
+        m_Handlers[effect.Key] = (frame, set) => set != null && set.ItemExist(EffectIdItem) && frame.ChangeEffect(presetClass, (uint)set.GetUInt(EffectIdItem));
       }
       m_Handlers[ActionAddSection] = (frame, set) => frame.AddSection();
       m_Handlers[ActionRenameSection] = (frame, set) => set != null && frame.RenameSection(set.GetString(SectionNameItem));

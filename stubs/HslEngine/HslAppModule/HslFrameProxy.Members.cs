@@ -54,7 +54,6 @@ namespace HslAppModule
     public int GetSelectPageCount() { return StandInState.Get<int>(this, "SelectPageCount"); }
     public int GetSelectShapeAnimationDelay() { return StandInState.Get<int>(this, "SelectShapeAnimationDelay"); }
     public int GetSelectShapeAnimationDuration() { return StandInState.Get<int>(this, "SelectShapeAnimationDuration"); }
-    public int GetSelectShapeAnimationProperty(TalretecParameterSet set) { return StandInState.Get<int>(this, "SelectShapeAnimationProperty", set); }
     public int GetSelectShapeAnimationStartBy() { return StandInState.Get<int>(this, "SelectShapeAnimationStartBy"); }
     public int GetSelectShapeCount() { return GetObjectTypeAtFirst() != 0 ? 1 : 0; }
     public TalretecParameterArray GetSelectShapeIDs() { return StandInState.Get<TalretecParameterArray>(this, "SelectShapeIDs"); }

@@ -25,6 +25,8 @@ namespace HslAppModule
     /// <summary>The animation effects of each slide that has some, in play order, by page GUID.</summary>
     private readonly Dictionary<string, List<AnimItemDataType>> m_Effects = new Dictionary<string, List<AnimItemDataType>>();
     private uint m_LastTimenodeID;
+    /// <summary>The object each effect animates, by its time node id: the object's index among its slide's objects.</summary>
+    private readonly Dictionary<uint, int> m_EffectObjects = new Dictionary<uint, int>();
     /// <summary>The working slide's effects picked in the timeline, by their index there.</summary>
     private List<int> m_SelectedEffects = new List<int>();
     private readonly List<SlideSection> m_Sections = new List<SlideSection>();
@@ -60,10 +62,11 @@ namespace HslAppModule
       return true;
     }
 
-    /// <summary>Selects selected (nothing for a null GUID) and has the frame show the selection's object tabs (none for type and tabs 0).</summary>
+    /// <summary>Selects selected (nothing for a null GUID), picking its effects in the timeline, and has the frame show the selection's object tabs (none for type and tabs 0).</summary>
     internal void SelectObject(KeyValuePair<string, int> selected, int toolboxType, int showTabs)
     {
       m_SelectedObject = selected;
+      m_SelectedEffects = GetObjectEffects();
       if (m_Site != null)
         m_Site.UpdateToolboxObjectTab(toolboxType, showTabs, selected.Key != null);
     }
@@ -116,7 +119,7 @@ namespace HslAppModule
     /// <summary>
     /// Adds effect effectId of class presetClass (entrance 0, exit 1, emphasis 2, motion path 3) to
     /// the working slide's selection: it starts on a click and plays half a second, named after the
-    /// selected shapes. The new effect is picked and the timeline told.
+    /// selected shapes, and animates the selected object. The new effect is picked and the timeline told.
     /// </summary>
     internal bool AddEffect(uint presetClass, uint effectId)
     {
@@ -131,8 +134,72 @@ namespace HslAppModule
       for (int i = 0; shapeIDs != null && i < shapeIDs.GetCount(); i++)
         shapes.Add("Shape " + shapeIDs.GetUInt(i));
       effects.Add(new AnimItemDataType { TimenodeID = ++m_LastTimenodeID, PresetClass = presetClass, PresetID = effectId, AnimationID = effectId, NodeType = HslTimeNodeType.eTimeNodeType_OnClick, EndTime = 500, RepeatCount = 1, GroupID = (uint)effects.Count, Name = string.Join(", ", shapes), IsEnable = true });
+      if (GetObjectTypeAtFirst() != 0)
+        m_EffectObjects[m_LastTimenodeID] = m_SelectedObject.Value;
       m_SelectedEffects = new List<int> { effects.Count - 1 };
       m_IsModified = true;
+      NotifyViews(view => view.NotifyChangePageProperty(guid, 0));
+      return true;
+    }
+
+    /// <summary>The indexes, among the working slide's effects, of the selected object's effects.</summary>
+    private List<int> GetObjectEffects()
+    {
+      List<int> indexes = new List<int>();
+      List<AnimItemDataType> effects = GetWorkingEffects();
+      int target;
+      for (int i = 0; GetObjectTypeAtFirst() != 0 && i < effects.Count; i++)
+      {
+        if (m_EffectObjects.TryGetValue(effects[i].TimenodeID, out target) && target == m_SelectedObject.Value)
+          indexes.Add(i);
+      }
+      return indexes;
+    }
+
+    /// <summary>The selection's effects: those picked in the timeline, else the selected object's.</summary>
+    private List<int> GetSelectionEffects()
+    {
+      List<int> picked = SelectedEffects;
+      return picked.Count > 0 ? picked : GetObjectEffects();
+    }
+
+    /// <summary>
+    /// The selection's effects as the Animation tab's gallery and option lists read them: their
+    /// count, and when they share one preset, its effect id at item 28672 and its class at 28679.
+    /// </summary>
+    public int GetSelectShapeAnimationProperty(TalretecParameterSet set)
+    {
+      List<AnimItemDataType> effects = GetSelectionEffects().ConvertAll(index => GetWorkingEffects()[index]);
+      if (set != null && effects.Count > 0 && effects.TrueForAll(effect => effect.PresetID == effects[0].PresetID && effect.PresetClass == effects[0].PresetClass))
+      {
+        set.SetUInt(SelectEffectIdItem, effects[0].PresetID);
+        set.SetUInt(SelectEffectClassItem, effects[0].PresetClass);
+      }
+      return effects.Count;
+    }
+    private const int SelectEffectIdItem = 28672;
+    private const int SelectEffectClassItem = 28679;
+
+    /// <summary>
+    /// Gives the selection's effects effect effectId of class presetClass in place of their
+    /// preset, each keeping its trigger, timing, order and id; a selected object without an
+    /// effect gets it added (AddEffect). The timeline is told.
+    /// </summary>
+    internal bool ChangeEffect(uint presetClass, uint effectId)
+    {
+      List<int> indexes = GetSelectionEffects();
+      if (indexes.Count == 0)
+        return GetObjectTypeAtFirst() != 0 && AddEffect(presetClass, effectId);
+      foreach (int index in indexes)
+      {
+        AnimItemDataType effect = GetWorkingEffects()[index];
+        effect.PresetClass = presetClass;
+        effect.PresetID = effect.AnimationID = effectId;
+        effect.PresetSubtype = 0;
+      }
+      m_SelectedEffects = indexes;
+      m_IsModified = true;
+      string guid = GetSlidePageGUID(m_WorkingPage);
       NotifyViews(view => view.NotifyChangePageProperty(guid, 0));
       return true;
     }
@@ -156,7 +223,7 @@ namespace HslAppModule
         m_Transitions[toGuid] = transitionID;
       List<AnimItemDataType> effects;
       if (m_Effects.TryGetValue(fromGuid, out effects))
-        m_Effects[toGuid] = effects.ConvertAll(effect => { AnimItemDataType copy = CopyEffect(effect, new AnimItemDataType()); copy.TimenodeID = ++m_LastTimenodeID; return copy; });
+        m_Effects[toGuid] = effects.ConvertAll(effect => { AnimItemDataType copy = CopyEffect(effect, new AnimItemDataType()); copy.TimenodeID = ++m_LastTimenodeID; int target; if (m_EffectObjects.TryGetValue(effect.TimenodeID, out target)) m_EffectObjects[copy.TimenodeID] = target; return copy; });
     }
 
     internal int GetSectionCount() { return m_Sections.Count; }

@@ -1,0 +1,68 @@
+using System;
+using Hsl.Define;
+using HslAppModule;
+using TalretecParameterSetModule;
+using Xunit;
+
+namespace Hsl.Tests
+{
+    /// <summary>
+    /// The Animation tab's effect gallery as the program hands it to the engine (AnimationListActor's
+    /// change actions and set, run as HslFrame.ExecuteSetAction runs them; HslFrame itself holds WPF
+    /// fields and does not load here), read back as the timeline (HslWSAnimationBase) and the
+    /// gallery and option lists (HslFrame.GetSelectShapeAnimationProperty, the proxy's) read it.
+    /// </summary>
+    public class AnimationGalleryTests : IDisposable
+    {
+        private readonly HslFrameProxy proxy = HslAppProxy.GetInstance().CreateNewFrame();
+
+        public AnimationGalleryTests()
+        {
+            proxy.NewDocument();
+        }
+
+        public void Dispose()
+        {
+            HslAppProxy.GetInstance().DestroyFrame(proxy);
+        }
+
+        /// <summary>The set AnimationListActor hands its action: the effect id at 16384, 0 at 16385.</summary>
+        private bool Pick(int actionId, int effectId)
+        {
+            using (var set = new TalretecParameterSet(707))
+            {
+                set.SetUInt(16384, 9, effectId);
+                set.SetUInt(16385, 6, 0);
+                using (TalretecAction action = HslActionManager.GetInstance().CreateAction(proxy.GetMarker(), actionId))
+                {
+                    return action.Execute(set);
+                }
+            }
+        }
+
+        [Fact]
+        public void Another_gallery_effect_takes_the_place_of_the_objects_effect_and_the_lists_follow_it()
+        {
+            var timeline = new HslWSAnimationBase(proxy.GetWorkspaceManager().GetAnimationBase());
+            Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionInsertTextBox));
+            Assert.True(Pick(HslAID.HSLAID_ANIMATION_CHANGE_APPEAR, HslAnimationDef.s_ApperAnimationDefaultList[1]));
+            var before = new AnimItemDataType();
+            Assert.True(timeline.GetItemInfo(0, before));
+
+            int emphasis = HslAnimationDef.s_EmphasisAnimationDefaultList[0];
+            Assert.True(Pick(HslAID.HSLAID_ANIMATION_CHANGE_EMPHASIS, emphasis));
+
+            Assert.Equal(1, timeline.GetAnimationCount());
+            var after = new AnimItemDataType();
+            timeline.GetItemInfo(0, after);
+            Assert.Equal((uint)emphasis, after.PresetID);
+            Assert.Equal((uint)HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Emph, after.PresetClass);
+            Assert.Equal((before.TimenodeID, before.NodeType, before.StartTime, before.EndTime), (after.TimenodeID, after.NodeType, after.StartTime, after.EndTime));
+
+            var selection = new TalretecParameterSet(12337);
+            Assert.Equal(1, proxy.GetSelectShapeAnimationProperty(selection));
+            Assert.Equal(emphasis, selection.GetUInt(28672));
+            Assert.Equal((int)HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Emph, selection.GetUInt(28679));
+        }
+    }
+}
