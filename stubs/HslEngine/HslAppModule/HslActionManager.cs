@@ -168,10 +168,11 @@ namespace HslAppModule
       m_Handlers[ActionAddSection] = (frame, set) => frame.AddSection();
       m_Handlers[ActionRenameSection] = (frame, set) => set != null && frame.RenameSection(set.GetString(SectionNameItem));
       m_Defaults[ActionRenameSection] = (frame, set) => frame.GetSectionNames(set, SectionNameItem, SectionNamesItem);
-      // The frame shows the Shape tab (object tab 8, tabs 128) for a text box or shape, the Picture tab (7, tabs 64) for a picture (HslFrameUI.UpdateToolboxObjectTab).
-      m_Handlers[ActionInsertTextBox] = (frame, set) => frame.AddObject(ObjectTextBox, 8, 128) && frame.GetUIHelper().SetCurrentAddShapeUIIndex(TextBoxShapeGroup, 0);
-      m_Handlers[ActionInsertVertTextBox] = (frame, set) => frame.AddObject(ObjectTextBox, 8, 128) && frame.GetUIHelper().SetCurrentAddShapeUIIndex(TextBoxShapeGroup, 1);
-      m_Handlers[ActionInsertShape] = (frame, set) => set != null && set.ItemExist(InsertShapeItem) && frame.AddObject(ObjectShape, 8, 128) && frame.GetUIHelper().SetCurrentAddShapeUIIndex(-1, -1);
+      // The frame shows the Shape tab (object tab 8, tabs 128) for a text box or shape, the Picture tab (7, tabs 64) for a picture (HslFrameUI.UpdateToolboxObjectTab);
+      // a text box's kind is set first, since the tab's tool box, text box button among them, is updated as it is shown.
+      m_Handlers[ActionInsertTextBox] = (frame, set) => frame.GetUIHelper().SetCurrentAddShapeUIIndex(TextBoxShapeGroup, 0) && frame.AddObject(ObjectTextBox, 8, 128);
+      m_Handlers[ActionInsertVertTextBox] = (frame, set) => frame.GetUIHelper().SetCurrentAddShapeUIIndex(TextBoxShapeGroup, 1) && frame.AddObject(ObjectTextBox, 8, 128);
+      m_Handlers[ActionInsertShape] = (frame, set) => set != null && set.ItemExist(InsertShapeItem) && frame.GetUIHelper().SetCurrentAddShapeUIIndex(-1, -1) && frame.AddObject(ObjectShape, 8, 128);
       m_Handlers[ActionCancelAddShape] = (frame, set) => frame.GetUIHelper().SetCurrentAddShapeUIIndex(-1, -1);
       m_Handlers[ActionInsertPicture] = (frame, set) => set != null && set.ItemExist(InsertPictureItem) && frame.AddObject(ObjectPicture, 7, 64);
       foreach (int themeAction in new[] { ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage })
