@@ -77,5 +77,31 @@ namespace Hsl.Tests
             Assert.Equal("Summary", back.GetString(16384));
             Assert.False(back.ItemExist(16385));
         }
+
+        /// <summary>
+        /// Save PDF settings: the range, target, hidden-slide and quality choices the dialog's
+        /// controls write reach the engine's PDF setting set, and come back when it opens again.
+        /// </summary>
+        [Fact]
+        public void The_pdf_settings_choices_reach_the_engine_and_come_back()
+        {
+            IParameterSetConverter converter = Make("Hsl.Actor.File.SavePDFSettingDlgActor", "SavePDFSettingDlgParameterSetConvert", 0, 9);
+            const int SaveRange = 0, SaveTarget = 4, PrintHiddenSlide = 5, SaveQuality = 13;   // SavePDFSettingDlg.ItemId
+            TalretecParameterSet dlg = new TalretecParameterSet(0);
+            dlg.SetUInt(SaveRange, 6, 4);
+            dlg.SetUInt(SaveTarget, 6, 3);
+            dlg.SetUInt(PrintHiddenSlide, 6, 1);
+            dlg.SetUInt(SaveQuality, 8, 2);
+
+            TalretecParameterSet engine = converter.ToEngineSet(dlg);
+            TalretecParameterSet pdf = engine.GetItemSet((int)Hsl.Define.HDEngineSet.eHDEngineSetId.HWPParam_PdfSaveSetting);
+            Assert.Equal(4, pdf.GetUInt((int)Hsl.Define.HDEngineSet.eHDEngineSetId.HWPParam_m_nsPdfUsePageRange));
+            Assert.Equal(3, pdf.GetUInt((int)Hsl.Define.HDEngineSet.eHDEngineSetId.HWPParam_m_nsPdfPrintType));
+
+            TalretecParameterSet back = converter.ToDlgSet(engine);
+            Assert.Equal(3, back.GetUInt(SaveTarget));
+            Assert.Equal(1, back.GetUInt(PrintHiddenSlide));
+            Assert.Equal(2, back.GetUInt(SaveQuality));
+        }
     }
 }

@@ -31,18 +31,23 @@ namespace Hsl.Define
       HWPParam_IDM_FILE_OPEN_List = 23,
       HWPParam_m_nsReadOnly = 24,
     }
+    /// <summary>
+    /// The PDF settings dialog's items (SavePDFSettingDlg.ItemId): the save range, the save target,
+    /// the hidden-slide check and the quality; the values the dialog has no control for are
+    /// numbered after its last item, so they pass through it unchanged.
+    /// </summary>
     public enum eHDSetId
     {
-      eHWPParam_m_nsPdfVersion = 0,
-      eHWPParam_m_bsPdfWaterMarkText = 1,
-      eHWPParam_m_nsPdfWaterMarkAngle = 2,
-      eHWPParam_m_nsPdfWaterMarkTransparency = 3,
-      eHWPParam_m_nsPdfUsePageRange = 4,
-      eHWPParam_nGrayScale = 5,
-      eHWPParam_m_nsAllFramePut = 6,
-      eHWPParam_m_nsHiddenSlidePut = 7,
-      eHWPParam_nDocumentImageQuality = 8,
-      eHWPParam_m_nsPdfPrintType = 9,
+      eHWPParam_m_nsPdfUsePageRange = 0,
+      eHWPParam_m_nsPdfPrintType = 4,
+      eHWPParam_m_nsHiddenSlidePut = 5,
+      eHWPParam_nDocumentImageQuality = 13,
+      eHWPParam_m_nsPdfVersion = 15,
+      eHWPParam_m_bsPdfWaterMarkText = 16,
+      eHWPParam_m_nsPdfWaterMarkAngle = 17,
+      eHWPParam_m_nsPdfWaterMarkTransparency = 18,
+      eHWPParam_nGrayScale = 19,
+      eHWPParam_m_nsAllFramePut = 20,
     }
   }
 
@@ -64,19 +69,19 @@ namespace Hsl.Define
     }
   }
 
-  /// <summary>Item ids of the parameter set of the PDF settings dialog.</summary>
+  /// <summary>Item ids of the parameter set of the PDF settings dialog, as HDEngineSet.eHDSetId numbers them.</summary>
   public static class HDSetType
   {
     public enum HDSET_ITEM
     {
-      eHWPParam_m_nsPdfVersion = 0,
-      eHWPParam_m_bsPdfWaterMarkText = 1,
-      eHWPParam_m_nsPdfUsePageRange = 2,
-      eHWPParam_nGrayScale = 3,
-      eHWPParam_m_nsAllFramePut = 4,
+      eHWPParam_m_nsPdfUsePageRange = 0,
+      eHWPParam_m_nsPdfPrintType = 4,
       eHWPParam_m_nsHiddenSlidePut = 5,
-      eHWPParam_nDocumentImageQuality = 6,
-      eHWPParam_m_nsPdfPrintType = 7,
+      eHWPParam_nDocumentImageQuality = 13,
+      eHWPParam_m_nsPdfVersion = 15,
+      eHWPParam_m_bsPdfWaterMarkText = 16,
+      eHWPParam_nGrayScale = 19,
+      eHWPParam_m_nsAllFramePut = 20,
     }
   }
 }
