@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using Hword.Dlg;
+using HwordAppModule;
 using HwordDefine;
 using HwordDefine.DlgDef;
 using Talretec.Office.Dlg;
@@ -24,6 +26,61 @@ namespace Hword.Tests
         {
             Type type = typeof(HwordApp).Assembly.GetType(actorName + "+" + converterName, true);
             return (IParameterSetConverter)Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { 0, 1 }, null);
+        }
+
+        /// <summary>
+        /// ColumnConfigDlgActor's steps on each side of the dialog in HwordDlgActor.OnPopup (its
+        /// converter and the preset offset, which are protected).
+        /// </summary>
+        private sealed class ColumnsActor : Hword.Actor.Page.ColumnConfigDlgActor
+        {
+            public ColumnsActor(int setId)
+            {
+                SetId = setId;
+            }
+
+            public TalretecParameterSet ToDlg(TalretecParameterSet engine)
+            {
+                TalretecParameterSet dlg = ((ParameterSetConverter)OnCreateParameterSetConverter()).ToDlgSet(engine);
+                OnUpdateDlgSet(dlg);
+                return dlg;
+            }
+
+            public void ToEngine(TalretecParameterSet dlg, TalretecParameterSet engine)
+            {
+                engine.Merge(((ParameterSetConverter)OnCreateParameterSetConverter()).ToEngineSet(dlg));
+                OnUpdateEngineSet(engine);
+            }
+        }
+
+        [Fact]
+        public void Columns_open_on_the_engines_apply_to_choices_and_this_point_forward_reaches_the_engine()
+        {
+            HwordCommand command = HwordCommand.Create("ColumnConfigDlg");
+            HwordCommandManager.Configure(command);
+            HwordFrameProxy frame = new HwordFrameProxy();
+            frame.SetDocument(new HwordDocProxy("letter.hwdt"));
+            TalretecParameterSet engine = new TalretecParameterSet(command.ParameterSetId);
+            Assert.True(frame.CreateAction(command.ActionId).GetDefault(engine));
+
+            // What ColumnConfigDlg reads from its set unchecked on its way to OK.
+            ColumnsActor actor = new ColumnsActor(command.ParameterSetId);
+            TalretecParameterSet dlg = actor.ToDlg(engine);
+            TalretecParameterArray applyTo = dlg.GetItemArray((int)ColumnConfigDlg.ItemId.ID_ApplyToList);
+            Assert.Contains((int)ColumnConfigDlg.ApplyTo.NEW_SECTION, Enumerable.Range(0, applyTo.GetCount()).Select(applyTo.GetInt));
+            int columns = dlg.GetInt((int)ColumnConfigDlg.ItemId.IDC_NumberOfColumns);
+            Assert.Equal(columns, dlg.GetItemArray((int)ColumnConfigDlg.ItemId.ID_ColumnWidth).GetCount());
+            Assert.Equal(columns, dlg.GetItemArray((int)ColumnConfigDlg.ItemId.ID_ColumnSpacing).GetCount());
+            Assert.InRange(dlg.GetInt((int)ColumnConfigDlg.ItemId.ID_MaxWidth), 720 * columns, int.MaxValue);
+            Assert.Equal(0, dlg.GetInt((int)ColumnConfigDlg.ItemId.IDC_Presets));
+
+            // "This point forward" picked (applyToCombo_Commanding), then OK.
+            dlg.SetInt((int)ColumnConfigDlg.ItemId.IDC_ApplyTo, 4, (int)ColumnConfigDlg.ApplyTo.NEW_SECTION);
+            actor.ToEngine(dlg, engine);
+            Assert.True(frame.ExecuteAction(command.ActionId, engine));
+            TalretecParameterSet next = new TalretecParameterSet(command.ParameterSetId);
+            Assert.True(frame.CreateAction(command.ActionId).GetDefault(next));
+            Assert.Equal((int)ColumnConfigDlg.ApplyTo.NEW_SECTION, next.GetInt(514));
         }
 
         [Fact]

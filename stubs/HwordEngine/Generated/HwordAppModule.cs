@@ -1178,10 +1178,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "GradientIndex");
         }
-        public object GetDefaultCharWidth()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultCharWidth");
-        }
         public bool SelectShape(int p0)
         {
             return true;

@@ -1,4 +1,4 @@
-// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per action; a style add adds the document's style), keeps the frame's document, window handle and recent paths in memory.
+// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per action, the columns' over their defaults; a style add adds the document's style), keeps the frame's document, window handle and recent paths in memory.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -56,16 +56,23 @@ namespace HwordAppModule
 
         /// <summary>
         /// The action with the parameter set it takes (ActionSets); the style-add action's defaults
-        /// are the document's current style.
+        /// are the document's current style, and the columns action's defaults are the document's
+        /// columns, over which the last executed set's values win.
         /// </summary>
         public TalretecAction CreateAction(int actionId)
         {
+            int setId = ActionSets.Of(actionId);
             if (actionId == HwordMarkerProxy.StyleAddAction && document != null)
             {
                 HwordMarkerProxy marker = document.GetMarker();
-                return new TalretecAction(actionId, ActionSets.Of(actionId), null, marker.GetStyleAddDefault);
+                return new TalretecAction(actionId, setId, null, marker.GetStyleAddDefault);
             }
-            return new TalretecAction(actionId, ActionSets.Of(actionId));
+            if (actionId == HwordMarkerProxy.ColumnsAction)
+            {
+                TalretecAction kept = new TalretecAction(actionId, setId);
+                return new TalretecAction(actionId, setId, kept.Execute, set => document != null && document.GetMarker().GetColumnsDefault(set) && kept.GetDefault(set));
+            }
+            return new TalretecAction(actionId, setId);
         }
 
         /// <summary>
