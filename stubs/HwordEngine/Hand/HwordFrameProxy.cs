@@ -55,17 +55,21 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// The action with the parameter set it takes (ActionSets); the style-add action's defaults
-        /// are the document's current style, and the columns action's defaults are the document's
+        /// The action with the parameter set it takes (ActionSets); the style-add actions' defaults
+        /// are the document's current style and running them adds the style, the style status
+        /// action gives a style's status, and the columns action's defaults are the document's
         /// columns, over which the last executed set's values win.
         /// </summary>
         public TalretecAction CreateAction(int actionId)
         {
             int setId = ActionSets.Of(actionId);
-            if (actionId == HwordMarkerProxy.StyleAddAction && document != null)
+            if (actionId == HwordMarkerProxy.StyleAddAction || actionId == HwordMarkerProxy.DirectStyleAddAction)
             {
-                HwordMarkerProxy marker = document.GetMarker();
-                return new TalretecAction(actionId, setId, null, marker.GetStyleAddDefault);
+                return new TalretecAction(actionId, setId, set => document != null && document.GetMarker().AddStyle(set), set => document != null && document.GetMarker().GetStyleAddDefault(set));
+            }
+            if (actionId == HwordMarkerProxy.StyleStatusAction)
+            {
+                return new TalretecAction(actionId, setId, null, set => document != null && document.GetMarker().GetStyleStatus(set));
             }
             if (actionId == HwordMarkerProxy.ColumnsAction)
             {
@@ -99,10 +103,6 @@ namespace HwordAppModule
                 if (HwordActionManager.CheckActions.Contains(actionId))
                 {
                     HwordActionManager.Toggle(document, actionId);
-                }
-                if (actionId == HwordMarkerProxy.StyleAddAction)
-                {
-                    document.GetMarker().AddStyle(set);
                 }
             }
             return result;

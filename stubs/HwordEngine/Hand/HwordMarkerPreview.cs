@@ -1,4 +1,4 @@
-// Stand-in for the engine's preview renderer: no document renderer is rebuilt here, so the previews get no bitmap (IntPtr.Zero).
+// Stand-in for the engine's preview renderer: no document renderer is rebuilt here, so the previews get no bitmap (IntPtr.Zero), but the style preview, which takes its bitmap unchecked, gets a blank one.
 using System;
 using TalretecParameterSetModule;
 
@@ -66,9 +66,20 @@ namespace HwordAppModule
             return IntPtr.Zero;
         }
 
+        /// <summary>
+        /// A blank white bitmap of the preview's size (at least one pixel each way); the caller
+        /// deletes it.
+        /// </summary>
         public IntPtr DrawPreviewStyle(TalretecParameterSet set, int width, int height, bool isPreset, string presetText)
         {
-            return IntPtr.Zero;
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(Math.Max(1, width), Math.Max(1, height)))
+            {
+                using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+                {
+                    graphics.Clear(System.Drawing.Color.White);
+                }
+                return bitmap.GetHbitmap();
+            }
         }
 
         public IntPtr DrawPreviewMultistageList(TalretecParameterSet set, int width, int height, int level)

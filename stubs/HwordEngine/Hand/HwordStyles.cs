@@ -1,5 +1,5 @@
 // Stand-in for the engine's style table: each document's styles (name and type) kept in memory with its marker, the
-// style-add action that adds one, and the UI helper's style names and style list.
+// style-add actions that add one, the style status action, and the UI helper's style names and style list.
 using System.Collections.Generic;
 using TalretecParameterSetModule;
 
@@ -12,6 +12,18 @@ namespace HwordAppModule
         /// holds the add flag (512), the name (514) and the style's status set (515).
         /// </summary>
         internal const int StyleAddAction = 60543;
+
+        /// <summary>
+        /// The engine's style-add action that the style gallery's Direct Add Style runs itself, with
+        /// a set of the same items (134): its defaults and result are the style-add action's.
+        /// </summary>
+        internal const int DirectStyleAddAction = 54755;
+
+        /// <summary>
+        /// The engine's style status action (StylePropertiesDlg.GetStyleStatus): the status of the
+        /// style its set names (SID_PI_STYLE_INDEX).
+        /// </summary>
+        internal const int StyleStatusAction = (int)HwordAppModuleType.HCI_040_201;
 
         private const int BuiltInStyleCount = 2;
 
@@ -86,14 +98,41 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// Adds the style the style-add action was run with: its name, and its type from the
-        /// status set (a paragraph style when the set names none).
+        /// The status of the style the set names, under what the set already holds: its type, no
+        /// base or next style (-1), its font and paragraph properties (empty here: nothing is laid
+        /// out), neither protected nor hidden.
         /// </summary>
-        internal void AddStyle(TalretecParameterSet set)
+        internal bool GetStyleStatus(TalretecParameterSet set)
+        {
+            int index = set.GetInt((int)HwordAppModuleType.SID_PI_STYLE_INDEX);
+            using (TalretecParameterSet status = new TalretecParameterSet(set.GetSetID()))
+            using (TalretecParameterSet font = new TalretecParameterSet((int)HwordAppModuleType.SID_PS_FONTPROPERTIES))
+            using (TalretecParameterSet para = new TalretecParameterSet((int)HwordAppModuleType.SID_PS_PARAPROPERTIES))
+            {
+                status.SetInt((int)HwordAppModuleType.SID_PI_STYLE_TYPE, GetStyleType(index));
+                status.SetInt((int)HwordAppModuleType.SID_PI_STYLE_STANDARD, -1);
+                status.SetInt((int)HwordAppModuleType.SID_PI_STYLE_NEXT_INDEX, -1);
+                status.SetItemSet((int)HwordAppModuleType.SID_PS_FONTPROPERTIES, font);
+                status.SetItemSet((int)HwordAppModuleType.SID_PS_PARAPROPERTIES, para);
+                status.SetInt((int)HwordAppModuleType.SID_PI_STYLE_PROTECT, 0);
+                status.SetInt((int)HwordAppModuleType.SID_PI_STYLE_HIDDEN, 0);
+                status.SetInt((int)HwordAppModuleType.SID_PI_STYLE_LOCKED, 0);
+                status.SetInt((int)HwordAppModuleType.SID_PI_STYLE_SEMIHIDDEN, 0);
+                status.Merge(set);
+                status.Clone(set);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Adds the style the style-add action was run with: its name, and its type from the
+        /// status set (a paragraph style when the set names none). False when the set adds none.
+        /// </summary>
+        internal bool AddStyle(TalretecParameterSet set)
         {
             if (set == null || set.GetInt(512) != 1 || set.GetString(514).Length == 0)
             {
-                return;
+                return false;
             }
             int type = 0;
             TalretecParameterSet status = set.GetItemSet(515);
@@ -106,6 +145,7 @@ namespace HwordAppModule
                 status.Dispose();
             }
             styles.Add(new KeyValuePair<string, int>(set.GetString(514), type));
+            return true;
         }
 
         private System.ValueType[] AllIndexes()
