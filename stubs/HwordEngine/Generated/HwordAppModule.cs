@@ -681,10 +681,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "SelectedWordCount" + ":" + p0 + ":" + p1);
         }
-        public bool SaveAsPdf(string p0)
-        {
-            return true;
-        }
         public uint GetDocLastError()
         {
             return global::HwordAppModule.StandInState.Get<uint>(this, "DocLastError");
@@ -692,10 +688,6 @@ namespace HwordAppModule
         public uint GetDocumentType()
         {
             return global::HwordAppModule.StandInState.Get<uint>(this, "DocumentType");
-        }
-        public bool SaveHtml(string p0, int p1, int p2, bool p3)
-        {
-            return true;
         }
         public object GetDocStatus()
         {

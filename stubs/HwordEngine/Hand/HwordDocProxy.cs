@@ -1,4 +1,4 @@
-// Stand-in for the engine's document: path, title, modified and read-only state and its protection (applied, with its password) kept in memory; a save writes the bytes of the file it was opened or made from (an empty file for a blank document); the document model itself is not rebuilt.
+// Stand-in for the engine's document: path, title, modified and read-only state and its protection (applied, with its password) kept in memory; a save (as a web page or a PDF too) writes the bytes of the file it was opened or made from (an empty file for a blank document); the document model itself is not rebuilt.
 using System.IO;
 using System.Threading;
 
@@ -86,6 +86,24 @@ namespace HwordAppModule
                 modified = false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// Saves the document as a web page, written as Save writes it (no HTML is made); the page
+        /// becomes the document's file.
+        /// </summary>
+        public bool SaveHtml(string path, int p1, int p2, bool isPerPage)
+        {
+            return Save(path, "HTML", 0);
+        }
+
+        /// <summary>
+        /// Exports the document as a PDF, written as Save writes it (no PDF is made); the document
+        /// keeps its own file and title.
+        /// </summary>
+        public bool SaveAsPdf(string path)
+        {
+            return Save(path, "PDF", CopyOnlySaves);
         }
 
         public string GetTitle()
