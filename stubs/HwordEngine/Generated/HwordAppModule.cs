@@ -535,7 +535,7 @@ namespace HwordAppModule
     }
     public enum HwordAppModuleType
     {
-        HCI_040_201 = 40201, // the style status action (Hand/HwordStyles.cs), on a number of the stand-in's own
+        HCI_040_201 = 60691, // the style status action (Hand/HwordStyles.cs), on a number of the stand-in's own
         SID_PI_FONTPROP_FONT_HEIGHT = 1,
         SID_PI_FONTPROP_FONT_ITALIC = 2,
         SID_PI_FONTPROP_FONT_NAME_EASTASIA = 3,
