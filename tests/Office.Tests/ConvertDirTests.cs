@@ -7,7 +7,7 @@ namespace Office.Tests
     public class ConvertDirAliasTests
     {
         [Fact]
-        public void ToDicGoesBothWaysAndDlgToPsetOnlyBack()
+        public void ToDicAndDlgToPsetGoBothWays()
         {
             var converter = new ParameterSetConverter(0, 900);
             // Four arguments: not an array, both ways.
@@ -23,7 +23,7 @@ namespace Office.Tests
             TalretecParameterSet dlgSet = converter.ToDlgSet(engineSet);
             Assert.Equal(1, dlgSet.GetInt(0));
             Assert.Equal(2, dlgSet.GetInt(1));
-            Assert.False(dlgSet.ItemExist(2));
+            Assert.Equal(3, dlgSet.GetInt(2));
 
             dlgSet.SetInt(2, 7);
             TalretecParameterSet back = converter.ToEngineSet(dlgSet);

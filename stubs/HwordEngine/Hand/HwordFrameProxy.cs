@@ -57,8 +57,9 @@ namespace HwordAppModule
         /// <summary>
         /// The action with the parameter set it takes (ActionSets); the style-add actions' defaults
         /// are the document's current style and running them adds the style, the style status
-        /// action gives a style's status, and the columns action's defaults are the document's
-        /// columns, over which the last executed set's values win.
+        /// action gives a style's status, the style properties actions' defaults are the style
+        /// they name (or the current one) with its status, and the columns action's defaults are
+        /// the document's columns, over which the last executed set's values win.
         /// </summary>
         public TalretecAction CreateAction(int actionId)
         {
@@ -70,6 +71,10 @@ namespace HwordAppModule
             if (actionId == HwordMarkerProxy.StyleStatusAction)
             {
                 return new TalretecAction(actionId, setId, null, set => document != null && document.GetMarker().GetStyleStatus(set));
+            }
+            if (actionId == HwordMarkerProxy.StylePropertiesAction || actionId == HwordMarkerProxy.StylePropertiesWithNameAction)
+            {
+                return new TalretecAction(actionId, setId, null, set => document != null && document.GetMarker().GetStylePropertiesDefault(set));
             }
             if (actionId == HwordMarkerProxy.ColumnsAction)
             {

@@ -1,5 +1,6 @@
 // Stand-in for the engine's style table: each document's styles (name and type) kept in memory with its marker, the
-// style-add actions that add one, the style status action, and the UI helper's style names and style list.
+// style-add actions that add one, the style status and style properties actions' defaults, and the UI helper's style
+// names and style list.
 using System.Collections.Generic;
 using TalretecParameterSetModule;
 
@@ -24,6 +25,13 @@ namespace HwordAppModule
         /// style its set names (SID_PI_STYLE_INDEX).
         /// </summary>
         internal const int StyleStatusAction = (int)HwordAppModuleType.HCI_040_201;
+
+        /// <summary>
+        /// The style properties actions (StylePropertiesDlg, StylePropertiesWithName; the
+        /// stand-in's own numbers): their set holds the style's index (513) and status (515).
+        /// </summary>
+        internal const int StylePropertiesAction = 60545;
+        internal const int StylePropertiesWithNameAction = 60546;
 
         private const int BuiltInStyleCount = 2;
 
@@ -120,6 +128,23 @@ namespace HwordAppModule
                 status.SetInt((int)HwordAppModuleType.SID_PI_STYLE_SEMIHIDDEN, 0);
                 status.Merge(set);
                 status.Clone(set);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The style properties actions' defaults: the style the set names (513), or else the
+        /// current style, and that style's status (515).
+        /// </summary>
+        internal bool GetStylePropertiesDefault(TalretecParameterSet set)
+        {
+            int index = set.ItemExist(513) ? set.GetInt(513) : GetCurrentStyleIndex();
+            using (TalretecParameterSet status = new TalretecParameterSet((int)HwordAppModuleType.SID_PS_STYLE))
+            {
+                status.SetInt((int)HwordAppModuleType.SID_PI_STYLE_INDEX, index);
+                GetStyleStatus(status);
+                set.SetInt(513, index);
+                set.SetItemSet(515, status);
             }
             return true;
         }

@@ -464,8 +464,8 @@ namespace Hword.Actor.Style
                 0,
                 SetId);
 
-            // Each entry maps one dialog field to one item of the parameter set, copied from
-            // dialog to set only.
+            // Each entry maps one dialog field to one item of the parameter set, copied both ways:
+            // the dialog opens on the style index (513) and status (515) the engine gives.
             converter.Add(
                 0,
                 4,

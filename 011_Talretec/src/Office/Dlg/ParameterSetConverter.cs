@@ -41,7 +41,8 @@ namespace Talretec.Office.Dlg
             ToEngineSet = Both,
             DialogToParameterSet = ToEngine,
             DlgToSet = ToEngine,
-            DLG_TO_PSET = ToEngine,
+            // The style properties dialog, its only user, opens on the style it is given.
+            DLG_TO_PSET = Both,
 
             ToBoth = Both,
             BiDirection = Both,
