@@ -535,7 +535,7 @@ namespace HwordAppModule
     }
     public enum HwordAppModuleType
     {
-        HCI_040_201 = 0,
+        HCI_040_201 = 60691, // the style status action (Hand/HwordStyles.cs), on a number of the stand-in's own
         SID_PI_FONTPROP_FONT_HEIGHT = 1,
         SID_PI_FONTPROP_FONT_ITALIC = 2,
         SID_PI_FONTPROP_FONT_NAME_EASTASIA = 3,
@@ -681,10 +681,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "SelectedWordCount" + ":" + p0 + ":" + p1);
         }
-        public bool SaveAsPdf(string p0)
-        {
-            return true;
-        }
         public uint GetDocLastError()
         {
             return global::HwordAppModule.StandInState.Get<uint>(this, "DocLastError");
@@ -692,10 +688,6 @@ namespace HwordAppModule
         public uint GetDocumentType()
         {
             return global::HwordAppModule.StandInState.Get<uint>(this, "DocumentType");
-        }
-        public bool SaveHtml(string p0, int p1, int p2, bool p3)
-        {
-            return true;
         }
         public object GetDocStatus()
         {
@@ -1177,10 +1169,6 @@ namespace HwordAppModule
         public int GetGradientIndex()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "GradientIndex");
-        }
-        public object GetDefaultCharWidth()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "DefaultCharWidth");
         }
         public bool SelectShape(int p0)
         {

@@ -1,4 +1,4 @@
-// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per action; a style add adds the document's style), keeps the frame's document, window handle and recent paths in memory.
+// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per action, the columns' over their defaults; a style add adds the document's style), keeps the frame's document, window handle and recent paths in memory.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -55,17 +55,33 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// The action with the parameter set it takes (ActionSets); the style-add action's defaults
-        /// are the document's current style.
+        /// The action with the parameter set it takes (ActionSets); the style-add actions' defaults
+        /// are the document's current style and running them adds the style, the style status
+        /// action gives a style's status, the style properties actions' defaults are the style
+        /// they name (or the current one) with its status, and the columns action's defaults are
+        /// the document's columns, over which the last executed set's values win.
         /// </summary>
         public TalretecAction CreateAction(int actionId)
         {
-            if (actionId == HwordMarkerProxy.StyleAddAction && document != null)
+            int setId = ActionSets.Of(actionId);
+            if (actionId == HwordMarkerProxy.StyleAddAction || actionId == HwordMarkerProxy.DirectStyleAddAction)
             {
-                HwordMarkerProxy marker = document.GetMarker();
-                return new TalretecAction(actionId, ActionSets.Of(actionId), null, marker.GetStyleAddDefault);
+                return new TalretecAction(actionId, setId, set => document != null && document.GetMarker().AddStyle(set), set => document != null && document.GetMarker().GetStyleAddDefault(set));
             }
-            return new TalretecAction(actionId, ActionSets.Of(actionId));
+            if (actionId == HwordMarkerProxy.StyleStatusAction)
+            {
+                return new TalretecAction(actionId, setId, null, set => document != null && document.GetMarker().GetStyleStatus(set));
+            }
+            if (actionId == HwordMarkerProxy.StylePropertiesAction || actionId == HwordMarkerProxy.StylePropertiesWithNameAction)
+            {
+                return new TalretecAction(actionId, setId, null, set => document != null && document.GetMarker().GetStylePropertiesDefault(set));
+            }
+            if (actionId == HwordMarkerProxy.ColumnsAction)
+            {
+                TalretecAction kept = new TalretecAction(actionId, setId);
+                return new TalretecAction(actionId, setId, kept.Execute, set => document != null && document.GetMarker().GetColumnsDefault(set) && kept.GetDefault(set));
+            }
+            return new TalretecAction(actionId, setId);
         }
 
         /// <summary>
@@ -92,10 +108,6 @@ namespace HwordAppModule
                 if (HwordActionManager.CheckActions.Contains(actionId))
                 {
                     HwordActionManager.Toggle(document, actionId);
-                }
-                if (actionId == HwordMarkerProxy.StyleAddAction)
-                {
-                    document.GetMarker().AddStyle(set);
                 }
             }
             return result;
