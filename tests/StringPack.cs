@@ -1,7 +1,7 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Xml;
 
 namespace Talretec.Tests
@@ -17,10 +17,7 @@ namespace Talretec.Tests
 
         public static Dictionary<string, string> Read(string appName)
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "Office.sln")))
-                root = Path.GetDirectoryName(root.TrimEnd('/', '\\'));
-
+            string root = Root();
             var strings = new Dictionary<string, string>();
             XmlDocument pack = Load(Path.Combine(root, appName + ".String.en-US", "en-US", appName + "_strings.xaml"), strings);
             foreach (XmlElement merged in pack.GetElementsByTagName("ResourceDictionary"))
@@ -31,6 +28,8 @@ namespace Talretec.Tests
             }
             return strings;
         }
+
+        private static string Root([CallerFilePath] string path = null) => Path.Combine(Path.GetDirectoryName(path), "..");
 
         private static XmlDocument Load(string path, Dictionary<string, string> strings)
         {

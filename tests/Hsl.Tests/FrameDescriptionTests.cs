@@ -26,7 +26,7 @@ namespace Hsl.Tests
     /// </summary>
     public class FrameDescriptionTests
     {
-        private static readonly string Source = Path.Combine(Path.GetDirectoryName(ThisFile()), "..", "..", "014_Hsl", "src");
+        internal static readonly string Source = Path.Combine(Path.GetDirectoryName(ThisFile()), "..", "..", "014_Hsl", "src");
 
         private static string ThisFile([CallerFilePath] string path = null) => path;
 

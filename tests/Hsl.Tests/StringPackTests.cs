@@ -1,8 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using Talretec.Tests;
 using Xunit;
@@ -16,10 +14,6 @@ namespace Hsl.Tests
     /// </summary>
     public class StringPackTests
     {
-        private static readonly string Source = Path.Combine(Path.GetDirectoryName(ThisFile()), "..", "..", "014_Hsl", "src");
-
-        private static string ThisFile([CallerFilePath] string path = null) => path;
-
         private static readonly Dictionary<string, string> Pack = StringPack.Read("HShow");
 
         // One row of HslFileDialogManager.InitFilterItem: new HslFileInfo(folder, filter, index, isAllFilter, title, ..., communitingFilter).
@@ -41,7 +35,7 @@ namespace Hsl.Tests
         [Fact]
         public void The_file_dialogs_of_the_jobs_find_their_filters_and_titles_in_the_pack()
         {
-            MatchCollection rows = FilterItem.Matches(File.ReadAllText(Path.Combine(Source, "HslFileDialogManager.cs")));
+            MatchCollection rows = FilterItem.Matches(File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "HslFileDialogManager.cs")));
             Assert.True(rows.Count > 30);
             string[] jobs = { "FileOpen", "FileSave", "Image" };
             foreach (Match row in rows)

@@ -36,7 +36,7 @@ namespace Hword.Tests
             return Load(Path.Combine(Path.GetDirectoryName(Paths.Value.FrameUxXmlFilePath.Replace('\\', Path.DirectorySeparatorChar)), "View", file));
         }
 
-        private static string Source(string file, [CallerFilePath] string path = null)
+        internal static string Source(string file, [CallerFilePath] string path = null)
         {
             return File.ReadAllText(Path.Combine(Path.GetDirectoryName(path), "..", "..", "002_Hword", "src", file));
         }

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using Hword.Util;
 using Talretec.Tests;
@@ -26,17 +24,12 @@ namespace Hword.Tests
             return dialog;
         }
 
-        private static string Source(string file, [CallerFilePath] string path = null)
-        {
-            return File.ReadAllText(Path.Combine(Path.GetDirectoryName(path), "..", "..", "002_Hword", "src", file));
-        }
-
         [Fact]
         public void Every_file_dialog_the_manager_builds_gets_its_filter_from_the_pack()
         {
             // HwordFileDialogManager's constructor builds every dialog type at once, and an empty
             // filter throws there, so File > Open, Save and Insert > Picture need them all.
-            string source = Source("HwordFileDialogManager.cs");
+            string source = FrameLayoutTests.Source("HwordFileDialogManager.cs");
             var keys = Regex.Matches(source, @"new HwordFileInfo\([^,]+, ""(\w+)""").Cast<Match>().Select(m => m.Groups[1].Value).Distinct().ToList();
             Assert.Contains("IDS_SAVE_FILE_FILTER", keys);
             Assert.All(keys, key => Assert.Matches(@"^[^|]+\|[^|]+(\|[^|]+\|[^|]+)*\|?$", Pack.ContainsKey(key) ? Pack[key] : ""));

@@ -84,22 +84,16 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// The style-add action's defaults: the status set of the current paragraph's style
-        /// (515), whose font and paragraph properties are empty here (nothing is laid out), with
-        /// no base style to take differences from (its 515 is -1).
+        /// The style-add action's defaults: the status of the current paragraph's style (515),
+        /// with no base style to take differences from (its 515 is -1).
         /// </summary>
         internal bool GetStyleAddDefault(TalretecParameterSet set)
         {
-            int current = GetCurrentStyleIndex();
             using (TalretecParameterSet status = new TalretecParameterSet((int)HwordAppModuleType.SID_PS_STYLE))
-            using (TalretecParameterSet font = new TalretecParameterSet((int)HwordAppModuleType.SID_PS_FONTPROPERTIES))
-            using (TalretecParameterSet para = new TalretecParameterSet((int)HwordAppModuleType.SID_PS_PARAPROPERTIES))
             {
                 status.SetInt(515, -1);
-                status.SetInt((int)HwordAppModuleType.SID_PI_STYLE_INDEX, current);
-                status.SetInt((int)HwordAppModuleType.SID_PI_STYLE_TYPE, GetStyleType(current));
-                status.SetItemSet((int)HwordAppModuleType.SID_PS_FONTPROPERTIES, font);
-                status.SetItemSet((int)HwordAppModuleType.SID_PS_PARAPROPERTIES, para);
+                status.SetInt((int)HwordAppModuleType.SID_PI_STYLE_INDEX, GetCurrentStyleIndex());
+                GetStyleStatus(status);
                 set.SetItemSet(515, status);
             }
             return true;
