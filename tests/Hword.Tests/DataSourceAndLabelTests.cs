@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Resources;
 using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
 using System.Xml;
 using Hword.Dlg;
 using Hword.Util;
@@ -71,6 +72,42 @@ namespace Hword.Tests
                     Assert.True(height >= int.Parse(Attr(sources[name], AttributeName.ItemHeight)), name);
                 }
             }
+        }
+
+        [Fact]
+        public void Each_watermark_language_lists_as_many_sample_texts_as_English()
+        {
+            // WatermarkSectionDic: the data source WaterMarkDlg.GetInitValue lists for each language
+            // of its language combo.
+            List<string> languages = Regex.Matches(FrameLayoutTests.Source(Path.Combine("Dlg", "WaterMarkDlg.cs")), @"WatermarkSectionDic\.Add\([^""]*""\w+"", ""(\w+)""")
+                .Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Dictionary<string, List<string>> sources = XmlUtil.CreateXmlNodeByFilePath(Paths().DefaultAppDataSourceFilePath).ChildNodes.Cast<XmlNode>()
+                .ToDictionary(n => Attr(n, AttributeName.Name), n => n.ChildNodes.Cast<XmlNode>().Where(d => d.Name == ElementName.Data).Select(d => Attr(d, AttributeName.Caption)).ToList());
+            int samples = sources["IDD_WaterMark_Text_Type_ENU"].Count;
+            Assert.Equal(19, languages.Count);
+            Assert.All(languages, l => Assert.True(sources.ContainsKey(l) && sources[l].Count == samples && sources[l].All(c => c.Length > 0), l));
+            Assert.Equal("CONFIDENTIEL", sources["IDD_WaterMark_Text_Type_FRA"][1]);
+        }
+
+        [Fact]
+        public void A_table_pen_width_and_dash_style_picked_are_what_the_lists_read_back()
+        {
+            // The property numbers TableDashStyleListActor (style, then a double line's width) and
+            // TablePenWidthStyleListActor (width) write; the updaters read HwordPropertyId's.
+            int[] written = new[] { "TableDashStyleListActor.cs", "TablePenWidthStyleListActor.cs" }
+                .SelectMany(f => Regex.Matches(FrameLayoutTests.Source(Path.Combine("Actor", "Table", f)), @"SetProperty\((\d+)u").Cast<Match>())
+                .Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+            Assert.Equal(new[] { HwordDefine.HwordPropertyId.HWORD_PROP_TABLE_BORDER_DASHSTYLE, HwordDefine.HwordPropertyId.HWORD_PROP_TABLE_BORDER_PENWIDTH,
+                HwordDefine.HwordPropertyId.HWORD_PROP_TABLE_BORDER_PENWIDTH }, written);
+
+            // Solid (0) with 3 pt, the seventh width of IDD_PenWidthStyle, picked.
+            var site = new CHwordEngineSiteProxy();
+            site.SetProperty((uint)written[0], 0);
+            site.SetProperty((uint)written[2], 6);
+            int dash = -1, width = -1;
+            site.GetProperty((uint)HwordDefine.HwordPropertyId.HWORD_PROP_TABLE_BORDER_DASHSTYLE, ref dash);
+            site.GetProperty((uint)HwordDefine.HwordPropertyId.HWORD_PROP_TABLE_BORDER_PENWIDTH, ref width);
+            Assert.Equal(new[] { 0, 6 }, new[] { dash, width });
         }
 
         [Fact]

@@ -445,11 +445,15 @@ namespace HwordDefine
         }
         public const int OUTLINELVLMAXCOUNT = 7;
     }
+    /// <summary>
+    /// Engine site properties of the table borders: the dash style (11) and the pen width's place
+    /// in the width list (14), as the Table tab's lists and the page borders dialog write them.
+    /// </summary>
     public sealed class HwordPropertyId
     {
         public const int HWORD_PROP_TABLE_BORDERSSET_SCALE = 0x1101;
-        public const int HWORD_PROP_TABLE_BORDER_DASHSTYLE = 0x1102;
-        public const int HWORD_PROP_TABLE_BORDER_PENWIDTH = 0x1103;
+        public const int HWORD_PROP_TABLE_BORDER_DASHSTYLE = 11;
+        public const int HWORD_PROP_TABLE_BORDER_PENWIDTH = 14;
     }
     /// <summary>
     /// Item ids of the engine's parameter sets that the program names by set: the character shape
