@@ -83,6 +83,57 @@ namespace Hword.Tests
             Assert.Equal((int)ColumnConfigDlg.ApplyTo.NEW_SECTION, next.GetInt(514));
         }
 
+        /// <summary>
+        /// DocPasswordDlgActor's converter, made on the set id its command gives it.
+        /// </summary>
+        private sealed class PasswordActor : Hword.Actor.DocPasswordDlgActor
+        {
+            public PasswordActor(int setId)
+            {
+                SetId = setId;
+            }
+
+            public IParameterSetConverter Converter => OnCreateParameterSetConverter();
+        }
+
+        [Fact]
+        public void Doc_password_opened_again_keeps_the_documents_passwords_on_OK()
+        {
+            HwordCommand command = HwordCommand.Create("DocPasswordDlg");
+            HwordCommandManager.Configure(command);
+            HwordFrameProxy frame = new HwordFrameProxy();
+            frame.SetDocument(new HwordDocProxy("letter.hwdt"));
+            IParameterSetConverter converter = new PasswordActor(command.ParameterSetId).Converter;
+
+            // First time: both passwords typed twice, then OK (HwordDlgActor.OnPopup merges the
+            // converted set into the engine's).
+            TalretecParameterSet engine = new TalretecParameterSet(command.ParameterSetId);
+            Assert.True(frame.CreateAction(command.ActionId).GetDefault(engine));
+            TalretecParameterSet dlg = converter.ToDlgSet(engine);
+            foreach ((RWPasswordDlg.ItemId id, string text) in new[] { (RWPasswordDlg.ItemId.IDC_RPassword, "open"), (RWPasswordDlg.ItemId.IDC_RPasswordConfirm, "open"),
+                (RWPasswordDlg.ItemId.IDC_WPassword, "edit"), (RWPasswordDlg.ItemId.IDC_WPasswordConfirm, "edit") })
+            {
+                dlg.SetString((long)id, text);
+            }
+            engine.Merge(converter.ToEngineSet(dlg));
+            Assert.True(frame.ExecuteAction(command.ActionId, engine));
+
+            // Opened again: each confirm box holds its password, so RWPasswordDlg's pair check
+            // passes on OK with nothing retyped, and the engine keeps both.
+            TalretecParameterSet again = new TalretecParameterSet(command.ParameterSetId);
+            Assert.True(frame.CreateAction(command.ActionId).GetDefault(again));
+            dlg = converter.ToDlgSet(again);
+            Assert.Equal("open", dlg.GetString((long)RWPasswordDlg.ItemId.IDC_RPassword));
+            Assert.Equal(dlg.GetString((long)RWPasswordDlg.ItemId.IDC_RPassword), dlg.GetString((long)RWPasswordDlg.ItemId.IDC_RPasswordConfirm));
+            Assert.Equal(dlg.GetString((long)RWPasswordDlg.ItemId.IDC_WPassword), dlg.GetString((long)RWPasswordDlg.ItemId.IDC_WPasswordConfirm));
+            again.Merge(converter.ToEngineSet(dlg));
+            Assert.True(frame.ExecuteAction(command.ActionId, again));
+            TalretecParameterSet kept = new TalretecParameterSet(command.ParameterSetId);
+            Assert.True(frame.CreateAction(command.ActionId).GetDefault(kept));
+            Assert.Equal("open", kept.GetString(HwordEngineSetId.HIDP_HWP_PASSWORD_PASSWORD_OPEN));
+            Assert.Equal("edit", kept.GetString(HwordEngineSetId.HIDP_HWP_PASSWORD_PASSWORD_MODIFY));
+        }
+
         [Fact]
         public void The_paragraph_dialogs_alignment_indents_and_spacing_reach_the_engine()
         {

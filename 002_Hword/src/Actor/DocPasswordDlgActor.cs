@@ -15,6 +15,11 @@ namespace Hword.Actor
             converter.Add((int)HwordDlgSetId.HIDP_HWP_PASSWORD_PASSWORD_OPEN, (int)TalretecParameterInfo.TW, (int)HwordEngineSetId.HIDP_HWP_PASSWORD_PASSWORD_OPEN, (int)TalretecParameterInfo.TW);
             converter.Add((int)HwordDlgSetId.HIDP_HWP_PASSWORD_PASSWORD_MODIFY, (int)TalretecParameterInfo.TW, (int)HwordEngineSetId.HIDP_HWP_PASSWORD_PASSWORD_MODIFY, (int)TalretecParameterInfo.TW);
 
+            // The confirm boxes open on the document's passwords, as the passwords do, so OK keeps
+            // them unchanged and only a changed password is typed again.
+            converter.Add((int)RWPasswordDlg.ItemId.IDC_RPasswordConfirm, (int)TalretecParameterInfo.TW, (int)HwordEngineSetId.HIDP_HWP_PASSWORD_PASSWORD_OPEN, (int)TalretecParameterInfo.TW, false, ParameterSetConverter.ConvertDir.ToDlg);
+            converter.Add((int)RWPasswordDlg.ItemId.IDC_WPasswordConfirm, (int)TalretecParameterInfo.TW, (int)HwordEngineSetId.HIDP_HWP_PASSWORD_PASSWORD_MODIFY, (int)TalretecParameterInfo.TW, false, ParameterSetConverter.ConvertDir.ToDlg);
+
             return converter;
         }
 
