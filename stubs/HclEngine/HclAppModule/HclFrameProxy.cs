@@ -15,6 +15,11 @@ namespace HclAppModule
         public const int FileNotFound = 2;
         /// <summary>NewDocument, OpenDocument: the frame already holds a workbook or was destroyed.</summary>
         public const int InvalidFrame = 3;
+        /// <summary>OpenDocument: the file may not be read, or is an Office Open XML workbook by its extension that is no package or holds no workbook.</summary>
+        public const int ReadFailed = 4;
+
+        /// <summary>The extensions of Office Open XML workbooks and templates.</summary>
+        private static readonly string[] OpenXmlExtensions = { ".xlsx", ".xlsm", ".xltx", ".xltm" };
 
         private readonly HclAppProxy app;
         private readonly HclMarker marker = new HclMarker();
@@ -65,7 +70,8 @@ namespace HclAppModule
         /// <summary>
         /// Opens the workbook at path; as a template it becomes a new, untitled workbook with the
         /// template's sheets. The sheets of an Office Open XML workbook are read from the file;
-        /// any other file shows as one sheet.
+        /// any other file shows as one sheet. A file that may not be read, and an Office Open XML
+        /// workbook by its extension that is no package or holds no workbook, are not opened.
         /// </summary>
         public int OpenDocument(string path, bool asTemplate)
         {
@@ -74,7 +80,17 @@ namespace HclAppModule
             if (string.IsNullOrEmpty(path) || !File.Exists(path))
                 return FileNotFound;
 
-            List<string> sheets = ReadSheetNames(path);
+            List<string> sheets;
+            try
+            {
+                sheets = ReadSheetNames(path);
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+            {
+                return ReadFailed;
+            }
+            if (sheets == null && Array.IndexOf(OpenXmlExtensions, Path.GetExtension(path).ToLowerInvariant()) >= 0)
+                return ReadFailed;
             BookId = app.NextBookId();
             if (asTemplate)
             {
@@ -85,10 +101,14 @@ namespace HclAppModule
                 BookName = Path.GetFileName(path);
                 documentPath = path;
             }
-            Sheets.AddRange(sheets.Count > 0 ? sheets : new List<string> { "Sheet1" });
+            Sheets.AddRange(sheets != null && sheets.Count > 0 ? sheets : new List<string> { "Sheet1" });
             return Succeeded;
         }
 
+        /// <summary>
+        /// The sheet names of the workbook part of the package at path; null when the file is no
+        /// package, holds no workbook part or that part is no XML.
+        /// </summary>
         private static List<string> ReadSheetNames(string path)
         {
             List<string> sheets = new List<string>();
@@ -98,7 +118,7 @@ namespace HclAppModule
                 {
                     ZipArchiveEntry entry = zip.GetEntry("xl/workbook.xml");
                     if (entry == null)
-                        return sheets;
+                        return null;
                     using (Stream stream = entry.Open())
                     {
                         foreach (XElement sheet in XDocument.Load(stream).Descendants())
@@ -112,9 +132,11 @@ namespace HclAppModule
             catch (InvalidDataException)
             {
                 // Not a zip package: a workbook format whose sheets the stand-in cannot read.
+                return null;
             }
             catch (System.Xml.XmlException)
             {
+                return null;
             }
             return sheets;
         }
