@@ -1,5 +1,6 @@
 using System;
 using Hsl.Define;
+using Hsl.Util;
 using HslAppModule;
 using TalretecParameterSetModule;
 using Xunit;
@@ -63,6 +64,39 @@ namespace Hsl.Tests
             Assert.Equal(1, proxy.GetSelectShapeAnimationProperty(selection));
             Assert.Equal(emphasis, selection.GetUInt(28672));
             Assert.Equal((int)HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Emph, selection.GetUInt(28679));
+        }
+
+        /// <summary>
+        /// The set AnimationOptionPathListActor sends for a direction of the line family (its
+        /// members by list index: 123, 138, 133, 140), after reading the effect id the selection
+        /// reports; then the path options list as its updater (AnimationOptionPathListUpdater) reads
+        /// the selection.
+        /// </summary>
+        [Fact]
+        public void A_line_paths_direction_gives_the_effect_that_member_of_its_family_and_the_path_list_shows_it()
+        {
+            var timeline = new HslWSAnimationBase(proxy.GetWorkspaceManager().GetAnimationBase());
+            Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionInsertTextBox));
+            Assert.True(Pick(HslAID.HSLAID_ANIMATION_CHANGE_MOVEPATH, HslAnimationDef.s_MovePathAnimationDefaultList[0]));
+
+            var selection = new TalretecParameterSet(12337);
+            Assert.Equal(1, proxy.GetSelectShapeAnimationProperty(selection));
+            Assert.Equal(123, selection.GetUInt(28672));
+
+            Assert.True(Pick(HslAID.HSLAID_ANIMATION_CHANGE_MOVEPATH, 138));
+
+            var after = new AnimItemDataType();
+            timeline.GetItemInfo(0, after);
+            Assert.Equal(1, timeline.GetAnimationCount());
+            Assert.Equal(138u, after.PresetID);
+            selection = new TalretecParameterSet(12337);
+            Assert.Equal(1, proxy.GetSelectShapeAnimationProperty(selection));
+            Assert.Equal((int)HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Path, selection.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_MainType));
+            Assert.Equal(0, selection.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_DirectionIsExit));
+            Assert.NotNull(selection.GetItemSet((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_ParaSet));
+            int option = selection.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option);
+            Assert.Equal(1, HslAnimationUtil.GetPathTypeSelectIndex(option));
+            Assert.Equal("IDD_AnimationOptionPath", HslAnimationUtil.GetPathTypeImageString(option));
         }
     }
 }

@@ -179,7 +179,7 @@ namespace Hsl.Tests
             var sources = new HashSet<string>(XmlUtil.CreateXmlNodeByFilePath(paths.DefaultAppDataSourceFilePath).ChildNodes.Cast<XmlNode>().Select(n => Attr(n, AttributeName.Name)));
             var read = Regex.Matches(code, @"DataSourceManager\.GetAt\(\s*""(\w+)""").Cast<Match>().Select(m => m.Groups[1].Value)
                 .Concat(Elements(frame).Select(n => Attr(n, AttributeName.DataSource)).Where(s => s != null))
-                .Concat(new[] { Hsl.Util.HslAnimationUtil.GetPathTypeImageString(1) });
+                .Concat(new[] { 123, 18 }.Select(Hsl.Util.HslAnimationUtil.GetPathTypeImageString));
             Assert.Empty(read.Where(name => !sources.Contains(name)));
 
             // Each map is kept under its mode (ShortCutManager adds them to a dictionary), and a

@@ -31,17 +31,20 @@ namespace Hsl.Define
             eTimeNodePresetClassType_Mediacall = Hsl.Controls.Widget.HslTimeNodePresetClassType.eTimeNodePresetClassType_Mediacall,
         }
 
-        /// <summary>Items of an animation's property set.</summary>
+        /// <summary>
+        /// Items of the selected effect's property set (HslFrame.GetSelectShapeAnimationProperty),
+        /// on the numbers the effect options button reads them by (28672, 28673, 28676, 28679).
+        /// </summary>
         public enum HslAnimationProperty
         {
-            /// <summary>The effect's main type (its preset number).</summary>
-            eAnimationProperty_MainType = 0x7001,
-            /// <summary>Which option panel the effect has (HslDirectionOption, HslFontScaleOption, …).</summary>
-            eAnimationProperty_Option = 0x7002,
-            /// <summary>The nested set with the option's values.</summary>
-            eAnimationProperty_ParaSet = 0x7003,
+            /// <summary>The effect's preset number; in the option set, which options the effect has (HslDirectionOption, HslFontScaleOption, …).</summary>
+            eAnimationProperty_Option = 0x7000,
             /// <summary>Whether the directions are those of an exit (reversed).</summary>
-            eAnimationProperty_DirectionIsExit = 0x7004,
+            eAnimationProperty_DirectionIsExit = 0x7001,
+            /// <summary>The nested set with the option's values.</summary>
+            eAnimationProperty_ParaSet = 0x7004,
+            /// <summary>The effect's preset class (HslTimeNodePresetClassType: 3 a motion path).</summary>
+            eAnimationProperty_MainType = 0x7007,
         }
 
         /// <summary>Option panels of an effect.</summary>
@@ -171,12 +174,16 @@ namespace Hsl.Define
             eRepeat_ColorPulse = 27,
         }
 
-        /// <summary>Motion paths, by preset number.</summary>
+        /// <summary>
+        /// Motion paths, by preset number: line, arc and turn are the first of their families of
+        /// four, whose other directions AnimationOptionPathListActor gives (123, 138, 133, 140;
+        /// 124, 134, 129, 141; 122, 125, 139, 127).
+        /// </summary>
         public enum HslMotionPathEffect
         {
-            eMotionPath_Line = 1,
-            eMotionPath_Arc = 2,
-            eMotionPath_Turn = 3,
+            eMotionPath_Line = 123,
+            eMotionPath_Arc = 124,
+            eMotionPath_Turn = 122,
             eMotionPath_Circle = 4,
             eMotionPath_Custom = 5,
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Hsl.Define;
 using TalretecParameterSetModule;
 
@@ -18,8 +19,18 @@ namespace Hsl.Util
         /// <summary>Transparency amounts of the percent list, in percent, in list order.</summary>
         private static readonly uint[] Percents = { 25, 50, 75, 100 };
 
-        /// <summary>Number of entries of the motion path list.</summary>
-        private const int PathTypeCount = 5;
+        /// <summary>
+        /// The motion path option lists, each by its data source, with the path effects of its
+        /// entries in list order, as their actors give them: AnimationOptionPathListActor's line,
+        /// arc and turn families (an entry a direction), AnimationOptionShapesListActor's shapes.
+        /// </summary>
+        private static readonly KeyValuePair<string, int[]>[] PathTypeLists =
+        {
+            new KeyValuePair<string, int[]>("IDD_AnimationOptionPath", new[] { 123, 138, 133, 140 }),
+            new KeyValuePair<string, int[]>("IDD_AnimationOptionPath", new[] { 124, 134, 129, 141 }),
+            new KeyValuePair<string, int[]>("IDD_AnimationOptionPath", new[] { 122, 125, 139, 127 }),
+            new KeyValuePair<string, int[]>("IDD_AnimationOptionShapes", new[] { 18, 13, 21, 19, 24, 25, 17, 22, 20, 16 }),
+        };
 
         /// <summary>The sequence list's entry (0 as one object, 1 all at once, 2 by paragraph); 0 when unset.</summary>
         public static int GetSquenceSelectIndex(TalretecParameterSet set)
@@ -55,17 +66,31 @@ namespace Hsl.Util
             return index < 0 ? 0 : index;
         }
 
-        /// <summary>The motion path list's entry for a path effect (its preset number from 1), clamped to the list.</summary>
+        /// <summary>The entry of its motion path option list that gives a path effect; -1 for an effect no list gives.</summary>
         public static int GetPathTypeSelectIndex(int optionMainType)
         {
-            int index = optionMainType - 1;
-            return index < 0 ? 0 : (index >= PathTypeCount ? PathTypeCount - 1 : index);
+            foreach (KeyValuePair<string, int[]> list in PathTypeLists)
+            {
+                int index = System.Array.IndexOf(list.Value, optionMainType);
+                if (index >= 0)
+                {
+                    return index;
+                }
+            }
+            return -1;
         }
 
-        /// <summary>Name of the data source with the motion path images.</summary>
+        /// <summary>Name of the data source of the motion path option list that gives a path effect; null for an effect no list gives.</summary>
         public static string GetPathTypeImageString(int optionMainType)
         {
-            return "IDD_AnimationOptionPath";
+            foreach (KeyValuePair<string, int[]> list in PathTypeLists)
+            {
+                if (System.Array.IndexOf(list.Value, optionMainType) >= 0)
+                {
+                    return list.Key;
+                }
+            }
+            return null;
         }
 
         /// <summary>

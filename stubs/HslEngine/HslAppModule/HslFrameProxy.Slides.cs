@@ -165,7 +165,9 @@ namespace HslAppModule
 
     /// <summary>
     /// The selection's effects as the Animation tab's gallery and option lists read them: their
-    /// count, and when they share one preset, its effect id at item 28672 and its class at 28679.
+    /// count, and when they share one preset, its effect id at item 28672, its class at 28679,
+    /// whether it is an exit at 28673 and its option set at 28676 (the stand-in keeps no option
+    /// values: a motion path's option is its preset).
     /// </summary>
     public int GetSelectShapeAnimationProperty(TalretecParameterSet set)
     {
@@ -174,11 +176,16 @@ namespace HslAppModule
       {
         set.SetUInt(SelectEffectIdItem, effects[0].PresetID);
         set.SetUInt(SelectEffectClassItem, effects[0].PresetClass);
+        set.SetUInt(SelectEffectIsExitItem, effects[0].PresetClass == ExitClass ? 1 : 0);
+        set.SetItemSet(SelectEffectOptionItem, new TalretecParameterSet(12332));
       }
       return effects.Count;
     }
     private const int SelectEffectIdItem = 28672;
+    private const int SelectEffectIsExitItem = 28673;
+    private const int SelectEffectOptionItem = 28676;
     private const int SelectEffectClassItem = 28679;
+    private const uint ExitClass = 1;
 
     /// <summary>
     /// Gives the selection's effects effect effectId of class presetClass in place of their
