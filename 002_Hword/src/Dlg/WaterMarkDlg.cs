@@ -208,7 +208,8 @@ namespace Hword.Dlg
             Radio modeRadio = Find(nameof(ItemId.IDC_RADIO_NoWaterMark), true) as Radio;
             if (modeRadio != null)
             {
-                ((Talretec.Foundation.Interface.ITalretecSelectable)modeRadio).SelectedIndex = Set.GetInt((int)ItemId.IDC_RADIO_NoWaterMark);
+                // The group's index is the mode the converter reads back on OK.
+                Binder.BindSelect(modeRadio, Set, (int)ItemId.IDC_RADIO_NoWaterMark, 5);
                 foreach (Radio radio in modeRadio.GetSiblings() ?? new List<Radio> { modeRadio })
                 {
                     radio.Commanding += WatermarkRadio_Commanding;

@@ -2283,16 +2283,20 @@ namespace HwordAppModule
         public const int WdpConvertHalfFullCharDlgParameterSet_Item_IncludePunc = 5;
         public const int WdpConvertHalfFullCharDlgParameterSet_Item_IncludeSign = 6;
     }
+    /// <summary>
+    /// Column-width modes and separators as the text-to-table dialog's converter numbers them (mode 0 fixed, 1 auto fit;
+    /// separators 0 paragraph, 1 tab, 2 comma, 3 other, the dialog's SEPARATOR_ values).
+    /// </summary>
     public partial class WORD_TEXT_COLUMN_WIDTH
     {
-        public const int wWidthFixed = 1;
+        public const int wWidthFixed = 0;
     }
     public partial class WORD_TEXT_SEPARATOR
     {
-        public const int wSeparatorComma = 1;
-        public const int wSeparatorETC = 2;
-        public const int wSeparatorParagraph = 3;
-        public const int wSeparatorTab = 4;
+        public const int wSeparatorComma = 2;
+        public const int wSeparatorETC = 3;
+        public const int wSeparatorParagraph = 0;
+        public const int wSeparatorTab = 1;
     }
     public partial class WordHresult
     {
