@@ -10,6 +10,7 @@ using Talretec.Controls.Manager;
 using Talretec.Frame.Loader;
 using Talretec.Frame.UxXml;
 using Talretec.Util;
+using Hword.Dlg;
 using Xunit;
 
 namespace Hword.Tests
@@ -138,6 +139,85 @@ namespace Hword.Tests
             return dialogs.Concat(panes);
         }
 
+        /// <summary>
+        /// The dialog layout as UxXmlLoader.LoadDialog reads it (DlgFileMap, then XmlUtil).
+        /// </summary>
+        private static XmlNode LayoutRoot(DlgFileMap map, string layout)
+        {
+            DlgFileMap.Item item = map.GetItem(layout);
+            Assert.True(item != null, layout + " is not shipped");
+            XmlNode root = XmlUtil.CreateXmlNodeByFilePath(item.GetFullPath());
+            Assert.True(root != null, layout + " is no XML");
+            return root;
+        }
+
+        private static XmlNode Widget(XmlNode root, string id)
+        {
+            XmlNode widget = root.SelectNodes("descendant-or-self::*").Cast<XmlNode>().FirstOrDefault(e => e.Attributes[AttributeName.Id]?.Value == id);
+            Assert.True(widget != null, "no " + id);
+            return widget;
+        }
+
+        /// <summary>
+        /// The captions of a combo's items, in the order ComboLoader adds them.
+        /// </summary>
+        private static List<string> Items(XmlNode root, string id)
+        {
+            return Widget(root, id).ChildNodes.Cast<XmlNode>().Where(n => n.Name == ElementName.Data).Select(n => n.Attributes[AttributeName.Caption].Value).ToList();
+        }
+
+        /// <summary>
+        /// The ids of the radios of a radio's group (its siblings, as Radio.GetSiblings counts them).
+        /// </summary>
+        private static List<string> Group(XmlNode root, string id)
+        {
+            XmlNode radio = Widget(root, id);
+            return radio.ParentNode.ChildNodes.Cast<XmlNode>().Where(n => n.Name == radio.Name).Select(n => n.Attributes[AttributeName.Id]?.Value).ToList();
+        }
+
+        /// <summary>
+        /// The combos and option groups that dialogs select by index hold the items their code counts:
+        /// Page Borders one kind and art border per SetItemData tag, Paragraph its line spacings, the
+        /// text form field its six types, Tab Config its leaders in the leadID order and Watermark its
+        /// three modes.
+        /// </summary>
+        [Fact]
+        public void Combos_and_option_groups_hold_the_items_their_code_counts()
+        {
+            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+            var pathManager = new PathManager();
+            pathManager.Init(null, "hoffice", "120", "Hword");
+            using (var map = new DlgFileMap(pathManager))
+            {
+                string borders = File.ReadAllText(Path.Combine(Source, "Dlg", "PageBordersDlg.cs"));
+                Func<string, int> tags = combo => Regex.Matches(borders, @"(?<![\w.])" + Regex.Escape(combo) + @"\.SetItemData\(").Count;
+                XmlNode page = LayoutRoot(map, "hword_table_outline_shadow_dlg.xml");
+                Assert.Equal(24, tags("this.mBorderTypeCombo"));
+                Assert.Equal(tags("this.mBorderTypeCombo"), Items(page, "IDC_COMBO_PageBordersKind").Count);
+                Assert.Equal(tags("combo"), Items(page, "IDC_COMBO_LayoutWsKind").Count);
+                Assert.Equal(tags("artBorderCombo"), Items(page, "IDC_COMBO_FillOverlay").Count);
+
+                XmlNode para = LayoutRoot(map, "hword_paragraph_general_dlg.xml");
+                List<string> spacing = Items(para, "IDC_COMBO_LineSpacing");
+                Assert.Equal((int)ParaDlg.alineType.LINESPACING_2 + 1, spacing.Count);
+                Assert.Equal("Exactly", spacing[(int)ParaDlg.alineType.LINESPACING_EXACT]);
+                Assert.Equal(HwordDefine.HwordCoreDef.OUTLINELVLMAXCOUNT + 1, Items(para, "IDC_COMBO_OutlineLevel").Count);
+
+                List<string> types = Items(LayoutRoot(map, "hword_ffdata_textinput_dlg.xml"), "IDC_Type");
+                Assert.Equal(6, types.Count);
+                Assert.Equal("Number", types[1]);
+
+                // The leaders' ids in TabConfigDlg.ItemId order (None, Leader1, Leader3, Leader4, Leader2).
+                List<string> leaders = Group(LayoutRoot(map, "hword_paragraph_tabconfig_dlg.xml"), "IDC_RADIO_None");
+                Assert.Equal(new[] { nameof(TabConfigDlg.ItemId.IDC_None), nameof(TabConfigDlg.ItemId.IDC_Leader1), nameof(TabConfigDlg.ItemId.IDC_Leader3),
+                    nameof(TabConfigDlg.ItemId.IDC_Leader4), nameof(TabConfigDlg.ItemId.IDC_Leader2) }.Select(n => "IDC_RADIO_" + n.Substring(4)), leaders);
+                Assert.Equal((int)TabConfigDlg.leadID.LEAD_UPDOTS, leaders.IndexOf("IDC_RADIO_Leader2"));
+
+                List<string> modes = Group(LayoutRoot(map, "hword_watermark_dlg.xml"), nameof(WaterMarkDlg.ItemId.IDC_RADIO_NoWaterMark));
+                Assert.Equal((int)WaterMarkDlg.WatermarkType.TEXT_WATERMARK + 1, modes.Count);
+            }
+        }
+
         [Theory]
         [MemberData(nameof(Dialogs))]
         public void Layout_holds_every_widget_its_code_looks_up(string layout, string classNames)
@@ -151,10 +231,7 @@ namespace Hword.Tests
             {
                 if (layout.EndsWith(".xml"))
                 {
-                    DlgFileMap.Item item = map.GetItem(layout);
-                    Assert.True(item != null, layout + " is not shipped");
-                    root = XmlUtil.CreateXmlNodeByFilePath(item.GetFullPath());
-                    Assert.True(root != null, layout + " is no XML");
+                    root = LayoutRoot(map, layout);
                 }
                 else
                 {
