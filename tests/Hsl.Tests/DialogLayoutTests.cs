@@ -2,13 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using System.Xml;
+using Hsl.Define;
+using Talretec.Controls;
 using Talretec.Controls.Manager;
 using Talretec.Frame.Loader;
 using Talretec.Frame.UxXml;
+using Talretec.Office.Dlg;
 using Talretec.Util;
+using TalretecParameterSetModule;
 using Xunit;
 
 namespace Hsl.Tests
@@ -156,14 +162,35 @@ namespace Hsl.Tests
             return names;
         }
 
-        [Theory]
-        [MemberData(nameof(Dialogs))]
-        public void Layout_holds_every_widget_its_code_looks_up(string layout, string classNames)
+        /// <summary>The presentation program's paths, as the framework sets them for Brief.exe in the test's folder.</summary>
+        private static PathManager Paths()
         {
             PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
             var pathManager = new PathManager();
             pathManager.Init(null, "hoffice", "120", "HShow");
+            return pathManager;
+        }
 
+        /// <summary>
+        /// The captions of a dialog combo's items, read as ComboLoader takes them: every element child but the
+        /// compatibility options, in document order.
+        /// </summary>
+        private static List<string> Items(string layout, string id)
+        {
+            using (var map = new DlgFileMap(Paths()))
+            {
+                XmlNode combo = XmlUtil.CreateXmlNodeByFilePath(map.GetItem(layout).GetFullPath()).SelectNodes("descendant::*").Cast<XmlNode>()
+                    .First(e => e.Attributes[AttributeName.Id]?.Value == id);
+                return combo.ChildNodes.Cast<XmlNode>().Where(n => n.NodeType == XmlNodeType.Element && n.Name != ElementName.CompatOptions)
+                    .Select(n => n.Attributes[AttributeName.Caption]?.Value).ToList();
+            }
+        }
+
+        [Theory]
+        [MemberData(nameof(Dialogs))]
+        public void Layout_holds_every_widget_its_code_looks_up(string layout, string classNames)
+        {
+            PathManager pathManager = Paths();
             XmlNode root;
             using (var map = new DlgFileMap(pathManager))
             {
@@ -206,6 +233,66 @@ namespace Hsl.Tests
                     : cast == "" || cast == Plain(widget.Name) || Names("Widget").Contains(cast);
                 Assert.True(fits, layout + ": " + id + " is a " + widget.Name + ", the code takes a " + cast);
             }
+        }
+
+        /// <summary>
+        /// The combos the dialogs select by index and never fill hold the items their code counts: page setup's
+        /// document types (the actor turns each engine size type, and widescreen, into one of them, and an item
+        /// reaches the engine as its size type), Save PDF settings' qualities (each reaches the engine's PDF set
+        /// through the dialog's converter; the print dialog's quality entries), Options' display units (the
+        /// engine's unit is the index plus one, UnitType's length units), the save formats (SaveConfigDlg.OnOK:
+        /// pptx, ppt, show), 3D rendering (on, DisableUse3DRender) and print effects (skip or not), and the show's
+        /// stamps (ten built in, then the user's picture).
+        /// </summary>
+        [Fact]
+        public void Combos_hold_the_items_their_code_counts()
+        {
+            // Page setup, through its actor (PageSetupDlgActor, made without its constructor, which reaches WPF): the
+            // engine's size type to the combo's index and back.
+            Type actorType = typeof(HslCommandParser).Assembly.GetType("Hsl.Actor.Format.PageSetupDlgActor", true);
+            object actor = FormatterServices.GetUninitializedObject(actorType);
+            Func<string, TalretecParameterSet, TalretecParameterSet> run = (name, set) =>
+            {
+                actorType.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(actor, new object[] { set });
+                return set;
+            };
+            Func<int, int, int> toDlg = (type, width) =>
+            {
+                var set = new TalretecParameterSet(0);
+                set.SetUInt(0, 6, type);
+                set.SetUInt(1, 8, width);
+                set.SetUInt(2, 8, 6858000);
+                return run("OnUpdateDlgSet", set).GetUInt(0);
+            };
+            List<string> docTypes = Items("hshow_page_setup_dlg.xml", "IDC_DocType");
+            var indexes = Enum.GetValues(typeof(HslDef.ST_SlideSizeType)).Cast<int>().Select(t => toDlg(t, 9144000))
+                .Append(toDlg((int)HslDef.ST_SlideSizeType.ST_SlideSizeType_custom, 12192000));
+            Assert.Equal(Enumerable.Range(0, docTypes.Count), indexes.Distinct().OrderBy(i => i));
+            var a4 = new TalretecParameterSet(0);
+            a4.SetUInt(28672, 6, docTypes.FindIndex(c => c.StartsWith("A4 ")));
+            Assert.Equal((int)HslDef.ST_SlideSizeType.ST_SlideSizeType_A4, run("OnUpdateEngineSet", a4).GetUInt(28672));
+
+            // Save PDF settings, through the dialog's converter: the last quality reaches the engine's PDF set.
+            List<string> qualities = Items("hshow_save_pdf_setting_dlg.xml", "IDC_SaveQuality");
+            Assert.Equal(Enum.GetNames(typeof(PrintSetOption)).Length, qualities.Count);
+            var converter = (IParameterSetConverter)Activator.CreateInstance(
+                typeof(HslCommandParser).Assembly.GetType("Hsl.Actor.File.SavePDFSettingDlgActor+SavePDFSettingDlgParameterSetConvert", true), 0, 9);
+            var dlg = new TalretecParameterSet(0);
+            dlg.SetUInt((int)HDEngineSet.eHDSetId.eHWPParam_nDocumentImageQuality, 8, qualities.Count - 1);
+            Assert.Equal(qualities.Count - 1, converter.ToEngineSet(dlg).GetItemSet((int)HDEngineSet.eHDEngineSetId.HWPParam_PdfSaveSetting)
+                .GetUInt((int)HDEngineSet.eHDEngineSetId.HWPParam_m_nDocumentImageQuality));
+
+            var counted = new[]
+            {
+                ("hshow_config_dlg.xml", "IDC_DisplayUnit", UnitType.Geup - UnitType.Milimeter + 1),
+                ("hshow_config_dlg.xml", "IDC_SaveFileFormatCombo", 3),
+                ("hshow_save_config_dlg.xml", "IDC_SaveFileFormatCombo", 3),
+                ("hshow_config_dlg.xml", "IDC_3DShapeRendering", 2),
+                ("hshow_config_dlg.xml", "IDC_PrintSkipEffect", 2),
+                ("hshow_setup_show_dlg.xml", "IDC_Stamp1List", 11),
+                ("hshow_setup_show_dlg.xml", "IDC_Stamp2List", 11),
+            };
+            Assert.All(counted, c => Assert.True(Items(c.Item1, c.Item2).Count == c.Item3, c.Item1 + ": " + c.Item2));
         }
     }
 }
