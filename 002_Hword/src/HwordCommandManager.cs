@@ -738,6 +738,7 @@ namespace Hword
             Add("TrackChanges", 60689);
             Add("ToggleInputMode", 60690);
             Add("TextToTable", 60629, 393, "TextToTableDlg");
+            Add("TranslateWSDocumentLanguage", -1, 0, null, View);
         }
 
         private static void Add(string name, int actionId, int parameterSetId = 0, string dlgName = null, uint actorFlags = 0)

@@ -158,6 +158,49 @@ namespace Hword.Tests
             Assert.Equal(300, engine.GetInt(PsID.ID_LineSpace));
         }
 
+        /// <summary>
+        /// The converter an actor's OnCreateParameterSetConverter creates (protected; the Save PDF
+        /// settings actor is a private nested class).
+        /// </summary>
+        private static IParameterSetConverter ActorConverter(string actorName)
+        {
+            Type type = typeof(HwordApp).Assembly.GetType(actorName, true);
+            return (IParameterSetConverter)type.GetMethod("OnCreateParameterSetConverter", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Activator.CreateInstance(type, true), null);
+        }
+
+        [Fact]
+        public void Save_PDF_settings_table_of_contents_and_sort_text_hand_the_dialogs_choices_to_the_engine()
+        {
+            // Save PDF settings: the typed pages (range 4) and the third quality.
+            TalretecParameterSet dlg = new TalretecParameterSet(0);
+            dlg.SetUInt((int)SavePDFSettingDlg.ItemId.IDC_SaveRange, 6, 4);
+            dlg.SetString((int)SavePDFSettingDlg.ItemId.IDC_Partial, "1-3");
+            dlg.SetUInt((int)SavePDFSettingDlg.ItemId.IDC_SaveQuality, 8, 2);
+            TalretecParameterSet engine = ActorConverter("Hword.Actor.SaveAsPDFDlgActor+SavePdfSettingActor").ToEngineSet(dlg);
+            Assert.Equal(4, engine.GetUInt(HwordEngineSetId.HIDP_HWP_FILE_SAVE_PDF_PAGERANGEOPTION));
+            Assert.Equal("1-3", engine.GetString(HwordEngineSetId.HIDP_HWP_FILE_SAVE_PDF_PAGERANGE));
+            Assert.Equal(2, engine.GetUInt(HwordEngineSetId.HIDP_HWP_FILE_SAVE_PDF_QUALITY));
+
+            // Table of contents: the leader combo's choice, not the start spin's value.
+            dlg = new TalretecParameterSet(0);
+            dlg.SetInt((int)MakeTOCDlg.ItemId.IDC_COMBO_TabLeaderCombo, 4, 3);
+            dlg.SetInt((int)MakeTOCDlg.ItemId.IDC_SPIN_StartAt, 4, 2);
+            engine = ActorConverter("Hword.Actor.MakeTOCDlgActor").ToEngineSet(dlg);
+            Assert.Equal(3, engine.GetInt(ParameterSetId.HPID_TOC_iTabLeader));
+
+            // Sort text: its converter holds the WPF dialog, which Mono cannot load, so the items it
+            // reads back are checked against the dialog's: each key's column, order and case.
+            Assert.All(new[]
+            {
+                (PS_PopupSortText.PS_PopupSortText_SortBy, SortTextDlg.ItemId.IDC_COMBO_SortBy1),
+                (PS_PopupSortText.PS_PopupSortText_RowSortBy3, SortTextDlg.ItemId.IDC_COMBO_SortBy3),
+                (PS_PopupSortText.PS_PopupSortText_RowSortBy2_Sort, SortTextDlg.ItemId.IDC_COMBO_SortType2),
+                (PS_PopupSortText.PS_PopupSortText_RowSortBy1_Case, SortTextDlg.ItemId.IDC_RADIO_Ascending1),
+                (PS_PopupSortText.PS_PopupSortText_FieldNameArray2, SortTextDlg.ItemId.IDC_COMBO_SortBy2_Content),
+            }, p => Assert.Equal((int)p.Item2, p.Item1));
+        }
+
         [Theory]
         [InlineData(0, 0, ChangeTextDirectionDlg.VerticalStatusType.NONE)]
         [InlineData(2, 0, ChangeTextDirectionDlg.VerticalStatusType.VERTICAL)]

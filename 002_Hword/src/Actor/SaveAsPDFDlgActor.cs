@@ -219,6 +219,7 @@ namespace Hword.Actor
                 converter.Add((int)HwordDlgSetId.HIDP_HWP_FILE_SAVE_PDF_RANGEPAGE, (int)TalretecParameterInfo.TW, (int)HwordEngineSetId.HIDP_HWP_FILE_SAVE_PDF_PAGERANGE, (int)TalretecParameterInfo.TW);
                 converter.Add((int)HwordDlgSetId.HIDP_HWP_FILE_SAVE_PDF_OPENONCOMPLETE, (int)TalretecParameterInfo.BL, (int)HwordEngineSetId.HIDP_HWP_FILE_SAVE_PDF_OPENONCOMPLETE, (int)TalretecParameterInfo.BL);
                 converter.Add((int)HwordDlgSetId.HIDP_HWP_FILE_SAVE_PDF_PAGEWHICH, (int)TalretecParameterInfo.WI, (int)HwordEngineSetId.HIDP_HWP_FILE_SAVE_PDF_PAGEWHICH, (int)TalretecParameterInfo.WI);
+                converter.Add((int)HwordDlgSetId.HIDP_HWP_FILE_SAVE_PDF_QUALITY, (int)TalretecParameterInfo.UL, (int)HwordEngineSetId.HIDP_HWP_FILE_SAVE_PDF_QUALITY, (int)TalretecParameterInfo.UL);
 
                 return converter;
             }

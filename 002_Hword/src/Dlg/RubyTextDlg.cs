@@ -196,8 +196,8 @@ namespace Hword.Dlg
         }
 
         /// <summary>
-        /// Builds a row of edits for each entry (at least ITEM_MINCOUNT rows), shows the original
-        /// alignment, spacing, font and size, and hooks the handlers.
+        /// Builds a row of edits for each entry (at least ITEM_MINCOUNT rows), lists the frame's
+        /// fonts, shows the original alignment, spacing, font and size, and hooks the handlers.
         /// </summary>
         private void InitComponent()
         {
@@ -237,6 +237,10 @@ namespace Hword.Dlg
             Combo fontName = Find("IDC_FontName", true) as Combo;
             if (fontName != null)
             {
+                foreach (string name in HwordFrameManager.Instance.ActiveFrame.GetFontList())
+                {
+                    fontName.Add(new Data(name));
+                }
                 for (int i = 0; i < fontName.Count; i++)
                 {
                     if (fontName.GetItemAt(i).Caption == mOriFontName)

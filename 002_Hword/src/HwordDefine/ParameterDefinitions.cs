@@ -169,10 +169,13 @@ namespace Hword
         public const int HIDP_HWP_DOC_PROPERTIES_TITLE = 44;
         public const int HIDP_HWP_DOC_PROPERTIES_TOTAL_SATISTICS = 45;
         public const int HIDP_HWP_DOC_PROPERTIES_WORD = 46;
+        // The items of SavePDFSettingDlg.ItemId that SavePdfSettingActor carries (the user's order is the
+        // page-which item); opening on completion has no item there, the save dialog asks it.
         public const int HIDP_HWP_FILE_SAVE_PDF_OPENONCOMPLETE = 47;
-        public const int HIDP_HWP_FILE_SAVE_PDF_PAGEWHICH = 48;
-        public const int HIDP_HWP_FILE_SAVE_PDF_RANGEOPTION = 49;
-        public const int HIDP_HWP_FILE_SAVE_PDF_RANGEPAGE = 50;
+        public const int HIDP_HWP_FILE_SAVE_PDF_PAGEWHICH = 2;
+        public const int HIDP_HWP_FILE_SAVE_PDF_QUALITY = 5;
+        public const int HIDP_HWP_FILE_SAVE_PDF_RANGEOPTION = 0;
+        public const int HIDP_HWP_FILE_SAVE_PDF_RANGEPAGE = 1;
         // The items of the common password dialog (RWPasswordDlg.ItemId) that DocPasswordDlgActor fills.
         public const int HIDP_HWP_PASSWORD_PASSWORD_CHECK = 4;
         public const int HIDP_HWP_PASSWORD_PASSWORD_MODIFY = 1;
@@ -265,6 +268,7 @@ namespace Hword
         public const int HIDP_HWP_FILE_SAVE_PDF_PAGERANGE = 39;
         public const int HIDP_HWP_FILE_SAVE_PDF_PAGERANGEOPTION = 40;
         public const int HIDP_HWP_FILE_SAVE_PDF_PAGEWHICH = 41;
+        public const int HIDP_HWP_FILE_SAVE_PDF_QUALITY = 72;
         public const int HIDP_HWP_PASSWORD_PASSWORD_MODIFY = 42;
         public const int HIDP_HWP_PASSWORD_PASSWORD_OPEN = 43;
         public const int HIDP_HWP_PRINT_CHECKBOX1 = 44;
@@ -408,28 +412,32 @@ namespace Hword
         public const int PS_PopupSingleAutoReplace_CorrectOutput = 4;
         public const int PS_PopupSingleAutoReplace_CorrectSentence = 5;
     }
+    /// <summary>
+    /// The items of SortTextDlg.ItemId that the sort converter reads back, where its ToDlgSet writes
+    /// them; the column ranges only pass through the dialog, after its items.
+    /// </summary>
     public static partial class PS_PopupSortText
     {
-        public const int PS_PopupSortText_ColRangeArray = 1;
-        public const int PS_PopupSortText_ColRangeCheck = 2;
-        public const int PS_PopupSortText_EmptyType = 3;
-        public const int PS_PopupSortText_FieldNameArray = 4;
-        public const int PS_PopupSortText_FieldNameArray2 = 5;
-        public const int PS_PopupSortText_FieldNameArray3 = 6;
-        public const int PS_PopupSortText_FieldNameArray_Next = 7;
-        public const int PS_PopupSortText_FieldNameArray_Next2 = 8;
-        public const int PS_PopupSortText_FieldNameArray_Next3 = 9;
-        public const int PS_PopupSortText_RowSortBy1_Case = 10;
-        public const int PS_PopupSortText_RowSortBy1_Sort = 11;
-        public const int PS_PopupSortText_RowSortBy2 = 12;
-        public const int PS_PopupSortText_RowSortBy2_Case = 13;
-        public const int PS_PopupSortText_RowSortBy2_Sort = 14;
-        public const int PS_PopupSortText_RowSortBy3 = 15;
-        public const int PS_PopupSortText_RowSortBy3_Case = 16;
-        public const int PS_PopupSortText_RowSortBy3_Sort = 17;
-        public const int PS_PopupSortText_Separator = 18;
-        public const int PS_PopupSortText_SortBy = 19;
-        public const int PS_PopupSortText_ValuedType = 20;
+        public const int PS_PopupSortText_ColRangeArray = 27;
+        public const int PS_PopupSortText_ColRangeCheck = 26;
+        public const int PS_PopupSortText_EmptyType = 15;
+        public const int PS_PopupSortText_FieldNameArray = 17;
+        public const int PS_PopupSortText_FieldNameArray2 = 19;
+        public const int PS_PopupSortText_FieldNameArray3 = 21;
+        public const int PS_PopupSortText_FieldNameArray_Next = 18;
+        public const int PS_PopupSortText_FieldNameArray_Next2 = 20;
+        public const int PS_PopupSortText_FieldNameArray_Next3 = 22;
+        public const int PS_PopupSortText_RowSortBy1_Case = 3;
+        public const int PS_PopupSortText_RowSortBy1_Sort = 1;
+        public const int PS_PopupSortText_RowSortBy2 = 4;
+        public const int PS_PopupSortText_RowSortBy2_Case = 7;
+        public const int PS_PopupSortText_RowSortBy2_Sort = 5;
+        public const int PS_PopupSortText_RowSortBy3 = 8;
+        public const int PS_PopupSortText_RowSortBy3_Case = 11;
+        public const int PS_PopupSortText_RowSortBy3_Sort = 9;
+        public const int PS_PopupSortText_Separator = 12;
+        public const int PS_PopupSortText_SortBy = 0;
+        public const int PS_PopupSortText_ValuedType = 16;
     }
     public static partial class PS_SortText
     {
@@ -459,11 +467,11 @@ namespace Hword
     }
     public static partial class SetTOC
     {
-        public const int HPID_TOC_PageNum = 1;
-        public const int HPID_TOC_iHyperlink = 2;
-        public const int HPID_TOC_iTabLeader = 3;
-        public const int HPID_TOC_t1 = 4;
-        public const int HPID_TOC_t2 = 5;
+        public const int HPID_TOC_PageNum = 0;
+        public const int HPID_TOC_iHyperlink = 1;
+        public const int HPID_TOC_iTabLeader = 2;
+        public const int HPID_TOC_t1 = 3;
+        public const int HPID_TOC_t2 = 4;
     }
     public static partial class TalretecResourceKeyword
     {
