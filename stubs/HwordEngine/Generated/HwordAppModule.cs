@@ -574,14 +574,6 @@ namespace HwordAppModule
     }
     public partial class HwordAppProperty
     {
-        public object GetProperty(global::System.IComparable p0)
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "Property" + ":" + p0);
-        }
-        public void SetProperty(global::System.IComparable p0, object p1)
-        {
-            global::HwordAppModule.StandInState.Set(this, "Property" + ":" + p0, p1);
-        }
         public global::HwordAppModule.HwordColorProperty PictureColor { get; set; }
     }
     public partial class HwordAppProxy
@@ -1410,10 +1402,6 @@ namespace HwordAppModule
     }
     public partial class HwordUIHelper
     {
-        public global::TalretecParameterSetModule.TalretecParameterSet GetParameterSet(global::System.IComparable p0, int p1, int p2)
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ParameterSet" + ":" + p0 + ":" + p1 + ":" + p2);
-        }
         public bool StgOpenStorage(string p0)
         {
             return true;
@@ -1699,13 +1687,6 @@ namespace HwordAppModule
         public void SetDrawFindArea(bool p0)
         {
             global::HwordAppModule.StandInState.Set(this, "DrawFindArea", p0);
-        }
-    }
-    public partial class HwordWaterMarkPreviewUtilProxy
-    {
-        public void SetWaterMarkPreviewUtilSite(global::HwordAppModule.IHwordWaterMarkPreviewUtilSiteProxy p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "WaterMarkPreviewUtilSite", p0);
         }
     }
     public partial interface IHwordAppSiteProxy

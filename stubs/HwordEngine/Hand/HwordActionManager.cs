@@ -24,7 +24,7 @@ namespace HwordAppModule
         /// </summary>
         public TalretecAction CreateAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, int actionId)
         {
-            return doc == null || actionId <= 0 ? null : new TalretecAction(actionId, ActionSets.Of(actionId));
+            return doc == null || actionId <= 0 ? null : new TalretecAction(actionId, ActionSets.Of(actionId), doc);
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace HwordAppModule
         /// <summary>
         /// The width text takes on a page: a Letter page (12240 twips) less its 1-inch margins.
         /// </summary>
-        private const int TextWidth = 12240 - 2 * 1440;
+        internal const int TextWidth = 12240 - 2 * 1440;
 
         /// <summary>
         /// Apply-to values of the columns action (ColumnConfigDlg.ApplyTo): this point forward and

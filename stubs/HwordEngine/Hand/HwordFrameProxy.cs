@@ -1,4 +1,4 @@
-// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per action, the columns' over their defaults; a style add adds the document's style), keeps the frame's document, window handle and recent paths in memory.
+// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per action and document, over the action's defaults; a style add adds the document's style; a watermark gallery pick sets the document's watermark), keeps the frame's document, window handle and recent paths in memory.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -29,8 +29,15 @@ namespace HwordAppModule
             windowHandle = handle;
         }
 
+        /// <summary>
+        /// Gives the frame its document; the actions kept for another document are let go.
+        /// </summary>
         public void SetDocument(HwordDocProxy doc)
         {
+            if (doc != document)
+            {
+                DisposeActions();
+            }
             document = doc;
         }
 
@@ -55,11 +62,13 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// The action with the parameter set it takes (ActionSets); the style-add actions' defaults
-        /// are the document's current style and running them adds the style, the style status
-        /// action gives a style's status, the style properties actions' defaults are the style
-        /// they name (or the current one) with its status, and the columns action's defaults are
-        /// the document's columns, over which the last executed set's values win.
+        /// The action with the parameter set it takes (ActionSets), on the frame's document: the
+        /// style-add actions' defaults are the document's current style and running them adds the
+        /// style, the style status action gives a style's status, the style properties actions'
+        /// defaults are the style they name (or the current one) with its status, and a watermark
+        /// gallery pick sets the document's watermark. Any other action's defaults are those a new
+        /// document gives its set (ActionDefaults; the columns action's are the document's
+        /// columns), over which the last set the action ran with on this document wins.
         /// </summary>
         public TalretecAction CreateAction(int actionId)
         {
@@ -76,12 +85,20 @@ namespace HwordAppModule
             {
                 return new TalretecAction(actionId, setId, null, set => document != null && document.GetMarker().GetStylePropertiesDefault(set));
             }
+            if (actionId == WaterMarkPickAction)
+            {
+                return new TalretecAction(actionId, setId, PickWaterMark, null, document);
+            }
+            TalretecAction kept = new TalretecAction(actionId, setId, document);
             if (actionId == HwordMarkerProxy.ColumnsAction)
             {
-                TalretecAction kept = new TalretecAction(actionId, setId);
-                return new TalretecAction(actionId, setId, kept.Execute, set => document != null && document.GetMarker().GetColumnsDefault(set) && kept.GetDefault(set));
+                return new TalretecAction(actionId, setId, kept.Execute, set => document != null && document.GetMarker().GetColumnsDefault(set) && kept.GetDefault(set), document);
             }
-            return new TalretecAction(actionId, setId);
+            return new TalretecAction(actionId, setId, kept.Execute, set =>
+            {
+                ActionDefaults.Fill(setId, set);
+                return kept.GetDefault(set);
+            }, document);
         }
 
         /// <summary>
@@ -173,12 +190,17 @@ namespace HwordAppModule
 
         public void Dispose()
         {
+            DisposeActions();
+            document = null;
+        }
+
+        private void DisposeActions()
+        {
             foreach (TalretecAction action in actions.Values)
             {
                 action.Dispose();
             }
             actions.Clear();
-            document = null;
         }
     }
 }

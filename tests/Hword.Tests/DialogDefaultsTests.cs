@@ -1,0 +1,255 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Xml;
+using Hword.Actor;
+using HwordAppModule;
+using HwordDefine;
+using HwordDefine.Default;
+using Talretec.Office.Dlg;
+using TalretecParameterSetModule;
+using Xunit;
+
+namespace Hword.Tests
+{
+    /// <summary>
+    /// What a dialog actor reads from the engine's defaults for its action before its dialog shows
+    /// (HwordDlgActor.OnPopup: the converter's ToDlgSet, then OnUpdateDlgSet), on the engine frame
+    /// that HwordFrame.CreateAction hands the command's action to.
+    /// </summary>
+    public class DialogDefaultsTests
+    {
+        private const BindingFlags Instance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        /// <summary>
+        /// The items each dialog's own code (WPF, not run here) reads as a nested set or array
+        /// without a check: the recipient list's header and records, the match fields, the
+        /// envelope addresses' run formats (EnvelopeOptionDlg), the numbering's font
+        /// (NumberingStyleDlgActor.ToEngineSet), the ruby entries and the list levels
+        /// (MultiLevelListDlgActor.GetParameterItemSet, which the dialog calls as it opens).
+        /// </summary>
+        private static readonly Dictionary<string, long[]> NestedReads = new Dictionary<string, long[]>
+        {
+            { "EditRecipientListDlg", new long[] { 0, 1 } },
+            { "MatchFieldDlg", new long[] { 0 } },
+            { "EnvelopeAndLabelDlg", new long[] { 12, 17 } },
+            { "ParaNumberStyleDlg", new long[] { 4 } },
+            { "RubyTextDlg", new long[] { 18 } },
+            { "MultiLevelListDlg", new long[] { 9 } },
+        };
+
+        private static string Root([CallerFilePath] string path = null)
+        {
+            return Path.Combine(Path.GetDirectoryName(path), "..", "..");
+        }
+
+        /// <summary>
+        /// The commands of Hword_commands.xml with the actor each runs (its actor attribute, else
+        /// "name" + "Actor"), as the actor factory finds it in Doc.exe.
+        /// </summary>
+        private static IEnumerable<Tuple<HwordCommand, Type>> DialogCommands()
+        {
+            Type[] types;
+            try
+            {
+                types = typeof(HwordApp).Assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                // The dialogs and windows, which derive from WPF classes, do not load under Mono.
+                types = e.Types.Where(t => t != null).ToArray();
+            }
+            string commands = File.ReadAllText(Path.Combine(Root(), "002_Hword", "UxXml", "Drameza2016", "Hword", "Hword_commands.xml"));
+            foreach (Match match in Regex.Matches(commands, "<Command name=\"(\\w+)\"(?: actor=\"(\\w+)\")?"))
+            {
+                HwordCommand command = HwordCommand.Create(match.Groups[1].Value);
+                HwordCommandManager.Configure(command);
+                string actorName = match.Groups[2].Success ? match.Groups[2].Value : command.Name + "Actor";
+                Type actor = types.FirstOrDefault(t => t.Name == actorName && typeof(Talretec.Controls.IActor).IsAssignableFrom(t));
+                if (command.ActionId > 0 && command.ParameterSetId > 0 && actor != null && typeof(HwordDlgActor).IsAssignableFrom(actor))
+                {
+                    yield return Tuple.Create(command, actor);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The actor's steps around its dialog: its converter's ToDlgSet (none: the dialog takes the
+        /// engine's set) and its OnUpdateDlgSet, on the set it was made for, then, for OK on the
+        /// dialog's set as it opened, ToEngineSet and OnUpdateEngineSet. Gives the dialog's set.
+        /// </summary>
+        private static TalretecParameterSet ToDlgSet(Type actorType, int setId, TalretecParameterSet engine)
+        {
+            object actor;
+            IParameterSetConverter converter = ConverterOf(actorType, setId, out actor);
+            TalretecParameterSet dlg = converter == null ? engine : converter.ToDlgSet(engine);
+            actorType.GetMethod("OnUpdateDlgSet", Instance).Invoke(actor, new object[] { dlg });
+            TalretecParameterSet back = converter == null ? dlg : converter.ToEngineSet(dlg);
+            actorType.GetMethod("OnUpdateEngineSet", Instance).Invoke(actor, new object[] { back });
+            return dlg;
+        }
+
+        /// <summary>
+        /// The converter the actor's OnCreateParameterSetConverter gives for its command's set.
+        /// </summary>
+        private static IParameterSetConverter ConverterOf(Type actorType, int setId, out object actor)
+        {
+            actor = Activator.CreateInstance(actorType, true);
+            typeof(HwordActor).GetProperty("SetId", Instance).SetValue(actor, setId);
+            return (IParameterSetConverter)actorType.GetMethod("OnCreateParameterSetConverter", Instance).Invoke(actor, null);
+        }
+
+        private static HwordCommand Configured(string name)
+        {
+            HwordCommand command = HwordCommand.Create(name);
+            HwordCommandManager.Configure(command);
+            return command;
+        }
+
+        private static HwordFrameProxy Frame(string path)
+        {
+            HwordFrameProxy frame = new HwordFrameProxy();
+            frame.SetDocument(new HwordDocProxy(path));
+            return frame;
+        }
+
+        private static TalretecParameterSet Defaults(HwordFrameProxy frame, HwordCommand command)
+        {
+            TalretecParameterSet set = new TalretecParameterSet(command.ParameterSetId);
+            Assert.True(frame.CreateAction(command.ActionId).GetDefault(set));
+            return set;
+        }
+
+        [Fact]
+        public void Every_dialog_of_the_command_table_opens_on_the_engines_defaults()
+        {
+            HwordFrameProxy frame = new HwordFrameProxy();
+            frame.SetDocument(new HwordDocProxy("letter.hwdt"));
+            List<string> failures = new List<string>();
+            foreach (Tuple<HwordCommand, Type> dialog in DialogCommands())
+            {
+                TalretecParameterSet engine = new TalretecParameterSet(dialog.Item1.ParameterSetId);
+                try
+                {
+                    Assert.True(frame.CreateAction(dialog.Item1.ActionId).GetDefault(engine));
+                    TalretecParameterSet dlg = ToDlgSet(dialog.Item2, dialog.Item1.ParameterSetId, engine);
+                    long[] nested;
+                    foreach (long id in NestedReads.TryGetValue(dialog.Item1.DlgName ?? string.Empty, out nested) ? nested : new long[0])
+                    {
+                        if (dlg.GetItemSet(id) == null && dlg.GetItemArray(id) == null)
+                        {
+                            failures.Add(dialog.Item1.Name + ": no item " + id);
+                        }
+                    }
+                }
+                catch (Exception e)
+                {
+                    // A step that reaches a WPF class (the border colours, HwordApp) does not load
+                    // under Mono; the defaults it reads are checked by following its code.
+                    Exception inner = e is TargetInvocationException ? e.InnerException : e;
+                    inner = inner is TypeInitializationException ? inner.InnerException : inner;
+                    if (!(inner is TypeLoadException) && !(inner is FileNotFoundException))
+                    {
+                        failures.Add(dialog.Item1.Name + ": " + inner.GetType().Name + " " + inner.Message);
+                    }
+                }
+            }
+            Assert.True(failures.Count == 0, string.Join(Environment.NewLine, failures));
+        }
+
+        [Fact]
+        public void A_documents_passwords_are_its_own_and_a_second_documents_open_empty()
+        {
+            HwordCommand command = Configured("DocPasswordDlg");
+            HwordFrameProxy first = Frame("letter.hwdt");
+            HwordFrameProxy second = Frame("memo.hwdt");
+            TalretecParameterSet confirmed = new TalretecParameterSet(command.ParameterSetId);
+            confirmed.SetString(HwordEngineSetId.HIDP_HWP_PASSWORD_PASSWORD_OPEN, "open");
+            confirmed.SetString(HwordEngineSetId.HIDP_HWP_PASSWORD_PASSWORD_MODIFY, "modify");
+            Assert.True(first.ExecuteAction(command.ActionId, confirmed));
+
+            object actor;
+            IParameterSetConverter converter = ConverterOf(typeof(HwordApp).Assembly.GetType("Hword.Actor.DocPasswordDlgActor", true), command.ParameterSetId, out actor);
+            TalretecParameterSet reopened = converter.ToDlgSet(Defaults(first, command));
+            Assert.Equal("open", reopened.GetString(HwordDlgSetId.HIDP_HWP_PASSWORD_PASSWORD_OPEN));
+            Assert.Equal("modify", reopened.GetString(HwordDlgSetId.HIDP_HWP_PASSWORD_PASSWORD_MODIFY));
+            TalretecParameterSet other = converter.ToDlgSet(Defaults(second, command));
+            Assert.False(other.ItemExist(HwordDlgSetId.HIDP_HWP_PASSWORD_PASSWORD_OPEN));
+            Assert.False(other.ItemExist(HwordDlgSetId.HIDP_HWP_PASSWORD_PASSWORD_MODIFY));
+        }
+
+        /// <summary>
+        /// The program's watermark gallery lists (HwordWaterMarkPreviewUtil's, from
+        /// Hword_data_sources.xml), which the engine asks for the picked item.
+        /// </summary>
+        private sealed class Gallery : IHwordWaterMarkPreviewUtilSiteProxy
+        {
+            private static List<string> Captions(string source)
+            {
+                XmlDocument sources = new XmlDocument();
+                sources.Load(Path.Combine(Root(), "002_Hword", "UxXml", "Drameza2016", "Hword", "Hword_data_sources.xml"));
+                return sources.DocumentElement.ChildNodes.OfType<XmlElement>().Single(e => e.GetAttribute("name") == source)
+                    .ChildNodes.OfType<XmlElement>().Select(e => e.GetAttribute("caption")).ToList();
+            }
+
+            public string GetText(int itemIndex)
+            {
+                return Captions("IDD_WaterMarkTextList")[itemIndex];
+            }
+
+            public uint GetColor(int itemIndex)
+            {
+                return Convert.ToUInt32(Captions("IDD_WaterMarkColorList")[itemIndex].TrimStart('#'), 16);
+            }
+
+            public float GetRotation(int itemIndex)
+            {
+                return float.Parse(Captions("IDD_WaterMarkRotationList")[itemIndex], System.Globalization.CultureInfo.InvariantCulture);
+            }
+        }
+
+        [Fact]
+        public void A_watermark_gallery_pick_becomes_the_documents_watermark_the_dialog_opens_on()
+        {
+            new HwordWaterMarkPreviewUtilProxy().SetWaterMarkPreviewUtilSite(new Gallery());
+            HwordCommand dialog = Configured("WaterMarkDlg");
+            HwordFrameProxy frame = Frame("letter.hwdt");
+            Assert.Equal(0, Defaults(frame, dialog).GetInt(512));
+
+            // WaterMarkListActor: the list's only group, its second item (horizontal CONFIDENTIAL).
+            Assert.True(HwordFrameWidgetEventHandleHelper.OnGroupItemSelected(frame, WordDefine.ACT_BACKGROUND_VIEW_WATERMARK_SELECTED, 0, 1));
+            TalretecParameterSet watermark = Defaults(frame, dialog);
+            Assert.Equal(new[] { 1, 0 }, new[] { watermark.GetInt(512), watermark.GetInt(513) });
+            Assert.Equal("CONFIDENTIAL", watermark.GetString(516));
+            Assert.Equal(unchecked((int)0xFFC0C0C0), watermark.GetInt(520));
+            Assert.Equal(0f, watermark.GetFloat(521));
+            Assert.True(HwordFrameWidgetEventHandleHelper.OnGroupItemSelected(frame, WordDefine.ACT_BACKGROUND_VIEW_WATERMARK_SELECTED, 0, 2));
+            Assert.Equal(315f, Defaults(frame, dialog).GetFloat(521));
+        }
+
+        [Fact]
+        public void The_texture_fills_find_their_empty_properties_and_the_documents_background()
+        {
+            // actorPage.cs BackgroundFillTabActor.OnRunPictureFill and FillTabActor.OnRunPictureFill
+            // compare and unbox these before anything has set them.
+            HwordAppProperty properties = new HwordAppProperty();
+            Assert.Equal(string.Empty, properties.GetProperty(FrameProperty.PROPERTY_WORKSPACE_FILL_TEXTURE_PATH));
+            Assert.Equal(string.Empty, properties.GetProperty(FrameProperty.PROPERTY_WORKSPACE_FILL_IMAGE_PATH));
+            Assert.Equal(0, (int)properties.GetProperty(FrameProperty.PROPERTY_PATTER_FIIL_INDEX));
+
+            // BackgroundFillTextureListActor reads the background, then runs the background fill.
+            HwordFrameProxy frame = Frame("letter.hwdt");
+            Assert.NotNull(frame.GetUIHelper().GetParameterSet(ParameterType.BackgroundFill, -1, -1));
+            TalretecParameterSet texture = new TalretecParameterSet(114);
+            texture.SetInt(512, 2, 2);
+            texture.SetString(520, "texture_1.png");
+            Assert.True(frame.ExecuteAction(54417, texture));
+            Assert.Equal("texture_1.png", frame.GetUIHelper().GetParameterSet(ParameterType.BackgroundFill, -1, -1).GetString(520));
+            Assert.Equal(string.Empty, Frame("memo.hwdt").GetUIHelper().GetParameterSet(ParameterType.BackgroundFill, -1, -1).GetString(520));
+        }
+    }
+}
