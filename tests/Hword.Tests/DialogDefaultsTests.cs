@@ -17,9 +17,9 @@ using Xunit;
 namespace Hword.Tests
 {
     /// <summary>
-    /// What a dialog actor reads from the engine's defaults for its action before its dialog shows
-    /// (HwordDlgActor.OnPopup: the converter's ToDlgSet, then OnUpdateDlgSet), on the engine frame
-    /// that HwordFrame.CreateAction hands the command's action to.
+    /// The engine's defaults for the dialog actions (what HwordDlgActor.OnPopup converts for the
+    /// dialog and back), the document's own action sets, the watermark gallery and the texture
+    /// fills, on the engine frame that HwordFrame.CreateAction hands a command's action to.
     /// </summary>
     public class DialogDefaultsTests
     {
@@ -77,20 +77,9 @@ namespace Hword.Tests
             }
         }
 
-        /// <summary>
-        /// The actor's steps around its dialog: its converter's ToDlgSet (none: the dialog takes the
-        /// engine's set) and its OnUpdateDlgSet, on the set it was made for, then, for OK on the
-        /// dialog's set as it opened, ToEngineSet and OnUpdateEngineSet. Gives the dialog's set.
-        /// </summary>
-        private static TalretecParameterSet ToDlgSet(Type actorType, int setId, TalretecParameterSet engine)
+        private static void Invoke(object actor, string step, TalretecParameterSet set)
         {
-            object actor;
-            IParameterSetConverter converter = ConverterOf(actorType, setId, out actor);
-            TalretecParameterSet dlg = converter == null ? engine : converter.ToDlgSet(engine);
-            actorType.GetMethod("OnUpdateDlgSet", Instance).Invoke(actor, new object[] { dlg });
-            TalretecParameterSet back = converter == null ? dlg : converter.ToEngineSet(dlg);
-            actorType.GetMethod("OnUpdateEngineSet", Instance).Invoke(actor, new object[] { back });
-            return dlg;
+            actor.GetType().GetMethod(step, Instance).Invoke(actor, new object[] { set });
         }
 
         /// <summary>
@@ -124,19 +113,26 @@ namespace Hword.Tests
             return set;
         }
 
+        /// <summary>
+        /// Each dialog command's actor on its action's defaults as HwordDlgActor.OnPopup runs it:
+        /// the converter's ToDlgSet (none: the dialog takes the engine's set) and OnUpdateDlgSet,
+        /// the dialog's own unchecked reads, then OK on the set as it opened (ToEngineSet,
+        /// OnUpdateEngineSet).
+        /// </summary>
         [Fact]
         public void Every_dialog_of_the_command_table_opens_on_the_engines_defaults()
         {
-            HwordFrameProxy frame = new HwordFrameProxy();
-            frame.SetDocument(new HwordDocProxy("letter.hwdt"));
+            HwordFrameProxy frame = Frame("letter.hwdt");
             List<string> failures = new List<string>();
             foreach (Tuple<HwordCommand, Type> dialog in DialogCommands())
             {
-                TalretecParameterSet engine = new TalretecParameterSet(dialog.Item1.ParameterSetId);
                 try
                 {
-                    Assert.True(frame.CreateAction(dialog.Item1.ActionId).GetDefault(engine));
-                    TalretecParameterSet dlg = ToDlgSet(dialog.Item2, dialog.Item1.ParameterSetId, engine);
+                    object actor;
+                    IParameterSetConverter converter = ConverterOf(dialog.Item2, dialog.Item1.ParameterSetId, out actor);
+                    TalretecParameterSet engine = Defaults(frame, dialog.Item1);
+                    TalretecParameterSet dlg = converter == null ? engine : converter.ToDlgSet(engine);
+                    Invoke(actor, "OnUpdateDlgSet", dlg);
                     long[] nested;
                     foreach (long id in NestedReads.TryGetValue(dialog.Item1.DlgName ?? string.Empty, out nested) ? nested : new long[0])
                     {
@@ -145,6 +141,7 @@ namespace Hword.Tests
                             failures.Add(dialog.Item1.Name + ": no item " + id);
                         }
                     }
+                    Invoke(actor, "OnUpdateEngineSet", converter == null ? dlg : converter.ToEngineSet(dlg));
                 }
                 catch (Exception e)
                 {
