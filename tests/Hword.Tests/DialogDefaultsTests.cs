@@ -117,10 +117,27 @@ namespace Hword.Tests
         /// Each dialog command's actor on its action's defaults as HwordDlgActor.OnPopup runs it:
         /// the converter's ToDlgSet (none: the dialog takes the engine's set) and OnUpdateDlgSet,
         /// the dialog's own unchecked reads, then OK on the set as it opened (ToEngineSet,
-        /// OnUpdateEngineSet).
+        /// OnUpdateEngineSet). Some actors reach classes Mono cannot load (HwordFrame, HwordApp,
+        /// the WPF colours), and a type that failed to load stays failed for the domain, so the
+        /// actors run in a domain of their own.
         /// </summary>
         [Fact]
         public void Every_dialog_of_the_command_table_opens_on_the_engines_defaults()
+        {
+            AppDomain domain = AppDomain.CreateDomain("Dialogs", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(RunDialogs);
+                string[] failures = (string[])domain.GetData("failures");
+                Assert.True(failures.Length == 0, string.Join(Environment.NewLine, failures));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        private static void RunDialogs()
         {
             HwordFrameProxy frame = Frame("letter.hwdt");
             List<string> failures = new List<string>();
@@ -145,8 +162,8 @@ namespace Hword.Tests
                 }
                 catch (Exception e)
                 {
-                    // A step that reaches a WPF class (the border colours, HwordApp) does not load
-                    // under Mono; the defaults it reads are checked by following its code.
+                    // A step that reaches a WPF class does not load under Mono; the defaults it
+                    // reads are checked by following its code.
                     Exception inner = e is TargetInvocationException ? e.InnerException : e;
                     inner = inner is TypeInitializationException ? inner.InnerException : inner;
                     if (!(inner is TypeLoadException) && !(inner is FileNotFoundException))
@@ -155,7 +172,7 @@ namespace Hword.Tests
                     }
                 }
             }
-            Assert.True(failures.Count == 0, string.Join(Environment.NewLine, failures));
+            AppDomain.CurrentDomain.SetData("failures", failures.ToArray());
         }
 
         [Fact]
