@@ -103,5 +103,52 @@ namespace Hsl.Tests
             Assert.Equal(1, back.GetUInt(PrintHiddenSlide));
             Assert.Equal(2, back.GetUInt(SaveQuality));
         }
+
+        private static int DlgItem(string dialog, string item)
+        {
+            return (int)Enum.Parse(typeof(Hsl.HslCommandParser).Assembly.GetType("Hsl.Dlg." + dialog + "+ItemId", true), item);
+        }
+
+        /// <summary>
+        /// Setup show: the stamps chosen in the dialog's two stamp lists reach the engine's stamp set, and the
+        /// slide range its spins give reaches the engine for the from-to range radio.
+        /// </summary>
+        [Fact]
+        public void The_setup_show_stamps_and_range_reach_the_engine()
+        {
+            Type type = typeof(Hsl.HslCommandParser).Assembly.GetType("Hsl.Actor.SlideShow.SetupShowDlgActor+SetupShowDlgParameterSetConvert", true);
+            var converter = (IParameterSetConverter)Activator.CreateInstance(type, 0, 571, false);
+            TalretecParameterSet dlg = new TalretecParameterSet(0);
+            dlg.SetInt(DlgItem("SetupShowDlg", "IDC_Stamp1List"), 4, 4);
+            dlg.SetInt(DlgItem("SetupShowDlg", "IDC_Stamp2List"), 4, 7);
+            dlg.SetInt(DlgItem("SetupShowDlg", "IDC_SymmetryAll"), 4, 1);
+            dlg.SetInt(DlgItem("SetupShowDlg", "IDC_StartSpin"), 4, 2);
+            dlg.SetInt(DlgItem("SetupShowDlg", "IDC_EndSpin"), 4, 5);
+
+            TalretecParameterSet engine = converter.ToEngineSet(dlg);
+            TalretecParameterSet stamps = engine.GetItemSet((int)Hsl.Define.HslDef.SlideShowIds.IDC_SHOW_STAMP_POSITION);
+            Assert.Equal(4, stamps.GetInt(16385));
+            Assert.Equal(7, stamps.GetInt(16386));
+            Assert.Equal(2, engine.GetInt((int)Hsl.Define.HslDef.SlideShowIds.IDC_RANGE_START_INDEX));
+            Assert.Equal(5, engine.GetInt((int)Hsl.Define.HslDef.SlideShowIds.IDC_RANGE_END_INDEX));
+        }
+
+        /// <summary>
+        /// Setup theme show: the dialog opens on the engine's theme show, the number its lists select
+        /// (SetupThemeShowDlg.SelectTypeList) and hand back on OK, and on its document-transition check. The
+        /// other way reaches the frame's sound list (WPF) and is followed through the code.
+        /// </summary>
+        [Fact]
+        public void The_dialog_opens_on_the_engines_theme_show()
+        {
+            IParameterSetConverter converter = Make("Hsl.Actor.SlideShow.SetupThemeShowDlgActor", "SetupThemeShowDlgParameterSetConvert", 0, 572);
+            TalretecParameterSet engine = new TalretecParameterSet(572);
+            engine.SetUInt(HslAppModule.ParameterSetId_AutorunId.Id, 8, 6);
+            engine.SetInt(HslAppModule.ParameterSetId_AutorunId.SetupType, 4, 0);
+
+            TalretecParameterSet dlg = converter.ToDlgSet(engine);
+            Assert.Equal(6, dlg.GetUInt(DlgItem("SetupThemeShowDlg", "IDC_ThemeShowID")));
+            Assert.Equal(1, dlg.GetInt(DlgItem("SetupThemeShowDlg", "IDC_UseTransitionSetDocument")));
+        }
     }
 }

@@ -241,8 +241,9 @@ namespace Hsl.Tests
         /// reaches the engine as its size type), Save PDF settings' qualities (each reaches the engine's PDF set
         /// through the dialog's converter; the print dialog's quality entries), Options' display units (the
         /// engine's unit is the index plus one, UnitType's length units), the save formats (SaveConfigDlg.OnOK:
-        /// pptx, ppt, show), 3D rendering (on, DisableUse3DRender) and print effects (skip or not), and the show's
-        /// stamps (ten built in, then the user's picture).
+        /// pptx, ppt, show), 3D rendering (on, DisableUse3DRender) and print effects (skip or not), the show's
+        /// stamps (ten built in, then the user's picture) and slide preview mode (off, on), and the pictures-per-slide
+        /// layouts of a multi-picture insert.
         /// </summary>
         [Fact]
         public void Combos_hold_the_items_their_code_counts()
@@ -291,8 +292,82 @@ namespace Hsl.Tests
                 ("hshow_config_dlg.xml", "IDC_PrintSkipEffect", 2),
                 ("hshow_setup_show_dlg.xml", "IDC_Stamp1List", 11),
                 ("hshow_setup_show_dlg.xml", "IDC_Stamp2List", 11),
+                ("hshow_setup_show_dlg.xml", "IDC_ShowPreviewSliderMode", 2),
+                ("hshow_insert_multi_image_option_dlg.xml", "IDC_InsertLayout", 3),
             };
             Assert.All(counted, c => Assert.True(Items(c.Item1, c.Item2).Count == c.Item3, c.Item1 + ": " + c.Item2));
+        }
+
+        /// <summary>
+        /// The captions of the data source a layout's list (by id or command) is bound to, as ListLoader and
+        /// DataSourceLoader take them: the element children of the data source its dataSource attribute names.
+        /// </summary>
+        private static List<string> ListItems(string layout, string id)
+        {
+            PathManager paths = Paths();
+            using (var map = new DlgFileMap(paths))
+            {
+                string file = layout == null ? paths.FrameUxXmlFilePath : map.GetItem(layout).GetFullPath();
+                XmlNode list = XmlUtil.CreateXmlNodeByFilePath(file).SelectNodes("descendant::*").Cast<XmlNode>()
+                    .First(e => (e.Attributes[AttributeName.Id] ?? e.Attributes[AttributeName.Command])?.Value == id);
+                string name = list.Attributes[AttributeName.DataSource]?.Value;
+                XmlNode source = XmlUtil.CreateXmlNodeByFilePath(paths.DefaultAppDataSourceFilePath).ChildNodes.Cast<XmlNode>()
+                    .FirstOrDefault(n => name != null && n.Attributes?[AttributeName.Name]?.Value == name);
+                return source == null ? new List<string>() : source.ChildNodes.Cast<XmlNode>().Where(n => n.NodeType == XmlNodeType.Element)
+                    .Select(n => n.Attributes[AttributeName.Caption]?.Value).ToList();
+            }
+        }
+
+        /// <summary>
+        /// The lists the dialogs select by index hold the items their code counts: each "more effects" dialog's
+        /// four lists as many effects as the engine counts in that group (AnimationEtcBaseDlgActor adds the
+        /// groups before a list to the index it hands on), past every item the dialog greys out; the theme show
+        /// lists the numbers SetupThemeShowDlg gives them (media 1-3, seasons 4-7, others 8-13, custom 0); the
+        /// Animation tab's repeat list the actor's three repeats; the effect dialog's audio groups a radio for the
+        /// index that enables each one's spin.
+        /// </summary>
+        [Fact]
+        public void Lists_hold_the_items_their_code_counts()
+        {
+            // Per kind, each list's count past the highest item AnimationEtcBaseDlg.InitDisableMap greys out (the
+            // basic list at least the one OnInitDialog selects).
+            string[] lists = { "IDC_BaseEffectList", "IDC_SoftEffectList", "IDC_MildEffectList", "IDC_SpectacularEffectList" };
+            foreach (var (layout, kind, least) in new[]
+            {
+                ("appear", HslAnimationDef.AnimationType.AnimationTypeAppear, new[] { 1, 2, 10, 17 }),
+                ("emphasis", HslAnimationDef.AnimationType.AnimationTypeImpose, new[] { 8, 14, 6, 5 }),
+                ("finish", HslAnimationDef.AnimationType.AnimationTypeDisappear, new[] { 1, 2, 10, 17 }),
+                ("movepath", HslAnimationDef.AnimationType.AnimationTypeMotion, new[] { 1, 1, 1, 1 }),
+            })
+            {
+                for (int group = 0; group < lists.Length; group++)
+                {
+                    int count = ListItems("hshow_animation_" + layout + "_etc_dlg.xml", lists[group]).Count;
+                    Assert.True(count >= least[group] && count == HslAppModule.HslActionUtil.GetGroupAnimationCount((int)kind, group), layout + ": " + lists[group]);
+                }
+            }
+
+            var counted = new[]
+            {
+                ("hshow_setup_theme_show_dlg.xml", "IDC_ThemeShowMedia", 3),
+                ("hshow_setup_theme_show_dlg.xml", "IDC_ThemeShowSeason", 4),
+                ("hshow_setup_theme_show_dlg.xml", "IDC_ThemeShowOthers", 6),
+                ("hshow_setup_theme_show_dlg.xml", "IDC_ThemeShowCustom", 1),
+                (null, "AnimationOptionRepeatList", 3),
+            };
+            Assert.All(counted, c => Assert.True(ListItems(c.Item1, c.Item2).Count == c.Item3, c.Item2));
+
+            Func<string, int> radios = id =>
+            {
+                using (var map = new DlgFileMap(Paths()))
+                {
+                    XmlNode first = XmlUtil.CreateXmlNodeByFilePath(map.GetItem("hshow_animation_effect_config_dlg.xml").GetFullPath()).SelectNodes("descendant::*").Cast<XmlNode>()
+                        .First(e => e.Attributes[AttributeName.Id]?.Value == id);
+                    return first.ParentNode.ChildNodes.Cast<XmlNode>().Count(n => n.Name == "Radio");
+                }
+            };
+            Assert.True((int)HslDef.AnimationEffectAudioPlay.DistinctClicked > 0 && (int)HslDef.AnimationEffectAudioPlay.DistinctClicked < radios("IDC_AudioStart"));
+            Assert.True((int)HslDef.AnimationEffectAudioStop.SlideShowEnd > 0 && (int)HslDef.AnimationEffectAudioStop.SlideShowEnd < radios("IDC_AudioEndClick"));
         }
     }
 }

@@ -305,45 +305,51 @@ namespace Hsl.Define
       HSL_PROPERTY_DLG_TYPE = 0,
     }
 
+    /// <summary>
+    /// Items of the show setup dialog's set, as SetupShowDlgActor's converter names them: each on
+    /// the number of the SetupShowDlg.ItemId it stands for (the stamp states on the two stamp
+    /// lists); those the dialog has no control for lie past its items and pass through unchanged.
+    /// </summary>
     public enum HslSetUpShowDlgControlID
     {
-      STAMP_VISIBLE = 0,
-      CURSOR_COLOR = 1,
-      CURSOR_WIDTH = 2,
-      CURSOR_INDEX = 3,
-      CURSOR_SET = 4,
-      INK_WIDTH_INDEX = 5,
-      RANGE = 6,
-      RANGE_TYPE = 7,
-      PAGE_NOW = 8,
-      PAGE_COUNT = 9,
-      RANGE_START_INDEX = 10,
-      RANGE_END_INDEX = 11,
-      CUSTOM_INDEX = 12,
-      RESOLUTION = 13,
-      PROGRESS_POSITION = 14,
-      STAMP_POSITION_HSTATE = 15,
-      STAMP_POSITION_VSTATE = 16,
-      SHOW_MONITOR = 17,
-      SUBTITLE_STYLE_TEXT = 18,
-      SUBTITLE_STYLE_OPACITY = 19,
-      SUBTITLE_STYLE_FADE_IN = 20,
-      SUBTITLE_STYLE_FADE_OUT = 21,
-      SUBTITLE_STYLE_COLOR = 22,
-      EMPHASIS_STYLE_TEXT = 23,
-      EMPHASIS_STYLE_OPACITY = 24,
-      EMPHASIS_STYLE_FADE_IN = 25,
-      EMPHASIS_STYLE_FADE_OUT = 26,
-      EMPHASIS_STYLE_COLOR = 27,
-      SWITCH = 28,
-      MONITOR_INFO_LIST = 29,
-      CURRENT_MONITOR_INFO = 30,
+      STAMP_VISIBLE = 0,            // IDC_Config: the tab page shown
+      CURSOR_COLOR = 36,
+      CURSOR_WIDTH = 37,
+      CURSOR_INDEX = 38,
+      CURSOR_SET = 4,               // IDC_PenColor
+      INK_WIDTH_INDEX = 39,
+      RANGE = 15,                   // IDC_ShowTypeSpeaker
+      RANGE_TYPE = 6,               // IDC_SymmetryAll
+      PAGE_NOW = 32,                // IDC_StartNumber
+      PAGE_COUNT = 34,              // IDC_PageCount
+      RANGE_START_INDEX = 8,        // IDC_StartSpin
+      RANGE_END_INDEX = 10,         // IDC_EndSpin
+      CUSTOM_INDEX = 12,            // IDC_CustomShowList
+      RESOLUTION = 40,
+      PROGRESS_POSITION = 41,
+      STAMP_POSITION_HSTATE = 18,   // IDC_Stamp1List
+      STAMP_POSITION_VSTATE = 23,   // IDC_Stamp2List
+      SHOW_MONITOR = 13,            // IDC_DisplayShowMonitorList
+      SUBTITLE_STYLE_TEXT = 42,
+      SUBTITLE_STYLE_OPACITY = 43,
+      SUBTITLE_STYLE_FADE_IN = 44,
+      SUBTITLE_STYLE_FADE_OUT = 45,
+      SUBTITLE_STYLE_COLOR = 46,
+      EMPHASIS_STYLE_TEXT = 47,
+      EMPHASIS_STYLE_OPACITY = 48,
+      EMPHASIS_STYLE_FADE_IN = 49,
+      EMPHASIS_STYLE_FADE_OUT = 50,
+      EMPHASIS_STYLE_COLOR = 28,    // IDC_EmphasisColor
+      SWITCH = 51,
+      MONITOR_INFO_LIST = 31,       // IDC_DisplayShowMonitorListData
+      CURRENT_MONITOR_INFO = 52,
     }
 
+    /// <summary>The show's slide range, on the positions of the setup dialog's range radios (all 0, from-to 1, custom show 2).</summary>
     public enum HslPresentationRangeType
     {
-      HSL_PR_TYPE_RANGE = 0,
-      HSL_PR_TYPE_CUSTOM = 1,
+      HSL_PR_TYPE_RANGE = 1,
+      HSL_PR_TYPE_CUSTOM = 2,
     }
 
     public enum BmpResource
@@ -542,14 +548,16 @@ namespace Hsl.Define
       TextGroup = 3,
     }
 
+    /// <summary>The effect dialog's audio start radios: from the beginning (IDC_AudioStart) 0, from a time (IDC_AudioAfterTime) 1.</summary>
     public enum AnimationEffectAudioPlay
     {
-      DistinctClicked = 0,
+      DistinctClicked = 1,
     }
 
+    /// <summary>The effect dialog's audio stop radios: on click (IDC_AudioEndClick) 0, after a number of slides (IDC_AudioEndAfterPage) 1.</summary>
     public enum AnimationEffectAudioStop
     {
-      SlideShowEnd = 0,
+      SlideShowEnd = 1,
     }
 
     public enum AnimationCanTextAnimation

@@ -22,7 +22,8 @@ namespace Hsl.Util
         /// <summary>
         /// The motion path option lists, each by its data source, with the path effects of its
         /// entries in list order, as their actors give them: AnimationOptionPathListActor's line,
-        /// arc and turn families (an entry a direction), AnimationOptionShapesListActor's shapes.
+        /// arc and turn families (an entry a direction), AnimationOptionShapesListActor's shapes,
+        /// AnimationOptionRepeatListActor's repeats.
         /// </summary>
         private static readonly KeyValuePair<string, int[]>[] PathTypeLists =
         {
@@ -30,6 +31,7 @@ namespace Hsl.Util
             new KeyValuePair<string, int[]>("IDD_AnimationOptionPath", new[] { 124, 134, 129, 141 }),
             new KeyValuePair<string, int[]>("IDD_AnimationOptionPath", new[] { 122, 125, 139, 127 }),
             new KeyValuePair<string, int[]>("IDD_AnimationOptionShapes", new[] { 18, 13, 21, 19, 24, 25, 17, 22, 20, 16 }),
+            new KeyValuePair<string, int[]>("IDD_AnimationOptionRepeat", new[] { 101, 100, 102 }),
         };
 
         /// <summary>The sequence list's entry (0 as one object, 1 all at once, 2 by paragraph); 0 when unset.</summary>

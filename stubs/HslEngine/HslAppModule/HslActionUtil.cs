@@ -3,7 +3,6 @@ namespace HslAppModule
 {
   public partial class HslActionUtil
   {
-    public static int GetAnimationEffectItemCount(int p0) { return StandInState.Get<int>(typeof(HslActionUtil), "AnimationEffectItemCount", p0); }
     public static int GetDirectionInDirectionsByIndex(int supportDirections, int dirIndex) { return StandInState.Get<int>(typeof(HslActionUtil), "DirectionInDirectionsByIndex", supportDirections, dirIndex); }
     public static int GetDirectionsCount(int dirEnable) { return StandInState.Get<int>(typeof(HslActionUtil), "DirectionsCount", dirEnable); }
     // Animation speeds of the speed list, slowest first, as durations in milliseconds:
@@ -11,7 +10,6 @@ namespace HslAppModule
     private static readonly int[] s_SpeedDurations = { 5000, 3000, 2000, 1000, 500 };
     /// <summary>Duration in milliseconds of the speed list's entry index (out of range: medium).</summary>
     public static int GetDurBySpeedIndex(int index) { return index >= 0 && index < s_SpeedDurations.Length ? s_SpeedDurations[index] : s_SpeedDurations[2]; }
-    public static int GetGroupAnimationCount(int p0, int i) { return StandInState.Get<int>(typeof(HslActionUtil), "GroupAnimationCount", p0, i); }
     public static int GetHslAnimationSupportedDirs(int targetId) { return StandInState.Get<int>(typeof(HslActionUtil), "HslAnimationSupportedDirs", targetId); }
     public static int GetIndexInDirections(int supportDirections, int dir) { return StandInState.Get<int>(typeof(HslActionUtil), "IndexInDirections", supportDirections, dir); }
     /// <summary>The speed list's entry whose duration is nearest to duration (milliseconds).</summary>

@@ -1,20 +1,22 @@
 // Stand-in for the presentation engine's managed face (HslAppModule): SetupThemeShowDlgParameterSetId.
+// The items of the theme show dialog's set, each on the number of the SetupThemeShowDlg.ItemId it
+// stands for (the dialog hands the same choices to the engine in this order, SetupThemeShowDlg.ToEngineSet).
 namespace HslAppModule
 {
   public static class SetupThemeShowDlgParameterSetId
   {
-    public const int AutorunId = 1;
-    public const int BackgroundSkinId = 2;
-    public const int TransitionId = 3;
-    public const int SetupType = 4;
-    public const int RepeatTimes = 5;
-    public const int AutoStopAfter = 6;
-    public const int AutoSwitchDelay = 7;
-    public const int AttributeId = 8;
-    public const int FadeTime = 9;
-    public const int SoundIndex = 10;
-    public const int SoundGlobalIndex = 11;
-    public const int SoundUserDefine = 12;
-    public const int LogoPath = 13;
+    public const int AutorunId = 15;        // IDC_ThemeShowID
+    public const int BackgroundSkinId = 16; // IDC_SkinID
+    public const int TransitionId = 17;     // IDC_TransitionID
+    public const int SetupType = 3;         // IDC_UseTransitionSetDocument
+    public const int RepeatTimes = 4;       // IDC_ByClick
+    public const int AutoStopAfter = 5;     // IDC_TransitionAfterTime
+    public const int AutoSwitchDelay = 6;   // IDC_TransitionAfterTimeSpin
+    public const int AttributeId = 18;      // IDC_AttributeID
+    public const int FadeTime = 12;         // IDC_TransitionSpeed
+    public const int SoundIndex = 13;       // IDC_TransitionSound
+    public const int SoundGlobalIndex = 14; // IDC_TransitionSoundLoop
+    public const int SoundUserDefine = 19;  // IDC_SoundFilePath
+    public const int LogoPath = 20;         // IDC_CustomSkinPath
   }
 }
