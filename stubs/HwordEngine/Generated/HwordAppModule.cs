@@ -743,7 +743,13 @@ namespace HwordAppModule
         }
         public global::HwordAppModule.HwordTranslateManagerProxy GetTranslateManager()
         {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordTranslateManagerProxy>(this, "TranslateManager");
+            global::HwordAppModule.HwordTranslateManagerProxy manager = global::HwordAppModule.StandInState.Get<global::HwordAppModule.HwordTranslateManagerProxy>(this, "TranslateManager");
+            if (manager == null)
+            {
+                manager = new global::HwordAppModule.HwordTranslateManagerProxy();
+                global::HwordAppModule.StandInState.Set(this, "TranslateManager", manager);
+            }
+            return manager;
         }
         public global::HwordAppModule.FindReplace GetFindReplace(global::HwordAppModule.HwordMarkerProxy p0)
         {

@@ -74,6 +74,9 @@ namespace HwordAppModule
             { 383, new[] { Text(12, "\t") } },
             // Tabs: default tab stops every 1/2 inch.
             { 390, new[] { Int(517, HalfInch) } },
+            // Text Direction: applied to the whole document out of the whole document and this point
+            // forward (TextDirectionDlg.ApplyTo's ALL_SECTION and NEW_SECTION).
+            { 392, new[] { Ints(515, WholeDocument, ThisPointForward) } },
             // Zoom: 100 per cent.
             { 399, new[] { Float(513, 1f) } },
         };
