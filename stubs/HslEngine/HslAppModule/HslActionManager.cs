@@ -9,7 +9,8 @@
 // as make, open and write documents (save's defaults give the document's own path); the view
 // actions have the frame lay out the normal and master views; the show actions open and close the
 // frame's show windows; every other action keeps the last parameter set it ran with and hands it
-// back as its defaults (TalretecParameterSetModule.TalretecAction without handlers).
+// back as its defaults (TalretecParameterSetModule.TalretecAction without handlers), over the
+// dialog defaults of HslActionDefaults.cs.
 using System;
 using System.Collections.Generic;
 using TalretecParameterSetModule;
@@ -188,14 +189,15 @@ namespace HslAppModule
 
     /// <summary>
     /// A new action: the handled actions run on the marker's frame (and fail without a document,
-    /// but new and open); any other action keeps its last set.
+    /// but new and open); any other action keeps the last set it ran with and hands it back over
+    /// its dialog defaults (HslActionDefaults.cs).
     /// </summary>
     public TalretecAction CreateAction(HslMarker marker, int actionID)
     {
+      HslFrameProxy frame = marker != null ? marker.Frame : null;
       Func<HslFrameProxy, TalretecParameterSet, bool> handler;
       if (m_Handlers.TryGetValue(actionID, out handler))
       {
-        HslFrameProxy frame = marker != null ? marker.Frame : null;
         bool isWithoutDocument = s_WithoutDocument.Contains(actionID);
         Func<HslFrameProxy, TalretecParameterSet, bool> defaults;
         Func<TalretecParameterSet, bool> getDefault = set => set != null;
@@ -203,7 +205,8 @@ namespace HslAppModule
           getDefault = set => set != null && frame != null && frame.IsAttached && defaults(frame, set);
         return new TalretecAction(actionID, 0, set => (isWithoutDocument || frame != null && frame.IsAttached) && handler(frame, set), getDefault);
       }
-      return new TalretecAction(actionID, 0);
+      TalretecAction kept = new TalretecAction(actionID, 0);
+      return new TalretecAction(actionID, 0, kept.Execute, set => set != null && GetDialogDefault(frame, actionID, set) && kept.GetDefault(set));
     }
 
     /// <summary>Runs the action without a set: 0 on success, -1 when it failed.</summary>

@@ -1,4 +1,5 @@
 // Stand-in for the presentation engine's managed face (HslAppModule): HslMarker.
+using System;
 using TalretecParameterSetModule;
 
 namespace HslAppModule
@@ -28,7 +29,21 @@ namespace HslAppModule
     public uint GetSelectIndex() { return StandInState.Get<uint>(this, "SelectIndex"); }
     public bool GetSelectedContentsProperties(TalretecParameterSet paramSet) { return StandInState.Get<bool>(this, "SelectedContentsProperties", paramSet); }
     public System.IntPtr GetSelectedThumbImage() { return StandInState.Get<System.IntPtr>(this, "SelectedThumbImage"); }
-    public bool GetSlideSize(TalretecParameterSet xSlideSize) { return StandInState.Get<bool>(this, "SlideSize", xSlideSize); }
+    /// <summary>
+    /// The frame's slide size: its type (28672; 4:3 screen 0, 16:9 screen 1, any other size custom 3)
+    /// and its width and height in EMU (28673, 28674; 12700 to the point).
+    /// </summary>
+    public bool GetSlideSize(TalretecParameterSet xSlideSize)
+    {
+      float width = 0, height = 0;
+      if (Frame == null || !Frame.IsAttached || xSlideSize == null)
+        return false;
+      Frame.GetSlideSize(ref width, ref height);
+      xSlideSize.SetUInt(28672, 6, width == 720 && height == 540 ? 0 : width == 720 && height == 405 ? 1 : 3);
+      xSlideSize.SetUInt(28673, 8, (int)Math.Round(width * 12700));
+      xSlideSize.SetUInt(28674, 8, (int)Math.Round(height * 12700));
+      return true;
+    }
     public string GetTempFilePath() { return StandInState.Get<string>(this, "TempFilePath"); }
     public string GetTextString(bool p0, bool p1) { return StandInState.Get<string>(this, "TextString", p0, p1); }
     /// <summary>The frame's working slide.</summary>

@@ -1,0 +1,99 @@
+// Stand-in for the engine's dialog defaults: the items the dialog actions of the presentation
+// program hand their dialogs, as the frame's presentation has them (its slides, their hidden flags,
+// the working slide), where the action's converter or its dialog reads them without a check; the
+// last set the action ran with goes over them (HslActionManager.CreateAction). The stand-in keeps
+// no custom shows, voices or theme colours, so those lists and schemes are empty.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using TalretecParameterSetModule;
+
+namespace HslAppModule
+{
+  public partial class HslActionManager
+  {
+    /// <summary>Each dialog action's defaults, by action number, as item id and value pairs.</summary>
+    private static readonly Dictionary<int, Func<HslFrameProxy, TalretecParameterSet>> s_DialogDefaults = new Dictionary<int, Func<HslFrameProxy, TalretecParameterSet>>
+    {
+      // The show's slide list: each slide's title (20), then the entry the list leaves out, and the
+      // working slide (21).
+      { 53469, frame => Items(20, Strings(Slides(frame).Select(SlideTitle).Concat(new[] { string.Empty })), 21, frame.GetSlidePageIndex()) },
+      // A custom show: the slides to choose from (each its title and hidden flag) and the custom shows there are.
+      { 34319, frame => Items(ParameterSetId_SlideShowCustom.CandidateSlideShow, Items(ParameterSetId_CandidateSlideShow.Slides, Sets(Slides(frame).Select(i =>
+          Items(ParameterSetId_Slide.SlideName, SlideTitle(i), ParameterSetId_Slide.SlideType, frame.IsSlideHide(i) ? 1 : 0)))),
+        ParameterSetId_SlideShowCustom.SubsetSlideShow, Items(ParameterSetId_SubsetSlideShow.Subsets, Strings())) },
+      // Web page options: the custom shows' names (28678, at 16384) and the slide count a range may
+      // reach (28679).
+      { 53769, frame => Items(28678, Items(16384, Strings()), 28679, frame.GetSlidePageCount()) },
+      // Reading a text or the notes aloud: the voices (1).
+      { 34825, frame => Items(1, Strings()) },
+      { 34826, frame => Items(1, Strings()) },
+      // New theme colours and a colour set's edit: the document's colour scheme (28672) and the
+      // set's (28673).
+      { 33986, frame => Items(28672, Items()) },
+      { 33998, frame => Items(28673, Items()) },
+      // Header and footer on slides (16384), handouts (16385) and notes (16386): no date (16384), header
+      // (16390), number (16392) or footer (16393); the title slide keeps them (16387).
+      { 34159, frame => Items(16384, Items(16384, 0, 16392, 0, 16393, 0), 16385, Items(16384, 0, 16390, 0, 16392, 0, 16393, 0), 16386, Items(16384, 0, 16390, 0, 16392, 0, 16393, 0), 16387, 0) },
+    };
+
+    /// <summary>
+    /// Puts the action's dialog defaults into the items of set that it lacks (nested sets item by
+    /// item), for a frame with a document.
+    /// </summary>
+    private static bool GetDialogDefault(HslFrameProxy frame, int actionID, TalretecParameterSet set)
+    {
+      Func<HslFrameProxy, TalretecParameterSet> defaults;
+      if (frame != null && frame.IsAttached && s_DialogDefaults.TryGetValue(actionID, out defaults))
+      {
+        TalretecParameterSet filled = new TalretecParameterSet(set.GetSetID());
+        filled.Merge(defaults(frame));
+        filled.Merge(set);
+        filled.Clone(set);
+      }
+      return true;
+    }
+
+    private static IEnumerable<int> Slides(HslFrameProxy frame) { return Enumerable.Range(0, frame.GetSlidePageCount()); }
+
+    /// <summary>The stand-in keeps no slide text: a slide's title is its number.</summary>
+    private static string SlideTitle(int index) { return "Slide " + (index + 1); }
+
+    /// <summary>A set of the item id and value pairs: a number, a text, a set or an array each.</summary>
+    private static TalretecParameterSet Items(params object[] pairs)
+    {
+      TalretecParameterSet set = new TalretecParameterSet(0);
+      for (int i = 0; i < pairs.Length; i += 2)
+      {
+        int id = (int)pairs[i];
+        if (pairs[i + 1] is int)
+          set.SetInt(id, (int)pairs[i + 1]);
+        else if (pairs[i + 1] is string)
+          set.SetString(id, (string)pairs[i + 1]);
+        else if (pairs[i + 1] is TalretecParameterSet)
+          set.SetItemSet(id, (TalretecParameterSet)pairs[i + 1]);
+        else
+          set.SetItemArray(id, (TalretecParameterArray)pairs[i + 1]);
+      }
+      return set;
+    }
+
+    private static TalretecParameterArray Strings(IEnumerable<string> texts = null)
+    {
+      string[] items = (texts ?? Enumerable.Empty<string>()).ToArray();
+      TalretecParameterArray array = new TalretecParameterArray(items.Length);
+      for (int i = 0; i < items.Length; i++)
+        array.SetString(i, items[i]);
+      return array;
+    }
+
+    private static TalretecParameterArray Sets(IEnumerable<TalretecParameterSet> sets)
+    {
+      TalretecParameterSet[] items = sets.ToArray();
+      TalretecParameterArray array = new TalretecParameterArray(items.Length);
+      for (int i = 0; i < items.Length; i++)
+        array.SetItemSet(i, items[i]);
+      return array;
+    }
+  }
+}
