@@ -20,6 +20,10 @@ namespace Hsl.Tests
     /// </summary>
     public class DialogDefaultsTests : IDisposable
     {
+        private const int SavePdfSettings = 53780, PdfSettingsSet = 546;
+        // SavePDFSettingDlg.ItemId
+        private const int SaveRange = 0, Partial = 1, EndPageNum = 3, SaveTarget = 4, PrintOrder = 9, NoteLine = 12;
+
         private readonly HslFrameProxy frame = HslAppProxy.GetInstance().CreateNewFrame();
 
         public DialogDefaultsTests()
@@ -64,6 +68,10 @@ namespace Hsl.Tests
                 return converter == null ? set : converter.ToDlgSet(set);
             }
         }
+
+        private static readonly Type PdfSettingsActor = typeof(HslCommandParser).Assembly.GetType("Hsl.Actor.File.SavePDFSettingDlgActor", true);
+
+        private TalretecParameterSet OpenPdfSettings() => Open(frame, PdfSettingsActor, SavePdfSettings, PdfSettingsSet);
 
         /// <summary>
         /// A converter that asks the running program (HslApp, whose frame holds WPF fields) stops
@@ -119,6 +127,41 @@ namespace Hsl.Tests
                     .Where(failure => failure != null).ToArray();
                 AppDomain.CurrentDomain.SetData(nameof(OpenEveryDialogCommand), failures);
             }
+        }
+
+        /// <summary>
+        /// SavePDFSettingDlg.IsValidNumber checks each slide of a custom range against item 3 (the
+        /// WPF dialog itself does not load here): a range may name the presentation's slides.
+        /// </summary>
+        [Fact]
+        public void Save_pdf_settings_end_a_custom_range_at_the_presentations_last_slide()
+        {
+            Assert.Equal(3, OpenPdfSettings().GetUInt(EndPageNum));
+        }
+
+        /// <summary>
+        /// Handouts of three slides in the other order with note lines for the range "1-2", handed
+        /// to the engine on OK (HslDlgActor.OnPopup, HslActor.Execute), stay through the Save As
+        /// dialog's PDF settings button (HslFileDialogManager.dlg_ItemSelected) and open again.
+        /// </summary>
+        [Fact]
+        public void The_pdf_settings_chosen_open_again_after_the_save_as_dialogs_pdf_settings_button()
+        {
+            TalretecParameterSet dlg = OpenPdfSettings();
+            dlg.SetUInt(SaveRange, 6, 4);
+            dlg.SetString(Partial, "1-2");
+            dlg.SetUInt(SaveTarget, 6, 3);
+            dlg.SetUInt(PrintOrder, 6, 1);
+            dlg.SetUInt(NoteLine, 1, 1);
+            using (TalretecAction action = HslActionManager.GetInstance().CreateAction(frame.GetMarker(), SavePdfSettings))
+            {
+                Assert.True(action.Execute(Converter(PdfSettingsActor, PdfSettingsSet).ToEngineSet(dlg)));
+            }
+
+            Assert.Equal(0, HslActionManager.GetInstance().DoAction(frame.GetMarker(), SavePdfSettings));
+
+            TalretecParameterSet reopened = OpenPdfSettings();
+            Assert.Equal((4, "1-2", 3, 1, 1, 3), (reopened.GetUInt(SaveRange), reopened.GetString(Partial), reopened.GetUInt(SaveTarget), reopened.GetUInt(PrintOrder), reopened.GetUInt(NoteLine), reopened.GetUInt(EndPageNum)));
         }
     }
 }

@@ -30,18 +30,29 @@ namespace Hsl.Define
       HWPParam_m_nsSavePDFAndOpen = 22,
       HWPParam_IDM_FILE_OPEN_List = 23,
       HWPParam_m_nsReadOnly = 24,
+      HWPParam_m_bsPdfPageRange = 25,
+      HWPParam_m_nsPdfPageCount = 26,
+      HWPParam_m_nsPdfHandoutOrder = 27,
+      HWPParam_m_nsPdfNoteLine = 28,
+      HWPParam_m_nsPdfHandoutDirection = 29,
     }
     /// <summary>
-    /// The PDF settings dialog's items (SavePDFSettingDlg.ItemId): the save range, the save target,
-    /// the hidden-slide check and the quality; the values the dialog has no control for are
-    /// numbered after its last item, so they pass through it unchanged.
+    /// The PDF settings dialog's items (SavePDFSettingDlg.ItemId): the save range, the custom
+    /// range, the last slide a range may name, the save target, the hidden-slide check, the
+    /// handout order, the note lines, the quality and the handout direction; the values the dialog
+    /// has no control for are numbered after its last item, so they pass through it unchanged.
     /// </summary>
     public enum eHDSetId
     {
       eHWPParam_m_nsPdfUsePageRange = 0,
+      eHWPParam_m_bsPdfPageRange = 1,
+      eHWPParam_m_nsPdfPageCount = 3,
       eHWPParam_m_nsPdfPrintType = 4,
       eHWPParam_m_nsHiddenSlidePut = 5,
+      eHWPParam_m_nsPdfHandoutOrder = 9,
+      eHWPParam_m_nsPdfNoteLine = 12,
       eHWPParam_nDocumentImageQuality = 13,
+      eHWPParam_m_nsPdfHandoutDirection = 14,
       eHWPParam_m_nsPdfVersion = 15,
       eHWPParam_m_bsPdfWaterMarkText = 16,
       eHWPParam_m_nsPdfWaterMarkAngle = 17,
@@ -75,8 +86,11 @@ namespace Hsl.Define
     public enum HDSET_ITEM
     {
       eHWPParam_m_nsPdfUsePageRange = 0,
+      eHWPParam_m_bsPdfPageRange = 1,
       eHWPParam_m_nsPdfPrintType = 4,
       eHWPParam_m_nsHiddenSlidePut = 5,
+      eHWPParam_m_nsPdfHandoutOrder = 9,
+      eHWPParam_m_nsPdfNoteLine = 12,
       eHWPParam_nDocumentImageQuality = 13,
       eHWPParam_m_nsPdfVersion = 15,
       eHWPParam_m_bsPdfWaterMarkText = 16,

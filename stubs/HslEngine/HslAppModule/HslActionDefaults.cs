@@ -15,6 +15,10 @@ namespace HslAppModule
     /// <summary>Each dialog action's defaults, by action number, as item id and value pairs.</summary>
     private static readonly Dictionary<int, Func<HslFrameProxy, TalretecParameterSet>> s_DialogDefaults = new Dictionary<int, Func<HslFrameProxy, TalretecParameterSet>>
     {
+      // Save PDF settings: the PDF setting set (4) saves all slides (9) as slides (14), leaves hidden
+      // slides out (12), at the first quality (13), a range ending at the slide count (26), handouts
+      // across then down (27, 29) without note lines (28).
+      { 53780, frame => Items(4, Items(9, 0, 14, 0, 12, 0, 13, 0, 26, frame.GetSlidePageCount(), 27, 0, 28, 0, 29, 0)) },
       // The show's slide list: each slide's title (20), then the entry the list leaves out, and the
       // working slide (21).
       { 53469, frame => Items(20, Strings(Slides(frame).Select(SlideTitle).Concat(new[] { string.Empty })), 21, frame.GetSlidePageIndex()) },

@@ -8,9 +8,9 @@
 // kind as the shape to add, which a shape insert or its cancel clears); new, open, save and save
 // as make, open and write documents (save's defaults give the document's own path); the view
 // actions have the frame lay out the normal and master views; the show actions open and close the
-// frame's show windows; every other action keeps the last parameter set it ran with and hands it
-// back as its defaults (TalretecParameterSetModule.TalretecAction without handlers), over the
-// dialog defaults of HslActionDefaults.cs.
+// frame's show windows; every other action keeps the last parameter set it ran with (one run without
+// a set keeps the one before) and hands it back as its defaults (TalretecParameterSetModule.TalretecAction
+// without handlers), over the dialog defaults of HslActionDefaults.cs.
 using System;
 using System.Collections.Generic;
 using TalretecParameterSetModule;
@@ -189,8 +189,8 @@ namespace HslAppModule
 
     /// <summary>
     /// A new action: the handled actions run on the marker's frame (and fail without a document,
-    /// but new and open); any other action keeps the last set it ran with and hands it back over
-    /// its dialog defaults (HslActionDefaults.cs).
+    /// but new and open); any other action keeps the last set it ran with (a run without a set
+    /// changes nothing) and hands it back over its dialog defaults (HslActionDefaults.cs).
     /// </summary>
     public TalretecAction CreateAction(HslMarker marker, int actionID)
     {
@@ -206,7 +206,7 @@ namespace HslAppModule
         return new TalretecAction(actionID, 0, set => (isWithoutDocument || frame != null && frame.IsAttached) && handler(frame, set), getDefault);
       }
       TalretecAction kept = new TalretecAction(actionID, 0);
-      return new TalretecAction(actionID, 0, kept.Execute, set => set != null && GetDialogDefault(frame, actionID, set) && kept.GetDefault(set));
+      return new TalretecAction(actionID, 0, set => set == null || kept.Execute(set), set => set != null && GetDialogDefault(frame, actionID, set) && kept.GetDefault(set));
     }
 
     /// <summary>Runs the action without a set: 0 on success, -1 when it failed.</summary>

@@ -91,6 +91,28 @@ namespace Hsl.Actor.File
                     {
                         dlgSet.SetUInt((int)HDEngineSet.eHDSetId.eHWPParam_m_nsPdfPrintType, (int)TalretecParameterSet.eTalretecValType.eTalretecValueU4, Param_PdfSaveSetting.GetUInt((int)HDEngineSet.eHDEngineSetId.HWPParam_m_nsPdfPrintType));
                     }
+                    if (Param_PdfSaveSetting.ItemExist((int)HDEngineSet.eHDEngineSetId.HWPParam_m_bsPdfPageRange))
+                    {
+                        dlgSet.SetString((int)HDEngineSet.eHDSetId.eHWPParam_m_bsPdfPageRange, Param_PdfSaveSetting.GetString((int)HDEngineSet.eHDEngineSetId.HWPParam_m_bsPdfPageRange));
+                    }
+                    // The slide count is the last slide a custom range may name; it goes to the
+                    // dialog only.
+                    if (Param_PdfSaveSetting.ItemExist((int)HDEngineSet.eHDEngineSetId.HWPParam_m_nsPdfPageCount))
+                    {
+                        dlgSet.SetUInt((int)HDEngineSet.eHDSetId.eHWPParam_m_nsPdfPageCount, (int)TalretecParameterSet.eTalretecValType.eTalretecValueU4, Param_PdfSaveSetting.GetUInt((int)HDEngineSet.eHDEngineSetId.HWPParam_m_nsPdfPageCount));
+                    }
+                    if (Param_PdfSaveSetting.ItemExist((int)HDEngineSet.eHDEngineSetId.HWPParam_m_nsPdfHandoutOrder))
+                    {
+                        dlgSet.SetUInt((int)HDEngineSet.eHDSetId.eHWPParam_m_nsPdfHandoutOrder, (int)TalretecParameterSet.eTalretecValType.eTalretecValueU4, Param_PdfSaveSetting.GetUInt((int)HDEngineSet.eHDEngineSetId.HWPParam_m_nsPdfHandoutOrder));
+                    }
+                    if (Param_PdfSaveSetting.ItemExist((int)HDEngineSet.eHDEngineSetId.HWPParam_m_nsPdfNoteLine))
+                    {
+                        dlgSet.SetUInt((int)HDEngineSet.eHDSetId.eHWPParam_m_nsPdfNoteLine, (int)TalretecParameterSet.eTalretecValType.eTalretecValueU4, Param_PdfSaveSetting.GetUInt((int)HDEngineSet.eHDEngineSetId.HWPParam_m_nsPdfNoteLine));
+                    }
+                    if (Param_PdfSaveSetting.ItemExist((int)HDEngineSet.eHDEngineSetId.HWPParam_m_nsPdfHandoutDirection))
+                    {
+                        dlgSet.SetUInt((int)HDEngineSet.eHDSetId.eHWPParam_m_nsPdfHandoutDirection, (int)TalretecParameterSet.eTalretecValType.eTalretecValueU4, Param_PdfSaveSetting.GetUInt((int)HDEngineSet.eHDEngineSetId.HWPParam_m_nsPdfHandoutDirection));
+                    }
                 }
 
                 return dlgSet;
@@ -138,6 +160,18 @@ namespace Hsl.Actor.File
                 if (dlgSet.ItemExist((int)HDSetType.HDSET_ITEM.eHWPParam_m_nsPdfPrintType))
                 {
                     Param_PdfSaveSetting.SetUInt((int)HDEngineSet.eHDEngineSetId.HWPParam_m_nsPdfPrintType, (int)TalretecParameterSet.eTalretecValType.eTalretecValueU4, dlgSet.GetUInt((int)HDSetType.HDSET_ITEM.eHWPParam_m_nsPdfPrintType));
+                }
+                if (dlgSet.ItemExist((int)HDSetType.HDSET_ITEM.eHWPParam_m_bsPdfPageRange))
+                {
+                    Param_PdfSaveSetting.SetString((int)HDEngineSet.eHDEngineSetId.HWPParam_m_bsPdfPageRange, dlgSet.GetString((int)HDSetType.HDSET_ITEM.eHWPParam_m_bsPdfPageRange));
+                }
+                if (dlgSet.ItemExist((int)HDSetType.HDSET_ITEM.eHWPParam_m_nsPdfHandoutOrder))
+                {
+                    Param_PdfSaveSetting.SetUInt((int)HDEngineSet.eHDEngineSetId.HWPParam_m_nsPdfHandoutOrder, (int)TalretecParameterSet.eTalretecValType.eTalretecValueU4, dlgSet.GetUInt((int)HDSetType.HDSET_ITEM.eHWPParam_m_nsPdfHandoutOrder));
+                }
+                if (dlgSet.ItemExist((int)HDSetType.HDSET_ITEM.eHWPParam_m_nsPdfNoteLine))
+                {
+                    Param_PdfSaveSetting.SetUInt((int)HDEngineSet.eHDEngineSetId.HWPParam_m_nsPdfNoteLine, (int)TalretecParameterSet.eTalretecValType.eTalretecValueU4, dlgSet.GetUInt((int)HDSetType.HDSET_ITEM.eHWPParam_m_nsPdfNoteLine));
                 }
                 engineSet.SetItemSet((int)HDEngineSet.eHDEngineSetId.HWPParam_PdfSaveSetting, Param_PdfSaveSetting);
                 return engineSet;
