@@ -1,0 +1,167 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
+using HslAppModule;
+using Talretec.Controls;
+using Talretec.Office.Dlg;
+using TalretecParameterSetModule;
+using Xunit;
+
+namespace Hsl.Tests
+{
+    /// <summary>
+    /// The dialog commands of the presentation program's command table (HslCommandManager) on a
+    /// presentation of three slides in a section, as HslActor.Run and HslDlgActor.OnPopup hand
+    /// the engine's defaults to a dialog: the action's GetDefault, then the converter of the
+    /// command's actor. The actors' WPF dialogs are not made here.
+    /// </summary>
+    public class DialogDefaultsTests : IDisposable
+    {
+        private const int SavePdfSettings = 53780, PdfSettingsSet = 546;
+        // SavePDFSettingDlg.ItemId
+        private const int SaveRange = 0, Partial = 1, EndPageNum = 3, SaveTarget = 4, PrintOrder = 9, NoteLine = 12;
+
+        private readonly HslFrameProxy frame = HslAppProxy.GetInstance().CreateNewFrame();
+
+        public DialogDefaultsTests()
+        {
+            frame.NewDocument();
+            HslActionManager.GetInstance().ExecuteAction(frame.GetMarker(), HslActionManager.ActionInsertSlide);
+            HslActionManager.GetInstance().ExecuteAction(frame.GetMarker(), HslActionManager.ActionInsertSlide);
+            HslActionManager.GetInstance().ExecuteAction(frame.GetMarker(), HslActionManager.ActionAddSection);
+        }
+
+        public void Dispose()
+        {
+            HslAppProxy.GetInstance().DestroyFrame(frame);
+        }
+
+        private static Type[] ProgramTypes()
+        {
+            try { return typeof(HslCommandParser).Assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
+        }
+
+        /// <summary>
+        /// The converter the command's actor creates (OnCreateParameterSetConverter), null for an
+        /// actor without one; HslDlgActor's constructor reaches the dialog manager, so it is not run.
+        /// </summary>
+        private static IParameterSetConverter Converter(Type actorType, int setId)
+        {
+            object actor = FormatterServices.GetUninitializedObject(actorType);
+            actorType.GetProperty("SetId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(actor, setId);
+            MethodInfo create = actorType.GetMethod("OnCreateParameterSetConverter", BindingFlags.Instance | BindingFlags.NonPublic);
+            return create == null ? null : (IParameterSetConverter)create.Invoke(actor, null);
+        }
+
+        /// <summary>What the dialog of the command opens on.</summary>
+        private static TalretecParameterSet Open(HslFrameProxy frame, Type actorType, int actionId, int setId)
+        {
+            IParameterSetConverter converter = Converter(actorType, setId);
+            using (TalretecAction action = HslActionManager.GetInstance().CreateAction(frame.GetMarker(), actionId))
+            {
+                var set = new TalretecParameterSet(action.GetSetId());
+                Assert.True(action.GetDefault(set));
+                return converter == null ? set : converter.ToDlgSet(set);
+            }
+        }
+
+        private static readonly Type PdfSettingsActor = typeof(HslCommandParser).Assembly.GetType("Hsl.Actor.File.SavePDFSettingDlgActor", true);
+
+        private TalretecParameterSet OpenPdfSettings() => Open(frame, PdfSettingsActor, SavePdfSettings, PdfSettingsSet);
+
+        /// <summary>
+        /// A converter that asks the running program (HslApp, whose frame holds WPF fields) stops
+        /// at a TypeLoadException under Mono (up to there it has read the defaults), and Mono then
+        /// refuses the frame's type to every class loaded from the same file: the commands run in
+        /// a domain of their own, on shadow copies of the assemblies.
+        /// </summary>
+        [Fact]
+        public void Every_dialog_command_opens_on_the_defaults_of_its_action_through_its_actors_converter()
+        {
+            AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
+            setup.ShadowCopyFiles = "true";
+            setup.CachePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            AppDomain domain = AppDomain.CreateDomain(nameof(DialogDefaultsTests), null, setup);
+            try
+            {
+                domain.DoCallBack(OpenEveryDialogCommand);
+                Assert.Empty((string[])domain.GetData(nameof(OpenEveryDialogCommand)));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Directory.Delete(setup.CachePath, true);
+            }
+        }
+
+        /// <summary>The commands whose dialog's set cannot be made, with what went wrong.</summary>
+        private static void OpenEveryDialogCommand()
+        {
+            string table = File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "HslCommandManager.cs"));
+            Type[] types = ProgramTypes();
+            using (var presentation = new DialogDefaultsTests())
+            {
+                string[] failures = Regex.Matches(table, @"Set\(""(\w+)"", (-?\d+), (\d+), ""\w+""").Cast<Match>()
+                    .GroupBy(m => m.Groups[1].Value, (name, rows) => rows.Last())
+                    .Select(row =>
+                    {
+                        Type actor = types.FirstOrDefault(t => t.Name == row.Groups[1].Value + "Actor" && typeof(IActor).IsAssignableFrom(t));
+                        try
+                        {
+                            if (actor != null)
+                            {
+                                Open(presentation.frame, actor, int.Parse(row.Groups[2].Value), int.Parse(row.Groups[3].Value));
+                            }
+                            return null;
+                        }
+                        catch (Exception e)
+                        {
+                            Exception thrown = e is TargetInvocationException ? e.InnerException : e;
+                            return thrown is TypeLoadException ? null : row.Groups[1].Value + ": " + thrown.Message;
+                        }
+                    })
+                    .Where(failure => failure != null).ToArray();
+                AppDomain.CurrentDomain.SetData(nameof(OpenEveryDialogCommand), failures);
+            }
+        }
+
+        /// <summary>
+        /// SavePDFSettingDlg.IsValidNumber checks each slide of a custom range against item 3 (the
+        /// WPF dialog itself does not load here): a range may name the presentation's slides.
+        /// </summary>
+        [Fact]
+        public void Save_pdf_settings_end_a_custom_range_at_the_presentations_last_slide()
+        {
+            Assert.Equal(3, OpenPdfSettings().GetUInt(EndPageNum));
+        }
+
+        /// <summary>
+        /// Handouts of three slides in the other order with note lines for the range "1-2", handed
+        /// to the engine on OK (HslDlgActor.OnPopup, HslActor.Execute), stay through the Save As
+        /// dialog's PDF settings button (HslFileDialogManager.dlg_ItemSelected) and open again.
+        /// </summary>
+        [Fact]
+        public void The_pdf_settings_chosen_open_again_after_the_save_as_dialogs_pdf_settings_button()
+        {
+            TalretecParameterSet dlg = OpenPdfSettings();
+            dlg.SetUInt(SaveRange, 6, 4);
+            dlg.SetString(Partial, "1-2");
+            dlg.SetUInt(SaveTarget, 6, 3);
+            dlg.SetUInt(PrintOrder, 6, 1);
+            dlg.SetUInt(NoteLine, 1, 1);
+            using (TalretecAction action = HslActionManager.GetInstance().CreateAction(frame.GetMarker(), SavePdfSettings))
+            {
+                Assert.True(action.Execute(Converter(PdfSettingsActor, PdfSettingsSet).ToEngineSet(dlg)));
+            }
+
+            Assert.Equal(0, HslActionManager.GetInstance().DoAction(frame.GetMarker(), SavePdfSettings));
+
+            TalretecParameterSet reopened = OpenPdfSettings();
+            Assert.Equal((4, "1-2", 3, 1, 1, 3), (reopened.GetUInt(SaveRange), reopened.GetString(Partial), reopened.GetUInt(SaveTarget), reopened.GetUInt(PrintOrder), reopened.GetUInt(NoteLine), reopened.GetUInt(EndPageNum)));
+        }
+    }
+}
