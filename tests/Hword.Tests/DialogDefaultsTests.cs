@@ -118,13 +118,16 @@ namespace Hword.Tests
         /// the converter's ToDlgSet (none: the dialog takes the engine's set) and OnUpdateDlgSet,
         /// the dialog's own unchecked reads, then OK on the set as it opened (ToEngineSet,
         /// OnUpdateEngineSet). Some actors reach classes Mono cannot load (HwordFrame, HwordApp,
-        /// the WPF colours), and a type that failed to load stays failed for the domain, so the
-        /// actors run in a domain of their own.
+        /// the WPF colours), and a type that failed to load stays failed for every domain that
+        /// shares the assembly, so the actors run in a domain of their own, on shadow copies.
         /// </summary>
         [Fact]
         public void Every_dialog_of_the_command_table_opens_on_the_engines_defaults()
         {
-            AppDomain domain = AppDomain.CreateDomain("Dialogs", null, AppDomain.CurrentDomain.SetupInformation);
+            AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
+            setup.ShadowCopyFiles = "true";
+            setup.CachePath = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            AppDomain domain = AppDomain.CreateDomain("Dialogs", null, setup);
             try
             {
                 domain.DoCallBack(RunDialogs);
@@ -134,6 +137,7 @@ namespace Hword.Tests
             finally
             {
                 AppDomain.Unload(domain);
+                Directory.Delete(setup.CachePath, true);
             }
         }
 
