@@ -10,7 +10,8 @@
 // actions have the frame lay out the normal and master views; the show actions open and close the
 // frame's show windows; every other action keeps the last parameter set it ran with (one run without
 // a set keeps the one before) and hands it back as its defaults (TalretecParameterSetModule.TalretecAction
-// without handlers), over the dialog defaults of HslActionDefaults.cs.
+// without handlers), over the dialog defaults of HslActionDefaults.cs; Save PDF settings run without
+// a set has the program open its dialog.
 using System;
 using System.Collections.Generic;
 using TalretecParameterSetModule;
@@ -209,8 +210,22 @@ namespace HslAppModule
       return new TalretecAction(actionID, 0, set => set == null || kept.Execute(set), set => set != null && GetDialogDefault(frame, actionID, set) && kept.GetDefault(set));
     }
 
-    /// <summary>Runs the action without a set: 0 on success, -1 when it failed.</summary>
-    public int DoAction(HslMarker oMarker, int actionId) { return ExecuteAction(oMarker, actionId) ? 0 : -1; }
+    /// <summary>The dialog actions the engine opens the dialog of when they run without a set (the Save As dialog's PDF settings button), with the program's command that opens it.</summary>
+    private static readonly Dictionary<int, string> s_DialogCommands = new Dictionary<int, string> { { 53780, "SavePDFSettingDlg" } };
+
+    /// <summary>
+    /// Runs the action without a set: 0 on success, -1 when it failed. A dialog action of
+    /// s_DialogCommands has the program run its command, whose dialog opens on the set the action
+    /// keeps.
+    /// </summary>
+    public int DoAction(HslMarker oMarker, int actionId)
+    {
+      string command;
+      Talretec.Controls.Framework framework = HslAppProxy.GetInstance().Framework as Talretec.Controls.Framework;
+      if (s_DialogCommands.TryGetValue(actionId, out command) && framework != null && framework.Engine != null)
+        return framework.Engine.ActorManager.Run(command) ? 0 : -1;
+      return ExecuteAction(oMarker, actionId) ? 0 : -1;
+    }
 
     public bool ExecuteAction(HslMarker marker, int actionID)
     {
