@@ -222,7 +222,7 @@ namespace HslAppModule
     {
       string command;
       Talretec.Controls.Framework framework = HslAppProxy.GetInstance().Framework as Talretec.Controls.Framework;
-      if (s_DialogCommands.TryGetValue(actionId, out command) && framework != null && framework.Engine != null)
+      if (s_DialogCommands.TryGetValue(actionId, out command) && framework != null && framework.Engine != null && framework.Engine.ActorManager != null)
         return framework.Engine.ActorManager.Run(command) ? 0 : -1;
       return ExecuteAction(oMarker, actionId) ? 0 : -1;
     }
