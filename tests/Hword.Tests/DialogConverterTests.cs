@@ -156,6 +156,12 @@ namespace Hword.Tests
             Assert.Equal(1, engine.GetInt(PsID.ID_SpaceAfterLines));
             Assert.Equal((int)HwordCoreDef.SPLINESPACE.SPLS_EXACTLY, engine.GetInt(PsID.ID_RangeRule));
             Assert.Equal(300, engine.GetInt(PsID.ID_LineSpace));
+
+            // Double spacing goes under rule 0, which the converter reads back as multiples of 240
+            // (its engine-to-dialog side reaches HwordApp, which Mono cannot load).
+            dlg.SetInt((int)ParaDlg.ItemId.IDC_COMBO_LineSpacing, (int)ParaDlg.alineType.LINESPACING_2);
+            engine = converter.ToEngineSet(dlg);
+            Assert.Equal(new[] { 0, 480 }, new[] { engine.GetInt(PsID.ID_RangeRule), engine.GetInt(PsID.ID_LineSpace) });
         }
 
         /// <summary>

@@ -367,11 +367,15 @@ namespace HwordDefine
         {
             OBJ_STATE_ORIGINAL = 0,
         }
+        /// <summary>
+        /// The engine's line spacing rules: 0 is the multiple of 240 the paragraph converter reads
+        /// as single, 1.5, double or multiple spacing.
+        /// </summary>
         public enum SPLINESPACE
         {
-            SPLS_ATLEAST = 0,
+            SPLS_MULTIPLE = 0,
             SPLS_EXACTLY = 1,
-            SPLS_MULTIPLE = 2,
+            SPLS_ATLEAST = 2,
         }
         /// <summary>
         /// The engine's heavy tab leader, which the tab dialog shows as its up-dots leader (the
