@@ -98,5 +98,52 @@ namespace Hsl.Tests
             Assert.Equal(1, HslAnimationUtil.GetPathTypeSelectIndex(option));
             Assert.Equal("IDD_AnimationOptionPath", HslAnimationUtil.GetPathTypeImageString(option));
         }
+
+        /// <summary>
+        /// The Effect options direction list's pick (AnimationOptionDirectionListActor runs
+        /// HSLAID_ANIMATION_OPTION_SET_BEGIN plus the entry's index, as HslFrame.ExecuteAction
+        /// does) on a text box's Fly In, then a second text box with Wipe, then the first effect picked
+        /// in the animation pane (AnimationTimelineNotifier); each time the selection read as the
+        /// direction list's updater (AnimationOptionDirectionListUpdater) reads it: the option kind
+        /// and the direction, whose entry among the preset's directions it selects.
+        /// </summary>
+        [Fact]
+        public void A_picked_direction_is_kept_on_the_effect_and_the_direction_list_follows_the_selected_effect()
+        {
+            Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionInsertTextBox));
+            Assert.True(Pick(HslAID.HSLAID_ANIMATION_CHANGE_APPEAR, (int)HslAnimationDef.HslAnimationEntranceEffect.eEntrance_FlyIn));
+            Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslAID.HSLAID_ANIMATION_OPTION_SET_BEGIN + 3));
+            Assert.Equal(3, SelectedDirectionEntry());
+
+            Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionInsertTextBox));
+            Assert.True(Pick(HslAID.HSLAID_ANIMATION_CHANGE_APPEAR, (int)HslAnimationDef.HslAnimationEntranceEffect.eEntrance_Wipe));
+            Assert.Equal(0, SelectedDirectionEntry());
+
+            new HslWSAnimationBase(proxy.GetWorkspaceManager().GetAnimationBase()).SetSelectItems(new System.Collections.Generic.List<int> { 0 });
+            Assert.Equal(3, SelectedDirectionEntry());
+        }
+
+        /// <summary>The direction list's entry the updater selects for the selected effect; -1 when its option is no direction.</summary>
+        private int SelectedDirectionEntry()
+        {
+            var selection = new TalretecParameterSet(12337);
+            Assert.Equal(1, proxy.GetSelectShapeAnimationProperty(selection));
+            int preset = selection.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option);
+            TalretecParameterSet option = selection.GetItemSet((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_ParaSet);
+            if (!option.ItemExist((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option) || option.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option) != (int)HslAnimationDef.HslDirectionOption.eDirection_Option)
+            {
+                return -1;
+            }
+            int direction = option.GetUInt((int)HslAnimationDef.HslDirectionAnimationSub.eDirection);
+            int directions = HslActionUtil.GetHslAnimationSupportedDirs(preset);
+            for (int i = 0; i < HslActionUtil.GetDirectionsCount(directions); i++)
+            {
+                if (HslActionUtil.GetDirectionInDirectionsByIndex(directions, i) == direction)
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
     }
 }

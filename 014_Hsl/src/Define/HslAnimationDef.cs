@@ -47,11 +47,16 @@ namespace Hsl.Define
             eAnimationProperty_MainType = 0x7007,
         }
 
-        /// <summary>Option panels of an effect.</summary>
+        /// <summary>
+        /// Option kinds, at eAnimationProperty_Option of an effect's option set, on the numbers the
+        /// effect options button and the option panels read them by: 0 directions, 1 font name, 2
+        /// font style, 3 font size, 4 and 5 colours, 6 percent, 8 rotation (the direction panel
+        /// shows for 0 and 8).
+        /// </summary>
         public enum HslDirectionOption
         {
-            eDirection_Option = 1,
-            eDirection_RotateOption = 2,
+            eDirection_Option = 0,
+            eDirection_RotateOption = 8,
         }
 
         public enum HslFontScaleOption
@@ -61,30 +66,30 @@ namespace Hsl.Define
 
         public enum HslPropertyOption
         {
-            eProperty_Option = 4,
+            eProperty_Option = 6,
         }
 
         public enum HslColorBtnOption
         {
-            eCOLOR_BTN = 5,
+            eCOLOR_BTN = 4,
         }
 
         public enum HslTwoColorBtnOption
         {
-            eColor_TexExpandFade = 6,
+            eColor_TexExpandFade = 5,
         }
 
-        /// <summary>How text is split for the animation (by level, as one surface).</summary>
+        /// <summary>The effects (by number) whose directions show the split pictures: vertical (24) and horizontal (25).</summary>
         public enum HslAnimationOption
         {
-            eAnimationOption_SurfaceSplit = 7,
-            eAnimationOption_LevelSplit = 8,
+            eAnimationOption_SurfaceSplit = 24,
+            eAnimationOption_LevelSplit = 25,
         }
 
-        /// <summary>Items of the option sets.</summary>
+        /// <summary>Items of the option sets: the direction at the item the effect options button reads it by (28673).</summary>
         public enum HslDirectionAnimationSub
         {
-            eDirection = 0x7101,
+            eDirection = 0x7001,
         }
 
         public enum HslRotationAnimationSub

@@ -2,7 +2,8 @@
 // engine actions the program's commands name. Slide actions (insert, duplicate, hide, remove,
 // move, move between slides, change the working slide, transition, animation effect, add and
 // rename section) edit the frame's in-memory document (an effect gallery's change action gives
-// the selection's effect its preset, or adds it to a selected object without one); the theme
+// the selection's effect its preset, or adds it to a selected object without one, and an effect
+// options list's entry gives the selection's effects that direction); the theme
 // actions give the document the theme of the theme list item's set; insert text box, shape and
 // picture add the object to the working slide and select it (the text box actions leave their
 // kind as the shape to add, which a shape insert or its cancel clears); new, open, save and save
@@ -65,6 +66,9 @@ namespace HslAppModule
     public const int ActionChangeEmphasisEffect = 36262;
     public const int ActionChangeExitEffect = 36263;
     public const int ActionChangePathEffect = 36264;
+    /// <summary>The effect options lists' entries (the direction list's actor runs the first plus the entry's index): the selection's effects keep that direction.</summary>
+    public const int ActionOptionSetBegin = 36272;
+    public const int ActionOptionSetEnd = 36282;
     public const int ActionAddSection = 34177;
     /// <summary>Renames the chosen section to the name at item SectionNameItem; its defaults hold the name and, at SectionNamesItem, every section's name.</summary>
     public const int ActionRenameSection = 34178;
@@ -166,6 +170,11 @@ namespace HslAppModule
       {
         uint presetClass = effect.Value;
         m_Handlers[effect.Key] = (frame, set) => set != null && set.ItemExist(EffectIdItem) && frame.ChangeEffect(presetClass, (uint)set.GetUInt(EffectIdItem));
+      }
+      for (int action = ActionOptionSetBegin; action <= ActionOptionSetEnd; action++)
+      {
+        int index = action - ActionOptionSetBegin;
+        m_Handlers[action] = (frame, set) => frame.SetEffectDirection(index);
       }
       m_Handlers[ActionAddSection] = (frame, set) => frame.AddSection();
       m_Handlers[ActionRenameSection] = (frame, set) => set != null && frame.RenameSection(set.GetString(SectionNameItem));

@@ -1,7 +1,7 @@
 // Stand-in for the engine's frame proxy: what the document keeps beside its slides (each slide's
-// transition, animation effects and inserted objects, the selected object, the slide sections) and
-// the view the frame shows, kept in memory and handed to the program's thumbnails, timeline,
-// galleries, object tabs and layouts through its sites.
+// transition, animation effects with their options and inserted objects, the selected object,
+// the slide sections) and the view the frame shows, kept in memory and handed to the program's
+// thumbnails, timeline, galleries, object tabs and layouts through its sites.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -27,6 +27,8 @@ namespace HslAppModule
     private uint m_LastTimenodeID;
     /// <summary>The object each effect animates, by its time node id: the object's index among its slide's objects.</summary>
     private readonly Dictionary<uint, int> m_EffectObjects = new Dictionary<uint, int>();
+    /// <summary>The option set each effect has been given in the effect options lists, by its time node id.</summary>
+    private readonly Dictionary<uint, TalretecParameterSet> m_EffectOptions = new Dictionary<uint, TalretecParameterSet>();
     /// <summary>The working slide's effects picked in the timeline, by their index there.</summary>
     private List<int> m_SelectedEffects = new List<int>();
     private readonly List<SlideSection> m_Sections = new List<SlideSection>();
@@ -166,8 +168,8 @@ namespace HslAppModule
     /// <summary>
     /// The selection's effects as the Animation tab's gallery and option lists read them: their
     /// count, and when they share one preset, its effect id at item 28672, its class at 28679,
-    /// whether it is an exit at 28673 and its option set at 28676 (the stand-in keeps no option
-    /// values: a motion path's option is its preset).
+    /// whether it is an exit at 28673 and the first one's option set at 28676 (GetEffectOption;
+    /// a motion path's option is its preset).
     /// </summary>
     public int GetSelectShapeAnimationProperty(TalretecParameterSet set)
     {
@@ -177,7 +179,9 @@ namespace HslAppModule
         set.SetUInt(SelectEffectIdItem, effects[0].PresetID);
         set.SetUInt(SelectEffectClassItem, effects[0].PresetClass);
         set.SetUInt(SelectEffectIsExitItem, effects[0].PresetClass == ExitClass ? 1 : 0);
-        set.SetItemSet(SelectEffectOptionItem, new TalretecParameterSet(12332));
+        TalretecParameterSet option = new TalretecParameterSet(12332);
+        GetEffectOption(effects[0]).Clone(option);
+        set.SetItemSet(SelectEffectOptionItem, option);
       }
       return effects.Count;
     }
@@ -186,11 +190,63 @@ namespace HslAppModule
     private const int SelectEffectOptionItem = 28676;
     private const int SelectEffectClassItem = 28679;
     private const uint ExitClass = 1;
+    /// <summary>Items of an option set: its option kind (0 directions) and the direction (Hsl.Define.HslAnimationDef.HslDirectionAnimationSub).</summary>
+    private const int OptionKindItem = 28672;
+    private const int OptionDirectionItem = 28673;
+    private const int DirectionOption = 0;
+
+    /// <summary>
+    /// The option set effect was given, else the one its preset implies: an entrance or exit with
+    /// directions (HslActionUtil.GetHslAnimationSupportedDirs) the direction option on its first
+    /// direction, any other effect none.
+    /// </summary>
+    private TalretecParameterSet GetEffectOption(AnimItemDataType effect)
+    {
+      TalretecParameterSet option;
+      if (m_EffectOptions.TryGetValue(effect.TimenodeID, out option))
+        return option;
+      option = new TalretecParameterSet(12332);
+      int directions = effect.PresetClass <= ExitClass ? HslActionUtil.GetHslAnimationSupportedDirs((int)effect.PresetID) : 0;
+      if (directions != 0)
+      {
+        option.SetUInt(OptionKindItem, DirectionOption);
+        option.SetUInt(OptionDirectionItem, HslActionUtil.GetDirectionInDirectionsByIndex(directions, 0));
+      }
+      return option;
+    }
+
+    /// <summary>
+    /// An entry of the effect options' direction list (its actor's action, one an entry): the
+    /// selection's effects with the direction option keep the index-th direction their preset
+    /// supports. The timeline is told.
+    /// </summary>
+    internal bool SetEffectDirection(int index)
+    {
+      bool isChanged = false;
+      foreach (int i in GetSelectionEffects())
+      {
+        AnimItemDataType effect = GetWorkingEffects()[i];
+        TalretecParameterSet option = GetEffectOption(effect);
+        int direction = HslActionUtil.GetDirectionInDirectionsByIndex(HslActionUtil.GetHslAnimationSupportedDirs((int)effect.PresetID), index);
+        if (option.ItemExist(OptionKindItem) && option.GetUInt(OptionKindItem) == DirectionOption && direction != 0)
+        {
+          option.SetUInt(OptionDirectionItem, direction);
+          m_EffectOptions[effect.TimenodeID] = option;
+          isChanged = true;
+        }
+      }
+      if (!isChanged)
+        return false;
+      m_IsModified = true;
+      string guid = GetSlidePageGUID(m_WorkingPage);
+      NotifyViews(view => view.NotifyChangePageProperty(guid, 0));
+      return true;
+    }
 
     /// <summary>
     /// Gives the selection's effects effect effectId of class presetClass in place of their
-    /// preset, each keeping its trigger, timing, order and id; a selected object without an
-    /// effect gets it added (AddEffect). The timeline is told.
+    /// preset, with the option the new preset implies, each keeping its trigger, timing, order
+    /// and id; a selected object without an effect gets it added (AddEffect). The timeline is told.
     /// </summary>
     internal bool ChangeEffect(uint presetClass, uint effectId)
     {
@@ -203,6 +259,7 @@ namespace HslAppModule
         effect.PresetClass = presetClass;
         effect.PresetID = effect.AnimationID = effectId;
         effect.PresetSubtype = 0;
+        m_EffectOptions.Remove(effect.TimenodeID);
       }
       m_SelectedEffects = indexes;
       m_IsModified = true;
@@ -230,7 +287,7 @@ namespace HslAppModule
         m_Transitions[toGuid] = transitionID;
       List<AnimItemDataType> effects;
       if (m_Effects.TryGetValue(fromGuid, out effects))
-        m_Effects[toGuid] = effects.ConvertAll(effect => { AnimItemDataType copy = CopyEffect(effect, new AnimItemDataType()); copy.TimenodeID = ++m_LastTimenodeID; int target; if (m_EffectObjects.TryGetValue(effect.TimenodeID, out target)) m_EffectObjects[copy.TimenodeID] = target; return copy; });
+        m_Effects[toGuid] = effects.ConvertAll(effect => { AnimItemDataType copy = CopyEffect(effect, new AnimItemDataType()); copy.TimenodeID = ++m_LastTimenodeID; int target; if (m_EffectObjects.TryGetValue(effect.TimenodeID, out target)) m_EffectObjects[copy.TimenodeID] = target; TalretecParameterSet option; if (m_EffectOptions.TryGetValue(effect.TimenodeID, out option)) option.Clone(m_EffectOptions[copy.TimenodeID] = new TalretecParameterSet(12332)); return copy; });
     }
 
     internal int GetSectionCount() { return m_Sections.Count; }
