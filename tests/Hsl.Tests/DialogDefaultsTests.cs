@@ -4,8 +4,10 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
+using System.Xml;
 using HslAppModule;
 using Talretec.Controls;
+using Talretec.Controls.Manager;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 using Xunit;
@@ -22,7 +24,12 @@ namespace Hsl.Tests
     {
         private const int SavePdfSettings = 53780, PdfSettingsSet = 546;
         // SavePDFSettingDlg.ItemId
-        private const int SaveRange = 0, Partial = 1, EndPageNum = 3, SaveTarget = 4, PrintOrder = 9, NoteLine = 12;
+        private const int SaveRange = 0, Partial = 1, EndPageNum = 3, SaveTarget = 4, PrintOrder = 9, NoteLine = 12, HandoutDirection = 14;
+        private const int Options = 34816, OptionsSet = 563;
+        // The option groups ConfigDlgActor's converter reads (edit, file, font, user information,
+        // other) and the display unit among the other options, in the dialog (ConfigDlg.ItemId).
+        private static readonly int[] OptionGroups = { 16384, 16385, 16386, 16387, 16388 };
+        private const int OtherOptions = 16388, DisplayUnit = 44;
 
         private readonly HslFrameProxy frame = HslAppProxy.GetInstance().CreateNewFrame();
 
@@ -76,11 +83,11 @@ namespace Hsl.Tests
         /// <summary>
         /// A converter that asks the running program (HslApp, whose frame holds WPF fields) stops
         /// at a TypeLoadException under Mono (up to there it has read the defaults), and Mono then
-        /// refuses the frame's type to every class loaded from the same file: the commands run in
-        /// a domain of their own, on shadow copies of the assemblies.
+        /// refuses the frame's type to every class loaded from the same file: such a converter runs
+        /// in a domain of its own, on shadow copies of the assemblies. What the callback leaves
+        /// under its name comes back.
         /// </summary>
-        [Fact]
-        public void Every_dialog_command_opens_on_the_defaults_of_its_action_through_its_actors_converter()
+        private static T InOwnDomain<T>(CrossAppDomainDelegate callback)
         {
             AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
             setup.ShadowCopyFiles = "true";
@@ -88,14 +95,20 @@ namespace Hsl.Tests
             AppDomain domain = AppDomain.CreateDomain(nameof(DialogDefaultsTests), null, setup);
             try
             {
-                domain.DoCallBack(OpenEveryDialogCommand);
-                Assert.Empty((string[])domain.GetData(nameof(OpenEveryDialogCommand)));
+                domain.DoCallBack(callback);
+                return (T)domain.GetData(callback.Method.Name);
             }
             finally
             {
                 AppDomain.Unload(domain);
                 Directory.Delete(setup.CachePath, true);
             }
+        }
+
+        [Fact]
+        public void Every_dialog_command_opens_on_the_defaults_of_its_action_through_its_actors_converter()
+        {
+            Assert.Empty(InOwnDomain<string[]>(OpenEveryDialogCommand));
         }
 
         /// <summary>The commands whose dialog's set cannot be made, with what went wrong.</summary>
@@ -130,13 +143,86 @@ namespace Hsl.Tests
         }
 
         /// <summary>
-        /// SavePDFSettingDlg.IsValidNumber checks each slide of a custom range against item 3 (the
-        /// WPF dialog itself does not load here): a range may name the presentation's slides.
+        /// SavePDFSettingDlg reads the save range, the save target and the handout direction by
+        /// value, and the note line with IsChecked.Value after Binder.BindCheck, which leaves the
+        /// check undetermined without its item; IsValidNumber checks each slide of a custom range
+        /// against item 3 (the WPF dialog itself does not load here): the dialog's set holds each
+        /// on the defaults alone (in a domain no earlier run of the action has gone over), and a
+        /// range may name the presentation's slides.
         /// </summary>
         [Fact]
-        public void Save_pdf_settings_end_a_custom_range_at_the_presentations_last_slide()
+        public void Save_pdf_settings_open_on_every_item_read_by_value_and_end_a_custom_range_at_the_last_slide()
         {
+            Assert.Empty(InOwnDomain<int[]>(MissingPdfSettings));
             Assert.Equal(3, OpenPdfSettings().GetUInt(EndPageNum));
+        }
+
+        /// <summary>The items SavePDFSettingDlg reads by value that its set lacks.</summary>
+        private static void MissingPdfSettings()
+        {
+            using (var presentation = new DialogDefaultsTests())
+            {
+                TalretecParameterSet dlg = presentation.OpenPdfSettings();
+                AppDomain.CurrentDomain.SetData(nameof(MissingPdfSettings), new[] { SaveRange, EndPageNum, SaveTarget, NoteLine, HandoutDirection }.Where(item => !dlg.ItemExist(item)).ToArray());
+            }
+        }
+
+        /// <summary>
+        /// Tools > Options of a new installation whose culture is en-US (no unit stored in its
+        /// settings, so Engine.DefaultUnit gives inches): the action's set holds every option group,
+        /// so the converter fills the dialog from them and from the program's own settings, the
+        /// start launcher's among them, rather than leaving items that OK writes back as 0 (the
+        /// launcher switched off, the display unit millimeters); the display unit combo selects the
+        /// program's unit (OK's ToEngineSetEtc adds back the 1 that ToDlgSetEtc takes). Past the
+        /// other group's own items the converter asks the running program (HslApp) for the launcher,
+        /// which does not load under Mono: the launcher's item and OK are not run here.
+        /// </summary>
+        [Fact]
+        public void Options_open_on_every_option_group_and_the_programs_display_unit()
+        {
+            Assert.Equal(new[] { "Inches (in)" }, InOwnDomain<string[]>(OpenOptions));
+        }
+
+        /// <summary>
+        /// The option groups the set of Options lacks, then the item of ConfigDlg's display unit
+        /// combo that the converter's ToDlgSetEtc (run as far as Mono goes) selects.
+        /// </summary>
+        private static void OpenOptions()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            var engine = (Engine)FormatterServices.GetUninitializedObject(typeof(Engine));
+            var paths = new PathManager();
+            paths.Init(null, "hoffice", "120", "HShow", cultureName: "en-US");
+            typeof(Engine).GetProperty("PathManager").SetValue(engine, paths);
+            engine.RecentManager = new HslRecentManager { IniManager = new IniManager(Path.Combine(folder, "recentInfo.xml")) };
+            var framework = (HslOfficeFramework)FormatterServices.GetUninitializedObject(typeof(HslOfficeFramework));
+            typeof(Framework).GetProperty("Engine").SetValue(framework, engine);
+            engine.Framework = framework;
+            HslAppProxy.GetInstance().CreateInstance(framework, null, null, null, null, null, null);
+            Type actor = typeof(HslCommandParser).Assembly.GetType("Hsl.Actor.Tool.ConfigDlgActor", true);
+            using (var presentation = new DialogDefaultsTests())
+            using (TalretecAction action = HslActionManager.GetInstance().CreateAction(presentation.frame.GetMarker(), Options))
+            {
+                var set = new TalretecParameterSet(OptionsSet);
+                var dlg = new TalretecParameterSet(0);
+                Assert.True(action.GetDefault(set));
+                IParameterSetConverter converter = Converter(actor, OptionsSet);
+                try
+                {
+                    converter.GetType().GetMethod("ToDlgSetEtc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(converter, new object[] { set.GetItemSet(OtherOptions), dlg });
+                }
+                catch (TargetInvocationException e) when (e.InnerException is TypeInitializationException || e.InnerException is TypeLoadException)
+                {
+                    // HslApp, asked for the start launcher's flag.
+                }
+                XmlDocument layout = new XmlDocument();
+                layout.Load(Path.Combine(FrameDescriptionTests.Source, "..", "UxXml", "Drameza2016", "HShow", "Dlg", "hshow_config_dlg.xml"));
+                XmlNodeList units = layout.SelectSingleNode("//*[@id='IDC_DisplayUnit']").SelectNodes("*");
+                AppDomain.CurrentDomain.SetData(nameof(OpenOptions), OptionGroups.Where(group => set.GetItemSet(group) == null).Select(group => "no option group " + group)
+                    .Concat(new[] { dlg.ItemExist(DisplayUnit) ? units[dlg.GetUInt(DisplayUnit)].Attributes["caption"].Value : "no display unit" }).ToArray());
+            }
+            Directory.Delete(folder, true);
         }
 
         /// <summary>

@@ -1,8 +1,9 @@
 // Stand-in for the engine's dialog defaults: the items the dialog actions of the presentation
 // program hand their dialogs, as the frame's presentation has them (its slides, their hidden flags,
-// the working slide), where the action's converter or its dialog reads them without a check; the
-// last set the action ran with goes over them (HslActionManager.CreateAction). The stand-in keeps
-// no custom shows, voices or theme colours, so those lists and schemes are empty.
+// the working slide) and the program's options as a new installation has them, where the action's
+// converter or its dialog reads them without a check; the last set the action ran with goes over
+// them (HslActionManager.CreateAction). The stand-in keeps no custom shows, voices, theme colours
+// or line-break rules (it lays out no text), so those lists and schemes are empty or left out.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,6 +40,27 @@ namespace HslAppModule
       // Header and footer on slides (16384), handouts (16385) and notes (16386): no date (16384), header
       // (16390), number (16392) or footer (16393); the title slide keeps them (16387).
       { 34159, frame => Items(16384, Items(16384, 0, 16392, 0, 16393, 0), 16385, Items(16384, 0, 16390, 0, 16392, 0, 16393, 0), 16386, Items(16384, 0, 16390, 0, 16392, 0, 16393, 0), 16387, 0) },
+      // Options and Input rule (ConfigDlgActor's converter reads an option group only when it is
+      // there, and leaves the dialog's items of a missing one unset, which OK writes as 0): outside a
+      // shared editing session (16389); edit (16384): 20 undo levels (16384), the drawing tool not
+      // kept (16385), title and body text fitted to their placeholders (16386, 16387), the paste
+      // options button (16388), no temporary copies in the recent list (16389), web addresses made
+      // links (16390) and quotes made smart (16391); file (16385): recovery saved every 10 minutes
+      // (16384, 16385) and after 30 idle seconds (16386, 16387), HslAutoSave's periods, no backup
+      // (16389) nor its folder (16397), no password kept (16390), a warning on saving to a temporary
+      // folder (16391), the first save format (16394), no master clean-up question (16395), the
+      // personal templates' folder the converter makes (16398), no embedded fonts (16399, 16400);
+      // no user information yet (16387); font (16386): substitution on (16388); other (16388): live
+      // preview (16386), effects printed (16388) with their transparency (16389), the malware
+      // blocker (16391), the program's display unit (16392), no PDF printer driver (16385, 16394)
+      // and the selection helper (16395). The recent files, fonts, tips and the start launcher are
+      // the program's own settings, which the converter reads beside these.
+      { 34816, frame => Items(16389, 0,
+          16384, Items(16384, 20, 16385, 0, 16386, 1, 16387, 1, 16388, 1, 16389, 0, 16390, 1, 16391, 1),
+          16385, Items(16384, 1, 16385, 10, 16386, 1, 16387, 30, 16389, 0, 16397, string.Empty, 16390, 0, 16391, 1, 16394, 0, 16395, 0, 16398, string.Empty, 16399, 0, 16400, 0),
+          16387, Items(16384, string.Empty, 16385, string.Empty, 16386, string.Empty, 16387, string.Empty),
+          16386, Items(16388, 1),
+          16388, Items(16386, 1, 16388, 0, 16389, 0, 16391, 1, 16392, DefaultUnit(), 16385, string.Empty, 16394, Strings(), 16395, 1)) },
     };
 
     /// <summary>
@@ -56,6 +78,18 @@ namespace HslAppModule
         filled.Clone(set);
       }
       return true;
+    }
+
+    /// <summary>
+    /// The program's default unit (Talretec.Controls.UnitType, the numbers the Options converter
+    /// counts its display units by): the framework engine's DefaultUnit, which is the unit stored in
+    /// the program's settings or else its culture's; centimeters for an engine run without the
+    /// program's framework.
+    /// </summary>
+    private static int DefaultUnit()
+    {
+      Talretec.Controls.Framework framework = HslAppProxy.GetInstance().Framework as Talretec.Controls.Framework;
+      return (int)(framework != null && framework.Engine != null ? framework.Engine.DefaultUnit : Talretec.Controls.UnitType.Centimeter);
     }
 
     private static IEnumerable<int> Slides(HslFrameProxy frame) { return Enumerable.Range(0, frame.GetSlidePageCount()); }
