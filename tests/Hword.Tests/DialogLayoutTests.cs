@@ -140,6 +140,17 @@ namespace Hword.Tests
         }
 
         /// <summary>
+        /// The word processor's paths, as the framework sets them for Doc.exe in the test's folder.
+        /// </summary>
+        private static PathManager Paths()
+        {
+            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+            var pathManager = new PathManager();
+            pathManager.Init(null, "hoffice", "120", "Hword");
+            return pathManager;
+        }
+
+        /// <summary>
         /// The dialog layout as UxXmlLoader.LoadDialog reads it (DlgFileMap, then XmlUtil).
         /// </summary>
         private static XmlNode LayoutRoot(DlgFileMap map, string layout)
@@ -184,10 +195,7 @@ namespace Hword.Tests
         [Fact]
         public void Combos_and_option_groups_hold_the_items_their_code_counts()
         {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var pathManager = new PathManager();
-            pathManager.Init(null, "hoffice", "120", "Hword");
-            using (var map = new DlgFileMap(pathManager))
+            using (var map = new DlgFileMap(Paths()))
             {
                 string borders = File.ReadAllText(Path.Combine(Source, "Dlg", "PageBordersDlg.cs"));
                 Func<string, int> tags = combo => Regex.Matches(borders, @"(?<![\w.])" + Regex.Escape(combo) + @"\.SetItemData\(").Count;
@@ -222,10 +230,7 @@ namespace Hword.Tests
         [MemberData(nameof(Dialogs))]
         public void Layout_holds_every_widget_its_code_looks_up(string layout, string classNames)
         {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var pathManager = new PathManager();
-            pathManager.Init(null, "hoffice", "120", "Hword");
-
+            PathManager pathManager = Paths();
             XmlNode root;
             using (var map = new DlgFileMap(pathManager))
             {

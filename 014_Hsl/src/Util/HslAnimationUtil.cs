@@ -71,27 +71,30 @@ namespace Hsl.Util
         /// <summary>The entry of its motion path option list that gives a path effect; -1 for an effect no list gives.</summary>
         public static int GetPathTypeSelectIndex(int optionMainType)
         {
-            foreach (KeyValuePair<string, int[]> list in PathTypeLists)
-            {
-                int index = System.Array.IndexOf(list.Value, optionMainType);
-                if (index >= 0)
-                {
-                    return index;
-                }
-            }
-            return -1;
+            int index;
+            FindPathTypeList(optionMainType, out index);
+            return index;
         }
 
         /// <summary>Name of the data source of the motion path option list that gives a path effect; null for an effect no list gives.</summary>
         public static string GetPathTypeImageString(int optionMainType)
         {
+            int index;
+            return FindPathTypeList(optionMainType, out index);
+        }
+
+        /// <summary>The data source of the list that gives a path effect, with the effect's entry there; null and -1 for none.</summary>
+        private static string FindPathTypeList(int optionMainType, out int index)
+        {
             foreach (KeyValuePair<string, int[]> list in PathTypeLists)
             {
-                if (System.Array.IndexOf(list.Value, optionMainType) >= 0)
+                index = System.Array.IndexOf(list.Value, optionMainType);
+                if (index >= 0)
                 {
                     return list.Key;
                 }
             }
+            index = -1;
             return null;
         }
 
