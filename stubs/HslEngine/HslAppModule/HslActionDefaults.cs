@@ -22,10 +22,10 @@ namespace HslAppModule
       { 53780, frame => Items(4, Items(9, 0, 14, 0, 12, 0, 13, 0, 26, frame.GetSlidePageCount(), 27, 0, 28, 0, 29, 0)) },
       // The show's slide list: each slide's title (20), then the entry the list leaves out, and the
       // working slide (21).
-      { 53469, frame => Items(20, Strings(Slides(frame).Select(SlideTitle).Concat(new[] { string.Empty })), 21, frame.GetSlidePageIndex()) },
+      { 53469, frame => Items(20, Strings(Slides(frame).Select(i => frame.GetSlidePageTitle(i, false)).Concat(new[] { string.Empty })), 21, frame.GetSlidePageIndex()) },
       // A custom show: the slides to choose from (each its title and hidden flag) and the custom shows there are.
       { 34319, frame => Items(ParameterSetId_SlideShowCustom.CandidateSlideShow, Items(ParameterSetId_CandidateSlideShow.Slides, Sets(Slides(frame).Select(i =>
-          Items(ParameterSetId_Slide.SlideName, SlideTitle(i), ParameterSetId_Slide.SlideType, frame.IsSlideHide(i) ? 1 : 0)))),
+          Items(ParameterSetId_Slide.SlideName, frame.GetSlidePageTitle(i, false), ParameterSetId_Slide.SlideType, frame.IsSlideHide(i) ? 1 : 0)))),
         ParameterSetId_SlideShowCustom.SubsetSlideShow, Items(ParameterSetId_SubsetSlideShow.Subsets, Strings())) },
       // Web page options: the custom shows' names (28678, at 16384) and the slide count a range may
       // reach (28679).
@@ -93,9 +93,6 @@ namespace HslAppModule
     }
 
     private static IEnumerable<int> Slides(HslFrameProxy frame) { return Enumerable.Range(0, frame.GetSlidePageCount()); }
-
-    /// <summary>The stand-in keeps no slide text: a slide's title is its number.</summary>
-    private static string SlideTitle(int index) { return "Slide " + (index + 1); }
 
     /// <summary>A set of the item id and value pairs: a number, a text, a set or an array each.</summary>
     private static TalretecParameterSet Items(params object[] pairs)

@@ -2,8 +2,10 @@
 // engine actions the program's commands name. Slide actions (insert, duplicate, hide, remove,
 // move, move between slides, change the working slide, transition, animation effect, add and
 // rename section) edit the frame's in-memory document (an effect gallery's change action gives
-// the selection's effect its preset, or adds it to a selected object without one, and an effect
-// options list's entry gives the selection's effects that direction); the theme
+// the selection's effect its preset, or adds it to a selected object without one, an effect
+// options list's entry gives the selection's effects that direction, and a "more effects"
+// dialog's apply adds or changes the selected object's effect as the gallery does); the font
+// changer's replace gives the document's text the new font; the theme
 // actions give the document the theme of the theme list item's set; insert text box, shape and
 // picture add the object to the working slide and select it (the text box actions leave their
 // kind as the shape to add, which a shape insert or its cancel clears); new, open, save and save
@@ -69,6 +71,24 @@ namespace HslAppModule
     /// <summary>The effect options lists' entries (the direction list's actor runs the first plus the entry's index): the selection's effects keep that direction.</summary>
     public const int ActionOptionSetBegin = 36272;
     public const int ActionOptionSetEnd = 36282;
+    /// <summary>
+    /// The "more effects" dialogs' apply and preview (AnimationEtcBaseDlgActor's set): on apply
+    /// (MoreEffectApplyItem not 0) with the selection's shapes at MoreEffectShapesItem, the effect
+    /// at MoreEffectIndexItem across the groups of the kind at MoreEffectKindItem
+    /// (HslActionUtil.GetEtcEffectId) is given to the selection's effects in place of their preset
+    /// (MoreEffectChangeItem not 0) or added to the selected object, as the gallery's change and add
+    /// actions do; a preview shows nothing and changes nothing.
+    /// </summary>
+    public const int ActionMoreEffect = 34332;
+    public const int MoreEffectKindItem = 28675;
+    public const int MoreEffectIndexItem = 28677;
+    public const int MoreEffectChangeItem = 28679;
+    public const int MoreEffectShapesItem = 28680;
+    public const int MoreEffectApplyItem = 28681;
+    /// <summary>Replaces the font at item ReplaceFontItem with the one at ReplaceFontNewItem in the document (the font changer's Replace).</summary>
+    public const int ActionReplaceFont = 33863;
+    public const int ReplaceFontItem = 16384;
+    public const int ReplaceFontNewItem = 16385;
     public const int ActionAddSection = 34177;
     /// <summary>Renames the chosen section to the name at item SectionNameItem; its defaults hold the name and, at SectionNamesItem, every section's name.</summary>
     public const int ActionRenameSection = 34178;
@@ -104,6 +124,8 @@ namespace HslAppModule
     private static readonly Dictionary<int, uint> s_EffectClasses = new Dictionary<int, uint> { { ActionAddEntranceEffect, 0 }, { ActionAddEmphasisEffect, 2 }, { ActionAddExitEffect, 1 }, { ActionAddPathEffect, 3 }, { 36024, 3 }, { 36025, 3 } };
     /// <summary>The preset class of each change action's effect; 36088 and 36089 change to the last two motion paths.</summary>
     private static readonly Dictionary<int, uint> s_ChangeEffectClasses = new Dictionary<int, uint> { { ActionChangeEntranceEffect, 0 }, { ActionChangeEmphasisEffect, 2 }, { ActionChangeExitEffect, 1 }, { ActionChangePathEffect, 3 }, { 36088, 3 }, { 36089, 3 } };
+    /// <summary>The preset class of the "more effects" dialogs' kinds (HslAnimationDef.AnimationType: entrance 1, emphasis 2, exit 3, motion path 4).</summary>
+    private static readonly Dictionary<int, uint> s_MoreEffectClasses = new Dictionary<int, uint> { { 1, 0 }, { 2, 2 }, { 3, 1 }, { 4, 3 } };
     /// <summary>The layout (HslLayoutManager's numbers: 4 slide master, 5 handout master, 6 notes master, 8 normal) each view action shows; closing a master view goes back to the normal view.</summary>
     private static readonly Dictionary<int, int> s_ViewLayouts = new Dictionary<int, int> { { ActionSlideMaster, 4 }, { ActionHandoutMaster, 5 }, { ActionNoteMaster, 6 }, { ActionNormalView, HslUIHelper.LayoutType.SLIDE_EDIT }, { ActionCloseMaster, HslUIHelper.LayoutType.SLIDE_EDIT } };
     private static readonly HslActionManager s_Instance = new HslActionManager();
@@ -112,7 +134,7 @@ namespace HslAppModule
     /// <summary>The handled actions that fill their set with the document's values before a dialog opens on it.</summary>
     private readonly Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>> m_Defaults = new Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>>();
     /// <summary>The handled actions that take a parameter set.</summary>
-    private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs, ActionTransition, ActionAddEntranceEffect, ActionAddEmphasisEffect, ActionAddExitEffect, ActionAddPathEffect, 36024, 36025, ActionChangeEntranceEffect, ActionChangeEmphasisEffect, ActionChangeExitEffect, ActionChangePathEffect, 36088, 36089, ActionRenameSection, ActionInsertShape, ActionInsertPicture, ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage };
+    private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs, ActionTransition, ActionAddEntranceEffect, ActionAddEmphasisEffect, ActionAddExitEffect, ActionAddPathEffect, 36024, 36025, ActionChangeEntranceEffect, ActionChangeEmphasisEffect, ActionChangeExitEffect, ActionChangePathEffect, 36088, 36089, ActionMoreEffect, ActionReplaceFont, ActionRenameSection, ActionInsertShape, ActionInsertPicture, ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage };
     /// <summary>The handled actions that run without a document (from the launcher).</summary>
     private static readonly HashSet<int> s_WithoutDocument = new HashSet<int> { ActionNew, ActionOpen };
 
@@ -176,6 +198,17 @@ namespace HslAppModule
         int index = action - ActionOptionSetBegin;
         m_Handlers[action] = (frame, set) => frame.SetEffectDirection(index);
       }
+      m_Handlers[ActionMoreEffect] = (frame, set) =>
+      {
+        if (set == null || set.GetUInt(MoreEffectApplyItem) == 0)
+          return set != null;
+        TalretecParameterArray shapes = set.GetItemArray(MoreEffectShapesItem);
+        uint effectId, presetClass;
+        if (shapes == null || shapes.GetCount() == 0 || !s_MoreEffectClasses.TryGetValue(set.GetUInt(MoreEffectKindItem), out presetClass) || !HslActionUtil.GetEtcEffectId(set.GetUInt(MoreEffectKindItem), set.GetInt(MoreEffectIndexItem), out effectId))
+          return false;
+        return set.GetUInt(MoreEffectChangeItem) != 0 ? frame.ChangeEffect(presetClass, effectId) : frame.AddEffect(presetClass, effectId);
+      };
+      m_Handlers[ActionReplaceFont] = (frame, set) => set != null && frame.ReplaceFont(set.GetString(ReplaceFontItem), set.GetString(ReplaceFontNewItem));
       m_Handlers[ActionAddSection] = (frame, set) => frame.AddSection();
       m_Handlers[ActionRenameSection] = (frame, set) => set != null && frame.RenameSection(set.GetString(SectionNameItem));
       m_Defaults[ActionRenameSection] = (frame, set) => frame.GetSectionNames(set, SectionNameItem, SectionNamesItem);

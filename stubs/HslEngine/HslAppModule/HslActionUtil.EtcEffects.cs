@@ -22,6 +22,33 @@ namespace HslAppModule
       { 4, new[] { 5, 10, 12, 3 } },
     };
 
+    /// <summary>
+    /// The preset numbers of each kind's effects across the groups, where the program numbers
+    /// them: the basic group is the kind's gallery (HslAnimationDef's tables), the motion paths'
+    /// other groups the option lists' paths (AnimationOptionShapesListActor's shapes, the line,
+    /// arc and turn families by direction as AnimationOptionPathListActor gives them, the repeats).
+    /// </summary>
+    private static readonly Dictionary<int, uint[]> s_EffectIds = new Dictionary<int, uint[]>
+    {
+      { 1, new uint[] { 1, 10, 2, 22, 16, 21, 14, 23, 3, 4, 5, 6, 8, 9, 13, 18, 20, 24 } },
+      { 2, new uint[] { 8, 6, 9, 1, 7, 3, 26, 27 } },
+      { 3, new uint[] { 1, 10, 2, 22, 16, 21, 14, 23, 9, 24 } },
+      { 4, new uint[] { 123, 124, 122, 4, 5, 18, 13, 21, 19, 24, 25, 17, 22, 20, 16, 123, 138, 133, 140, 124, 134, 129, 141, 122, 125, 139, 127, 101, 100, 102 } },
+    };
+    /// <summary>The number the stand-in gives an effect the program does not number (an entrance, emphasis or exit effect past the basic group): this plus its index across the groups.</summary>
+    private const uint UnnumberedEffectBase = 1000;
+
+    /// <summary>The preset number of the effect at index across a kind's groups (as the "more effects" dialog's actor counts a pick); false past the kind's last effect.</summary>
+    public static bool GetEtcEffectId(int type, int index, out uint effectId)
+    {
+      uint[] ids;
+      effectId = 0;
+      if (index < 0 || index >= GetAnimationEffectItemCount(type) || !s_EffectIds.TryGetValue(type, out ids))
+        return false;
+      effectId = index < ids.Length ? ids[index] : UnnumberedEffectBase + (uint)index;
+      return true;
+    }
+
     /// <summary>The number of effects of a kind, all groups together (0 for a kind without effects).</summary>
     public static int GetAnimationEffectItemCount(int type)
     {

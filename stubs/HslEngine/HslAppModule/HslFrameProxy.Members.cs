@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 using TalretecParameterSetModule;
@@ -56,7 +57,14 @@ namespace HslAppModule
     public int GetSelectShapeAnimationDuration() { return StandInState.Get<int>(this, "SelectShapeAnimationDuration"); }
     public int GetSelectShapeAnimationStartBy() { return StandInState.Get<int>(this, "SelectShapeAnimationStartBy"); }
     public int GetSelectShapeCount() { return GetObjectTypeAtFirst() != 0 ? 1 : 0; }
-    public TalretecParameterArray GetSelectShapeIDs() { return StandInState.Get<TalretecParameterArray>(this, "SelectShapeIDs"); }
+    /// <summary>The shape ids of the selection (the selected object's, HslWSSelectObjectBase's numbering); none when no object of the working slide is selected.</summary>
+    public TalretecParameterArray GetSelectShapeIDs()
+    {
+      TalretecParameterArray shapeIDs = new TalretecParameterArray(GetSelectShapeCount());
+      if (shapeIDs.GetCount() > 0)
+        shapeIDs.SetUInt(0, (int)TalretecTypeEnum.UInt, m_SelectedObject.Value + 1);
+      return shapeIDs;
+    }
     /// <summary>The shortcut map (Talretec.Controls.ShortCutMode) of the selection: shape (4) for a selected text box or shape, object (14) for a picture, none edit (18) with nothing selected; -1 (no map) without a document.</summary>
     public int GetShortCutMode()
     {
@@ -89,13 +97,27 @@ namespace HslAppModule
     public string GetSlidePageGUID(int pageIndex) { return (pageIndex >= 0 && pageIndex < m_Pages.Count) ? m_Pages[pageIndex] : null; }
     public int GetSlidePageIndex() { return m_WorkingPage; }
     public int GetSlidePageIndex(string pageGUID) { return m_Pages.IndexOf(pageGUID); }
-    public string GetSlidePageTitle(int pageIndex, bool isForceUseTitle) { return StandInState.Get<string>(this, "SlidePageTitle", pageIndex, isForceUseTitle); }
+    /// <summary>
+    /// The text of the slide's title placeholder (a p:ph of type title or ctrTitle, its paragraphs
+    /// joined by a space); a slide without one is "Slide n", or untitled ("") with isForceUseTitle.
+    /// </summary>
+    public string GetSlidePageTitle(int pageIndex, bool isForceUseTitle)
+    {
+      string guid = GetSlidePageGUID(pageIndex);
+      XElement slide;
+      if (guid == null)
+        return string.Empty;
+      XNamespace p = "http://schemas.openxmlformats.org/presentationml/2006/main", a = "http://schemas.openxmlformats.org/drawingml/2006/main";
+      XElement shape = m_SlideXml.TryGetValue(guid, out slide) ? slide.Descendants(p + "sp").FirstOrDefault(sp => sp.Descendants(p + "ph").Any(ph => (string)ph.Attribute("type") == "title" || (string)ph.Attribute("type") == "ctrTitle")) : null;
+      string title = shape == null ? string.Empty : string.Join(" ", shape.Descendants(a + "p").Select(para => string.Concat(para.Descendants(a + "t").Select(t => t.Value)).Trim()).Where(text => text.Length > 0));
+      return title.Length > 0 || isForceUseTitle ? title : "Slide " + (pageIndex + 1);
+    }
     /// <summary>Slide size in points: the package's p:sldSz (EMU / 12700), 960 x 540 (16:9) for a new document.</summary>
     public void GetSlideSize(ref float width, ref float height) { width = m_SlideWidth; height = m_SlideHeight; }
     /// <summary>Width over height of the slides.</summary>
     public double GetPageSizeRatio() { return m_SlideHeight > 0 ? m_SlideWidth / (double)m_SlideHeight : 16d / 9d; }
     public unsafe HslSoundList GetSoundList() { if (m_SoundList == null) m_SoundList = new HslSoundList(Module1.New<CHslUserSoundList>()); return m_SoundList; }
-    public HslTextFontHelper GetTextFontHelper() { return m_TextFontHelper ?? (m_TextFontHelper = new HslTextFontHelper()); }
+    public HslTextFontHelper GetTextFontHelper() { return m_TextFontHelper ?? (m_TextFontHelper = new HslTextFontHelper { Frame = this }); }
     public int GetTransitionDelayedTime() { return StandInState.Get<int>(this, "TransitionDelayedTime"); }
     public int GetTransitionDirection() { return StandInState.Get<int>(this, "TransitionDirection"); }
     public int GetTransitionDuration() { return StandInState.Get<int>(this, "TransitionDuration"); }

@@ -73,6 +73,33 @@ namespace HslAppModule
         m_Site.UpdateToolboxObjectTab(toolboxType, showTabs, selected.Key != null);
     }
 
+    /// <summary>The object types of the working slide's objects, in the order they were inserted (an object's shape id is its place there plus 1).</summary>
+    internal List<int> GetWorkingObjects()
+    {
+      string guid = GetSlidePageGUID(m_WorkingPage);
+      List<int> objects;
+      return guid != null && m_Objects.TryGetValue(guid, out objects) ? objects : new List<int>();
+    }
+
+    /// <summary>The working slide's GUID and the shape id of its selected object (0 for none).</summary>
+    internal KeyValuePair<string, uint> GetSelectedShape()
+    {
+      return new KeyValuePair<string, uint>(GetSlidePageGUID(m_WorkingPage), GetObjectTypeAtFirst() != 0 ? (uint)m_SelectedObject.Value + 1 : 0);
+    }
+
+    /// <summary>Selects the working slide's object of shapeID (nothing for an id it lacks), the frame showing its tabs as the insert actions do: the Picture tab for a picture, the Shape tab otherwise.</summary>
+    internal void SelectShape(uint shapeID)
+    {
+      List<int> objects = GetWorkingObjects();
+      int index = (int)shapeID - 1;
+      if (index < 0 || index >= objects.Count)
+        SelectObject(default(KeyValuePair<string, int>), 0, 0);
+      else if (objects[index] == HslActionManager.ObjectPicture)
+        SelectObject(new KeyValuePair<string, int>(GetSlidePageGUID(m_WorkingPage), index), 7, 64);
+      else
+        SelectObject(new KeyValuePair<string, int>(GetSlidePageGUID(m_WorkingPage), index), 8, 128);
+    }
+
     /// <summary>The working slide's transition number, 0 for none.</summary>
     public int GetTransitionID()
     {

@@ -1,6 +1,9 @@
-// Stand-in for the engine's document themes: a small built-in table of default themes, the theme the frame's document keeps, and the Format tab's theme lists over them.
+// Stand-in for the engine's document themes: a small built-in table of default themes, the theme the frame's document keeps, and the Format tab's theme lists over them; the document's fonts, its theme's and its slides'.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
+using System.Xml.Linq;
 using TalretecParameterSetModule;
 
 namespace HslAppModule
@@ -12,14 +15,60 @@ namespace HslAppModule
     /// <summary>The theme lists' action (command ThemeCurrentList and the other theme lists): the image manager draws and names their items.</summary>
     internal const int ActionThemeGallery = 33974;
 
+    /// <summary>The default themes' font scheme: the heading (major) and body (minor) fonts.</summary>
+    internal static readonly string[] DefaultThemeFonts = { "Calibri Light", "Calibri" };
+
     private string m_ThemeName = DefaultThemes[0];
     private bool m_IsThemeChanged;
+    /// <summary>The document's theme fonts (DefaultThemeFonts, as the font changer leaves them).</summary>
+    private string[] m_ThemeFonts = (string[])DefaultThemeFonts.Clone();
 
-    /// <summary>A new or opened document starts on the first default theme; the theme lists are filled again.</summary>
+    /// <summary>A new or opened document starts on the first default theme and its fonts; the theme lists are filled again.</summary>
     private void ResetTheme()
     {
       m_ThemeName = DefaultThemes[0];
+      m_ThemeFonts = (string[])DefaultThemeFonts.Clone();
       m_IsThemeChanged = true;
+    }
+
+    /// <summary>
+    /// The fonts the document uses, once each: its theme's heading and body fonts, then the
+    /// typefaces its slides' text names (a:latin, a:ea, a:cs, a:sym), leaving out the references to
+    /// the theme's fonts (+mj-lt and the like); none without a document.
+    /// </summary>
+    internal List<string> GetDocumentFonts()
+    {
+      List<string> fonts = new List<string>();
+      foreach (string font in m_IsAttached ? m_ThemeFonts.Concat(SlideTypefaces().Select(typeface => typeface.Value)) : Enumerable.Empty<string>())
+      {
+        if (font.Length > 0 && !font.StartsWith("+") && !fonts.Contains(font))
+          fonts.Add(font);
+      }
+      return fonts;
+    }
+
+    /// <summary>The font changer's replace: the theme's fonts and the slides' typefaces named font take newFont; false for a font the document does not use.</summary>
+    internal bool ReplaceFont(string font, string newFont)
+    {
+      if (string.IsNullOrEmpty(newFont) || !GetDocumentFonts().Contains(font))
+        return false;
+      for (int i = 0; i < m_ThemeFonts.Length; i++)
+      {
+        if (m_ThemeFonts[i] == font)
+          m_ThemeFonts[i] = newFont;
+      }
+      foreach (XAttribute typeface in SlideTypefaces().Where(typeface => typeface.Value == font))
+        typeface.Value = newFont;
+      m_IsModified = true;
+      return true;
+    }
+
+    /// <summary>The typeface attributes of the slides' text, slide by slide.</summary>
+    private List<XAttribute> SlideTypefaces()
+    {
+      XNamespace a = "http://schemas.openxmlformats.org/drawingml/2006/main";
+      XName[] fonts = { a + "latin", a + "ea", a + "cs", a + "sym" };
+      return m_Pages.Where(m_SlideXml.ContainsKey).SelectMany(guid => m_SlideXml[guid].Descendants()).Where(font => fonts.Contains(font.Name)).Select(font => font.Attribute("typeface")).Where(typeface => typeface != null).ToList();
     }
 
     /// <summary>Themes of a type (ThemeType: current 0, user 1, default 2): the document's own, no user themes, the default table.</summary>
@@ -54,6 +103,7 @@ namespace HslAppModule
       if (name != m_ThemeName)
       {
         m_ThemeName = name;
+        m_ThemeFonts = (string[])DefaultThemeFonts.Clone();
         m_IsModified = true;
         m_IsThemeChanged = true;
       }

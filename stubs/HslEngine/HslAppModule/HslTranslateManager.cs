@@ -4,7 +4,9 @@ namespace HslAppModule
   public partial class HslTranslateManager
   {
     public bool CheckTranslateNetworkState() { return default(bool); }
-    public System.Collections.Generic.List<string> GetDocumentLanguage() { return StandInState.Get<System.Collections.Generic.List<string>>(this, "DocumentLanguage"); }
+    // No translation service answers the stand-in, so it has no languages: null, which the
+    // translate pane takes as none and greys its language combos out for.
+    public System.Collections.Generic.List<string> GetDocumentLanguage() { return StandInState.GetOr<System.Collections.Generic.List<string>>(this, "DocumentLanguage", null); }
     public int GetEndPositionByParaIndex(object paraIndex) { return StandInState.Get<int>(this, "EndPositionByParaIndex", paraIndex); }
     public bool GetIsPaymentFlag(int p0) { return StandInState.Get<bool>(this, "IsPaymentFlag", p0); }
     public int GetLastErrorCode() { return StandInState.Get<int>(this, "LastErrorCode"); }
@@ -13,7 +15,7 @@ namespace HslAppModule
     public double GetProgressValue() { return StandInState.Get<double>(this, "ProgressValue"); }
     public string GetSlideId() { return StandInState.Get<string>(this, "SlideId"); }
     public int GetStartPositionByParaIndex(int paraIndex) { return StandInState.Get<int>(this, "StartPositionByParaIndex", paraIndex); }
-    public System.Collections.Generic.List<string> GetTranslateLanguage(int index) { return StandInState.Get<System.Collections.Generic.List<string>>(this, "TranslateLanguage", index); }
+    public System.Collections.Generic.List<string> GetTranslateLanguage(int index) { return StandInState.GetOr<System.Collections.Generic.List<string>>(this, "TranslateLanguage", null, index); }
     public void GetTranslateList(ref System.Collections.Generic.List<TranslateData> dataList) { }
     public int GetTranslateState() { return StandInState.Get<int>(this, "TranslateState"); }
     public bool IsErrorState() { return StandInState.Get<bool>(this, "ErrorState"); }

@@ -61,7 +61,8 @@ namespace HslAppModule
     public float GetFirstShapeHeight() { return StandInState.Get<float>(this, "FirstShapeHeight"); }
     public float GetFirstShapeWidth() { return StandInState.Get<float>(this, "FirstShapeWidth"); }
     public int GetFontSchemeCount(int p0) { return StandInState.Get<int>(this, "FontSchemeCount", p0); }
-    public System.Collections.Generic.List<int> GetFontSizes(string fontFaceName) { return StandInState.Get<System.Collections.Generic.List<int>>(this, "FontSizes", fontFaceName); }
+    /// <summary>The sizes the Edit tab's size list offers: the usual point sizes, for every face.</summary>
+    public System.Collections.Generic.List<int> GetFontSizes(string fontFaceName) { return new System.Collections.Generic.List<int>(HslTextFontHelper.DefaultFontSizes); }
     public int GetFormatSchemeCount(int p0) { return StandInState.Get<int>(this, "FormatSchemeCount", p0); }
     public int GetGeometryShapeType(int groupIndex, int itemIndex) { return StandInState.Get<int>(this, "GeometryShapeType", groupIndex, itemIndex); }
     public int GetGradientBrushCount() { return StandInState.Get<int>(this, "GradientBrushCount"); }
@@ -135,8 +136,10 @@ namespace HslAppModule
     public int GetShowPreviewViewState() { return StandInState.Get<int>(this, "ShowPreviewViewState"); }
     public TalretecParameterSet GetSp3DSet(ParameterType type) { return StandInState.Get<TalretecParameterSet>(this, "Sp3DSet", type); }
     public int GetStampIndex(int actionId) { return StandInState.Get<int>(this, "StampIndex", actionId); }
-    public string GetStatusBarMasterName() { return StandInState.Get<string>(this, "StatusBarMasterName"); }
-    public string GetStatusBarPageInfo() { return StandInState.Get<string>(this, "StatusBarPageInfo"); }
+    /// <summary>The status bar's master name: the document's slide master, named after its theme; empty without a document.</summary>
+    public string GetStatusBarMasterName() { return Frame != null ? Frame.GetThemeName(0, 0) ?? string.Empty : string.Empty; }
+    /// <summary>The status bar's page info: the working slide's number of the slide count ("Slide 2 of 5"); empty without a document.</summary>
+    public string GetStatusBarPageInfo() { return Frame != null && Frame.IsAttached ? string.Format("Slide {0} of {1}", Frame.GetSlidePageIndex() + 1, Frame.GetSlidePageCount()) : string.Empty; }
     public System.Collections.Generic.IList<int> GetTableBorderStyleDisableIndexes() { return StandInState.Get<System.Collections.Generic.IList<int>>(this, "TableBorderStyleDisableIndexes"); }
     public System.Collections.Generic.IList<int> GetTableBorderStyleIndexes() { return StandInState.Get<System.Collections.Generic.IList<int>>(this, "TableBorderStyleIndexes"); }
     public int GetTableDashStyleIndex() { return StandInState.Get<int>(this, "TableDashStyleIndex"); }

@@ -24,7 +24,8 @@ namespace HslAppModule
     public double GetPageSizeRatio() { return Frame != null ? Frame.GetPageSizeRatio() : 16d / 9d; }
     /// <summary>The size a slide's thumbnail is made at, the zoom's base: 160 pixels wide, of the slide's shape.</summary>
     public System.Windows.Size GetRenderThumbnailSize() { return StandInState.GetOr(this, "RenderThumbnailSize", new System.Windows.Size(160, 160 / GetPageSizeRatio())); }
-    public System.Collections.Generic.List<int> GetSelectPageIndexs() { return StandInState.Get<System.Collections.Generic.List<int>>(this, "SelectPageIndexs"); }
+    /// <summary>The slides picked in the thumbnails: the working slide, where AddSelectPage puts a pick; none without a document.</summary>
+    public System.Collections.Generic.List<int> GetSelectPageIndexs() { int index = GetWorkingPageIndex(); return index >= 0 ? new System.Collections.Generic.List<int> { index } : new System.Collections.Generic.List<int>(); }
     /// <summary>The section picked in the thumbnails, -1 when a slide is picked instead.</summary>
     public int GetSelectSlideSectionIndex() { return Frame != null ? Frame.SelectedSection : -1; }
     public int GetSlideLayoutCount(string masterGuid) { return StandInState.Get<int>(this, "SlideLayoutCount", masterGuid); }

@@ -10,7 +10,8 @@ namespace HslAppModule
     /// <summary>The frame's animation list, which HslWSAnimationBase reads: the working slide's effects.</summary>
     public object GetAnimationBase() { return Frame; }
     public object GetCommentBase() { return StandInState.Get<object>(this, "CommentBase"); }
-    public object GetSelectObjectBase() { return StandInState.Get<object>(this, "SelectObjectBase"); }
+    /// <summary>The frame's object list, which HslWSSelectObjectBase reads: the working slide's objects.</summary>
+    public object GetSelectObjectBase() { return Frame; }
     public HslWSItem GetUserCatalog() { return StandInState.Get<HslWSItem>(this, "UserCatalog"); }
     public void SetSite(IHslWorkspaceSite workspaceSite) { Site = workspaceSite; }
   }
