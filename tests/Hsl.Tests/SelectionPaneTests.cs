@@ -9,7 +9,7 @@ namespace Hsl.Tests
 {
     /// <summary>
     /// Edit > Selection pane on a slide with a text box and a shape: the list as
-    /// SelectObjectListUpdater reads it (SelectObjectList.cs:214, :234-237, :335-350: the objects
+    /// SelectObjectListUpdater reads it (SelectObjectList.cs:214, :234-237, :334-350: the objects
     /// reversed, each one's caption, hidden and locked flags) and a pick there as
     /// SelectObjectListActor hands it on (SelectObjectListActor.cs:28, :38-49).
     /// </summary>
