@@ -59,9 +59,11 @@ namespace Hsl.Tests
             return effect;
         }
 
+        /// <summary>The dialog greys out no text effect for a text box (AnimationEtcBaseDlg.cs:634-640), and Fly in from its basic list animates the text box.</summary>
         [Fact]
         public void A_more_entrance_effect_is_added_to_the_selected_object()
         {
+            Assert.True(HslEnableUtilHelper.ContainsTextObjectShape(proxy));
             Assert.True(Pick(HslAnimationDef.AnimationType.AnimationTypeAppear, false, "IDC_BaseEffectList", 2, true));
 
             Assert.Equal((uint)HslAnimationDef.HslAnimationEntranceEffect.eEntrance_FlyIn, Effect(0).PresetID);
