@@ -385,14 +385,18 @@ namespace HwordDefine
         {
             TABLEADER_HEAVY = 5,
         }
+        /// <summary>
+        /// The engine's display units, numbered as the Options dialog's unit combo counts them
+        /// from 1 and HorizontalLineDlg reads them.
+        /// </summary>
         public enum UnitType
         {
-            UNIT_CENTIMETER = 0,
-            UNIT_HEAN_PICA = 1,
-            UNIT_INCH = 2,
-            UNIT_MILI = 3,
-            UNIT_PIXEL = 4,
-            UNIT_POINT = 5,
+            UNIT_POINT = 1,
+            UNIT_MILI = 2,
+            UNIT_CENTIMETER = 3,
+            UNIT_INCH = 4,
+            UNIT_HEAN_PICA = 5,
+            UNIT_PIXEL = 6,
         }
         /// <summary>
         /// How text flows around an object.

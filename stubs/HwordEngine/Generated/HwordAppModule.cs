@@ -163,7 +163,7 @@ namespace HwordAppModule
             // An id given as an enum or any integer type is kept under its number, as the
             // GetProperty(uint, …) reads look it up.
             object id = p0 is global::System.IConvertible && !(p0 is string) ? (object)global::System.Convert.ToInt64(p0) : p0;
-            global::HwordAppModule.StandInState.Set(this, "Property" + ":" + id, p1);
+            global::HwordAppModule.StandInState.Set(Properties, "Property" + ":" + id, p1);
         }
         public void LoadAppState()
         {
@@ -197,7 +197,7 @@ namespace HwordAppModule
         }
         public string GetProperty(uint p0)
         {
-            return global::HwordAppModule.StandInState.Get<string>(this, "Property" + ":" + p0);
+            return global::HwordAppModule.StandInState.Get<string>(Properties, "Property" + ":" + p0);
         }
         public void NotifyDocumentPreview(string p0, global::System.IntPtr p1)
         {
@@ -417,26 +417,6 @@ namespace HwordAppModule
     {
         public const int GradientStopList = 1;
     }
-    public partial class FindReplace
-    {
-        public void EnumFoundRange()
-        {
-        }
-        public void UpdateFoundRangeIndex()
-        {
-        }
-        public int GetFoundRangeCount()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "FoundRangeCount");
-        }
-        public string GetFoundRangeString(int p0)
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "FoundRangeString" + ":" + p0);
-        }
-        public void GotoFoundRange(int p0)
-        {
-        }
-    }
     public partial class FrameDialogBoxEndCode
     {
         public const int Ok = 1;
@@ -630,10 +610,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "DocumentProtectionState");
         }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetDocPropertiesSet()
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "DocPropertiesSet");
-        }
     }
     public partial class HwordDocProxy
     {
@@ -693,10 +669,6 @@ namespace HwordAppModule
         {
             global::HwordAppModule.StandInState.Set(this, "ReadOnlyFile", p0);
         }
-        public string GetLocalFilePath()
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "LocalFilePath");
-        }
         public global::TalretecParameterSetModule.TalretecParameterSet GetStatisticInfo(global::TalretecParameterSetModule.TalretecParameterSet p0)
         {
             return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "StatisticInfo" + ":" + p0);
@@ -750,10 +722,6 @@ namespace HwordAppModule
                 global::HwordAppModule.StandInState.Set(this, "TranslateManager", manager);
             }
             return manager;
-        }
-        public global::HwordAppModule.FindReplace GetFindReplace(global::HwordAppModule.HwordMarkerProxy p0)
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.FindReplace>(this, "FindReplace" + ":" + p0);
         }
         public global::HwordAppModule.HwordUIImageManager GetUIImageManager()
         {
@@ -891,10 +859,6 @@ namespace HwordAppModule
         }
         public void ChangeFFDDListItem(string p0)
         {
-        }
-        public object GetFFDataType()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "FFDataType");
         }
         public bool IsCaretInTable()
         {
@@ -1115,7 +1079,8 @@ namespace HwordAppModule
         }
         public string GetCurrentHangul(bool p0)
         {
-            return global::HwordAppModule.StandInState.Get<string>(this, "CurrentHangul" + ":" + p0);
+            // Null when no Hangul is left to convert: the conversion loops until it gets none.
+            return global::HwordAppModule.StandInState.Get<object>(this, "CurrentHangul" + ":" + p0) as string;
         }
         public bool IsCurrentHangulJamo()
         {
@@ -1355,7 +1320,8 @@ namespace HwordAppModule
         }
         public string[] GetTranslateLanguage(int p0)
         {
-            return global::HwordAppModule.StandInState.Get<string[]>(this, "TranslateLanguage" + ":" + p0);
+            // Null while the translation service gives no languages: the pane then disables its combo.
+            return global::HwordAppModule.StandInState.Get<object>(this, "TranslateLanguage" + ":" + p0) as string[];
         }
         public void SetTranslateLanguageCode(int p0)
         {
@@ -1363,7 +1329,8 @@ namespace HwordAppModule
         }
         public string[] GetDocumentLanguage()
         {
-            return global::HwordAppModule.StandInState.Get<string[]>(this, "DocumentLanguage");
+            // Null too, for the same reason.
+            return global::HwordAppModule.StandInState.Get<object>(this, "DocumentLanguage") as string[];
         }
         public bool IsServiceInfoFlags(int p0)
         {
@@ -1482,10 +1449,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<double>(this, "CurrentFontSize");
         }
-        public string GetCurrentFont()
-        {
-            return global::HwordAppModule.StandInState.Get<string>(this, "CurrentFont");
-        }
         public bool IsSafeFont(string p0, int p1)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "SafeFont" + ":" + p0 + ":" + p1);
@@ -1537,10 +1500,6 @@ namespace HwordAppModule
         {
             global::HwordAppModule.StandInState.Set(this, "RecentBrush" + ":" + p0, p1);
         }
-        public object GetDefualtUnit()
-        {
-            return global::HwordAppModule.StandInState.Get<object>(this, "DefualtUnit");
-        }
         public string GetDisplayStyleName(object p0)
         {
             return global::HwordAppModule.StandInState.Get<string>(this, "DisplayStyleName" + ":" + p0);
@@ -1548,10 +1507,6 @@ namespace HwordAppModule
         public int GetChartPenBrushType()
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ChartPenBrushType");
-        }
-        public string[] GetProductInfo()
-        {
-            return global::HwordAppModule.StandInState.Get<string[]>(this, "ProductInfo");
         }
         public string GetUserInfo(object p0)
         {

@@ -8,6 +8,11 @@ namespace HwordAppModule
         private bool initialized;
 
         /// <summary>
+        /// The program's framework, whose default unit the engine's display unit starts from.
+        /// </summary>
+        internal static Talretec.Controls.Framework Framework { get; private set; }
+
+        /// <summary>
         /// The engine takes the culture its paths name (${Culture}) from the program's framework.
         /// </summary>
         public HwordAppProxy(TalretecOfficeModule.IOfficeFrameworkSiteCli framework, Talretec.Frame.ShapeEngineResSite shapeEngineResSite, Talretec.Frame.UIEngineResSite uiEngineResSite,
@@ -17,6 +22,7 @@ namespace HwordAppModule
             if (site != null)
             {
                 TalretecOfficeModule.PathUtil.ProgramCulture = site.GetCulture;
+                Framework = site;
             }
         }
 

@@ -106,6 +106,15 @@ namespace HwordAppModule
             return Save(path, "PDF", CopyOnlySaves);
         }
 
+        /// <summary>
+        /// The file on this machine that the document was opened from or saved to; empty for a new
+        /// document.
+        /// </summary>
+        public string GetLocalFilePath()
+        {
+            return filePath;
+        }
+
         public string GetTitle()
         {
             return title;
@@ -197,6 +206,15 @@ namespace HwordAppModule
         }
 
         /// <summary>
+        /// The form field type at the selection (0 check box, 1 drop-down list, 2 text, as the
+        /// Form Fields items tell them apart): the stand-in's documents hold no form fields, so none.
+        /// </summary>
+        public object GetFFDataType()
+        {
+            return -1;
+        }
+
+        /// <summary>
         /// The document's status (protection, document properties): one for the marker, so what
         /// is set on it stays.
         /// </summary>
@@ -207,6 +225,25 @@ namespace HwordAppModule
                 statusManager = new HwordStatusManagerProxy();
             }
             return statusManager;
+        }
+    }
+
+    public partial class HwordDocPropertiesSetHandlerProxy
+    {
+        /// <summary>
+        /// Whether text is hyphenated automatically (ParameterItemType.PI_DO_AUTO_HYPHENATION).
+        /// </summary>
+        internal const int AutoHyphenation = 0;
+
+        private readonly TalretecParameterSetModule.TalretecParameterSet properties = new TalretecParameterSetModule.TalretecParameterSet();
+
+        /// <summary>
+        /// The document's properties: a new document's set is empty (no automatic hyphenation, no
+        /// compatibility mode); the hyphenation actions set automatic hyphenation.
+        /// </summary>
+        public TalretecParameterSetModule.TalretecParameterSet GetDocPropertiesSet()
+        {
+            return properties;
         }
     }
 

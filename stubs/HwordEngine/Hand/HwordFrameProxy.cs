@@ -1,4 +1,4 @@
-// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per action and document, over the action's defaults; a style add adds the document's style; a watermark gallery pick sets the document's watermark), keeps the frame's document, window handle and recent paths in memory.
+// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per action and document, over the action's defaults; a style add adds the document's style; a watermark gallery pick sets the document's watermark; Options sets the display unit, hyphenation the document's), keeps the frame's document, window handle and recent paths in memory.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -8,6 +8,12 @@ namespace HwordAppModule
 {
     public partial class HwordFrameProxy : IDisposable
     {
+        /// <summary>
+        /// The Hyphenation dialog's set, whose item 512 is automatic hyphenation (Hyphenation None
+        /// and Auto write it too).
+        /// </summary>
+        private const int HyphenationSet = 344;
+
         private readonly Dictionary<int, TalretecAction> actions = new Dictionary<int, TalretecAction>();
         private readonly List<string> registeredPaths = new List<string>();
         private HwordUIHelper uiHelper;
@@ -94,11 +100,28 @@ namespace HwordAppModule
             {
                 return new TalretecAction(actionId, setId, kept.Execute, set => document != null && document.GetMarker().GetColumnsDefault(set) && kept.GetDefault(set), document);
             }
-            return new TalretecAction(actionId, setId, kept.Execute, set =>
+            return new TalretecAction(actionId, setId, set => Apply(setId, set) && kept.Execute(set), set =>
             {
                 ActionDefaults.Fill(setId, set);
                 return kept.GetDefault(set);
             }, document);
+        }
+
+        /// <summary>
+        /// What a set that runs changes beyond the action's kept set: an Options set the engine's
+        /// display unit, a hyphenation set's item 512 the document's automatic hyphenation.
+        /// </summary>
+        private bool Apply(int setId, TalretecParameterSet set)
+        {
+            if (setId == HwordUIHelper.OptionsSet)
+            {
+                HwordUIHelper.KeepOptionsUnit(set);
+            }
+            if (setId == HyphenationSet && set != null && set.ItemExist(512) && document != null)
+            {
+                document.GetMarker().GetStatusManagerProxy().GetDocPropertiesSetHandlerProxy().GetDocPropertiesSet().SetUInt(HwordDocPropertiesSetHandlerProxy.AutoHyphenation, set.GetInt(512));
+            }
+            return true;
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
-// Stand-in for the engine's UI helper members whose results the program reads in two forms.
+// Stand-in for the engine's UI helper members whose results the program reads in two forms, the font at the insertion point, the product's entries, the display unit, and the engine's application properties.
 using System.Collections.Generic;
+using TalretecParameterSetModule;
 
 namespace HwordAppModule
 {
@@ -57,16 +58,103 @@ namespace HwordAppModule
         {
             StandInState.Set(this, "SelctionIndex:" + ctrlId, new SelectionIndex(group, item));
         }
+
+        /// <summary>
+        /// The Font dialog's action (FontDlg) and its set, whose item 514 is the Latin face.
+        /// </summary>
+        private const int FontAction = 60191;
+        private const int FontSet = 337;
+        private const int LatinFace = 514;
+
+        /// <summary>
+        /// The Options dialog's set (ConfigDlg), whose sub-set 1 holds the display unit at item 4.
+        /// </summary>
+        internal const int OptionsSet = 316;
+
+        /// <summary>
+        /// The display unit the Options dialog last set (the engine's numbers: 1 point, 2
+        /// millimeter, 3 centimeter, 4 inch, 5 pica, 6 pixel), 0 before it ran: one for the engine.
+        /// </summary>
+        private static int optionsUnit;
+
+        /// <summary>
+        /// The face at the insertion point: the Latin face of the set the document gives the Font
+        /// dialog (a new document's Normal font, or the face the dialog last set); empty without a
+        /// document.
+        /// </summary>
+        public string GetCurrentFont()
+        {
+            if (Frame == null || Frame.GetDocument() == null)
+            {
+                return string.Empty;
+            }
+            TalretecParameterSet font = new TalretecParameterSet(FontSet);
+            Frame.CreateAction(FontAction).GetDefault(font);
+            return font.GetString(LatinFace) ?? string.Empty;
+        }
+
+        /// <summary>
+        /// The product's long name, version text, product code and patch level, from the running
+        /// program's assembly.
+        /// </summary>
+        public string[] GetProductInfo()
+        {
+            System.Reflection.Assembly exe = System.Reflection.Assembly.GetEntryAssembly() ?? typeof(HwordUIHelper).Assembly;
+            System.Version version = exe.GetName().Version;
+            return new[] { "Talretec Hword", version.ToString(), exe.GetName().Name, version.Revision.ToString() };
+        }
+
+        /// <summary>
+        /// The display unit (boxed, in the engine's numbers): the one the Options dialog last set,
+        /// else the program's default unit (the framework engine's DefaultUnit: the unit stored in
+        /// the program's settings or its culture's), centimeters without the program's framework.
+        /// </summary>
+        public object GetDefualtUnit()
+        {
+            if (optionsUnit != 0)
+            {
+                return optionsUnit;
+            }
+            Talretec.Controls.Framework framework = HwordAppProxy.Framework;
+            switch (framework != null && framework.Engine != null ? framework.Engine.DefaultUnit : Talretec.Controls.UnitType.Centimeter)
+            {
+                case Talretec.Controls.UnitType.Point: return 1;
+                case Talretec.Controls.UnitType.Milimeter: return 2;
+                case Talretec.Controls.UnitType.Inch: return 4;
+                case Talretec.Controls.UnitType.Pica: return 5;
+                case Talretec.Controls.UnitType.Pixel: return 6;
+                default: return 3;
+            }
+        }
+
+        /// <summary>
+        /// Keeps the display unit of an Options set that ran (ConfigDlgActor's converter writes it
+        /// whenever the dialog had one).
+        /// </summary>
+        internal static void KeepOptionsUnit(TalretecParameterSet options)
+        {
+            TalretecParameterSet autoCorrect = options == null ? null : options.GetItemSet(1);
+            if (autoCorrect != null && autoCorrect.GetInt(4) >= 1 && autoCorrect.GetInt(4) <= 6)
+            {
+                optionsUnit = autoCorrect.GetInt(4);
+            }
+        }
     }
 
     public partial class CHwordEngineSiteProxy
     {
         /// <summary>
+        /// The engine's application properties, one store for every site object: a property the
+        /// engine sets (a watermark gallery pick's language) is what the program then reads.
+        /// </summary>
+        internal static readonly object Properties = new object();
+
+        /// <summary>
         /// A flag property; unset properties read as false.
         /// </summary>
         public void GetProperty(uint id, ref bool value)
         {
-            object stored = StandInState.Get<object>(this, "Property:" + id);
+            object stored = StandInState.Get<object>(Properties, "Property:" + id);
             if (stored is bool flag)
             {
                 value = flag;
@@ -82,7 +170,7 @@ namespace HwordAppModule
         /// </summary>
         public void GetProperty(uint id, ref int value)
         {
-            object stored = StandInState.Get<object>(this, "Property:" + id);
+            object stored = StandInState.Get<object>(Properties, "Property:" + id);
             if (stored is int number)
             {
                 value = number;

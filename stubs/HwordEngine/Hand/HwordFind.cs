@@ -1,0 +1,154 @@
+// Stand-in for the engine's find: the Find pane's search runs over the text the stand-in keeps for the document (the paragraphs of the plain-text or Open XML file it was opened or made from) and lists what it found.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Xml;
+using System.Xml.Linq;
+using TalretecParameterSetModule;
+
+namespace HwordAppModule
+{
+    public partial class HwordDocProxy
+    {
+        private static readonly XNamespace WordML = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
+
+        /// <summary>
+        /// The document's paragraphs: the lines of a plain-text file, the paragraphs of an Open
+        /// XML document's main part (its text runs joined); none for another kind of file, a file
+        /// that can't be read or a document that never had one.
+        /// </summary>
+        internal IList<string> GetParagraphs()
+        {
+            string source = filePath.Length != 0 ? filePath : templatePath;
+            try
+            {
+                if (string.IsNullOrEmpty(source) || !File.Exists(source))
+                {
+                    return new string[0];
+                }
+                if (string.Equals(Path.GetExtension(source), ".txt", StringComparison.OrdinalIgnoreCase))
+                {
+                    return File.ReadAllLines(source);
+                }
+                using (ZipArchive zip = ZipFile.OpenRead(source))
+                {
+                    ZipArchiveEntry main = zip.GetEntry("word/document.xml");
+                    if (main == null)
+                    {
+                        return new string[0];
+                    }
+                    using (Stream stream = main.Open())
+                    {
+                        return XDocument.Load(stream).Descendants(WordML + "p").Select(p => string.Concat(p.Descendants(WordML + "t").Select(t => t.Value))).ToList();
+                    }
+                }
+            }
+            catch (Exception e) when (e is IOException || e is InvalidDataException || e is XmlException || e is UnauthorizedAccessException)
+            {
+                return new string[0];
+            }
+        }
+    }
+
+    /// <summary>
+    /// The ranges the last search of the frame's document found: each match of the searched text
+    /// in the document's paragraphs, in order.
+    /// </summary>
+    public partial class FindReplace
+    {
+        /// <summary>
+        /// The Find pane's search action and its set's items: the text (512) and the options (513,
+        /// the bits of the pane's option dialog: case 0x1, whole word 0x2, prefix 0x8, suffix 0x10).
+        /// </summary>
+        internal const int FindAction = 53800;
+        private const uint CaseSensitive = 0x1;
+        private const uint WholeWord = 0x2;
+        private const uint Prefix = 0x8;
+        private const uint Suffix = 0x10;
+
+        private readonly HwordFrameProxy frame;
+        /// <summary>
+        /// Each found range: the paragraph that holds it and its text.
+        /// </summary>
+        private readonly List<KeyValuePair<string, string>> found = new List<KeyValuePair<string, string>>();
+
+        internal FindReplace(HwordFrameProxy frame)
+        {
+            this.frame = frame;
+        }
+
+        /// <summary>
+        /// Searches the document for the text its search action last ran with.
+        /// </summary>
+        public void EnumFoundRange()
+        {
+            found.Clear();
+            HwordDocProxy document = frame.GetDocument();
+            TalretecParameterSet search = new TalretecParameterSet(0);
+            frame.CreateAction(FindAction).GetDefault(search);
+            string text = search.GetString(512);
+            if (document == null || string.IsNullOrEmpty(text))
+            {
+                return;
+            }
+            uint options = (uint)search.GetUInt(513);
+            string pattern = Regex.Escape(text);
+            pattern = ((options & (WholeWord | Prefix)) != 0 ? @"\b" : string.Empty) + pattern + ((options & (WholeWord | Suffix)) != 0 ? @"\b" : string.Empty);
+            Regex match = new Regex(pattern, (options & CaseSensitive) != 0 ? RegexOptions.None : RegexOptions.IgnoreCase);
+            foreach (string paragraph in document.GetParagraphs())
+            {
+                found.AddRange(match.Matches(paragraph).Cast<Match>().Select(m => new KeyValuePair<string, string>(paragraph, m.Value)));
+            }
+        }
+
+        public void UpdateFoundRangeIndex()
+        {
+        }
+
+        public int GetFoundRangeCount()
+        {
+            return found.Count;
+        }
+
+        /// <summary>
+        /// The paragraph that holds the found range; empty past the last one.
+        /// </summary>
+        public string GetFoundRangeString(int index)
+        {
+            return index >= 0 && index < found.Count ? found[index].Key : string.Empty;
+        }
+
+        /// <summary>
+        /// Moves the selection to the found range: the document's selected text becomes the text
+        /// searched for, as the document has it there.
+        /// </summary>
+        public void GotoFoundRange(int index)
+        {
+            HwordDocProxy document = frame.GetDocument();
+            if (document != null && index >= 0 && index < found.Count)
+            {
+                StandInState.Set(document.GetMarker(), "SelectedText", found[index].Value);
+            }
+        }
+    }
+
+    public partial class HwordFrameProxy
+    {
+        private FindReplace findReplace;
+
+        /// <summary>
+        /// The frame's find, over the frame's document (the marker is the document's).
+        /// </summary>
+        public FindReplace GetFindReplace(HwordMarkerProxy marker)
+        {
+            if (findReplace == null)
+            {
+                findReplace = new FindReplace(this);
+            }
+            return findReplace;
+        }
+    }
+}

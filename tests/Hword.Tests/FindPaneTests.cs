@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.IO.Packaging;
+using System.Linq;
+using HwordAppModule;
+using TalretecParameterSetModule;
+using Xunit;
+
+namespace Hword.Tests
+{
+    /// <summary>
+    /// The Find pane's search (FindWS.FindKeyword, a WPF pane): it runs the engine's find action
+    /// 53800 with the text and the option bits, then lists the found ranges the frame's find
+    /// enumerates, or reports that nothing was found when the count is 0; a result picked moves
+    /// the selection there.
+    /// </summary>
+    public class FindPaneTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+        public FindPaneTests()
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        private static FindReplace Find(HwordFrameProxy frame, string text, uint option)
+        {
+            TalretecParameterSet findSet = new TalretecParameterSet(9);
+            findSet.SetString(512, text);
+            findSet.SetUInt(513, 8, (int)option);
+            findSet.SetUInt(514, 8, 2);
+            TalretecAction action = frame.CreateAction(53800);
+            action.Execute(findSet);
+            action.Dispose();
+            FindReplace find = frame.GetFindReplace(frame.GetDocument().GetMarker());
+            find.EnumFoundRange();
+            find.UpdateFoundRangeIndex();
+            return find;
+        }
+
+        private static HwordFrameProxy Open(string path, int attributes = 0)
+        {
+            HwordFrameProxy frame = new HwordFrameProxy();
+            frame.SetDocument(new HwordAppProxy(null, null, null, null, null, null).OpenDocument(path, 0, attributes));
+            return frame;
+        }
+
+        /// <summary>
+        /// An Open XML document whose paragraphs are the given texts, each split over two runs.
+        /// </summary>
+        private string Document(params string[] paragraphs)
+        {
+            string path = Path.Combine(folder, "report.docx");
+            using (Package package = Package.Open(path, FileMode.Create))
+            using (StreamWriter writer = new StreamWriter(package.CreatePart(new Uri("/word/document.xml", UriKind.Relative), "application/xml").GetStream()))
+            {
+                writer.Write("<w:document xmlns:w=\"http://schemas.openxmlformats.org/wordprocessingml/2006/main\"><w:body>"
+                    + string.Concat(paragraphs.Select(p => "<w:p><w:r><w:t>" + p.Substring(0, 3) + "</w:t></w:r><w:r><w:t xml:space=\"preserve\">" + p.Substring(3) + "</w:t></w:r></w:p>"))
+                    + "</w:body></w:document>");
+            }
+            return path;
+        }
+
+        [Fact]
+        public void Find_lists_each_match_in_the_documents_text_and_reports_none_found()
+        {
+            HwordFrameProxy frame = Open(Document("The budget for 2024.", "Nothing here.", "Budget review: budget totals."));
+            FindReplace find = Find(frame, "budget", 0);
+            Assert.Equal(3, find.GetFoundRangeCount());
+            Assert.Equal(new[] { "The budget for 2024.", "Budget review: budget totals.", "Budget review: budget totals." }, Enumerable.Range(0, 3).Select(find.GetFoundRangeString));
+
+            // A result picked: the selection is that range (ActivatedActor reads it as the search text).
+            find.GotoFoundRange(1);
+            Assert.Equal("Budget", frame.GetDocument().GetMarker().GetSelectedText());
+
+            Assert.Equal(0, Find(frame, "forecast", 0).GetFoundRangeCount());
+        }
+
+        [Fact]
+        public void The_find_options_narrow_the_matches()
+        {
+            string text = Path.Combine(folder, "notes.txt");
+            File.WriteAllLines(text, new[] { "Budgets and budget lines", "the BUDGET" });
+            HwordFrameProxy frame = Open(text);
+            // WSFindOptionDlg's bits: case 0x1, whole word 0x2, prefix 0x8, suffix 0x10.
+            Assert.Equal(3, Find(frame, "budget", 0).GetFoundRangeCount());
+            Assert.Equal(1, Find(frame, "budget", 0x1).GetFoundRangeCount());
+            Assert.Equal(2, Find(frame, "budget", 0x2).GetFoundRangeCount());
+            Assert.Equal(1, Find(frame, "lines", 0x10).GetFoundRangeCount());
+            Assert.Equal(0, Find(frame, "ines", 0x8).GetFoundRangeCount());
+
+            // A new document from the blank template has no text to find.
+            HwordFrameProxy blank = Open(Path.Combine(Root(), "002_Hword", "Hword", "Docx", "en-US", "Normal.hwdt"), 1);
+            Assert.Equal(0, Find(blank, "budget", 0).GetFoundRangeCount());
+        }
+
+        private static string Root([System.Runtime.CompilerServices.CallerFilePath] string path = null)
+        {
+            return Path.Combine(Path.GetDirectoryName(path), "..", "..");
+        }
+    }
+}
