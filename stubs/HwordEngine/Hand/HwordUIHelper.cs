@@ -107,7 +107,8 @@ namespace HwordAppModule
         /// <summary>
         /// The display unit (boxed, in the engine's numbers): the one the Options dialog last set,
         /// else the program's default unit (the framework engine's DefaultUnit: the unit stored in
-        /// the program's settings or its culture's), centimeters without the program's framework.
+        /// the program's settings or its culture's); centimeters without the program's framework or
+        /// for a unit the Options dialog doesn't list.
         /// </summary>
         public object GetDefualtUnit()
         {
