@@ -69,6 +69,15 @@ namespace TalretecParameterSetModule
             node.Put(index, ParameterItem.OfSet(set.Node));
         }
 
+        public void SetItemArray(int index, TalretecParameterArray array)
+        {
+            if (array == null || array.Node.Contains(node))
+            {
+                return;
+            }
+            node.Put(index, ParameterItem.OfArray(array.Node));
+        }
+
         public int GetInt(int index)
         {
             ParameterItem item = node.Get(index);

@@ -122,5 +122,28 @@ namespace Hword.Tests
             new CHwordEngineSiteProxy().GetProperty(118u, ref language);
             Assert.Equal(Array.IndexOf(languages, new System.Globalization.CultureInfo("en-US").LCID), language);
         }
+
+        [Fact]
+        public void Sort_text_opens_with_each_key_offering_and_on_the_paragraphs()
+        {
+            // SortTextDlgActor's converter (it holds the WPF dialog, so it is followed here) gives
+            // each key (item 4, then-by item 514) its choices, and positions it by the key's name
+            // in item 9 (item 1), which it reads for every key.
+            HwordCommand sort = HwordCommand.Create("SortTextDlg");
+            HwordCommandManager.Configure(sort);
+            TalretecParameterSet set = new TalretecParameterSet(sort.ParameterSetId);
+            Assert.True(Frame("letter.hwdt").CreateAction(sort.ActionId).GetDefault(set));
+            foreach (int[] keysAndNames in new[] { new[] { PS_SortText.PS_FieldNameArray, PS_SortText.PS_SortKeyNameArray }, new[] { 514, PS_SortText.PI_NextNameArray } })
+            {
+                TalretecParameterArray keys = set.GetItemArray(keysAndNames[0]);
+                TalretecParameterArray names = set.GetItemArray(keysAndNames[1]);
+                Assert.Equal(3, keys.GetCount());
+                Assert.True(names.GetCount() >= keys.GetCount());
+                for (int i = 0; i < keys.GetCount(); i++)
+                {
+                    Assert.Equal(names.GetString(i), keys.GetItemArray(i).GetString(0));
+                }
+            }
+        }
     }
 }

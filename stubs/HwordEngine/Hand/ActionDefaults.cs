@@ -22,6 +22,7 @@ namespace HwordAppModule
         private const int PageHeight = 15840;
         private const int Margin = 1440;
         private const int HalfInch = 720;
+        private const string Paragraphs = "Paragraphs";
 
         /// <summary>
         /// Apply-to values: the whole document and this point forward (the page and section
@@ -70,8 +71,9 @@ namespace HwordAppModule
             { 366, new[] { Font(515) } },
             // Ruby Text: no selected text, so no ruby entries.
             { 376, new[] { Sets(516, 0, 0) } },
-            // Sort: fields separated by tabs.
-            { 383, new[] { Text(12, "\t") } },
+            // Sort: fields separated by tabs; each of the three keys (sort by, then by) offers the
+            // paragraphs and is on them, as are the keys' "using" lists.
+            { 383, new[] { Text(12, "\t"), KeyLists(4), KeyLists(514), Texts(9, Paragraphs, Paragraphs, Paragraphs), Texts(1, Paragraphs, Paragraphs, Paragraphs) } },
             // Tabs: default tab stops every 1/2 inch.
             { 390, new[] { Int(517, HalfInch) } },
             // Text Direction: applied to the whole document out of the whole document and this point
@@ -143,6 +145,25 @@ namespace HwordAppModule
                     array.SetString(i, values[i] ?? string.Empty);
                 }
                 set.SetItemArray(id, array);
+            };
+        }
+
+        /// <summary>
+        /// The sort keys' choices (SortTextDlgActor's items 4 and 514): three keys, each offering
+        /// the paragraphs.
+        /// </summary>
+        private static Item KeyLists(long id)
+        {
+            return set =>
+            {
+                TalretecParameterArray keys = new TalretecParameterArray(3);
+                for (int i = 0; i < 3; i++)
+                {
+                    TalretecParameterArray choices = new TalretecParameterArray(1);
+                    choices.SetString(0, Paragraphs);
+                    keys.SetItemArray(i, choices);
+                }
+                set.SetItemArray(id, keys);
             };
         }
 
