@@ -286,9 +286,9 @@ namespace Hword
             Add("HyperLinkOpen", 60237);
             Add("HyperlinkDlg", 60238, 343, "HyperlinkDlg");
             Add("HyperlinkEditDlg", 60239, 343, "HyperlinkDlg");
-            Add("HyphenationAuto", 60240);
+            Add("HyphenationAuto", 60240, 344);
             Add("HyphenationDlg", 60241, 344, "HyphenationDlg");
-            Add("HyphenationNone", 60242);
+            Add("HyphenationNone", 60242, 344);
             Add("ImportCharactersFromPicture", -1);
             Add("ImportCharactersFromPictureDlg", -1);
             Add("IncreaseMarginAll", 60245);

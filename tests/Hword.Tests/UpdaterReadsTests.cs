@@ -102,6 +102,13 @@ namespace Hword.Tests
             properties = frame.GetDocument().GetMarker().GetStatusManagerProxy().GetDocPropertiesSetHandlerProxy().GetDocPropertiesSet();
             Assert.Equal(1, properties.GetUInt(item));
 
+            // Layout > Hyphenation > None: HyphenationNoneActor writes item 512 = 0 on its command's set.
+            HwordCommand none = Configured("HyphenationNone");
+            TalretecParameterSet off = new TalretecParameterSet(none.ParameterSetId);
+            off.SetInt(512, 2, 0);
+            Assert.True(frame.ExecuteAction(none.ActionId, off));
+            Assert.Equal(0, properties.GetUInt(item));
+
             Assert.False(Frame().GetDocument().GetMarker().GetStatusManagerProxy().GetDocPropertiesSetHandlerProxy().GetDocPropertiesSet().ItemExist(item));
         }
 

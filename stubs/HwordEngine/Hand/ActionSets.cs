@@ -56,7 +56,9 @@ namespace HwordAppModule
             { 60232, 342 }, // HorizontalLineDlg
             { 60238, 343 }, // HyperlinkDlg
             { 60239, 343 }, // HyperlinkEditDlg
+            { 60240, 344 }, // HyphenationAuto
             { 60241, 344 }, // HyphenationDlg
+            { 60242, 344 }, // HyphenationNone
             { 60247, 345 }, // InsertCaptionDlg
             { 60248, 304 }, // InsertCell
             { 60251, 335 }, // InsertClipartDlg
