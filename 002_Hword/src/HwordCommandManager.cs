@@ -365,7 +365,7 @@ namespace Hword
             Add("MajorUnit", 60316);
             Add("MajorUnitAuto", 60317);
             Add("MakeTOCDlg", 60318, 357, "MakeTOCDlg");
-            Add("MarginUserDefineDlg", 60319, 358);
+            Add("MarginUserDefineDlg", 60319, 358, "SetupPaperDlg");
             Add("MarkerFormat", 60320);
             Add("MarkerSize", 60321);
             Add("MarkerTypes", 60322);
@@ -739,6 +739,8 @@ namespace Hword
             Add("ToggleInputMode", 60690);
             Add("TextToTable", 60629, 393, "TextToTableDlg");
             Add("TranslateWSDocumentLanguage", -1, 0, null, View);
+            Add("InsertMergeFieldButton", -1);
+            Add("ReviewersButton", -1, 0, null, View);
         }
 
         private static void Add(string name, int actionId, int parameterSetId = 0, string dlgName = null, uint actorFlags = 0)
