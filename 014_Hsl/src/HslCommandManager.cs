@@ -67,7 +67,7 @@ namespace Hsl
 			HslCommandManager.Set("Underline", 33904, 0, null, 1799, false, true);
 			HslCommandManager.Set("ZoomInc", 53326, 0, null, 80, false, true);
 			HslCommandManager.Set("ZoomDec", 53327, 0, null, 80, false, true);
-			HslCommandManager.Set("ZoomDlg", 53324, 12318, "ZoomDlg_HShow", 80, false, true);
+			HslCommandManager.Set("ZoomDlg", 53324, 12318, "ZoomDlg_Hword", 80, false, true);
 			HslCommandManager.Set("ConvertCaseDlg", 33933, 12370, "ConvertCaseDlg", -1, false, true);
 			HslCommandManager.Set("FindReplaceDlg", 32929, 547, "FindReplaceDlg_HShow", -1, false, true);
 			HslCommandManager.Set("OfficeTalkWorkspace", -1, 0, null, -1, false, true);
@@ -80,7 +80,7 @@ namespace Hsl
 			HslCommandManager.Set("HanjaNamesDicDlg", 33947, 0, null, 2024, false, true);
 			HslCommandManager.Set("FontSizeCombo", 33809, 0, null, 1799, false, true);
 			HslCommandManager.Set("LineSpaceCombo", 33806, 0, null, 1799, false, true);
-			HslCommandManager.Set("StatusBarZoomDlg", 53335, 12318, "ZoomDlg_HShow", 65784, false, true);
+			HslCommandManager.Set("StatusBarZoomDlg", 53335, 12318, "ZoomDlg_Hword", 65784, false, true);
 			HslCommandManager.Set("LauncherNewDocument", -1, 0, null, -1, false, true);
 			HslCommandManager.Set("LauncherOpen", -1, 0, null, -1, false, true);
 			HslCommandManager.Set("LauncherContentsDownload", -1, 0, null, -1, false, true);

@@ -109,11 +109,11 @@ namespace Office.Tests
             var set = new TalretecParameterSet();
             var check = new FakeCheck();
 
-            Binder.BindCheck(check, set, 7, defValue: true);
+            Binder.BindCheck(check, set, 7);
             Assert.Null(check.IsChecked);
 
             check.Commit();
-            Assert.Equal(1, set.GetUInt(7));
+            Assert.Equal(0, set.GetUInt(7));
         }
 
         [Fact]

@@ -23,18 +23,19 @@ namespace Talretec.Office.Dlg
         }
 
         /// <summary>
-        /// Checked when the item is non-zero; an absent item leaves the check undetermined, and an
-        /// undetermined check writes <paramref name="defValue"/> back.
+        /// Checked when the item is non-zero; an absent item shows <paramref name="defValue"/>, or
+        /// leaves the check undetermined when none is given, and an undetermined check writes the
+        /// default (false without one) back.
         /// </summary>
-        public static void BindCheck(ITalretecCheckable ctrl, TalretecParameterSet set, long id, bool defValue = false)
+        public static void BindCheck(ITalretecCheckable ctrl, TalretecParameterSet set, long id, bool? defValue = null)
         {
             if (ctrl == null || set == null)
             {
                 return;
             }
 
-            ctrl.IsChecked = set.ItemExist(id) ? set.GetInt(id) != 0 : (bool?)null;
-            Attach(ctrl, new Binding { Set = set, Id = id, Type = (long)TalretecTypeEnum.Boolean, DefValue = defValue }, OnCheckCommanding);
+            ctrl.IsChecked = set.ItemExist(id) ? set.GetInt(id) != 0 : defValue;
+            Attach(ctrl, new Binding { Set = set, Id = id, Type = (long)TalretecTypeEnum.Boolean, DefValue = defValue ?? false }, OnCheckCommanding);
         }
 
         /// <summary>

@@ -1,14 +1,14 @@
 using Talretec.Controls.Widgets;
 using Talretec.Foundation.Interface;
-using Talretec.Office.Dlg;
 
-namespace Hword.Dlg
+namespace Talretec.Office.Dlg
 {
     /// <summary>
-    /// The zoom dialog. Item 0 is the chosen entry of IDC_ZoomList: 0 to 5 the fixed percentages,
-    /// 6 page width, 7 whole page, 8 text width, 9 many pages (IDC_Columns pages side by side,
-    /// item 3); item 1 the percentage (IDC_Percent). Picking an entry shows its percentage, which
-    /// the site works out for the fit and many-pages entries.
+    /// The zoom dialog of the word processor and the presentation program. Item 0 is the chosen
+    /// entry of IDC_ZoomList: 0 to 5 the fixed percentages, 6 page width, 7 whole page, 8 text
+    /// width, 9 many pages (IDC_Columns pages side by side, item 3); item 1 the percentage
+    /// (IDC_Percent). Picking an entry shows its percentage, which the site works out for the fit
+    /// and many-pages entries (without a site they leave the percentage as it is).
     /// </summary>
     public class ZoomDlg_Hword : ParameterSetDlg
     {
@@ -35,7 +35,7 @@ namespace Hword.Dlg
         public IZoomDlgSite DlgSite { get; set; }
 
         public ZoomDlg_Hword(Talretec.Controls.Engine engine)
-            : base(engine, "hword_zoom_dlg.xml")
+            : base(engine, "common_zoom_dlg.xml")
         {
         }
 
