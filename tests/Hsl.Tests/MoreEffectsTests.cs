@@ -1,8 +1,12 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using Hsl.Define;
 using HslAppModule;
+using Talretec.Controls.Manager;
+using Talretec.Util;
 using TalretecParameterSetModule;
 using Xunit;
 
@@ -90,6 +94,36 @@ namespace Hsl.Tests
             Assert.True(Pick(HslAnimationDef.AnimationType.AnimationTypeMotion, true, "IDC_MildEffectList", 5, true));
             Assert.Equal(1, new HslWSAnimationBase(proxy.GetWorkspaceManager().GetAnimationBase()).GetAnimationCount());
             Assert.Equal((134u, (uint)HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Path, timenode), (Effect(0).PresetID, Effect(0).PresetClass, Effect(0).TimenodeID));
+        }
+
+        /// <summary>
+        /// The emphasis dialog greys its basic list's items 0-3 without text, and those and 6-7 for
+        /// a group or table (AnimationEtcBaseDlg.InitDisableMap): its list holds the font effects
+        /// there (change font, font colour, size and style: the file format's presets 2 to 5) and
+        /// the fill and line colours at 6 and 7, and each pick reaches the preset of its effect,
+        /// the gallery's number for an effect the gallery holds (picked on a text box, which greys
+        /// none of them).
+        /// </summary>
+        [Fact]
+        public void The_emphasis_basic_list_holds_the_font_effects_where_its_dialog_greys_them_and_each_pick_reaches_its_preset()
+        {
+            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+            var paths = new PathManager();
+            paths.Init(null, "hoffice", "120", "HShow");
+            string[] captions = XmlUtil.CreateXmlNodeByFilePath(paths.DefaultAppDataSourceFilePath).SelectSingleNode("*[@name='IDD_AnimationEmphasisEtcBase']")
+                .ChildNodes.OfType<System.Xml.XmlElement>().Select(n => n.GetAttribute("caption")).ToArray();
+            Assert.Equal(HslActionUtil.GetGroupAnimationCount((int)HslAnimationDef.AnimationType.AnimationTypeImpose, 0), captions.Length);
+
+            for (int i = 0; i < captions.Length; i++)
+            {
+                Assert.True(Pick(HslAnimationDef.AnimationType.AnimationTypeImpose, false, "IDC_BaseEffectList", i, true));
+                Assert.Equal((uint)HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Emph, Effect(i).PresetClass);
+                HslAnimationDef.AnimationMappingItem[] gallery = HslAnimationDef.s_EmphasisGroupMappingTable.Where(e => e.StringRes.EndsWith("_" + captions[i].Replace(" ", ""), StringComparison.OrdinalIgnoreCase)).ToArray();
+                if (gallery.Length > 0)
+                    Assert.Equal((uint)gallery[0].AnimationId, Effect(i).PresetID);
+            }
+            Assert.Equal(new uint[] { 2, 3, 4, 5 }, Enumerable.Range(0, 4).Select(i => Effect(i).PresetID));
+            Assert.Equal(new[] { HslAnimationDef.HslAnimationEmphasisEffect.eEmphasis_FillColor, HslAnimationDef.HslAnimationEmphasisEffect.eEmphasis_LineColor }.Select(e => (uint)e), new[] { Effect(6).PresetID, Effect(7).PresetID });
         }
     }
 }

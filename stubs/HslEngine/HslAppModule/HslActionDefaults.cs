@@ -92,6 +92,22 @@ namespace HslAppModule
       return (int)(framework != null && framework.Engine != null ? framework.Engine.DefaultUnit : Talretec.Controls.UnitType.Centimeter);
     }
 
+    /// <summary>Has the program's framework update its widgets, as the engine does after a change its views show (the status bar's zoom); nothing for an engine run without the program's framework.</summary>
+    private static bool UpdateFramework()
+    {
+      Talretec.Controls.Framework framework = HslAppProxy.GetInstance().Framework as Talretec.Controls.Framework;
+      if (framework != null && framework.Engine != null && framework.Engine.UpdaterManager != null)
+        framework.Update(-1);
+      return true;
+    }
+
+    /// <summary>The culture the program runs in (its framework's); the user interface culture for an engine run without the program's framework.</summary>
+    private static string ProgramCulture()
+    {
+      Talretec.Controls.Framework framework = HslAppProxy.GetInstance().Framework as Talretec.Controls.Framework;
+      return framework != null && framework.Engine != null && framework.Engine.PathManager != null ? framework.GetCulture() : System.Globalization.CultureInfo.CurrentUICulture.Name;
+    }
+
     private static IEnumerable<int> Slides(HslFrameProxy frame) { return Enumerable.Range(0, frame.GetSlidePageCount()); }
 
     /// <summary>A set of the item id and value pairs: a number, a text, a set or an array each.</summary>

@@ -5,7 +5,9 @@
 // the selection's effect its preset, or adds it to a selected object without one, an effect
 // options list's entry gives the selection's effects that direction, and a "more effects"
 // dialog's apply adds or changes the selected object's effect as the gallery does); the font
-// changer's replace gives the document's text the new font; the theme
+// changer's replace gives the document's text the new font; the zoom dialog's zoom goes to the
+// active view; Insert > Date and time puts the date into the selected text box; a table auto-fill
+// list picked is kept as the frame's auto fill; the theme
 // actions give the document the theme of the theme list item's set; insert text box, shape and
 // picture add the object to the working slide and select it (the text box actions leave their
 // kind as the shape to add, which a shape insert or its cancel clears); new, open, save and save
@@ -89,6 +91,32 @@ namespace HslAppModule
     public const int ActionReplaceFont = 33863;
     public const int ReplaceFontItem = 16384;
     public const int ReplaceFontNewItem = 16385;
+    /// <summary>View > Zoom and the status bar's zoom (set 12318): the active view's zoom in percent at ZoomItem, which their defaults give and running them sets (10 to 400).</summary>
+    public const int ActionZoom = 53324;
+    public const int ActionStatusBarZoom = 53335;
+    public const int ZoomItem = 28674;
+    /// <summary>
+    /// Insert > Date and time (set 641): today's date and time in the format at DateTimeFormatItem
+    /// (its index among the language's date strings, HslDateTimeManager.GetDateTimeStrings), updated
+    /// automatically when DateTimeAutoUpdateItem is not 0, in the calendar at DateTimeCalendarItem and
+    /// the language (locale id) at DateTimeLanguageItem, goes into the selected text box.
+    /// </summary>
+    public const int ActionInsertDateTime = 34164;
+    public const int DateTimeFormatItem = 16384;
+    public const int DateTimeAutoUpdateItem = 16385;
+    public const int DateTimeCalendarItem = 16386;
+    public const int DateTimeLanguageItem = 16387;
+    /// <summary>
+    /// Table auto fill (set 12343): the fill list at AutoFillItemItem of the group at AutoFillGroupItem
+    /// (0 the shared AutoFill.dat's lists, 1 the user's, HslUIHelper.ReadAutoFillLists) becomes the
+    /// frame's table auto fill, kept as the action's defaults, also at the items the auto-fill dialog
+    /// picks it by (AutoFillDlgGroupItem, AutoFillDlgItemItem); run without a pick it applies the kept one.
+    /// </summary>
+    public const int ActionTableAutoFill = 33210;
+    public const int AutoFillGroupItem = 28672;
+    public const int AutoFillItemItem = 28673;
+    public const int AutoFillDlgGroupItem = 4;
+    public const int AutoFillDlgItemItem = 5;
     public const int ActionAddSection = 34177;
     /// <summary>Renames the chosen section to the name at item SectionNameItem; its defaults hold the name and, at SectionNamesItem, every section's name.</summary>
     public const int ActionRenameSection = 34178;
@@ -134,7 +162,7 @@ namespace HslAppModule
     /// <summary>The handled actions that fill their set with the document's values before a dialog opens on it.</summary>
     private readonly Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>> m_Defaults = new Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>>();
     /// <summary>The handled actions that take a parameter set.</summary>
-    private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs, ActionTransition, ActionAddEntranceEffect, ActionAddEmphasisEffect, ActionAddExitEffect, ActionAddPathEffect, 36024, 36025, ActionChangeEntranceEffect, ActionChangeEmphasisEffect, ActionChangeExitEffect, ActionChangePathEffect, 36088, 36089, ActionMoreEffect, ActionReplaceFont, ActionRenameSection, ActionInsertShape, ActionInsertPicture, ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage };
+    private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs, ActionTransition, ActionAddEntranceEffect, ActionAddEmphasisEffect, ActionAddExitEffect, ActionAddPathEffect, 36024, 36025, ActionChangeEntranceEffect, ActionChangeEmphasisEffect, ActionChangeExitEffect, ActionChangePathEffect, 36088, 36089, ActionMoreEffect, ActionReplaceFont, ActionZoom, ActionStatusBarZoom, ActionInsertDateTime, ActionTableAutoFill, ActionRenameSection, ActionInsertShape, ActionInsertPicture, ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage };
     /// <summary>The handled actions that run without a document (from the launcher).</summary>
     private static readonly HashSet<int> s_WithoutDocument = new HashSet<int> { ActionNew, ActionOpen };
 
@@ -209,6 +237,48 @@ namespace HslAppModule
         return set.GetUInt(MoreEffectChangeItem) != 0 ? frame.ChangeEffect(presetClass, effectId) : frame.AddEffect(presetClass, effectId);
       };
       m_Handlers[ActionReplaceFont] = (frame, set) => set != null && frame.ReplaceFont(set.GetString(ReplaceFontItem), set.GetString(ReplaceFontNewItem));
+      foreach (int zoomAction in new[] { ActionZoom, ActionStatusBarZoom })
+      {
+        m_Handlers[zoomAction] = (frame, set) => set != null && set.ItemExist(ZoomItem) && frame.SetViewZoom(frame.GetActiveViewStyle(), set.GetUInt(ZoomItem)) && UpdateFramework();
+        m_Defaults[zoomAction] = (frame, set) => { set.SetUInt(ZoomItem, (int)TalretecTypeEnum.UInt, frame.GetViewZoom(frame.GetActiveViewStyle())); return true; };
+      }
+      m_Handlers[ActionInsertDateTime] = (frame, set) =>
+      {
+        if (set == null)
+          return false;
+        string culture = HslDateTimeManager.GetCultureName(set.GetUInt(DateTimeLanguageItem));
+        System.Collections.Generic.List<string> texts = new HslDateTimeManager().GetDateTimeStrings(culture, set.GetUInt(DateTimeCalendarItem));
+        int format = set.GetUInt(DateTimeFormatItem);
+        return format >= 0 && format < texts.Count && frame.InsertText(texts[format], set.GetUInt(DateTimeAutoUpdateItem) != 0 ? "datetime" : null, culture);
+      };
+      // A new presentation's: the first format, not updated automatically, the language's first calendar, the program's language.
+      m_Defaults[ActionInsertDateTime] = (frame, set) =>
+      {
+        TalretecParameterSet filled = Items(DateTimeFormatItem, 0, DateTimeAutoUpdateItem, 0, DateTimeCalendarItem, 0, DateTimeLanguageItem, HslDateTimeManager.GetLocale(ProgramCulture()));
+        filled.Merge(set);
+        filled.Clone(set);
+        return true;
+      };
+      m_Handlers[ActionTableAutoFill] = (frame, set) =>
+      {
+        TalretecParameterSet pick = new TalretecParameterSet(0);
+        int group = set != null ? set.GetUInt(AutoFillGroupItem) : -1, item = set != null ? set.GetUInt(AutoFillItemItem) : -1;
+        if (set == null || !set.ItemExist(AutoFillGroupItem) || !set.ItemExist(AutoFillItemItem) || item < 0 || item >= HslUIHelper.ReadAutoFillLists(group == 1 ? HslUIHelper.UserAutoFillFile : HslUIHelper.SharedAutoFillFile).Count)
+          return false;
+        foreach (int id in new[] { AutoFillGroupItem, AutoFillDlgGroupItem })
+          pick.SetUInt(id, (int)TalretecTypeEnum.UInt, group);
+        foreach (int id in new[] { AutoFillItemItem, AutoFillDlgItemItem })
+          pick.SetUInt(id, (int)TalretecTypeEnum.UInt, item);
+        StandInState.Set(frame, "TableAutoFill", pick);
+        return true;
+      };
+      m_Defaults[ActionTableAutoFill] = (frame, set) =>
+      {
+        TalretecParameterSet pick = StandInState.Get<TalretecParameterSet>(frame, "TableAutoFill");
+        if (pick != null)
+          set.Merge(pick);
+        return true;
+      };
       m_Handlers[ActionAddSection] = (frame, set) => frame.AddSection();
       m_Handlers[ActionRenameSection] = (frame, set) => set != null && frame.RenameSection(set.GetString(SectionNameItem));
       m_Defaults[ActionRenameSection] = (frame, set) => frame.GetSectionNames(set, SectionNameItem, SectionNamesItem);
@@ -306,6 +376,8 @@ namespace HslAppModule
           return count > 1;
         case ActionRenameSection:
           return frame.GetSectionCount() > 0;
+        case ActionInsertDateTime:
+          return frame.GetObjectTypeAtFirst() == ObjectTextBox;
       }
       return true;
     }

@@ -17,21 +17,24 @@ namespace HslAppModule
     private static readonly Dictionary<int, int[]> s_EffectGroupCounts = new Dictionary<int, int[]>
     {
       { 1, new[] { 18, 2, 10, 17 } },
-      { 2, new[] { 8, 14, 6, 5 } },
+      { 2, new[] { 11, 14, 6, 5 } },
       { 3, new[] { 10, 2, 10, 17 } },
       { 4, new[] { 5, 10, 12, 3 } },
     };
 
     /// <summary>
     /// The preset numbers of each kind's effects across the groups, where the program numbers
-    /// them: the basic group is the kind's gallery (HslAnimationDef's tables), the motion paths'
+    /// them: the basic group is the kind's gallery (HslAnimationDef's tables; the emphasis group
+    /// first the font effects, change font, font colour, size and style, as the file format numbers
+    /// them 2 to 5, then spin, grow/shrink, fill and line colour, transparency, pulse and colour
+    /// pulse, in the order of its list, IDD_AnimationEmphasisEtcBase), the motion paths'
     /// other groups the option lists' paths (AnimationOptionShapesListActor's shapes, the line,
     /// arc and turn families by direction as AnimationOptionPathListActor gives them, the repeats).
     /// </summary>
     private static readonly Dictionary<int, uint[]> s_EffectIds = new Dictionary<int, uint[]>
     {
       { 1, new uint[] { 1, 10, 2, 22, 16, 21, 14, 23, 3, 4, 5, 6, 8, 9, 13, 18, 20, 24 } },
-      { 2, new uint[] { 8, 6, 9, 1, 7, 3, 26, 27 } },
+      { 2, new uint[] { 2, 3, 4, 5, 8, 6, 1, 7, 9, 26, 27 } },
       { 3, new uint[] { 1, 10, 2, 22, 16, 21, 14, 23, 9, 24 } },
       { 4, new uint[] { 123, 124, 122, 4, 5, 18, 13, 21, 19, 24, 25, 17, 22, 20, 16, 123, 138, 133, 140, 124, 134, 129, 141, 122, 125, 139, 127, 101, 100, 102 } },
     };

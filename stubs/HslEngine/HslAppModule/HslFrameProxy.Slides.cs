@@ -1,10 +1,13 @@
 // Stand-in for the engine's frame proxy: what the document keeps beside its slides (each slide's
 // transition, animation effects with their options and inserted objects, the selected object,
-// the slide sections) and the view the frame shows, kept in memory and handed to the program's
+// the slide sections), the text put into its text boxes (in the slide's XML), and the view the
+// frame shows with the views' zoom, kept in memory and handed to the program's
 // thumbnails, timeline, galleries, object tabs and layouts through its sites.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using System.Xml.Linq;
 using TalretecParameterSetModule;
 
 namespace HslAppModule
@@ -417,6 +420,55 @@ namespace HslAppModule
         return false;
       m_Site.InitLayout(layoutType, true);
       m_Site.SetActiveLayout(layoutType, IsRTLView());
+      return true;
+    }
+
+    /// <summary>The zoom of the frame's views in percent, by view style (the views read it, HslViewProxy.GetZoom); 100 until the zoom dialog sets one.</summary>
+    private readonly Dictionary<int, int> m_ViewZooms = new Dictionary<int, int>();
+
+    internal int GetViewZoom(int viewStyle)
+    {
+      int zoom;
+      return m_ViewZooms.TryGetValue(viewStyle, out zoom) ? zoom : 100;
+    }
+
+    /// <summary>Gives the view of viewStyle the zoom in percent, within the 10 to 400 the views zoom by; false for none.</summary>
+    internal bool SetViewZoom(int viewStyle, int zoom)
+    {
+      if (zoom <= 0)
+        return false;
+      m_ViewZooms[viewStyle] = Math.Max(10, Math.Min(400, zoom));
+      return true;
+    }
+
+    /// <summary>
+    /// Adds text as a paragraph of the selected text box, a date field (fieldType, its text as
+    /// shown now) when fieldType is given, written in language; false without a selected text box.
+    /// The text box's text is kept in the working slide's XML, as the box's p:sp (its shape id
+    /// and name, a text box), which the box gets with its first text; the slide is saved with it.
+    /// </summary>
+    internal bool InsertText(string text, string fieldType, string language)
+    {
+      if (GetObjectTypeAtFirst() != HslActionManager.ObjectTextBox)
+        return false;
+      XNamespace p = "http://schemas.openxmlformats.org/presentationml/2006/main", a = "http://schemas.openxmlformats.org/drawingml/2006/main";
+      string guid = m_SelectedObject.Key, id = (m_SelectedObject.Value + 1).ToString();
+      XElement slide;
+      if (!m_SlideXml.TryGetValue(guid, out slide))
+        m_SlideXml[guid] = slide = new XElement(p + "sld", new XAttribute(XNamespace.Xmlns + "p", p), new XAttribute(XNamespace.Xmlns + "a", a), new XElement(p + "cSld", new XElement(p + "spTree")));
+      XElement tree = slide.Descendants(p + "spTree").FirstOrDefault();
+      if (tree == null)
+        slide.Add(new XElement(p + "cSld", tree = new XElement(p + "spTree")));
+      XElement box = tree.Elements(p + "sp").FirstOrDefault(sp => sp.Descendants(p + "cNvPr").Any(pr => (string)pr.Attribute("id") == id) && sp.Descendants(p + "cNvSpPr").Any(pr => (string)pr.Attribute("txBox") == "1"));
+      if (box == null)
+        tree.Add(box = new XElement(p + "sp", new XElement(p + "nvSpPr", new XElement(p + "cNvPr", new XAttribute("id", id), new XAttribute("name", "TextBox " + id)), new XElement(p + "cNvSpPr", new XAttribute("txBox", "1")), new XElement(p + "nvPr")),
+          new XElement(p + "spPr"), new XElement(p + "txBody", new XElement(a + "bodyPr"))));
+      if (box.Element(p + "txBody") == null)
+        box.Add(new XElement(p + "txBody", new XElement(a + "bodyPr")));
+      object[] run = { new XElement(a + "rPr", new XAttribute("lang", language)), new XElement(a + "t", text) };
+      box.Element(p + "txBody").Add(new XElement(a + "p", fieldType != null ? new XElement(a + "fld", new XAttribute("id", Guid.NewGuid().ToString("B").ToUpperInvariant()), new XAttribute("type", fieldType), run) : new XElement(a + "r", run)));
+      m_IsModified = true;
+      NotifyViews(view => view.NotifyChangePageProperty(guid, 0));
       return true;
     }
 

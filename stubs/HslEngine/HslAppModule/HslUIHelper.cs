@@ -1,4 +1,5 @@
 // Stand-in for the presentation engine's managed face (HslAppModule): HslUIHelper.
+using System.Linq;
 using TalretecParameterSetModule;
 
 namespace HslAppModule
@@ -171,11 +172,22 @@ namespace HslAppModule
     public TalretecParameterSet GetTransformationSet() { return StandInState.Get<TalretecParameterSet>(this, "TransformationSet"); }
     public bool GetTrendlineErrData() { return StandInState.Get<bool>(this, "TrendlineErrData"); }
     public System.Collections.Generic.List<string> GetUndoRedoItems(bool p0) { return StandInState.Get<System.Collections.Generic.List<string>>(this, "UndoRedoItems", p0); }
-    public System.Collections.Generic.List<string> GetUserAutoFillList(int autoFillCount) { return StandInState.Get<System.Collections.Generic.List<string>>(this, "UserAutoFillList", autoFillCount); }
+    /// <summary>The user's table auto-fill lists, the first autoFillCount of them (ReadAutoFillLists of the user's file).</summary>
+    public System.Collections.Generic.List<string> GetUserAutoFillList(int autoFillCount) { return ReadAutoFillLists(UserAutoFillFile).Take(System.Math.Max(0, autoFillCount)).ToList(); }
+    /// <summary>The user's and the shared table auto-fill files (TableAutoFillDlgActor hands the auto-fill dialog the same two).</summary>
+    internal const string UserAutoFillFile = @"${UserData}\User\HShow\AutoFill.dat", SharedAutoFillFile = @"${HShow}\AutoFill.dat";
+    /// <summary>The fill lists of an auto-fill file (as the auto-fill dialog writes it: a header line, then a list a line, its entries separated by commas); none when it is missing.</summary>
+    internal static System.Collections.Generic.List<string> ReadAutoFillLists(string file)
+    {
+      string path = TalretecOfficeModule.PathUtil.PathToAbsolute(file).Replace('\\', System.IO.Path.DirectorySeparatorChar);
+      return System.IO.File.Exists(path) ? System.IO.File.ReadAllLines(path).Where(line => line.Trim().Length > 0 && !line.StartsWith(";")).ToList() : new System.Collections.Generic.List<string>();
+    }
     public int GetUserCatalogCount(int p0, int p1) { return StandInState.Get<int>(this, "UserCatalogCount", p0, p1); }
     public int GetUserCatalogThumbType(int nCounter, int p1) { return StandInState.Get<int>(this, "UserCatalogThumbType", nCounter, p1); }
-    public System.Collections.Generic.KeyValuePair<bool, float> GetValue(int p0) { return StandInState.Get<System.Collections.Generic.KeyValuePair<bool, float>>(this, "Value", p0); }
-    public int GetZoom() { return StandInState.Get<int>(this, "Zoom"); }
+    /// <summary>The value a number widget of the action shows: for the zoom actions (the status bar's zoom slider) the active view's zoom.</summary>
+    public System.Collections.Generic.KeyValuePair<bool, float> GetValue(int p0) { return (p0 == HslActionManager.ActionZoom || p0 == HslActionManager.ActionStatusBarZoom) && Frame != null ? new System.Collections.Generic.KeyValuePair<bool, float>(true, GetZoom()) : StandInState.Get<System.Collections.Generic.KeyValuePair<bool, float>>(this, "Value", p0); }
+    /// <summary>The active view's zoom in percent (the status bar's zoom button shows it).</summary>
+    public int GetZoom() { return Frame != null ? Frame.GetViewZoom(Frame.GetActiveViewStyle()) : 100; }
     public bool Is3DChart() { return StandInState.Get<bool>(this, "Is3DChart"); }
     public bool? Is3DChartPenEnable() { return StandInState.Get<bool?>(this, "Is3DChartPenEnable"); }
     public bool IsAutoCorrect() { return StandInState.Get<bool>(this, "AutoCorrect"); }

@@ -61,17 +61,17 @@ namespace HslAppModule
 
     public void SetRulerUpdate(IHslRulerUpdateCli rulerUpdate) { StandInState.Set(this, "RulerUpdate", rulerUpdate); }
 
-    /// <summary>Zoom as a factor (1 = 100 %) and the zoom mode (0 fixed, 1 fit to the window).</summary>
-    public double GetZoom() { return m_Zoom; }
+    /// <summary>Zoom as a factor (1 = 100 %), the frame's for this view's style (the zoom dialog sets it), and the zoom mode (0 fixed, 1 fit to the window).</summary>
+    public double GetZoom() { return Frame != null ? Frame.GetViewZoom(m_ViewStyle) / 100.0 : m_Zoom; }
     public int GetZoomMode() { return m_ZoomMode; }
-    public void SetZoom(double zoom, int zoomMode) { m_Zoom = zoom > 0 ? zoom : 1.0; m_ZoomMode = zoomMode; }
+    public void SetZoom(double zoom, int zoomMode) { m_Zoom = zoom > 0 ? zoom : 1.0; m_ZoomMode = zoomMode; if (Frame != null) Frame.SetViewZoom(m_ViewStyle, (int)Math.Round(m_Zoom * 100)); }
 
     /// <summary>The zoom at which a slide of the document fits a window of nativeSize pixels.</summary>
     public double GetZoomFit(Size nativeSize)
     {
       Size page = PageSizeInPixels();
       if (page.Width <= 0 || page.Height <= 0 || nativeSize.Width <= 0 || nativeSize.Height <= 0)
-        return m_Zoom;
+        return GetZoom();
       return Math.Min(nativeSize.Width / page.Width, nativeSize.Height / page.Height);
     }
 
