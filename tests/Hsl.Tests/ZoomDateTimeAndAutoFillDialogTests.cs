@@ -158,6 +158,19 @@ namespace Hsl.Tests
         }
 
         /// <summary>
+        /// The status bar's zoom slider moved to 125.7 runs the status bar's zoom action with the
+        /// set its actor builds; the slide editor then shows 125 %.
+        /// </summary>
+        [Fact]
+        public void The_status_bar_slider_zooms_the_view()
+        {
+            object slider = Activator.CreateInstance(typeof(HslCommandParser).Assembly.GetType("Hsl.Actor.StatusBar.StatusBarZoomSliderActor", true), true);
+            var set = (TalretecParameterSet)slider.GetType().GetMethod("OnGetParameterSet", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(slider, new object[] { 125.7 });
+            Assert.True(Execute(HslActionManager.ActionStatusBarZoom, set));
+            Assert.Equal(1.25, new HslViewProxy(proxy, proxy.GetActiveViewStyle()).GetZoom());
+        }
+
+        /// <summary>
         /// Insert > Date and time, enabled once a text box is selected, opens on a new
         /// presentation's first format in one of its languages; English's second format (the long
         /// date the dialog lists there, HslDateTimeDlgUtil.GetDateTimeString), updated

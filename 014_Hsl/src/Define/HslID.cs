@@ -1,11 +1,13 @@
 namespace Hsl.Define.HslID
 {
   // Ids of the status bar, user catalog and ink actions and of their parameter sets and items.
+  // The status bar's zoom move is the zoom action and set the status bar's zoom dialog runs
+  // (53335, set 12318: 28673 the position type, 28674 the zoom, as PresenterView fills it).
 
   public static class AppID
   {
     public const int ID_U_WORKSPACE_USERCATALOG_VIEW = 1;
-    public const int ID_P_STATUSBAR_ZOOM_MOVE = 2;
+    public const int ID_P_STATUSBAR_ZOOM_MOVE = 12318;
   }
 
   public static class AppSetID
@@ -17,7 +19,7 @@ namespace Hsl.Define.HslID
   {
     public const int ID_P_COMP_ID = 1;
     public const int ID_P_STRING = 2;
-    public const int ID_P_ZOOM_VALUE = 3;
+    public const int ID_P_ZOOM_VALUE = 28674;
   }
 
   public static class HslOutlineKind
@@ -28,7 +30,7 @@ namespace Hsl.Define.HslID
   public static class HwpCtrlActionID
   {
     public const int HWPCTL_ACTION_INK_SET_PROPERTY = 1;
-    public const int HWPCTL_ACTION_ZOOM_MOVE = 2;
+    public const int HWPCTL_ACTION_ZOOM_MOVE = 53335;
   }
 
   /// <summary>Item type codes, in the numbering of the parameter set.</summary>
@@ -42,7 +44,7 @@ namespace Hsl.Define.HslID
 
   public static class HwpCtrlParameterType
   {
-    public const int HWPCTL_PARAMETER_POSTYPE = 1;
+    public const int HWPCTL_PARAMETER_POSTYPE = 28673;
   }
 
   public static class InkBrushSetId
