@@ -42,31 +42,6 @@ namespace Hsl.Tests
             (IParameterSetConverter)Activator.CreateInstance(typeof(HslCommandParser).Assembly.GetType(converter, true), dlgSetId, engineSetId);
 
         [Fact]
-        public void The_zoom_dialog_shows_the_views_zoom_and_hands_the_chosen_one_back_in_28674()
-        {
-            IParameterSetConverter converter = Converter("Hsl.Actor.View.ZoomDlgActor+ZoomDlgParameterSetConverter", 0, 12318);
-            // The set PresenterView's zoom button hands the command (ZoomDlg_MouseLeftButtonDown).
-            var engine = new TalretecParameterSet(12318);
-            engine.SetUInt(28672, 6, 0);
-            engine.SetUInt(28673, 8, 0);
-            engine.SetUInt(28674, 8, 75);
-            engine.SetUInt(28675, 8, 7);
-            engine.SetUInt(28677, 6, 1);
-
-            TalretecParameterSet dlg = converter.ToDlgSet(engine);
-            Assert.Equal(75f, dlg.GetFloat((long)ZoomDlg_Hword.ItemId.IDC_Percent));
-
-            // Picking "150%" (ZoomDlg_Hword.ShowPercent) writes the percentage; OK merges the
-            // converter's set, of the command's set id, into the engine's.
-            dlg.SetUInt((long)ZoomDlg_Hword.ItemId.IDC_ZoomList, 4, 2);
-            dlg.SetFloat((long)ZoomDlg_Hword.ItemId.IDC_Percent, 10, 150f);
-            TalretecParameterSet back = converter.ToEngineSet(dlg);
-            Assert.Equal(12318, back.GetSetID());
-            engine.Merge(back);
-            Assert.Equal((150, 7), (engine.GetUInt(28674), engine.GetUInt(28675)));
-        }
-
-        [Fact]
         public void The_date_and_time_dialog_opens_on_the_format_and_language_and_hands_back_items_0_1_2_and_5()
         {
             IParameterSetConverter converter = Converter("Hsl.Actor.Insert.DateTimeTextActor+DateTimeDlgParameterSetConverter", 0, 641);

@@ -18,7 +18,7 @@ namespace Hword.Tests
     /// </summary>
     public class FrameLayoutTests
     {
-        private static readonly Lazy<PathManager> Paths = new Lazy<PathManager>(() =>
+        internal static readonly Lazy<PathManager> Paths = new Lazy<PathManager>(() =>
         {
             PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
             PathManager pathManager = new PathManager();
@@ -26,7 +26,7 @@ namespace Hword.Tests
             return pathManager;
         });
 
-        private static XElement Load(string path)
+        internal static XElement Load(string path)
         {
             return XDocument.Load(path.Replace('\\', Path.DirectorySeparatorChar)).Root;
         }

@@ -20,16 +20,6 @@ namespace Hword.Tests
     /// </summary>
     public class MergeFieldAndReviewersTests
     {
-        private static PathManager Paths()
-        {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            PathManager paths = new PathManager();
-            paths.Init(null, "hoffice", "120", "Hword");
-            return paths;
-        }
-
-        private static XElement Load(string path) => XDocument.Load(path.Replace('\\', Path.DirectorySeparatorChar)).Root;
-
         private static Type ProgramType(string name, Type kind)
         {
             Type[] types;
@@ -49,9 +39,9 @@ namespace Hword.Tests
         [InlineData("ReviewersButton", "IDC_ReviewToolBox", "Review")]
         public void The_drop_down_holds_what_its_updater_fills_for_the_actor_of_its_items(string button, string toolBox, string folder)
         {
-            PathManager paths = Paths();
+            PathManager paths = FrameLayoutTests.Paths.Value;
             string dir = Path.GetDirectoryName(paths.FrameUxXmlFilePath.Replace('\\', Path.DirectorySeparatorChar));
-            XElement command = Load(Path.Combine(dir, "Hword_commands.xml")).Elements().Single(e => (string)e.Attribute("name") == button);
+            XElement command = FrameLayoutTests.Load(Path.Combine(dir, "Hword_commands.xml")).Elements().Single(e => (string)e.Attribute("name") == button);
             // No actor: a button that gains items becomes a drop-down (MenuItemBase.Insert) and runs nothing itself.
             Assert.Equal("", (string)command.Attribute("actor"));
             HwordCommand configured = HwordCommand.Create(button);
@@ -63,7 +53,7 @@ namespace Hword.Tests
             string item = Regex.Matches(updater, @"\.Add\(\w+, ""(\w+)""\)").Cast<Match>().Select(m => m.Groups[1].Value).Distinct().Single();
             Assert.NotNull(ProgramType(item + "Actor", typeof(IActor)));
 
-            XElement frame = Load(paths.FrameUxXmlFilePath);
+            XElement frame = FrameLayoutTests.Load(paths.FrameUxXmlFilePath);
             List<XElement> buttons = frame.Descendants().Where(e => (string)e.Attribute("command") == button).ToList();
             Assert.Contains(buttons, b => b.Name.LocalName == "Button" && b.Ancestors().Any(a => (string)a.Attribute("id") == toolBox));
             // What the updater looks up in its button (the reviewers' separator) stands in each of them.
@@ -74,7 +64,7 @@ namespace Hword.Tests
 
             // The items are the updater's alone: a fixed one would hand its actor no column tag or author.
             IEnumerable<XElement> descriptions = new[] { paths.FrameUxXmlFilePath, paths.AppContextMenuFilePath, paths.ShortcutUxXmlFilePath }
-                .Select(Load).Concat(Directory.GetFiles(Path.Combine(dir, "View"), "*.xml").Select(Load));
+                .Select(FrameLayoutTests.Load).Concat(Directory.GetFiles(Path.Combine(dir, "View"), "*.xml").Select(FrameLayoutTests.Load));
             Assert.DoesNotContain(descriptions.SelectMany(d => d.Descendants()), e => (string)e.Attribute("command") == item);
         }
     }

@@ -19,16 +19,6 @@ namespace Hword.Tests
     /// </summary>
     public class PenWidthAndZoomListTests
     {
-        private static PathManager Paths()
-        {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            PathManager paths = new PathManager();
-            paths.Init(null, "hoffice", "120", "Hword");
-            return paths;
-        }
-
-        private static XElement Load(string path) => XDocument.Load(path.Replace('\\', Path.DirectorySeparatorChar)).Root;
-
         private static Dictionary<int, T> Cases<T>(string code, string pattern, Func<string, T> value)
         {
             return Regex.Matches(code, pattern).Cast<Match>().ToDictionary(m => int.Parse(m.Groups[1].Value), m => value(m.Groups[2].Value));
@@ -37,7 +27,7 @@ namespace Hword.Tests
         [Fact]
         public void A_stored_border_width_selects_its_pen_width_again()
         {
-            List<string> captions = Load(Paths().DefaultAppDataSourceFilePath).Elements().Single(e => (string)e.Attribute("name") == "IDD_PenWidthStyle")
+            List<string> captions = FrameLayoutTests.Load(FrameLayoutTests.Paths.Value.DefaultAppDataSourceFilePath).Elements().Single(e => (string)e.Attribute("name") == "IDD_PenWidthStyle")
                 .Elements().Select(e => (string)e.Attribute("caption")).ToList();
             string dialog = FrameLayoutTests.Source(Path.Combine("Dlg", "PageBordersDlg.cs"));
             float[] widths = Regex.Match(dialog, @"float\[\] borderWidths = \{([^}]*)\}").Groups[1].Value.Split(',')
@@ -67,7 +57,7 @@ namespace Hword.Tests
         public void The_zoom_list_holds_the_nine_zooms_its_updater_selects_and_its_actor_reads()
         {
             Dictionary<string, string> pack = Talretec.Tests.StringPack.Read("Hword");
-            List<string> items = Load(Paths().FrameUxXmlFilePath).Descendants().Single(e => e.Name.LocalName == "Combo" && (string)e.Attribute("command") == "ZoomList")
+            List<string> items = FrameLayoutTests.Load(FrameLayoutTests.Paths.Value.FrameUxXmlFilePath).Descendants().Single(e => e.Name.LocalName == "Combo" && (string)e.Attribute("command") == "ZoomList")
                 .Elements().Select(e => (string)e.Attribute("caption")).Select(c => c.StartsWith("{") ? pack[c.Trim('{', '}')] : c).ToList();
 
             string actor = FrameLayoutTests.Source(Path.Combine("Actor", "View", "ViewActor.cs"));
