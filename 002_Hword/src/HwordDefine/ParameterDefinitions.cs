@@ -107,7 +107,8 @@ namespace Hword
     {
         public const int HIDP_PDF_CLASS_SET_PASSWORD = 1;
         public const int HIDP_PDF_IS_TALRETEC = 2;
-        public const int HIDP_PDF_IS_TALRETEC_B = 3;
+        // The security dialog's one choice (DocSecurityDlg's D.UpdateLink), which DocSecurityDlgActor carries.
+        public const int HIDP_PDF_IS_TALRETEC_B = 138;
         public const int HIDP_PDF_SECURITY_DONT_COPY = 4;
         public const int HIDP_PDF_SECURITY_NOTE_EDITABLE = 5;
         public const int HIDP_PDF_SECURITY_NOTE_PRINTABLE = 6;
@@ -115,11 +116,16 @@ namespace Hword
         public const int HIDP_PDF_SECURITY_USER_PW = 8;
         public const int HIDP_PDF_SET_PASSWORD_OPEN = 9;
     }
+    /// <summary>
+    /// The engine's display modes (HwordDocumentPropID.DISPLAY_MODE), as the print preview's status
+    /// bar reads the same property: whole page 1, page width 2, all pages 4 (with
+    /// ALLPAGE_FIT_ACTIVE 1); a zoom rate (0) or fitting the text (3) is none of them.
+    /// </summary>
     public enum HwordDispMode
     {
-        eDM_Page = 0,
-        eDM_PageWidth = 1,
-        eDM_ReadingMode = 2,
+        eDM_Page = 1,
+        eDM_PageWidth = 2,
+        eDM_ReadingMode = 4,
     }
     public static partial class HwordDlgSetId
     {
@@ -134,41 +140,43 @@ namespace Hword
         public const int HIDP_HWP_CONVERTBRAILLESETTING_DEGREEOPTION = 9;
         public const int HIDP_HWP_CONVERTBRAILLESETTING_LANGUAGEOPTION = 10;
         public const int HIDP_HWP_CONVERTBRAILLESETTING_RAMBLEOPTION = 11;
-        public const int HIDP_HWP_DOC_PROPERTIES_AUTHOR = 12;
-        public const int HIDP_HWP_DOC_PROPERTIES_CATEGORY = 13;
-        public const int HIDP_HWP_DOC_PROPERTIES_CHARNUMWITHOUNTPUNTUATION = 14;
-        public const int HIDP_HWP_DOC_PROPERTIES_CHARNUMWITHOUTSPACE = 15;
-        public const int HIDP_HWP_DOC_PROPERTIES_CHARNUMWITHSPACE = 16;
-        public const int HIDP_HWP_DOC_PROPERTIES_CHARNUMWITHSPACEWITHOUNTPUNTUATION = 17;
-        public const int HIDP_HWP_DOC_PROPERTIES_COLUMN = 18;
-        public const int HIDP_HWP_DOC_PROPERTIES_COMMENTS = 19;
-        public const int HIDP_HWP_DOC_PROPERTIES_COMPANY = 20;
-        public const int HIDP_HWP_DOC_PROPERTIES_CREATIONDATE = 21;
-        public const int HIDP_HWP_DOC_PROPERTIES_CREATOR = 22;
-        public const int HIDP_HWP_DOC_PROPERTIES_DEPARTMENT = 23;
-        public const int HIDP_HWP_DOC_PROPERTIES_ENDNOTE = 24;
-        public const int HIDP_HWP_DOC_PROPERTIES_FILENAME = 25;
-        public const int HIDP_HWP_DOC_PROPERTIES_FILEPATH = 26;
-        public const int HIDP_HWP_DOC_PROPERTIES_FILESIZE = 27;
-        public const int HIDP_HWP_DOC_PROPERTIES_FOOTER = 28;
-        public const int HIDP_HWP_DOC_PROPERTIES_FOOTNOTE = 29;
-        public const int HIDP_HWP_DOC_PROPERTIES_HEADER = 30;
-        public const int HIDP_HWP_DOC_PROPERTIES_IS_TOTAL = 31;
-        public const int HIDP_HWP_DOC_PROPERTIES_KEYWORDS = 32;
-        public const int HIDP_HWP_DOC_PROPERTIES_LINE = 33;
-        public const int HIDP_HWP_DOC_PROPERTIES_MODIFIER = 34;
-        public const int HIDP_HWP_DOC_PROPERTIES_PAGE = 35;
-        public const int HIDP_HWP_DOC_PROPERTIES_PARA = 36;
-        public const int HIDP_HWP_DOC_PROPERTIES_PICTURE = 37;
-        public const int HIDP_HWP_DOC_PROPERTIES_PRINTDATE = 38;
-        public const int HIDP_HWP_DOC_PROPERTIES_SAVEDATE = 39;
-        public const int HIDP_HWP_DOC_PROPERTIES_SECTION = 40;
-        public const int HIDP_HWP_DOC_PROPERTIES_SUBJECT = 41;
-        public const int HIDP_HWP_DOC_PROPERTIES_TABLE = 42;
-        public const int HIDP_HWP_DOC_PROPERTIES_TIME = 43;
-        public const int HIDP_HWP_DOC_PROPERTIES_TITLE = 44;
-        public const int HIDP_HWP_DOC_PROPERTIES_TOTAL_SATISTICS = 45;
-        public const int HIDP_HWP_DOC_PROPERTIES_WORD = 46;
+        // The document properties: the items DocInfoDlg_HShow reads (its ItemId) carry its numbers, the
+        // others follow its last item, so none lands on an item the dialog shows.
+        public const int HIDP_HWP_DOC_PROPERTIES_AUTHOR = 41;
+        public const int HIDP_HWP_DOC_PROPERTIES_CATEGORY = 21;
+        public const int HIDP_HWP_DOC_PROPERTIES_CHARNUMWITHOUNTPUNTUATION = 42;
+        public const int HIDP_HWP_DOC_PROPERTIES_CHARNUMWITHOUTSPACE = 43;
+        public const int HIDP_HWP_DOC_PROPERTIES_CHARNUMWITHSPACE = 30;
+        public const int HIDP_HWP_DOC_PROPERTIES_CHARNUMWITHSPACEWITHOUNTPUNTUATION = 44;
+        public const int HIDP_HWP_DOC_PROPERTIES_COLUMN = 45;
+        public const int HIDP_HWP_DOC_PROPERTIES_COMMENTS = 46;
+        public const int HIDP_HWP_DOC_PROPERTIES_COMPANY = 13;
+        public const int HIDP_HWP_DOC_PROPERTIES_CREATIONDATE = 47;
+        public const int HIDP_HWP_DOC_PROPERTIES_CREATOR = 48;
+        public const int HIDP_HWP_DOC_PROPERTIES_DEPARTMENT = 49;
+        public const int HIDP_HWP_DOC_PROPERTIES_ENDNOTE = 50;
+        public const int HIDP_HWP_DOC_PROPERTIES_FILENAME = 5;
+        public const int HIDP_HWP_DOC_PROPERTIES_FILEPATH = 4;
+        public const int HIDP_HWP_DOC_PROPERTIES_FILESIZE = 51;
+        public const int HIDP_HWP_DOC_PROPERTIES_FOOTER = 52;
+        public const int HIDP_HWP_DOC_PROPERTIES_FOOTNOTE = 53;
+        public const int HIDP_HWP_DOC_PROPERTIES_HEADER = 54;
+        public const int HIDP_HWP_DOC_PROPERTIES_IS_TOTAL = 55;
+        public const int HIDP_HWP_DOC_PROPERTIES_KEYWORDS = 56;
+        public const int HIDP_HWP_DOC_PROPERTIES_LINE = 57;
+        public const int HIDP_HWP_DOC_PROPERTIES_MODIFIER = 58;
+        public const int HIDP_HWP_DOC_PROPERTIES_PAGE = 28;
+        public const int HIDP_HWP_DOC_PROPERTIES_PARA = 59;
+        public const int HIDP_HWP_DOC_PROPERTIES_PICTURE = 60;
+        public const int HIDP_HWP_DOC_PROPERTIES_PRINTDATE = 61;
+        public const int HIDP_HWP_DOC_PROPERTIES_SAVEDATE = 62;
+        public const int HIDP_HWP_DOC_PROPERTIES_SECTION = 63;
+        public const int HIDP_HWP_DOC_PROPERTIES_SUBJECT = 19;
+        public const int HIDP_HWP_DOC_PROPERTIES_TABLE = 64;
+        public const int HIDP_HWP_DOC_PROPERTIES_TIME = 27;
+        public const int HIDP_HWP_DOC_PROPERTIES_TITLE = 2;
+        public const int HIDP_HWP_DOC_PROPERTIES_TOTAL_SATISTICS = 65;
+        public const int HIDP_HWP_DOC_PROPERTIES_WORD = 29;
         // The items of SavePDFSettingDlg.ItemId that SavePdfSettingActor carries (the user's order is the
         // page-which item); opening on completion has no item there, the save dialog asks it.
         public const int HIDP_HWP_FILE_SAVE_PDF_OPENONCOMPLETE = 47;
@@ -184,7 +192,8 @@ namespace Hword
         public const int HIDP_HWP_PRINT_CHECKBOX1 = 55;
         public const int HIDP_HWP_PRINT_CHECKBOX2 = 56;
         public const int HIDP_HWP_PRINT_CHECKBOX3 = 57;
-        public const int HIDP_HWP_PRINT_COPIES = 58;
+        // The page range and the copies are the items PrintDlg_HWord binds (D.Range, D.NumberOfCopies).
+        public const int HIDP_HWP_PRINT_COPIES = 110;
         public const int HIDP_HWP_PRINT_COPIESPERPAGE = 59;
         public const int HIDP_HWP_PRINT_DH = 60;
         public const int HIDP_HWP_PRINT_FILENAME = 61;
@@ -198,7 +207,7 @@ namespace Hword
         public const int HIDP_HWP_PRINT_PAGEWHICH = 69;
         public const int HIDP_HWP_PRINT_PREVIEW_STATUS = 70;
         public const int HIDP_HWP_PRINT_PRINT_OPEN_STATUS = 71;
-        public const int HIDP_HWP_PRINT_RANGE = 72;
+        public const int HIDP_HWP_PRINT_RANGE = 105;
         public const int HIDP_HWP_PRINT_RANGEOPTION = 73;
         public const int HIDP_HWP_PRINT_RANGE_SECTION = 74;
         public const int HIDP_HWP_PRINT_RANGE_SECTION_ITEM = 75;
@@ -214,16 +223,23 @@ namespace Hword
         public const int HIDP_HWP_PRINT_STR_RESULT = 85;
         public const int HIDP_HWP_PRINT_YDXZWHDB = 86;
     }
+    /// <summary>
+    /// A check item's value: 1 when selected, as RWPasswordDlg's IDC_HasPassword counts it.
+    /// </summary>
     public enum HwordDlgSetValue
     {
-        HWORD_DLG_SET_VALUE_SEMLECTED = 0,
-        HWORD_DLG_SET_VALUE_UNSEMLECTED = 1,
+        HWORD_DLG_SET_VALUE_SEMLECTED = 1,
+        HWORD_DLG_SET_VALUE_UNSEMLECTED = 0,
     }
+    /// <summary>
+    /// The engine properties of the view's zoom, as the print preview's status bar reads them
+    /// (PreviewSBPaneInfoUpdater: 99 the display mode, 100 all pages fitted, 101 the zoom rate).
+    /// </summary>
     public static partial class HwordDocumentPropID
     {
-        public const int ALLPAGE_FIT_ACTIVE = 0x1501;
-        public const int DISPLAY_MODE = 0x1502;
-        public const int ZOOMRATE = 0x1503;
+        public const int ALLPAGE_FIT_ACTIVE = 100;
+        public const int DISPLAY_MODE = 99;
+        public const int ZOOMRATE = 101;
     }
     public static partial class HwordEngineSetId
     {

@@ -637,10 +637,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "Tracking");
         }
-        public int GetTotalPage()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TotalPage");
-        }
         public int GetWordCount(bool p0)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "WordCount" + ":" + p0);
@@ -915,10 +911,6 @@ namespace HwordAppModule
         public bool IsInsertablePageChapterNumber(int p0)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "InsertablePageChapterNumber" + ":" + p0);
-        }
-        public int GetTotalPage()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "TotalPage");
         }
         public bool IsCheckedAuthor(string p0)
         {
@@ -1445,10 +1437,6 @@ namespace HwordAppModule
         {
             global::HwordAppModule.StandInState.Set(this, "UpdateStylePreset" + ":" + p0, p1);
         }
-        public double GetCurrentFontSize()
-        {
-            return global::HwordAppModule.StandInState.Get<double>(this, "CurrentFontSize");
-        }
         public bool IsSafeFont(string p0, int p1)
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "SafeFont" + ":" + p0 + ":" + p1);
@@ -1627,13 +1615,17 @@ namespace HwordAppModule
             return global::HwordAppModule.StandInState.Get<bool>(this, "VBAList" + ":" + p0 + ":" + p1);
         }
     }
+    /// <summary>
+    /// The view's zoom set (the zoom actions'): the fit (0x0200: 0 none, 1 the page, 2 the width, 3
+    /// the text) and the ratio, as ZoomDlgUpdater and the zoom actors number them.
+    /// </summary>
     public partial class HwordViewParameter
     {
-        public const int HWORD_PARAM_VIEW_ZOOM_RATIO = 1;
-        public const int HWORD_PARAM_ZOOM_TYPE = 2;
-        public const int HWORD_ZOOM_FIT_PAGE = 3;
-        public const int HWORD_ZOOM_FIT_TEXT = 4;
-        public const int HWORD_ZOOM_FIT_WIDTH = 5;
+        public const int HWORD_PARAM_VIEW_ZOOM_RATIO = 513;
+        public const int HWORD_PARAM_ZOOM_TYPE = 0x0200;
+        public const int HWORD_ZOOM_FIT_PAGE = 1;
+        public const int HWORD_ZOOM_FIT_TEXT = 3;
+        public const int HWORD_ZOOM_FIT_WIDTH = 2;
     }
     public partial class HwordViewProxy
     {

@@ -128,6 +128,8 @@ namespace HwordAppModule
             { 60656, 397 }, // UpdateTOCDlg
             { 60670, 398 }, // WaterMarkDlg
             { 60678, 399 }, // ZoomDlg
+            { 54018, 399 }, // ZoomList (ZoomListActor), the zoom dialog's set
+            { 55403, 337 }, // FontSizeCombo (FontSizeComboActor), the font dialog's size
             { 49153, 20 }, // InsertMemo
         };
 

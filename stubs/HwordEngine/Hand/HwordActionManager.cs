@@ -20,11 +20,12 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// An action on the document (view and marker unused here); runs only with a document.
+        /// An action on the document (view and marker unused here), as the frame runs it; runs
+        /// only with a document.
         /// </summary>
         public TalretecAction CreateAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, int actionId)
         {
-            return doc == null || actionId <= 0 ? null : new TalretecAction(actionId, ActionSets.Of(actionId), doc);
+            return doc == null || actionId <= 0 ? null : HwordFrameProxy.DocumentAction(actionId, doc);
         }
 
         /// <summary>

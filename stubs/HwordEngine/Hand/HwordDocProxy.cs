@@ -147,7 +147,7 @@ namespace HwordAppModule
         {
             if (marker == null)
             {
-                marker = new HwordMarkerProxy();
+                marker = new HwordMarkerProxy { Document = this };
             }
             return marker;
         }

@@ -1,4 +1,4 @@
-// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per action and document, over the action's defaults; a style add adds the document's style; a watermark gallery pick sets the document's watermark; Options sets the display unit, hyphenation the document's), keeps the frame's document, window handle and recent paths in memory.
+// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per set and document, over the action's defaults; a style add adds the document's style; a watermark gallery pick sets the document's watermark; Options sets the display unit, hyphenation the document's, a zoom the view's zoom; document properties count the document's text), keeps the frame's document, window handle and recent paths in memory.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -13,6 +13,26 @@ namespace HwordAppModule
         /// and Auto write it too).
         /// </summary>
         private const int HyphenationSet = 344;
+
+        /// <summary>
+        /// The zoom's set (ZoomDlg, and the zoom list's action): item 512 the fit (HwordViewParameter,
+        /// and 4 all pages), 513 the ratio.
+        /// </summary>
+        private const int ZoomSet = 399;
+        private const int ZoomAction = 60678;
+
+        /// <summary>
+        /// The view's properties the program reads for its zoom list (HwordDocumentPropID): all
+        /// pages fitted, the display mode (the fit) and the zoom rate in per cent.
+        /// </summary>
+        private const uint AllPageFitActive = 100;
+        private const uint DisplayMode = 99;
+        private const uint ZoomRate = 101;
+
+        /// <summary>
+        /// The document properties' set (DocInfoDlg, DocStatisticsDlg).
+        /// </summary>
+        private const int DocPropertiesSet = 329;
 
         private readonly Dictionary<int, TalretecAction> actions = new Dictionary<int, TalretecAction>();
         private readonly List<string> registeredPaths = new List<string>();
@@ -45,6 +65,12 @@ namespace HwordAppModule
                 DisposeActions();
             }
             document = doc;
+            if (doc != null)
+            {
+                TalretecParameterSet zoom = new TalretecParameterSet(ZoomSet);
+                DocumentAction(ZoomAction, doc).GetDefault(zoom);
+                ShowZoom(zoom);
+            }
         }
 
         public HwordDocProxy GetDocument()
@@ -74,7 +100,8 @@ namespace HwordAppModule
         /// defaults are the style they name (or the current one) with its status, and a watermark
         /// gallery pick sets the document's watermark. Any other action's defaults are those a new
         /// document gives its set (ActionDefaults; the columns action's are the document's
-        /// columns), over which the last set the action ran with on this document wins.
+        /// columns), over which the last set that ran on this document with an action of the same
+        /// set wins (the document properties' statistics are counted anew each time).
         /// </summary>
         public TalretecAction CreateAction(int actionId)
         {
@@ -95,23 +122,56 @@ namespace HwordAppModule
             {
                 return new TalretecAction(actionId, setId, PickWaterMark, null, document);
             }
-            TalretecAction kept = new TalretecAction(actionId, setId, document);
             if (actionId == HwordMarkerProxy.ColumnsAction)
             {
+                TalretecAction kept = KeptAction(actionId, document);
                 return new TalretecAction(actionId, setId, kept.Execute, set => document != null && document.GetMarker().GetColumnsDefault(set) && kept.GetDefault(set), document);
             }
-            return new TalretecAction(actionId, setId, set => Apply(setId, set) && kept.Execute(set), set =>
+            return DocumentAction(actionId, document);
+        }
+
+        /// <summary>
+        /// The action as the document runs it: its defaults are those a new document gives its
+        /// set, over which the last set that ran on the document with an action of the same set
+        /// wins (the document properties' statistics are counted anew each time); running it keeps
+        /// its set and applies what the set changes beyond it.
+        /// </summary>
+        internal static TalretecAction DocumentAction(int actionId, HwordDocProxy document)
+        {
+            int setId = ActionSets.Of(actionId);
+            TalretecAction kept = KeptAction(actionId, document);
+            return new TalretecAction(actionId, setId, set => Apply(setId, set, document) && kept.Execute(set), set =>
             {
                 ActionDefaults.Fill(setId, set);
-                return kept.GetDefault(set);
+                if (!kept.GetDefault(set))
+                {
+                    return false;
+                }
+                if (setId == DocPropertiesSet && document != null)
+                {
+                    document.FillStatistics(set);
+                }
+                return true;
             }, document);
         }
 
         /// <summary>
-        /// What a set that runs changes beyond the action's kept set: an Options set the engine's
-        /// display unit, a hyphenation set's item 512 the document's automatic hyphenation.
+        /// The action that keeps the last set the action ran with on the document: one set per set
+        /// id (kept apart from the action ids), which every action of that set reads and writes;
+        /// an action without a set keeps its own.
         /// </summary>
-        private bool Apply(int setId, TalretecParameterSet set)
+        internal static TalretecAction KeptAction(int actionId, HwordDocProxy document)
+        {
+            int setId = ActionSets.Of(actionId);
+            return new TalretecAction(setId != 0 ? -setId : actionId, setId, document);
+        }
+
+        /// <summary>
+        /// What a set that runs changes beyond the action's kept set: an Options set the engine's
+        /// display unit, a hyphenation set's item 512 the document's automatic hyphenation, a zoom
+        /// set the view's zoom.
+        /// </summary>
+        private static bool Apply(int setId, TalretecParameterSet set, HwordDocProxy document)
         {
             if (setId == HwordUIHelper.OptionsSet)
             {
@@ -121,7 +181,24 @@ namespace HwordAppModule
             {
                 document.GetMarker().GetStatusManagerProxy().GetDocPropertiesSetHandlerProxy().GetDocPropertiesSet().SetUInt(HwordDocPropertiesSetHandlerProxy.AutoHyphenation, set.GetInt(512));
             }
+            if (setId == ZoomSet && set != null)
+            {
+                ShowZoom(set);
+            }
             return true;
+        }
+
+        /// <summary>
+        /// Gives the view the zoom of a zoom set: its fit as the display mode (all pages fitted for
+        /// 4) and its ratio as the rate in per cent (100 without one).
+        /// </summary>
+        private static void ShowZoom(TalretecParameterSet zoom)
+        {
+            int fit = zoom.GetUInt(HwordViewParameter.HWORD_PARAM_ZOOM_TYPE);
+            float ratio = zoom.GetFloat(HwordViewParameter.HWORD_PARAM_VIEW_ZOOM_RATIO);
+            StandInState.Set(CHwordEngineSiteProxy.Properties, "Property:" + DisplayMode, fit);
+            StandInState.Set(CHwordEngineSiteProxy.Properties, "Property:" + AllPageFitActive, fit == 4 ? 1 : 0);
+            StandInState.Set(CHwordEngineSiteProxy.Properties, "Property:" + ZoomRate, (int)Math.Round((ratio > 0 ? ratio : 1f) * 100));
         }
 
         /// <summary>

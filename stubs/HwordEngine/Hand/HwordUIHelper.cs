@@ -1,4 +1,4 @@
-// Stand-in for the engine's UI helper members whose results the program reads in two forms, the font at the insertion point, the product's entries, the display unit, and the engine's application properties.
+// Stand-in for the engine's UI helper members whose results the program reads in two forms, the font and its size at the insertion point, the product's entries, the display unit, and the engine's application properties.
 using System.Collections.Generic;
 using TalretecParameterSetModule;
 
@@ -60,11 +60,14 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// The Font dialog's action (FontDlg) and its set, whose item 514 is the Latin face.
+        /// The Font dialog's action (FontDlg) and its set, whose item 514 is the Latin face and 516
+        /// its size in points.
         /// </summary>
         private const int FontAction = 60191;
         private const int FontSet = 337;
         private const int LatinFace = 514;
+        private const int LatinSize = 516;
+        private const int TwipsPerPoint = 20;
 
         /// <summary>
         /// The Options dialog's set (ConfigDlg), whose sub-set 1 holds the display unit at item 4.
@@ -84,13 +87,30 @@ namespace HwordAppModule
         /// </summary>
         public string GetCurrentFont()
         {
+            TalretecParameterSet font = GetCurrentFontSet();
+            return font == null ? string.Empty : font.GetString(LatinFace) ?? string.Empty;
+        }
+
+        /// <summary>
+        /// The size at the insertion point in twips (the unit FontSizeComboUpdater converts from):
+        /// the size of the set the document gives the Font dialog; 0 (no one size) without a
+        /// document.
+        /// </summary>
+        public double GetCurrentFontSize()
+        {
+            TalretecParameterSet font = GetCurrentFontSet();
+            return font == null ? 0 : font.GetFloat(LatinSize) * TwipsPerPoint;
+        }
+
+        private TalretecParameterSet GetCurrentFontSet()
+        {
             if (Frame == null || Frame.GetDocument() == null)
             {
-                return string.Empty;
+                return null;
             }
             TalretecParameterSet font = new TalretecParameterSet(FontSet);
             Frame.CreateAction(FontAction).GetDefault(font);
-            return font.GetString(LatinFace) ?? string.Empty;
+            return font;
         }
 
         /// <summary>

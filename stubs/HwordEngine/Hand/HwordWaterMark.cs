@@ -89,7 +89,7 @@ namespace HwordAppModule
             watermark.SetInt(520, 4, unchecked((int)((argb & 0xFF00FF00) | (argb >> 16 & 0xFF) | (argb & 0xFF) << 16)));
             watermark.SetFloat(521, 10, site.GetRotation(item));
             new CHwordEngineSiteProxy().SetProperty(WaterMarkLanguageProperty, GalleryLanguage());
-            return new TalretecAction(WaterMarkAction, watermark.GetSetID(), document).Execute(watermark);
+            return KeptAction(WaterMarkAction, document).Execute(watermark);
         }
     }
 }

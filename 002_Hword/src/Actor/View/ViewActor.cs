@@ -219,10 +219,10 @@ namespace Hword.Actor.View
                     type = 4;
                     break;
                 case 1:
-                    type = 1;
+                    type = 2;
                     break;
                 case 2:
-                    type = 2;
+                    type = 1;
                     break;
                 case 3:
                     value = 1;
@@ -257,11 +257,11 @@ namespace Hword.Actor.View
                         }
                         else if (combo.Text == msg2)
                         {
-                            type = 2;
+                            type = 1;
                         }
                         else if (combo.Text == msg3)
                         {
-                            type = 1;
+                            type = 2;
                         }
                         else if (combo.Text == msg4)
                         {

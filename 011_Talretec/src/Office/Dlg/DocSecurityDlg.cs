@@ -10,6 +10,14 @@ namespace Talretec.Office.Dlg
     /// </summary>
     public class DocSecurityDlg : ParameterSetDlg
     {
+        /// <summary>
+        /// The word processor's, which opens this dialog by its name, on the common layout.
+        /// </summary>
+        public DocSecurityDlg(Talretec.Controls.Engine engine)
+            : this(engine, "common_doc_security_dlg.xml")
+        {
+        }
+
         public DocSecurityDlg(Talretec.Controls.Engine engine, string uxXmlPath)
             : base(engine, uxXmlPath)
         {
