@@ -46,13 +46,16 @@ namespace HwordAppModule
         SetShapeShadow = 7,
         SetShapeStyle = 8,
     }
+    /// <summary>
+    /// A shape's vertical alignment (item 520) as VerticalFitnessComboActor writes it: top 1 ... outside 5.
+    /// </summary>
     public enum AlignmentValue_Y_TYPE
     {
-        Y_ALIGN_BOTTOM = 0,
-        Y_ALIGN_CENTER = 1,
-        Y_ALIGN_INSIDE = 2,
-        Y_ALIGN_OUTSIDE = 3,
-        Y_ALIGN_TOP = 4,
+        Y_ALIGN_BOTTOM = 3,
+        Y_ALIGN_CENTER = 2,
+        Y_ALIGN_INSIDE = 4,
+        Y_ALIGN_OUTSIDE = 5,
+        Y_ALIGN_TOP = 1,
     }
     public partial class BackgroundKey
     {
@@ -1889,23 +1892,29 @@ namespace HwordAppModule
         selTable = 63,
         sel_Picture = 64,
     }
+    /// <summary>
+    /// The ratio combo's items as ObjectSetRatioSizeActor counts them: 50 % ... 200 %.
+    /// </summary>
     public enum SelectRatioType
     {
-        SELECT_RATIO_100 = 0,
-        SELECT_RATIO_150 = 1,
-        SELECT_RATIO_200 = 2,
-        SELECT_RATIO_50 = 3,
-        SELECT_RATIO_75 = 4,
+        SELECT_RATIO_100 = 2,
+        SELECT_RATIO_150 = 3,
+        SELECT_RATIO_200 = 4,
+        SELECT_RATIO_50 = 0,
+        SELECT_RATIO_75 = 1,
     }
     public partial class SettingItem
     {
         public const int DataItemSet = 1;
     }
+    /// <summary>
+    /// The shadow groups as TextShadowListActor numbers them: outer 0, inner 1, perspective 2.
+    /// </summary>
     public partial class ShadowEffect
     {
         public const int INNER_SHADOW = 1;
-        public const int OUTER_SHADOW = 2;
-        public const int PERSPECTIVE_SHADOW = 3;
+        public const int OUTER_SHADOW = 0;
+        public const int PERSPECTIVE_SHADOW = 2;
     }
     public partial class ShapeBrushItem
     {

@@ -26,14 +26,15 @@ namespace Hword.Updater.Chart
 			}
 
 			int position = set.GetUInt((int)EChartLegendParamId.EChartLegendParamId_Position);
-			// A position not listed below selects index 0, the same as right.
+			// The combo's order is LegendPositionActor's (none, left, top, bottom, right); a position
+			// not listed below, as none, selects index 0.
 			int index = 0;
 			switch (position)
 			{
-			case (int)eLegendPositionType.eLegendPositionTop: index = 1; break;
-			case (int)eLegendPositionType.eLegendPositionLeft: index = 2; break;
+			case (int)eLegendPositionType.eLegendPositionTop: index = 2; break;
+			case (int)eLegendPositionType.eLegendPositionLeft: index = 1; break;
 			case (int)eLegendPositionType.eLegendPositionBottom: index = 3; break;
-			case (int)eLegendPositionType.eLegendPositionRight: index = 0; break;
+			case (int)eLegendPositionType.eLegendPositionRight: index = 4; break;
 			case (int)eLegendPositionType.eLegendPositionTopRight: index = 4; break;
 			}
 			// The set is disposed only on this path; the early returns leave it open.
