@@ -122,8 +122,8 @@ namespace Hsl.Tests
         {
             var panels = new Dictionary<string, string[]>
             {
-                ["TransitionOptionListLinear"] = new[] { "TransitionOptionVTypeList" },
-                ["TransitionOptionClockLinear"] = new[] { "TransitionOptionClockwiseList", "TransitionOptionCounterClockwiseList" },
+                ["TransitionOptionListLinear"] = new[] { "TransitionOptionList" },
+                ["TransitionOptionClockLinear"] = new[] { "TransitionOptionVTypeList", "TransitionOptionClockwiseList", "TransitionOptionCounterClockwiseList" },
                 ["TransitionOptionColorButtonLinear"] = new[] { "TransitionFillColorList" },
                 ["AnimationOptionFontStyleLinear"] = new[] { "AnimationOptionFontStyleList" },
                 ["ThemeShowCustomLinear"] = new[] { "ThemeShowList" },

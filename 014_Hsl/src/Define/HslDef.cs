@@ -535,9 +535,10 @@ namespace Hsl.Define
       OneKeyFrameList = 2,
     }
 
+    /// <summary>Object types the engine reports for the first selected object (HslFrameProxy.GetObjectTypeAtFirst): a table is 6, one of the types the object property pane shows its text and picture pages for (ShapePropertyTabUpdater).</summary>
     public enum ObjectType
     {
-      Table = 0,
+      Table = 6,
     }
 
     public enum AnimationTabType

@@ -289,6 +289,7 @@ namespace HslAppModule
       m_Handlers[ActionInsertShape] = (frame, set) => set != null && set.ItemExist(InsertShapeItem) && frame.GetUIHelper().SetCurrentAddShapeUIIndex(-1, -1) && frame.AddObject(ObjectShape, 8, 128);
       m_Handlers[ActionCancelAddShape] = (frame, set) => frame.GetUIHelper().SetCurrentAddShapeUIIndex(-1, -1);
       m_Handlers[ActionInsertPicture] = (frame, set) => set != null && set.ItemExist(InsertPictureItem) && frame.AddObject(ObjectPicture, 7, 64);
+      AddInsertHandlers();
       foreach (int themeAction in new[] { ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage })
         m_Handlers[themeAction] = (frame, set) => frame.ApplyTheme(set);
       foreach (KeyValuePair<int, int> view in s_ViewLayouts)
@@ -350,7 +351,7 @@ namespace HslAppModule
     /// <summary>Whether the action takes a parameter set: of the handled actions only those in s_WithSet do.</summary>
     public bool HasParam(int actionId)
     {
-      return !m_Handlers.ContainsKey(actionId) || s_WithSet.Contains(actionId);
+      return !m_Handlers.ContainsKey(actionId) || s_WithSet.Contains(actionId) || s_InsertsWithSet.Contains(actionId);
     }
 
     /// <summary>

@@ -17,8 +17,6 @@ namespace HslAppModule
     public bool CheckWebURL(string url) { return default(bool); }
     public void ClearFindAllData() { }
     public void CloseDocument() { m_IsAttached = false; m_DocumentPath = null; m_Title = null; m_Pages.Clear(); m_HiddenPages.Clear(); m_SlideXml.Clear(); m_Transitions.Clear(); m_Effects.Clear(); m_Sections.Clear(); m_Objects.Clear(); m_WorkingPage = -1; m_IsModified = false; m_IsReadOnly = false; }
-    public int ConvertAttToDir(int transitionID, int attributeID) { return default(int); }
-    public int ConvertDirToAtt(int transitionID, int dir) { return default(int); }
     public void CreateBackupFile() { }
     public void CreateFontList() { }
     public HslPresenterProxy CreateNativePresentator() { return new HslPresenterProxy(); }
@@ -28,9 +26,6 @@ namespace HslAppModule
     public System.IntPtr GetActiveShowView() { return m_ShowView; }
     /// <summary>The view that has the focus: the slide editor (view style 1) unless set otherwise.</summary>
     public int GetActiveViewStyle() { return StandInState.GetOr(this, "ActiveViewStyle", 1); }
-    public int GetAttributeCount(int transitionID) { return StandInState.Get<int>(this, "AttributeCount", transitionID); }
-    public int GetAttributeID(int transitionID, int index) { return StandInState.Get<int>(this, "AttributeID", transitionID, index); }
-    public int GetAttributeType(int transitionID) { return StandInState.Get<int>(this, "AttributeType", transitionID); }
     public TalretecOfficeModule.CommCtrlProxy GetCommCtrl() { return StandInState.Get<TalretecOfficeModule.CommCtrlProxy>(this, "CommCtrl"); }
     public TalretecOfficeModule.CommCtrlProxy GetCommCtrl(System.IntPtr hwndParent) { return StandInState.Get<TalretecOfficeModule.CommCtrlProxy>(this, "CommCtrl", hwndParent); }
     public int GetCustomShowsCount() { return StandInState.Get<int>(this, "CustomShowsCount"); }
@@ -86,11 +81,6 @@ namespace HslAppModule
     public int GetShowPenType() { return StandInState.Get<int>(this, "ShowPenType"); }
     public int GetShowStampType() { return StandInState.Get<int>(this, "ShowStampType"); }
     public int GetShowStateEditorMode() { return StandInState.Get<int>(this, "ShowStateEditorMode"); }
-    public int GetSlideLayoutCount(int index) { return StandInState.Get<int>(this, "SlideLayoutCount", index); }
-    public System.Collections.Generic.List<string> GetSlideLayoutNames(int index) { return StandInState.Get<System.Collections.Generic.List<string>>(this, "SlideLayoutNames", index); }
-    public int GetSlideMasterCount() { return StandInState.Get<int>(this, "SlideMasterCount"); }
-    public string GetSlideMasterName() { return StandInState.Get<string>(this, "SlideMasterName"); }
-    public System.Collections.Generic.List<string> GetSlideMasterNames() { return StandInState.Get<System.Collections.Generic.List<string>>(this, "SlideMasterNames"); }
     public void GetSlideNoteSize(ref float width, ref float height) { }
     public string GetSlideNoteText(int pageIndex) { return StandInState.Get<string>(this, "SlideNoteText", pageIndex); }
     public int GetSlidePageCount() { return m_Pages.Count; }
@@ -119,7 +109,6 @@ namespace HslAppModule
     public unsafe HslSoundList GetSoundList() { if (m_SoundList == null) m_SoundList = new HslSoundList(Module1.New<CHslUserSoundList>()); return m_SoundList; }
     public HslTextFontHelper GetTextFontHelper() { return m_TextFontHelper ?? (m_TextFontHelper = new HslTextFontHelper { Frame = this }); }
     public int GetTransitionDelayedTime() { return StandInState.Get<int>(this, "TransitionDelayedTime"); }
-    public int GetTransitionDirection() { return StandInState.Get<int>(this, "TransitionDirection"); }
     public int GetTransitionDuration() { return StandInState.Get<int>(this, "TransitionDuration"); }
     public bool GetTransitionIsDelayed() { return StandInState.Get<bool>(this, "TransitionIsDelayed"); }
     public bool GetTransitionIsMouseClick() { return StandInState.Get<bool>(this, "TransitionIsMouseClick"); }
@@ -442,6 +431,8 @@ namespace HslAppModule
       m_Effects.Clear();
       m_Sections.Clear();
       m_Objects.Clear();
+      m_TransitionDirections.Clear();
+      m_MasterGuid = null;
       m_Pages.Add(Guid.NewGuid().ToString("B").ToUpperInvariant());
       m_WorkingPage = 0;
       m_Marker = null;

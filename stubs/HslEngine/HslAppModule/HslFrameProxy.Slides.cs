@@ -90,17 +90,15 @@ namespace HslAppModule
       return new KeyValuePair<string, uint>(GetSlidePageGUID(m_WorkingPage), GetObjectTypeAtFirst() != 0 ? (uint)m_SelectedObject.Value + 1 : 0);
     }
 
-    /// <summary>Selects the working slide's object of shapeID (nothing for an id it lacks), the frame showing its tabs as the insert actions do: the Picture tab for a picture, the Shape tab otherwise.</summary>
+    /// <summary>Selects the working slide's object of shapeID (nothing for an id it lacks), the frame showing its tabs as the insert actions do (GetObjectTabs).</summary>
     internal void SelectShape(uint shapeID)
     {
       List<int> objects = GetWorkingObjects();
       int index = (int)shapeID - 1;
       if (index < 0 || index >= objects.Count)
         SelectObject(default(KeyValuePair<string, int>), 0, 0);
-      else if (objects[index] == HslActionManager.ObjectPicture)
-        SelectObject(new KeyValuePair<string, int>(GetSlidePageGUID(m_WorkingPage), index), 7, 64);
       else
-        SelectObject(new KeyValuePair<string, int>(GetSlidePageGUID(m_WorkingPage), index), 8, 128);
+        SelectObject(new KeyValuePair<string, int>(GetSlidePageGUID(m_WorkingPage), index), GetObjectTabs(objects[index]).Key, GetObjectTabs(objects[index]).Value);
     }
 
     /// <summary>The working slide's transition number, 0 for none.</summary>
@@ -111,7 +109,7 @@ namespace HslAppModule
       return guid != null && m_Transitions.TryGetValue(guid, out transitionID) ? transitionID : 0;
     }
 
-    /// <summary>Gives the working slide transition transitionID (0 takes its transition away).</summary>
+    /// <summary>Gives the working slide transition transitionID with its first option (0 takes its transition away).</summary>
     internal bool SetTransition(int transitionID)
     {
       string guid = GetSlidePageGUID(m_WorkingPage);
@@ -121,6 +119,7 @@ namespace HslAppModule
         m_Transitions.Remove(guid);
       else
         m_Transitions[guid] = transitionID;
+      m_TransitionDirections.Remove(guid);
       m_IsModified = true;
       NotifyViews(view => view.NotifyChangePageProperty(guid, 0));
       return true;
@@ -315,6 +314,9 @@ namespace HslAppModule
       int transitionID;
       if (m_Transitions.TryGetValue(fromGuid, out transitionID))
         m_Transitions[toGuid] = transitionID;
+      int direction;
+      if (m_TransitionDirections.TryGetValue(fromGuid, out direction))
+        m_TransitionDirections[toGuid] = direction;
       List<AnimItemDataType> effects;
       if (m_Effects.TryGetValue(fromGuid, out effects))
         m_Effects[toGuid] = effects.ConvertAll(effect => { AnimItemDataType copy = CopyEffect(effect, new AnimItemDataType()); copy.TimenodeID = ++m_LastTimenodeID; int target; if (m_EffectObjects.TryGetValue(effect.TimenodeID, out target)) m_EffectObjects[copy.TimenodeID] = target; TalretecParameterSet option; if (m_EffectOptions.TryGetValue(effect.TimenodeID, out option)) option.Clone(m_EffectOptions[copy.TimenodeID] = new TalretecParameterSet(12332)); return copy; });

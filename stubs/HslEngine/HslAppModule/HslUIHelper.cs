@@ -198,7 +198,8 @@ namespace HslAppModule
     public bool IsCheckedTextVAlignAnchorCenter() { return StandInState.Get<bool>(this, "CheckedTextVAlignAnchorCenter"); }
     public bool IsEmptyShape3DSet() { return StandInState.Get<bool>(this, "EmptyShape3DSet"); }
     public bool IsEnableFillOverlay() { return StandInState.Get<bool>(this, "EnableFillOverlay"); }
-    public bool IsEnableMathEditor() { return StandInState.Get<bool>(this, "EnableMathEditor"); }
+    /// <summary>The equation editor (009, MathEditorApp, and the equation engine's galleries) is part of the program: enabled for a document.</summary>
+    public bool IsEnableMathEditor() { return Frame != null && Frame.IsAttached; }
     public bool IsEnableOutlineEditor(int actionId) { return StandInState.Get<bool>(this, "EnableOutlineEditor", actionId); }
     public bool IsEnableSp3D() { return StandInState.Get<bool>(this, "EnableSp3D"); }
     public bool IsFitZoom() { return StandInState.Get<bool>(this, "FitZoom"); }
@@ -214,7 +215,8 @@ namespace HslAppModule
     public bool IsShowMediaCtrls() { return StandInState.Get<bool>(this, "ShowMediaCtrls"); }
     public bool IsSlideTranslate() { return StandInState.Get<bool>(this, "SlideTranslate"); }
     public bool IsSupportedBevel() { return StandInState.Get<bool>(this, "SupportedBevel"); }
-    public bool IsTable() { return StandInState.Get<bool>(this, "Table"); }
+    /// <summary>Whether the selected object is a table (Insert > Table's).</summary>
+    public bool IsTable() { return Frame != null && Frame.GetObjectTypeAtFirst() == HslActionManager.ObjectTable; }
     public bool IsTextParaRTL() { return StandInState.Get<bool>(this, "TextParaRTL"); }
     public bool IsViewSoftKeyboard() { return StandInState.Get<bool>(this, "ViewSoftKeyboard"); }
     public bool IsVtChart() { return StandInState.Get<bool>(this, "VtChart"); }

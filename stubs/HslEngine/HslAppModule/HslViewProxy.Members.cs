@@ -28,10 +28,11 @@ namespace HslAppModule
     public System.Collections.Generic.List<int> GetSelectPageIndexs() { int index = GetWorkingPageIndex(); return index >= 0 ? new System.Collections.Generic.List<int> { index } : new System.Collections.Generic.List<int>(); }
     /// <summary>The section picked in the thumbnails, -1 when a slide is picked instead.</summary>
     public int GetSelectSlideSectionIndex() { return Frame != null ? Frame.SelectedSection : -1; }
-    public int GetSlideLayoutCount(string masterGuid) { return StandInState.Get<int>(this, "SlideLayoutCount", masterGuid); }
-    public string GetSlideLayoutGUID(string pageGUID, int index) { return StandInState.Get<string>(this, "SlideLayoutGUID", pageGUID, index); }
-    public int GetSlideMasterCount() { return StandInState.Get<int>(this, "SlideMasterCount"); }
-    public string GetSlideMasterGUID(int i) { return StandInState.Get<string>(this, "SlideMasterGUID", i); }
+    /// <summary>The document's slide masters and their layouts (HslFrameProxy keeps them), as the slide master view's thumbnail tree reads them.</summary>
+    public int GetSlideLayoutCount(string masterGuid) { return Frame != null ? Frame.GetSlideLayoutCount(masterGuid) : 0; }
+    public string GetSlideLayoutGUID(string pageGUID, int index) { return Frame != null ? Frame.GetSlideLayoutGUID(pageGUID, index) : string.Empty; }
+    public int GetSlideMasterCount() { return Frame != null ? Frame.GetSlideMasterCount() : 0; }
+    public string GetSlideMasterGUID(int i) { return Frame != null ? Frame.GetSlideMasterGUID(i) : string.Empty; }
     /// <summary>The document's sections (HslFrameProxy keeps them).</summary>
     public HslSlideSection GetSlideSection(int i) { return Frame != null ? Frame.GetSection(i) : null; }
     public HslSlideSection GetSlideSection(string sectionGuid) { return Frame != null ? Frame.GetSection(sectionGuid) : null; }

@@ -1,0 +1,255 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Runtime.Serialization;
+using System.Xml;
+using System.Xml.Linq;
+using HslAppModule;
+using Talretec.Controls.Manager;
+using Talretec.Frame.UxXml;
+using Talretec.Office.Dlg;
+using Talretec.Util;
+using TalretecParameterSetModule;
+using Xunit;
+
+namespace Hsl.Tests
+{
+    /// <summary>
+    /// Insert > Equation, Table and Chart, View > Slide master and the Transition tab's effect
+    /// options on a new presentation, through the program's actors and converters (made without
+    /// their constructors, as the program's frame is WPF) and the engine's actions as
+    /// HslFrame.ExecuteSetAction runs them; the frame's calls back (IHslFrameSiteCli) are recorded.
+    /// </summary>
+    public class InsertObjectsMasterAndTransitionOptionTests : IDisposable
+    {
+        private static readonly Assembly Program = typeof(HslCommandParser).Assembly;
+        private readonly HslFrameProxy proxy = HslAppProxy.GetInstance().CreateNewFrame();
+        private readonly SiteCalls site = new SiteCalls();
+
+        public InsertObjectsMasterAndTransitionOptionTests()
+        {
+            proxy.NewDocument();
+            proxy.SetFrameSite((IHslFrameSiteCli)site.GetTransparentProxy(), null);
+        }
+
+        public void Dispose()
+        {
+            HslAppProxy.GetInstance().DestroyFrame(proxy);
+        }
+
+        /// <summary>The frame site's calls, whatever members the interface has.</summary>
+        private sealed class SiteCalls : RealProxy
+        {
+            public readonly List<IMethodCallMessage> Calls = new List<IMethodCallMessage>();
+
+            public SiteCalls() : base(typeof(IHslFrameSiteCli)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                Calls.Add(call);
+                Type returns = ((MethodInfo)call.MethodBase).ReturnType;
+                return new ReturnMessage(returns == typeof(void) ? null : Activator.CreateInstance(returns), null, 0, call.LogicalCallContext, call);
+            }
+
+            public object[] Last(string member) => Calls.Last(c => c.MethodName == member).Args;
+        }
+
+        private bool Execute(int actionId, TalretecParameterSet set)
+        {
+            using (TalretecAction action = HslActionManager.GetInstance().CreateAction(proxy.GetMarker(), actionId))
+            {
+                return HslActionManager.GetInstance().HasParam(actionId) && action.GetDefault(new TalretecParameterSet(0)) && action.Execute(set);
+            }
+        }
+
+        private static object Invoke(string actorType, string method, params object[] args)
+        {
+            Type type = Program.GetType(actorType, true);
+            MethodInfo info = type.GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+            return info.Invoke(info.IsStatic ? null : FormatterServices.GetUninitializedObject(type), args);
+        }
+
+        private static PathManager Paths()
+        {
+            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+            var paths = new PathManager();
+            paths.Init(null, "hoffice", "120", "HShow");
+            return paths;
+        }
+
+        private static List<XmlElement> Elements(XmlNode root) => root.SelectNodes("descendant-or-self::*").OfType<XmlElement>().ToList();
+
+        /// <summary>The tabs HslFrameUI shows for the object tab set showTabs (CollectShowObjectTabs).</summary>
+        private static List<string> ObjectTabs(int showTabs)
+        {
+            object ui = FormatterServices.GetUninitializedObject(typeof(HslFrameUI));
+            typeof(HslFrameUI).GetMethod("InitObjectTabs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ui, null);
+            return (List<string>)typeof(HslFrameUI).GetMethod("CollectShowObjectTabs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ui, new object[] { showTabs });
+        }
+
+        /// <summary>
+        /// The equation gallery builds its nine items only while the engine enables the equation
+        /// editor (InsertEquationLinearUpdater.RearrangeControl) and draws each from the engine's
+        /// image manager; the list beside it offers the same nine from its data source; a pick
+        /// (InsertEquationListActor) reaches the equation insert, 33302, which puts that equation
+        /// in a new selected text box, saved with the slide.
+        /// </summary>
+        [Fact]
+        public void The_equation_gallery_and_list_offer_the_default_equations_and_a_pick_inserts_one()
+        {
+            Assert.True(proxy.GetUIHelper().IsEnableMathEditor());
+            int columns = (int)Program.GetType("Hsl.Updater.Insert.InsertEquationLinearUpdater", true).GetField("m_ColCount", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            for (int i = 0; i < columns; i++)
+            {
+                Assert.NotEqual(IntPtr.Zero, proxy.GetUIImageManager().GetDrawItem(HslActionManager.ActionInsertEquation, 0, i, 320, 95, 1f, 0));
+            }
+            XmlElement list = Elements(XmlUtil.CreateXmlNodeByFilePath(Paths().FrameUxXmlFilePath)).Single(n => n.GetAttribute("command") == "InsertEquationList");
+            XmlNode source = XmlUtil.CreateXmlNodeByFilePath(Paths().DefaultAppDataSourceFilePath).SelectSingleNode("*[@name='" + list.GetAttribute("dataSource") + "']");
+            Assert.Equal(columns, source.ChildNodes.OfType<XmlElement>().Count());
+
+            var set = (TalretecParameterSet)Invoke("Hsl.Actor.Insert.InsertEquationListActor", "OnGetParameterSet", 0, 2);
+            Assert.True(Execute(HslActionManager.ActionInsertEquation, set));
+            Assert.Equal(HslActionManager.ObjectTextBox, proxy.GetObjectTypeAtFirst());
+
+            string saved = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pptx");
+            Assert.Equal(0, proxy.SaveDocument(saved, true, false));
+            XNamespace a = "http://schemas.openxmlformats.org/drawingml/2006/main";
+            using (ZipArchive zip = ZipFile.OpenRead(saved))
+            using (Stream stream = zip.GetEntry("ppt/slides/slide1.xml").Open())
+            {
+                Assert.Equal("x = {-b +- sqrt {b ^2 - 4ac}} over {2a}", XElement.Load(stream).Descendants(a + "t").Single().Value);
+            }
+            File.Delete(saved);
+        }
+
+        /// <summary>
+        /// Insert > Table (its dialog's rows and columns through InsertTableDlgActor's converter) and
+        /// Insert > Chart (a chart list's pick, InsertChartListActor, and the chart placeholder
+        /// dialog's through InsertChartPlaceholderActor's converter) each add a selected object of
+        /// its kind, and the frame is told to show the Table design and layout tabs, or the Chart
+        /// design and format tabs (HslFrameUI's object tabs of the set it is handed).
+        /// </summary>
+        [Fact]
+        public void A_table_or_chart_inserted_is_selected_and_the_frame_shows_its_tabs()
+        {
+            var tableDlg = new TalretecParameterSet(0);
+            tableDlg.SetUInt(0, 6, 3);
+            tableDlg.SetUInt(1, 6, 4);
+            var table = ((IParameterSetConverter)Invoke("Hsl.Actor.Insert.InsertTableDlgActor", "OnCreateParameterSetConverter")).ToEngineSet(tableDlg);
+            Assert.True(Execute(HslActionManager.ActionInsertTable, table));
+            Assert.Equal((int)Hsl.Define.HslDef.ObjectType.Table, proxy.GetObjectTypeAtFirst());
+            Assert.True(proxy.GetUIHelper().IsTable());
+            object[] tabs = site.Last("UpdateToolboxObjectTab");
+            Assert.Equal(new object[] { 6, 32, true }, tabs);
+            Assert.Equal(new[] { "IDC_TableDesign", "IDC_TableLayout" }, ObjectTabs((int)tabs[1]));
+
+            var chart = (TalretecParameterSet)Invoke("Hsl.Actor.Insert.InsertChartListActor", "OnGetParameterSet", 3, 1);
+            var placeholderDlg = new TalretecParameterSet(0);
+            // The dialog's group (IDC_GroupIndex, item 0) and chart type (IDC_ItemIndex, item 1).
+            placeholderDlg.SetUInt(0, 6, 1);
+            placeholderDlg.SetUInt(1, 6, 0);
+            var placeholder = ((IParameterSetConverter)Invoke("Hsl.Actor.Master.InsertChartPlaceholderActor", "OnCreateParameterSetConverter")).ToEngineSet(placeholderDlg);
+            foreach (var insert in new[] { (HslActionManager.ActionInsertChart, chart), (HslActionManager.ActionInsertChartPlaceholder, placeholder) })
+            {
+                Assert.True(Execute(insert.Item1, insert.Item2));
+                Assert.Equal(HslActionManager.ObjectChart, proxy.GetObjectTypeAtFirst());
+                tabs = site.Last("UpdateToolboxObjectTab");
+                Assert.Equal(new object[] { 1, 2, true }, tabs);
+                Assert.Equal(new[] { "IDC_ChartDesign", "IDC_ChartFormat" }, ObjectTabs((int)tabs[1]));
+            }
+            Assert.Equal(3, new HslWSSelectObjectBase(proxy).GetAllShapeId().Count);
+        }
+
+        /// <summary>
+        /// View > Slide master (53312) has the frame lay out the master view, whose thumbnail tree
+        /// (HslThumbnailMasterLayoutView.UpdateResetPage and LoadedItem) reads the document's one
+        /// master, named as the status bar names it, and its layouts, each with a GUID of its own.
+        /// </summary>
+        [Fact]
+        public void The_slide_master_view_lists_the_presentations_master_and_its_layouts()
+        {
+            Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionSlideMaster));
+            Assert.Equal(new object[] { 4, true }, site.Last("InitLayout"));
+
+            var tree = new HslViewProxy(proxy.GetMarker(), (int)HslDocProperty.ActiveViewType.VIEW_THUMBNAIL, null);
+            Assert.Equal(1, tree.GetSlideMasterCount());
+            string master = tree.GetSlideMasterGUID(0);
+            Assert.False(string.IsNullOrEmpty(master));
+            List<string> layouts = Enumerable.Range(0, tree.GetSlideLayoutCount(master)).Select(i => tree.GetSlideLayoutGUID(master, i)).ToList();
+            Assert.Equal(proxy.GetSlideLayoutNames(0).Count, layouts.Count);
+            Assert.Contains("Title Slide", proxy.GetSlideLayoutNames(0));
+            Assert.DoesNotContain(string.Empty, layouts);
+            Assert.Equal(layouts.Count, layouts.Concat(new[] { master }).Distinct().Count() - 1);
+            Assert.Equal(new[] { proxy.GetUIHelper().GetStatusBarMasterName() }, proxy.GetSlideMasterNames());
+            tree.Dispose();
+        }
+
+        /// <summary>
+        /// Transitions' effect options, on the first slide of a presentation of two: Ripple (the
+        /// basic gallery's 4142) offers its five options to the option list, as
+        /// TransitionOptionListActor counts the entries TransitionOptionListUpdater adds, starting
+        /// on the first; a pick there goes through the pattern's sub-option action (34385) and the
+        /// slide's transition keeps it (the other slide's is untouched), which the list then
+        /// selects (the entry whose direction is the slide's). Fade offers itself and fade through
+        /// black, and a pick there changes the transition.
+        /// </summary>
+        [Fact]
+        public void A_transitions_options_are_listed_and_a_pick_is_kept_on_the_slides_transition()
+        {
+            const string Actor = "Hsl.Actor.Transition.TransitionOptionListActor";
+            string deck = Decks.Write(Decks.Title("One", "Arial"), Decks.Title("Two", "Arial"));
+            Assert.Equal(0, proxy.OpenDocument(deck, null, false, false, false));
+            File.Delete(deck);
+            var gallery = new TalretecParameterSet(0);
+            gallery.SetUInt(HslActionManager.TransitionValueItem, 0, 4142);
+            Assert.True(Execute(HslActionManager.ActionTransition, gallery));
+
+            var entries = (List<KeyValuePair<int, int>>)Invoke(Actor, "GetEntries", proxy, proxy.GetTransitionID());
+            Assert.Equal(Enumerable.Range(45, 5), entries.Select(e => e.Value));
+            Assert.Equal(45, proxy.GetTransitionDirection());
+
+            var pick = new TalretecParameterSet(0);
+            pick.SetUInt(HslActionManager.TransitionValueItem, 0, entries[3].Key);
+            pick.SetUInt(HslActionManager.TransitionIntervalItem, 0, entries[3].Value);
+            Assert.True(Execute(HslActionManager.ActionTransitionOption, pick));
+            Assert.Equal((4142, 48), (proxy.GetTransitionID(), proxy.GetTransitionDirection()));
+            Assert.Equal(3, entries.FindIndex(e => e.Value == proxy.GetTransitionDirection()));
+            Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionNextPage));
+            Assert.Equal((0, 0), (proxy.GetTransitionID(), proxy.GetTransitionDirection()));
+            Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionPrevPage));
+            Assert.Equal(48, proxy.GetTransitionDirection());
+
+            gallery.SetUInt(HslActionManager.TransitionValueItem, 0, 12);
+            Assert.True(Execute(HslActionManager.ActionTransition, gallery));
+            entries = (List<KeyValuePair<int, int>>)Invoke(Actor, "GetEntries", proxy, proxy.GetTransitionID());
+            Assert.Equal(new[] { 12, 13 }, entries.Select(e => e.Key));
+            pick.SetUInt(HslActionManager.TransitionValueItem, 0, entries[1].Key);
+            pick.SetUInt(HslActionManager.TransitionIntervalItem, 0, entries[1].Value);
+            Assert.True(Execute(HslActionManager.ActionTransitionOption, pick));
+            Assert.Equal(13, proxy.GetTransitionID());
+        }
+
+        /// <summary>
+        /// The Transition tab holds the play and preview commands (the preview a check, as its
+        /// updater checks it) and, in the effect option panel TransitionOptionListLinearUpdater
+        /// shows, the option list its updater fills and its actor picks from.
+        /// </summary>
+        [Fact]
+        public void The_transition_tab_holds_play_preview_and_the_option_list()
+        {
+            XmlElement toolBox = Elements(XmlUtil.CreateXmlNodeByFilePath(Paths().FrameUxXmlFilePath)).Single(n => n.GetAttribute("id") == "IDC_TransitionToolBox");
+            Dictionary<string, XmlElement> widgets = Elements(toolBox).Where(n => n.HasAttribute("command")).GroupBy(n => n.GetAttribute("command")).ToDictionary(g => g.Key, g => g.First());
+            Assert.Equal(ElementName.Button, widgets["TransitionPlay"].Name);
+            Assert.Equal(ElementName.Check, widgets["TransitionPreview"].Name);
+            Assert.Equal("TransitionOptionListLinear", ((XmlElement)widgets["TransitionOptionList"].ParentNode).GetAttribute("command"));
+            Assert.NotNull(Program.GetType("Hsl.Updater.Transition.TransitionOptionListUpdater", true));
+            Assert.NotNull(Program.GetType("Hsl.Actor.Transition.TransitionOptionListActor", true));
+        }
+    }
+}
