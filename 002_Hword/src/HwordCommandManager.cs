@@ -405,6 +405,7 @@ namespace Hword
             Add("ObjectSetRatioSize", -1);
             Add("ObjectWidthRatio", 60357);
             Add("OfficeTalkWorkspace", -1, 0, null, OnlineService);
+            Add("OpenAnExistingListDlg", -1);
             Add("OpenDataLinkAttributeDlg", 60359, 367, "DataLinkAttributeDlg");
             Add("OpenDropboxDlg", -1, 0, null, OpenOnline);
             Add("OpenFormatStyleWS", -1, 0, null, View);

@@ -733,29 +733,13 @@ namespace HwordAppModule
     }
     public partial class HwordMarkerProxy
     {
-        public string[] GetAllMailMergeRealColumnNames()
-        {
-            return global::HwordAppModule.StandInState.Get<string[]>(this, "AllMailMergeRealColumnNames");
-        }
-        public uint GetMailMergeRecordCount()
-        {
-            return global::HwordAppModule.StandInState.Get<uint>(this, "MailMergeRecordCount");
-        }
         public bool IsEnableFormField()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "EnableFormField");
         }
-        public int GetMailMergeActiveRecordIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "MailMergeActiveRecordIndex");
-        }
         public global::System.Windows.Point GetSmartTagRangePos(bool p0)
         {
             return global::HwordAppModule.StandInState.Get<global::System.Windows.Point>(this, "SmartTagRangePos" + ":" + p0);
-        }
-        public string[] GetAllMailMergeColumnNames()
-        {
-            return global::HwordAppModule.StandInState.Get<string[]>(this, "AllMailMergeColumnNames");
         }
         public void RequestDrawingCache()
         {
@@ -819,24 +803,6 @@ namespace HwordAppModule
         public bool IsInFrame()
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "InFrame");
-        }
-        public void SortMailMergeRecords()
-        {
-        }
-        public void SetMailMergeOrderInfo(string p0, bool p1, int p2)
-        {
-            global::HwordAppModule.StandInState.Set(this, "MailMergeOrderInfo" + ":" + p0 + ":" + p1, p2);
-        }
-        public void SetMailMergeQuery(string p0)
-        {
-            global::HwordAppModule.StandInState.Set(this, "MailMergeQuery", p0);
-        }
-        public void CloseMailMergeRecordDatabase()
-        {
-        }
-        public global::TalretecParameterSetModule.TalretecParameterSet GetMailMergeConnectionInfo()
-        {
-            return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "MailMergeConnectionInfo");
         }
         public void UpdateMailmergeFields()
         {
@@ -1386,9 +1352,6 @@ namespace HwordAppModule
         public global::TalretecParameterSetModule.TalretecParameterSet GetImageBrush(int p0, string p1)
         {
             return global::HwordAppModule.StandInState.Get<global::TalretecParameterSetModule.TalretecParameterSet>(this, "ImageBrush" + ":" + p0 + ":" + p1);
-        }
-        public void DBConnectorOpen(string p0, ref string p1)
-        {
         }
         public int GetChartStyleCount()
         {

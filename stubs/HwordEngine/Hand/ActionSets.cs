@@ -87,6 +87,8 @@ namespace HwordAppModule
             { 60345, 365 }, // NumberingSetValueDlg
             { 60346, 366 }, // NumberingStyleDlg
             { 60359, 367 }, // OpenDataLinkAttributeDlg
+            { 41263, 163 }, // OpenAnExistingListDlg: the recipient list's connection
+            { 41253, 168 }, // MoveRecord
             { 60365, 358 }, // OtherPaperSizeDlg
             { 60381, 308 }, // PageBordersDlg
             { 60383, 358 }, // PageMarginDlg

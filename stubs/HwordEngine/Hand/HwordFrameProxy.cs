@@ -95,6 +95,15 @@ namespace HwordAppModule
             {
                 return new TalretecAction(actionId, setId, PickWaterMark, null, document);
             }
+            // Edit Recipient List opens on the document's recipient list, over a new document's none.
+            if (setId == HwordMarkerProxy.RecipientListSet)
+            {
+                return new TalretecAction(actionId, setId, null, set =>
+                {
+                    ActionDefaults.Fill(setId, set);
+                    return document != null && document.GetMarker().GetRecipientListDefault(set);
+                }, document);
+            }
             TalretecAction kept = new TalretecAction(actionId, setId, document);
             if (actionId == HwordMarkerProxy.ColumnsAction)
             {
@@ -109,7 +118,8 @@ namespace HwordAppModule
 
         /// <summary>
         /// What a set that runs changes beyond the action's kept set: an Options set the engine's
-        /// display unit, a hyphenation set's item 512 the document's automatic hyphenation.
+        /// display unit, a hyphenation set's item 512 the document's automatic hyphenation, a
+        /// mail-merge set the document's recipient list (HwordMarkerProxy.ApplyMailMerge).
         /// </summary>
         private bool Apply(int setId, TalretecParameterSet set)
         {
@@ -120,6 +130,10 @@ namespace HwordAppModule
             if (setId == HyphenationSet && set != null && set.ItemExist(512) && document != null)
             {
                 document.GetMarker().GetStatusManagerProxy().GetDocPropertiesSetHandlerProxy().GetDocPropertiesSet().SetUInt(HwordDocPropertiesSetHandlerProxy.AutoHyphenation, set.GetInt(512));
+            }
+            if (document != null)
+            {
+                document.GetMarker().ApplyMailMerge(setId, set);
             }
             return true;
         }

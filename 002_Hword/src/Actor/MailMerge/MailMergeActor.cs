@@ -152,6 +152,9 @@ namespace Hword.Actor.MailMerge
         }
     }
 
+    // The Outlook-contacts actor names another version's main window (HwordWindow,
+    // HwordUtility.FindMenuAndLinkTheRecipientListActionID), which this program has not, so it stays out of the build.
+#if HWORD_WINDOW
     /// <summary>
     /// Connects to contacts as the recipient source using convert option 2, lets the user choose a
     /// contact list, then opens the recipient list editor.
@@ -284,4 +287,5 @@ namespace Hword.Actor.MailMerge
             }
         }
     }
+#endif
 }

@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+using System.IO.Packaging;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+using HwordAppModule;
+using Talretec.Office.Dlg;
+using TalretecParameterSetModule;
+using Xunit;
+
+namespace Hword.Tests
+{
+    /// <summary>
+    /// Mailings > Use an Existing List (OpenAnExistingListDlgActor, a WPF file dialog first) and
+    /// the Mailings commands that read the list it attaches; Save As text (SaveAsDlgActor saves with
+    /// the extension as the type) and File > New (HwordFrame.OpenNewDocument); the Find pane's
+    /// wildcards (FindWS.FindKeyword). The windows are WPF: the engine steps the program's code
+    /// takes are run here, with its converters.
+    /// </summary>
+    public class RecipientListTextSaveAndWildcardTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+        public RecipientListTextSaveAndWildcardTests()
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        private static HwordFrameProxy Open(string path)
+        {
+            HwordFrameProxy frame = new HwordFrameProxy();
+            frame.SetDocument(new HwordAppProxy(null, null, null, null, null, null).OpenDocument(path, 0, 0));
+            return frame;
+        }
+
+        private static FindReplace Find(HwordFrameProxy frame, string text, uint option)
+        {
+            TalretecParameterSet findSet = new TalretecParameterSet(9);
+            findSet.SetString(512, text);
+            findSet.SetUInt(513, 8, (int)option);
+            Assert.True(frame.ExecuteAction(53800, findSet));
+            FindReplace find = frame.GetFindReplace(frame.GetDocument().GetMarker());
+            find.EnumFoundRange();
+            return find;
+        }
+
+        [Fact]
+        public void An_existing_csv_list_gives_insert_merge_field_its_columns_and_the_mailings_its_records()
+        {
+            // The Mailings tab's Use an Existing List runs the actor, which runs no action of its own.
+            HwordCommand command = HwordCommand.Create("OpenAnExistingListDlg");
+            HwordCommandManager.Configure(command);
+            Assert.Equal(-1, command.ActionId);
+            Assert.NotNull(typeof(HwordApp).Assembly.GetType("Hword.Actor.MailMerge.OpenAnExistingListDlgActor", true));
+            Assert.Contains(FrameLayoutTests.Load(FrameLayoutTests.Paths.Value.FrameUxXmlFilePath).Descendants().Where(e => (string)e.Attribute("id") == "IDC_MailingsToolBox").Elements(),
+                e => (string)e.Attribute("command") == command.Name);
+
+            string list = Path.Combine(folder, "recipients.csv");
+            File.WriteAllText(list, "First Name,Last Name,City\nAnn,Lee,Paris\n\"Smith, John\",Doe,Rome\n");
+            HwordFrameProxy frame = new HwordFrameProxy();
+            frame.SetDocument(new HwordDocProxy("letter.docx"));
+            HwordMarkerProxy marker = frame.GetDocument().GetMarker();
+
+            // The Data Link Attribute dialog's test finds the list's one table.
+            string tables = "";
+            frame.GetUIHelper().DBConnectorOpen(list, ref tables);
+            Assert.Equal("recipients.csv;", tables);
+
+            // The actor's steps once a file is picked: close, connect (41263), read the status.
+            TalretecParameterSet connect = new TalretecParameterSet(163);
+            connect.SetString(512, list);
+            connect.SetInt(513, 5, -1);
+            marker.CloseMailMergeRecordDatabase();
+            Assert.True(frame.ExecuteAction(41263, connect));
+            Assert.Equal(1, marker.GetMailMergeConnectionInfo().GetInt(521));
+
+            // Insert Merge Field is enabled with records and lists a tagged item per column; Match
+            // Field offers the same; Move Record moves within the count.
+            Assert.Equal(2u, marker.GetMailMergeRecordCount());
+            Assert.Equal(new[] { "First Name", "Last Name", "City" }, marker.GetAllMailMergeColumnNames());
+            Assert.Equal(new[] { "First Name", "Last Name", "City" }, marker.GetAllMailMergeRealColumnNames());
+            TalretecParameterSet move = new TalretecParameterSet(168);
+            move.SetInt(512, 4, 1);
+            Assert.True(frame.ExecuteAction(41253, move));
+            Assert.Equal(1, marker.GetMailMergeActiveRecordIndex());
+
+            // Edit Recipient List opens on the header and the records, through its actor's converter.
+            HwordCommand edit = HwordCommand.Create("EditRecipientListDlg");
+            HwordCommandManager.Configure(edit);
+            Type actorType = typeof(HwordApp).Assembly.GetType("Hword.Actor.MailMerge.EditRecipientListDlgActor", true);
+            object actor = Activator.CreateInstance(actorType, true);
+            typeof(Hword.Actor.HwordActor).GetProperty("SetId", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(actor, edit.ParameterSetId);
+            IParameterSetConverter converter = (IParameterSetConverter)actorType.GetMethod("OnCreateParameterSetConverter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(actor, null);
+            TalretecParameterSet defaults = new TalretecParameterSet(edit.ParameterSetId);
+            Assert.True(frame.CreateAction(edit.ActionId).GetDefault(defaults));
+            TalretecParameterSet dialog = converter.ToDlgSet(defaults);
+            Assert.Equal("City", dialog.GetItemArray(0).GetString(2));
+            Assert.Equal(2, dialog.GetItemArray(1).GetCount());
+            Assert.Equal("Smith, John", dialog.GetItemArray(1).GetItemArray(1).GetString(0));
+            Assert.Equal("SELECT * FROM `recipients.csv`", dialog.GetString(3));
+        }
+    }
+}
