@@ -105,5 +105,51 @@ namespace Hword.Tests
             Assert.Equal("Smith, John", dialog.GetItemArray(1).GetItemArray(1).GetString(0));
             Assert.Equal("SELECT * FROM `recipients.csv`", dialog.GetString(3));
         }
+
+        [Fact]
+        public void Save_as_text_writes_the_paragraphs_and_the_text_reopens_holding_them()
+        {
+            string docx = Path.Combine(folder, "fruit.docx");
+            using (Package package = Package.Open(docx, FileMode.Create))
+            using (StreamWriter writer = new StreamWriter(package.CreatePart(new Uri("/word/document.xml", UriKind.Relative), "application/xml").GetStream()))
+            {
+                XNamespace w = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
+                writer.Write(new XElement(w + "document", new XElement(w + "body", new[] { "Apple", "Cherry pie", "Plum" }.Select(p => new XElement(w + "p", new XElement(w + "r", new XElement(w + "t", p)))))));
+            }
+            HwordDocProxy doc = Open(docx).GetDocument();
+            string text = Path.Combine(folder, "fruit.txt");
+            Assert.True(doc.Save(text, Path.GetExtension(text).Substring(1).ToUpper(), 0));
+
+            Assert.Equal(new[] { "Apple", "Cherry pie", "Plum" }, File.ReadAllLines(text));
+            FindReplace find = Find(Open(text), "pie", 0);
+            Assert.Equal(1, find.GetFoundRangeCount());
+            Assert.Equal("Cherry pie", find.GetFoundRangeString(0));
+        }
+
+        [Fact]
+        public void A_new_document_is_made_from_the_start_pages_template_and_saves_a_document_that_reopens()
+        {
+            Func<string> culture = TalretecOfficeModule.PathUtil.ProgramCulture;
+            try
+            {
+                TalretecOfficeModule.PathUtil.ProgramCulture = () => "en-US";
+                // actorLauncher's New: the default template, named by the string pack, under the culture.
+                string template = TalretecOfficeModule.PathUtil.PathToAbsolute("${App}\\Hword\\Docx\\${Culture}\\")
+                    + Talretec.Tests.StringPack.Read("Hword")["IDS_DEFAULT_TEMPLATE_NAME"] + ".hwdt";
+                string saved = Path.Combine(folder, "Document1.docx");
+                Assert.True(new HwordAppProxy(null, null, null, null, null, null).NewDocument().Save(saved, "DOCX", 0));
+
+                Assert.Equal(File.ReadAllBytes(template), File.ReadAllBytes(saved));
+                Assert.NotNull(Open(saved).GetDocument());
+                using (Package package = Package.Open(saved, FileMode.Open, FileAccess.Read))
+                {
+                    Assert.True(package.PartExists(new Uri("/word/document.xml", UriKind.Relative)));
+                }
+            }
+            finally
+            {
+                TalretecOfficeModule.PathUtil.ProgramCulture = culture;
+            }
+        }
     }
 }

@@ -54,9 +54,13 @@ namespace HwordAppModule
             return new HwordFrameProxy();
         }
 
+        /// <summary>
+        /// A new untitled document made from the default template, the one the start page's New
+        /// opens (actorLauncher: IDS_DEFAULT_TEMPLATE_NAME, "Normal", under the program's culture).
+        /// </summary>
         public HwordDocProxy NewDocument()
         {
-            return new HwordDocProxy(string.Empty);
+            return HwordDocProxy.FromTemplate(TalretecOfficeModule.PathUtil.PathToAbsolute(@"${App}\Hword\Docx\${Culture}\Normal.hwdt"));
         }
 
         /// <summary>

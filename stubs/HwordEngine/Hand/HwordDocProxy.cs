@@ -1,4 +1,4 @@
-// Stand-in for the engine's document: path, title, modified and read-only state and its protection (applied, with its password) kept in memory; a save (as a web page or a PDF too) writes the bytes of the file it was opened or made from (an empty file for a blank document); the document model itself is not rebuilt.
+// Stand-in for the engine's document: path, title, modified and read-only state and its protection (applied, with its password) kept in memory; a save (as a web page or a PDF too) writes the bytes of the file it was opened or made from (an empty file for a blank document), a save as text its paragraphs; the document model itself is not rebuilt.
 using System.IO;
 using System.Threading;
 
@@ -46,9 +46,10 @@ namespace HwordAppModule
 
         /// <summary>
         /// Writes the document to path. Without the document engine no new content is written:
-        /// the file the document was opened or made from is copied there, a document that never
-        /// had a file is written empty. Unless the save only writes a copy, path becomes the
-        /// document's own and the title follows it. False when the file cannot be written.
+        /// as text (TXT) the document's paragraphs are written, a line each; as any other type the
+        /// file the document was opened or made from is copied there, a document that never had a
+        /// file is written empty. Unless the save only writes a copy, path becomes the document's
+        /// own and the title follows it. False when the file cannot be written.
         /// </summary>
         public bool Save(string path, string fileType, uint saveAttr)
         {
@@ -59,7 +60,11 @@ namespace HwordAppModule
             string source = filePath.Length != 0 ? filePath : templatePath;
             try
             {
-                if (!string.IsNullOrEmpty(source) && File.Exists(source))
+                if (fileType == "TXT")
+                {
+                    File.WriteAllLines(path, GetParagraphs());
+                }
+                else if (!string.IsNullOrEmpty(source) && File.Exists(source))
                 {
                     if (!string.Equals(Path.GetFullPath(source), Path.GetFullPath(path), System.StringComparison.OrdinalIgnoreCase))
                     {
