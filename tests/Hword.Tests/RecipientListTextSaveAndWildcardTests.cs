@@ -151,5 +151,19 @@ namespace Hword.Tests
                 TalretecOfficeModule.PathUtil.ProgramCulture = culture;
             }
         }
+
+        [Fact]
+        public void With_wildcards_a_question_mark_matches_one_character_and_a_star_any_run()
+        {
+            string text = Path.Combine(folder, "fruit.txt");
+            File.WriteAllLines(text, new[] { "Apple", "Cherry pie", "Blueberry jam" });
+            HwordFrameProxy frame = Open(text);
+            // WSFindOptionDlg's wildcards bit, 0x4.
+            Assert.Equal(0, Find(frame, "ch?rry", 0).GetFoundRangeCount());
+            FindReplace find = Find(frame, "ch?rry", 0x4);
+            Assert.Equal(1, find.GetFoundRangeCount());
+            Assert.Equal("Cherry pie", find.GetFoundRangeString(0));
+            Assert.Equal("Blueberry jam", Find(frame, "b*y j", 0x4).GetFoundRangeString(0));
+        }
     }
 }

@@ -61,11 +61,13 @@ namespace HwordAppModule
     {
         /// <summary>
         /// The Find pane's search action and its set's items: the text (512) and the options (513,
-        /// the bits of the pane's option dialog: case 0x1, whole word 0x2, prefix 0x8, suffix 0x10).
+        /// the bits of the pane's option dialog: case 0x1, whole word 0x2, wildcards 0x4 (? any one
+        /// character, * any run of them), prefix 0x8, suffix 0x10).
         /// </summary>
         internal const int FindAction = 53800;
         private const uint CaseSensitive = 0x1;
         private const uint WholeWord = 0x2;
+        private const uint Wildcards = 0x4;
         private const uint Prefix = 0x8;
         private const uint Suffix = 0x10;
 
@@ -96,6 +98,10 @@ namespace HwordAppModule
             }
             uint options = (uint)search.GetUInt(513);
             string pattern = Regex.Escape(text);
+            if ((options & Wildcards) != 0)
+            {
+                pattern = pattern.Replace(@"\?", ".").Replace(@"\*", ".*?");
+            }
             pattern = ((options & (WholeWord | Prefix)) != 0 ? @"\b" : string.Empty) + pattern + ((options & (WholeWord | Suffix)) != 0 ? @"\b" : string.Empty);
             Regex match = new Regex(pattern, (options & CaseSensitive) != 0 ? RegexOptions.None : RegexOptions.IgnoreCase);
             foreach (string paragraph in document.GetParagraphs())
