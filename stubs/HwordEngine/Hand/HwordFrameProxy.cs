@@ -122,6 +122,15 @@ namespace HwordAppModule
             {
                 return new TalretecAction(actionId, setId, PickWaterMark, null, document);
             }
+            // Edit Recipient List opens on the document's recipient list, over a new document's none.
+            if (setId == HwordMarkerProxy.RecipientListSet)
+            {
+                return new TalretecAction(actionId, setId, null, set =>
+                {
+                    ActionDefaults.Fill(setId, set);
+                    return document != null && document.GetMarker().GetRecipientListDefault(set);
+                }, document);
+            }
             if (actionId == HwordMarkerProxy.ColumnsAction)
             {
                 TalretecAction kept = KeptAction(actionId, document);
@@ -169,7 +178,8 @@ namespace HwordAppModule
         /// <summary>
         /// What a set that runs changes beyond the action's kept set: an Options set the engine's
         /// display unit, a hyphenation set's item 512 the document's automatic hyphenation, a zoom
-        /// set the view's zoom.
+        /// set the view's zoom, a mail-merge set the document's recipient list
+        /// (HwordMarkerProxy.ApplyMailMerge).
         /// </summary>
         private static bool Apply(int setId, TalretecParameterSet set, HwordDocProxy document)
         {
@@ -184,6 +194,10 @@ namespace HwordAppModule
             if (setId == ZoomSet && set != null)
             {
                 ShowZoom(set);
+            }
+            if (document != null)
+            {
+                document.GetMarker().ApplyMailMerge(setId, set);
             }
             return true;
         }
