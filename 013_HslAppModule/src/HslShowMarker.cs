@@ -62,12 +62,12 @@ namespace HslAppModule
       return (null != m_Native) && (m_Native->PageIndex > 0);
     }
     /// <summary>
-    /// Past the last page the show shows an empty (null) page.
+    /// Past the last slide the show shows an empty (null) page, the last page the marker counts.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe bool IsNullPage()
     {
-      return (null != m_Native) && (m_Native->PageIndex >= m_Native->PageCount);
+      return (null != m_Native) && (m_Native->PageCount > 0) && (m_Native->PageIndex >= m_Native->PageCount - 1);
     }
     #region IDisposable
     [HandleProcessCorruptedStateExceptions]

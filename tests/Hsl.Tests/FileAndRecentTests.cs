@@ -119,6 +119,7 @@ namespace Hsl.Tests
             public void CreateRecordShowFrame(int showMode, int left, int top, int right, int bottom, bool isRTLView) { }
             public void DestroyRecordShowFrame() { }
             public bool ProcessShortCut(int mode, int nChar, int scanCode) { return false; }
+            public void Destroy() { }
         }
 
         private readonly string folder = Path.Combine(Path.GetTempPath(), "hsl-open-" + Path.GetRandomFileName());

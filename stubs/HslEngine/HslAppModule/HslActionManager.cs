@@ -13,7 +13,8 @@
 // kind as the shape to add, which a shape insert or its cancel clears); new, open, save and save
 // as make, open and write documents (save's defaults give the document's own path); the view
 // actions have the frame lay out the normal and master views; the show actions open and close the
-// frame's show windows; every other action keeps the last parameter set it ran with (one run without
+// frame's show windows (their steps, close, exit, print, preview and the zoom steps and fits:
+// HslActionManager.CloseShowPrintZoom.cs); every other action keeps the last parameter set it ran with (one run without
 // a set keeps the one before) and hands it back as its defaults (TalretecParameterSetModule.TalretecAction
 // without handlers), over the dialog defaults of HslActionDefaults.cs; Save PDF settings run without
 // a set has the program open its dialog.
@@ -164,7 +165,7 @@ namespace HslAppModule
     /// <summary>The handled actions that take a parameter set.</summary>
     private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs, ActionTransition, ActionAddEntranceEffect, ActionAddEmphasisEffect, ActionAddExitEffect, ActionAddPathEffect, 36024, 36025, ActionChangeEntranceEffect, ActionChangeEmphasisEffect, ActionChangeExitEffect, ActionChangePathEffect, 36088, 36089, ActionMoreEffect, ActionReplaceFont, ActionZoom, ActionStatusBarZoom, ActionInsertDateTime, ActionTableAutoFill, ActionRenameSection, ActionInsertShape, ActionInsertPicture, ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage };
     /// <summary>The handled actions that run without a document (from the launcher).</summary>
-    private static readonly HashSet<int> s_WithoutDocument = new HashSet<int> { ActionNew, ActionOpen };
+    private static readonly HashSet<int> s_WithoutDocument = new HashSet<int> { ActionNew, ActionOpen, ActionExit };
 
     private HslActionManager()
     {
@@ -206,7 +207,7 @@ namespace HslAppModule
         return true;
       };
       m_Handlers[ActionRunShow] = (frame, set) => frame.StartShow(HslFrameProxy.ShowSlides);
-      m_Handlers[ActionCurrentShow] = (frame, set) => frame.StartShow(HslFrameProxy.ShowSlides);
+      m_Handlers[ActionCurrentShow] = (frame, set) => frame.StartShow(HslFrameProxy.ShowSlides, frame.GetSlidePageIndex());
       m_Handlers[ActionPresenterShow] = (frame, set) => frame.StartShow(HslFrameProxy.ShowPresenter);
       m_Handlers[ActionRehearsal] = (frame, set) => frame.StartShow(HslFrameProxy.ShowRehearsal);
       m_Handlers[ActionQuitShow] = (frame, set) => frame.QuitShow();
@@ -296,6 +297,7 @@ namespace HslAppModule
         int layoutType = view.Value;
         m_Handlers[view.Key] = (frame, set) => frame.ShowLayout(layoutType);
       }
+      AddCloseShowPrintAndZoomHandlers();
     }
 
     public static HslActionManager GetInstance() { return s_Instance; }
@@ -347,10 +349,10 @@ namespace HslAppModule
       }
     }
 
-    /// <summary>Whether the action takes a parameter set: of the handled actions only those in s_WithSet do.</summary>
+    /// <summary>Whether the action takes a parameter set: of the handled actions only those in s_WithSet and print do.</summary>
     public bool HasParam(int actionId)
     {
-      return !m_Handlers.ContainsKey(actionId) || s_WithSet.Contains(actionId);
+      return !m_Handlers.ContainsKey(actionId) || s_WithSet.Contains(actionId) || actionId == ActionPrint;
     }
 
     /// <summary>

@@ -74,7 +74,8 @@ namespace HslAppModule
 
     /// <summary>
     /// Opens each file of the list (action 53761) in a frame the program makes, or its empty current
-    /// frame; a file that is open already only brings its frame to the front.
+    /// frame; a file that is open already only brings its frame to the front, one the stand-in
+    /// can't read asks for no frame (the window keeps its presentation).
     /// </summary>
     internal bool OpenDocuments(TalretecParameterArray files, bool isReadOnly)
     {
@@ -82,10 +83,20 @@ namespace HslAppModule
       for (int i = 0; files != null && m_Site != null && i < files.GetCount(); i++)
       {
         int index = FindDocumentOpened(files.GetString(i));
+        if (index < 0 && File.Exists(files.GetString(i)) && !HslFrameProxy.CheckReadable(files.GetString(i)))
+          continue;
         HslFrameProxy frame = index >= 0 ? m_Frames[index] : m_Site.CreateFrame(true, false);
         isOpened |= frame != null && frame.OpenInSite(files.GetString(i), isReadOnly);
       }
       return isOpened;
+    }
+
+    /// <summary>Closes every frame's document and has each frame close its window (Exit, action 53791).</summary>
+    internal bool CloseAllFrames()
+    {
+      foreach (HslFrameProxy frame in m_Frames.ToArray())
+        frame.CloseInSite();
+      return true;
     }
 
     public void SetActiveFrame(HslFrameProxy frameProxy, bool isActivate) { m_ActiveFrame = frameProxy; }
@@ -217,10 +228,29 @@ namespace HslAppModule
     }
   }
 
-  /// <summary>The engine's printers; the stand-in knows none.</summary>
+  /// <summary>The engine's printers: devices the stand-in does not drive.</summary>
   public partial class HslPrinterManager
   {
-    public HslPrinter FindPrinter(string printerName) { return null; }
+    private readonly Dictionary<string, HslPrinter> m_Printers = new Dictionary<string, HslPrinter>();
+
+    /// <summary>
+    /// The printer of that name, as the print dialog lists the system's printers: one is taken to
+    /// be there under any name, ready (status 0), printing up to 9999 copies; null for no name.
+    /// </summary>
+    public unsafe HslPrinter FindPrinter(string printerName)
+    {
+      HslPrinter printer;
+      if (string.IsNullOrEmpty(printerName))
+        return null;
+      if (!m_Printers.TryGetValue(printerName, out printer))
+      {
+        CHslPrinter* native = Module1.New<CHslPrinter>();
+        native->Name = TalretecBaseModule.MarshalUtil.ToNativeString(printerName);
+        native->MaxCopies = 9999;
+        m_Printers[printerName] = printer = new HslPrinter(native);
+      }
+      return printer;
+    }
 
     /// <summary>Whether start..end is a page range the document has (1-based, start not after end).</summary>
     public bool IsValidCheckPageNumber(string range, int startIndex, int endIndex)

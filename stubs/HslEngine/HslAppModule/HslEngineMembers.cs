@@ -81,7 +81,8 @@ namespace HslAppModule
     private string activePrinter;
 
     public void SetActivePrinter(string printerName) { activePrinter = printerName; }
-    public string GetActivePrinter() { return activePrinter; }
+    /// <summary>The printer last chosen in the print dialog, else the system's default printer (none: "").</summary>
+    public string GetActivePrinter() { return activePrinter ?? new System.Drawing.Printing.PrinterSettings().PrinterName; }
 
     /// <summary>Printing to a PDF file needs a writable target folder.</summary>
     public bool IsEnabledPrintToPDF(string fileName)

@@ -266,16 +266,17 @@ namespace HslAppModule
 
     // The show the action manager stand-in starts and quits: the engine shows nothing itself, it
     // has the frame open its show windows, on the primary screen, with the presenter view on
-    // another screen.
+    // another screen; the show marker holds its pages from the slide it starts at.
     internal const int ShowSlides = 0;
     internal const int ShowPresenter = 1;
     internal const int ShowRehearsal = 2;
-    internal bool StartShow(int kind)
+    internal bool StartShow(int kind, int startPage = 0)
     {
       if (m_Site == null)
         return false;
+      InitShowMarker(startPage);
       m_ShowShortCutMode = kind == ShowRehearsal ? ShortCutRecordSlideShow : ShortCutSlideShow;
-      System.Drawing.Rectangle main = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
+      System.Drawing.Rectangle main = PrimaryScreenBounds();
       if (kind == ShowRehearsal)
         m_Site.CreateRecordShowFrame(0, main.Left, main.Top, main.Right, main.Bottom, IsRTLView());
       else
@@ -288,6 +289,18 @@ namespace HslAppModule
       }
       return true;
     }
+    /// <summary>The primary screen's bounds, where the show opens; empty where no screen can be read (a machine without a display).</summary>
+    private static System.Drawing.Rectangle PrimaryScreenBounds()
+    {
+      try
+      {
+        return System.Windows.Forms.Screen.PrimaryScreen.Bounds;
+      }
+      catch (TypeInitializationException)
+      {
+        return System.Drawing.Rectangle.Empty;
+      }
+    }
     internal bool QuitShow()
     {
       if (m_Site == null)
@@ -296,6 +309,7 @@ namespace HslAppModule
       m_Site.DestroyWebShowFrame();
       m_Site.DestroyRecordShowFrame();
       m_ShowView = IntPtr.Zero;
+      ClearShowMarker();
       return true;
     }
     /// <summary>The shortcut maps (Talretec.Controls.ShortCutMode) of a show and of a recorded (rehearsal) show.</summary>
@@ -330,7 +344,8 @@ namespace HslAppModule
     /// <summary>No licence is granted here (the licence library refuses every check), so the trial counts as over.</summary>
     public bool IsTrialDaysOver() { return true; }
     public bool IsUseRuler() { return StandInState.Get<bool>(this, "UseRuler"); }
-    public bool IsValidActivePrinter() { return StandInState.Get<bool>(this, "ValidActivePrinter"); }
+    /// <summary>Whether the active printer (the printer manager's) is one it finds.</summary>
+    public bool IsValidActivePrinter() { HslPrinterManager printers = HslAppProxy.GetInstance().GetPrinterManager(); return printers.FindPrinter(printers.GetActivePrinter()) != null; }
     public bool IsValidSaveFile() { return m_IsAttached && !m_IsReadOnly; }
     public void NewDocument() { AttachNew(); }
     public void NewDocumentDramezaTheme() { AttachNew(); }
@@ -338,13 +353,14 @@ namespace HslAppModule
     public void OnClosedContextMenu() { }
     public void OnMenuTabChanged() { }
     /// <summary>
-    /// Opens filePath: 0 on success, -1 when the file does not exist. The pages are the slides of
-    /// an Open XML package (ppt/slides/slideN.xml, hidden where show="0"), their content kept to be
-    /// saved again; one page for any other file.
+    /// Opens filePath: 0 on success, -1 when the file does not exist or can't be read (CheckReadable:
+    /// the program is told so, the frame keeps what it had). The pages are the slides of an Open
+    /// XML package (ppt/slides/slideN.xml, hidden where show="0"), their content kept to be saved
+    /// again; one page for a package without slides or an empty file.
     /// </summary>
     public int OpenDocument(string filePath, string password, bool isRecover, bool isReadOnly, bool isShowOnly)
     {
-      if (string.IsNullOrEmpty(filePath) || !File.Exists(filePath))
+      if (string.IsNullOrEmpty(filePath) || !File.Exists(filePath) || !CheckReadable(filePath))
         return -1;
       AttachNew();
       m_DocumentPath = filePath;
@@ -478,8 +494,36 @@ namespace HslAppModule
       }
     }
 
-    /// <summary>The stand-in knows no printer (HslPrinterManager), so printing fails.</summary>
-    public bool PrintDocument(string printerName, int printOption, int pageCount, int colorType) { return false; }
+    /// <summary>Prints every slide (PrintRange) on printerName, the active printer when none is given (the command line's print); nothing is rendered.</summary>
+    public bool PrintDocument(string printerName, int printOption, int pageCount, int colorType)
+    {
+      return PrintPages(string.IsNullOrEmpty(printerName) ? HslAppProxy.GetInstance().GetPrinterManager().GetActivePrinter() : printerName, PrintRange(0, null));
+    }
+
+    /// <summary>
+    /// Whether the stand-in reads filePath: an Open XML presentation package (parts under ppt/),
+    /// or an empty file (a new presentation made in its place). For any other file the program is
+    /// told, through the framework the engine was handed, that the file can't be read
+    /// (IDS_FILE_READERROR).
+    /// </summary>
+    internal static bool CheckReadable(string filePath)
+    {
+      bool isReadable = false;
+      try
+      {
+        if (new FileInfo(filePath).Length == 0)
+          return true;
+        using (ZipArchive zip = ZipFile.OpenRead(filePath))
+          isReadable = zip.Entries.Any(entry => entry.FullName.StartsWith("ppt/", StringComparison.OrdinalIgnoreCase));
+      }
+      catch (Exception e) when (e is InvalidDataException || e is IOException || e is UnauthorizedAccessException)
+      {
+      }
+      Talretec.Controls.Framework framework = HslAppProxy.GetInstance().Framework as Talretec.Controls.Framework;
+      if (!isReadable && framework != null && framework.Engine != null && framework.Engine.StringManager != null)
+        framework.ErrorMessageUsingKey("IDS_FILE_READERROR");
+      return isReadable;
+    }
 
     /// <summary>Building a document from JSON needs the document engine, so the import fails.</summary>
     public bool ImportJson(string sourceFileName, string zipFileName, string extractDir) { return false; }

@@ -423,21 +423,29 @@ namespace HslAppModule
       return true;
     }
 
-    /// <summary>The zoom of the frame's views in percent, by view style (the views read it, HslViewProxy.GetZoom); 100 until the zoom dialog sets one.</summary>
+    /// <summary>The zoom of the frame's views in percent, by view style (the views read it, HslViewProxy.GetZoom); 100 until the zoom dialog sets one. A thumbnail view's is its site's (GetZoomSite).</summary>
     private readonly Dictionary<int, int> m_ViewZooms = new Dictionary<int, int>();
 
     internal int GetViewZoom(int viewStyle)
     {
       int zoom;
+      IHslViewZoomSiteCli site = GetZoomSite(viewStyle);
+      if (site != null)
+        return (int)Math.Round(site.GetZoom() * 100);
       return m_ViewZooms.TryGetValue(viewStyle, out zoom) ? zoom : 100;
     }
 
-    /// <summary>Gives the view of viewStyle the zoom in percent, within the 10 to 400 the views zoom by; false for none.</summary>
+    /// <summary>Gives the view of viewStyle the zoom in percent, within the 10 to 400 the views zoom by (no longer a fit); false for none.</summary>
     internal bool SetViewZoom(int viewStyle, int zoom)
     {
       if (zoom <= 0)
         return false;
-      m_ViewZooms[viewStyle] = Math.Max(10, Math.Min(400, zoom));
+      m_FitViews.Remove(viewStyle);
+      IHslViewZoomSiteCli site = GetZoomSite(viewStyle);
+      if (site != null)
+        site.SetRatioZoom(Math.Max(10, Math.Min(400, zoom)) / 100f);
+      else
+        m_ViewZooms[viewStyle] = Math.Max(10, Math.Min(400, zoom));
       return true;
     }
 

@@ -201,7 +201,8 @@ namespace HslAppModule
     public bool IsEnableMathEditor() { return StandInState.Get<bool>(this, "EnableMathEditor"); }
     public bool IsEnableOutlineEditor(int actionId) { return StandInState.Get<bool>(this, "EnableOutlineEditor", actionId); }
     public bool IsEnableSp3D() { return StandInState.Get<bool>(this, "EnableSp3D"); }
-    public bool IsFitZoom() { return StandInState.Get<bool>(this, "FitZoom"); }
+    /// <summary>Whether the active view's zoom is the fit to its window (View > Fit).</summary>
+    public bool IsFitZoom() { return Frame != null && Frame.IsFitZoom(Frame.GetActiveViewStyle()); }
     public bool IsMediaAutoPlay() { return StandInState.Get<bool>(this, "MediaAutoPlay"); }
     public bool IsObjectSelected(int p0) { return StandInState.Get<bool>(this, "ObjectSelected", p0); }
     public bool IsPlayMedia() { return StandInState.Get<bool>(this, "PlayMedia"); }

@@ -48,7 +48,8 @@ namespace HslAppModule
     public bool OnKeyUpEvent(int p0) { return default(bool); }
     public void SelectSlideSection(int sectionIndex) { if (Frame != null) Frame.SelectedSection = sectionIndex; }
     public void Serialize(bool isSave) { }
-    public void SetFocus() { }
+    /// <summary>The view takes the focus: it becomes the frame's active view (HslFrameProxy.GetActiveViewStyle), which the zoom actions zoom.</summary>
+    public void SetFocus() { if (Frame != null) StandInState.Set(Frame, "ActiveViewStyle", m_ViewStyle); }
     public void SetInsertCursor(int sectionIndex, int thumbnailIndex, bool isValid) { StandInState.Set(this, "InsertCursor", sectionIndex, thumbnailIndex, isValid); }
     public void SetNotifyPropertyChanged(IHslNotifyPropertyChangedCli p0) { StandInState.Set(this, "NotifyPropertyChanged", p0); }
     public void SetSlideSectionExpanded(int sectionIndex, bool isExpanded) { if (Frame != null) Frame.SetSectionExpanded(sectionIndex, isExpanded); }

@@ -29,11 +29,13 @@ namespace HslAppModule
         Frame.Views.Add(this);
     }
 
-    /// <summary>An editing view of the frame's document.</summary>
+    /// <summary>An editing view of the frame's document (the frame's view of that style, HslFrameProxy.EditViews).</summary>
     public HslViewProxy(HslFrameProxy frame, int viewStyle)
     {
       Frame = frame;
       m_ViewStyle = viewStyle;
+      if (Frame != null)
+        Frame.EditViews[viewStyle] = this;
     }
 
     public HslFrameProxy Frame { get; private set; }
@@ -52,6 +54,9 @@ namespace HslAppModule
     {
       if (Frame != null)
         Frame.Views.Remove(this);
+      HslViewProxy edited;
+      if (Frame != null && Frame.EditViews.TryGetValue(m_ViewStyle, out edited) && edited == this)
+        Frame.EditViews.Remove(m_ViewStyle);
       if (m_Window != IntPtr.Zero)
       {
         DestroyWindow(m_Window);
@@ -61,9 +66,9 @@ namespace HslAppModule
 
     public void SetRulerUpdate(IHslRulerUpdateCli rulerUpdate) { StandInState.Set(this, "RulerUpdate", rulerUpdate); }
 
-    /// <summary>Zoom as a factor (1 = 100 %), the frame's for this view's style (the zoom dialog sets it), and the zoom mode (0 fixed, 1 fit to the window).</summary>
+    /// <summary>Zoom as a factor (1 = 100 %), the frame's for this view's style (the zoom dialog sets it), and the zoom mode (0 fixed, 1 fit to the window, as View > Fit leaves it).</summary>
     public double GetZoom() { return Frame != null ? Frame.GetViewZoom(m_ViewStyle) / 100.0 : m_Zoom; }
-    public int GetZoomMode() { return m_ZoomMode; }
+    public int GetZoomMode() { return Frame != null && Frame.IsFitZoom(m_ViewStyle) ? 1 : m_ZoomMode; }
     public void SetZoom(double zoom, int zoomMode) { m_Zoom = zoom > 0 ? zoom : 1.0; m_ZoomMode = zoomMode; if (Frame != null) Frame.SetViewZoom(m_ViewStyle, (int)Math.Round(m_Zoom * 100)); }
 
     /// <summary>The zoom at which a slide of the document fits a window of nativeSize pixels.</summary>
@@ -114,7 +119,22 @@ namespace HslAppModule
     public void DestroyMediaController() { }
     public void OnResizingStarted() { }
     public void OnResizingCompleted() { }
-    public void OnChangingSize(Size nativeSize) { StandInState.Set(this, "NativeSize", nativeSize); }
+    /// <summary>The window's new size (in pixels); a view zoomed to fit is fitted to it.</summary>
+    public void OnChangingSize(Size nativeSize)
+    {
+      StandInState.Set(this, "NativeSize", nativeSize);
+      if (Frame != null && Frame.IsFitZoom(m_ViewStyle) && nativeSize.Width > 0 && nativeSize.Height > 0)
+        Frame.SetFitZoom(m_ViewStyle, GetZoomFit(nativeSize));
+    }
+
+    /// <summary>The size of the view's window in pixels, or the size last reported (OnChangingSize) for a view without one.</summary>
+    internal Size GetNativeSize()
+    {
+      RECT rect;
+      if (m_Window != IntPtr.Zero && GetClientRect(m_Window, out rect))
+        return new Size(rect.Right - rect.Left, rect.Bottom - rect.Top);
+      return StandInState.Get<Size>(this, "NativeSize");
+    }
 
     /// <summary>No embedded object is active in the stand-in's views.</summary>
     public bool CloseActiveObject() { return false; }
@@ -122,10 +142,13 @@ namespace HslAppModule
     /// <summary>The stand-in renders nothing, so there is no snapshot of the view.</summary>
     public ImageSource GetWindowImage(Thickness margin) { return null; }
 
-    /// <summary>A 4:3 slide (10 x 7.5 inch) at 96 pixels an inch.</summary>
+    /// <summary>A slide of the frame's document (a 4:3 slide, 10 x 7.5 inch, without one) at 96 pixels an inch.</summary>
     private Size PageSizeInPixels()
     {
-      return new Size(960, 720);
+      float width = 720f, height = 540f;
+      if (Frame != null)
+        Frame.GetSlideSize(ref width, ref height);
+      return new Size(width * 96 / 72, height * 96 / 72);
     }
 
     private const int WS_CHILD = 0x40000000;
@@ -137,5 +160,15 @@ namespace HslAppModule
     [DllImport("user32.dll")]
     [return: MarshalAs(UnmanagedType.Bool)]
     private static extern bool DestroyWindow(IntPtr hwnd);
+
+    [StructLayout(LayoutKind.Sequential)]
+    private struct RECT
+    {
+      public int Left, Top, Right, Bottom;
+    }
+
+    [DllImport("user32.dll")]
+    [return: MarshalAs(UnmanagedType.Bool)]
+    private static extern bool GetClientRect(IntPtr hwnd, out RECT rect);
   }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the presentation engine's managed face (HslAppModule): IHslFrameSiteCli, the frame
 // (HslFrame) the engine calls back to lay out its views, show the tabs of the selected object,
-// open and close the show windows and run the shortcut of a key its show view got.
+// open and close the show windows, run the shortcut of a key its show view got and close its
+// window once its document is closed.
 namespace HslAppModule
 {
   public interface IHslFrameSiteCli
@@ -18,5 +19,6 @@ namespace HslAppModule
     void CreateRecordShowFrame(int showMode, int left, int top, int right, int bottom, bool isRTLView);
     void DestroyRecordShowFrame();
     bool ProcessShortCut(int mode, int nChar, int scanCode);
+    void Destroy();
   }
 }
