@@ -67,18 +67,22 @@ namespace Hsl
     eRAFindExcuteShowFlag = 6,
   }
 
-  /// <summary>Framework update flags HslFrame raises (Framework.Update).</summary>
+  /// <summary>
+  /// Framework update flags HslFrame raises (Framework.Update): the bits the command table gives
+  /// the commands each refreshes (HslUpdaterFlag; HslUpdater.IsUpdaterRun tests them), the status
+  /// bar's, the rehearsal tool bar's timer display and the translate pane's.
+  /// </summary>
   public enum MainFrameworkUpdateFlagValues
   {
-    MFUF_STATUSBAR_WIDGET = 0x1000,
-    MFUF_REHEARSAL_TIMEVALUE = 0x2000,
-    MFUF_TRANSLATOR = 0x4000,
+    MFUF_STATUSBAR_WIDGET = Hsl.Updater.HslUpdaterFlag.StatusBar,
+    MFUF_REHEARSAL_TIMEVALUE = Hsl.Updater.HslUpdaterFlag.RehearsalToolbar,
+    MFUF_TRANSLATOR = Hsl.Updater.HslUpdaterFlag.ChangeTranslateWS,
   }
 
   /// <summary>
   /// Framework update flags raised by the actors (Framework.Update takes the int):
   /// UpdateBindingConsumer refreshes the widgets bound to the signed-in account after a login,
-  /// load or save through the web drive; the bit follows MainFrameworkUpdateFlagValues.
+  /// load or save through the web drive.
   /// </summary>
   public static class FrameworkUpdateFlag
   {

@@ -118,6 +118,9 @@ namespace Hsl.Tests
             public void DestroyWebShowFrame() { }
             public void CreateRecordShowFrame(int showMode, int left, int top, int right, int bottom, bool isRTLView) { }
             public void DestroyRecordShowFrame() { }
+            public bool ShowRehearsalToolbar(bool isShow, bool isRehearsal) { return false; }
+            public bool StartTimer(int timerKey, int period) { return false; }
+            public void StopTimer(int timerKey) { }
             public bool ProcessShortCut(int mode, int nChar, int scanCode) { return false; }
         }
 

@@ -38,6 +38,12 @@ namespace Hsl.Tests
             catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
         });
 
+        private static readonly Lazy<Type[]> FrameworkTypes = new Lazy<Type[]>(() =>
+        {
+            try { return typeof(IActor).Assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
+        });
+
         // The widget each updater base works on: its OnUpdate returns at once for any other widget.
         // (The widget classes are named, not typeof'd: their WPF parts cannot be set up here, but
         // their declarations can be read.)
@@ -127,8 +133,10 @@ namespace Hsl.Tests
             {
                 string name = Attr(command, AttributeName.Name);
                 string actor = Attr(command, AttributeName.Actor) ?? name + "Actor";
-                // An empty actor is a command that is only updated: its widget keeps the updater.
-                Type type = actor == "" ? ProgramType(name + "Updater", typeof(IUpdater)) : ProgramType(actor, typeof(IActor));
+                // An empty actor is a command that is only updated: its widget keeps the updater. An
+                // actor is looked for in the program, then in the framework (ActorFactory.Create).
+                Type type = actor == "" ? ProgramType(name + "Updater", typeof(IUpdater))
+                    : ProgramType(actor, typeof(IActor)) ?? FrameworkTypes.Value.FirstOrDefault(t => t.Name == actor && typeof(IActor).IsAssignableFrom(t));
                 Assert.True(type != null, name + " finds no " + (actor == "" ? "updater" : actor));
             }
         }

@@ -70,10 +70,11 @@ namespace Hsl.Define.HslID
     public const int ID_P_INKSHAPE_HEIGHT_RATIO = 4;
   }
 
+  // The status bar's and the view mode's commands, by the bits the command table gives them (HslUpdaterFlag).
   public static class UpdateViewFlag
   {
-    public const int VIEW_STATUSBAR = 1;
-    public const int VIEW_SLIDE_MODE = 2;
+    public const int VIEW_STATUSBAR = Hsl.Updater.HslUpdaterFlag.StatusBar;
+    public const int VIEW_SLIDE_MODE = Hsl.Updater.HslUpdaterFlag.ViewUpdateFlag;
   }
 
   public static class UserCatalogSetID

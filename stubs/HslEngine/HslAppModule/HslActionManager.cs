@@ -168,6 +168,7 @@ namespace HslAppModule
 
     private HslActionManager()
     {
+      AddViewAndPaneHandlers();
       m_Handlers[ActionInsertSlide] = (frame, set) => frame.InsertPage(frame.GetSlidePageIndex() + 1) >= 0;
       m_Handlers[ActionDuplicateSlide] = (frame, set) =>
       {

@@ -295,6 +295,7 @@ namespace HslAppModule
       m_Site.DestroyPresentator();
       m_Site.DestroyWebShowFrame();
       m_Site.DestroyRecordShowFrame();
+      StopRehearsalTimer();
       m_ShowView = IntPtr.Zero;
       return true;
     }
@@ -326,7 +327,8 @@ namespace HslAppModule
       m_Site.Activate();
       return true;
     }
-    public bool IsSupportSplitScreen() { return StandInState.Get<bool>(this, "SupportSplitScreen"); }
+    /// <summary>A presentation's normal view splits (View > Split screen).</summary>
+    public bool IsSupportSplitScreen() { return m_IsAttached; }
     /// <summary>No licence is granted here (the licence library refuses every check), so the trial counts as over.</summary>
     public bool IsTrialDaysOver() { return true; }
     public bool IsUseRuler() { return StandInState.Get<bool>(this, "UseRuler"); }

@@ -9,7 +9,8 @@ namespace HslAppModule
     internal IHslWorkspaceSite Site;
     /// <summary>The frame's animation list, which HslWSAnimationBase reads: the working slide's effects.</summary>
     public object GetAnimationBase() { return Frame; }
-    public object GetCommentBase() { return StandInState.Get<object>(this, "CommentBase"); }
+    /// <summary>The frame's comments, which HslWSCommentBase reads: the working slide's.</summary>
+    public object GetCommentBase() { return Frame; }
     /// <summary>The frame's object list, which HslWSSelectObjectBase reads: the working slide's objects.</summary>
     public object GetSelectObjectBase() { return Frame; }
     public HslWSItem GetUserCatalog() { return StandInState.Get<HslWSItem>(this, "UserCatalog"); }

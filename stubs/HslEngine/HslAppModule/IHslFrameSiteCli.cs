@@ -17,6 +17,10 @@ namespace HslAppModule
     void DestroyWebShowFrame();
     void CreateRecordShowFrame(int showMode, int left, int top, int right, int bottom, bool isRTLView);
     void DestroyRecordShowFrame();
+    /// <summary>The rehearsal tool bar and its timer, whose tick refreshes the tool bar's time display.</summary>
+    bool ShowRehearsalToolbar(bool isShow, bool isRehearsal);
+    bool StartTimer(int timerKey, int period);
+    void StopTimer(int timerKey);
     bool ProcessShortCut(int mode, int nChar, int scanCode);
   }
 }

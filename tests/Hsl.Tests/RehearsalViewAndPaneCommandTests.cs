@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Text.RegularExpressions;
+using System.Xml;
+using HslAppModule;
+using Talretec.Controls.Manager;
+using Talretec.Frame.Loader;
+using Talretec.Util;
+using Xunit;
+
+namespace Hsl.Tests
+{
+    /// <summary>
+    /// The update flags HslFrame raises, the rehearsal tool bar's time display, the View tab, the
+    /// comment pane's tree, the status bar's add-on count and the selection pane's move up and
+    /// down: the widgets the frame and its panes hold (as the framework finds the descriptions),
+    /// the commands and table entries they run, and what the engine stand-in does with the
+    /// actions the commands' actors hand it (HslActor runs a command's action with no set).
+    /// </summary>
+    public class RehearsalViewAndPaneCommandTests : IDisposable
+    {
+        private static readonly Assembly Program = typeof(HslCommandParser).Assembly;
+
+        /// <summary>The program's side as the engine sees it: every call is recorded, and answers true (or nothing).</summary>
+        private sealed class RecordingSite : RealProxy
+        {
+            public readonly List<string> Calls = new List<string>();
+
+            public RecordingSite() : base(typeof(IHslFrameSiteCli)) { }
+
+            public override IMessage Invoke(IMessage message)
+            {
+                var call = (IMethodCallMessage)message;
+                Calls.Add(call.MethodName + "(" + string.Join(", ", call.InArgs) + ")");
+                Type type = ((MethodInfo)call.MethodBase).ReturnType;
+                object value = type == typeof(bool) ? true : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        private readonly RecordingSite site = new RecordingSite();
+        private readonly HslFrameProxy proxy = HslAppProxy.GetInstance().CreateNewFrame();
+
+        public RehearsalViewAndPaneCommandTests()
+        {
+            proxy.SetFrameSite((IHslFrameSiteCli)site.GetTransparentProxy(), null);
+            proxy.NewDocument();
+        }
+
+        public void Dispose()
+        {
+            HslAppProxy.GetInstance().DestroyFrame(proxy);
+        }
+
+        private bool Run(int action) => HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), action);
+
+        private static PathManager Paths()
+        {
+            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+            var paths = new PathManager();
+            paths.Init(null, "hoffice", "120", "HShow");
+            return paths;
+        }
+
+        private static List<XmlElement> Elements(XmlNode root) => root.SelectNodes("descendant::*").Cast<XmlElement>().ToList();
+
+        private static List<XmlElement> Frame() => Elements(XmlUtil.CreateXmlNodeByFilePath(Paths().FrameUxXmlFilePath));
+
+        private static List<XmlElement> Pane(string file)
+        {
+            using (var map = new DlgFileMap(Paths()))
+            {
+                return Elements(XmlUtil.CreateXmlNodeByFilePath(map.GetItem(file).GetFullPath()));
+            }
+        }
+
+        /// <summary>The widget of each command the description holds: its element's name.</summary>
+        private static Dictionary<string, string> Widgets(IEnumerable<XmlElement> elements) =>
+            elements.Where(e => e.HasAttribute("command")).GroupBy(e => e.GetAttribute("command")).ToDictionary(g => g.Key, g => g.First().Name);
+
+        /// <summary>The listed commands' actors ("" for a command that is only updated; the command's own actor class otherwise).</summary>
+        private static Dictionary<string, string> Actors() =>
+            XmlUtil.CreateXmlNodeByFilePath(Paths().DefaultAppCommandFilePath).ChildNodes.OfType<XmlElement>()
+                .ToDictionary(c => c.GetAttribute("name"), c => c.HasAttribute("actor") ? c.GetAttribute("actor") : c.GetAttribute("name") + "Actor");
+
+        /// <summary>The command table's last entry for each name: action number and update flag.</summary>
+        private static Dictionary<string, (int action, int flag)> Table() =>
+            Regex.Matches(File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "HslCommandManager.cs")), @"Set\(""(\w+)"", (-?\d+), -?\d+, [^,]+, (-?\d+),")
+                .Cast<Match>().GroupBy(m => m.Groups[1].Value, (name, rows) => rows.Last())
+                .ToDictionary(m => m.Groups[1].Value, m => (int.Parse(m.Groups[2].Value), int.Parse(m.Groups[3].Value)));
+
+        /// <summary>The commands (of a flag of their own, not -1) whose updaters HslUpdater runs on the update flag.</summary>
+        private static string[] Refreshed(int flag)
+        {
+            object updater = Activator.CreateInstance(Program.GetType("Hsl.Updater.HslUpdater", true), true);
+            MethodInfo run = updater.GetType().GetMethod("IsUpdaterRun", BindingFlags.Instance | BindingFlags.NonPublic);
+            return Table().Where(c => c.Value.flag != -1 && (bool)run.Invoke(updater, new object[] { flag, c.Value.flag })).Select(c => c.Key).OrderBy(n => n).ToArray();
+        }
+
+        /// <summary>
+        /// HslFrame's status bar, rehearsal timer and translator updates (HslFrame.cs, Framework.Update)
+        /// and the status bar menus' (Actor_StatusBarView.cs, FrameWindow.Update) refresh the commands
+        /// the command table gives those bits, and no others.
+        /// </summary>
+        [Fact]
+        public void Each_update_flag_the_frame_raises_refreshes_the_commands_the_table_gives_its_bit()
+        {
+            Assert.Equal(new[] { "RehearsalPause", "RehearsalTime", "RehearsalTotalTime" }, Refreshed((int)MainFrameworkUpdateFlagValues.MFUF_REHEARSAL_TIMEVALUE));
+            string[] translator = Refreshed((int)MainFrameworkUpdateFlagValues.MFUF_TRANSLATOR);
+            Assert.Contains("TranslateWSStart", translator);
+            Assert.All(translator, name => Assert.Contains("Translat", name));
+            foreach (int statusBar in new[] { (int)MainFrameworkUpdateFlagValues.MFUF_STATUSBAR_WIDGET, Hsl.Define.HslID.UpdateViewFlag.VIEW_STATUSBAR })
+            {
+                string[] refreshed = Refreshed(statusBar);
+                Assert.Contains("StatusBarPageInfo", refreshed);
+                Assert.All(refreshed, name => Assert.True(name.StartsWith("StatusBar") || name.StartsWith("PaneZoom") || name == "ZoomFitWindow", name));
+            }
+        }
+
+        /// <summary>
+        /// Slide show > Rehearsal: once the record show's window shows (its start, 34506), the engine
+        /// opens the rehearsal tool bar, whose Edit and Label the time updaters fill, and starts the
+        /// timer whose tick HslFrame.StartTimer turns into the rehearsal update (key 5678, counted in
+        /// milliseconds); ending the show stops it and closes the tool bar.
+        /// </summary>
+        [Fact]
+        public void A_rehearsal_opens_the_tool_bar_with_its_time_display_and_starts_the_timer_that_refreshes_it()
+        {
+            XmlElement toolBar = Frame().Single(e => e.GetAttribute("id") == "IDC_RehearsalToolbar");
+            Dictionary<string, string> widgets = Widgets(Elements(toolBar));
+            Assert.Equal(("Edit", "Label"), (widgets["RehearsalTime"], widgets["RehearsalTotalTime"]));
+            Assert.Equal(("", ""), (Actors()["RehearsalTime"], Actors()["RehearsalTotalTime"]));
+            Assert.Equal((53456, 53457), (Table()["RehearsalTime"].action, Table()["RehearsalTotalTime"].action));
+
+            // (The rehearsal's show window itself, which StartShow places by the screens, is not made here.)
+            Assert.True(Run(HslActionManager.ActionRecordShowStart));
+            Assert.Contains("ShowRehearsalToolbar(True, True)", site.Calls);
+            string start = site.Calls.Single(c => c.StartsWith("StartTimer("));
+            Assert.StartsWith("StartTimer(5678, ", start);
+            int period = int.Parse(start.Split(' ', ')')[1]);
+            using (var timers = new HslTimerManager())
+            {
+                Assert.InRange(timers.AddTimer(5678, null, period).GetDueTime(), TimeSpan.FromMilliseconds(period) - TimeSpan.FromSeconds(1), TimeSpan.FromMilliseconds(period));
+                timers.GetTimer(5678).Stop();
+            }
+
+            site.Calls.Clear();
+            Assert.True(Run(HslActionManager.ActionQuitShow));
+            Assert.Contains("StopTimer(5678)", site.Calls);
+            Assert.Contains("ShowRehearsalToolbar(False, True)", site.Calls);
+        }
+
+        /// <summary>
+        /// The thumbnails' Ctrl+wheel runs ZoomInc and ZoomDec by name (LanneliaThumbnailViewCtrl,
+        /// LanneliaThumbnailTreeViewCtrl → HslThumbnailView.View_ExecuteAction → GetCommand): each
+        /// is a listed command on the View tab with its actor, as are the tab's views, colour types,
+        /// toggles, view direction, split screens and arrange windows, each with its table action;
+        /// outline lays the window out, the ruler keeps its check and shows in the view.
+        /// </summary>
+        [Fact]
+        public void The_thumbnails_zoom_steps_and_the_view_tabs_commands_stand_on_the_view_tab_with_their_actors()
+        {
+            string widgets = Path.Combine(FrameDescriptionTests.Source, "..", "..", "003_Hsl", "src", "Lannelia", "Controls", "Widget");
+            string[] wheel = new[] { "LanneliaThumbnailViewCtrl.cs", "LanneliaThumbnailTreeViewCtrl.cs" }
+                .SelectMany(f => Regex.Matches(File.ReadAllText(Path.Combine(widgets, f)), @"(?:key|command) = ""(Zoom\w+)""").Cast<Match>().Select(m => m.Groups[1].Value))
+                .Distinct().OrderBy(n => n).ToArray();
+            Assert.Equal(new[] { "ZoomDec", "ZoomInc" }, wheel);
+
+            XmlElement viewTab = Frame().Single(e => e.GetAttribute("id") == "IDC_ViewToolBox");
+            Dictionary<string, string> onTab = Widgets(Elements(viewTab));
+            Dictionary<string, string> actors = Actors();
+            Dictionary<string, (int action, int flag)> table = Table();
+            Type[] framework;
+            try { framework = typeof(Talretec.Controls.IActor).Assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { framework = e.Types.Where(t => t != null).ToArray(); }
+            foreach (string command in wheel.Concat(new[] { "ViewOutline", "ViewSort", "ViewNote", "ViewSlideNoteText", "ViewColorTypeColor", "ViewColorTypeGrayscale", "ViewColorTypeBW",
+                "ToggleRuler", "ToggleGrid", "ToggleGuideline", "ToggleShapeGuideline", "ToggleBalloonTip", "LeftToRight", "RightToLeft",
+                "SplitScreenNone", "SplitScreenHoriz", "SplitScreenVert", "SplitScreenAll", "ArrangeWindowsHoriz", "ArrangeWindowsVert", "ArrangeWindowsCascade", "ArrangeWindowsIcon" }))
+            {
+                Assert.True(onTab.ContainsKey(command), command + " is not on the View tab");
+                Assert.True(Program.GetType("Hsl.Actor." + actors[command]) != null || Program.GetType("Hsl.Actor.View." + actors[command]) != null
+                    || framework.Any(t => t.Name == actors[command]), command + " finds no " + actors[command]);
+                Assert.NotEqual(-1, table[command].action);
+            }
+            Assert.Equal((53326, 53327), (table["ZoomInc"].action, table["ZoomDec"].action));
+
+            Assert.True(Run(table["ViewOutline"].action));
+            Assert.Contains("SetActiveLayout(1, False)", site.Calls);
+            Assert.True(Run(table["ToggleRuler"].action));
+            Assert.True(proxy.GetUIHelper().IsCheckedAction(table["ToggleRuler"].action));
+            Assert.True(proxy.IsUseRuler());
+        }
+
+        /// <summary>
+        /// The comment pane's tree (CommentWS's IDC_CommentTreeView) runs CommentTreeView, so
+        /// CommentTreeViewUpdater fills it from the working slide's comments
+        /// (HslWSCommentBase over the workspace manager's comment base); Memo > Insert memo gives the
+        /// working slide one, the other slides none. (The comment items hold WPF colours, which Mono
+        /// cannot load: the list itself is not read here.)
+        /// </summary>
+        [Fact]
+        public void Insert_memo_gives_the_working_slide_a_comment_for_the_comment_panes_tree()
+        {
+            XmlElement tree = Pane("hshow_comment_ws.xml").Single(e => e.GetAttribute("id") == "IDC_CommentTreeView");
+            Assert.Equal("CommentTreeView", tree.GetAttribute("command"));
+            Assert.Equal("", Actors()["CommentTreeView"]);
+            Assert.NotNull(Program.GetType("Hsl.Updater.Workspace.CommentTreeViewUpdater"));
+
+            Func<bool> hasComments = () => new HslWSCommentBase(proxy.GetWorkspaceManager().GetCommentBase()).IsExistCommentCurrentPage();
+            Assert.True(Run(HslActionManager.ActionInsertSlide));
+            Assert.False(hasComments());
+            Assert.True(Run(Table()["InsertMemo"].action));
+            Assert.True(hasComments());
+            Assert.True(Run(HslActionManager.ActionPrevPage));
+            Assert.False(hasComments());
+        }
+
+        /// <summary>
+        /// The status bar's add-on count is a Label (StatusBarAddOnCountUpdater sets its caption), which
+        /// its menu item toggles; the selection pane's move up and down run their table actions,
+        /// which move the selected object one place nearer the front or the back, with its name.
+        /// </summary>
+        [Fact]
+        public void The_status_bar_shows_the_add_on_count_and_the_selection_pane_moves_the_selected_object()
+        {
+            XmlElement statusBar = Frame().Single(e => e.GetAttribute("id") == "IDC_StatusBar");
+            Assert.Equal("Label", Widgets(Elements(statusBar))["StatusBarAddOnCount"]);
+            Assert.Equal("", Actors()["StatusBarAddOnCount"]);
+            Assert.NotNull(Program.GetType("Hsl.Updater.StatusBar.StatusBarAddOnCountUpdater"));
+
+            Dictionary<string, string> pane = Widgets(Pane("hshow_object_selection_ws.xml"));
+            Assert.Equal(("Button", "Button"), (pane["SelectionObjectListMoveUP"], pane["SelectionObjectListMoveDOWN"]));
+            Assert.Equal(("HslActor", "HslActor"), (Actors()["SelectionObjectListMoveUP"], Actors()["SelectionObjectListMoveDOWN"]));
+
+            HslWSSelectObjectBase objects = new HslWSSelectObjectBase(proxy.GetWorkspaceManager().GetSelectObjectBase());
+            Func<string[]> names = () => objects.GetAllShapeId().Select(shape =>
+            {
+                string caption = string.Empty;
+                bool isHidden = false, isLocked = false;
+                objects.GetShapeDataByID(shape.shapeID, shape.IsInk, ref caption, ref isHidden, ref isLocked);
+                return caption + (shape.IsSelected ? "*" : "");
+            }).ToArray();
+            Assert.True(Run(HslActionManager.ActionInsertTextBox));
+            Assert.True(Run(HslActionManager.ActionInsertTextBox));
+            objects.ChangeShapeName(2u, false, "Title");
+            objects.SetShapeSelect(new List<KeyValuePair<uint, bool>> { new KeyValuePair<uint, bool>(1u, false) }, true);
+
+            Assert.True(Run(Table()["SelectionObjectListMoveUP"].action));
+            Assert.Equal(new[] { "Title", "TextBox 2*" }, names());
+            Assert.False(Run(Table()["SelectionObjectListMoveUP"].action));
+            Assert.True(Run(Table()["SelectionObjectListMoveDOWN"].action));
+            Assert.Equal(new[] { "TextBox 1*", "Title" }, names());
+        }
+    }
+}
