@@ -197,7 +197,8 @@ namespace Hsl.Tests
         }
 
         /// <summary>
-        /// The comment pane's tree (CommentWS's IDC_CommentTreeView) runs CommentTreeView, so
+        /// Tool > Memo workspace opens the comment pane (CommentWorkspaceActor, IDC_Comment), whose
+        /// tree (CommentWS's IDC_CommentTreeView) runs CommentTreeView, so
         /// CommentTreeViewUpdater fills it from the working slide's comments
         /// (HslWSCommentBase over the workspace manager's comment base); Memo > Insert memo gives the
         /// working slide one, the other slides none. (The comment items hold WPF colours, which Mono
@@ -206,6 +207,10 @@ namespace Hsl.Tests
         [Fact]
         public void Insert_memo_gives_the_working_slide_a_comment_for_the_comment_panes_tree()
         {
+            XmlElement toolTab = Frame().Single(e => e.GetAttribute("id") == "IDC_ToolToolBox");
+            Assert.Equal("Button", Widgets(Elements(toolTab))["MemoWorkspace"]);
+            Assert.Equal("CommentWorkspaceActor", Actors()["MemoWorkspace"]);
+            Assert.NotNull(Program.GetType("Hsl.Actor.Tool.CommentWorkspaceActor"));
             XmlElement tree = Pane("hshow_comment_ws.xml").Single(e => e.GetAttribute("id") == "IDC_CommentTreeView");
             Assert.Equal("CommentTreeView", tree.GetAttribute("command"));
             Assert.Equal("", Actors()["CommentTreeView"]);
