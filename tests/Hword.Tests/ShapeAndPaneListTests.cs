@@ -27,14 +27,14 @@ namespace Hword.Tests
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-        private static readonly Lazy<Dictionary<string, XElement>> Sources = new Lazy<Dictionary<string, XElement>>(() =>
+        internal static readonly Lazy<Dictionary<string, XElement>> Sources = new Lazy<Dictionary<string, XElement>>(() =>
             FrameLayoutTests.Load(FrameLayoutTests.Paths.Value.DefaultAppDataSourceFilePath).Elements().ToDictionary(e => (string)e.Attribute("name")));
 
-        private static XElement Frame => FrameLayoutTests.Load(FrameLayoutTests.Paths.Value.FrameUxXmlFilePath);
+        internal static XElement Frame => FrameLayoutTests.Load(FrameLayoutTests.Paths.Value.FrameUxXmlFilePath);
 
-        private static XElement Pane => FrameLayoutTests.Load(Path.Combine(Path.GetDirectoryName(FrameLayoutTests.Paths.Value.FrameUxXmlFilePath.Replace('\\', Path.DirectorySeparatorChar)), "View", "hword_ws_object_property.xml"));
+        internal static XElement Pane => FrameLayoutTests.Load(Path.Combine(Path.GetDirectoryName(FrameLayoutTests.Paths.Value.FrameUxXmlFilePath.Replace('\\', Path.DirectorySeparatorChar)), "View", "hword_ws_object_property.xml"));
 
-        private static IEnumerable<XElement> Widgets(XElement root, string command, string id = null)
+        internal static IEnumerable<XElement> Widgets(XElement root, string command, string id = null)
         {
             return root.Descendants().Where(e => (string)e.Attribute("command") == command && (id == null || (string)e.Attribute("id") == id));
         }
@@ -42,14 +42,14 @@ namespace Hword.Tests
         /// <summary>
         /// A widget's item captions: its data source's, else (a combo) its own Data children.
         /// </summary>
-        private static List<string> Items(XElement widget)
+        internal static List<string> Items(XElement widget)
         {
             string source = (string)widget.Attribute("dataSource");
             IEnumerable<XElement> data = source == null ? widget.Elements() : Sources.Value[source].Elements();
             return data.Where(e => e.Name.LocalName == "Data").Select(e => (string)e.Attribute("caption")).ToList();
         }
 
-        private static string Class(string file, string name)
+        internal static string Class(string file, string name)
         {
             string code = FrameLayoutTests.Source(file);
             int start = code.IndexOf("class " + name);
@@ -57,7 +57,7 @@ namespace Hword.Tests
             return next.Success ? code.Substring(start, next.Index - start) : code.Substring(start);
         }
 
-        private static List<int> Numbers(string code, string pattern)
+        internal static List<int> Numbers(string code, string pattern)
         {
             return Regex.Matches(code, pattern).Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToList();
         }
@@ -67,7 +67,7 @@ namespace Hword.Tests
             return path;
         }
 
-        private static HwordFrameProxy Document()
+        internal static HwordFrameProxy Document()
         {
             HwordFrameProxy frame = new HwordFrameProxy();
             frame.SetDocument(new HwordDocProxy("letter.hwdt"));
@@ -146,6 +146,16 @@ namespace Hword.Tests
             }
             Assert.NotEqual(new ArrowStart().Action(3), new ArrowEnd().Action(3));
 
+            // The ribbon's arrow list offers the same arrowheads; ArrowStyleListActor hands the engine's list change the
+            // control's action and then the place picked, which the document keeps.
+            Assert.Equal((string)Widgets(pane, "ArrowStyleStart").Single().Attribute("dataSource"), (string)Widgets(Frame, "ArrowStyleList").Single().Attribute("dataSource"));
+            Assert.Contains("OnListChange(frame.FrameProxy, (int)ActionType.SetShapeOutlineLineArrowStyle, itemIndex)", Class(Path.Combine("Actor", "Shape", "ShapeAdjustListActor.cs"), "ArrowStyleListActor"));
+            int arrows = (int)ActionType.SetShapeOutlineLineArrowStyle;
+            Assert.True(HwordFrameWidgetEventHandleHelper.OnListChange(document, arrows, 3));
+            TalretecParameterSet listed = new TalretecParameterSet(document.CreateAction(arrows).GetSetId());
+            Assert.True(document.CreateAction(arrows).GetDefault(listed));
+            Assert.Equal(3, listed.GetInt(0));
+
             // ArrowSizeUpdater: width x 3 + length, each of three, gives every item of the size combos once.
             var sizes = new ArrowSizeStartUpdater();
             MethodInfo index = typeof(ArrowSizeUpdater).GetMethod("GetArrowSizeIndex", Any);
@@ -209,6 +219,28 @@ namespace Hword.Tests
             Assert.Equal(ShadowEffect.OUTER_SHADOW, shadow.Group("IDC_OuterShadow"));
             Assert.Equal(ShadowEffect.INNER_SHADOW, shadow.Group("IDC_InnerShadow"));
             Assert.Equal(ShadowEffect.PERSPECTIVE_SHADOW, shadow.Group("IDC_PerspectiveShadow"));
+
+            // The inner and perspective presets, which no header picks: the shape's and the text's lists share theirs.
+            foreach (string id in new[] { "IDC_InnerShadow", "IDC_PerspectiveShadow" })
+            {
+                XElement shape = Widgets(frame, "ShapeShadowList", id).Single();
+                Assert.Equal((string)shape.Attribute("dataSource"), (string)Widgets(frame, "TextShadowList", id).Single().Attribute("dataSource"));
+                Assert.NotEmpty(Items(shape));
+            }
+            // A pick in the perspective group reaches the text's and the shape's shadow presets (on a shape, or on another
+            // selection) with its group.
+            var shapeShadow = new ShapeShadowListActor();
+            typeof(ShapeShadowListActor).GetMethod("CreateShapeMap", Any).Invoke(shapeShadow, null);
+            int perspective = ((Dictionary<string, int>)typeof(ShapeShadowListActor).GetField("shapeMap", Any).GetValue(shapeShadow))["IDC_PerspectiveShadow"];
+            Assert.Equal(shadow.Group("IDC_PerspectiveShadow"), perspective);
+            HwordFrameProxy document = Document();
+            foreach (int control in new[] { TalretecActionSet.kShadowPresetStyle, (int)ActionType.SetShapeShadow, (int)ActionType.SetActionShadow })
+            {
+                Assert.True(HwordFrameWidgetEventHandleHelper.OnGroupItemSelected(document, control, perspective, 3));
+                TalretecParameterSet kept = new TalretecParameterSet(document.CreateAction(control).GetSetId());
+                Assert.True(document.CreateAction(control).GetDefault(kept));
+                Assert.Equal((ShadowEffect.PERSPECTIVE_SHADOW, 3), (kept.GetInt(0), kept.GetInt(1)));
+            }
         }
 
         [Fact]

@@ -34,17 +34,21 @@ namespace HwordAppModule
         ObjectTreeState = 2,
         ShapeFillSettingCmd = 3,
     }
+    /// <summary>
+    /// The gallery controls a pick runs through OnGroupItemSelected and OnListChange: numbers of their own, apart from
+    /// every other action the frame runs (the watermark pick's 1 among them), so that each keeps its own pick.
+    /// </summary>
     public enum ActionType
     {
-        SetActionGlow = 0,
-        SetActionShadow = 1,
-        SetActionShapeFormat = 2,
-        SetActionStyle = 3,
-        SetReflection = 4,
-        SetShapeGlow = 5,
-        SetShapeOutlineLineArrowStyle = 6,
-        SetShapeShadow = 7,
-        SetShapeStyle = 8,
+        SetActionGlow = 70001,
+        SetActionShadow = 70002,
+        SetActionShapeFormat = 70003,
+        SetActionStyle = 70004,
+        SetReflection = 70005,
+        SetShapeGlow = 70006,
+        SetShapeOutlineLineArrowStyle = 70007,
+        SetShapeShadow = 70008,
+        SetShapeStyle = 70009,
     }
     /// <summary>
     /// A shape's vertical alignment (item 520) as VerticalFitnessComboActor writes it: top 1 ... outside 5.
@@ -2107,7 +2111,10 @@ namespace HwordAppModule
     }
     public partial class TalretecTextActionSet
     {
-        public const int kTextWarpingApply = 1;
+        /// <summary>
+        /// The text transform gallery's control (TextTransformListActor), apart from the watermark pick's 1.
+        /// </summary>
+        public const int kTextWarpingApply = 70010;
     }
     public partial class talretecWordshopActionType
     {

@@ -113,9 +113,10 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// A list's selection: the action runs with the selected position (item 0).
+        /// A list's selection: the control's action (as OnGroupItemSelected takes it, before the
+        /// position) runs with the selected position (item 0).
         /// </summary>
-        public static bool OnListChange(HwordFrameProxy frame, int selectedIndex, int actionId)
+        public static bool OnListChange(HwordFrameProxy frame, int actionId, int selectedIndex)
         {
             if (frame == null)
             {

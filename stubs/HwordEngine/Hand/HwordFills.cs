@@ -1,4 +1,4 @@
-// Stand-in for the engine's fill state that the background and shape fill tabs read: the application's fill properties (empty until the program sets them) and the document's background fill.
+// Stand-in for the engine's fill state that the background and shape fill tabs read: the application's fill properties (empty until the program sets them) and the document's background fill; the UI helper's sets by kind (the selected object's, a picked preset's).
 using System;
 using System.Collections.Generic;
 using TalretecParameterSetModule;
@@ -54,10 +54,17 @@ namespace HwordAppModule
         /// <summary>
         /// The set of the given kind: the background fill is the set the background fill action
         /// last ran with on the frame's document (an empty set, no fill, before it ran; none without
-        /// a document); other kinds are what was stored for the control's group and item.
+        /// a document); the selected object's properties (the system set) are an empty set, as the
+        /// stand-in's documents hold no objects; other kinds are what was stored for the control's
+        /// group and item, else, for a preset picked by its place (item 0 or more), the preset's set
+        /// with its group (item 0) and item (item 1), as a gallery pick hands them on.
         /// </summary>
         public TalretecParameterSet GetParameterSet(IComparable type, int group, int item)
         {
+            if (type is ParameterType && (ParameterType)type == ParameterType.PARAMETER_TYPE_SYSTEM)
+            {
+                return new TalretecParameterSet(0);
+            }
             if (type is ParameterType && (ParameterType)type == ParameterType.BackgroundFill)
             {
                 HwordDocProxy document = Frame == null ? null : Frame.GetDocument();
@@ -69,7 +76,15 @@ namespace HwordAppModule
                 new TalretecAction(BackgroundFillAction, BackgroundFillSet, document).GetDefault(fill);
                 return fill;
             }
-            return StandInState.Get<TalretecParameterSet>(this, "ParameterSet:" + type + ":" + group + ":" + item);
+            TalretecParameterSet stored = StandInState.Get<TalretecParameterSet>(this, "ParameterSet:" + type + ":" + group + ":" + item);
+            if (stored != null || item < 0)
+            {
+                return stored;
+            }
+            TalretecParameterSet preset = new TalretecParameterSet(0);
+            preset.SetInt(0, group);
+            preset.SetInt(1, item);
+            return preset;
         }
     }
 }
