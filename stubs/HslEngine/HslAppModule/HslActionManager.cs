@@ -8,7 +8,8 @@
 // changer's replace gives the document's text the new font; the zoom dialog's zoom goes to the
 // active view; Insert > Date and time puts the date into the selected text box; a table auto-fill
 // list picked is kept as the frame's auto fill; the theme
-// actions give the document the theme of the theme list item's set; insert text box, shape and
+// actions give the document the theme of the theme list item's set (the theme colour and font
+// scheme items and the chart elements, HslActionManager.Format.cs); insert text box, shape and
 // picture add the object to the working slide and select it (the text box actions leave their
 // kind as the shape to add, which a shape insert or its cancel clears); new, open, save and save
 // as make, open and write documents (save's defaults give the document's own path); the view
@@ -168,6 +169,7 @@ namespace HslAppModule
 
     private HslActionManager()
     {
+      AddFormatHandlers();
       m_Handlers[ActionInsertSlide] = (frame, set) => frame.InsertPage(frame.GetSlidePageIndex() + 1) >= 0;
       m_Handlers[ActionDuplicateSlide] = (frame, set) =>
       {

@@ -1,4 +1,4 @@
-// Stand-in for the engine's document themes: a small built-in table of default themes, the theme the frame's document keeps, and the Format tab's theme lists over them; the document's fonts, its theme's and its slides'.
+// Stand-in for the engine's document themes: a small built-in table of default themes, the theme the frame's document keeps (a new theme brings its colour scheme and fonts), and the Format tab's theme lists over them; the document's fonts, its theme's and its slides'.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -29,6 +29,8 @@ namespace HslAppModule
       m_ThemeName = DefaultThemes[0];
       m_ThemeFonts = (string[])DefaultThemeFonts.Clone();
       m_IsThemeChanged = true;
+      m_ColorScheme = -1;
+      m_IsColorSchemeChanged = m_IsFontSchemeChanged = true;
     }
 
     /// <summary>
@@ -106,6 +108,8 @@ namespace HslAppModule
         m_ThemeFonts = (string[])DefaultThemeFonts.Clone();
         m_IsModified = true;
         m_IsThemeChanged = true;
+        m_ColorScheme = -1;
+        m_IsColorSchemeChanged = m_IsFontSchemeChanged = true;
       }
       return true;
     }

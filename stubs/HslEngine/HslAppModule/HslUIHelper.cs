@@ -36,8 +36,9 @@ namespace HslAppModule
     public TalretecParameterSet GetChartSet(ParameterType p0) { return StandInState.Get<TalretecParameterSet>(this, "ChartSet", p0); }
     public int GetChartStyleCount() { return StandInState.Get<int>(this, "ChartStyleCount"); }
     public int GetChartStyleIndex() { return StandInState.Get<int>(this, "ChartStyleIndex"); }
-    public TalretecParameterSet GetColorScheme(int type, int i) { return StandInState.Get<TalretecParameterSet>(this, "ColorScheme", type, i); }
-    public int GetColorSchemeCount(int type) { return StandInState.Get<int>(this, "ColorSchemeCount", type); }
+    /// <summary>The theme colour schemes of a kind (built-in 0, user 1, the document's 2) and one of them as a scheme set: the frame's (HslFrameProxy.Schemes.cs).</summary>
+    public TalretecParameterSet GetColorScheme(int type, int i) { return Frame != null ? Frame.GetColorSchemeSet(type, i) : StandInState.Get<TalretecParameterSet>(this, "ColorScheme", type, i); }
+    public int GetColorSchemeCount(int type) { return Frame != null ? Frame.GetColorSchemeCount(type) : StandInState.Get<int>(this, "ColorSchemeCount", type); }
     public int GetCommentBGAlphaIndex() { return StandInState.Get<int>(this, "CommentBGAlphaIndex"); }
     public int GetCommentBGColorIndex() { return StandInState.Get<int>(this, "CommentBGColorIndex"); }
     /// <summary>The gallery group and item of the shape to add: the text box kind the text box actions last inserted (HslActionManager), else (-1, -1), none, since the stand-in inserts a shape at once.</summary>
@@ -61,7 +62,7 @@ namespace HslAppModule
     public float GetFirstInkWidth() { return StandInState.Get<float>(this, "FirstInkWidth"); }
     public float GetFirstShapeHeight() { return StandInState.Get<float>(this, "FirstShapeHeight"); }
     public float GetFirstShapeWidth() { return StandInState.Get<float>(this, "FirstShapeWidth"); }
-    public int GetFontSchemeCount(int p0) { return StandInState.Get<int>(this, "FontSchemeCount", p0); }
+    public int GetFontSchemeCount(int p0) { return Frame != null ? Frame.GetFontSchemeCount(p0) : StandInState.Get<int>(this, "FontSchemeCount", p0); }
     /// <summary>The sizes the Edit tab's size list offers: the usual point sizes, for every face.</summary>
     public System.Collections.Generic.List<int> GetFontSizes(string fontFaceName) { return new System.Collections.Generic.List<int>(HslTextFontHelper.DefaultFontSizes); }
     public int GetFormatSchemeCount(int p0) { return StandInState.Get<int>(this, "FormatSchemeCount", p0); }
@@ -90,12 +91,14 @@ namespace HslAppModule
     public System.Windows.Size GetPageSize() { return StandInState.Get<System.Windows.Size>(this, "PageSize"); }
     /// <summary>
     /// The set of an item of the program's item lists: for the owner's lists (slide design themes,
-    /// layouts, new slides) and the theme lists (theme icons) the item's group at 28672 and its
-    /// index at 28673, which the list's action runs with; other sets as they were kept.
+    /// layouts, new slides), the theme lists (theme icons) and the theme colour and font lists and
+    /// their menus (colour icons, colour schemes, and the font and effect lists' default type) the
+    /// item's group at 28672 and its index at 28673, which the list's action runs with; other sets
+    /// as they were kept.
     /// </summary>
     public TalretecParameterSet GetParameterSet(ParameterType parameterType, int p1, int p2)
     {
-      if ((parameterType != ParameterType.OWNER && parameterType != ParameterType.ThemeIcon) || p1 < 0 || p2 < 0)
+      if ((parameterType != ParameterType.OWNER && parameterType != ParameterType.ThemeIcon && parameterType != ParameterType.ColorIcon && parameterType != ParameterType.ColorSchema && parameterType != default(ParameterType)) || p1 < 0 || p2 < 0)
         return StandInState.Get<TalretecParameterSet>(this, "ParameterSet", parameterType, p1, p2);
       TalretecParameterSet set = new TalretecParameterSet(0);
       set.SetUInt(28672, (int)TalretecTypeEnum.UInt, p1);
@@ -161,12 +164,12 @@ namespace HslAppModule
     public int GetTextStyleIndex() { return StandInState.Get<int>(this, "TextStyleIndex"); }
     public int GetTextThicknessIndex() { return StandInState.Get<int>(this, "TextThicknessIndex"); }
     public System.Collections.Generic.KeyValuePair<int, int> GetTextWarpIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "TextWarpIndex"); }
-    public bool GetThemeColorIndex(ref int sel1, ref int sel2) { return StandInState.Get<bool>(this, "ThemeColorIndex"); }
+    public bool GetThemeColorIndex(ref int sel1, ref int sel2) { return Frame != null ? Frame.GetThemeColorIndex(ref sel1, ref sel2) : StandInState.Get<bool>(this, "ThemeColorIndex"); }
     /// <summary>Themes of a type (ThemeType): the frame's document's.</summary>
     public int GetThemeCount(int p0) { return Frame != null ? Frame.GetThemeCount(p0) : 0; }
     public string GetThemeDesignName() { return StandInState.Get<string>(this, "ThemeDesignName"); }
     public bool GetThemeEffectIndex(ref int groupIndex, ref int index) { return StandInState.Get<bool>(this, "ThemeEffectIndex"); }
-    public bool GetThemeFontIndex(ref int groupIndex, ref int index) { return StandInState.Get<bool>(this, "ThemeFontIndex"); }
+    public bool GetThemeFontIndex(ref int groupIndex, ref int index) { return Frame != null ? Frame.GetThemeFontIndex(ref groupIndex, ref index) : StandInState.Get<bool>(this, "ThemeFontIndex"); }
     public int GetThemeShowType() { return StandInState.Get<int>(this, "ThemeShowType"); }
     public int GetThicknessIndex() { return StandInState.Get<int>(this, "ThicknessIndex"); }
     public TalretecParameterSet GetTransformationSet() { return StandInState.Get<TalretecParameterSet>(this, "TransformationSet"); }
@@ -218,9 +221,10 @@ namespace HslAppModule
     public bool IsTextParaRTL() { return StandInState.Get<bool>(this, "TextParaRTL"); }
     public bool IsViewSoftKeyboard() { return StandInState.Get<bool>(this, "ViewSoftKeyboard"); }
     public bool IsVtChart() { return StandInState.Get<bool>(this, "VtChart"); }
-    public bool LoadFontSchemes() { return default(bool); }
+    /// <summary>Whether the document's font scheme (or colour scheme) changed since last asked, so its gallery is filled again.</summary>
+    public bool LoadFontSchemes() { return Frame != null && Frame.ReloadFontScheme(); }
     public void LoadFormatSchemes() { }
-    public bool ReloadColorScheme() { return default(bool); }
+    public bool ReloadColorScheme() { return Frame != null && Frame.ReloadColorScheme(); }
     /// <summary>Whether the theme lists are to be filled again (the document's theme changed); no user theme is ever removed.</summary>
     public bool ReloadTheme(ref bool isUserRemoved) { isUserRemoved = false; return Frame != null && Frame.ReloadTheme(); }
     public void ReloadUserCatalogComplete(int p0) { }
