@@ -169,7 +169,7 @@ namespace HslAppModule
 
     private HslActionManager()
     {
-      AddFormatHandlers();
+      AddFormatAndChartHandlers();
       m_Handlers[ActionInsertSlide] = (frame, set) => frame.InsertPage(frame.GetSlidePageIndex() + 1) >= 0;
       m_Handlers[ActionDuplicateSlide] = (frame, set) =>
       {

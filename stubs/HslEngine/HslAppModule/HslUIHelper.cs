@@ -195,8 +195,8 @@ namespace HslAppModule
     public bool? Is3DChartPenEnable() { return StandInState.Get<bool?>(this, "Is3DChartPenEnable"); }
     public bool IsAutoCorrect() { return StandInState.Get<bool>(this, "AutoCorrect"); }
     public bool IsBackgroundRemovalNeedToResizeImage() { return StandInState.Get<bool>(this, "BackgroundRemovalNeedToResizeImage"); }
-    /// <summary>Whether the action's check shows checked: for hide slide, whether the working slide is hidden.</summary>
-    public bool IsCheckedAction(int p0) { return p0 == HslActionManager.ActionHideSlide && Frame != null ? Frame.IsSlideHide(Frame.GetSlidePageIndex()) : StandInState.Get<bool>(this, "CheckedAction", p0); }
+    /// <summary>Whether the action's check shows checked: for hide slide, whether the working slide is hidden; for a chart element, whether the selected chart shows it.</summary>
+    public bool IsCheckedAction(int p0) { return p0 == HslActionManager.ActionHideSlide && Frame != null ? Frame.IsSlideHide(Frame.GetSlidePageIndex()) : HslFrameProxy.IsChartElementAction(p0) && Frame != null ? Frame.IsChartElementChecked(p0) : StandInState.Get<bool>(this, "CheckedAction", p0); }
     public bool IsCheckedSegmentEdtPoint(int actionId) { return StandInState.Get<bool>(this, "CheckedSegmentEdtPoint", actionId); }
     public bool IsCheckedTextVAlignAnchorCenter() { return StandInState.Get<bool>(this, "CheckedTextVAlignAnchorCenter"); }
     public bool IsEmptyShape3DSet() { return StandInState.Get<bool>(this, "EmptyShape3DSet"); }
