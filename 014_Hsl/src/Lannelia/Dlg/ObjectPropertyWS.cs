@@ -163,14 +163,25 @@ namespace Lannelia.Dlg
             /// </summary>
             private void UpdateControls(int stopIndex)
             {
-                // The index must lie within the slider's stop array. An out-of-range index throws
-                // here.
-                GradientStopData gradientStopData = gradationSlider.GetGradientStops()[stopIndex];
+                // With no stop selected (an empty stop list) the editors keep what they show.
+                GradientStopData[] gradientStops = gradationSlider.GetGradientStops();
+                if (!IsStop(gradientStops, stopIndex))
+                    return;
+                GradientStopData gradientStopData = gradientStops[stopIndex];
                 gradientPositionSpin.Value        = gradientStopData.Offset * 100;
                 gradientColorButton.ColorInfo     = gradientStopData.ColorInfo;
                 gradientColorPicker.CurrentColor  = gradientStopData.ColorInfo;
                 gradientTransparancySlider.Value  = gradientStopData.Alpha;
                 gradientTransparancySpin.Value    = gradientTransparancySlider.Value;
+            }
+
+            /// <summary>
+            /// Whether index picks one of the stops: the stops combo, which the gradient panel's
+            /// updater fills with the brush's stops, selects none (-1) while it is empty.
+            /// </summary>
+            private static bool IsStop(GradientStopData[] stops, int index)
+            {
+                return stops != null && index >= 0 && index < stops.Length;
             }
 
             /// <summary>
@@ -202,6 +213,8 @@ namespace Lannelia.Dlg
 
                 int selectedIndex = gradientStopsCombo.SelectedIndex;
                 GradientStopData[] gradientStops = gradationSlider.GetGradientStops();
+                if (!IsStop(gradientStops, selectedIndex))
+                    return;
                 GradientStopData gradientStopData = gradientStops[selectedIndex];
                 gradientStopData.Offset = offset / 100;
                 // The edited stop is stored back at the selected index so the array holds the new
@@ -228,6 +241,8 @@ namespace Lannelia.Dlg
                 ColorInfo currentColor            = gradientColorPicker.CurrentColor;
                 int selectedIndex                 = gradientStopsCombo.SelectedIndex;
                 GradientStopData[] gradientStops  = gradationSlider.GetGradientStops();
+                if (!IsStop(gradientStops, selectedIndex))
+                    return;
                 GradientStopData gradientStopData = gradientStops[selectedIndex];
 
                 gradientStopData.ColorInfo        = currentColor;
@@ -245,6 +260,8 @@ namespace Lannelia.Dlg
                 double transparency               = gradientTransparancySlider.Value;
                 int selectedIndex                 = gradientStopsCombo.SelectedIndex;
                 GradientStopData[] gradientStops  = gradationSlider.GetGradientStops();
+                if (!IsStop(gradientStops, selectedIndex))
+                    return;
                 GradientStopData gradientStopData = gradientStops[selectedIndex];
                 gradientStopData.Alpha            = (float)transparency;
                 gradientStops[selectedIndex]      = gradientStopData;
@@ -260,6 +277,8 @@ namespace Lannelia.Dlg
                 double transparency               = gradientTransparancySpin.Value;
                 int selectedIndex                 = gradientStopsCombo.SelectedIndex;
                 GradientStopData[] gradientStops  = gradationSlider.GetGradientStops();
+                if (!IsStop(gradientStops, selectedIndex))
+                    return;
                 GradientStopData gradientStopData = gradientStops[selectedIndex];
                 gradientStopData.Alpha            = (float)transparency;
                 gradientStops[selectedIndex]      = gradientStopData;
