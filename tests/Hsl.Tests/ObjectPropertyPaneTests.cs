@@ -134,7 +134,9 @@ namespace Hsl.Tests
             Assert.Contains("tab.SelectedIndex = 2;", File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "Actor", "Shape", "ActorFontEditorDlg.cs")));
             Assert.Equal("IDC_DiagramText", pages[14].GetAttribute("id"));
 
-            List<Type> actors = Types.Value.Where(t => t.IsSubclassOf(actorBase)).ToList();
+            // Only the actors are asked for their base classes: setting up the base of a class that derives from a WPF type fails
+            // here, and Mono then refuses the classes that refer to it.
+            List<Type> actors = Types.Value.Where(t => t.Namespace != null && t.Namespace.StartsWith("Hsl.Actor") && t.IsSubclassOf(actorBase)).ToList();
             Assert.True(actors.Count > 20);
             foreach (Type type in actors)
             {
