@@ -17,7 +17,8 @@
 // frame's show windows (their steps, close, exit, print, preview and the zoom steps and fits:
 // HslActionManager.CloseShowPrintZoom.cs); every other action keeps the last parameter set it ran with (one run without
 // a set keeps the one before) and hands it back as its defaults (TalretecParameterSetModule.TalretecAction
-// without handlers), over the dialog defaults of HslActionDefaults.cs; Save PDF settings run without
+// without handlers), over the dialog defaults of HslActionDefaults.cs, a preset list's pick also kept
+// on the selected object (HslActionManager.Presets.cs); Save PDF settings run without
 // a set has the program open its dialog.
 using System;
 using System.Collections.Generic;
@@ -172,6 +173,7 @@ namespace HslAppModule
     {
       AddViewAndPaneHandlers();
       AddFormatAndChartHandlers();
+      AddPresetHandlers();
       m_Handlers[ActionInsertSlide] = (frame, set) => frame.InsertPage(frame.GetSlidePageIndex() + 1) >= 0;
       m_Handlers[ActionDuplicateSlide] = (frame, set) =>
       {
@@ -309,7 +311,8 @@ namespace HslAppModule
     /// <summary>
     /// A new action: the handled actions run on the marker's frame (and fail without a document,
     /// but new and open); any other action keeps the last set it ran with (a run without a set
-    /// changes nothing) and hands it back over its dialog defaults (HslActionDefaults.cs).
+    /// changes nothing) and hands it back over its dialog defaults (HslActionDefaults.cs), a preset
+    /// list's pick kept on the selected object too (KeepPresetPick).
     /// </summary>
     public TalretecAction CreateAction(HslMarker marker, int actionID)
     {
@@ -325,7 +328,7 @@ namespace HslAppModule
         return new TalretecAction(actionID, 0, set => (isWithoutDocument || frame != null && frame.IsAttached) && handler(frame, set), getDefault);
       }
       TalretecAction kept = new TalretecAction(actionID, 0);
-      return new TalretecAction(actionID, 0, set => set == null || kept.Execute(set), set => set != null && GetDialogDefault(frame, actionID, set) && kept.GetDefault(set));
+      return new TalretecAction(actionID, 0, set => set == null || kept.Execute(set) && KeepPresetPick(frame, actionID, set), set => set != null && GetDialogDefault(frame, actionID, set) && kept.GetDefault(set));
     }
 
     /// <summary>The dialog actions the engine opens the dialog of when they run without a set (the Save As dialog's PDF settings button), with the program's command that opens it.</summary>
@@ -353,10 +356,10 @@ namespace HslAppModule
       }
     }
 
-    /// <summary>Whether the action takes a parameter set: of the handled actions only those in s_WithSet, s_InsertsWithSet and print do.</summary>
+    /// <summary>Whether the action takes a parameter set: of the handled actions only those in s_WithSet, s_InsertsWithSet, print and insert layout do.</summary>
     public bool HasParam(int actionId)
     {
-      return !m_Handlers.ContainsKey(actionId) || s_WithSet.Contains(actionId) || s_InsertsWithSet.Contains(actionId) || actionId == ActionPrint;
+      return !m_Handlers.ContainsKey(actionId) || s_WithSet.Contains(actionId) || s_InsertsWithSet.Contains(actionId) || actionId == ActionPrint || actionId == ActionInsertMasterLayout;
     }
 
     /// <summary>

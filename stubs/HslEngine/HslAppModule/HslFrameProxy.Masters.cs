@@ -1,9 +1,11 @@
 // Stand-in for the engine's slide masters: a document has one slide master, named after its theme
-// (as the status bar names it), holding the layouts of a new presentation, as the slide master
-// view's thumbnail tree and the layout galleries read them (kept in memory: a save writes none).
+// (as the status bar names it), holding the layouts of a new presentation and those Insert layout
+// adds, as the slide master view's thumbnail tree and the layout galleries read them (kept in
+// memory: a save writes none).
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using TalretecParameterSetModule;
 
 namespace HslAppModule
 {
@@ -12,16 +14,54 @@ namespace HslAppModule
     /// <summary>The layouts of a document's slide master, in order.</summary>
     internal static readonly string[] DefaultLayouts = { "Title Slide", "Title and Content", "Section Header", "Two Content", "Comparison", "Title Only", "Blank", "Content with Caption", "Picture with Caption", "Title and Vertical Text", "Vertical Title and Text" };
 
-    /// <summary>The GUIDs of the document's slide master and of its layouts, made when first asked for; none until then.</summary>
+    /// <summary>
+    /// The layouts the slide master tab's layout list offers to insert, by the groups its lists stand for
+    /// (InsertMasterLayoutListActor: body 0, media 1, content 2, other 3), as places in DefaultLayouts.
+    /// </summary>
+    internal static readonly int[][] LayoutPresetGroups = { new[] { 0, 2, 5, 9, 10 }, new[] { 8 }, new[] { 1, 3, 4, 7 }, new[] { 6 } };
+    /// <summary>Insert layout's set item of the layout picked in the list (HslDef.HslParameter.HSL_PARAMETER_SLIDEMASTERLAYOUT).</summary>
+    internal const int SlideMasterLayoutItem = 19;
+    /// <summary>The name of a layout Insert layout adds with none picked.</summary>
+    internal const string CustomLayout = "Custom Layout";
+
+    /// <summary>The GUIDs of the document's slide master and of its layouts, and the layouts' names, made when first asked for; none until then.</summary>
     private string m_MasterGuid;
     private List<string> m_LayoutGuids;
+    private List<string> m_Layouts;
 
     private void MakeMaster()
     {
       if (m_MasterGuid != null)
         return;
       m_MasterGuid = Guid.NewGuid().ToString("B").ToUpperInvariant();
+      m_Layouts = new List<string>(DefaultLayouts);
       m_LayoutGuids = DefaultLayouts.Select(layout => Guid.NewGuid().ToString("B").ToUpperInvariant()).ToList();
+    }
+
+    /// <summary>The layouts of the document's master, none without a document.</summary>
+    private List<string> MasterLayouts()
+    {
+      if (GetSlideMasterCount() == 0)
+        return new List<string>();
+      MakeMaster();
+      return m_Layouts;
+    }
+
+    /// <summary>
+    /// Adds a layout at the end of the document's master (the master view shows no layout picked to add it after): the layout
+    /// picked in the insert layout list (its group and place at 28672 and 28673 of the set at SlideMasterLayoutItem), else a
+    /// custom one; false without a document or for a pick the list does not hold.
+    /// </summary>
+    internal bool InsertMasterLayout(TalretecParameterSet set)
+    {
+      TalretecParameterSet pick = set != null ? set.GetItemSet(SlideMasterLayoutItem) : null;
+      int group = pick != null ? pick.GetUInt(PresetGroupItem) : 0, index = pick != null ? pick.GetUInt(PresetIndexItem) : 0;
+      if (GetSlideMasterCount() == 0 || pick != null && (group < 0 || group >= LayoutPresetGroups.Length || index < 0 || index >= LayoutPresetGroups[group].Length))
+        return false;
+      MasterLayouts().Add(pick != null ? DefaultLayouts[LayoutPresetGroups[group][index]] : CustomLayout);
+      m_LayoutGuids.Add(Guid.NewGuid().ToString("B").ToUpperInvariant());
+      m_IsModified = true;
+      return true;
     }
 
     /// <summary>One slide master for a document, none without one.</summary>
@@ -30,8 +70,8 @@ namespace HslAppModule
     public List<string> GetSlideMasterNames() { return m_IsAttached ? new List<string> { m_ThemeName } : new List<string>(); }
     public string GetSlideMasterName() { return m_IsAttached ? m_ThemeName : string.Empty; }
     /// <summary>The number of layouts of the master at index.</summary>
-    public int GetSlideLayoutCount(int index) { return index >= 0 && index < GetSlideMasterCount() ? DefaultLayouts.Length : 0; }
-    public List<string> GetSlideLayoutNames(int index) { return new List<string>(DefaultLayouts.Take(GetSlideLayoutCount(index))); }
+    public int GetSlideLayoutCount(int index) { return index >= 0 && index < GetSlideMasterCount() ? MasterLayouts().Count : 0; }
+    public List<string> GetSlideLayoutNames(int index) { return new List<string>(MasterLayouts().Take(GetSlideLayoutCount(index))); }
 
     /// <summary>The GUID of the master at index; empty for none.</summary>
     internal string GetSlideMasterGUID(int index)
@@ -43,7 +83,7 @@ namespace HslAppModule
     }
 
     /// <summary>The number of layouts of the master of masterGuid, 0 for another GUID.</summary>
-    internal int GetSlideLayoutCount(string masterGuid) { return masterGuid == GetSlideMasterGUID(0) && masterGuid.Length > 0 ? DefaultLayouts.Length : 0; }
+    internal int GetSlideLayoutCount(string masterGuid) { return masterGuid == GetSlideMasterGUID(0) && masterGuid.Length > 0 ? MasterLayouts().Count : 0; }
 
     /// <summary>The GUID of the layout at index of the master of masterGuid; empty for none.</summary>
     internal string GetSlideLayoutGUID(string masterGuid, int index) { return index >= 0 && index < GetSlideLayoutCount(masterGuid) ? m_LayoutGuids[index] : string.Empty; }

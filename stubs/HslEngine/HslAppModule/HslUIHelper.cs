@@ -11,7 +11,12 @@ namespace HslAppModule
     public int ColorMapping(int p0) { return default(int); }
     public bool ContainsImage() { return default(bool); }
     public int ConvertBulletCode(int bulletCode, int font) { return default(int); }
-    public int GetArrowInfoIndex() { return StandInState.Get<int>(this, "ArrowInfoIndex"); }
+    /// <summary>The selected object's pick of a preset list's action (HslFrameProxy.Presets.cs): its group and item, (-1, -1) for none.</summary>
+    private System.Collections.Generic.KeyValuePair<int, int> Pick(int action) { return Frame != null ? Frame.GetPresetPick(action) : new System.Collections.Generic.KeyValuePair<int, int>(-1, -1); }
+    /// <summary>The pick as a list's updaters read it: its item and its group (the shadow and luminance lists' order).</summary>
+    private static System.Collections.Generic.KeyValuePair<int, int> ItemAndGroup(System.Collections.Generic.KeyValuePair<int, int> pick) { return new System.Collections.Generic.KeyValuePair<int, int>(pick.Value, pick.Key); }
+    /// <summary>The arrowheads picked in the arrow list (ArrowStyleList, 45454).</summary>
+    public int GetArrowInfoIndex() { return Pick(45454).Value; }
     public TalretecParameterSet GetBackgroundBrushSet() { return StandInState.Get<TalretecParameterSet>(this, "BackgroundBrushSet"); }
     public int GetBackgroundBrushType() { return StandInState.Get<int>(this, "BackgroundBrushType"); }
     public int GetBackgroundGradientStyle() { return StandInState.Get<int>(this, "BackgroundGradientStyle"); }
@@ -22,7 +27,8 @@ namespace HslAppModule
     public TalretecParameterSet GetBevelSet(ParameterType type) { return StandInState.Get<TalretecParameterSet>(this, "BevelSet", type); }
     public TalretecParameterSet GetBrushSet(bool isPen) { return StandInState.Get<TalretecParameterSet>(this, "BrushSet", isPen); }
     public int GetBrushType() { return StandInState.Get<int>(this, "BrushType"); }
-    public int GetBulletListIndex(int actionId) { return StandInState.Get<int>(this, "BulletListIndex", actionId); }
+    /// <summary>The bullet (BulletList, 33836) or numbering (ParaNumberList, 33835) picked for the selected object's text.</summary>
+    public int GetBulletListIndex(int actionId) { return Pick(actionId).Value; }
     public int GetCameraType() { return StandInState.Get<int>(this, "CameraType"); }
     public int GetCellMarginIndex() { return StandInState.Get<int>(this, "CellMarginIndex"); }
     public System.Collections.Generic.KeyValuePair<int, int> GetChangeChartIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "ChangeChartIndex"); }
@@ -39,18 +45,20 @@ namespace HslAppModule
     /// <summary>The theme colour schemes of a kind (built-in 0, user 1, the document's 2) and one of them as a scheme set: the frame's (HslFrameProxy.Schemes.cs).</summary>
     public TalretecParameterSet GetColorScheme(int type, int i) { return Frame != null ? Frame.GetColorSchemeSet(type, i) : StandInState.Get<TalretecParameterSet>(this, "ColorScheme", type, i); }
     public int GetColorSchemeCount(int type) { return Frame != null ? Frame.GetColorSchemeCount(type) : StandInState.Get<int>(this, "ColorSchemeCount", type); }
-    public int GetCommentBGAlphaIndex() { return StandInState.Get<int>(this, "CommentBGAlphaIndex"); }
-    public int GetCommentBGColorIndex() { return StandInState.Get<int>(this, "CommentBGColorIndex"); }
+    /// <summary>The document's memo opacity and colour (MemoOpacityList 33507, MemoBackgroundList 33506).</summary>
+    public int GetCommentBGAlphaIndex() { return Pick(33507).Value; }
+    public int GetCommentBGColorIndex() { return Pick(33506).Value; }
     /// <summary>The gallery group and item of the shape to add: the text box kind the text box actions last inserted (HslActionManager), else (-1, -1), none, since the stand-in inserts a shape at once.</summary>
     public System.Collections.Generic.KeyValuePair<int, int> GetCurrentAddShapeUIIndex() { return StandInState.GetOr(this, "CurrentAddShapeUIIndex", new System.Collections.Generic.KeyValuePair<int, int>(-1, -1)); }
     internal bool SetCurrentAddShapeUIIndex(int groupIndex, int itemIndex) { StandInState.Set(this, "CurrentAddShapeUIIndex", new System.Collections.Generic.KeyValuePair<int, int>(groupIndex, itemIndex)); return true; }
     public string GetCurrentFontFaceName() { return StandInState.Get<string>(this, "CurrentFontFaceName"); }
     public int GetCurrentThemeIndex(bool p0) { return StandInState.Get<int>(this, "CurrentThemeIndex", p0); }
-    public int GetDashStyleIndex() { return StandInState.Get<int>(this, "DashStyleIndex"); }
+    /// <summary>The dash style picked in the dash list (DashStyleList 45453; item 0, none, by OutlineEmpty).</summary>
+    public int GetDashStyleIndex() { return Pick(45453).Value; }
     public TalretecParameterSet GetDefaultGradientSet(int p0) { return StandInState.Get<TalretecParameterSet>(this, "DefaultGradientSet", p0); }
     public int GetDiagramColorsCount(int groupIndex) { return StandInState.Get<int>(this, "DiagramColorsCount", groupIndex); }
     public int GetDiagramColorsIndex(int groupIndex) { return StandInState.Get<int>(this, "DiagramColorsIndex", groupIndex); }
-    public int GetDiagramLayoutIndex() { return StandInState.Get<int>(this, "DiagramLayoutIndex"); }
+    public int GetDiagramLayoutIndex() { return Pick(47751).Value; }
     public TalretecParameterSet GetDiagramModelSet() { return StandInState.Get<TalretecParameterSet>(this, "DiagramModelSet"); }
     public int GetDiagramStyleCount() { return StandInState.Get<int>(this, "DiagramStyleCount"); }
     public int GetDiagramStyleIndex() { return StandInState.Get<int>(this, "DiagramStyleIndex"); }
@@ -68,10 +76,15 @@ namespace HslAppModule
     public int GetFormatSchemeCount(int p0) { return StandInState.Get<int>(this, "FormatSchemeCount", p0); }
     public int GetGeometryShapeType(int groupIndex, int itemIndex) { return StandInState.Get<int>(this, "GeometryShapeType", groupIndex, itemIndex); }
     public int GetGradientBrushCount() { return StandInState.Get<int>(this, "GradientBrushCount"); }
-    public System.Collections.Generic.KeyValuePair<int, bool> GetGradientBrushIndex(ParameterType p0) { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, bool>>(this, "GradientBrushIndex", p0); }
+    /// <summary>The gradient (its item, and whether of the bright group) picked in the fill (45444), text fill (45721) and marker fill (45846) gradient lists; others as kept.</summary>
+    public System.Collections.Generic.KeyValuePair<int, bool> GetGradientBrushIndex(ParameterType p0)
+    {
+      int action = p0 == ParameterType.HSL_PARAMETER_TYPE_GRADIENTFILL ? 45444 : p0 == ParameterType.HSL_PARAMETER_TYPE_TEXT_GRADIENT_BRUSH ? 45721 : p0 == ParameterType.MARKER_FILL_GRADIENT ? 45846 : -1;
+      return action < 0 ? StandInState.Get<System.Collections.Generic.KeyValuePair<int, bool>>(this, "GradientBrushIndex", p0) : new System.Collections.Generic.KeyValuePair<int, bool>(Pick(action).Value, Pick(action).Key == 0);
+    }
     public int GetGradientGroupType() { return StandInState.Get<int>(this, "GradientGroupType"); }
     public int GetGradientStyle(bool isPen) { return StandInState.Get<int>(this, "GradientStyle", isPen); }
-    public int GetHatchBrushIndex() { return StandInState.Get<int>(this, "HatchBrushIndex"); }
+    public int GetHatchBrushIndex() { return Pick(45445).Value; }
     public System.Collections.Generic.KeyValuePair<int, int> GetImageEffectIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "ImageEffectIndex"); }
     public TalretecParameterSet GetImageEffectSet() { return StandInState.Get<TalretecParameterSet>(this, "ImageEffectSet"); }
     public TalretecParameterSet GetInkBrushSet(bool isPen) { return StandInState.Get<TalretecParameterSet>(this, "InkBrushSet", isPen); }
@@ -81,7 +94,7 @@ namespace HslAppModule
     public string GetInkReplaceTextTitle() { return StandInState.Get<string>(this, "InkReplaceTextTitle"); }
     public TalretecParameterSet GetInkTransformationSet() { return StandInState.Get<TalretecParameterSet>(this, "InkTransformationSet"); }
     public int GetLasterSlideMasterLayoutObject() { return StandInState.Get<int>(this, "LasterSlideMasterLayoutObject"); }
-    public int GetMarkerHatchBrushIndex() { return StandInState.Get<int>(this, "MarkerHatchBrushIndex"); }
+    public int GetMarkerHatchBrushIndex() { return Pick(45847).Value; }
     public System.Collections.Generic.List<string> GetMonitorInfoDesc() { return StandInState.GetOr(this, "MonitorInfoDesc", new System.Collections.Generic.List<string>(System.Array.ConvertAll(System.Windows.Forms.Screen.AllScreens, screen => screen.DeviceName))); }
     public int GetMonitorSelectInfo() { return StandInState.Get<int>(this, "MonitorSelectInfo"); }
     public System.Windows.Rect GetMonitorSelectInfoRect() { return StandInState.Get<System.Windows.Rect>(this, "MonitorSelectInfoRect"); }
@@ -90,26 +103,25 @@ namespace HslAppModule
     public System.Windows.Size GetOriginalSize(TalretecParameterSet transSet) { return StandInState.Get<System.Windows.Size>(this, "OriginalSize", transSet); }
     public System.Windows.Size GetPageSize() { return StandInState.Get<System.Windows.Size>(this, "PageSize"); }
     /// <summary>
-    /// The set of an item of the program's item lists: for the owner's lists (slide design themes,
-    /// layouts, new slides), the theme lists (theme icons) and the theme colour and font lists and
-    /// their menus (colour icons, colour schemes, and the font and effect lists' default type) the
-    /// item's group at 28672 and its index at 28673, which the list's action runs with; other sets
-    /// as they were kept.
+    /// The set of an item of the program's item lists, which the list's action runs with: the item's
+    /// group at 28672 and its index at 28673 (the owner's lists of slide design themes, layouts and
+    /// new slides, the theme, colour and font lists, the engine's presets: dash styles, arrowheads,
+    /// effects, 3-D, styles, gradients, patterns, picture steps, master layouts; the bullet and
+    /// numbering galleries, which name no group, the index alone with the bullet's kind,
+    /// HslFrameProxy.MakePresetSet); with no item, the set as it was kept.
     /// </summary>
     public TalretecParameterSet GetParameterSet(ParameterType parameterType, int p1, int p2)
     {
-      if ((parameterType != ParameterType.OWNER && parameterType != ParameterType.ThemeIcon && parameterType != ParameterType.ColorIcon && parameterType != ParameterType.ColorSchema && parameterType != default(ParameterType)) || p1 < 0 || p2 < 0)
+      if (p2 < 0 || p1 < 0 && parameterType != ParameterType.Number && parameterType != ParameterType.Bullet)
         return StandInState.Get<TalretecParameterSet>(this, "ParameterSet", parameterType, p1, p2);
-      TalretecParameterSet set = new TalretecParameterSet(0);
-      set.SetUInt(28672, (int)TalretecTypeEnum.UInt, p1);
-      set.SetUInt(28673, (int)TalretecTypeEnum.UInt, p2);
-      return set;
+      return HslFrameProxy.MakePresetSet(parameterType, p1, p2);
     }
     public TalretecParameterSet GetParameterSet(ParameterType parameterType) { return StandInState.Get<TalretecParameterSet>(this, "ParameterSet", parameterType); }
     public int GetPenBrushType() { return StandInState.Get<int>(this, "PenBrushType"); }
-    public int GetPictrueArtEffectIndex() { return StandInState.Get<int>(this, "PictrueArtEffectIndex"); }
-    public System.Collections.Generic.KeyValuePair<int, int> GetPictrueBrightnessIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "PictrueBrightnessIndex"); }
-    public System.Collections.Generic.KeyValuePair<int, int> GetPictrueContrastIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "PictrueContrastIndex"); }
+    public int GetPictrueArtEffectIndex() { return Pick(HslFrameProxy.ActionArtEffect).Value; }
+    /// <summary>The brightness and contrast steps (item, group) the selected picture's values are at.</summary>
+    public System.Collections.Generic.KeyValuePair<int, int> GetPictrueBrightnessIndex() { return Frame != null ? Frame.GetPictureLuminanceIndex(HslFrameProxy.BrightnessItem) : new System.Collections.Generic.KeyValuePair<int, int>(-1, -1); }
+    public System.Collections.Generic.KeyValuePair<int, int> GetPictrueContrastIndex() { return Frame != null ? Frame.GetPictureLuminanceIndex(HslFrameProxy.ContrastItem) : new System.Collections.Generic.KeyValuePair<int, int>(-1, -1); }
     /// <summary>Install folders of the suite's programs in the order hcell, hp, hshow, hword, common: the program's own folder for each.</summary>
     public System.Collections.Generic.List<string> GetProductFolderInfo()
     {
@@ -131,12 +143,15 @@ namespace HslAppModule
     /// <summary>The chart format panel shown (TalretecChartUIHelper.PanelType), -1 when none.</summary>
     public int GetSelectedChartForm() { return StandInState.GetOr(this, "SelectedChartForm", -1); }
     public int GetSelectionMode() { return StandInState.Get<int>(this, "SelectionMode"); }
-    public System.Collections.Generic.KeyValuePair<int, int> GetShape3DLightIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "Shape3DLightIndex"); }
-    public System.Collections.Generic.KeyValuePair<int, int> GetShape3DMaterialIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "Shape3DMaterialIndex"); }
-    public System.Collections.Generic.KeyValuePair<int, int> GetShape3DRoationIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "Shape3DRoationIndex"); }
-    public int GetShapeEffectUIIndex(int actionId) { return StandInState.Get<int>(this, "ShapeEffectUIIndex", actionId); }
-    public System.Collections.Generic.KeyValuePair<int, int> GetShapeShadowIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "ShapeShadowIndex"); }
-    public int GetShapeStyleIndex() { return StandInState.Get<int>(this, "ShapeStyleIndex"); }
+    /// <summary>The 3-D light (45475), material (45474) and rotation (45469) picked: group and item.</summary>
+    public System.Collections.Generic.KeyValuePair<int, int> GetShape3DLightIndex() { return Pick(45475); }
+    public System.Collections.Generic.KeyValuePair<int, int> GetShape3DMaterialIndex() { return Pick(45474); }
+    public System.Collections.Generic.KeyValuePair<int, int> GetShape3DRoationIndex() { return Pick(45469); }
+    /// <summary>The effect picked with the action (reflection, glow, soft edge, bevels and their zone headers).</summary>
+    public int GetShapeEffectUIIndex(int actionId) { return Pick(actionId).Value; }
+    /// <summary>The shadow picked (ShapeShadowList 45458): item and group.</summary>
+    public System.Collections.Generic.KeyValuePair<int, int> GetShapeShadowIndex() { return ItemAndGroup(Pick(45458)); }
+    public int GetShapeStyleIndex() { return Pick(45439).Value; }
     public int GetShowPreviewViewState() { return StandInState.Get<int>(this, "ShowPreviewViewState"); }
     public TalretecParameterSet GetSp3DSet(ParameterType type) { return StandInState.Get<TalretecParameterSet>(this, "Sp3DSet", type); }
     public int GetStampIndex(int actionId) { return StandInState.Get<int>(this, "StampIndex", actionId); }
@@ -146,24 +161,25 @@ namespace HslAppModule
     public string GetStatusBarPageInfo() { return Frame != null && Frame.IsAttached ? string.Format("Slide {0} of {1}", Frame.GetSlidePageIndex() + 1, Frame.GetSlidePageCount()) : string.Empty; }
     public System.Collections.Generic.IList<int> GetTableBorderStyleDisableIndexes() { return StandInState.Get<System.Collections.Generic.IList<int>>(this, "TableBorderStyleDisableIndexes"); }
     public System.Collections.Generic.IList<int> GetTableBorderStyleIndexes() { return StandInState.Get<System.Collections.Generic.IList<int>>(this, "TableBorderStyleIndexes"); }
-    public int GetTableDashStyleIndex() { return StandInState.Get<int>(this, "TableDashStyleIndex"); }
+    public int GetTableDashStyleIndex() { return Pick(33241).Value; }
     public int GetTablePenWidthStyleIndex() { return StandInState.Get<int>(this, "TablePenWidthStyleIndex"); }
     public System.Collections.Generic.KeyValuePair<int, int> GetTableStyleIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "TableStyleIndex"); }
     public int GetTextBoxAutoFit() { return StandInState.Get<int>(this, "TextBoxAutoFit"); }
     public TalretecParameterSet GetTextBrushSet(bool p0) { return StandInState.Get<TalretecParameterSet>(this, "TextBrushSet", p0); }
     public int GetTextBrushType(bool p0) { return StandInState.Get<int>(this, "TextBrushType", p0); }
-    public int GetTextDashStyleIndex() { return StandInState.Get<int>(this, "TextDashStyleIndex"); }
+    public int GetTextDashStyleIndex() { return Pick(45734).Value; }
     public int GetTextDirection() { return StandInState.Get<int>(this, "TextDirection"); }
-    public int GetTextEffectUIIndex(int actionId) { return StandInState.Get<int>(this, "TextEffectUIIndex", actionId); }
+    public int GetTextEffectUIIndex(int actionId) { return Pick(actionId).Value; }
     public TalretecParameterSet GetTextFontFaceNameSet(string caption) { return StandInState.Get<TalretecParameterSet>(this, "TextFontFaceNameSet", caption); }
     public int GetTextGradientGroupType(bool p0) { return StandInState.Get<int>(this, "TextGradientGroupType", p0); }
     public int GetTextGradientStyle(bool isPen) { return StandInState.Get<int>(this, "TextGradientStyle", isPen); }
-    public int GetTextHatchBrushIndex() { return StandInState.Get<int>(this, "TextHatchBrushIndex"); }
+    public int GetTextHatchBrushIndex() { return Pick(45722).Value; }
     public string GetTextLineSpace() { return StandInState.Get<string>(this, "TextLineSpace"); }
-    public System.Collections.Generic.KeyValuePair<int, int> GetTextShadowIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "TextShadowIndex"); }
-    public int GetTextStyleIndex() { return StandInState.Get<int>(this, "TextStyleIndex"); }
+    public System.Collections.Generic.KeyValuePair<int, int> GetTextShadowIndex() { return ItemAndGroup(Pick(45741)); }
+    public int GetTextStyleIndex() { return Pick(45762).Value; }
     public int GetTextThicknessIndex() { return StandInState.Get<int>(this, "TextThicknessIndex"); }
-    public System.Collections.Generic.KeyValuePair<int, int> GetTextWarpIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "TextWarpIndex"); }
+    /// <summary>The text transform picked (45767): its kind (follow path 1, warp 2, the transform list's groups 0 and 1) and item; 0 for none.</summary>
+    public System.Collections.Generic.KeyValuePair<int, int> GetTextWarpIndex() { return new System.Collections.Generic.KeyValuePair<int, int>(Pick(45767).Key + 1, Pick(45767).Value); }
     public bool GetThemeColorIndex(ref int sel1, ref int sel2) { return Frame != null ? Frame.GetThemeColorIndex(ref sel1, ref sel2) : StandInState.Get<bool>(this, "ThemeColorIndex"); }
     /// <summary>Themes of a type (ThemeType): the frame's document's.</summary>
     public int GetThemeCount(int p0) { return Frame != null ? Frame.GetThemeCount(p0) : 0; }

@@ -1,0 +1,407 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Xml;
+using HslAppModule;
+using Talretec.Controls.Manager;
+using Talretec.Frame.Loader;
+using Talretec.Frame.UxXml;
+using Talretec.Util;
+using TalretecParameterSetModule;
+using Xunit;
+
+namespace Hsl.Tests
+{
+    /// <summary>
+    /// A pick in the ribbon's and the object pane's preset lists, as HslSelectEditableActor.Execute runs it
+    /// (HslSelectEditableActor.cs:137-172): the list's id gives the actor its group, the item's set is the
+    /// actor's own or the engine's set of the actor's parameter type (HslSelectEditableActor.cs:70-80, the UI
+    /// helper), the action is the actor's own or its command's (the command table), run as
+    /// HslFrame.ExecuteSetAction runs it, or with no set when the action takes none; then the value the
+    /// list's updater selects, read from the UI helper as the updater reads it. The selection is a shape
+    /// inserted on a new presentation, which keeps the picks.
+    /// </summary>
+    public class PresetPickTests : IDisposable
+    {
+        private static readonly Assembly Program = typeof(HslCommandParser).Assembly;
+        private readonly HslFrameProxy proxy = HslAppProxy.GetInstance().CreateNewFrame();
+        private readonly HslUIHelper helper;
+
+        public PresetPickTests()
+        {
+            proxy.NewDocument();
+            helper = proxy.GetUIHelper();
+            InsertShape();
+        }
+
+        /// <summary>Adds a shape to the working slide, selected (the insert shape gallery's action).</summary>
+        private void InsertShape()
+        {
+            using (var shape = new TalretecParameterSet(0))
+            {
+                shape.SetItemSet(HslActionManager.InsertShapeItem, new TalretecParameterSet(0));
+                Run(HslActionManager.ActionInsertShape, shape);
+            }
+        }
+
+        public void Dispose()
+        {
+            HslAppProxy.GetInstance().DestroyFrame(proxy);
+        }
+
+        private static readonly Lazy<Type[]> Types = new Lazy<Type[]>(() =>
+        {
+            try { return Program.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
+        });
+
+        private static PathManager Paths()
+        {
+            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+            var paths = new PathManager();
+            paths.Init(null, "hoffice", "120", "HShow");
+            return paths;
+        }
+
+        private static readonly Lazy<List<XmlElement>> Frame = new Lazy<List<XmlElement>>(() =>
+            XmlUtil.CreateXmlNodeByFilePath(Paths().FrameUxXmlFilePath).SelectNodes("descendant::*").Cast<XmlElement>().ToList());
+
+        private static readonly Lazy<List<XmlElement>> PropertyPane = new Lazy<List<XmlElement>>(() =>
+        {
+            using (var map = new DlgFileMap(Paths()))
+            {
+                return XmlUtil.CreateXmlNodeByFilePath(map.GetItem("hshow_object_property_ws.xml").GetFullPath()).SelectNodes("descendant::*").Cast<XmlElement>().ToList();
+            }
+        });
+
+        private static readonly Lazy<Dictionary<string, List<string>>> Sources = new Lazy<Dictionary<string, List<string>>>(() =>
+            XmlUtil.CreateXmlNodeByFilePath(Paths().DefaultAppDataSourceFilePath).ChildNodes.OfType<XmlElement>().ToDictionary(
+                n => n.GetAttribute("name"), n => n.ChildNodes.OfType<XmlElement>().Select(d => d.GetAttribute("caption")).ToList()));
+
+        /// <summary>The command table's action of each command (its last entry).</summary>
+        private static readonly Lazy<Dictionary<string, int>> Table = new Lazy<Dictionary<string, int>>(() =>
+            Regex.Matches(File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "HslCommandManager.cs")), @"Set\(""(\w+)"",\s*(-?\d+),").Cast<Match>()
+                .GroupBy(m => m.Groups[1].Value).ToDictionary(g => g.Key, g => int.Parse(g.Last().Groups[2].Value)));
+
+        private static List<XmlElement> Widgets(IEnumerable<XmlElement> description, string command) => description.Where(n => n.GetAttribute("command") == command).ToList();
+
+        private static List<string> Items(XmlElement list) => Sources.Value[list.GetAttribute(AttributeName.DataSource)];
+
+        private static object Actor(string name) => Activator.CreateInstance(Types.Value.Single(t => t.Name == name), true);
+
+        /// <summary>The actor's own override of a method (or the one it inherits), run on the actor.</summary>
+        private static T Call<T>(object target, string method, params object[] args)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
+                if (m != null)
+                {
+                    return (T)m.Invoke(target, args);
+                }
+            }
+            throw new MissingMethodException(target.GetType().Name, method);
+        }
+
+        private static ParameterType ParameterTypeOf(object actor) =>
+            (ParameterType)actor.GetType().GetProperty("ParameterType", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(actor);
+
+        /// <summary>Runs the action as the frame does: with the set, or, with none, only an action that takes none.</summary>
+        private void Run(int action, TalretecParameterSet set)
+        {
+            if (set == null)
+            {
+                Assert.False(HslActionManager.GetInstance().HasParam(action), action + " takes no set");
+                Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), action), action.ToString());
+                return;
+            }
+            using (TalretecAction run = HslActionManager.GetInstance().CreateAction(proxy.GetMarker(), action))
+            {
+                Assert.True(run.Execute(set), action.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Picks item of the list (the frame's or pane's widget of the command and id) whose actor asks the engine for its
+        /// item's set; returns the group the list's id gave.
+        /// </summary>
+        private int Pick(string command, string id, int item, string actorName = null)
+        {
+            object actor = Actor(actorName ?? command + "Actor");
+            int group = Call<int>(actor, "OnGetGroupIndex", id);
+            Assert.NotEqual(-1, group);
+            Run(Table.Value[command], helper.GetParameterSet(ParameterTypeOf(actor), group, item));
+            return group;
+        }
+
+        /// <summary>The last item of the frame's list of the command and id.</summary>
+        private static int Last(string command, string id = "") => Items(Widgets(Frame.Value, command).First(n => n.GetAttribute("id") == id)).Count - 1;
+
+        /// <summary>
+        /// The outline, text outline and table border dash lists: a dash style reaches the list's action and the list's
+        /// updater (DashStyleListUpdater, TextDashStyleListUpdater, TableDashStyleListUpdater) selects it; "none", item 0,
+        /// runs the empty outline's action with no set, and the list shows "none".
+        /// </summary>
+        [Fact]
+        public void A_dash_style_pick_reaches_its_action_and_the_dash_lists_select_it()
+        {
+            foreach (var (command, selected) in new (string, Func<int>)[] { ("DashStyleList", helper.GetDashStyleIndex), ("TextDashStyleList", helper.GetTextDashStyleIndex), ("TableDashStyleList", helper.GetTableDashStyleIndex) })
+            {
+                Assert.Equal(-1, selected());
+                int last = Last(command);
+                Pick(command, null, last);
+                Assert.Equal(last, selected());
+
+                object actor = Actor(command + "Actor");
+                Assert.Null(Call<TalretecParameterSet>(actor, "OnGetParameterSet", 0, 0));
+                Run(Call<int>(actor, "OnGetActionId", 0, 0), null);
+                Assert.Equal(0, selected());
+            }
+        }
+
+        /// <summary>The arrow list: the arrowheads picked reach ArrowStyleList's action and ArrowStyleListUpdater selects them.</summary>
+        [Fact]
+        public void An_arrowhead_pick_reaches_its_action_and_the_arrow_list_selects_it()
+        {
+            int last = Last("ArrowStyleList");
+            Pick("ArrowStyleList", null, last);
+            Assert.Equal(last, helper.GetArrowInfoIndex());
+        }
+
+        /// <summary>
+        /// The shadow lists of the Shape and Text tabs: each list's id gives its group, and ShapeShadowListUpdater selects
+        /// the pick (item, group) in that list only; a shadow spin's own set leaves no preset; the no-shadow command takes
+        /// the shadow away.
+        /// </summary>
+        [Fact]
+        public void A_shadow_pick_reaches_its_action_and_only_its_groups_list_selects_it()
+        {
+            foreach (var (command, selected, none) in new (string, Func<KeyValuePair<int, int>>, string)[] { ("ShapeShadowList", helper.GetShapeShadowIndex, "ShapeShadowNone"), ("TextShadowList", helper.GetTextShadowIndex, "TextShadowNone") })
+            {
+                foreach (string id in new[] { "IDC_OuterShadow", "IDC_InnerShadow", "IDC_PerspectiveShadow" })
+                {
+                    int group = Pick(command, id, Last(command, id));
+                    Assert.Equal(new KeyValuePair<int, int>(Last(command, id), group), selected());
+                }
+                Run(Table.Value[none], null);
+                Assert.Equal(new KeyValuePair<int, int>(-1, -1), selected());
+            }
+            // A spin's set holds the shadow's values (ShapeShadow.cs:44, the shadow defaults' items) and no preset's place.
+            Pick("ShapeShadowList", "IDC_OuterShadow", 1);
+            using (var shadow = new TalretecParameterSet(0))
+            {
+                shadow.SetUInt((uint)Hsl.Define.HslDef.ShadowId.HSL_PARAM_FO_SHADOW_MO_SHADOW_STYLE, (uint)TalretecTypeEnum.UInt, 1);
+                Run(Table.Value["ShapeShadowTransparency"], shadow);
+            }
+            Assert.Equal(new KeyValuePair<int, int>(-1, -1), helper.GetShapeShadowIndex());
+        }
+
+        /// <summary>
+        /// The reflection, soft edge and text reflection lists: the pick reaches the list's action, which its updater
+        /// (ShapeEffectUIListUpdater, TextReflectionListUpdater) asks the effect index of; the none commands take it away.
+        /// </summary>
+        [Fact]
+        public void An_effect_pick_reaches_its_action_and_the_effect_lists_select_it()
+        {
+            foreach (var (command, none, isText) in new[] { ("ShapeReflectionList", "ShapeReflectionNone", false), ("ShapeSoftEdgeList", "ShapeSoftEdgeNone", false), ("TextReflectionList", "TextReflectionNone", true) })
+            {
+                int action = Table.Value[command];
+                Func<int> selected = () => isText ? helper.GetTextEffectUIIndex(action) : helper.GetShapeEffectUIIndex(action);
+                int last = Last(command);
+                Pick(command, null, last);
+                Assert.Equal(last, selected());
+                Run(Table.Value[none], null);
+                Assert.Equal(-1, selected());
+            }
+        }
+
+        /// <summary>
+        /// The 3-D material, light and rotation lists: each list's id gives its group, and their updaters select the pick
+        /// (group, item) in that group's list.
+        /// </summary>
+        [Fact]
+        public void A_3d_pick_reaches_its_action_and_its_groups_list_selects_it()
+        {
+            foreach (var (command, ids, selected) in new (string, string[], Func<KeyValuePair<int, int>>)[] {
+                ("ShapeEffect3DMaterialList", new[] { "IDC_Standard", "IDC_SpecialEffect", "IDC_Translucent" }, helper.GetShape3DMaterialIndex),
+                ("ShapeEffect3DLightList", new[] { "IDC_Neutral", "IDC_Warm", "IDC_Cool", "IDC_SpecialEffect" }, helper.GetShape3DLightIndex),
+                ("ShapeRotation3DList", new[] { "IDC_Parallel", "IDC_Perspective", "IDC_Oblique" }, helper.GetShape3DRoationIndex) })
+            {
+                foreach (string id in ids)
+                {
+                    int item = Last(command, id) - 1;
+                    int group = Pick(command, id, item);
+                    Assert.Equal(new KeyValuePair<int, int>(group, item), selected());
+                }
+            }
+            Run(Table.Value["ShapeRotation3DNone"], null);
+            Assert.Equal(new KeyValuePair<int, int>(-1, -1), helper.GetShape3DRoationIndex());
+        }
+
+        /// <summary>
+        /// The Picture tab's brightness and contrast lists: a step's pick reaches 45558 as the value the spins send
+        /// (PictureBrightnessActor, PictureContrastActor), and the lists' updaters select (item, group) of the picture's
+        /// value, also when the spin set it; the 0 % buttons take the step away.
+        /// </summary>
+        [Fact]
+        public void A_brightness_or_contrast_pick_reaches_the_picture_and_its_step_is_selected()
+        {
+            int group = Pick("PictureBrightnessList", "IDC_Dark", Last("PictureBrightnessList", "IDC_Dark"));
+            Assert.Equal(new KeyValuePair<int, int>(Last("PictureBrightnessList", "IDC_Dark"), group), helper.GetPictrueBrightnessIndex());
+            Assert.Equal(new KeyValuePair<int, int>(-1, -1), helper.GetPictrueContrastIndex());
+            group = Pick("PictureContrastList", "IDC_High", 0);
+            Assert.Equal(new KeyValuePair<int, int>(0, group), helper.GetPictrueContrastIndex());
+            Assert.Equal(new KeyValuePair<int, int>(1, 1), helper.GetPictrueBrightnessIndex());
+
+            Run(Table.Value["PictureBrightness"], Call<TalretecParameterSet>(Actor("PictureBrightnessActor"), "OnGetParameterSet", 20.0));
+            Assert.Equal(new KeyValuePair<int, int>(0, 0), helper.GetPictrueBrightnessIndex());
+            Run(Table.Value["BrightnessNone"], null);
+            Run(Table.Value["ContrastNone"], null);
+            Assert.Equal(new KeyValuePair<int, int>(-1, -1), helper.GetPictrueBrightnessIndex());
+            Assert.Equal(new KeyValuePair<int, int>(-1, -1), helper.GetPictrueContrastIndex());
+        }
+
+        /// <summary>The art effect list: its own set's effect (item 16392) reaches 45650 and PictureArtEffectListUpdater selects it; ArtEffectNone takes it away.</summary>
+        [Fact]
+        public void An_art_effect_pick_reaches_the_picture_and_the_art_effect_list_selects_it()
+        {
+            int last = Last("PictureArtEffectList");
+            Run(Table.Value["PictureArtEffectList"], Call<TalretecParameterSet>(Actor("PictureArtEffectListActor"), "OnGetParameterSet", 0, last));
+            Assert.Equal(last, helper.GetPictrueArtEffectIndex());
+            Run(Table.Value["ArtEffectNone"], null);
+            Assert.Equal(-1, helper.GetPictrueArtEffectIndex());
+        }
+
+        /// <summary>The memo colour and opacity lists: the pick reaches the list's action and is the document's, which MemoBackgroundListUpdater and MemoOpacityListUpdater select whatever is selected.</summary>
+        [Fact]
+        public void A_memo_colour_or_opacity_pick_is_the_documents_and_the_memo_lists_select_it()
+        {
+            Pick("MemoBackgroundList", null, Last("MemoBackgroundList"));
+            Pick("MemoOpacityList", null, 1);
+            InsertShape();
+            Assert.Equal(Last("MemoBackgroundList"), helper.GetCommentBGColorIndex());
+            Assert.Equal(1, helper.GetCommentBGAlphaIndex());
+        }
+
+        /// <summary>
+        /// The numbering gallery: BulletListBaseActor asks the engine for the numbering's set with no group and runs the
+        /// bullet action 33797 with it; ParaNumberListUpdater selects it by its own action, the bullet list shows none, and
+        /// a bullet's pick replaces it.
+        /// </summary>
+        [Fact]
+        public void A_numbering_pick_reaches_the_bullet_action_and_the_numbering_list_selects_it()
+        {
+            ParameterType Kind(string actor) => (ParameterType)Types.Value.Single(t => t.Name == "BulletListBaseActor").GetField("m_Type", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Actor(actor));
+            int last = Last("ParaNumberList");
+            Run(33797, helper.GetParameterSet(Kind("ParaNumberListActor"), -1, last));
+            Assert.Equal(last, helper.GetBulletListIndex(Table.Value["ParaNumberList"]));
+            Assert.Equal(-1, helper.GetBulletListIndex(Table.Value["BulletList"]));
+            Run(33797, helper.GetParameterSet(Kind("BulletListActor"), -1, 2));
+            Assert.Equal(-1, helper.GetBulletListIndex(Table.Value["ParaNumberList"]));
+            Assert.Equal(2, helper.GetBulletListIndex(Table.Value["BulletList"]));
+        }
+
+        /// <summary>The diagram layout list: its own set's layout (item 28673) reaches 47751 and DiagramLayoutListUpdater selects it.</summary>
+        [Fact]
+        public void A_diagram_layout_pick_reaches_its_action_and_the_layout_list_selects_it()
+        {
+            int last = Last("DiagramLayoutList");
+            Run(Table.Value["DiagramLayoutList"], Call<TalretecParameterSet>(Actor("DiagramLayoutListActor"), "OnGetParameterSet", 0, last));
+            Assert.Equal(last, helper.GetDiagramLayoutIndex());
+        }
+
+        /// <summary>
+        /// The owner-drawn fill lists and the pane's text transform lists: a dark gradient (of the 18 FillGradationListUpdater
+        /// counts a group), a pattern (of its 48) and a warp reach their actions, and their updaters select them in their
+        /// group's list (FillGradationListUpdater, FillHatchListUpdater, TextTransformListUpdater: follow path 1, warp 2).
+        /// </summary>
+        [Fact]
+        public void A_gradient_pattern_or_transform_pick_reaches_its_action_and_its_list_selects_it()
+        {
+            int group = Pick("FillGradationList", "IDC_Dark", 17);
+            Assert.Equal(new KeyValuePair<int, bool>(17, group == 0), helper.GetGradientBrushIndex(ParameterType.HSL_PARAMETER_TYPE_GRADIENTFILL));
+            Assert.False(helper.GetGradientBrushIndex(ParameterType.HSL_PARAMETER_TYPE_GRADIENTFILL).Value);
+            Pick("FillHatchList", null, 47);
+            Assert.Equal(47, helper.GetHatchBrushIndex());
+
+            XmlElement warp = Widgets(PropertyPane.Value, "TextTransformList").Single(n => n.GetAttribute("id") == "IDC_TextTransformWarpList");
+            group = Pick("TextTransformList", warp.GetAttribute("id"), Items(warp).Count - 1);
+            Assert.Equal(new KeyValuePair<int, int>(2, Items(warp).Count - 1), helper.GetTextWarpIndex());
+            Run(Table.Value["TextTransformNone"], null);
+            Assert.Equal(-1, helper.GetTextWarpIndex().Value);
+        }
+
+        /// <summary>
+        /// The slide master tab's insert layout lists: one per group InsertMasterLayoutListActor gives an id, holding the
+        /// master's layouts of that group; a pick (the engine's set of the item, nested at HSL_PARAMETER_SLIDEMASTERLAYOUT
+        /// as the actor nests it) reaches Insert layout, and the master, as its view and layout galleries read it, holds one
+        /// layout more, the one picked; the Insert layout button adds a custom one.
+        /// </summary>
+        [Fact]
+        public void The_insert_layout_lists_hold_the_masters_layouts_and_a_pick_adds_it_to_the_master()
+        {
+            List<XmlElement> lists = Widgets(Frame.Value, "InsertMasterLayoutList");
+            object actor = Actor("InsertMasterLayoutListActor");
+            Assert.Equal(new[] { 0, 1, 2, 3 }, lists.Select(l => Call<int>(actor, "OnGetGroupIndex", l.GetAttribute("id"))));
+            List<string> layouts = proxy.GetSlideLayoutNames(0);
+            Assert.Equal(layouts.OrderBy(n => n), lists.SelectMany(Items).OrderBy(n => n));
+
+            XmlElement contents = lists[2];
+            int item = Items(contents).Count - 1;
+            using (var set = new TalretecParameterSet(0))
+            {
+                set.SetItemSet((int)Hsl.Define.HslDef.HslParameter.HSL_PARAMETER_SLIDEMASTERLAYOUT, helper.GetParameterSet(ParameterTypeOf(actor), 2, item));
+                Run(Table.Value["InsertMasterLayoutList"], set);
+            }
+            Assert.Equal(layouts.Count + 1, proxy.GetSlideLayoutCount(0));
+            Assert.Equal(Items(contents)[item], proxy.GetSlideLayoutNames(0).Last());
+
+            Assert.True(HslActionManager.GetInstance().HasParam(Table.Value["InsertMasterLayout"]));
+            Run(Table.Value["InsertMasterLayout"], new TalretecParameterSet(0));
+            Assert.Equal(layouts.Count + 2, proxy.GetSlideLayoutCount(0));
+        }
+
+        /// <summary>
+        /// The object pane's Line zone: each arrowhead list stands in the drop-down button LineStyleUpdater finds it in
+        /// (LineStyleUpdater.cs:157-255), the styles the Shape tab's arrowheads, the sizes the model's widths by lengths,
+        /// and a pick reaches the line action's item; the marker's dash combo is the one MarkerLineStyleUpdater selects
+        /// (IDC_DashStyleCombo), on the Shape tab's dash styles, and its pick of a dash sends the style one before it.
+        /// </summary>
+        [Fact]
+        public void The_line_zones_arrowheads_and_marker_dashes_hold_the_shape_tabs_items_and_a_pick_reaches_the_line_action()
+        {
+            string shapeArrows = Widgets(Frame.Value, "ArrowStyleList").Single().GetAttribute(AttributeName.DataSource);
+            int sizes = Enum.GetNames(typeof(Talretec.Model.Drawing.eArrowWidthStyle)).Length;
+            foreach (var (command, button, list, item) in new[] { ("ArrowBeginStyle", "IDC_LineBeginStyleButton", "IDC_LineBeginStyleList", 40967), ("ArrowBeginSize", "IDC_LineBeginSizeButton", "IDC_LineBeginSizeList", 40968),
+                ("ArrowEndStyle", "IDC_LineEndStyleButton", "IDC_LineEndStyleList", 40969), ("ArrowEndSize", "IDC_LineEndSizeButton", "IDC_LineEndSizeList", 40970) })
+            {
+                XmlElement widget = Widgets(PropertyPane.Value, command).Single();
+                Assert.Equal(("List", list, button), (widget.Name, widget.GetAttribute("id"), ((XmlElement)widget.ParentNode).GetAttribute("id")));
+                Assert.Equal("LineStyle", ((XmlElement)widget.ParentNode.ParentNode).GetAttribute("command"));
+                int count = Items(widget).Count;
+                if (command.EndsWith("Style"))
+                {
+                    Assert.Equal(shapeArrows, widget.GetAttribute(AttributeName.DataSource));
+                }
+                else
+                {
+                    Assert.Equal(sizes * sizes, count);
+                }
+                var pick = Call<TalretecParameterSet>(Actor(command + "Actor"), "OnGetParameterSet", 0, count - 1);
+                Assert.Equal(count - 1, pick.GetUInt(item));
+                Run(Table.Value[command], pick);
+            }
+
+            XmlElement dashes = Widgets(PropertyPane.Value, "MarkerDashStyleList").Single();
+            Assert.Equal(("Combo", "IDC_DashStyleCombo", "MarkerLineStyle"), (dashes.Name, dashes.GetAttribute("id"), ((XmlElement)dashes.ParentNode).GetAttribute("command")));
+            Assert.Equal(Widgets(Frame.Value, "DashStyleList").Single().GetAttribute(AttributeName.DataSource), dashes.GetAttribute(AttributeName.DataSource));
+            int last = Items(dashes).Count - 1;
+            Assert.Equal(last - 1, Call<TalretecParameterSet>(Actor("MarkerDashStyleListActor"), "OnGetParameterSet", 0, last).GetUInt(40963));
+            Assert.Equal(Enum.GetNames(typeof(Talretec.Model.Drawing.eDashStyle)).Length - 1, last - 1);
+        }
+    }
+}
