@@ -163,6 +163,30 @@ namespace Hsl.Tests
             }
         }
 
+        /// <summary>
+        /// The outline, text outline and table border width lists: the width PenWidthStyleListActor converts an item to (in
+        /// 12700ths of a point at LineParam.Id.Width; the actor takes a WPF widget, so its set is made here as it makes it)
+        /// reaches the list's action, and the width updaters select its place; a width no item holds selects none.
+        /// </summary>
+        [Fact]
+        public void A_width_pick_reaches_its_action_and_the_width_lists_select_it()
+        {
+            foreach (var (command, selected) in new (string, Func<int>)[] { ("PenWidthStyleList", helper.GetThicknessIndex), ("TextPenWidthStyleList", helper.GetTextThicknessIndex), ("TablePenWidthStyleList", helper.GetTablePenWidthStyleIndex) })
+            {
+                List<string> widths = Items(Widgets(Frame.Value, "PenWidthStyleList").Single());
+                foreach (var (points, place) in new[] { (widths.Last(), widths.Count - 1), ("5 pt", -1) })
+                {
+                    using (var set = new TalretecParameterSet(0))
+                    {
+                        set.SetFloat((int)Talretec.Office.Presentation.LineParam.Id.Width, (int)Talretec.Office.Presentation.LineParam.Level.Line,
+                            float.Parse(points.Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture) / 72F * 12700 * 72);
+                        Run(Table.Value[command], set);
+                    }
+                    Assert.Equal(place, selected());
+                }
+            }
+        }
+
         /// <summary>The arrow list: the arrowheads picked reach ArrowStyleList's action and ArrowStyleListUpdater selects them.</summary>
         [Fact]
         public void An_arrowhead_pick_reaches_its_action_and_the_arrow_list_selects_it()

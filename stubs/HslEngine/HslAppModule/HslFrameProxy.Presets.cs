@@ -1,7 +1,7 @@
 // Stand-in for the engine's preset picks: the preset a list of the ribbon or the object pane gives the
 // selected object (the list's action run with the set HslUIHelper.GetParameterSet makes of the list's
 // group and item) is kept on that object, in memory, and answered to the list's updater: dash styles,
-// arrowheads, shadows, reflections, glows, soft edges, bevels, 3-D materials, lights and rotations,
+// widths, arrowheads, shadows, reflections, glows, soft edges, bevels, 3-D materials, lights and rotations,
 // shape and text styles, fill gradients and patterns, text transforms, art effects, diagram layouts,
 // numberings and bullets, and the picture's brightness and contrast (as the values the spins set too);
 // the memo colour and opacity are the document's. A run of the action with a set of no preset (a
@@ -33,6 +33,11 @@ namespace HslAppModule
     internal const int ActionBulletList = 33836;
     internal const int ActionParaNumberList = 33835;
     internal const int ActionArtEffect = 45650;
+    /// <summary>The width lists' actions (outline, text outline, table border) and the width they send (LineParam.Id.Width, in 12700ths of a point, PenWidthStyleListActor).</summary>
+    internal static readonly HashSet<int> PenWidthActions = new HashSet<int> { 45452, 45733, 33242 };
+    internal const int PenWidthItem = 0x3101;
+    /// <summary>The nine widths in points the width lists hold, in their order (PenWidthStyleListActor's).</summary>
+    internal static readonly float[] PenWidths = { 0.25f, 0.5f, 0.75f, 1f, 1.5f, 2.25f, 3f, 4.5f, 6f };
 
     /// <summary>
     /// The preset lists' actions (the command table's) whose pick the selected object keeps: dash styles of the outline, text
@@ -106,8 +111,9 @@ namespace HslAppModule
 
     /// <summary>
     /// Keeps what a run of the action with set gives the selected object (the document, for the memo lists): the preset
-    /// picked, none when the set holds no preset; the picture's brightness or contrast; the bullet or numbering picked
-    /// (a bullet set of the dialog's, with no place, picks none). Other actions keep nothing here.
+    /// picked, none when the set holds no preset; a width as the width lists' place of it (none for another width); the
+    /// picture's brightness or contrast; the bullet or numbering picked (a bullet set of the dialog's, with no place,
+    /// picks none). Other actions keep nothing here.
     /// </summary>
     internal void KeepPresetPick(int action, TalretecParameterSet set)
     {
@@ -125,7 +131,7 @@ namespace HslAppModule
       }
       TalretecParameterSet bullet = action == ActionBullet ? set.GetItemSet(BulletSetItem) : null;
       Dictionary<int, KeyValuePair<int, int>> picks = DocumentPresetActions.Contains(action) ? m_DocumentPresetPicks
-        : ObjectPresetActions.Contains(action) || bullet != null ? SelectedObjectEntry(m_PresetPicks, true) : null;
+        : ObjectPresetActions.Contains(action) || PenWidthActions.Contains(action) || bullet != null ? SelectedObjectEntry(m_PresetPicks, true) : null;
       if (picks == null)
         return;
       if (bullet != null)
@@ -136,10 +142,14 @@ namespace HslAppModule
           picks[bullet.GetUInt(BulletKindItem) == BulletKindNumbering ? ActionParaNumberList : ActionBulletList] = new KeyValuePair<int, int>(-1, set.GetUInt(PresetIndexItem));
         return;
       }
-      int indexItem = action == ActionArtEffect ? ArtEffectItem : PresetIndexItem;
+      int indexItem = action == ActionArtEffect ? ArtEffectItem : PresetIndexItem, index = -1;
+      if (PenWidthActions.Contains(action))
+        index = set.ItemExist(PenWidthItem) ? Array.FindIndex(PenWidths, points => Math.Abs(points * 12700f - set.GetFloat(PenWidthItem)) < 1f) : -1;
+      else if (set.ItemExist(indexItem))
+        index = set.GetUInt(indexItem);
       m_IsModified = true;
-      if (set.ItemExist(indexItem))
-        picks[action] = new KeyValuePair<int, int>(set.GetUInt(PresetGroupItem), set.GetUInt(indexItem));
+      if (index >= 0)
+        picks[action] = new KeyValuePair<int, int>(set.GetUInt(PresetGroupItem), index);
       else
         picks.Remove(action);
     }

@@ -162,7 +162,8 @@ namespace HslAppModule
     public System.Collections.Generic.IList<int> GetTableBorderStyleDisableIndexes() { return StandInState.Get<System.Collections.Generic.IList<int>>(this, "TableBorderStyleDisableIndexes"); }
     public System.Collections.Generic.IList<int> GetTableBorderStyleIndexes() { return StandInState.Get<System.Collections.Generic.IList<int>>(this, "TableBorderStyleIndexes"); }
     public int GetTableDashStyleIndex() { return Pick(33241).Value; }
-    public int GetTablePenWidthStyleIndex() { return StandInState.Get<int>(this, "TablePenWidthStyleIndex"); }
+    /// <summary>The width lists' place of the selected object's border, text outline and outline width (33242, 45733, 45452).</summary>
+    public int GetTablePenWidthStyleIndex() { return Pick(33242).Value; }
     public System.Collections.Generic.KeyValuePair<int, int> GetTableStyleIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "TableStyleIndex"); }
     public int GetTextBoxAutoFit() { return StandInState.Get<int>(this, "TextBoxAutoFit"); }
     public TalretecParameterSet GetTextBrushSet(bool p0) { return StandInState.Get<TalretecParameterSet>(this, "TextBrushSet", p0); }
@@ -177,7 +178,7 @@ namespace HslAppModule
     public string GetTextLineSpace() { return StandInState.Get<string>(this, "TextLineSpace"); }
     public System.Collections.Generic.KeyValuePair<int, int> GetTextShadowIndex() { return ItemAndGroup(Pick(45741)); }
     public int GetTextStyleIndex() { return Pick(45762).Value; }
-    public int GetTextThicknessIndex() { return StandInState.Get<int>(this, "TextThicknessIndex"); }
+    public int GetTextThicknessIndex() { return Pick(45733).Value; }
     /// <summary>The text transform picked (45767): its kind (follow path 1, warp 2, the transform list's groups 0 and 1) and item; 0 for none.</summary>
     public System.Collections.Generic.KeyValuePair<int, int> GetTextWarpIndex() { return new System.Collections.Generic.KeyValuePair<int, int>(Pick(45767).Key + 1, Pick(45767).Value); }
     public bool GetThemeColorIndex(ref int sel1, ref int sel2) { return Frame != null ? Frame.GetThemeColorIndex(ref sel1, ref sel2) : StandInState.Get<bool>(this, "ThemeColorIndex"); }
@@ -187,7 +188,7 @@ namespace HslAppModule
     public bool GetThemeEffectIndex(ref int groupIndex, ref int index) { return StandInState.Get<bool>(this, "ThemeEffectIndex"); }
     public bool GetThemeFontIndex(ref int groupIndex, ref int index) { return Frame != null ? Frame.GetThemeFontIndex(ref groupIndex, ref index) : StandInState.Get<bool>(this, "ThemeFontIndex"); }
     public int GetThemeShowType() { return StandInState.Get<int>(this, "ThemeShowType"); }
-    public int GetThicknessIndex() { return StandInState.Get<int>(this, "ThicknessIndex"); }
+    public int GetThicknessIndex() { return Pick(45452).Value; }
     public TalretecParameterSet GetTransformationSet() { return StandInState.Get<TalretecParameterSet>(this, "TransformationSet"); }
     public bool GetTrendlineErrData() { return StandInState.Get<bool>(this, "TrendlineErrData"); }
     public System.Collections.Generic.List<string> GetUndoRedoItems(bool p0) { return StandInState.Get<System.Collections.Generic.List<string>>(this, "UndoRedoItems", p0); }
