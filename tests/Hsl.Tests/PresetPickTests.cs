@@ -199,7 +199,8 @@ namespace Hsl.Tests
         /// <summary>
         /// The shadow lists of the Shape and Text tabs: each list's id gives its group, and ShapeShadowListUpdater selects
         /// the pick (item, group) in that list only; a shadow spin's own set leaves no preset; the no-shadow command takes
-        /// the shadow away.
+        /// the shadow away. The zone header's five buttons pick the outer list's first five (ShapeShadowZoneHeaderActor),
+        /// which its updater checks as IDC_Effect1 to 5 by the item.
         /// </summary>
         [Fact]
         public void A_shadow_pick_reaches_its_action_and_only_its_groups_list_selects_it()
@@ -222,11 +223,16 @@ namespace Hsl.Tests
                 Run(Table.Value["ShapeShadowTransparency"], shadow);
             }
             Assert.Equal(new KeyValuePair<int, int>(-1, -1), helper.GetShapeShadowIndex());
+
+            Assert.Equal(Call<int>(Actor("ShapeShadowListActor"), "OnGetGroupIndex", "IDC_OuterShadow"), Hsl.Actor.Shape.ShadowType.Outer);
+            Assert.Equal(new[] { 0, 1, 2, 3, Last("ShapeShadowList", "IDC_OuterShadow") }, new[] { Hsl.Actor.Shape.ShadowOuter.Type1, Hsl.Actor.Shape.ShadowOuter.Type2,
+                Hsl.Actor.Shape.ShadowOuter.Type3, Hsl.Actor.Shape.ShadowOuter.Type4, Hsl.Actor.Shape.ShadowOuter.Type5 });
         }
 
         /// <summary>
         /// The reflection, soft edge and text reflection lists: the pick reaches the list's action, which its updater
         /// (ShapeEffectUIListUpdater, TextReflectionListUpdater) asks the effect index of; the none commands take it away.
+        /// The zone headers' five buttons pick the list's first five (group 0, items 0 to 4).
         /// </summary>
         [Fact]
         public void An_effect_pick_reaches_its_action_and_the_effect_lists_select_it()
@@ -241,6 +247,8 @@ namespace Hsl.Tests
                 Run(Table.Value[none], null);
                 Assert.Equal(-1, selected());
             }
+            Assert.Equal(new[] { 0, 0, Last("ShapeReflectionList"), Last("ShapeSoftEdgeList") }, new[] { Hsl.Actor.Shape.ShapeReflectionType.Basic,
+                Hsl.Actor.Shape.ShapeSoftEdgeType.Basic, Hsl.Actor.Shape.ShapeReflectionBasic.HalfType, Hsl.Actor.Shape.ShapeSoftEdgeBasic.Type5 });
         }
 
         /// <summary>
