@@ -173,7 +173,7 @@ namespace Hsl.Tests
         {
             foreach (var (command, selected) in new (string, Func<int>)[] { ("PenWidthStyleList", helper.GetThicknessIndex), ("TextPenWidthStyleList", helper.GetTextThicknessIndex), ("TablePenWidthStyleList", helper.GetTablePenWidthStyleIndex) })
             {
-                List<string> widths = Items(Widgets(Frame.Value, "PenWidthStyleList").Single());
+                List<string> widths = Items(Widgets(Frame.Value, command).Single());
                 foreach (var (points, place) in new[] { (widths.Last(), widths.Count - 1), ("5 pt", -1) })
                 {
                     using (var set = new TalretecParameterSet(0))
@@ -230,14 +230,15 @@ namespace Hsl.Tests
         }
 
         /// <summary>
-        /// The reflection, soft edge and text reflection lists: the pick reaches the list's action, which its updater
+        /// The reflection, soft edge, bevel and text reflection lists: the pick reaches the list's action, which its updater
         /// (ShapeEffectUIListUpdater, TextReflectionListUpdater) asks the effect index of; the none commands take it away.
         /// The zone headers' five buttons pick the list's first five (group 0, items 0 to 4).
         /// </summary>
         [Fact]
         public void An_effect_pick_reaches_its_action_and_the_effect_lists_select_it()
         {
-            foreach (var (command, none, isText) in new[] { ("ShapeReflectionList", "ShapeReflectionNone", false), ("ShapeSoftEdgeList", "ShapeSoftEdgeNone", false), ("TextReflectionList", "TextReflectionNone", true) })
+            foreach (var (command, none, isText) in new[] { ("ShapeReflectionList", "ShapeReflectionNone", false), ("ShapeSoftEdgeList", "ShapeSoftEdgeNone", false), ("ShapeBevelTopList", "ShapeBevelTopNone", false),
+                ("ShapeBevelBottomList", "ShapeBevelBottomNone", false), ("TextReflectionList", "TextReflectionNone", true) })
             {
                 int action = Table.Value[command];
                 Func<int> selected = () => isText ? helper.GetTextEffectUIIndex(action) : helper.GetShapeEffectUIIndex(action);
