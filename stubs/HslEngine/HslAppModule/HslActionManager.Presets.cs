@@ -2,7 +2,8 @@
 // (HslFrameProxy.Presets.cs); the "none" commands of the preset lists (no outline, no shadow, no
 // reflection, ..., the 0 % brightness and contrast buttons) take it away, running without a set;
 // Insert layout (the slide master tab's button and its layout list) adds a layout to the
-// document's slide master (HslFrameProxy.Masters.cs).
+// document's slide master (HslFrameProxy.Masters.cs); a table's cell margins (Normal, Wide, Narrow,
+// None: the actions the cell margins list runs, with no set) are kept on the selected table.
 using System.Linq;
 using TalretecParameterSetModule;
 
@@ -22,6 +23,11 @@ namespace HslAppModule
         m_Handlers[action] = (frame, set) => frame.ClearPresetPick(action);
       }
       m_Handlers[ActionInsertMasterLayout] = (frame, set) => frame.InsertMasterLayout(set);
+      for (int margins = 0; margins < HslFrameProxy.CellMarginActions.Length; margins++)
+      {
+        int index = margins;
+        m_Handlers[HslFrameProxy.CellMarginActions[index]] = (frame, set) => frame.KeepCellMargins(index);
+      }
     }
 
     /// <summary>Keeps on the frame's selected object what a preset list's pick gives it; always true (the action keeps its set as any other does).</summary>

@@ -70,6 +70,9 @@ namespace HslAppModule
     /// <summary>The brightness and contrast lists' steps as fractions, by group (light or high 0, dark or low 1), as the lists hold them.</summary>
     internal static readonly float[][] LuminanceSteps = { new[] { 0.2f, 0.4f }, new[] { -0.2f, -0.4f } };
 
+    /// <summary>The cell margins list's actions, in its order (CellMarginsListActor: Normal, Wide, Narrow, None).</summary>
+    internal static readonly int[] CellMarginActions = { 33193, 33194, 33195, 33196 };
+
     /// <summary>The picks (group, item) each object given some keeps, by its slide's GUID and its index there, and by action.</summary>
     private readonly Dictionary<KeyValuePair<string, int>, Dictionary<int, KeyValuePair<int, int>>> m_PresetPicks = new Dictionary<KeyValuePair<string, int>, Dictionary<int, KeyValuePair<int, int>>>();
     /// <summary>The brightness and contrast each picture given some keeps, by value item.</summary>
@@ -173,6 +176,17 @@ namespace HslAppModule
         picks.Remove(none.Key);
       else
         picks[none.Key] = new KeyValuePair<int, int>(0, none.Value);
+      m_IsModified = true;
+      return true;
+    }
+
+    /// <summary>Keeps the cell margins (their place in the cell margins list) on the selected table; false with nothing selected.</summary>
+    internal bool KeepCellMargins(int index)
+    {
+      Dictionary<int, KeyValuePair<int, int>> picks = SelectedObjectEntry(m_PresetPicks, true);
+      if (picks == null)
+        return false;
+      picks[CellMarginActions[0]] = new KeyValuePair<int, int>(0, index);
       m_IsModified = true;
       return true;
     }

@@ -30,7 +30,8 @@ namespace HslAppModule
     /// <summary>The bullet (BulletList, 33836) or numbering (ParaNumberList, 33835) picked for the selected object's text.</summary>
     public int GetBulletListIndex(int actionId) { return Pick(actionId).Value; }
     public int GetCameraType() { return StandInState.Get<int>(this, "CameraType"); }
-    public int GetCellMarginIndex() { return StandInState.Get<int>(this, "CellMarginIndex"); }
+    /// <summary>The selected table's cell margins, as the cell margins list counts them: those picked, else Normal (0).</summary>
+    public int GetCellMarginIndex() { return System.Math.Max(0, Pick(HslFrameProxy.CellMarginActions[0]).Value); }
     public System.Collections.Generic.KeyValuePair<int, int> GetChangeChartIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "ChangeChartIndex"); }
     public int GetChartCategoryCount() { return StandInState.Get<int>(this, "ChartCategoryCount"); }
     public System.Collections.Generic.Dictionary<int, string> GetChartFormsIndex() { return StandInState.Get<System.Collections.Generic.Dictionary<int, string>>(this, "ChartFormsIndex"); }
