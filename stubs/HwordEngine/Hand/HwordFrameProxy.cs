@@ -1,4 +1,4 @@
-// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per set and document, over the action's defaults; a style add adds the document's style; a watermark gallery pick sets the document's watermark; Options sets the display unit, hyphenation the document's, a zoom the view's zoom; document properties count the document's text), keeps the frame's document, window handle and recent paths in memory.
+// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per set and document, over the action's defaults; a style add adds the document's style; a watermark gallery pick sets the document's watermark; Options sets the display unit, hyphenation the document's, a zoom the view's zoom, a mail-merge set the document's recipient list; document properties count the document's text; Edit Recipient List opens on the recipient list), keeps the frame's document, window handle and recent paths in memory.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -98,7 +98,8 @@ namespace HwordAppModule
         /// style-add actions' defaults are the document's current style and running them adds the
         /// style, the style status action gives a style's status, the style properties actions'
         /// defaults are the style they name (or the current one) with its status, and a watermark
-        /// gallery pick sets the document's watermark. Any other action's defaults are those a new
+        /// gallery pick sets the document's watermark, Edit Recipient List's defaults are the
+        /// document's recipient list. Any other action's defaults are those a new
         /// document gives its set (ActionDefaults; the columns action's are the document's
         /// columns), over which the last set that ran on this document with an action of the same
         /// set wins (the document properties' statistics are counted anew each time).
