@@ -1,4 +1,3 @@
-using System;
 using Hsl.Define;
 using Hsl.Util;
 using HslAppModule;
@@ -13,20 +12,8 @@ namespace Hsl.Tests
     /// fields and does not load here), read back as the timeline (HslWSAnimationBase) and the
     /// gallery and option lists (HslFrame.GetSelectShapeAnimationProperty, the proxy's) read it.
     /// </summary>
-    public class AnimationGalleryTests : IDisposable
+    public class AnimationGalleryTests : NewPresentation
     {
-        private readonly HslFrameProxy proxy = HslAppProxy.GetInstance().CreateNewFrame();
-
-        public AnimationGalleryTests()
-        {
-            proxy.NewDocument();
-        }
-
-        public void Dispose()
-        {
-            HslAppProxy.GetInstance().DestroyFrame(proxy);
-        }
-
         /// <summary>The set AnimationListActor hands its action: the effect id at 16384, 0 at 16385.</summary>
         private bool Pick(int actionId, int effectId)
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
@@ -13,6 +12,7 @@ using Talretec.Frame.UxXml;
 using Talretec.Util;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hsl.Tests.Shared;
 
 namespace Hsl.Tests
 {
@@ -24,23 +24,6 @@ namespace Hsl.Tests
     /// </summary>
     public class ChangeTextChartAndEffectListsTests
     {
-        private static readonly Assembly Program = typeof(HslCommandParser).Assembly;
-
-        private static PathManager Paths()
-        {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var paths = new PathManager();
-            paths.Init(null, "hoffice", "120", "HShow");
-            return paths;
-        }
-
-        private static XmlNode Frame() => XmlUtil.CreateXmlNodeByFilePath(Paths().FrameUxXmlFilePath);
-
-        private static IEnumerable<XmlElement> Elements(XmlNode root) => root.SelectNodes("descendant::*").Cast<XmlElement>();
-
-        private static Dictionary<string, XmlElement> DataSources() =>
-            XmlUtil.CreateXmlNodeByFilePath(Paths().DefaultAppDataSourceFilePath).ChildNodes.OfType<XmlElement>().ToDictionary(n => n.GetAttribute("name"));
-
         /// <summary>
         /// ConvertCaseDlgUpdater shows Convert case only under a Button whose caption is the
         /// string pack's IDS_ChangeText: the drop-down ChangeTextButtonUpdater works on, whose braced
@@ -49,7 +32,7 @@ namespace Hsl.Tests
         [Fact]
         public void Convert_case_stands_in_the_change_text_drop_down()
         {
-            XmlElement convertCase = Elements(Frame()).Single(n => n.GetAttribute("command") == "ConvertCaseDlg");
+            XmlElement convertCase = Frame.Single(n => n.GetAttribute("command") == "ConvertCaseDlg");
             var parent = (XmlElement)convertCase.ParentNode;
             Assert.Equal(ElementName.Button, parent.Name);
             Assert.Equal("{IDS_ChangeText}", parent.GetAttribute("caption"));
@@ -76,10 +59,10 @@ namespace Hsl.Tests
             {
                 dialog = XmlUtil.CreateXmlNodeByFilePath(map.GetItem("hshow_insert_chart_placeholder_dlg.xml").GetFullPath());
             }
-            XmlElement button = Elements(Frame()).Single(n => n.GetAttribute("id") == "IDC_InsertChartButton");
+            XmlElement button = Frame.Single(n => n.GetAttribute("id") == "IDC_InsertChartButton");
             foreach (XmlNode place in new[] { button, dialog })
             {
-                List<XmlElement> lists = Elements(place).Where(n => n.Name == ElementName.List).ToList();
+                List<XmlElement> lists = Under(place).Where(n => n.Name == ElementName.List).ToList();
                 Assert.Equal(6, lists.Count);
                 for (int i = 0; i < lists.Count; i++)
                 {
@@ -129,7 +112,7 @@ namespace Hsl.Tests
                 ["ThemeShowCustomLinear"] = new[] { "ThemeShowList" },
                 ["InsertEquationLinear"] = new string[0],
             };
-            List<XmlElement> linears = Elements(Frame()).Where(n => n.Name == ElementName.Linear && panels.ContainsKey(n.GetAttribute("command"))).ToList();
+            List<XmlElement> linears = Frame.Where(n => n.Name == ElementName.Linear && panels.ContainsKey(n.GetAttribute("command"))).ToList();
             Assert.Equal(panels.Keys.OrderBy(k => k), linears.Select(l => l.GetAttribute("command")).OrderBy(k => k));
             Assert.All(linears, l => Assert.Equal(panels[l.GetAttribute("command")], l.ChildNodes.OfType<XmlElement>().Select(c => c.GetAttribute("command"))));
         }

@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Text.RegularExpressions;
 using System.Xml;
 using HslAppModule;
 using Talretec.Controls;
-using Talretec.Controls.Manager;
 using Talretec.Util;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hsl.Tests.Shared;
 
 namespace Hsl.Tests
 {
@@ -21,34 +18,8 @@ namespace Hsl.Tests
     /// by its updater (HslCheckableUpdater.cs:51, frame.IsCheckedAction) as the selected chart shows
     /// the element.
     /// </summary>
-    public class ChartElementTests : IDisposable
+    public class ChartElementTests : NewPresentation
     {
-        private static readonly Assembly Program = typeof(HslCommandParser).Assembly;
-        private readonly HslFrameProxy proxy = HslAppProxy.GetInstance().CreateNewFrame();
-
-        public ChartElementTests()
-        {
-            proxy.NewDocument();
-        }
-
-        public void Dispose()
-        {
-            HslAppProxy.GetInstance().DestroyFrame(proxy);
-        }
-
-        private static PathManager Paths()
-        {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var paths = new PathManager();
-            paths.Init(null, "hoffice", "120", "HShow");
-            return paths;
-        }
-
-        /// <summary>The command table's action of each command.</summary>
-        private static Dictionary<string, int> Table() =>
-            Regex.Matches(File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "HslCommandManager.cs")), @"Set\(""(\w+)"",\s*(-?\d+),").Cast<Match>()
-                .GroupBy(m => m.Groups[1].Value).ToDictionary(g => g.Key, g => int.Parse(g.Last().Groups[2].Value));
-
         /// <summary>Runs the command's action as HslActor does, with no set when the action takes none.</summary>
         private bool Run(int actionId)
         {
@@ -62,11 +33,9 @@ namespace Hsl.Tests
         [Fact]
         public void Each_chart_element_command_stands_in_a_chart_design_drop_down_and_its_pick_reaches_the_selected_chart()
         {
-            Dictionary<string, int> table = Table();
-            XmlNode frame = XmlUtil.CreateXmlNodeByFilePath(Paths().FrameUxXmlFilePath);
+            Dictionary<string, int> table = Table;
             XmlNode commands = XmlUtil.CreateXmlNodeByFilePath(Paths().DefaultAppCommandFilePath);
-            List<XmlElement> items = frame.SelectNodes("descendant::*").Cast<XmlElement>()
-                .Where(n => table.TryGetValue(n.GetAttribute("command"), out int action) && action >= 47618 && action <= 47686).ToList();
+            List<XmlElement> items = Frame.Where(n => table.TryGetValue(n.GetAttribute("command"), out int action) && action >= 47618 && action <= 47686).ToList();
             Assert.Equal(45, items.Count);
             Type hslActor = Program.GetType("Hsl.Actor.HslActor", true);
             Type checkable = Program.GetType("Hsl.Updater.HslCheckableUpdater", true);

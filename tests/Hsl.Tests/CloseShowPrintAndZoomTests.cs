@@ -25,32 +25,6 @@ namespace Hsl.Tests
     /// </summary>
     public class CloseShowPrintAndZoomTests : IDisposable
     {
-        /// <summary>The program's side as the engine sees it: frames made on request, whose windows record the layouts, show windows and closes.</summary>
-        private sealed class Window : IHslAppSiteCli, IHslFrameSiteCli
-        {
-            public HslFrameProxy Frame;
-            public int Frames, Layout, ShowsOpen;
-            public bool IsDestroyed;
-            public HslFrameProxy CreateFrame(bool isShow, bool isNewDoc) { Frames++; return Frame; }
-            public void ShowWindow(bool isShow) { }
-            public void Activate() { }
-            public bool InitLayout(int layoutType, bool isAttach) { return true; }
-            public void SetActiveLayout(int layoutType, bool isRTLView) { Layout = layoutType; }
-            public void UpdateToolboxObjectTab(int type, int showTabs, bool isSelect) { }
-            public void CreatePresentator(bool isRTLView) { }
-            public void DestroyPresentator() { }
-            public IntPtr ShowPresenterFrame(int left, int top, int right, int bottom) { return IntPtr.Zero; }
-            public void CreateWebShowFrame(int showMode, int left, int top, int right, int bottom) { ShowsOpen++; }
-            public void DestroyWebShowFrame() { ShowsOpen = 0; }
-            public void CreateRecordShowFrame(int showMode, int left, int top, int right, int bottom, bool isRTLView) { }
-            public void DestroyRecordShowFrame() { }
-            public bool ProcessShortCut(int mode, int nChar, int scanCode) { return false; }
-            public bool ShowRehearsalToolbar(bool isShow, bool isRehearsal) { return false; }
-            public bool StartTimer(int timerKey, int period) { return false; }
-            public void StopTimer(int timerKey) { }
-            public void Destroy() { IsDestroyed = true; }
-        }
-
         private readonly List<string> files = new List<string>();
         private readonly List<HslFrameProxy> frames = new List<HslFrameProxy>();
 

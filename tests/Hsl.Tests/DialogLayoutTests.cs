@@ -16,6 +16,7 @@ using Talretec.Office.Dlg;
 using Talretec.Util;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hsl.Tests.Shared;
 
 namespace Hsl.Tests
 {
@@ -160,15 +161,6 @@ namespace Hsl.Tests
                 }
             }
             return names;
-        }
-
-        /// <summary>The presentation program's paths, as the framework sets them for Brief.exe in the test's folder.</summary>
-        private static PathManager Paths()
-        {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var pathManager = new PathManager();
-            pathManager.Init(null, "hoffice", "120", "HShow");
-            return pathManager;
         }
 
         /// <summary>

@@ -101,28 +101,10 @@ namespace Hsl.Tests
     /// </summary>
     public class OpenAndRecentTests : IDisposable
     {
-        /// <summary>The program's side as the engine sees it: a frame made on request, whose window does nothing.</summary>
-        private sealed class Site : IHslAppSiteCli, IHslFrameSiteCli
+        /// <summary>The program's side as the engine sees it: a new frame made on each request.</summary>
+        private sealed class Site : Window
         {
-            public HslFrameProxy Frame;
-            public HslFrameProxy CreateFrame(bool isShow, bool isNewDoc) { Frame = HslAppProxy.GetInstance().CreateNewFrame(); Frame.SetFrameSite(this, null); return Frame; }
-            public void ShowWindow(bool isShow) { }
-            public void Activate() { }
-            public bool InitLayout(int layoutType, bool isAttach) { return true; }
-            public void SetActiveLayout(int layoutType, bool isRTLView) { }
-            public void UpdateToolboxObjectTab(int type, int showTabs, bool isSelect) { }
-            public void CreatePresentator(bool isRTLView) { }
-            public void DestroyPresentator() { }
-            public IntPtr ShowPresenterFrame(int left, int top, int right, int bottom) { return IntPtr.Zero; }
-            public void CreateWebShowFrame(int showMode, int left, int top, int right, int bottom) { }
-            public void DestroyWebShowFrame() { }
-            public void CreateRecordShowFrame(int showMode, int left, int top, int right, int bottom, bool isRTLView) { }
-            public void DestroyRecordShowFrame() { }
-            public bool ShowRehearsalToolbar(bool isShow, bool isRehearsal) { return false; }
-            public bool StartTimer(int timerKey, int period) { return false; }
-            public void StopTimer(int timerKey) { }
-            public bool ProcessShortCut(int mode, int nChar, int scanCode) { return false; }
-            public void Destroy() { }
+            public override HslFrameProxy CreateFrame(bool isShow, bool isNewDoc) { Frame = HslAppProxy.GetInstance().CreateNewFrame(); Frame.SetFrameSite(this, null); return Frame; }
         }
 
         private readonly string folder = Path.Combine(Path.GetTempPath(), "hsl-open-" + Path.GetRandomFileName());

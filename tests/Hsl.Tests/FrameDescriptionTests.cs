@@ -14,6 +14,7 @@ using Talretec.Frame.Loader;
 using Talretec.Frame.UxXml;
 using Talretec.Util;
 using Xunit;
+using static Hsl.Tests.Shared;
 
 namespace Hsl.Tests
 {
@@ -29,14 +30,6 @@ namespace Hsl.Tests
         internal static readonly string Source = Path.Combine(Path.GetDirectoryName(ThisFile()), "..", "..", "014_Hsl", "src");
 
         private static string ThisFile([CallerFilePath] string path = null) => path;
-
-        private static readonly Assembly Program = typeof(HslFrameUI).Assembly;
-
-        private static readonly Lazy<Type[]> ProgramTypes = new Lazy<Type[]>(() =>
-        {
-            try { return Program.GetTypes(); }
-            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
-        });
 
         private static readonly Lazy<Type[]> FrameworkTypes = new Lazy<Type[]>(() =>
         {
@@ -72,14 +65,6 @@ namespace Hsl.Tests
             }
         }
 
-        private static PathManager Paths()
-        {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var pathManager = new PathManager();
-            pathManager.Init(null, "hoffice", "120", "HShow");
-            return pathManager;
-        }
-
         private static IEnumerable<XmlNode> Elements(XmlNode root) => root.SelectNodes("descendant-or-self::*").Cast<XmlNode>();
 
         private static string Attr(XmlNode node, string name) => node.Attributes?[name]?.Value;
@@ -102,7 +87,7 @@ namespace Hsl.Tests
             XmlUtil.CreateXmlNodeByFilePath(paths.DefaultAppCommandFilePath).ChildNodes.Cast<XmlNode>()
                 .Where(n => n.Name == ElementName.Command).ToDictionary(n => Attr(n, AttributeName.Name));
 
-        private static Type ProgramType(string name, Type kind) => ProgramTypes.Value.FirstOrDefault(t => t.Name == name && kind.IsAssignableFrom(t));
+        private static Type ProgramType(string name, Type kind) => Types.Value.FirstOrDefault(t => t.Name == name && kind.IsAssignableFrom(t));
 
         private static string Sources() => string.Concat(Directory.GetFiles(Source, "*.cs", SearchOption.AllDirectories).Select(File.ReadAllText));
 

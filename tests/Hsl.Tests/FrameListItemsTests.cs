@@ -5,12 +5,12 @@ using System.Linq;
 using System.Reflection;
 using System.Xml;
 using Hsl.Define;
-using Talretec.Controls.Manager;
 using Talretec.Frame.Loader;
 using Talretec.Frame.UxXml;
 using Talretec.Util;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hsl.Tests.Shared;
 
 namespace Hsl.Tests
 {
@@ -22,56 +22,6 @@ namespace Hsl.Tests
     /// </summary>
     public class FrameListItemsTests
     {
-        private static readonly Assembly Program = typeof(HslCommandParser).Assembly;
-
-        private static PathManager Paths()
-        {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var paths = new PathManager();
-            paths.Init(null, "hoffice", "120", "HShow");
-            return paths;
-        }
-
-        private static readonly Lazy<List<XmlElement>> FrameElements = new Lazy<List<XmlElement>>(() =>
-            XmlUtil.CreateXmlNodeByFilePath(Paths().FrameUxXmlFilePath).SelectNodes("descendant::*").Cast<XmlElement>().ToList());
-
-        private static readonly Lazy<Dictionary<string, List<string>>> Sources = new Lazy<Dictionary<string, List<string>>>(() =>
-            XmlUtil.CreateXmlNodeByFilePath(Paths().DefaultAppDataSourceFilePath).ChildNodes.OfType<XmlElement>().ToDictionary(
-                n => n.GetAttribute("name"), n => n.ChildNodes.OfType<XmlElement>().Select(d => d.GetAttribute("caption")).ToList()));
-
-        /// <summary>The frame's widgets that run the command, in the frame's order.</summary>
-        private static List<XmlElement> Widgets(string command) => FrameElements.Value.Where(n => n.GetAttribute("command") == command).ToList();
-
-        /// <summary>The items a list is bound to (its data source) or a combo holds (its Data children).</summary>
-        private static List<string> Items(XmlElement widget) => widget.HasAttribute(AttributeName.DataSource)
-            ? Sources.Value[widget.GetAttribute(AttributeName.DataSource)]
-            : widget.ChildNodes.OfType<XmlElement>().Select(d => d.GetAttribute("caption")).ToList();
-
-        private static List<string> Items(string command) => Items(Widgets(command).Single());
-
-        private static readonly Lazy<Type[]> ProgramTypes = new Lazy<Type[]>(() =>
-        {
-            try { return Program.GetTypes(); }
-            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
-        });
-
-        private static object Actor(string name) => Activator.CreateInstance(ProgramTypes.Value.Single(t => t.Name == name), true);
-
-        /// <summary>The actor's own override of a method (or the one it inherits), run on the actor.</summary>
-        private static T Call<T>(object target, string method, params object[] args)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
-                if (m != null)
-                {
-                    return (T)m.Invoke(target, args);
-                }
-            }
-            throw new MissingMethodException(target.GetType().Name, method);
-        }
-
         /// <summary>
         /// Shape > Change shape: the drop-down (ChangeShapeButtonUpdater) holds a list per group of
         /// ChangeShapeMap, each picking from the insert-shape gallery's list of the same id, and each list's
@@ -82,8 +32,8 @@ namespace Hsl.Tests
         {
             List<XmlElement> lists = Widgets("ChangeShapeList");
             Assert.Equal("ChangeShapeButtonUpdater", ((XmlElement)lists[0].ParentNode).GetAttribute(AttributeName.Updater));
-            Assert.Single(ProgramTypes.Value, t => t.Name == "ChangeShapeButtonUpdater");
-            object actor = Actor("ChangeShapeListActor");
+            Assert.Single(Types.Value, t => t.Name == "ChangeShapeButtonUpdater");
+            object actor = NewActor("ChangeShapeListActor");
             for (int group = 0; group < lists.Count; group++)
             {
                 string id = lists[group].GetAttribute("id");
@@ -108,9 +58,9 @@ namespace Hsl.Tests
             Assert.Equal(dashes, Items("TextDashStyleList"));
             Assert.Equal(dashes, Items("TableDashStyleList"));
             Assert.Equal(1 + Enum.GetNames(typeof(Talretec.Model.Drawing.eDashStyle)).Length, dashes.Count);
-            Assert.Equal(45450, Call<int>(Actor("DashStyleListActor"), "OnGetActionId", 0, 0));
-            Assert.Equal(45732, Call<int>(Actor("TextDashStyleListActor"), "OnGetActionId", 0, 0));
-            Assert.Equal(33240, Call<int>(Actor("TableDashStyleListActor"), "OnGetActionId", 0, 0));
+            Assert.Equal(45450, Call<int>(NewActor("DashStyleListActor"), "OnGetActionId", 0, 0));
+            Assert.Equal(45732, Call<int>(NewActor("TextDashStyleListActor"), "OnGetActionId", 0, 0));
+            Assert.Equal(33240, Call<int>(NewActor("TableDashStyleListActor"), "OnGetActionId", 0, 0));
 
             List<string> widths = Items("PenWidthStyleList");
             Assert.Equal(widths, Items("TextPenWidthStyleList"));
@@ -131,7 +81,7 @@ namespace Hsl.Tests
                 ("ShapeSoftEdgeList", null), ("ShapeEffect3DMaterialList", null), ("ShapeEffect3DLightList", null), ("ShapeRotation3DList", null) })
             {
                 List<XmlElement> lists = Widgets(command);
-                object actor = Actor(command + "Actor");
+                object actor = NewActor(command + "Actor");
                 for (int group = 0; group < lists.Count; group++)
                 {
                     Assert.Equal(lists.Count == 1 ? 0 : group, Call<int>(actor, "OnGetGroupIndex", lists[group].GetAttribute("id")));
@@ -151,7 +101,7 @@ namespace Hsl.Tests
         [Fact]
         public void The_picture_lists_hold_the_art_effects_and_the_brightness_and_contrast_steps()
         {
-            object art = Actor("PictureArtEffectListActor");
+            object art = NewActor("PictureArtEffectListActor");
             int count = (int)art.GetType().GetField("MAX_ART_EFFECT_NUM", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(art);
             Assert.Equal(count, Items("PictureArtEffectList").Count);
             Assert.Equal(count - 1, Call<TalretecParameterSet>(art, "OnGetParameterSet", 0, count - 1).GetUInt(16392));
@@ -161,7 +111,7 @@ namespace Hsl.Tests
             {
                 List<XmlElement> lists = Widgets(command);
                 Assert.Equal(groups, lists.Select(l => l.GetAttribute("id")));
-                Assert.Equal(new[] { 0, 1 }, lists.Select(l => Call<int>(Actor(command + "Actor"), "OnGetGroupIndex", l.GetAttribute("id"))));
+                Assert.Equal(new[] { 0, 1 }, lists.Select(l => Call<int>(NewActor(command + "Actor"), "OnGetGroupIndex", l.GetAttribute("id"))));
                 Assert.All(lists, l => Assert.Equal(2, Items(l).Count));
             }
         }
@@ -180,7 +130,7 @@ namespace Hsl.Tests
             Assert.Equal(Widgets("TableBorderBtn").Count, Items(borders).Count);
 
             List<string> margins = Items("CellMarginsList");
-            object actor = Actor("CellMarginsListActor");
+            object actor = NewActor("CellMarginsListActor");
             Assert.Equal(new[] { 33193, 33194, 33195, 33196 }, Enumerable.Range(0, margins.Count).Select(i => Call<int>(actor, "OnGetActionId", 0, i)));
             Assert.Equal(-1, Call<int>(actor, "OnGetActionId", 0, margins.Count));
         }
@@ -193,7 +143,7 @@ namespace Hsl.Tests
         [Fact]
         public void The_slide_show_lists_hold_the_theme_shows_and_stamps_their_updaters_select()
         {
-            Type updaterType = ProgramTypes.Value.Single(t => t.Name == "ThemeShowListUpdater");
+            Type updaterType = Types.Value.Single(t => t.Name == "ThemeShowListUpdater");
             object updater = Activator.CreateInstance(updaterType, true);
             MethodInfo group = updaterType.GetMethod("GetGroupIndex", BindingFlags.Instance | BindingFlags.NonPublic);
             MethodInfo index = updaterType.GetMethod("GetIndex", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -215,7 +165,7 @@ namespace Hsl.Tests
                 .ChildNodes.OfType<XmlElement>().Select(d => d.GetAttribute("caption")).ToList();
             Assert.Equal(stamps, Items("Stamp1List"));
             Assert.Equal(stamps, Items("Stamp2List"));
-            var pick = Call<TalretecParameterSet>(Actor("Stamp1ListActor"), "OnGetParameterSet", 0, stamps.Count - 1);
+            var pick = Call<TalretecParameterSet>(NewActor("Stamp1ListActor"), "OnGetParameterSet", 0, stamps.Count - 1);
             Assert.Equal(stamps.Count - 1, pick.GetUInt((int)HslDef.ParameterId.HSL_PARAM_SHOW_NOTE_START_SHOW_INDEX));
         }
 
@@ -229,7 +179,7 @@ namespace Hsl.Tests
         {
             List<string> fits = Items("FitTextTypeAutoFit");
             Assert.Equal(Hsl.Actor.HslActorUtil.FitTextType.FitTextTypeAutoFit + 1, fits.Count);
-            object fit = Actor("FitTextTypeAutoFitActor");
+            object fit = NewActor("FitTextTypeAutoFitActor");
             Assert.Equal(Hsl.Actor.HslActorUtil.FitTextType.FitTextTypeOverflow,
                 (int)Call<TalretecParameterSet>(fit, "OnGetParameterSet", 0, fits.Count - 2).GetUInt(EN_ITEM_SET_ID.Shape_Format_FitText_AutoFit));
 

@@ -4,18 +4,16 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Runtime.Serialization;
 using System.Xml;
 using System.Xml.Linq;
 using HslAppModule;
-using Talretec.Controls.Manager;
 using Talretec.Frame.UxXml;
 using Talretec.Office.Dlg;
 using Talretec.Util;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hsl.Tests.Shared;
 
 namespace Hsl.Tests
 {
@@ -25,39 +23,13 @@ namespace Hsl.Tests
     /// their constructors, as the program's frame is WPF) and the engine's actions as
     /// HslFrame.ExecuteSetAction runs them; the frame's calls back (IHslFrameSiteCli) are recorded.
     /// </summary>
-    public class InsertObjectsMasterAndTransitionOptionTests : IDisposable
+    public class InsertObjectsMasterAndTransitionOptionTests : NewPresentation
     {
-        private static readonly Assembly Program = typeof(HslCommandParser).Assembly;
-        private readonly HslFrameProxy proxy = HslAppProxy.GetInstance().CreateNewFrame();
-        private readonly SiteCalls site = new SiteCalls();
+        private readonly RecordingSite site = new RecordingSite(false);
 
         public InsertObjectsMasterAndTransitionOptionTests()
         {
-            proxy.NewDocument();
-            proxy.SetFrameSite((IHslFrameSiteCli)site.GetTransparentProxy(), null);
-        }
-
-        public void Dispose()
-        {
-            HslAppProxy.GetInstance().DestroyFrame(proxy);
-        }
-
-        /// <summary>The frame site's calls, whatever members the interface has.</summary>
-        private sealed class SiteCalls : RealProxy
-        {
-            public readonly List<IMethodCallMessage> Calls = new List<IMethodCallMessage>();
-
-            public SiteCalls() : base(typeof(IHslFrameSiteCli)) { }
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                Calls.Add(call);
-                Type returns = ((MethodInfo)call.MethodBase).ReturnType;
-                return new ReturnMessage(returns == typeof(void) ? null : Activator.CreateInstance(returns), null, 0, call.LogicalCallContext, call);
-            }
-
-            public object[] Last(string member) => Calls.Last(c => c.MethodName == member).Args;
+            proxy.SetFrameSite(site.Site, null);
         }
 
         private bool Execute(int actionId, TalretecParameterSet set)
@@ -73,14 +45,6 @@ namespace Hsl.Tests
             Type type = Program.GetType(actorType, true);
             MethodInfo info = type.GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
             return info.Invoke(info.IsStatic ? null : FormatterServices.GetUninitializedObject(type), args);
-        }
-
-        private static PathManager Paths()
-        {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var paths = new PathManager();
-            paths.Init(null, "hoffice", "120", "HShow");
-            return paths;
         }
 
         private static List<XmlElement> Elements(XmlNode root) => root.SelectNodes("descendant-or-self::*").OfType<XmlElement>().ToList();
@@ -109,7 +73,7 @@ namespace Hsl.Tests
             {
                 Assert.NotEqual(IntPtr.Zero, proxy.GetUIImageManager().GetDrawItem(HslActionManager.ActionInsertEquation, 0, i, 320, 95, 1f, 0));
             }
-            XmlElement list = Elements(XmlUtil.CreateXmlNodeByFilePath(Paths().FrameUxXmlFilePath)).Single(n => n.GetAttribute("command") == "InsertEquationList");
+            XmlElement list = Frame.Single(n => n.GetAttribute("command") == "InsertEquationList");
             XmlNode source = XmlUtil.CreateXmlNodeByFilePath(Paths().DefaultAppDataSourceFilePath).SelectSingleNode("*[@name='" + list.GetAttribute("dataSource") + "']");
             Assert.Equal(columns, source.ChildNodes.OfType<XmlElement>().Count());
 
@@ -243,7 +207,7 @@ namespace Hsl.Tests
         [Fact]
         public void The_transition_tab_holds_play_preview_and_the_option_list()
         {
-            XmlElement toolBox = Elements(XmlUtil.CreateXmlNodeByFilePath(Paths().FrameUxXmlFilePath)).Single(n => n.GetAttribute("id") == "IDC_TransitionToolBox");
+            XmlElement toolBox = Frame.Single(n => n.GetAttribute("id") == "IDC_TransitionToolBox");
             Dictionary<string, XmlElement> widgets = Elements(toolBox).Where(n => n.HasAttribute("command")).GroupBy(n => n.GetAttribute("command")).ToDictionary(g => g.Key, g => g.First());
             Assert.Equal(ElementName.Button, widgets["TransitionPlay"].Name);
             Assert.Equal(ElementName.Check, widgets["TransitionPreview"].Name);

@@ -19,19 +19,11 @@ namespace Hsl.Tests
     /// reaches the engine's action 34332 as HslFrame.ExecuteSetAction runs it; the timeline
     /// (HslWSAnimationBase) and the gallery (GetSelectShapeAnimationProperty) read the result.
     /// </summary>
-    public class MoreEffectsTests : IDisposable
+    public class MoreEffectsTests : NewPresentation
     {
-        private readonly HslFrameProxy proxy = HslAppProxy.GetInstance().CreateNewFrame();
-
         public MoreEffectsTests()
         {
-            proxy.NewDocument();
             HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionInsertTextBox);
-        }
-
-        public void Dispose()
-        {
-            HslAppProxy.GetInstance().DestroyFrame(proxy);
         }
 
         private static readonly Type EtcActor = typeof(HslCommandParser).Assembly.GetType("Hsl.Actor.Animation.AnimationEtcBaseDlgActor", true);

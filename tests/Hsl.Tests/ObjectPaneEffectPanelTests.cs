@@ -6,11 +6,10 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Xml;
 using HslAppModule;
-using Talretec.Controls.Manager;
-using Talretec.Frame.Loader;
 using Talretec.Util;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hsl.Tests.Shared;
 
 namespace Hsl.Tests
 {
@@ -21,54 +20,9 @@ namespace Hsl.Tests
     /// looks up, of the kinds it casts them to, and each widget inside carries the command whose
     /// actor sends the change to the panel's engine action.
     /// </summary>
-    public class ObjectPaneEffectPanelTests : IDisposable
+    public class ObjectPaneEffectPanelTests : NewPresentation
     {
-        private static readonly Assembly Program = typeof(HslCommandParser).Assembly;
-
-        private static readonly Lazy<Type[]> Types = new Lazy<Type[]>(() =>
-        {
-            try { return Program.GetTypes(); }
-            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
-        });
-
         private static readonly string Updaters = string.Concat(Directory.GetFiles(Path.Combine(FrameDescriptionTests.Source, "Updater"), "*.cs", SearchOption.AllDirectories).Select(File.ReadAllText));
-
-        private static readonly Dictionary<string, int> Table =
-            Regex.Matches(File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "HslCommandManager.cs")), @"Set\(""(\w+)"",\s*(-?\d+),").Cast<Match>()
-                .GroupBy(m => m.Groups[1].Value).ToDictionary(g => g.Key, g => int.Parse(g.Last().Groups[2].Value));
-
-        private readonly HslFrameProxy proxy = HslAppProxy.GetInstance().CreateNewFrame();
-
-        public ObjectPaneEffectPanelTests()
-        {
-            proxy.NewDocument();
-        }
-
-        public void Dispose()
-        {
-            HslAppProxy.GetInstance().DestroyFrame(proxy);
-        }
-
-        private static PathManager Paths()
-        {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var paths = new PathManager();
-            paths.Init(null, "hoffice", "120", "HShow");
-            return paths;
-        }
-
-        private static XmlElement Pane()
-        {
-            using (var map = new DlgFileMap(Paths()))
-            {
-                return (XmlElement)XmlUtil.CreateXmlNodeByFilePath(map.GetItem("hshow_object_property_ws.xml").GetFullPath());
-            }
-        }
-
-        private static IEnumerable<XmlElement> Under(XmlElement root) => root.SelectNodes("descendant::*").Cast<XmlElement>();
-
-        /// <summary>The first widget of id under root, as Find(id, true) meets it.</summary>
-        private static XmlElement Find(XmlElement root, string id) => Under(root).FirstOrDefault(n => n.GetAttribute("id") == id);
 
         private static XmlElement Command(XmlElement root, string command) => Under(root).Single(n => n.GetAttribute("command") == command);
 
@@ -77,11 +31,6 @@ namespace Hsl.Tests
 
         private static string ActorOf(string command) =>
             XmlUtil.CreateXmlNodeByFilePath(Paths().DefaultAppCommandFilePath).ChildNodes.OfType<XmlElement>().Single(c => c.GetAttribute("name") == command).GetAttribute("actor");
-
-        private static object Actor(string name) => Activator.CreateInstance(Types.Value.Single(t => t.Name == name), true);
-
-        private static object Call(object target, string method, params object[] args) =>
-            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
 
         /// <summary>
         /// The ids an updater looks up with Find(id, true) and the kinds it casts them to: its own
@@ -110,21 +59,6 @@ namespace Hsl.Tests
                 XmlElement widget = Find(panel, id);
                 Assert.True(widget != null && (kind == "Widget" || widget.Name == kind), updater + " finds " + id + " as " + kind);
             }
-        }
-
-        /// <summary>Runs the action with the set, then reads the set it keeps back, as its defaults would.</summary>
-        private TalretecParameterSet RunAndKeep(int actionId, TalretecParameterSet set)
-        {
-            using (TalretecAction action = HslActionManager.GetInstance().CreateAction(proxy.GetMarker(), actionId))
-            {
-                Assert.True(action.Execute(set));
-            }
-            var kept = new TalretecParameterSet(set.GetSetID());
-            using (TalretecAction action = HslActionManager.GetInstance().CreateAction(proxy.GetMarker(), actionId))
-            {
-                Assert.True(action.GetDefault(kept));
-            }
-            return kept;
         }
 
         /// <summary>
@@ -167,7 +101,7 @@ namespace Hsl.Tests
         [Fact]
         public void The_shadow_reflection_and_glow_panels_hold_what_their_updaters_fill_and_a_change_reaches_the_effect_action()
         {
-            XmlElement pane = Pane();
+            XmlElement pane = Pane("hshow_object_property_ws.xml");
             var panels = new[]
             {
                 ("ShadowEffect", 1, "IDC_Shadow", "ShapeShadowColorList"), ("ReflectionEffect", 1, "IDC_Reflection", null), ("GlowEffect", 1, "IDC_Glow", "ShapeGlowColorList"),
@@ -194,13 +128,13 @@ namespace Hsl.Tests
             }
 
             // A reflection's transparency of 60 % reaches the shape's reflection action as the actor sends it.
-            var reflection = (TalretecParameterSet)Call(Actor("ShapeReflectionTransparencyActor"), "OnGetParameterSet", 60.0);
+            var reflection = Call<TalretecParameterSet>(NewActor("ShapeReflectionTransparencyActor"), "OnGetParameterSet", 60.0);
             Assert.Equal(0.6f, RunAndKeep(Table["ReflectionEffect"], reflection).GetFloat(40970), 3);
 
             // A text glow's size goes to the text effect action inside the effect set, as the actor wraps it for that action.
-            object textGlow = Actor("TextGlowSizeActor");
+            object textGlow = NewActor("TextGlowSizeActor");
             textGlow.GetType().GetProperty("ActionId", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(textGlow, Table["TextGlowSize"]);
-            var glow = (TalretecParameterSet)Call(textGlow, "OnGetParameterSet", 5.0);
+            var glow = Call<TalretecParameterSet>(textGlow, "OnGetParameterSet", 5.0);
             Assert.Equal(5f, RunAndKeep(Table["TextGlowSize"], glow).GetItemSet(40972).GetFloat(40963), 3);
         }
 
@@ -215,11 +149,11 @@ namespace Hsl.Tests
         [Fact]
         public void The_3D_format_zone_holds_the_depth_colour_material_and_lighting_drop_downs_and_the_depth_panel()
         {
-            XmlElement pane = Pane();
+            XmlElement pane = Pane("hshow_object_property_ws.xml");
             XmlElement zone = Find(Page(pane, 1), "IDC_Bevel");
             Assert.Same(zone, Command(pane, "ShapeExtrusionColor").ParentNode.ParentNode.ParentNode);
 
-            Dictionary<string, XmlElement> sources = XmlUtil.CreateXmlNodeByFilePath(Paths().DefaultAppDataSourceFilePath).ChildNodes.OfType<XmlElement>().ToDictionary(n => n.GetAttribute("name"));
+            Dictionary<string, XmlElement> sources = DataSources();
             foreach (var (button, list, groups) in new[] { ("Shape3DMaterial", "ShapeEffect3DMaterialList", 3), ("Shape3DLight", "ShapeEffect3DLightList", 4) })
             {
                 XmlElement dropDown = Command(zone, button);
@@ -227,8 +161,8 @@ namespace Hsl.Tests
                 Assert.Equal("", ActorOf(button));
                 List<XmlElement> lists = dropDown.ChildNodes.OfType<XmlElement>().ToList();
                 Assert.All(lists, l => Assert.Equal(list, l.GetAttribute("command")));
-                object actor = Actor(list + "Actor");
-                Assert.Equal(Enumerable.Range(0, groups), lists.Select(l => (int)Call(actor, "OnGetGroupIndex", l.GetAttribute("id"))));
+                object actor = NewActor(list + "Actor");
+                Assert.Equal(Enumerable.Range(0, groups), lists.Select(l => Call<int>(actor, "OnGetGroupIndex", l.GetAttribute("id"))));
                 Assert.All(lists, l => Assert.NotEmpty(sources[l.GetAttribute("dataSource")].ChildNodes.OfType<XmlElement>()));
                 Assert.Equal(Table[button], Table[list]);
             }
@@ -251,24 +185,24 @@ namespace Hsl.Tests
         [Fact]
         public void The_picture_colour_panel_holds_the_recolour_buttons_its_updater_checks_and_the_crop_grid_its_spins()
         {
-            XmlElement pane = Pane();
+            XmlElement pane = Pane("hshow_object_property_ws.xml");
             XmlElement panel = Command(Find(Page(pane, 4), "IDC_PictureColor"), "PictureRecolorPanel");
             AssertHoldsLookups(panel, "PictureRecolorPanelUpdater");
             Assert.Equal("PictureRemoveColorEffect", Find(panel, "IDC_None").GetAttribute("command"));
 
-            object recolour = Actor("PictureRecolorActor");
+            object recolour = NewActor("PictureRecolorActor");
             Assert.Equal("PictureRecolorListActor", recolour.GetType().BaseType.Name);
             string[] buttons = { "IDC_Grayscale", "IDC_BlackOrWhite", "IDC_Sepia" };
             Assert.All(buttons, id => Assert.Equal("PictureRecolor", Find(panel, id).GetAttribute("command")));
-            Assert.Equal(new[] { 45553, 45555, 45554 }, Enumerable.Range(0, buttons.Length).Select(mode => (int)Call(recolour, "OnGetActionId", 0, mode)));
-            Assert.Equal(Table["PictureRecolorPanel"], (int)Call(recolour, "OnGetActionId", 0, 0));
+            Assert.Equal(new[] { 45553, 45555, 45554 }, Enumerable.Range(0, buttons.Length).Select(mode => Call<int>(recolour, "OnGetActionId", 0, mode)));
+            Assert.Equal(Table["PictureRecolorPanel"], Call<int>(recolour, "OnGetActionId", 0, 0));
 
             XmlElement grid = Command(Find(panel, "IDC_RecolorDuotone"), "PictureRecolorGrid");
             XmlElement duotone = Find(grid, "IDC_Duotone");
             Assert.Equal("PictureRecolorList", duotone.GetAttribute("command"));
-            object list = Actor("PictureRecolorListActor");
-            int group = (int)Call(list, "OnGetGroupIndex", "IDC_Duotone");
-            Assert.Equal(45556, (int)Call(list, "OnGetActionId", group, 13));
+            object list = NewActor("PictureRecolorListActor");
+            int group = Call<int>(list, "OnGetGroupIndex", "IDC_Duotone");
+            Assert.Equal(45556, Call<int>(list, "OnGetActionId", group, 13));
 
             XmlElement crop = Command(Find(Page(pane, 4), "IDC_Crop"), "PictureCropGrid");
             Assert.Equal("Grid", crop.Name);
@@ -288,7 +222,7 @@ namespace Hsl.Tests
         [Fact]
         public void The_background_colour_button_applies_its_pickers_colour_and_the_text_fill_zone_follows_the_text_colour()
         {
-            XmlElement pane = Pane();
+            XmlElement pane = Pane("hshow_object_property_ws.xml");
             XmlElement background = Find(pane, "IDC_BackgroundSolidTabItem");
             Assert.Same(background, Command(pane, "BackgroundFillColor").ParentNode.ParentNode);
             AssertReappliesPickedColour(background, "BackgroundFillColor", "BackgroundFillColorList");

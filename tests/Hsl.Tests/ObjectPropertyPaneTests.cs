@@ -6,12 +6,9 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using System.Xml;
-using HslAppModule;
-using Talretec.Controls.Manager;
-using Talretec.Frame.Loader;
-using Talretec.Util;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hsl.Tests.Shared;
 
 namespace Hsl.Tests
 {
@@ -23,88 +20,16 @@ namespace Hsl.Tests
     /// widgets' lookups are followed as the framework's Find walks them: each child's id, then its
     /// children (Linear, Tab, TabItem and Zone), so the first match in document order.
     /// </summary>
-    public class ObjectPropertyPaneTests : IDisposable
+    public class ObjectPropertyPaneTests : NewPresentation
     {
-        private static readonly Assembly Program = typeof(HslCommandParser).Assembly;
-
-        /// <summary>The program's classes that load here (those that derive from WPF types do not).</summary>
-        private static readonly Lazy<Type[]> Types = new Lazy<Type[]>(() =>
-        {
-            try { return Program.GetTypes(); }
-            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
-        });
-
-        private readonly HslFrameProxy proxy = HslAppProxy.GetInstance().CreateNewFrame();
-
-        public ObjectPropertyPaneTests()
-        {
-            proxy.NewDocument();
-        }
-
-        public void Dispose()
-        {
-            HslAppProxy.GetInstance().DestroyFrame(proxy);
-        }
-
-        private static PathManager Paths()
-        {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var paths = new PathManager();
-            paths.Init(null, "hoffice", "120", "HShow");
-            return paths;
-        }
-
-        private static XmlElement Pane(string file)
-        {
-            using (var map = new DlgFileMap(Paths()))
-            {
-                return (XmlElement)XmlUtil.CreateXmlNodeByFilePath(map.GetItem(file).GetFullPath());
-            }
-        }
-
-        private static IEnumerable<XmlElement> Under(XmlElement root) => root.SelectNodes("descendant::*").Cast<XmlElement>();
-
-        /// <summary>The first widget of id under root, as Find(id, true) meets it.</summary>
-        private static XmlElement Find(XmlElement root, string id) => Under(root).FirstOrDefault(n => n.GetAttribute("id") == id);
-
-        private static Dictionary<string, XmlElement> Sources() =>
-            XmlUtil.CreateXmlNodeByFilePath(Paths().DefaultAppDataSourceFilePath).ChildNodes.OfType<XmlElement>().ToDictionary(n => n.GetAttribute("name"));
-
         /// <summary>The captions of the items a combo or list of the command takes from its data source; every such widget of the panes shares it.</summary>
         private static string[] Items(string command, params XmlElement[] panes)
         {
-            var sources = Sources();
+            var sources = DataSources();
             string[] names = panes.SelectMany(Under).Where(n => n.GetAttribute("command") == command).Select(n => n.GetAttribute("dataSource")).Distinct().ToArray();
             Assert.True(names.Length == 1 && sources.ContainsKey(names[0]), command + " takes its items from one data source");
             return sources[names[0]].ChildNodes.OfType<XmlElement>().Select(n => n.GetAttribute("caption")).ToArray();
         }
-
-        private static object Actor(string name) => Activator.CreateInstance(Types.Value.Single(t => t.Name == name), true);
-
-        /// <summary>The parameter type a list actor asks the engine for its item's set with (HslSelectEditableActor.OnGetParameterSet).</summary>
-        private static ParameterType ParameterTypeOf(object actor) =>
-            (ParameterType)actor.GetType().GetProperty("ParameterType", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(actor);
-
-        private static object Call(object target, string method, params object[] args) =>
-            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
-
-        /// <summary>Runs the action with the set, then reads the set it keeps back, as its dialog defaults would.</summary>
-        private TalretecParameterSet RunAndKeep(int actionId, TalretecParameterSet set)
-        {
-            using (TalretecAction action = HslActionManager.GetInstance().CreateAction(proxy.GetMarker(), actionId))
-            {
-                Assert.True(action.Execute(set));
-            }
-            var kept = new TalretecParameterSet(set.GetSetID());
-            using (TalretecAction action = HslActionManager.GetInstance().CreateAction(proxy.GetMarker(), actionId))
-            {
-                Assert.True(action.GetDefault(kept));
-            }
-            return kept;
-        }
-
-        private static int ActionOf(string command) =>
-            int.Parse(Regex.Match(File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "HslCommandManager.cs")), @"Set\(""" + command + @""",\s*(-?\d+),").Groups[1].Value);
 
         /// <summary>
         /// ObjectPropertyWorkspaceBaseActor.OnSelectTab (FillingActor.cs:71-101) selects the page
@@ -238,8 +163,8 @@ namespace Hsl.Tests
             Assert.Equal(Enum.GetNames(typeof(Talretec.Model.Drawing.eCompoundStyle)).Length, Items("TextLineCompoundList", pane).Length);
 
             string[] caps = Items("TextPenCap", pane);
-            var pick = (TalretecParameterSet)Call(Actor("PenCapActor"), "OnGetParameterSet", 0, caps.Length - 1);
-            Assert.Equal(caps.Length - 1, RunAndKeep(ActionOf("PenCap"), pick).GetUInt(40964));
+            var pick = Call<TalretecParameterSet>(NewActor("PenCapActor"), "OnGetParameterSet", 0, caps.Length - 1);
+            Assert.Equal(caps.Length - 1, RunAndKeep(Table["PenCap"], pick).GetUInt(40964));
         }
 
         /// <summary>
@@ -276,8 +201,8 @@ namespace Hsl.Tests
             {
                 Assert.Equal(presets, Items(list, pane));
             }
-            var pick = proxy.GetUIHelper().GetParameterSet(ParameterTypeOf(Actor("GradientPresetListActor")), 0, presets.Length - 1);
-            Assert.Equal(presets.Length - 1, RunAndKeep(ActionOf("GradientPresetList"), pick).GetUInt(28673));
+            var pick = proxy.GetUIHelper().GetParameterSet(ParameterTypeOf(NewActor("GradientPresetListActor")), 0, presets.Length - 1);
+            Assert.Equal(presets.Length - 1, RunAndKeep(Table["GradientPresetList"], pick).GetUInt(28673));
         }
 
         /// <summary>
@@ -288,16 +213,16 @@ namespace Hsl.Tests
         public void The_text_transform_lists_hold_their_transforms_and_a_pick_reaches_the_transform_action()
         {
             XmlElement pane = Pane("hshow_object_property_ws.xml");
-            var sources = Sources();
-            object actor = Actor("TextTransformListActor");
+            var sources = DataSources();
+            object actor = NewActor("TextTransformListActor");
             foreach (XmlElement list in Under(pane).Where(n => n.GetAttribute("command") == "TextTransformList"))
             {
                 int count = sources[list.GetAttribute("dataSource")].ChildNodes.OfType<XmlElement>().Count();
                 Assert.True(count > 0, list.GetAttribute("id"));
-                int group = (int)Call(actor, "OnGetGroupIndex", list.GetAttribute("id"));
+                int group = Call<int>(actor, "OnGetGroupIndex", list.GetAttribute("id"));
                 Assert.Equal(list.GetAttribute("id") == "IDC_TextTransformFollowPathList" ? 0 : 1, group);
                 var pick = proxy.GetUIHelper().GetParameterSet(ParameterTypeOf(actor), group, count - 1);
-                TalretecParameterSet kept = RunAndKeep(ActionOf("TextTransformList"), pick);
+                TalretecParameterSet kept = RunAndKeep(Table["TextTransformList"], pick);
                 Assert.Equal((group, count - 1), (kept.GetUInt(28672), kept.GetUInt(28673)));
             }
         }
@@ -309,7 +234,7 @@ namespace Hsl.Tests
             XmlElement pane = Pane("hshow_object_property_ws.xml");
             List<XmlElement> combos = Under(pane).Where(n => n.GetAttribute("id") == "IDC_TileSymmetry").ToList();
             Assert.Equal(4, combos.Count);
-            Assert.All(combos, combo => Assert.Equal(4, Sources()[combo.GetAttribute("dataSource")].ChildNodes.OfType<XmlElement>().Count()));
+            Assert.All(combos, combo => Assert.Equal(4, DataSources()[combo.GetAttribute("dataSource")].ChildNodes.OfType<XmlElement>().Count()));
             Assert.Single(combos.Select(c => c.GetAttribute("dataSource")).Distinct());
         }
 
@@ -329,8 +254,8 @@ namespace Hsl.Tests
             Assert.NotEmpty(Items("MajorDateBaseUnit", chart));
 
             // The first item, which OnModifyIndex (it takes the widget, a WPF type) maps to 3.
-            var pick = (TalretecParameterSet)Call(Actor("LegendPositionActor"), "OnGetParameterSet", 0, 3);
-            Assert.Equal(3, RunAndKeep(ActionOf("LegendPosition"), pick).GetItemSet(40970).GetUInt(40961));
+            var pick = Call<TalretecParameterSet>(NewActor("LegendPositionActor"), "OnGetParameterSet", 0, 3);
+            Assert.Equal(3, RunAndKeep(Table["LegendPosition"], pick).GetItemSet(40970).GetUInt(40961));
         }
     }
 }

@@ -1,17 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text.RegularExpressions;
 using System.Xml;
 using HslAppModule;
-using Talretec.Controls.Manager;
-using Talretec.Frame.Loader;
 using Talretec.Frame.UxXml;
-using Talretec.Util;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hsl.Tests.Shared;
 
 namespace Hsl.Tests
 {
@@ -24,15 +20,12 @@ namespace Hsl.Tests
     /// list's updater selects, read from the UI helper as the updater reads it. The selection is a shape
     /// inserted on a new presentation, which keeps the picks.
     /// </summary>
-    public class PresetPickTests : IDisposable
+    public class PresetPickTests : NewPresentation
     {
-        private static readonly Assembly Program = typeof(HslCommandParser).Assembly;
-        private readonly HslFrameProxy proxy = HslAppProxy.GetInstance().CreateNewFrame();
         private readonly HslUIHelper helper;
 
         public PresetPickTests()
         {
-            proxy.NewDocument();
             helper = proxy.GetUIHelper();
             InsertShape();
         }
@@ -47,68 +40,10 @@ namespace Hsl.Tests
             }
         }
 
-        public void Dispose()
-        {
-            HslAppProxy.GetInstance().DestroyFrame(proxy);
-        }
+        private static readonly Lazy<List<XmlElement>> PropertyPane = new Lazy<List<XmlElement>>(() => Under(Pane("hshow_object_property_ws.xml")).ToList());
 
-        private static readonly Lazy<Type[]> Types = new Lazy<Type[]>(() =>
-        {
-            try { return Program.GetTypes(); }
-            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
-        });
-
-        private static PathManager Paths()
-        {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var paths = new PathManager();
-            paths.Init(null, "hoffice", "120", "HShow");
-            return paths;
-        }
-
-        private static readonly Lazy<List<XmlElement>> Frame = new Lazy<List<XmlElement>>(() =>
-            XmlUtil.CreateXmlNodeByFilePath(Paths().FrameUxXmlFilePath).SelectNodes("descendant::*").Cast<XmlElement>().ToList());
-
-        private static readonly Lazy<List<XmlElement>> PropertyPane = new Lazy<List<XmlElement>>(() =>
-        {
-            using (var map = new DlgFileMap(Paths()))
-            {
-                return XmlUtil.CreateXmlNodeByFilePath(map.GetItem("hshow_object_property_ws.xml").GetFullPath()).SelectNodes("descendant::*").Cast<XmlElement>().ToList();
-            }
-        });
-
-        private static readonly Lazy<Dictionary<string, List<string>>> Sources = new Lazy<Dictionary<string, List<string>>>(() =>
-            XmlUtil.CreateXmlNodeByFilePath(Paths().DefaultAppDataSourceFilePath).ChildNodes.OfType<XmlElement>().ToDictionary(
-                n => n.GetAttribute("name"), n => n.ChildNodes.OfType<XmlElement>().Select(d => d.GetAttribute("caption")).ToList()));
-
-        /// <summary>The command table's action of each command (its last entry).</summary>
-        private static readonly Lazy<Dictionary<string, int>> Table = new Lazy<Dictionary<string, int>>(() =>
-            Regex.Matches(File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "HslCommandManager.cs")), @"Set\(""(\w+)"",\s*(-?\d+),").Cast<Match>()
-                .GroupBy(m => m.Groups[1].Value).ToDictionary(g => g.Key, g => int.Parse(g.Last().Groups[2].Value)));
-
-        private static List<XmlElement> Widgets(IEnumerable<XmlElement> description, string command) => description.Where(n => n.GetAttribute("command") == command).ToList();
-
+        /// <summary>The items of a list, from the data source it is bound to.</summary>
         private static List<string> Items(XmlElement list) => Sources.Value[list.GetAttribute(AttributeName.DataSource)];
-
-        private static object Actor(string name) => Activator.CreateInstance(Types.Value.Single(t => t.Name == name), true);
-
-        /// <summary>The actor's own override of a method (or the one it inherits), run on the actor.</summary>
-        private static T Call<T>(object target, string method, params object[] args)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
-                if (m != null)
-                {
-                    return (T)m.Invoke(target, args);
-                }
-            }
-            throw new MissingMethodException(target.GetType().Name, method);
-        }
-
-        private static ParameterType ParameterTypeOf(object actor) =>
-            (ParameterType)actor.GetType().GetProperty("ParameterType", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(actor);
 
         /// <summary>Runs the action as the frame does: with the set, or, with none, only an action that takes none.</summary>
         private void Run(int action, TalretecParameterSet set)
@@ -131,15 +66,15 @@ namespace Hsl.Tests
         /// </summary>
         private int Pick(string command, string id, int item, string actorName = null)
         {
-            object actor = Actor(actorName ?? command + "Actor");
+            object actor = NewActor(actorName ?? command + "Actor");
             int group = Call<int>(actor, "OnGetGroupIndex", id);
             Assert.NotEqual(-1, group);
-            Run(Table.Value[command], helper.GetParameterSet(ParameterTypeOf(actor), group, item));
+            Run(Table[command], helper.GetParameterSet(ParameterTypeOf(actor), group, item));
             return group;
         }
 
         /// <summary>The last item of the frame's list of the command and id.</summary>
-        private static int Last(string command, string id = "") => Items(Widgets(Frame.Value, command).First(n => n.GetAttribute("id") == id)).Count - 1;
+        private static int Last(string command, string id = "") => Items(Widgets(Frame, command).First(n => n.GetAttribute("id") == id)).Count - 1;
 
         /// <summary>
         /// The outline, text outline and table border dash lists: a dash style reaches the list's action and the list's
@@ -156,7 +91,7 @@ namespace Hsl.Tests
                 Pick(command, null, last);
                 Assert.Equal(last, selected());
 
-                object actor = Actor(command + "Actor");
+                object actor = NewActor(command + "Actor");
                 Assert.Null(Call<TalretecParameterSet>(actor, "OnGetParameterSet", 0, 0));
                 Run(Call<int>(actor, "OnGetActionId", 0, 0), null);
                 Assert.Equal(0, selected());
@@ -173,14 +108,14 @@ namespace Hsl.Tests
         {
             foreach (var (command, selected) in new (string, Func<int>)[] { ("PenWidthStyleList", helper.GetThicknessIndex), ("TextPenWidthStyleList", helper.GetTextThicknessIndex), ("TablePenWidthStyleList", helper.GetTablePenWidthStyleIndex) })
             {
-                List<string> widths = Items(Widgets(Frame.Value, command).Single());
+                List<string> widths = Items(Widgets(Frame, command).Single());
                 foreach (var (points, place) in new[] { (widths.Last(), widths.Count - 1), ("5 pt", -1) })
                 {
                     using (var set = new TalretecParameterSet(0))
                     {
                         set.SetFloat((int)Talretec.Office.Presentation.LineParam.Id.Width, (int)Talretec.Office.Presentation.LineParam.Level.Line,
                             float.Parse(points.Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture) / 72F * 12700 * 72);
-                        Run(Table.Value[command], set);
+                        Run(Table[command], set);
                     }
                     Assert.Equal(place, selected());
                 }
@@ -212,7 +147,7 @@ namespace Hsl.Tests
                     int group = Pick(command, id, Last(command, id));
                     Assert.Equal(new KeyValuePair<int, int>(Last(command, id), group), selected());
                 }
-                Run(Table.Value[none], null);
+                Run(Table[none], null);
                 Assert.Equal(new KeyValuePair<int, int>(-1, -1), selected());
             }
             // A spin's set holds the shadow's values (ShapeShadow.cs:44, the shadow defaults' items) and no preset's place.
@@ -220,11 +155,11 @@ namespace Hsl.Tests
             using (var shadow = new TalretecParameterSet(0))
             {
                 shadow.SetUInt((uint)Hsl.Define.HslDef.ShadowId.HSL_PARAM_FO_SHADOW_MO_SHADOW_STYLE, (uint)TalretecTypeEnum.UInt, 1);
-                Run(Table.Value["ShapeShadowTransparency"], shadow);
+                Run(Table["ShapeShadowTransparency"], shadow);
             }
             Assert.Equal(new KeyValuePair<int, int>(-1, -1), helper.GetShapeShadowIndex());
 
-            Assert.Equal(Call<int>(Actor("ShapeShadowListActor"), "OnGetGroupIndex", "IDC_OuterShadow"), Hsl.Actor.Shape.ShadowType.Outer);
+            Assert.Equal(Call<int>(NewActor("ShapeShadowListActor"), "OnGetGroupIndex", "IDC_OuterShadow"), Hsl.Actor.Shape.ShadowType.Outer);
             Assert.Equal(new[] { 0, 1, 2, 3, Last("ShapeShadowList", "IDC_OuterShadow") }, new[] { Hsl.Actor.Shape.ShadowOuter.Type1, Hsl.Actor.Shape.ShadowOuter.Type2,
                 Hsl.Actor.Shape.ShadowOuter.Type3, Hsl.Actor.Shape.ShadowOuter.Type4, Hsl.Actor.Shape.ShadowOuter.Type5 });
         }
@@ -240,12 +175,12 @@ namespace Hsl.Tests
             foreach (var (command, none, isText) in new[] { ("ShapeReflectionList", "ShapeReflectionNone", false), ("ShapeSoftEdgeList", "ShapeSoftEdgeNone", false), ("ShapeBevelTopList", "ShapeBevelTopNone", false),
                 ("ShapeBevelBottomList", "ShapeBevelBottomNone", false), ("TextReflectionList", "TextReflectionNone", true) })
             {
-                int action = Table.Value[command];
+                int action = Table[command];
                 Func<int> selected = () => isText ? helper.GetTextEffectUIIndex(action) : helper.GetShapeEffectUIIndex(action);
                 int last = Last(command);
                 Pick(command, null, last);
                 Assert.Equal(last, selected());
-                Run(Table.Value[none], null);
+                Run(Table[none], null);
                 Assert.Equal(-1, selected());
             }
             Assert.Equal(new[] { 0, 0, Last("ShapeReflectionList"), Last("ShapeSoftEdgeList") }, new[] { Hsl.Actor.Shape.ShapeReflectionType.Basic,
@@ -271,7 +206,7 @@ namespace Hsl.Tests
                     Assert.Equal(new KeyValuePair<int, int>(group, item), selected());
                 }
             }
-            Run(Table.Value["ShapeRotation3DNone"], null);
+            Run(Table["ShapeRotation3DNone"], null);
             Assert.Equal(new KeyValuePair<int, int>(-1, -1), helper.GetShape3DRoationIndex());
         }
 
@@ -290,10 +225,10 @@ namespace Hsl.Tests
             Assert.Equal(new KeyValuePair<int, int>(0, group), helper.GetPictrueContrastIndex());
             Assert.Equal(new KeyValuePair<int, int>(1, 1), helper.GetPictrueBrightnessIndex());
 
-            Run(Table.Value["PictureBrightness"], Call<TalretecParameterSet>(Actor("PictureBrightnessActor"), "OnGetParameterSet", 20.0));
+            Run(Table["PictureBrightness"], Call<TalretecParameterSet>(NewActor("PictureBrightnessActor"), "OnGetParameterSet", 20.0));
             Assert.Equal(new KeyValuePair<int, int>(0, 0), helper.GetPictrueBrightnessIndex());
-            Run(Table.Value["BrightnessNone"], null);
-            Run(Table.Value["ContrastNone"], null);
+            Run(Table["BrightnessNone"], null);
+            Run(Table["ContrastNone"], null);
             Assert.Equal(new KeyValuePair<int, int>(-1, -1), helper.GetPictrueBrightnessIndex());
             Assert.Equal(new KeyValuePair<int, int>(-1, -1), helper.GetPictrueContrastIndex());
         }
@@ -303,9 +238,9 @@ namespace Hsl.Tests
         public void An_art_effect_pick_reaches_the_picture_and_the_art_effect_list_selects_it()
         {
             int last = Last("PictureArtEffectList");
-            Run(Table.Value["PictureArtEffectList"], Call<TalretecParameterSet>(Actor("PictureArtEffectListActor"), "OnGetParameterSet", 0, last));
+            Run(Table["PictureArtEffectList"], Call<TalretecParameterSet>(NewActor("PictureArtEffectListActor"), "OnGetParameterSet", 0, last));
             Assert.Equal(last, helper.GetPictrueArtEffectIndex());
-            Run(Table.Value["ArtEffectNone"], null);
+            Run(Table["ArtEffectNone"], null);
             Assert.Equal(-1, helper.GetPictrueArtEffectIndex());
         }
 
@@ -328,14 +263,14 @@ namespace Hsl.Tests
         [Fact]
         public void A_numbering_pick_reaches_the_bullet_action_and_the_numbering_list_selects_it()
         {
-            ParameterType Kind(string actor) => (ParameterType)Types.Value.Single(t => t.Name == "BulletListBaseActor").GetField("m_Type", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Actor(actor));
+            ParameterType Kind(string actor) => (ParameterType)Types.Value.Single(t => t.Name == "BulletListBaseActor").GetField("m_Type", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(NewActor(actor));
             int last = Last("ParaNumberList");
             Run(33797, helper.GetParameterSet(Kind("ParaNumberListActor"), -1, last));
-            Assert.Equal(last, helper.GetBulletListIndex(Table.Value["ParaNumberList"]));
-            Assert.Equal(-1, helper.GetBulletListIndex(Table.Value["BulletList"]));
+            Assert.Equal(last, helper.GetBulletListIndex(Table["ParaNumberList"]));
+            Assert.Equal(-1, helper.GetBulletListIndex(Table["BulletList"]));
             Run(33797, helper.GetParameterSet(Kind("BulletListActor"), -1, 2));
-            Assert.Equal(-1, helper.GetBulletListIndex(Table.Value["ParaNumberList"]));
-            Assert.Equal(2, helper.GetBulletListIndex(Table.Value["BulletList"]));
+            Assert.Equal(-1, helper.GetBulletListIndex(Table["ParaNumberList"]));
+            Assert.Equal(2, helper.GetBulletListIndex(Table["BulletList"]));
         }
 
         /// <summary>The diagram layout list: its own set's layout (item 28673) reaches 47751 and DiagramLayoutListUpdater selects it.</summary>
@@ -343,7 +278,7 @@ namespace Hsl.Tests
         public void A_diagram_layout_pick_reaches_its_action_and_the_layout_list_selects_it()
         {
             int last = Last("DiagramLayoutList");
-            Run(Table.Value["DiagramLayoutList"], Call<TalretecParameterSet>(Actor("DiagramLayoutListActor"), "OnGetParameterSet", 0, last));
+            Run(Table["DiagramLayoutList"], Call<TalretecParameterSet>(NewActor("DiagramLayoutListActor"), "OnGetParameterSet", 0, last));
             Assert.Equal(last, helper.GetDiagramLayoutIndex());
         }
 
@@ -364,7 +299,7 @@ namespace Hsl.Tests
             XmlElement warp = Widgets(PropertyPane.Value, "TextTransformList").Single(n => n.GetAttribute("id") == "IDC_TextTransformWarpList");
             group = Pick("TextTransformList", warp.GetAttribute("id"), Items(warp).Count - 1);
             Assert.Equal(new KeyValuePair<int, int>(2, Items(warp).Count - 1), helper.GetTextWarpIndex());
-            Run(Table.Value["TextTransformNone"], null);
+            Run(Table["TextTransformNone"], null);
             Assert.Equal(-1, helper.GetTextWarpIndex().Value);
         }
 
@@ -377,8 +312,8 @@ namespace Hsl.Tests
         [Fact]
         public void The_insert_layout_lists_hold_the_masters_layouts_and_a_pick_adds_it_to_the_master()
         {
-            List<XmlElement> lists = Widgets(Frame.Value, "InsertMasterLayoutList");
-            object actor = Actor("InsertMasterLayoutListActor");
+            List<XmlElement> lists = Widgets(Frame, "InsertMasterLayoutList");
+            object actor = NewActor("InsertMasterLayoutListActor");
             Assert.Equal(new[] { 0, 1, 2, 3 }, lists.Select(l => Call<int>(actor, "OnGetGroupIndex", l.GetAttribute("id"))));
             List<string> layouts = proxy.GetSlideLayoutNames(0);
             Assert.Equal(layouts.OrderBy(n => n), lists.SelectMany(Items).OrderBy(n => n));
@@ -388,13 +323,13 @@ namespace Hsl.Tests
             using (var set = new TalretecParameterSet(0))
             {
                 set.SetItemSet((int)Hsl.Define.HslDef.HslParameter.HSL_PARAMETER_SLIDEMASTERLAYOUT, helper.GetParameterSet(ParameterTypeOf(actor), 2, item));
-                Run(Table.Value["InsertMasterLayoutList"], set);
+                Run(Table["InsertMasterLayoutList"], set);
             }
             Assert.Equal(layouts.Count + 1, proxy.GetSlideLayoutCount(0));
             Assert.Equal(Items(contents)[item], proxy.GetSlideLayoutNames(0).Last());
 
-            Assert.True(HslActionManager.GetInstance().HasParam(Table.Value["InsertMasterLayout"]));
-            Run(Table.Value["InsertMasterLayout"], new TalretecParameterSet(0));
+            Assert.True(HslActionManager.GetInstance().HasParam(Table["InsertMasterLayout"]));
+            Run(Table["InsertMasterLayout"], new TalretecParameterSet(0));
             Assert.Equal(layouts.Count + 2, proxy.GetSlideLayoutCount(0));
         }
 
@@ -407,7 +342,7 @@ namespace Hsl.Tests
         [Fact]
         public void The_line_zones_arrowheads_and_marker_dashes_hold_the_shape_tabs_items_and_a_pick_reaches_the_line_action()
         {
-            string shapeArrows = Widgets(Frame.Value, "ArrowStyleList").Single().GetAttribute(AttributeName.DataSource);
+            string shapeArrows = Widgets(Frame, "ArrowStyleList").Single().GetAttribute(AttributeName.DataSource);
             int sizes = Enum.GetNames(typeof(Talretec.Model.Drawing.eArrowWidthStyle)).Length;
             foreach (var (command, button, list, item) in new[] { ("ArrowBeginStyle", "IDC_LineBeginStyleButton", "IDC_LineBeginStyleList", 40967), ("ArrowBeginSize", "IDC_LineBeginSizeButton", "IDC_LineBeginSizeList", 40968),
                 ("ArrowEndStyle", "IDC_LineEndStyleButton", "IDC_LineEndStyleList", 40969), ("ArrowEndSize", "IDC_LineEndSizeButton", "IDC_LineEndSizeList", 40970) })
@@ -424,16 +359,16 @@ namespace Hsl.Tests
                 {
                     Assert.Equal(sizes * sizes, count);
                 }
-                var pick = Call<TalretecParameterSet>(Actor(command + "Actor"), "OnGetParameterSet", 0, count - 1);
+                var pick = Call<TalretecParameterSet>(NewActor(command + "Actor"), "OnGetParameterSet", 0, count - 1);
                 Assert.Equal(count - 1, pick.GetUInt(item));
-                Run(Table.Value[command], pick);
+                Run(Table[command], pick);
             }
 
             XmlElement dashes = Widgets(PropertyPane.Value, "MarkerDashStyleList").Single();
             Assert.Equal(("Combo", "IDC_DashStyleCombo", "MarkerLineStyle"), (dashes.Name, dashes.GetAttribute("id"), ((XmlElement)dashes.ParentNode).GetAttribute("command")));
-            Assert.Equal(Widgets(Frame.Value, "DashStyleList").Single().GetAttribute(AttributeName.DataSource), dashes.GetAttribute(AttributeName.DataSource));
+            Assert.Equal(Widgets(Frame, "DashStyleList").Single().GetAttribute(AttributeName.DataSource), dashes.GetAttribute(AttributeName.DataSource));
             int last = Items(dashes).Count - 1;
-            Assert.Equal(last - 1, Call<TalretecParameterSet>(Actor("MarkerDashStyleListActor"), "OnGetParameterSet", 0, last).GetUInt(40963));
+            Assert.Equal(last - 1, Call<TalretecParameterSet>(NewActor("MarkerDashStyleListActor"), "OnGetParameterSet", 0, last).GetUInt(40963));
             Assert.Equal(Enum.GetNames(typeof(Talretec.Model.Drawing.eDashStyle)).Length - 1, last - 1);
         }
     }

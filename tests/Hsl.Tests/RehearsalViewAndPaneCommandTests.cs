@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Text.RegularExpressions;
 using System.Xml;
 using HslAppModule;
-using Talretec.Controls.Manager;
-using Talretec.Frame.Loader;
 using Talretec.Util;
 using Xunit;
+using static Hsl.Tests.Shared;
 
 namespace Hsl.Tests
 {
@@ -22,62 +19,17 @@ namespace Hsl.Tests
     /// the commands and table entries they run, and what the engine stand-in does with the
     /// actions the commands' actors hand it (HslActor runs a command's action with no set).
     /// </summary>
-    public class RehearsalViewAndPaneCommandTests : IDisposable
+    public class RehearsalViewAndPaneCommandTests : NewPresentation
     {
-        private static readonly Assembly Program = typeof(HslCommandParser).Assembly;
-
         /// <summary>The program's side as the engine sees it: every call is recorded, and answers true (or nothing).</summary>
-        private sealed class RecordingSite : RealProxy
-        {
-            public readonly List<string> Calls = new List<string>();
-
-            public RecordingSite() : base(typeof(IHslFrameSiteCli)) { }
-
-            public override IMessage Invoke(IMessage message)
-            {
-                var call = (IMethodCallMessage)message;
-                Calls.Add(call.MethodName + "(" + string.Join(", ", call.InArgs) + ")");
-                Type type = ((MethodInfo)call.MethodBase).ReturnType;
-                object value = type == typeof(bool) ? true : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
-                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
-            }
-        }
-
-        private readonly RecordingSite site = new RecordingSite();
-        private readonly HslFrameProxy proxy = HslAppProxy.GetInstance().CreateNewFrame();
+        private readonly RecordingSite site = new RecordingSite(true);
 
         public RehearsalViewAndPaneCommandTests()
         {
-            proxy.SetFrameSite((IHslFrameSiteCli)site.GetTransparentProxy(), null);
-            proxy.NewDocument();
-        }
-
-        public void Dispose()
-        {
-            HslAppProxy.GetInstance().DestroyFrame(proxy);
+            proxy.SetFrameSite(site.Site, null);
         }
 
         private bool Run(int action) => HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), action);
-
-        private static PathManager Paths()
-        {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var paths = new PathManager();
-            paths.Init(null, "hoffice", "120", "HShow");
-            return paths;
-        }
-
-        private static List<XmlElement> Elements(XmlNode root) => root.SelectNodes("descendant::*").Cast<XmlElement>().ToList();
-
-        private static List<XmlElement> Frame() => Elements(XmlUtil.CreateXmlNodeByFilePath(Paths().FrameUxXmlFilePath));
-
-        private static List<XmlElement> Pane(string file)
-        {
-            using (var map = new DlgFileMap(Paths()))
-            {
-                return Elements(XmlUtil.CreateXmlNodeByFilePath(map.GetItem(file).GetFullPath()));
-            }
-        }
 
         /// <summary>The widget of each command the description holds: its element's name.</summary>
         private static Dictionary<string, string> Widgets(IEnumerable<XmlElement> elements) =>
@@ -131,16 +83,16 @@ namespace Hsl.Tests
         [Fact]
         public void A_rehearsal_opens_the_tool_bar_with_its_time_display_and_starts_the_timer_that_refreshes_it()
         {
-            XmlElement toolBar = Frame().Single(e => e.GetAttribute("id") == "IDC_RehearsalToolbar");
-            Dictionary<string, string> widgets = Widgets(Elements(toolBar));
+            XmlElement toolBar = Frame.Single(e => e.GetAttribute("id") == "IDC_RehearsalToolbar");
+            Dictionary<string, string> widgets = Widgets(Under(toolBar));
             Assert.Equal(("Edit", "Label"), (widgets["RehearsalTime"], widgets["RehearsalTotalTime"]));
             Assert.Equal(("", ""), (Actors()["RehearsalTime"], Actors()["RehearsalTotalTime"]));
             Assert.Equal((53456, 53457), (Table()["RehearsalTime"].action, Table()["RehearsalTotalTime"].action));
 
             // (The rehearsal's show window itself, which StartShow places by the screens, is not made here.)
             Assert.True(Run(HslActionManager.ActionRecordShowStart));
-            Assert.Contains("ShowRehearsalToolbar(True, True)", site.Calls);
-            string start = site.Calls.Single(c => c.StartsWith("StartTimer("));
+            Assert.Contains("ShowRehearsalToolbar(True, True)", site.Said);
+            string start = site.Said.Single(c => c.StartsWith("StartTimer("));
             Assert.StartsWith("StartTimer(5678, ", start);
             int period = int.Parse(start.Split(' ', ')')[1]);
             using (var timers = new HslTimerManager())
@@ -151,8 +103,8 @@ namespace Hsl.Tests
 
             site.Calls.Clear();
             Assert.True(Run(HslActionManager.ActionQuitShow));
-            Assert.Contains("StopTimer(5678)", site.Calls);
-            Assert.Contains("ShowRehearsalToolbar(False, True)", site.Calls);
+            Assert.Contains("StopTimer(5678)", site.Said);
+            Assert.Contains("ShowRehearsalToolbar(False, True)", site.Said);
         }
 
         /// <summary>
@@ -171,8 +123,8 @@ namespace Hsl.Tests
                 .Distinct().OrderBy(n => n).ToArray();
             Assert.Equal(new[] { "ZoomDec", "ZoomInc" }, wheel);
 
-            XmlElement viewTab = Frame().Single(e => e.GetAttribute("id") == "IDC_ViewToolBox");
-            Dictionary<string, string> onTab = Widgets(Elements(viewTab));
+            XmlElement viewTab = Frame.Single(e => e.GetAttribute("id") == "IDC_ViewToolBox");
+            Dictionary<string, string> onTab = Widgets(Under(viewTab));
             Dictionary<string, string> actors = Actors();
             Dictionary<string, (int action, int flag)> table = Table();
             Type[] framework;
@@ -190,7 +142,7 @@ namespace Hsl.Tests
             Assert.Equal((53326, 53327), (table["ZoomInc"].action, table["ZoomDec"].action));
 
             Assert.True(Run(table["ViewOutline"].action));
-            Assert.Contains("SetActiveLayout(1, False)", site.Calls);
+            Assert.Contains("SetActiveLayout(1, False)", site.Said);
             Assert.True(Run(table["ToggleRuler"].action));
             Assert.True(proxy.GetUIHelper().IsCheckedAction(table["ToggleRuler"].action));
             Assert.True(proxy.IsUseRuler());
@@ -207,11 +159,11 @@ namespace Hsl.Tests
         [Fact]
         public void Insert_memo_gives_the_working_slide_a_comment_for_the_comment_panes_tree()
         {
-            XmlElement toolTab = Frame().Single(e => e.GetAttribute("id") == "IDC_ToolToolBox");
-            Assert.Equal("Button", Widgets(Elements(toolTab))["MemoWorkspace"]);
+            XmlElement toolTab = Frame.Single(e => e.GetAttribute("id") == "IDC_ToolToolBox");
+            Assert.Equal("Button", Widgets(Under(toolTab))["MemoWorkspace"]);
             Assert.Equal("CommentWorkspaceActor", Actors()["MemoWorkspace"]);
             Assert.NotNull(Program.GetType("Hsl.Actor.Tool.CommentWorkspaceActor"));
-            XmlElement tree = Pane("hshow_comment_ws.xml").Single(e => e.GetAttribute("id") == "IDC_CommentTreeView");
+            XmlElement tree = Under(Pane("hshow_comment_ws.xml")).Single(e => e.GetAttribute("id") == "IDC_CommentTreeView");
             Assert.Equal("CommentTreeView", tree.GetAttribute("command"));
             Assert.Equal("", Actors()["CommentTreeView"]);
             Assert.NotNull(Program.GetType("Hsl.Updater.Workspace.CommentTreeViewUpdater"));
@@ -233,12 +185,12 @@ namespace Hsl.Tests
         [Fact]
         public void The_status_bar_shows_the_add_on_count_and_the_selection_pane_moves_the_selected_object()
         {
-            XmlElement statusBar = Frame().Single(e => e.GetAttribute("id") == "IDC_StatusBar");
-            Assert.Equal("Label", Widgets(Elements(statusBar))["StatusBarAddOnCount"]);
+            XmlElement statusBar = Frame.Single(e => e.GetAttribute("id") == "IDC_StatusBar");
+            Assert.Equal("Label", Widgets(Under(statusBar))["StatusBarAddOnCount"]);
             Assert.Equal("", Actors()["StatusBarAddOnCount"]);
             Assert.NotNull(Program.GetType("Hsl.Updater.StatusBar.StatusBarAddOnCountUpdater"));
 
-            Dictionary<string, string> pane = Widgets(Pane("hshow_object_selection_ws.xml"));
+            Dictionary<string, string> pane = Widgets(Under(Pane("hshow_object_selection_ws.xml")));
             Assert.Equal(("Button", "Button"), (pane["SelectionObjectListMoveUP"], pane["SelectionObjectListMoveDOWN"]));
             Assert.Equal(("HslActor", "HslActor"), (Actors()["SelectionObjectListMoveUP"], Actors()["SelectionObjectListMoveDOWN"]));
 

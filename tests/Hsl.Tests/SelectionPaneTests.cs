@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using HslAppModule;
@@ -13,13 +12,10 @@ namespace Hsl.Tests
     /// reversed, each one's caption, hidden and locked flags) and a pick there as
     /// SelectObjectListActor hands it on (SelectObjectListActor.cs:28, :38-49).
     /// </summary>
-    public class SelectionPaneTests : IDisposable
+    public class SelectionPaneTests : NewPresentation
     {
-        private readonly HslFrameProxy proxy = HslAppProxy.GetInstance().CreateNewFrame();
-
         public SelectionPaneTests()
         {
-            proxy.NewDocument();
             HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionInsertTextBox);
             using (var shape = new TalretecParameterSet(0))
             using (TalretecAction insert = HslActionManager.GetInstance().CreateAction(proxy.GetMarker(), HslActionManager.ActionInsertShape))
@@ -27,11 +23,6 @@ namespace Hsl.Tests
                 shape.SetItemSet(HslActionManager.InsertShapeItem, new TalretecParameterSet(0));
                 insert.Execute(shape);
             }
-        }
-
-        public void Dispose()
-        {
-            HslAppProxy.GetInstance().DestroyFrame(proxy);
         }
 
         private HslWSSelectObjectBase Pane() => new HslWSSelectObjectBase(proxy.GetWorkspaceManager().GetSelectObjectBase());

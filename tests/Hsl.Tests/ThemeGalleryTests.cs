@@ -1,16 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml;
 using HslAppModule;
-using Talretec.Controls.Manager;
 using Talretec.Controls.Widgets;
 using Talretec.Frame.UxXml;
-using Talretec.Util;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hsl.Tests.Shared;
 
 namespace Hsl.Tests
 {
@@ -25,29 +23,8 @@ namespace Hsl.Tests
     /// A pick runs the item's group and index (ThemeColorListActor, ThemeFontListActor) through the
     /// action of a slide with one master (ThemeListActor.cs:141, :208).
     /// </summary>
-    public class ThemeGalleryTests : IDisposable
+    public class ThemeGalleryTests : NewPresentation
     {
-        private static readonly Assembly Program = typeof(HslCommandParser).Assembly;
-        private readonly HslFrameProxy proxy = HslAppProxy.GetInstance().CreateNewFrame();
-
-        public ThemeGalleryTests()
-        {
-            proxy.NewDocument();
-        }
-
-        public void Dispose()
-        {
-            HslAppProxy.GetInstance().DestroyFrame(proxy);
-        }
-
-        private static XmlNode Frame()
-        {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var paths = new PathManager();
-            paths.Init(null, "hoffice", "120", "HShow");
-            return XmlUtil.CreateXmlNodeByFilePath(paths.FrameUxXmlFilePath);
-        }
-
         /// <summary>The gallery's groups: the scheme kinds that have schemes, in the order its updater adds them.</summary>
         private static List<int> Groups(Func<int, int> count, params int[] order) => order.Where(type => count(type) > 0).ToList();
 
@@ -68,7 +45,7 @@ namespace Hsl.Tests
         [Fact]
         public void The_theme_colour_and_font_galleries_list_their_schemes_select_the_documents_and_a_pick_becomes_the_documents()
         {
-            XmlElement[] frame = Frame().SelectNodes("descendant::*").Cast<XmlElement>().ToArray();
+            XmlElement[] frame = Frame.ToArray();
             XmlElement colors = frame.Single(n => n.GetAttribute("command") == "ThemeColorLinear"), fonts = frame.Single(n => n.GetAttribute("command") == "ThemeFontLinear");
             Assert.Equal((ElementName.Linear, ElementName.VertScroll, "IDC_ThemeColorList", "ThemeColorButton"),
                 (colors.Name, colors.ParentNode.Name, ((XmlElement)colors.ParentNode).GetAttribute("id"), ((XmlElement)colors.ParentNode.ParentNode).GetAttribute("command")));

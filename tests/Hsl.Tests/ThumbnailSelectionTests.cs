@@ -1,4 +1,3 @@
-using System;
 using Hsl.Constant;
 using Hsl.Controls.Widget;
 using HslAppModule;
@@ -11,19 +10,11 @@ namespace Hsl.Tests
     /// of updates as its constructor does, HslThumbnailView.cs:73-75), read by SetSelectPage
     /// (:1461) on each update, and a click on a thumbnail handed on by View_ExecuteAddSelectPage (:98).
     /// </summary>
-    public class ThumbnailSelectionTests : IDisposable
+    public class ThumbnailSelectionTests : NewPresentation
     {
-        private readonly HslFrameProxy proxy = HslAppProxy.GetInstance().CreateNewFrame();
-
         public ThumbnailSelectionTests()
         {
-            proxy.NewDocument();
             HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionInsertSlide);
-        }
-
-        public void Dispose()
-        {
-            HslAppProxy.GetInstance().DestroyFrame(proxy);
         }
 
         /// <summary>HslThumbnailView's update site: UpdateChangePage queues the update that selects the pages.</summary>

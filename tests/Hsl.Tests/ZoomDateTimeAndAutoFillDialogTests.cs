@@ -20,20 +20,8 @@ namespace Hsl.Tests
     /// actors give the dialogs and read back from them, as HslDlgActor.OnPopup hands the sets over
     /// (the WPF dialogs themselves do not load here).
     /// </summary>
-    public class ZoomDateTimeAndAutoFillDialogTests : IDisposable
+    public class ZoomDateTimeAndAutoFillDialogTests : NewPresentation
     {
-        private readonly HslFrameProxy proxy = HslAppProxy.GetInstance().CreateNewFrame();
-
-        public ZoomDateTimeAndAutoFillDialogTests()
-        {
-            proxy.NewDocument();
-        }
-
-        public void Dispose()
-        {
-            HslAppProxy.GetInstance().DestroyFrame(proxy);
-        }
-
         // DateTimeFormatDlg_HShow.ItemId and TableAutoFillDlg.ItemId (the dialogs are internal to the program).
         private const int Format = 0, AutoUpdate = 1, Calendar = 2, Language = 5;
         private const int ConfigFiles = 0, Group = 4, Item = 5;

@@ -1,11 +1,11 @@
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using HwordAppModule;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hword.Tests.Shared;
 
 namespace Hword.Tests
 {
@@ -16,18 +16,6 @@ namespace Hword.Tests
     /// </summary>
     public class CommandTableTests
     {
-        private static HwordCommand Configured(string name)
-        {
-            HwordCommand command = HwordCommand.Create(name);
-            HwordCommandManager.Configure(command);
-            return command;
-        }
-
-        private static string Root([CallerFilePath] string path = null)
-        {
-            return Path.Combine(Path.GetDirectoryName(path), "..", "..");
-        }
-
         [Theory]
         [InlineData("FontDlg", "FontDlg")]
         [InlineData("ParaDlg", "ParaDlg")]

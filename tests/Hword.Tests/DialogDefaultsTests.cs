@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Xml;
 using Hword.Actor;
@@ -13,6 +12,7 @@ using HwordDefine.Default;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hword.Tests.Shared;
 
 namespace Hword.Tests
 {
@@ -41,11 +41,6 @@ namespace Hword.Tests
             { "RubyTextDlg", new long[] { 18 } },
             { "MultiLevelListDlg", new long[] { 9 } },
         };
-
-        private static string Root([CallerFilePath] string path = null)
-        {
-            return Path.Combine(Path.GetDirectoryName(path), "..", "..");
-        }
 
         /// <summary>
         /// The commands of Hword_commands.xml with the actor each runs (its actor attribute, else
@@ -92,27 +87,6 @@ namespace Hword.Tests
             return (IParameterSetConverter)actorType.GetMethod("OnCreateParameterSetConverter", Instance).Invoke(actor, null);
         }
 
-        private static HwordCommand Configured(string name)
-        {
-            HwordCommand command = HwordCommand.Create(name);
-            HwordCommandManager.Configure(command);
-            return command;
-        }
-
-        private static HwordFrameProxy Frame(string path)
-        {
-            HwordFrameProxy frame = new HwordFrameProxy();
-            frame.SetDocument(new HwordDocProxy(path));
-            return frame;
-        }
-
-        private static TalretecParameterSet Defaults(HwordFrameProxy frame, HwordCommand command)
-        {
-            TalretecParameterSet set = new TalretecParameterSet(command.ParameterSetId);
-            Assert.True(frame.CreateAction(command.ActionId).GetDefault(set));
-            return set;
-        }
-
         /// <summary>
         /// Each dialog command's actor on its action's defaults as HwordDlgActor.OnPopup runs it:
         /// the converter's ToDlgSet (none: the dialog takes the engine's set) and OnUpdateDlgSet,
@@ -143,7 +117,7 @@ namespace Hword.Tests
 
         private static void RunDialogs()
         {
-            HwordFrameProxy frame = Frame("letter.hwdt");
+            HwordFrameProxy frame = Document("letter.hwdt");
             List<string> failures = new List<string>();
             foreach (Tuple<HwordCommand, Type> dialog in DialogCommands())
             {
@@ -183,8 +157,8 @@ namespace Hword.Tests
         public void A_documents_passwords_are_its_own_and_a_second_documents_open_empty()
         {
             HwordCommand command = Configured("DocPasswordDlg");
-            HwordFrameProxy first = Frame("letter.hwdt");
-            HwordFrameProxy second = Frame("memo.hwdt");
+            HwordFrameProxy first = Document("letter.hwdt");
+            HwordFrameProxy second = Document("memo.hwdt");
             TalretecParameterSet confirmed = new TalretecParameterSet(command.ParameterSetId);
             confirmed.SetString(HwordEngineSetId.HIDP_HWP_PASSWORD_PASSWORD_OPEN, "open");
             confirmed.SetString(HwordEngineSetId.HIDP_HWP_PASSWORD_PASSWORD_MODIFY, "modify");
@@ -235,7 +209,7 @@ namespace Hword.Tests
         {
             new HwordWaterMarkPreviewUtilProxy().SetWaterMarkPreviewUtilSite(new Gallery());
             HwordCommand dialog = Configured("WaterMarkDlg");
-            HwordFrameProxy frame = Frame("letter.hwdt");
+            HwordFrameProxy frame = Document("letter.hwdt");
             Assert.Equal(0, Defaults(frame, dialog).GetInt(512));
 
             // WaterMarkListActor: the list's only group, its second item (horizontal CONFIDENTIAL).
@@ -260,14 +234,14 @@ namespace Hword.Tests
             Assert.Equal(0, (int)properties.GetProperty(FrameProperty.PROPERTY_PATTER_FIIL_INDEX));
 
             // BackgroundFillTextureListActor reads the background, then runs the background fill.
-            HwordFrameProxy frame = Frame("letter.hwdt");
+            HwordFrameProxy frame = Document("letter.hwdt");
             Assert.NotNull(frame.GetUIHelper().GetParameterSet(ParameterType.BackgroundFill, -1, -1));
             TalretecParameterSet texture = new TalretecParameterSet(114);
             texture.SetInt(512, 2, 2);
             texture.SetString(520, "texture_1.png");
             Assert.True(frame.ExecuteAction(54417, texture));
             Assert.Equal("texture_1.png", frame.GetUIHelper().GetParameterSet(ParameterType.BackgroundFill, -1, -1).GetString(520));
-            Assert.Equal(string.Empty, Frame("memo.hwdt").GetUIHelper().GetParameterSet(ParameterType.BackgroundFill, -1, -1).GetString(520));
+            Assert.Equal(string.Empty, Document("memo.hwdt").GetUIHelper().GetParameterSet(ParameterType.BackgroundFill, -1, -1).GetString(520));
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using HwordAppModule;
@@ -9,6 +8,7 @@ using HwordDefine;
 using HwordDefine.Default;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hword.Tests.Shared;
 
 namespace Hword.Tests
 {
@@ -22,28 +22,16 @@ namespace Hword.Tests
     /// </summary>
     public class DialogOpenReadsTests
     {
-        private static string Root([CallerFilePath] string path = null)
-        {
-            return Path.Combine(Path.GetDirectoryName(path), "..", "..");
-        }
-
-        private static HwordFrameProxy Frame(string path)
-        {
-            HwordFrameProxy frame = new HwordFrameProxy();
-            frame.SetDocument(new HwordDocProxy(path));
-            return frame;
-        }
-
         [Fact]
         public void Doc_info_and_statistics_find_the_product_entries_and_the_documents_file()
         {
-            HwordFrameProxy frame = Frame(Path.Combine("docs", "letter.hwdt"));
+            HwordFrameProxy frame = Document(Path.Combine("docs", "letter.hwdt"));
             // DocInfoDlgActor.OnUpdateDlgSet: the creator is the fourth entry.
             string[] product = frame.GetUIHelper().GetProductInfo();
             Assert.Equal(4, product.Length);
             Assert.All(product, entry => Assert.False(string.IsNullOrEmpty(entry)));
             Assert.Equal(Path.Combine("docs", "letter.hwdt"), frame.GetDocument().GetLocalFilePath());
-            Assert.Equal(string.Empty, Frame(string.Empty).GetDocument().GetLocalFilePath());
+            Assert.Equal(string.Empty, Document(string.Empty).GetDocument().GetLocalFilePath());
         }
 
         [Fact]
@@ -52,7 +40,7 @@ namespace Hword.Tests
             // PasteSpecialDlgActor adds a format for each clipboard entry the engine reports.
             Assert.Empty(new CHwordEngineProxy().GetClipboardDatas());
             // MatchFieldDlg lists the data source's columns: a document without one has none.
-            Assert.Empty(Frame("letter.hwdt").GetDocument().GetMarker().GetAllMailMergeRealColumnNames());
+            Assert.Empty(Document("letter.hwdt").GetDocument().GetMarker().GetAllMailMergeRealColumnNames());
         }
 
         [Fact]
@@ -62,7 +50,7 @@ namespace Hword.Tests
             // HwordCoreDef.UnitType. Without the program's framework the unit is centimeters.
             string[] units = XDocument.Load(Path.Combine(Root(), "002_Hword", "UxXml", "Drameza2016", "Hword", "Dlg", "hword_config_dlg.xml"))
                 .Descendants().Single(c => (string)c.Attribute("id") == "IDC_COMBO_DefaultDisplayUnit").Elements().Select(d => (string)d.Attribute("caption")).ToArray();
-            HwordFrameProxy frame = Frame("letter.hwdt");
+            HwordFrameProxy frame = Document("letter.hwdt");
             object unit = frame.GetUIHelper().GetDefualtUnit();
             Assert.Equal("Centimeters", units[(int)unit - 1]);
             Assert.Equal(HwordCoreDef.UnitType.UNIT_CENTIMETER, (HwordCoreDef.UnitType)unit);
@@ -76,7 +64,7 @@ namespace Hword.Tests
             autoCorrect.SetInt(4, 2, Array.IndexOf(units, "Inches") + 1);
             set.SetItemSet(PS_EngineOption.PS_AutoCorrect, autoCorrect);
             Assert.True(frame.ExecuteAction(options.ActionId, set));
-            unit = Frame("memo.hwdt").GetUIHelper().GetDefualtUnit();
+            unit = Document("memo.hwdt").GetUIHelper().GetDefualtUnit();
             Assert.Equal("Inches", units[(int)unit - 1]);
             Assert.Equal(HwordCoreDef.UnitType.UNIT_INCH, (HwordCoreDef.UnitType)unit);
         }
@@ -110,7 +98,7 @@ namespace Hword.Tests
             {
                 TalretecOfficeModule.PathUtil.ProgramCulture = () => "en-US";
                 new HwordWaterMarkPreviewUtilProxy().SetWaterMarkPreviewUtilSite(new Gallery());
-                Assert.True(HwordFrameWidgetEventHandleHelper.OnGroupItemSelected(Frame("letter.hwdt"), WordDefine.ACT_BACKGROUND_VIEW_WATERMARK_SELECTED, 0, 1));
+                Assert.True(HwordFrameWidgetEventHandleHelper.OnGroupItemSelected(Document("letter.hwdt"), WordDefine.ACT_BACKGROUND_VIEW_WATERMARK_SELECTED, 0, 1));
             }
             finally
             {
@@ -132,7 +120,7 @@ namespace Hword.Tests
             HwordCommand sort = HwordCommand.Create("SortTextDlg");
             HwordCommandManager.Configure(sort);
             TalretecParameterSet set = new TalretecParameterSet(sort.ParameterSetId);
-            Assert.True(Frame("letter.hwdt").CreateAction(sort.ActionId).GetDefault(set));
+            Assert.True(Document("letter.hwdt").CreateAction(sort.ActionId).GetDefault(set));
             foreach (int[] keysAndNames in new[] { new[] { PS_SortText.PS_FieldNameArray, PS_SortText.PS_SortKeyNameArray }, new[] { 514, PS_SortText.PI_NextNameArray } })
             {
                 TalretecParameterArray keys = set.GetItemArray(keysAndNames[0]);

@@ -8,6 +8,7 @@ using Talretec.Office.Dlg;
 using Talretec.Office.Dlg.Rtf_Dlg;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hword.Tests.Shared;
 
 namespace Hword.Tests
 {
@@ -20,43 +21,15 @@ namespace Hword.Tests
     /// run here, on the engine frame HwordFrame.CreateAction and ExecuteSetAction hand the
     /// command's action to, and the reads they make are made as the code makes them.
     /// </summary>
-    public class DocInfoFontSizeSharedSetsZoomAndPagesTests : IDisposable
+    public class DocInfoFontSizeSharedSetsZoomAndPagesTests : InTempFolder
     {
         private const BindingFlags Instance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-
-        public DocInfoFontSizeSharedSetsZoomAndPagesTests()
-        {
-            Directory.CreateDirectory(folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(folder, true);
-        }
 
         private HwordFrameProxy Open(params string[] lines)
         {
             string path = Path.Combine(folder, "notes.txt");
             File.WriteAllLines(path, lines);
-            HwordFrameProxy frame = new HwordFrameProxy();
-            frame.SetDocument(new HwordAppProxy(null, null, null, null, null, null).OpenDocument(path, 0, 0));
-            return frame;
-        }
-
-        private static HwordCommand Command(string name)
-        {
-            HwordCommand command = HwordCommand.Create(name);
-            HwordCommandManager.Configure(command);
-            return command;
-        }
-
-        private static TalretecParameterSet Defaults(HwordFrameProxy frame, string name)
-        {
-            HwordCommand command = Command(name);
-            TalretecParameterSet set = new TalretecParameterSet(command.ParameterSetId);
-            Assert.True(frame.CreateAction(command.ActionId).GetDefault(set));
-            return set;
+            return Shared.Open(path);
         }
 
         /// <summary>
@@ -66,7 +39,7 @@ namespace Hword.Tests
         {
             Type type = typeof(HwordApp).Assembly.GetType(actorName, true);
             object actor = Activator.CreateInstance(type, true);
-            typeof(HwordActor).GetProperty("SetId", Instance).SetValue(actor, Command(command).ParameterSetId);
+            typeof(HwordActor).GetProperty("SetId", Instance).SetValue(actor, Configured(command).ParameterSetId);
             return (IParameterSetConverter)type.GetMethod("OnCreateParameterSetConverter", Instance).Invoke(actor, null);
         }
 
@@ -84,7 +57,7 @@ namespace Hword.Tests
             dlg.SetString((long)DocInfoDlg_HShow.ItemId.IDC_Company, "Acme");
             dlg.SetString((long)DocInfoDlg_HShow.ItemId.IDC_Subject, "Minutes");
             dlg.SetString((long)DocInfoDlg_HShow.ItemId.IDC_Title, "Weekly");
-            Assert.True(frame.ExecuteAction(Command("DocInfoDlg").ActionId, converter.ToEngineSet(dlg)));
+            Assert.True(frame.ExecuteAction(Configured("DocInfoDlg").ActionId, converter.ToEngineSet(dlg)));
             TalretecParameterSet statistics = converter.ToDlgSet(Defaults(frame, "DocStatisticsDlg"));
             Assert.Equal(new[] { "Acme", "Minutes", "Weekly" }, new[] { DocInfoDlg_HShow.ItemId.IDC_Company, DocInfoDlg_HShow.ItemId.IDC_Subject, DocInfoDlg_HShow.ItemId.IDC_Title }
                 .Select(id => statistics.GetString((long)id)));
@@ -126,7 +99,7 @@ namespace Hword.Tests
             IParameterSetConverter converter = Converter("Hword.Actor.Format.FontDlgActor", "FontDlg");
             TalretecParameterSet dlg = converter.ToDlgSet(Defaults(frame, "FontDlg"));
             dlg.SetFloat(1, 10, 14f);
-            Assert.True(frame.ExecuteAction(Command("FontDlg").ActionId, converter.ToEngineSet(dlg)));
+            Assert.True(frame.ExecuteAction(Configured("FontDlg").ActionId, converter.ToEngineSet(dlg)));
             Assert.Equal(280, helper.GetCurrentFontSize());
 
             // FontSizeComboActor: 12 pt typed in the box runs 55403 on its defaults.
@@ -144,18 +117,18 @@ namespace Hword.Tests
             HwordFrameProxy frame = Open("Text");
             TalretecParameterSet font = Defaults(frame, "FontDetailsDlg");
             font.SetString(514, "Courier New");
-            Assert.True(frame.ExecuteAction(Command("FontDetailsDlg").ActionId, font));
+            Assert.True(frame.ExecuteAction(Configured("FontDetailsDlg").ActionId, font));
             Assert.Equal("Courier New", frame.GetUIHelper().GetCurrentFont());
 
             TalretecParameterSet margins = Defaults(frame, "MarginUserDefineDlg");
             margins.SetInt(514, 2000);
-            Assert.True(frame.ExecuteAction(Command("MarginUserDefineDlg").ActionId, margins));
+            Assert.True(frame.ExecuteAction(Configured("MarginUserDefineDlg").ActionId, margins));
             Assert.Equal(new[] { 2000, 2000 }, new[] { Defaults(frame, "SetupPaperDlg").GetInt(514), Defaults(frame, "PageMarginDlg").GetInt(514) });
 
             // HyphenationDlgActor's Auto: the set with item 512 on.
             TalretecParameterSet hyphenation = Defaults(frame, "HyphenationAuto");
             hyphenation.SetInt(512, 1);
-            Assert.True(frame.ExecuteAction(Command("HyphenationAuto").ActionId, hyphenation));
+            Assert.True(frame.ExecuteAction(Configured("HyphenationAuto").ActionId, hyphenation));
             Assert.Equal(1, Defaults(frame, "HyphenationDlg").GetInt(512));
 
             HwordFrameProxy other = Open("Other");
@@ -188,7 +161,7 @@ namespace Hword.Tests
             Assert.True(frame.ExecuteAction(54018, pick));
             Assert.Equal("200%", ZoomList());
             Type converter = typeof(HwordApp).Assembly.GetType("Hword.Actor.View.ZoomDlgActor+ZoomDlgParameterSetConverter", true);
-            IParameterSetConverter zoom = (IParameterSetConverter)Activator.CreateInstance(converter, Instance, null, new object[] { 0, Command("ZoomDlg").ParameterSetId }, null);
+            IParameterSetConverter zoom = (IParameterSetConverter)Activator.CreateInstance(converter, Instance, null, new object[] { 0, Configured("ZoomDlg").ParameterSetId }, null);
             Assert.Equal(200f, zoom.ToDlgSet(Defaults(frame, "ZoomDlg")).GetFloat(1));
             // The status bar's zoom button and slider read the zoom action's set (ZoomDlgUpdater).
             TalretecParameterSet view = new TalretecParameterSet(33);

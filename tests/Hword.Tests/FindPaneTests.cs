@@ -5,6 +5,7 @@ using System.Linq;
 using HwordAppModule;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hword.Tests.Shared;
 
 namespace Hword.Tests
 {
@@ -14,20 +15,8 @@ namespace Hword.Tests
     /// enumerates, or reports that nothing was found when the count is 0; a result picked moves
     /// the selection there.
     /// </summary>
-    public class FindPaneTests : IDisposable
+    public class FindPaneTests : InTempFolder
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-
-        public FindPaneTests()
-        {
-            Directory.CreateDirectory(folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(folder, true);
-        }
-
         private static FindReplace Find(HwordFrameProxy frame, string text, uint option)
         {
             TalretecParameterSet findSet = new TalretecParameterSet(9);
@@ -41,13 +30,6 @@ namespace Hword.Tests
             find.EnumFoundRange();
             find.UpdateFoundRangeIndex();
             return find;
-        }
-
-        private static HwordFrameProxy Open(string path, int attributes = 0)
-        {
-            HwordFrameProxy frame = new HwordFrameProxy();
-            frame.SetDocument(new HwordAppProxy(null, null, null, null, null, null).OpenDocument(path, 0, attributes));
-            return frame;
         }
 
         /// <summary>
@@ -97,11 +79,6 @@ namespace Hword.Tests
             // A new document from the blank template has no text to find.
             HwordFrameProxy blank = Open(Path.Combine(Root(), "002_Hword", "Hword", "Docx", "en-US", "Normal.hwdt"), 1);
             Assert.Equal(0, Find(blank, "budget", 0).GetFoundRangeCount());
-        }
-
-        private static string Root([System.Runtime.CompilerServices.CallerFilePath] string path = null)
-        {
-            return Path.Combine(Path.GetDirectoryName(path), "..", "..");
         }
     }
 }

@@ -12,6 +12,7 @@ using HwordAppModule;
 using HwordDefine;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hword.Tests.Shared;
 using static Hword.Tests.ShapeAndPaneListTests;
 
 namespace Hword.Tests

@@ -8,6 +8,7 @@ using HwordAppModule;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hword.Tests.Shared;
 
 namespace Hword.Tests
 {
@@ -18,27 +19,8 @@ namespace Hword.Tests
     /// wildcards (FindWS.FindKeyword). The windows are WPF: the engine steps the program's code
     /// takes are run here, with its converters.
     /// </summary>
-    public class RecipientListTextSaveAndWildcardTests : IDisposable
+    public class RecipientListTextSaveAndWildcardTests : InTempFolder
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-
-        public RecipientListTextSaveAndWildcardTests()
-        {
-            Directory.CreateDirectory(folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(folder, true);
-        }
-
-        private static HwordFrameProxy Open(string path)
-        {
-            HwordFrameProxy frame = new HwordFrameProxy();
-            frame.SetDocument(new HwordAppProxy(null, null, null, null, null, null).OpenDocument(path, 0, 0));
-            return frame;
-        }
-
         private static FindReplace Find(HwordFrameProxy frame, string text, uint option)
         {
             TalretecParameterSet findSet = new TalretecParameterSet(9);
@@ -63,8 +45,7 @@ namespace Hword.Tests
 
             string list = Path.Combine(folder, "recipients.csv");
             File.WriteAllText(list, "First Name,Last Name,City\nAnn,Lee,Paris\n\"Smith, John\",Doe,Rome\n");
-            HwordFrameProxy frame = new HwordFrameProxy();
-            frame.SetDocument(new HwordDocProxy("letter.docx"));
+            HwordFrameProxy frame = Document("letter.docx");
             HwordMarkerProxy marker = frame.GetDocument().GetMarker();
 
             // The Data Link Attribute dialog's test finds the list's one table.

@@ -13,6 +13,7 @@ using HwordAppModule;
 using HwordDefine.Default;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hword.Tests.Shared;
 
 namespace Hword.Tests
 {
@@ -65,13 +66,6 @@ namespace Hword.Tests
         private static string ThisFile([System.Runtime.CompilerServices.CallerFilePath] string path = null)
         {
             return path;
-        }
-
-        internal static HwordFrameProxy Document()
-        {
-            HwordFrameProxy frame = new HwordFrameProxy();
-            frame.SetDocument(new HwordDocProxy("letter.hwdt"));
-            return frame;
         }
 
         private sealed class ArrowStart : ArrowStyleStartActor

@@ -6,6 +6,7 @@ using HwordAppModule;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hword.Tests.Shared;
 
 namespace Hword.Tests
 {
@@ -18,20 +19,6 @@ namespace Hword.Tests
     /// </summary>
     public class UpdaterReadsTests
     {
-        private static HwordFrameProxy Frame()
-        {
-            HwordFrameProxy frame = new HwordFrameProxy();
-            frame.SetDocument(new HwordDocProxy("letter.hwdt"));
-            return frame;
-        }
-
-        private static HwordCommand Configured(string name)
-        {
-            HwordCommand command = HwordCommand.Create(name);
-            HwordCommandManager.Configure(command);
-            return command;
-        }
-
         private sealed class FontActor : FontDlgActor
         {
             public FontActor(int setId)
@@ -55,7 +42,7 @@ namespace Hword.Tests
         [Fact]
         public void The_font_box_shows_the_face_at_the_insertion_point_and_the_one_the_font_dialog_sets()
         {
-            HwordFrameProxy frame = Frame();
+            HwordFrameProxy frame = Document();
             // FontNameComboUpdater.OnUpdate: the combo's text, then its Length for the type icon.
             Assert.Equal("Times New Roman", frame.GetUIHelper().GetCurrentFont());
 
@@ -77,7 +64,7 @@ namespace Hword.Tests
         [Fact]
         public void The_form_field_items_show_none_where_the_selection_holds_no_form_field()
         {
-            HwordMarkerProxy marker = Frame().GetDocument().GetMarker();
+            HwordMarkerProxy marker = Document().GetDocument().GetMarker();
             // ShowFormCheckBoxDlgUpdater shows its item for 0, ShowFormDDListDlgUpdater for 1,
             // ShowFormTextInputDlgUpdater for 2.
             int type = (int)marker.GetFFDataType();
@@ -88,7 +75,7 @@ namespace Hword.Tests
         [Fact]
         public void The_hyphenation_checks_show_the_documents_automatic_hyphenation()
         {
-            HwordFrameProxy frame = Frame();
+            HwordFrameProxy frame = Document();
             int item = (int)ParameterItemType.PI_DO_AUTO_HYPHENATION;
             // HyphenationNoneUpdater and HyphenationAutoUpdater: an absent item counts as 0, None.
             TalretecParameterSet properties = frame.GetDocument().GetMarker().GetStatusManagerProxy().GetDocPropertiesSetHandlerProxy().GetDocPropertiesSet();
@@ -109,7 +96,7 @@ namespace Hword.Tests
             Assert.True(frame.ExecuteAction(none.ActionId, off));
             Assert.Equal(0, properties.GetUInt(item));
 
-            Assert.False(Frame().GetDocument().GetMarker().GetStatusManagerProxy().GetDocPropertiesSetHandlerProxy().GetDocPropertiesSet().ItemExist(item));
+            Assert.False(Document().GetDocument().GetMarker().GetStatusManagerProxy().GetDocPropertiesSetHandlerProxy().GetDocPropertiesSet().ItemExist(item));
         }
 
         /// <summary>
@@ -119,12 +106,12 @@ namespace Hword.Tests
         [Fact]
         public void Lists_and_texts_kept_by_no_one_are_empty_and_none_stays_none()
         {
-            HwordMarkerProxy marker = Frame().GetDocument().GetMarker();
+            HwordMarkerProxy marker = Document().GetDocument().GetMarker();
             // ReviewersButtonUpdater and AllReviewersActor take the list's Length.
             Assert.Equal(string.Empty, marker.GetTrackChangeAuthorList());
             Assert.Empty(marker.GetAllMailMergeColumnNames());
-            Assert.IsType<List<string>>(new HwordSpellingHelper(Frame()).GetSuggestionWordList());
-            Assert.Empty(new HwordSpellingHelper(Frame()).GetSuggestionWordList());
+            Assert.IsType<List<string>>(new HwordSpellingHelper(Document()).GetSuggestionWordList());
+            Assert.Empty(new HwordSpellingHelper(Document()).GetSuggestionWordList());
 
             // BasicAction converts Hangul until the marker gives none; the translate pane disables
             // its combos while the service gives no languages.
