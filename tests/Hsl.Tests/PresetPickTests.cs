@@ -244,6 +244,27 @@ namespace Hsl.Tests
             Assert.Equal(-1, helper.GetPictrueArtEffectIndex());
         }
 
+        /// <summary>
+        /// Table > Cell margins: CellMarginsListActor runs each item's own action with no set, the selected table keeps
+        /// it and CellMarginsListUpdater selects it (Normal, item 0, before any pick).
+        /// </summary>
+        [Fact]
+        public void A_cell_margins_pick_runs_its_action_and_the_cell_margins_list_selects_it()
+        {
+            using (var table = new TalretecParameterSet(0))
+            {
+                table.SetUInt(28672, 9, 2);
+                table.SetUInt(28673, 9, 2);
+                Run(HslActionManager.ActionInsertTable, table);
+            }
+            Assert.Equal(0, helper.GetCellMarginIndex());
+            object actor = NewActor("CellMarginsListActor");
+            int last = Items(Widgets(Frame, "CellMarginsList").Single()).Count - 1;
+            Assert.Null(Call<TalretecParameterSet>(actor, "OnGetParameterSet", 0, last));
+            Run(Call<int>(actor, "OnGetActionId", 0, last), null);
+            Assert.Equal(last, helper.GetCellMarginIndex());
+        }
+
         /// <summary>The memo colour and opacity lists: the pick reaches the list's action and is the document's, which MemoBackgroundListUpdater and MemoOpacityListUpdater select whatever is selected.</summary>
         [Fact]
         public void A_memo_colour_or_opacity_pick_is_the_documents_and_the_memo_lists_select_it()
