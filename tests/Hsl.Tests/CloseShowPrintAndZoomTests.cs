@@ -184,6 +184,16 @@ namespace Hsl.Tests
                 zip.CreateEntry("word/document.xml");
             Assert.Equal(-1, frame.OpenDocument(other, null, false, false, false));
 
+            // Nor is a presentation package whose slide is not well-formed XML.
+            string broken = Path.ChangeExtension(binary, ".broken.pptx");
+            files.Add(broken);
+            using (var zip = System.IO.Compression.ZipFile.Open(broken, System.IO.Compression.ZipArchiveMode.Create))
+            using (var writer = new StreamWriter(zip.CreateEntry("ppt/slides/slide1.xml").Open()))
+                writer.Write("<p:sld><a:t>Q&A</a:t></p:sld>");
+            byte[] brokenContent = File.ReadAllBytes(broken);
+            Assert.Equal(-1, frame.OpenDocument(broken, null, false, false, false));
+            Assert.Equal(brokenContent, File.ReadAllBytes(broken));
+
             list.SetString(0, empty);
             Assert.True(Run(null, HslAID.HSLAID_OPEN_DOCUMENT, set));
             Assert.Equal((empty, 1), (frame.GetDocumentPath(), frame.GetSlidePageCount()));

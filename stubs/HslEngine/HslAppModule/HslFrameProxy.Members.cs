@@ -494,8 +494,8 @@ namespace HslAppModule
     }
 
     /// <summary>
-    /// Whether the stand-in reads filePath: an Open XML presentation package (parts under ppt/),
-    /// or an empty file (a new presentation made in its place). For any other file the program is
+    /// Whether the stand-in reads filePath: an Open XML presentation package (parts under ppt/,
+    /// its presentation and slide parts well-formed XML), or an empty file (a new presentation made in its place). For any other file the program is
     /// told, through the framework the engine was handed, that the file can't be read
     /// (IDS_FILE_READERROR).
     /// </summary>
@@ -507,10 +507,16 @@ namespace HslAppModule
         if (new FileInfo(filePath).Length == 0)
           return true;
         using (ZipArchive zip = ZipFile.OpenRead(filePath))
+        {
           isReadable = zip.Entries.Any(entry => entry.FullName.StartsWith("ppt/", StringComparison.OrdinalIgnoreCase));
+          foreach (ZipArchiveEntry entry in zip.Entries.Where(entry => entry.FullName.Equals("ppt/presentation.xml", StringComparison.OrdinalIgnoreCase) || entry.FullName.StartsWith("ppt/slides/slide", StringComparison.OrdinalIgnoreCase)))
+            using (Stream stream = entry.Open())
+              XDocument.Load(stream);
+        }
       }
-      catch (Exception e) when (e is InvalidDataException || e is IOException || e is UnauthorizedAccessException)
+      catch (Exception e) when (e is InvalidDataException || e is IOException || e is UnauthorizedAccessException || e is System.Xml.XmlException)
       {
+        isReadable = false;
       }
       Talretec.Controls.Framework framework = HslAppProxy.GetInstance().Framework as Talretec.Controls.Framework;
       if (!isReadable && framework != null && framework.Engine != null && framework.Engine.StringManager != null)
