@@ -102,7 +102,10 @@ namespace Hsl.Tests
         {
             XmlElement pane = Pane("hshow_object_property_ws.xml");
             string sources = string.Concat(Directory.GetFiles(Path.Combine(FrameDescriptionTests.Source, "Updater"), "*.cs", SearchOption.AllDirectories).Select(File.ReadAllText));
-            var panels = Under(pane).Where(n => n.GetAttribute("updater") != "" || (n.Name == "Linear" || n.Name == "Grid" || n.Name == "Tab") && n.GetAttribute("command") != "").ToList();
+            // With the Shape and Text tool boxes' gradient and overlay lists, whose Linears show one group or both.
+            string[] framePanels = { "FillGradationLinear", "TextFillGradationLinear", "ShapeFillOverlayLinear" };
+            Assert.Equal(framePanels.Length, Frame.Count(n => n.Name == "Linear" && framePanels.Contains(n.GetAttribute("command"))));
+            var panels = Under(pane).Concat(Frame.Where(n => framePanels.Contains(n.GetAttribute("command")))).Where(n => n.GetAttribute("updater") != "" || (n.Name == "Linear" || n.Name == "Grid" || n.Name == "Tab") && n.GetAttribute("command") != "").ToList();
             Assert.True(panels.Count > 30);
             foreach (XmlElement panel in panels)
             {
