@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using Hword.Actor;
 using HwordAppModule;
 using Talretec.Office.Dlg;
 using Talretec.Office.Dlg.Rtf_Dlg;
@@ -30,17 +29,6 @@ namespace Hword.Tests
             string path = Path.Combine(folder, "notes.txt");
             File.WriteAllLines(path, lines);
             return Shared.Open(path);
-        }
-
-        /// <summary>
-        /// The converter the actor's OnCreateParameterSetConverter gives for its command's set.
-        /// </summary>
-        private static IParameterSetConverter Converter(string actorName, string command)
-        {
-            Type type = typeof(HwordApp).Assembly.GetType(actorName, true);
-            object actor = Activator.CreateInstance(type, true);
-            typeof(HwordActor).GetProperty("SetId", Instance).SetValue(actor, Configured(command).ParameterSetId);
-            return (IParameterSetConverter)type.GetMethod("OnCreateParameterSetConverter", Instance).Invoke(actor, null);
         }
 
         [Fact]

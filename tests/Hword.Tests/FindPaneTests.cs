@@ -17,7 +17,7 @@ namespace Hword.Tests
     /// </summary>
     public class FindPaneTests : InTempFolder
     {
-        private static FindReplace Find(HwordFrameProxy frame, string text, uint option)
+        internal static FindReplace Find(HwordFrameProxy frame, string text, uint option)
         {
             TalretecParameterSet findSet = new TalretecParameterSet(9);
             findSet.SetString(512, text);

@@ -2,12 +2,12 @@ using System;
 using System.IO;
 using System.IO.Packaging;
 using System.Linq;
-using System.Reflection;
 using System.Xml.Linq;
 using HwordAppModule;
 using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hword.Tests.FindPaneTests;
 using static Hword.Tests.Shared;
 
 namespace Hword.Tests
@@ -21,23 +21,11 @@ namespace Hword.Tests
     /// </summary>
     public class RecipientListTextSaveAndWildcardTests : InTempFolder
     {
-        private static FindReplace Find(HwordFrameProxy frame, string text, uint option)
-        {
-            TalretecParameterSet findSet = new TalretecParameterSet(9);
-            findSet.SetString(512, text);
-            findSet.SetUInt(513, 8, (int)option);
-            Assert.True(frame.ExecuteAction(53800, findSet));
-            FindReplace find = frame.GetFindReplace(frame.GetDocument().GetMarker());
-            find.EnumFoundRange();
-            return find;
-        }
-
         [Fact]
         public void An_existing_csv_list_gives_insert_merge_field_its_columns_and_the_mailings_its_records()
         {
             // The Mailings tab's Use an Existing List runs the actor, which runs no action of its own.
-            HwordCommand command = HwordCommand.Create("OpenAnExistingListDlg");
-            HwordCommandManager.Configure(command);
+            HwordCommand command = Configured("OpenAnExistingListDlg");
             Assert.Equal(-1, command.ActionId);
             Assert.NotNull(typeof(HwordApp).Assembly.GetType("Hword.Actor.MailMerge.OpenAnExistingListDlgActor", true));
             Assert.Contains(FrameLayoutTests.Load(FrameLayoutTests.Paths.Value.FrameUxXmlFilePath).Descendants().Where(e => (string)e.Attribute("id") == "IDC_MailingsToolBox").Elements(),
@@ -72,15 +60,8 @@ namespace Hword.Tests
             Assert.Equal(1, marker.GetMailMergeActiveRecordIndex());
 
             // Edit Recipient List opens on the header and the records, through its actor's converter.
-            HwordCommand edit = HwordCommand.Create("EditRecipientListDlg");
-            HwordCommandManager.Configure(edit);
-            Type actorType = typeof(HwordApp).Assembly.GetType("Hword.Actor.MailMerge.EditRecipientListDlgActor", true);
-            object actor = Activator.CreateInstance(actorType, true);
-            typeof(Hword.Actor.HwordActor).GetProperty("SetId", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(actor, edit.ParameterSetId);
-            IParameterSetConverter converter = (IParameterSetConverter)actorType.GetMethod("OnCreateParameterSetConverter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(actor, null);
-            TalretecParameterSet defaults = new TalretecParameterSet(edit.ParameterSetId);
-            Assert.True(frame.CreateAction(edit.ActionId).GetDefault(defaults));
-            TalretecParameterSet dialog = converter.ToDlgSet(defaults);
+            IParameterSetConverter converter = Converter("Hword.Actor.MailMerge.EditRecipientListDlgActor", "EditRecipientListDlg");
+            TalretecParameterSet dialog = converter.ToDlgSet(Defaults(frame, "EditRecipientListDlg"));
             Assert.Equal("City", dialog.GetItemArray(0).GetString(2));
             Assert.Equal(2, dialog.GetItemArray(1).GetCount());
             Assert.Equal("Smith, John", dialog.GetItemArray(1).GetItemArray(1).GetString(0));

@@ -1,7 +1,10 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using Hword.Actor;
 using HwordAppModule;
+using Talretec.Office.Dlg;
 using TalretecParameterSetModule;
 using Xunit;
 
@@ -9,7 +12,7 @@ namespace Hword.Tests
 {
     /// <summary>
     /// The word processor's engine as the tests reach it: documents in frames of their own, the command
-    /// table's entries and the defaults of their actions, and the project's folder.
+    /// table's entries, the defaults of their actions and their actors' converters, and the project's folder.
     /// </summary>
     internal static class Shared
     {
@@ -52,6 +55,16 @@ namespace Hword.Tests
         }
 
         public static TalretecParameterSet Defaults(HwordFrameProxy frame, string name) => Defaults(frame, Configured(name));
+
+        /// <summary>The converter the actor's OnCreateParameterSetConverter gives for its command's set.</summary>
+        public static IParameterSetConverter Converter(string actorName, string command)
+        {
+            Type type = typeof(HwordApp).Assembly.GetType(actorName, true);
+            object actor = Activator.CreateInstance(type, true);
+            BindingFlags instance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            typeof(HwordActor).GetProperty("SetId", instance).SetValue(actor, Configured(command).ParameterSetId);
+            return (IParameterSetConverter)type.GetMethod("OnCreateParameterSetConverter", instance).Invoke(actor, null);
+        }
     }
 
     /// <summary>A folder of its own in the temp folder for each test of the class, deleted with what it holds.</summary>
