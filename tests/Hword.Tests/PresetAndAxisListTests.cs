@@ -80,8 +80,7 @@ namespace Hword.Tests
         /// </summary>
         private static T Joined<T>(T actor, string command, HwordFrameProxy document) where T : HwordActor
         {
-            HwordCommand configured = HwordCommand.Create(command);
-            HwordCommandManager.Configure(configured);
+            HwordCommand configured = Configured(command);
             typeof(HwordActor).GetProperty("ActionId", Any).SetValue(actor, configured.ActionId);
             int set = configured.ParameterSetId > 0 ? configured.ParameterSetId : document.CreateAction(configured.ActionId).GetSetId();
             typeof(HwordActor).GetProperty("SetId", Any).SetValue(actor, set);
@@ -270,9 +269,7 @@ namespace Hword.Tests
                 TalretecParameterSet axis = new TalretecParameterSet(40968), set = new TalretecParameterSet(0);
                 axis.SetUInt(item, 9, lastUnit);
                 set.SetItemSet(40968, axis);
-                HwordCommand configured = HwordCommand.Create(command);
-                HwordCommandManager.Configure(configured);
-                Assert.Equal(lastUnit, Kept(document, configured.ActionId, set).GetItemSet(40968).GetUInt(item));
+                Assert.Equal(lastUnit, Kept(document, Configured(command).ActionId, set).GetItemSet(40968).GetUInt(item));
             }
         }
     }

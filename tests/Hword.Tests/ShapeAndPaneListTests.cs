@@ -63,11 +63,6 @@ namespace Hword.Tests
             return Regex.Matches(code, pattern).Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToList();
         }
 
-        private static string ThisFile([System.Runtime.CompilerServices.CallerFilePath] string path = null)
-        {
-            return path;
-        }
-
         private sealed class ArrowStart : ArrowStyleStartActor
         {
             public TalretecParameterSet Set(int item) => OnGetParameterSet(0, item);
@@ -165,7 +160,7 @@ namespace Hword.Tests
         {
             XElement frame = Frame, pane = Pane;
             // The drawing model's line kinds (006 PenProperty.cs).
-            string model = File.ReadAllText(Path.Combine(Path.GetDirectoryName(ThisFile()), "..", "..", "006_Talretec", "src", "Talretec", "Model", "Drawing", "PenProperty.cs"));
+            string model = File.ReadAllText(Path.Combine(Root(), "006_Talretec", "src", "Talretec", "Model", "Drawing", "PenProperty.cs"));
             Func<string, int> members = name => Regex.Match(model, @"enum " + name + @"\s*\{([^}]*)\}").Groups[1].Value.Split(',').Count(m => m.Trim().Length > 0);
             var pairs = new[]
             {
