@@ -123,9 +123,8 @@ namespace HslAppModule
     /// <summary>Gives the document's theme the heading and body fonts of the font scheme of the set (a font gallery item's group at 28672 and index at 28673).</summary>
     internal bool ApplyFontScheme(TalretecParameterSet set)
     {
-      List<int> groups = GroupTypes(new[] { SchemeUser, SchemeDefault }, GetFontSchemeCount);
       int group = set != null && set.ItemExist(28672) ? set.GetUInt(28672) : -1, index = set != null && set.ItemExist(28673) ? set.GetUInt(28673) : -1;
-      if (group < 0 || group >= groups.Count || index < 0 || index >= GetFontSchemeCount(groups[group]))
+      if (GetFontSchemeName(group, index) == null)
         return false;
       m_ThemeFonts = new[] { DefaultFontSchemes[index][1], DefaultFontSchemes[index][2] };
       m_IsFontSchemeChanged = true;
