@@ -32,7 +32,7 @@ namespace HslAppModule
     /// <summary>The bullet and numbering galleries' actions, by which their updaters ask for their pick.</summary>
     internal const int ActionBulletList = 33836;
     internal const int ActionParaNumberList = 33835;
-    internal const int ActionArtEffect = 45650;
+    internal const int ActionArtEffect = (int)HsetCode.AI_SET_PICTURE_ART_EFFECT;
     /// <summary>The width lists' actions (outline, text outline, table border) and the width they send (LineParam.Id.Width, in 12700ths of a point, PenWidthStyleListActor).</summary>
     internal static readonly HashSet<int> PenWidthActions = new HashSet<int> { 45452, 45733, 33242 };
     internal const int PenWidthItem = 0x3101;
