@@ -21,9 +21,6 @@ namespace HslAppModule
       return true;
     }
 
-    /// <summary>The slides (document indexes) the running show shows: those not hidden, in order.</summary>
-    private readonly List<int> m_ShowPages = new List<int>();
-
     /// <summary>
     /// The show marker of a show from the slide startPage: its pages are the slides not hidden,
     /// named by their titles (the in-show slide list), then the empty page that ends the show,
@@ -31,22 +28,20 @@ namespace HslAppModule
     /// </summary>
     private unsafe void InitShowMarker(int startPage)
     {
-      m_ShowPages.Clear();
-      m_ShowPages.AddRange(Enumerable.Range(0, m_Pages.Count).Where(i => !IsSlideHide(i)));
+      List<int> showPages = Enumerable.Range(0, m_Pages.Count).Where(i => !IsSlideHide(i)).ToList();
       Show.IHslShowMarker* marker = GetShowMarker().GetNativeMarker();
       List<string> names = marker->GetLists().PageNames;
       names.Clear();
-      names.AddRange(m_ShowPages.Select(i => GetSlidePageTitle(i, false)));
-      int start = m_ShowPages.FindIndex(i => i >= startPage);
-      marker->PageCount = m_ShowPages.Count + 1;
-      marker->PageIndex = start >= 0 ? start : m_ShowPages.Count;
+      names.AddRange(showPages.Select(i => GetSlidePageTitle(i, false)));
+      int start = showPages.FindIndex(i => i >= startPage);
+      marker->PageCount = showPages.Count + 1;
+      marker->PageIndex = start >= 0 ? start : showPages.Count;
       marker->DocumentIndex = 0;
     }
 
     /// <summary>No show runs: the marker holds no page.</summary>
     private unsafe void ClearShowMarker()
     {
-      m_ShowPages.Clear();
       Show.IHslShowMarker* marker = GetShowMarker().GetNativeMarker();
       marker->GetLists().PageNames.Clear();
       marker->PageCount = 0;
