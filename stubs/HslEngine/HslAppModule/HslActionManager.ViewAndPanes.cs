@@ -1,12 +1,11 @@
 // Stand-in for the engine's action manager, continued: the View tab's views (outline, slide sorter,
-// notes) lay the frame out as the normal and master views do; its toggles (ruler, grid, guides,
+// notes, in s_ViewLayouts) lay the frame out as the normal and master views do; its toggles (ruler, grid, guides,
 // balloon tips) and its choices of one (colour type, view direction) keep the check the UI helper
 // reports for them, the ruler's also the frame's ruler; the record show's start opens the rehearsal
 // tool bar and starts its timer; the selection pane's move up and down move the selected object
 // one place in the working slide's order; Memo > Insert memo adds a comment to the working slide.
 // Each then has the framework update the window.
 using System;
-using System.Collections.Generic;
 
 namespace HslAppModule
 {
@@ -22,15 +21,9 @@ namespace HslAppModule
     public const int ActionMoveObjectDown = 45514;
     public const int ActionInsertMemo = 33488;
 
-    /// <summary>Registers the handlers above (the constructor runs it before the others; it reads no static field, which s_Instance's initializer may reach first).</summary>
+    /// <summary>Registers the handlers above but the views' (the constructor runs it before the others; it reads no static field, which s_Instance's initializer may reach first).</summary>
     private void AddViewAndPaneHandlers()
     {
-      // The layouts of HslLayoutManager: 1 outline (the normal layout's), 2 slide sorter, 3 notes.
-      foreach (KeyValuePair<int, int> view in new Dictionary<int, int> { { ActionViewOutline, 1 }, { ActionViewSorter, 2 }, { ActionViewNotes, 3 } })
-      {
-        int layoutType = view.Value;
-        m_Handlers[view.Key] = (frame, set) => frame.ShowLayout(layoutType);
-      }
       // The toggles: ruler, balloon tips, guides, grid, shape guides.
       foreach (int toggle in new[] { ActionToggleRuler, 53331, 53332, 45634, 45633 })
       {

@@ -157,8 +157,8 @@ namespace HslAppModule
     private static readonly Dictionary<int, uint> s_ChangeEffectClasses = new Dictionary<int, uint> { { ActionChangeEntranceEffect, 0 }, { ActionChangeEmphasisEffect, 2 }, { ActionChangeExitEffect, 1 }, { ActionChangePathEffect, 3 }, { 36088, 3 }, { 36089, 3 } };
     /// <summary>The preset class of the "more effects" dialogs' kinds (HslAnimationDef.AnimationType: entrance 1, emphasis 2, exit 3, motion path 4).</summary>
     private static readonly Dictionary<int, uint> s_MoreEffectClasses = new Dictionary<int, uint> { { 1, 0 }, { 2, 2 }, { 3, 1 }, { 4, 3 } };
-    /// <summary>The layout (HslLayoutManager's numbers: 4 slide master, 5 handout master, 6 notes master, 8 normal) each view action shows; closing a master view goes back to the normal view.</summary>
-    private static readonly Dictionary<int, int> s_ViewLayouts = new Dictionary<int, int> { { ActionSlideMaster, 4 }, { ActionHandoutMaster, 5 }, { ActionNoteMaster, 6 }, { ActionNormalView, HslUIHelper.LayoutType.SLIDE_EDIT }, { ActionCloseMaster, HslUIHelper.LayoutType.SLIDE_EDIT } };
+    /// <summary>The layout (HslLayoutManager's numbers: 1 outline, the normal layout's, 2 slide sorter, 3 notes, 4 slide master, 5 handout master, 6 notes master, 8 normal) each view action shows; closing a master view goes back to the normal view.</summary>
+    private static readonly Dictionary<int, int> s_ViewLayouts = new Dictionary<int, int> { { ActionViewOutline, 1 }, { ActionViewSorter, 2 }, { ActionViewNotes, 3 }, { ActionSlideMaster, 4 }, { ActionHandoutMaster, 5 }, { ActionNoteMaster, 6 }, { ActionNormalView, HslUIHelper.LayoutType.SLIDE_EDIT }, { ActionCloseMaster, HslUIHelper.LayoutType.SLIDE_EDIT } };
     private static readonly HslActionManager s_Instance = new HslActionManager();
 
     private readonly Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>> m_Handlers = new Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>>();
