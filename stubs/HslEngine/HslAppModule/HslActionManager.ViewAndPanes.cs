@@ -30,10 +30,9 @@ namespace HslAppModule
         int action = toggle;
         m_Handlers[action] = (frame, set) =>
         {
-          bool isChecked = !frame.GetUIHelper().IsCheckedAction(action);
-          StandInState.Set(frame.GetUIHelper(), "CheckedAction", action, isChecked);
+          frame.SetCheckedAction(action, null);
           if (action == ActionToggleRuler)
-            StandInState.Set(frame, "UseRuler", isChecked);
+            StandInState.Set(frame, "UseRuler", frame.GetUIHelper().IsCheckedAction(action));
           return UpdateFramework();
         };
       }
@@ -44,12 +43,7 @@ namespace HslAppModule
         foreach (int choice in group)
         {
           int action = choice;
-          m_Handlers[action] = (frame, set) =>
-          {
-            foreach (int other in group)
-              StandInState.Set(frame.GetUIHelper(), "CheckedAction", other, other == action);
-            return UpdateFramework();
-          };
+          m_Handlers[action] = (frame, set) => frame.SetCheckedAction(action, group) && UpdateFramework();
         }
       }
       m_Handlers[ActionRecordShowStart] = (frame, set) => frame.StartRehearsalTimer();

@@ -138,11 +138,16 @@ namespace HslAppModule
 
     private const int PreviewViewStyle = 8;
 
-    /// <summary>Checks a preview option (HslUIHelper.IsCheckedAction): one of a group in place of the others, any other option on or off in turn.</summary>
+    /// <summary>Checks a preview option: one of a group in place of the others, any other option on or off in turn.</summary>
     internal bool SetPreviewOption(int actionId)
     {
+      return SetCheckedAction(actionId, s_PreviewOptionGroups.FirstOrDefault(options => options.Contains(actionId)));
+    }
+
+    /// <summary>Checks actionId (HslUIHelper.IsCheckedAction) in place of the others of its group, or on or off in turn without a group.</summary>
+    internal bool SetCheckedAction(int actionId, int[] group)
+    {
       HslUIHelper helper = GetUIHelper();
-      int[] group = s_PreviewOptionGroups.FirstOrDefault(options => options.Contains(actionId));
       foreach (int option in group ?? new[] { actionId })
         StandInState.Set(helper, "CheckedAction", option, group != null ? option == actionId : !helper.IsCheckedAction(actionId));
       return true;
