@@ -6,7 +6,6 @@ namespace HslAppModule
   public interface IHslViewZoomSiteCli
   {
     float GetZoom();
-    float GetFitZoom();
     void SetRatioZoom(float zoom);
   }
 }
