@@ -7,7 +7,6 @@ using System.Xml;
 using Hsl.Define;
 using Hsl.Define.HslID;
 using HslAppModule;
-using Talretec.Controls.Manager;
 using Talretec.Frame.UxXml;
 using Talretec.Office.Dlg;
 using Talretec.Office.Dlg.Rtf_Dlg;
@@ -280,12 +279,8 @@ namespace Hsl.Tests
         [Fact]
         public void The_preview_tab_pages_zooms_and_PreviewClose_leaves_it()
         {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var paths = new PathManager();
-            paths.Init(null, "hoffice", "120", "HShow");
-            XmlNode frameXml = XmlUtil.CreateXmlNodeByFilePath(paths.FrameUxXmlFilePath);
-            var commands = XmlUtil.CreateXmlNodeByFilePath(paths.DefaultAppCommandFilePath).ChildNodes.Cast<XmlNode>().Where(n => n.Name == ElementName.Command).ToDictionary(n => n.Attributes[AttributeName.Name].Value);
-            var tab = frameXml.SelectNodes("//*[@id='IDC_PreviewToolBox']//*[@command]").Cast<XmlNode>().Select(n => n.Attributes[AttributeName.Command].Value).ToList();
+            var commands = XmlUtil.CreateXmlNodeByFilePath(Shared.Paths().DefaultAppCommandFilePath).ChildNodes.Cast<XmlNode>().Where(n => n.Name == ElementName.Command).ToDictionary(n => n.Attributes[AttributeName.Name].Value);
+            var tab = Shared.Frame.Where(n => n.GetAttribute("id") == "IDC_PreviewToolBox").SelectMany(Shared.Under).Where(n => n.HasAttribute(AttributeName.Command)).Select(n => n.GetAttribute(AttributeName.Command)).ToList();
             Assert.Subset(new HashSet<string>(tab), new HashSet<string> { "PrevPage", "NextPage", "GotoFirstPage", "GotoLastPage", "PreviewZoomInc", "PreviewZoomDec", "PreviewTargetSlide", "PreViewColorTypeGrayscale", "ScaleToFitPaper", "SlideBorder", "PrintHiddenSlide", "PrintOrderVert", "PreviewClose" });
             Assert.Equal("HslActor", commands["PreviewClose"].Attributes[AttributeName.Actor].Value);
 
