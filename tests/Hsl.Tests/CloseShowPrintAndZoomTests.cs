@@ -3,17 +3,15 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows;
-using System.Xml;
 using Hsl.Define;
 using Hsl.Define.HslID;
 using HslAppModule;
-using Talretec.Controls.Manager;
 using Talretec.Frame.UxXml;
 using Talretec.Office.Dlg;
 using Talretec.Office.Dlg.Rtf_Dlg;
-using Talretec.Util;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hsl.Tests.Shared;
 
 namespace Hsl.Tests
 {
@@ -280,12 +278,8 @@ namespace Hsl.Tests
         [Fact]
         public void The_preview_tab_pages_zooms_and_PreviewClose_leaves_it()
         {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var paths = new PathManager();
-            paths.Init(null, "hoffice", "120", "HShow");
-            XmlNode frameXml = XmlUtil.CreateXmlNodeByFilePath(paths.FrameUxXmlFilePath);
-            var commands = XmlUtil.CreateXmlNodeByFilePath(paths.DefaultAppCommandFilePath).ChildNodes.Cast<XmlNode>().Where(n => n.Name == ElementName.Command).ToDictionary(n => n.Attributes[AttributeName.Name].Value);
-            var tab = frameXml.SelectNodes("//*[@id='IDC_PreviewToolBox']//*[@command]").Cast<XmlNode>().Select(n => n.Attributes[AttributeName.Command].Value).ToList();
+            var commands = FrameDescriptionTests.Commands(Paths());
+            var tab = Under(Frame.Single(n => n.GetAttribute("id") == "IDC_PreviewToolBox")).Where(n => n.HasAttribute(AttributeName.Command)).Select(n => n.GetAttribute(AttributeName.Command)).ToList();
             Assert.Subset(new HashSet<string>(tab), new HashSet<string> { "PrevPage", "NextPage", "GotoFirstPage", "GotoLastPage", "PreviewZoomInc", "PreviewZoomDec", "PreviewTargetSlide", "PreViewColorTypeGrayscale", "ScaleToFitPaper", "SlideBorder", "PrintHiddenSlide", "PrintOrderVert", "PreviewClose" });
             Assert.Equal("HslActor", commands["PreviewClose"].Attributes[AttributeName.Actor].Value);
 

@@ -83,7 +83,7 @@ namespace Hsl.Tests
             return all;
         }
 
-        private static Dictionary<string, XmlNode> Commands(PathManager paths) =>
+        internal static Dictionary<string, XmlNode> Commands(PathManager paths) =>
             XmlUtil.CreateXmlNodeByFilePath(paths.DefaultAppCommandFilePath).ChildNodes.Cast<XmlNode>()
                 .Where(n => n.Name == ElementName.Command).ToDictionary(n => Attr(n, AttributeName.Name));
 
