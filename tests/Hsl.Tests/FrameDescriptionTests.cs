@@ -31,7 +31,7 @@ namespace Hsl.Tests
 
         private static string ThisFile([CallerFilePath] string path = null) => path;
 
-        private static readonly Lazy<Type[]> FrameworkTypes = new Lazy<Type[]>(() =>
+        internal static readonly Lazy<Type[]> FrameworkTypes = new Lazy<Type[]>(() =>
         {
             try { return typeof(IActor).Assembly.GetTypes(); }
             catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Xml;
 using HslAppModule;
-using Talretec.Util;
 using Xunit;
 using static Hsl.Tests.Shared;
 
@@ -37,21 +36,19 @@ namespace Hsl.Tests
 
         /// <summary>The listed commands' actors ("" for a command that is only updated; the command's own actor class otherwise).</summary>
         private static Dictionary<string, string> Actors() =>
-            XmlUtil.CreateXmlNodeByFilePath(Paths().DefaultAppCommandFilePath).ChildNodes.OfType<XmlElement>()
-                .ToDictionary(c => c.GetAttribute("name"), c => c.HasAttribute("actor") ? c.GetAttribute("actor") : c.GetAttribute("name") + "Actor");
+            FrameDescriptionTests.Commands(Paths()).ToDictionary(c => c.Key, c => c.Value.Attributes["actor"]?.Value ?? c.Key + "Actor");
 
-        /// <summary>The command table's last entry for each name: action number and update flag.</summary>
-        private static Dictionary<string, (int action, int flag)> Table() =>
-            Regex.Matches(File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "HslCommandManager.cs")), @"Set\(""(\w+)"", (-?\d+), -?\d+, [^,]+, (-?\d+),")
-                .Cast<Match>().GroupBy(m => m.Groups[1].Value, (name, rows) => rows.Last())
-                .ToDictionary(m => m.Groups[1].Value, m => (int.Parse(m.Groups[2].Value), int.Parse(m.Groups[3].Value)));
+        /// <summary>The update flag of the command table's last entry for each name (its action is Table's).</summary>
+        private static Dictionary<string, int> Flags() =>
+            Regex.Matches(File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "HslCommandManager.cs")), @"Set\(""(\w+)"", -?\d+, -?\d+, [^,]+, (-?\d+),")
+                .Cast<Match>().GroupBy(m => m.Groups[1].Value).ToDictionary(g => g.Key, g => int.Parse(g.Last().Groups[2].Value));
 
         /// <summary>The commands (of a flag of their own, not -1) whose updaters HslUpdater runs on the update flag.</summary>
         private static string[] Refreshed(int flag)
         {
             object updater = Activator.CreateInstance(Program.GetType("Hsl.Updater.HslUpdater", true), true);
             MethodInfo run = updater.GetType().GetMethod("IsUpdaterRun", BindingFlags.Instance | BindingFlags.NonPublic);
-            return Table().Where(c => c.Value.flag != -1 && (bool)run.Invoke(updater, new object[] { flag, c.Value.flag })).Select(c => c.Key).OrderBy(n => n).ToArray();
+            return Flags().Where(c => c.Value != -1 && (bool)run.Invoke(updater, new object[] { flag, c.Value })).Select(c => c.Key).OrderBy(n => n).ToArray();
         }
 
         /// <summary>
@@ -87,7 +84,7 @@ namespace Hsl.Tests
             Dictionary<string, string> widgets = Widgets(Under(toolBar));
             Assert.Equal(("Edit", "Label"), (widgets["RehearsalTime"], widgets["RehearsalTotalTime"]));
             Assert.Equal(("", ""), (Actors()["RehearsalTime"], Actors()["RehearsalTotalTime"]));
-            Assert.Equal((53456, 53457), (Table()["RehearsalTime"].action, Table()["RehearsalTotalTime"].action));
+            Assert.Equal((53456, 53457), (Table["RehearsalTime"], Table["RehearsalTotalTime"]));
 
             // (The rehearsal's show window itself, which StartShow places by the screens, is not made here.)
             Assert.True(Run(HslActionManager.ActionRecordShowStart));
@@ -126,25 +123,22 @@ namespace Hsl.Tests
             XmlElement viewTab = Frame.Single(e => e.GetAttribute("id") == "IDC_ViewToolBox");
             Dictionary<string, string> onTab = Widgets(Under(viewTab));
             Dictionary<string, string> actors = Actors();
-            Dictionary<string, (int action, int flag)> table = Table();
-            Type[] framework;
-            try { framework = typeof(Talretec.Controls.IActor).Assembly.GetTypes(); }
-            catch (ReflectionTypeLoadException e) { framework = e.Types.Where(t => t != null).ToArray(); }
+            Dictionary<string, int> table = Table;
             foreach (string command in wheel.Concat(new[] { "ViewOutline", "ViewSort", "ViewNote", "ViewSlideNoteText", "ViewColorTypeColor", "ViewColorTypeGrayscale", "ViewColorTypeBW",
                 "ToggleRuler", "ToggleGrid", "ToggleGuideline", "ToggleShapeGuideline", "ToggleBalloonTip", "LeftToRight", "RightToLeft",
                 "SplitScreenNone", "SplitScreenHoriz", "SplitScreenVert", "SplitScreenAll", "ArrangeWindowsHoriz", "ArrangeWindowsVert", "ArrangeWindowsCascade", "ArrangeWindowsIcon" }))
             {
                 Assert.True(onTab.ContainsKey(command), command + " is not on the View tab");
                 Assert.True(Program.GetType("Hsl.Actor." + actors[command]) != null || Program.GetType("Hsl.Actor.View." + actors[command]) != null
-                    || framework.Any(t => t.Name == actors[command]), command + " finds no " + actors[command]);
-                Assert.NotEqual(-1, table[command].action);
+                    || FrameDescriptionTests.FrameworkTypes.Value.Any(t => t.Name == actors[command]), command + " finds no " + actors[command]);
+                Assert.NotEqual(-1, table[command]);
             }
-            Assert.Equal((53326, 53327), (table["ZoomInc"].action, table["ZoomDec"].action));
+            Assert.Equal((53326, 53327), (table["ZoomInc"], table["ZoomDec"]));
 
-            Assert.True(Run(table["ViewOutline"].action));
+            Assert.True(Run(table["ViewOutline"]));
             Assert.Contains("SetActiveLayout(1, False)", site.Said);
-            Assert.True(Run(table["ToggleRuler"].action));
-            Assert.True(proxy.GetUIHelper().IsCheckedAction(table["ToggleRuler"].action));
+            Assert.True(Run(table["ToggleRuler"]));
+            Assert.True(proxy.GetUIHelper().IsCheckedAction(table["ToggleRuler"]));
             Assert.True(proxy.IsUseRuler());
         }
 
@@ -171,7 +165,7 @@ namespace Hsl.Tests
             Func<bool> hasComments = () => new HslWSCommentBase(proxy.GetWorkspaceManager().GetCommentBase()).IsExistCommentCurrentPage();
             Assert.True(Run(HslActionManager.ActionInsertSlide));
             Assert.False(hasComments());
-            Assert.True(Run(Table()["InsertMemo"].action));
+            Assert.True(Run(Table["InsertMemo"]));
             Assert.True(hasComments());
             Assert.True(Run(HslActionManager.ActionPrevPage));
             Assert.False(hasComments());
@@ -207,10 +201,10 @@ namespace Hsl.Tests
             objects.ChangeShapeName(2u, false, "Title");
             objects.SetShapeSelect(new List<KeyValuePair<uint, bool>> { new KeyValuePair<uint, bool>(1u, false) }, true);
 
-            Assert.True(Run(Table()["SelectionObjectListMoveUP"].action));
+            Assert.True(Run(Table["SelectionObjectListMoveUP"]));
             Assert.Equal(new[] { "Title", "TextBox 2*" }, names());
-            Assert.False(Run(Table()["SelectionObjectListMoveUP"].action));
-            Assert.True(Run(Table()["SelectionObjectListMoveDOWN"].action));
+            Assert.False(Run(Table["SelectionObjectListMoveUP"]));
+            Assert.True(Run(Table["SelectionObjectListMoveDOWN"]));
             Assert.Equal(new[] { "TextBox 1*", "Title" }, names());
         }
     }
