@@ -10,7 +10,6 @@ using System.Xml.Linq;
 using HslAppModule;
 using Talretec.Frame.UxXml;
 using Talretec.Office.Dlg;
-using Talretec.Util;
 using TalretecParameterSetModule;
 using Xunit;
 using static Hsl.Tests.Shared;
@@ -47,8 +46,6 @@ namespace Hsl.Tests
             return info.Invoke(info.IsStatic ? null : FormatterServices.GetUninitializedObject(type), args);
         }
 
-        private static List<XmlElement> Elements(XmlNode root) => root.SelectNodes("descendant-or-self::*").OfType<XmlElement>().ToList();
-
         /// <summary>The tabs HslFrameUI shows for the object tab set showTabs (CollectShowObjectTabs).</summary>
         private static List<string> ObjectTabs(int showTabs)
         {
@@ -73,9 +70,7 @@ namespace Hsl.Tests
             {
                 Assert.NotEqual(IntPtr.Zero, proxy.GetUIImageManager().GetDrawItem(HslActionManager.ActionInsertEquation, 0, i, 320, 95, 1f, 0));
             }
-            XmlElement list = Frame.Single(n => n.GetAttribute("command") == "InsertEquationList");
-            XmlNode source = XmlUtil.CreateXmlNodeByFilePath(Paths().DefaultAppDataSourceFilePath).SelectSingleNode("*[@name='" + list.GetAttribute("dataSource") + "']");
-            Assert.Equal(columns, source.ChildNodes.OfType<XmlElement>().Count());
+            Assert.Equal(columns, Items("InsertEquationList").Count);
 
             var set = (TalretecParameterSet)Invoke("Hsl.Actor.Insert.InsertEquationListActor", "OnGetParameterSet", 0, 2);
             Assert.True(Execute(HslActionManager.ActionInsertEquation, set));
@@ -208,7 +203,7 @@ namespace Hsl.Tests
         public void The_transition_tab_holds_play_preview_and_the_option_list()
         {
             XmlElement toolBox = Frame.Single(n => n.GetAttribute("id") == "IDC_TransitionToolBox");
-            Dictionary<string, XmlElement> widgets = Elements(toolBox).Where(n => n.HasAttribute("command")).GroupBy(n => n.GetAttribute("command")).ToDictionary(g => g.Key, g => g.First());
+            Dictionary<string, XmlElement> widgets = Under(toolBox).Where(n => n.HasAttribute("command")).GroupBy(n => n.GetAttribute("command")).ToDictionary(g => g.Key, g => g.First());
             Assert.Equal(ElementName.Button, widgets["TransitionPlay"].Name);
             Assert.Equal(ElementName.Check, widgets["TransitionPreview"].Name);
             Assert.Equal("TransitionOptionListLinear", ((XmlElement)widgets["TransitionOptionList"].ParentNode).GetAttribute("command"));

@@ -25,10 +25,9 @@ namespace Hsl.Tests
         /// <summary>The captions of the items a combo or list of the command takes from its data source; every such widget of the panes shares it.</summary>
         private static string[] Items(string command, params XmlElement[] panes)
         {
-            var sources = DataSources();
             string[] names = panes.SelectMany(Under).Where(n => n.GetAttribute("command") == command).Select(n => n.GetAttribute("dataSource")).Distinct().ToArray();
-            Assert.True(names.Length == 1 && sources.ContainsKey(names[0]), command + " takes its items from one data source");
-            return sources[names[0]].ChildNodes.OfType<XmlElement>().Select(n => n.GetAttribute("caption")).ToArray();
+            Assert.True(names.Length == 1 && Sources.Value.ContainsKey(names[0]), command + " takes its items from one data source");
+            return Sources.Value[names[0]].ToArray();
         }
 
         /// <summary>

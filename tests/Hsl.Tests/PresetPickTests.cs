@@ -42,9 +42,6 @@ namespace Hsl.Tests
 
         private static readonly Lazy<List<XmlElement>> PropertyPane = new Lazy<List<XmlElement>>(() => Under(Pane("hshow_object_property_ws.xml")).ToList());
 
-        /// <summary>The items of a list, from the data source it is bound to.</summary>
-        private static List<string> Items(XmlElement list) => Sources.Value[list.GetAttribute(AttributeName.DataSource)];
-
         /// <summary>Runs the action as the frame does: with the set, or, with none, only an action that takes none.</summary>
         private void Run(int action, TalretecParameterSet set)
         {
