@@ -1,14 +1,12 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using Hsl.Define;
 using HslAppModule;
-using Talretec.Controls.Manager;
-using Talretec.Util;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hsl.Tests.Shared;
 
 namespace Hsl.Tests
 {
@@ -99,11 +97,7 @@ namespace Hsl.Tests
         [Fact]
         public void The_emphasis_basic_list_holds_the_font_effects_where_its_dialog_greys_them_and_each_pick_reaches_its_preset()
         {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var paths = new PathManager();
-            paths.Init(null, "hoffice", "120", "HShow");
-            string[] captions = XmlUtil.CreateXmlNodeByFilePath(paths.DefaultAppDataSourceFilePath).SelectSingleNode("*[@name='IDD_AnimationEmphasisEtcBase']")
-                .ChildNodes.OfType<System.Xml.XmlElement>().Select(n => n.GetAttribute("caption")).ToArray();
+            string[] captions = Sources.Value["IDD_AnimationEmphasisEtcBase"].ToArray();
             Assert.Equal(HslActionUtil.GetGroupAnimationCount((int)HslAnimationDef.AnimationType.AnimationTypeImpose, 0), captions.Length);
 
             for (int i = 0; i < captions.Length; i++)
