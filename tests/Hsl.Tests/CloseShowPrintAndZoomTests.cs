@@ -3,16 +3,15 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows;
-using System.Xml;
 using Hsl.Define;
 using Hsl.Define.HslID;
 using HslAppModule;
 using Talretec.Frame.UxXml;
 using Talretec.Office.Dlg;
 using Talretec.Office.Dlg.Rtf_Dlg;
-using Talretec.Util;
 using TalretecParameterSetModule;
 using Xunit;
+using static Hsl.Tests.Shared;
 
 namespace Hsl.Tests
 {
@@ -279,8 +278,8 @@ namespace Hsl.Tests
         [Fact]
         public void The_preview_tab_pages_zooms_and_PreviewClose_leaves_it()
         {
-            var commands = XmlUtil.CreateXmlNodeByFilePath(Shared.Paths().DefaultAppCommandFilePath).ChildNodes.Cast<XmlNode>().Where(n => n.Name == ElementName.Command).ToDictionary(n => n.Attributes[AttributeName.Name].Value);
-            var tab = Shared.Frame.Where(n => n.GetAttribute("id") == "IDC_PreviewToolBox").SelectMany(Shared.Under).Where(n => n.HasAttribute(AttributeName.Command)).Select(n => n.GetAttribute(AttributeName.Command)).ToList();
+            var commands = FrameDescriptionTests.Commands(Paths());
+            var tab = Under(Frame.Single(n => n.GetAttribute("id") == "IDC_PreviewToolBox")).Where(n => n.HasAttribute(AttributeName.Command)).Select(n => n.GetAttribute(AttributeName.Command)).ToList();
             Assert.Subset(new HashSet<string>(tab), new HashSet<string> { "PrevPage", "NextPage", "GotoFirstPage", "GotoLastPage", "PreviewZoomInc", "PreviewZoomDec", "PreviewTargetSlide", "PreViewColorTypeGrayscale", "ScaleToFitPaper", "SlideBorder", "PrintHiddenSlide", "PrintOrderVert", "PreviewClose" });
             Assert.Equal("HslActor", commands["PreviewClose"].Attributes[AttributeName.Actor].Value);
 
