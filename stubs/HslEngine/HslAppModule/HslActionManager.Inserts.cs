@@ -28,9 +28,6 @@ namespace HslAppModule
     public const int ActionTransitionOption = 34385;
     public const int TransitionIntervalItem = 0;
 
-    /// <summary>The insert and option actions above, which take a parameter set (HasParam).</summary>
-    private static readonly HashSet<int> s_InsertsWithSet = new HashSet<int> { ActionInsertEquation, ActionInsertTable, ActionInsertTablePlaceholder, ActionInsertChart, ActionInsertChartPlaceholder, ActionTransitionOption };
-
     /// <summary>
     /// Registers the handlers of the actions above: each insert needs the items its actor or dialog
     /// sets and adds the object to the working slide, selected, the frame showing its tabs

@@ -165,7 +165,7 @@ namespace HslAppModule
     /// <summary>The handled actions that fill their set with the document's values before a dialog opens on it.</summary>
     private readonly Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>> m_Defaults = new Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>>();
     /// <summary>The handled actions that take a parameter set.</summary>
-    private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs, ActionTransition, ActionAddEntranceEffect, ActionAddEmphasisEffect, ActionAddExitEffect, ActionAddPathEffect, 36024, 36025, ActionChangeEntranceEffect, ActionChangeEmphasisEffect, ActionChangeExitEffect, ActionChangePathEffect, 36088, 36089, ActionMoreEffect, ActionReplaceFont, ActionZoom, ActionStatusBarZoom, ActionInsertDateTime, ActionTableAutoFill, ActionRenameSection, ActionInsertShape, ActionInsertPicture, ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage, ActionPrint, ActionInsertMasterLayout };
+    private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs, ActionTransition, ActionAddEntranceEffect, ActionAddEmphasisEffect, ActionAddExitEffect, ActionAddPathEffect, 36024, 36025, ActionChangeEntranceEffect, ActionChangeEmphasisEffect, ActionChangeExitEffect, ActionChangePathEffect, 36088, 36089, ActionMoreEffect, ActionReplaceFont, ActionZoom, ActionStatusBarZoom, ActionInsertDateTime, ActionTableAutoFill, ActionRenameSection, ActionInsertShape, ActionInsertPicture, ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage, ActionPrint, ActionInsertMasterLayout, ActionInsertEquation, ActionInsertTable, ActionInsertTablePlaceholder, ActionInsertChart, ActionInsertChartPlaceholder, ActionTransitionOption };
     /// <summary>The handled actions that run without a document (from the launcher).</summary>
     private static readonly HashSet<int> s_WithoutDocument = new HashSet<int> { ActionNew, ActionOpen, ActionExit };
 
@@ -288,13 +288,13 @@ namespace HslAppModule
       m_Handlers[ActionAddSection] = (frame, set) => frame.AddSection();
       m_Handlers[ActionRenameSection] = (frame, set) => set != null && frame.RenameSection(set.GetString(SectionNameItem));
       m_Defaults[ActionRenameSection] = (frame, set) => frame.GetSectionNames(set, SectionNameItem, SectionNamesItem);
-      // The frame shows the Shape tab (object tab 8, tabs 128) for a text box or shape, the Picture tab (7, tabs 64) for a picture (HslFrameUI.UpdateToolboxObjectTab);
+      // The frame shows each object's tabs (GetObjectTabs: the Shape tab for a text box or shape, the Picture tab for a picture);
       // a text box's kind is set first, since the tab's tool box, text box button among them, is updated as it is shown.
-      m_Handlers[ActionInsertTextBox] = (frame, set) => frame.GetUIHelper().SetCurrentAddShapeUIIndex(TextBoxShapeGroup, 0) && frame.AddObject(ObjectTextBox, 8, 128);
-      m_Handlers[ActionInsertVertTextBox] = (frame, set) => frame.GetUIHelper().SetCurrentAddShapeUIIndex(TextBoxShapeGroup, 1) && frame.AddObject(ObjectTextBox, 8, 128);
-      m_Handlers[ActionInsertShape] = (frame, set) => set != null && set.ItemExist(InsertShapeItem) && frame.GetUIHelper().SetCurrentAddShapeUIIndex(-1, -1) && frame.AddObject(ObjectShape, 8, 128);
+      m_Handlers[ActionInsertTextBox] = (frame, set) => frame.GetUIHelper().SetCurrentAddShapeUIIndex(TextBoxShapeGroup, 0) && frame.AddObject(ObjectTextBox);
+      m_Handlers[ActionInsertVertTextBox] = (frame, set) => frame.GetUIHelper().SetCurrentAddShapeUIIndex(TextBoxShapeGroup, 1) && frame.AddObject(ObjectTextBox);
+      m_Handlers[ActionInsertShape] = (frame, set) => set != null && set.ItemExist(InsertShapeItem) && frame.GetUIHelper().SetCurrentAddShapeUIIndex(-1, -1) && frame.AddObject(ObjectShape);
       m_Handlers[ActionCancelAddShape] = (frame, set) => frame.GetUIHelper().SetCurrentAddShapeUIIndex(-1, -1);
-      m_Handlers[ActionInsertPicture] = (frame, set) => set != null && set.ItemExist(InsertPictureItem) && frame.AddObject(ObjectPicture, 7, 64);
+      m_Handlers[ActionInsertPicture] = (frame, set) => set != null && set.ItemExist(InsertPictureItem) && frame.AddObject(ObjectPicture);
       AddInsertHandlers();
       foreach (int themeAction in new[] { ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage })
         m_Handlers[themeAction] = (frame, set) => frame.ApplyTheme(set);
@@ -356,10 +356,10 @@ namespace HslAppModule
       }
     }
 
-    /// <summary>Whether the action takes a parameter set: of the handled actions only those in s_WithSet and s_InsertsWithSet do.</summary>
+    /// <summary>Whether the action takes a parameter set: of the handled actions only those in s_WithSet do.</summary>
     public bool HasParam(int actionId)
     {
-      return !m_Handlers.ContainsKey(actionId) || s_WithSet.Contains(actionId) || s_InsertsWithSet.Contains(actionId);
+      return !m_Handlers.ContainsKey(actionId) || s_WithSet.Contains(actionId);
     }
 
     /// <summary>
