@@ -55,6 +55,8 @@ namespace Hword.Tests
             Assert.Equal(new[] { 1, 8, 42 }, new[] { DocInfoDlg_HShow.ItemId.IDC_Pages, DocInfoDlg_HShow.ItemId.IDC_Words, DocInfoDlg_HShow.ItemId.IDC_Chars }
                 .Select(id => statistics.GetUInt((long)id)));
             Assert.Equal(2, statistics.GetInt(HwordDlgSetId.HIDP_HWP_DOC_PROPERTIES_PARA));
+            // The status bar's word count (SBPaneWordCountUpdater, a WPF button) reads the same count.
+            Assert.Equal(8, frame.GetDocument().GetWordCount(false));
         }
 
         [Fact]

@@ -68,8 +68,18 @@ namespace Hword.Tests
             Assert.Equal("SELECT * FROM `recipients.csv`", dialog.GetString(3));
         }
 
+        /// <summary>
+        /// SaveAsDlgActor once its file dialog (Windows Forms) gives a file: the type is the file's
+        /// extension, a document or text saves with no attributes (0), and the file is opened again.
+        /// </summary>
+        private static HwordFrameProxy SaveAs(HwordDocProxy doc, string path)
+        {
+            Assert.True(doc.Save(path, Path.GetExtension(path).Substring(1).ToUpper(), 0));
+            return Open(path);
+        }
+
         [Fact]
-        public void Save_as_text_writes_the_paragraphs_and_the_text_reopens_holding_them()
+        public void Save_as_writes_the_paragraphs_in_the_files_type_and_the_file_reopens_holding_them()
         {
             string docx = Path.Combine(folder, "fruit.docx");
             using (Package package = Package.Open(docx, FileMode.Create))
@@ -78,12 +88,11 @@ namespace Hword.Tests
                 XNamespace w = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
                 writer.Write(new XElement(w + "document", new XElement(w + "body", new[] { "Apple", "Cherry pie", "Plum" }.Select(p => new XElement(w + "p", new XElement(w + "r", new XElement(w + "t", p)))))));
             }
-            HwordDocProxy doc = Open(docx).GetDocument();
+            // A document saved as text, that text saved as a document.
             string text = Path.Combine(folder, "fruit.txt");
-            Assert.True(doc.Save(text, Path.GetExtension(text).Substring(1).ToUpper(), 0));
-
+            SaveAs(Open(docx).GetDocument(), text);
             Assert.Equal(new[] { "Apple", "Cherry pie", "Plum" }, File.ReadAllLines(text));
-            FindReplace find = Find(Open(text), "pie", 0);
+            FindReplace find = Find(SaveAs(Open(text).GetDocument(), Path.Combine(folder, "pie.docx")), "pie", 0);
             Assert.Equal(1, find.GetFoundRangeCount());
             Assert.Equal("Cherry pie", find.GetFoundRangeString(0));
         }
@@ -99,12 +108,12 @@ namespace Hword.Tests
                 string template = TalretecOfficeModule.PathUtil.PathToAbsolute("${App}\\Hword\\Docx\\${Culture}\\")
                     + Talretec.Tests.StringPack.Read("Hword")["IDS_DEFAULT_TEMPLATE_NAME"] + ".hwdt";
                 string saved = Path.Combine(folder, "Document1.docx");
-                Assert.True(new HwordAppProxy(null, null, null, null, null, null).NewDocument().Save(saved, "DOCX", 0));
-
-                Assert.Equal(File.ReadAllBytes(template), File.ReadAllBytes(saved));
-                Assert.NotNull(Open(saved).GetDocument());
+                Assert.NotNull(SaveAs(new HwordAppProxy(null, null, null, null, null, null).NewDocument(), saved).GetDocument());
+                // The template's package, its main part written from the document's paragraphs.
+                using (Package made = Package.Open(template, FileMode.Open, FileAccess.Read))
                 using (Package package = Package.Open(saved, FileMode.Open, FileAccess.Read))
                 {
+                    Assert.Equal(made.GetRelationships().Select(r => r.Id + r.TargetUri), package.GetRelationships().Select(r => r.Id + r.TargetUri));
                     Assert.True(package.PartExists(new Uri("/word/document.xml", UriKind.Relative)));
                 }
             }

@@ -644,10 +644,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<bool>(this, "Tracking");
         }
-        public int GetWordCount(bool p0)
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "WordCount" + ":" + p0);
-        }
         public int GetSelectedWordCount(global::HwordAppModule.HwordFrameProxy p0, bool p1)
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "SelectedWordCount" + ":" + p0 + ":" + p1);

@@ -1,6 +1,11 @@
-// Stand-in for the engine's document: path, title, modified and read-only state and its protection (applied, with its password) kept in memory; a save (as a web page or a PDF too) writes the bytes of the file it was opened or made from (an empty file for a blank document), a save as text its paragraphs; the document model itself is not rebuilt.
+// Stand-in for the engine's document: path, title, modified and read-only state and its protection (applied, with its password) kept in memory; a save as text writes its paragraphs, as a document or template an Open XML package of them, as another type (a web page, a PDF too) the bytes of the file it was opened or made from (an empty file for a blank document); the document model itself is not rebuilt.
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.IO.Packaging;
+using System.Linq;
 using System.Threading;
+using System.Xml.Linq;
 
 namespace HwordAppModule
 {
@@ -45,11 +50,11 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// Writes the document to path. Without the document engine no new content is written:
-        /// as text (TXT) the document's paragraphs are written, a line each; as any other type the
-        /// file the document was opened or made from is copied there, a document that never had a
-        /// file is written empty. Unless the save only writes a copy, path becomes the document's
-        /// own and the title follows it. False when the file cannot be written.
+        /// Writes the document to path: as text (TXT) the document's paragraphs, a line each; as a
+        /// document or template (DOCX, HWDT) an Open XML package of them (WritePackage); as any
+        /// other type, which the stand-in can't make, the file the document was opened or made from
+        /// is copied there, a document that never had a file is written empty. Unless the save
+        /// only writes a copy, path becomes the document's own and the title follows it. False when the file cannot be written.
         /// </summary>
         public bool Save(string path, string fileType, uint saveAttr)
         {
@@ -63,6 +68,10 @@ namespace HwordAppModule
                 if (fileType == "TXT")
                 {
                     File.WriteAllLines(path, GetParagraphs());
+                }
+                else if (fileType == "DOCX" || fileType == "HWDT")
+                {
+                    WritePackage(path, source);
                 }
                 else if (!string.IsNullOrEmpty(source) && File.Exists(source))
                 {
@@ -84,6 +93,10 @@ namespace HwordAppModule
             {
                 return false;
             }
+            catch (FileFormatException)
+            {
+                return false;
+            }
             if ((saveAttr & CopyOnlySaves) == 0)
             {
                 filePath = path;
@@ -91,6 +104,49 @@ namespace HwordAppModule
                 modified = false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// Writes the document's paragraphs, a run each, as the body of the main part of an Open
+        /// XML package at path: the package the document was opened or made from is copied there
+        /// first (its other parts and its page setup stay), a text or blank document gets a new one.
+        /// </summary>
+        private void WritePackage(string path, string source)
+        {
+            IList<string> text = GetParagraphs();
+            if (string.IsNullOrEmpty(source) || !File.Exists(source) || IsText(source))
+            {
+                File.Delete(path);
+            }
+            else if (!string.Equals(Path.GetFullPath(source), Path.GetFullPath(path), StringComparison.OrdinalIgnoreCase))
+            {
+                File.Copy(source, path, true);
+            }
+            using (Package package = Package.Open(path, FileMode.OpenOrCreate))
+            {
+                Uri uri = new Uri("/word/document.xml", UriKind.Relative);
+                if (!package.PartExists(uri))
+                {
+                    package.CreatePart(uri, "application/vnd.openxmlformats-officedocument.wordprocessingml.document.main+xml");
+                    package.CreateRelationship(uri, TargetMode.Internal, "http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument");
+                }
+                PackagePart part = package.GetPart(uri);
+                XDocument main = new XDocument(new XElement(WordML + "document", new XElement(WordML + "body")));
+                using (Stream stream = part.GetStream())
+                {
+                    if (stream.Length != 0)
+                    {
+                        main = XDocument.Load(stream);
+                    }
+                }
+                XElement body = main.Root.Element(WordML + "body");
+                body.Elements().Where(e => e.Name != WordML + "sectPr").Remove();
+                body.AddFirst(text.Select(p => new XElement(WordML + "p", new XElement(WordML + "r", new XElement(WordML + "t", new XAttribute(XNamespace.Xml + "space", "preserve"), p)))));
+                using (Stream stream = part.GetStream(FileMode.Create, FileAccess.Write))
+                {
+                    main.Save(stream);
+                }
+            }
         }
 
         /// <summary>

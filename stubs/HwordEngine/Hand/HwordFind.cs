@@ -1,4 +1,4 @@
-// Stand-in for the engine's find: the Find pane's search runs over the text the stand-in keeps for the document (the paragraphs of the plain-text or Open XML file it was opened or made from) and lists what it found.
+// Stand-in for the engine's find and replace: the Find pane's search runs over the text the stand-in keeps for the document (the paragraphs of the plain-text or Open XML file it was opened or made from, read once) and lists what it found; Replace and Replace All change those paragraphs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,13 +14,27 @@ namespace HwordAppModule
     public partial class HwordDocProxy
     {
         private static readonly XNamespace WordML = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
+        private List<string> paragraphs;
 
         /// <summary>
-        /// The document's paragraphs: the lines of a plain-text file, the paragraphs of an Open
-        /// XML document's main part (its text runs joined); none for another kind of file, a file
-        /// that can't be read or a document that never had one.
+        /// The document's paragraphs, read from its file the first time and kept (find, replace,
+        /// statistics and save read and change the kept ones).
         /// </summary>
         internal IList<string> GetParagraphs()
+        {
+            if (paragraphs == null)
+            {
+                paragraphs = ReadParagraphs().ToList();
+            }
+            return paragraphs;
+        }
+
+        /// <summary>
+        /// The paragraphs of the document's file: the lines of a plain-text file, the paragraphs
+        /// of an Open XML document's main part (its text runs joined); none for another kind of
+        /// file, a file that can't be read or a document that never had one.
+        /// </summary>
+        private IList<string> ReadParagraphs()
         {
             string source = filePath.Length != 0 ? filePath : templatePath;
             try
@@ -29,7 +43,7 @@ namespace HwordAppModule
                 {
                     return new string[0];
                 }
-                if (string.Equals(Path.GetExtension(source), ".txt", StringComparison.OrdinalIgnoreCase))
+                if (IsText(source))
                 {
                     return File.ReadAllLines(source);
                 }
@@ -51,20 +65,29 @@ namespace HwordAppModule
                 return new string[0];
             }
         }
+
+        private static bool IsText(string path)
+        {
+            return string.Equals(Path.GetExtension(path), ".txt", StringComparison.OrdinalIgnoreCase);
+        }
     }
 
     /// <summary>
     /// The ranges the last search of the frame's document found: each match of the searched text
-    /// in the document's paragraphs, in order.
+    /// in the document's paragraphs, in order; the current one is the one last gone to.
     /// </summary>
     public partial class FindReplace
     {
         /// <summary>
         /// The Find pane's search action and its set's items: the text (512) and the options (513,
         /// the bits of the pane's option dialog: case 0x1, whole word 0x2, wildcards 0x4 (? any one
-        /// character, * any run of them), prefix 0x8, suffix 0x10).
+        /// character, * any run of them), prefix 0x8, suffix 0x10). The Find and Replace dialog's
+        /// Replace and Replace All take the same items and the replacement (520).
         /// </summary>
         internal const int FindAction = 53800;
+        internal const int ReplaceAction = 53801;
+        internal const int ReplaceAllAction = 53802;
+        private const int Replacement = 520;
         private const uint CaseSensitive = 0x1;
         private const uint WholeWord = 0x2;
         private const uint Wildcards = 0x4;
@@ -76,6 +99,7 @@ namespace HwordAppModule
         /// Each found range: the paragraph that holds it and its text.
         /// </summary>
         private readonly List<KeyValuePair<string, string>> found = new List<KeyValuePair<string, string>>();
+        private int current;
 
         internal FindReplace(HwordFrameProxy frame)
         {
@@ -88,6 +112,7 @@ namespace HwordAppModule
         public void EnumFoundRange()
         {
             found.Clear();
+            current = 0;
             HwordDocProxy document = frame.GetDocument();
             TalretecParameterSet search = new TalretecParameterSet(0);
             frame.CreateAction(FindAction).GetDefault(search);
@@ -96,18 +121,25 @@ namespace HwordAppModule
             {
                 return;
             }
-            uint options = (uint)search.GetUInt(513);
+            Regex match = Matcher(text, (uint)search.GetUInt(513));
+            foreach (string paragraph in document.GetParagraphs())
+            {
+                found.AddRange(match.Matches(paragraph).Cast<Match>().Select(m => new KeyValuePair<string, string>(paragraph, m.Value)));
+            }
+        }
+
+        /// <summary>
+        /// What matches the text with the options' bits.
+        /// </summary>
+        private static Regex Matcher(string text, uint options)
+        {
             string pattern = Regex.Escape(text);
             if ((options & Wildcards) != 0)
             {
                 pattern = pattern.Replace(@"\?", ".").Replace(@"\*", ".*?");
             }
             pattern = ((options & (WholeWord | Prefix)) != 0 ? @"\b" : string.Empty) + pattern + ((options & (WholeWord | Suffix)) != 0 ? @"\b" : string.Empty);
-            Regex match = new Regex(pattern, (options & CaseSensitive) != 0 ? RegexOptions.None : RegexOptions.IgnoreCase);
-            foreach (string paragraph in document.GetParagraphs())
-            {
-                found.AddRange(match.Matches(paragraph).Cast<Match>().Select(m => new KeyValuePair<string, string>(paragraph, m.Value)));
-            }
+            return new Regex(pattern, (options & CaseSensitive) != 0 ? RegexOptions.None : RegexOptions.IgnoreCase);
         }
 
         public void UpdateFoundRangeIndex()
@@ -128,16 +160,60 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// Moves the selection to the found range: the document's selected text becomes the text
-        /// searched for, as the document has it there.
+        /// Moves the selection to the found range, which becomes the current one: the document's
+        /// selected text becomes the text searched for, as the document has it there.
         /// </summary>
         public void GotoFoundRange(int index)
         {
             HwordDocProxy document = frame.GetDocument();
             if (document != null && index >= 0 && index < found.Count)
             {
+                current = index;
                 StandInState.Set(document.GetMarker(), "SelectedText", found[index].Value);
             }
+        }
+
+        /// <summary>
+        /// Replace (the current found range, the first when none was gone to) or Replace All
+        /// (every match): the set's text, found with its options, becomes its replacement in the
+        /// document's paragraphs. False when nothing was replaced.
+        /// </summary>
+        internal TalretecAction CreateReplace(int actionId)
+        {
+            return new TalretecAction(actionId, 0, set => Replace(set, actionId == ReplaceAllAction), null, frame.GetDocument());
+        }
+
+        private bool Replace(TalretecParameterSet set, bool all)
+        {
+            HwordDocProxy document = frame.GetDocument();
+            string text = set == null ? null : set.GetString(512);
+            if (document == null || string.IsNullOrEmpty(text))
+            {
+                return false;
+            }
+            Regex match = Matcher(text, (uint)set.GetUInt(513));
+            IList<string> paragraphs = document.GetParagraphs();
+            int index = 0;
+            int replaced = 0;
+            for (int i = 0; i < paragraphs.Count; i++)
+            {
+                paragraphs[i] = match.Replace(paragraphs[i], m =>
+                {
+                    if (!all && index++ != current)
+                    {
+                        return m.Value;
+                    }
+                    replaced++;
+                    return set.GetString(Replacement);
+                });
+            }
+            found.Clear();
+            if (replaced == 0)
+            {
+                return false;
+            }
+            document.SetModified(true);
+            return true;
         }
     }
 

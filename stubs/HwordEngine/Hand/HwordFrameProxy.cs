@@ -123,6 +123,11 @@ namespace HwordAppModule
             {
                 return new TalretecAction(actionId, setId, PickWaterMark, null, document);
             }
+            // Replace and Replace All change the document's text (FindReplace.CreateReplace).
+            if (actionId == FindReplace.ReplaceAction || actionId == FindReplace.ReplaceAllAction)
+            {
+                return GetFindReplace(null).CreateReplace(actionId);
+            }
             // Edit Recipient List opens on the document's recipient list, over a new document's none.
             if (setId == HwordMarkerProxy.RecipientListSet)
             {

@@ -1,4 +1,4 @@
-// Stand-in for the engine's document statistics: the pages, words, characters and paragraphs of the text the stand-in keeps for the document (its paragraphs), pages as that text fills the Normal template's page.
+// Stand-in for the engine's document statistics (and the status bar's word count): the pages, words, characters and paragraphs of the text the stand-in keeps for the document (its paragraphs), pages as that text fills the Normal template's page.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,6 +36,16 @@ namespace HwordAppModule
         }
 
         /// <summary>
+        /// The words of the document's text (runs of characters between spaces), as its
+        /// statistics count them; the document holds no notes or text boxes, so the total counts the
+        /// same.
+        /// </summary>
+        public int GetWordCount(bool isTotal)
+        {
+            return GetParagraphs().Sum(p => p.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Length);
+        }
+
+        /// <summary>
         /// Writes the document's statistics into a document properties set: its pages, its words
         /// (runs of characters between spaces), its characters with and without spaces, and its
         /// paragraphs that hold text.
@@ -44,7 +54,7 @@ namespace HwordAppModule
         {
             IList<string> paragraphs = GetParagraphs();
             set.SetInt(Pages, GetTotalPage());
-            set.SetInt(Words, paragraphs.Sum(p => p.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Length));
+            set.SetInt(Words, GetWordCount(true));
             set.SetInt(CharactersWithSpaces, paragraphs.Sum(p => p.Length));
             set.SetInt(CharactersWithoutSpaces, paragraphs.Sum(p => p.Count(c => !char.IsWhiteSpace(c))));
             set.SetInt(ParagraphCount, paragraphs.Count(p => p.Any(c => !char.IsWhiteSpace(c))));
