@@ -131,7 +131,7 @@ namespace HwordAppModule
                     package.CreateRelationship(uri, TargetMode.Internal, "http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument");
                 }
                 PackagePart part = package.GetPart(uri);
-                XDocument main = new XDocument(new XElement(WordML + "document", new XElement(WordML + "body")));
+                XDocument main = new XDocument(new XElement(WordML + "document", new XAttribute(XNamespace.Xmlns + "w", WordML.NamespaceName), new XElement(WordML + "body")));
                 using (Stream stream = part.GetStream())
                 {
                     if (stream.Length != 0)
