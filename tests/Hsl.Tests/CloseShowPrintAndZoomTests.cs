@@ -200,7 +200,9 @@ namespace Hsl.Tests
         /// <summary>
         /// The printer the print dialog lists is found with its status (PrintDlgActor's
         /// ExecutePrinterList) and made the active one (CommitPrinterInfo); the dialog then opens on
-        /// it, and slides 2 to 3 typed as its range (PrintDlgActor's converter) reach that printer.
+        /// it. Slides 2 to 3 typed as its range pass PrintDlgActor's check (the dialog's bounds 1 and
+        /// int.MaxValue) and print (its converter), and the next dialog opens on them; slides the deck
+        /// lacks, a backward or unreadable range or slide 0 fail it (IDS_InvalidPage).
         /// With a valid printer Preview (enabled) switches the window to the preview layout.
         /// </summary>
         [Fact]
@@ -208,6 +210,7 @@ namespace Hsl.Tests
         {
             Window window = new Window();
             HslFrameProxy frame = Open(window, Deck());
+            HslAppProxy.GetInstance().SetActiveFrame(frame, true);
             HslPrinterManager printers = HslAppProxy.GetInstance().GetPrinterManager();
             IParameterSetConverter converter = (IParameterSetConverter)Activator.CreateInstance(typeof(HslCommandParser).Assembly.GetType("Hsl.Actor.File.PrintDlgActor+PrintDlgParameterSetConvert", true), 0, 546);
 
@@ -216,15 +219,21 @@ namespace Hsl.Tests
             printers.SetActivePrinter(printer.GetPrinterName());
             Assert.True(frame.IsValidActivePrinter());
 
-            var defaults = new TalretecParameterSet(546);
-            using (TalretecAction action = HslActionManager.GetInstance().CreateAction(frame.GetMarker(), HslAID.HSLAID_PRINT))
-                Assert.True(action.GetDefault(defaults));
-            TalretecParameterSet dlg = converter.ToDlgSet(defaults);
+            Func<TalretecParameterSet> open = () =>
+            {
+                var defaults = new TalretecParameterSet(546);
+                using (TalretecAction action = HslActionManager.GetInstance().CreateAction(frame.GetMarker(), HslAID.HSLAID_PRINT))
+                    Assert.True(action.GetDefault(defaults));
+                return converter.ToDlgSet(defaults);
+            };
+            TalretecParameterSet dlg = open();
             Assert.Equal("Office printer", dlg.GetString(D.PrinterName));
             dlg.SetUInt(D.PrintRangeType, 2u);
+            foreach (string range in new[] { "5-8", "4-2", "abc", "0", "2-3" })
+                Assert.Equal(range == "2-3", printers.IsValidCheckPageNumber(range, 1, int.MaxValue));
             dlg.SetString(D.Range, "2-3");
             Assert.True(Run(frame, HslAID.HSLAID_PRINT, converter.ToEngineSet(dlg)));
-            Assert.Equal(new[] { 2, 3 }, StandInState.Get<List<int>>(printers, "PrintJob", "Office printer"));
+            Assert.Equal("2-3", open().GetString(D.Range));
 
             Assert.True(Run(frame, HslAID.HSLAID_PREVIEW));
             Assert.Equal(7, window.Layout);

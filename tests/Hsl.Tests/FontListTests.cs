@@ -33,6 +33,31 @@ namespace Hsl.Tests
         }
 
         /// <summary>
+        /// Home's font box (FontNameComboActor's set and action) and size box (FontSizeComboActor's)
+        /// give the selected text box Georgia at 18 pt, which their updaters read back (the size in
+        /// its list's units); before, the size box shows none.
+        /// </summary>
+        [Fact]
+        public void The_font_and_size_boxes_give_the_selected_text_box_a_face_and_size_they_show()
+        {
+            proxy.NewDocument();
+            HslUIHelper helper = proxy.GetUIHelper();
+            Func<int, TalretecParameterSet, bool> execute = (id, set) => { using (TalretecAction action = HslActionManager.GetInstance().CreateAction(proxy.GetMarker(), id)) return action.Execute(set); };
+            Assert.True(execute(Shared.Table["InsertTextBox"], null));
+            Assert.False(helper.GetValue(Shared.Table["FontSizeCombo"]).Key);
+
+            TalretecParameterSet face = helper.GetTextFontFaceNameSet("Georgia");
+            Assert.True(execute(Shared.Table["FontNameCombo"], face));
+            face.Dispose();
+            var size = new TalretecParameterSet(619);
+            size.SetFloat(16395, 10, 18f);
+            Assert.True(execute(Hsl.Define.HslAID.HSLAID_SET_TEXT_FONT_SIZE, size));
+            Assert.Equal(("Georgia", "Georgia"), (helper.GetCurrentFontFaceName(), proxy.GetMarker().GetCurrentFontFaceName()));
+            KeyValuePair<bool, float> shown = helper.GetValue(Shared.Table["FontSizeCombo"]);
+            Assert.Equal((true, 18f), (shown.Key, Talretec.Office.Util.UnitConverter.LogicalToPt(shown.Value, 914400)));
+        }
+
+        /// <summary>
         /// A presentation whose title is set in Georgia and whose body text takes the theme's body
         /// font (+mn-lt): the current-font list holds the theme's fonts and Georgia; Replace puts
         /// Verdana in Georgia's place, and the saved file keeps it. (The new-font list, the installed

@@ -59,7 +59,8 @@ namespace Hsl.Tests
         /// editor (InsertEquationLinearUpdater.RearrangeControl) and draws each from the engine's
         /// image manager; the list beside it offers the same nine from its data source; a pick
         /// (InsertEquationListActor) reaches the equation insert, 33302, which puts that equation
-        /// in a new selected text box, saved with the slide.
+        /// in a new selected text box, saved with the slide. The editor's command opens on no
+        /// equation, and the script its Insert leaves in the set goes into a new text box too.
         /// </summary>
         [Fact]
         public void The_equation_gallery_and_list_offer_the_default_equations_and_a_pick_inserts_one()
@@ -75,6 +76,16 @@ namespace Hsl.Tests
             var set = (TalretecParameterSet)Invoke("Hsl.Actor.Insert.InsertEquationListActor", "OnGetParameterSet", 0, 2);
             Assert.True(Execute(HslActionManager.ActionInsertEquation, set));
             Assert.Equal(HslActionManager.ObjectTextBox, proxy.GetObjectTypeAtFirst());
+            for (int i = 0; i < 2; i++)
+            {
+                var editor = new TalretecParameterSet(0);
+                using (TalretecAction action = HslActionManager.GetInstance().CreateAction(proxy.GetMarker(), Table["EquationEditorDlg"]))
+                    Assert.True(action.GetDefault(editor));
+                Assert.False(editor.ItemExist(MathAppModule.MathDataItem.Script));
+                editor.SetString(MathAppModule.MathDataItem.Script, "E = mc ^2");
+                editor.SetInt(MathAppModule.MathDataItem.Result, 4, 1);
+                Assert.True(Execute(Table["EquationEditorDlg"], editor));
+            }
 
             string saved = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pptx");
             Assert.Equal(0, proxy.SaveDocument(saved, true, false));
@@ -82,7 +93,7 @@ namespace Hsl.Tests
             using (ZipArchive zip = ZipFile.OpenRead(saved))
             using (Stream stream = zip.GetEntry("ppt/slides/slide1.xml").Open())
             {
-                Assert.Equal("x = {-b +- sqrt {b ^2 - 4ac}} over {2a}", XElement.Load(stream).Descendants(a + "t").Single().Value);
+                Assert.Equal(new[] { "x = {-b +- sqrt {b ^2 - 4ac}} over {2a}", "E = mc ^2", "E = mc ^2" }, XElement.Load(stream).Descendants(a + "t").Select(t => t.Value));
             }
             File.Delete(saved);
         }

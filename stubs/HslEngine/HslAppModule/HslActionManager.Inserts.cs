@@ -11,6 +11,8 @@ namespace HslAppModule
     /// <summary>Insert > Equation's gallery and list (InsertEquationListActor): the default equation at item InsertEquationItem (HslFrameProxy.InsertEquation) goes into a new text box, in the program's language (the user interface's where the framework gives none).</summary>
     public const int ActionInsertEquation = 33302;
     public const int InsertEquationItem = 16384;
+    /// <summary>Insert > Equation's editor (EquationEditorDlgActor): the script its Insert leaves at MathDataItem.Script goes into a new text box as a pick from the list does; the action keeps no set, so the editor opens with no equation.</summary>
+    public const int ActionEquationEditor = 33303;
     /// <summary>Insert > Table (its dialog and its row and column grid, rows at 28672, columns at 28673) and a layout's table placeholder (its dialog's rows at 7, columns at 8): a selected table.</summary>
     public const int ActionInsertTable = 33120;
     public const int ActionInsertTablePlaceholder = 33152;
@@ -35,7 +37,8 @@ namespace HslAppModule
     /// </summary>
     private void AddInsertHandlers()
     {
-      m_Handlers[ActionInsertEquation] = (frame, set) => set != null && set.ItemExist(InsertEquationItem) && frame.InsertEquation(set.GetUInt(InsertEquationItem), ProgramCulture() ?? System.Globalization.CultureInfo.CurrentUICulture.Name);
+      m_Handlers[ActionInsertEquation] = (frame, set) => set != null && set.ItemExist(InsertEquationItem) && frame.InsertEquation(frame.GetDefaultEquation(set.GetUInt(InsertEquationItem)), ProgramCulture() ?? System.Globalization.CultureInfo.CurrentUICulture.Name);
+      m_Handlers[ActionEquationEditor] = (frame, set) => set != null && frame.InsertEquation(set.GetString(MathAppModule.MathDataItem.Script), ProgramCulture() ?? System.Globalization.CultureInfo.CurrentUICulture.Name);
       foreach (KeyValuePair<int, int[]> insert in new Dictionary<int, int[]> { { ActionInsertTable, new[] { ObjectTable, 28672, 28673 } }, { ActionInsertTablePlaceholder, new[] { ObjectTable, 7, 8 } },
         { ActionInsertChart, new[] { ObjectChart, 28672, 28673 } }, { ActionInsertChartPlaceholder, new[] { ObjectChart, 4, 5 } } })
       {

@@ -252,10 +252,15 @@ namespace HslAppModule
       return printer;
     }
 
-    /// <summary>Whether start..end is a page range the document has (1-based, start not after end).</summary>
+    /// <summary>
+    /// Whether the print dialog's typed range, read as the print reads it (HslFrameProxy.PrintRange),
+    /// names slides of the active document, all of them within startIndex..endIndex (1-based).
+    /// </summary>
     public bool IsValidCheckPageNumber(string range, int startIndex, int endIndex)
     {
-      return startIndex >= 1 && startIndex <= endIndex;
+      HslFrameProxy frame = HslAppProxy.GetInstance().GetActiveFrame();
+      List<int> pages = frame != null ? frame.PrintRange(2, range) : new List<int>();
+      return pages.Count > 0 && pages.TrueForAll(page => page >= startIndex && page <= endIndex);
     }
   }
 }

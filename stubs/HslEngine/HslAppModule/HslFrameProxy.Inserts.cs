@@ -1,5 +1,5 @@
 // Stand-in for the engine's frame proxy: the objects Insert > Equation, Table and Chart add to the
-// working slide (an equation as a text box holding the equation engine's default equation; a
+// working slide (an equation as a text box holding its script, a default equation's or the editor's; a
 // table and a chart as plain objects of their type, no cells or series kept), and the tabs the
 // frame shows for each kind of object.
 using System.Collections.Generic;
@@ -35,14 +35,18 @@ namespace HslAppModule
       return AddObject(objectType, tabs.Key, tabs.Value);
     }
 
-    /// <summary>
-    /// Adds a text box holding the default equation at index (its script as the equation engine
-    /// writes it, in language) to the working slide and selects it; false for an index the list
-    /// lacks.
-    /// </summary>
-    internal bool InsertEquation(int index, string language)
+    /// <summary>The script of the default equation at index, as the equation engine writes it; empty for an index the list lacks.</summary>
+    internal string GetDefaultEquation(int index)
     {
-      string script = new MathAppModule.MathEditorUIHelper().GetItemName(DefaultEquationList, 0, index);
+      return new MathAppModule.MathEditorUIHelper().GetItemName(DefaultEquationList, 0, index);
+    }
+
+    /// <summary>
+    /// Adds a text box holding the equation's script (in language) to the working slide and
+    /// selects it; false for an empty script.
+    /// </summary>
+    internal bool InsertEquation(string script, string language)
+    {
       return script.Length > 0 && AddObject(HslActionManager.ObjectTextBox) && InsertText(script, null, language);
     }
 

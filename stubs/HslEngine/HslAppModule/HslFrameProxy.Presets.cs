@@ -5,7 +5,8 @@
 // shape and text styles, fill gradients and patterns, text transforms, art effects, diagram layouts,
 // numberings and bullets, and the picture's brightness and contrast (as the values the spins set too);
 // the memo colour and opacity are the document's. A run of the action with a set of no preset (a
-// spin's, a dialog's) leaves the object with none of that kind; the "none" commands take it away.
+// spin's, a dialog's) leaves the object with none of that kind; the "none" commands take it away. The
+// face and size the Home tab's font and size boxes give the selected object are kept on it the same way.
 using System;
 using System.Collections.Generic;
 using TalretecParameterSetModule;
@@ -78,6 +79,23 @@ namespace HslAppModule
     /// <summary>The brightness and contrast each picture given some keeps, by value item.</summary>
     private readonly Dictionary<KeyValuePair<string, int>, Dictionary<int, float>> m_PictureLuminance = new Dictionary<KeyValuePair<string, int>, Dictionary<int, float>>();
     private readonly Dictionary<int, KeyValuePair<int, int>> m_DocumentPresetPicks = new Dictionary<int, KeyValuePair<int, int>>();
+
+    /// <summary>The face and size the font and size boxes gave each object (their actions' sets merged), by its slide's GUID and its index there.</summary>
+    private readonly Dictionary<KeyValuePair<string, int>, TalretecParameterSet> m_TextFonts = new Dictionary<KeyValuePair<string, int>, TalretecParameterSet>();
+
+    /// <summary>Keeps the face or size of the set (the font or size box's action's, its value at item) on the selected object; false with nothing selected or no value.</summary>
+    internal bool KeepTextFont(TalretecParameterSet set, int item)
+    {
+      TalretecParameterSet font = set != null && set.ItemExist(item) ? SelectedObjectEntry(m_TextFonts, true) : null;
+      if (font == null)
+        return false;
+      font.Merge(set);
+      m_IsModified = true;
+      return true;
+    }
+
+    /// <summary>The face and size the selected object keeps: an empty set when it keeps none or nothing is selected.</summary>
+    internal TalretecParameterSet GetTextFont() { return SelectedObjectEntry(m_TextFonts, false) ?? new TalretecParameterSet(0); }
 
     /// <summary>The selected object's entry of store (made when create and missing); null with nothing selected.</summary>
     private T SelectedObjectEntry<T>(Dictionary<KeyValuePair<string, int>, T> store, bool create) where T : new()

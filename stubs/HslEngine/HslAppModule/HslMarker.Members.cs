@@ -17,7 +17,8 @@ namespace HslAppModule
     public HslAxObjectManagerProxy GetAxObjectManager() { return m_AxObjectManager ?? (m_AxObjectManager = new HslAxObjectManagerProxy()); }
     private HslAxObjectManagerProxy m_AxObjectManager;
     public string GetCurrentFilePath() { return StandInState.Get<string>(this, "CurrentFilePath"); }
-    public string GetCurrentFontFaceName() { return StandInState.Get<string>(this, "CurrentFontFaceName"); }
+    /// <summary>The face the selected object keeps, as the UI helper answers it (the size box's list reads it).</summary>
+    public string GetCurrentFontFaceName() { return Frame != null ? Frame.GetUIHelper().GetCurrentFontFaceName() : string.Empty; }
     public string GetCurrentPackagePath() { return StandInState.Get<string>(this, "CurrentPackagePath"); }
     public string GetDocumentFilePath() { return StandInState.Get<string>(this, "DocumentFilePath"); }
     public System.IntPtr GetImage(int p0, int p1, bool p2) { return StandInState.Get<System.IntPtr>(this, "Image", p0, p1, p2); }

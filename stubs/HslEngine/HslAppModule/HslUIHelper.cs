@@ -52,7 +52,8 @@ namespace HslAppModule
     /// <summary>The gallery group and item of the shape to add: the text box kind the text box actions last inserted (HslActionManager), else (-1, -1), none, since the stand-in inserts a shape at once.</summary>
     public System.Collections.Generic.KeyValuePair<int, int> GetCurrentAddShapeUIIndex() { return StandInState.GetOr(this, "CurrentAddShapeUIIndex", new System.Collections.Generic.KeyValuePair<int, int>(-1, -1)); }
     internal bool SetCurrentAddShapeUIIndex(int groupIndex, int itemIndex) { StandInState.Set(this, "CurrentAddShapeUIIndex", new System.Collections.Generic.KeyValuePair<int, int>(groupIndex, itemIndex)); return true; }
-    public string GetCurrentFontFaceName() { return StandInState.Get<string>(this, "CurrentFontFaceName"); }
+    /// <summary>The face the selected object keeps (the font box's, HslActionManager.ActionSetFaceName), empty for none.</summary>
+    public string GetCurrentFontFaceName() { return Frame != null ? Frame.GetTextFont().GetString(HslActionManager.FaceNameItem) : string.Empty; }
     public int GetCurrentThemeIndex(bool p0) { return StandInState.Get<int>(this, "CurrentThemeIndex", p0); }
     /// <summary>The dash style picked in the dash list (DashStyleList 45453; item 0, none, by OutlineEmpty).</summary>
     public int GetDashStyleIndex() { return Pick(45453).Value; }
@@ -172,7 +173,14 @@ namespace HslAppModule
     public int GetTextDashStyleIndex() { return Pick(45734).Value; }
     public int GetTextDirection() { return StandInState.Get<int>(this, "TextDirection"); }
     public int GetTextEffectUIIndex(int actionId) { return Pick(actionId).Value; }
-    public TalretecParameterSet GetTextFontFaceNameSet(string caption) { return StandInState.Get<TalretecParameterSet>(this, "TextFontFaceNameSet", caption); }
+    /// <summary>The font box's set of the face picked (FontNameComboActor runs ActionSetFaceName with it): the char shape set (619) with the face for each script, as the Font dialog's converter writes them (Korean 16403, English FaceNameItem, complex 16404).</summary>
+    public TalretecParameterSet GetTextFontFaceNameSet(string caption)
+    {
+      TalretecParameterSet set = new TalretecParameterSet(619);
+      foreach (int item in new[] { 16403, HslActionManager.FaceNameItem, 16404 })
+        set.SetString(item, caption);
+      return set;
+    }
     public int GetTextGradientGroupType(bool p0) { return StandInState.Get<int>(this, "TextGradientGroupType", p0); }
     public int GetTextGradientStyle(bool isPen) { return StandInState.Get<int>(this, "TextGradientStyle", isPen); }
     public int GetTextHatchBrushIndex() { return Pick(45722).Value; }
@@ -205,8 +213,20 @@ namespace HslAppModule
     }
     public int GetUserCatalogCount(int p0, int p1) { return StandInState.Get<int>(this, "UserCatalogCount", p0, p1); }
     public int GetUserCatalogThumbType(int nCounter, int p1) { return StandInState.Get<int>(this, "UserCatalogThumbType", nCounter, p1); }
-    /// <summary>The value a number widget of the action shows: for the zoom actions (the status bar's zoom slider) the active view's zoom.</summary>
-    public System.Collections.Generic.KeyValuePair<bool, float> GetValue(int p0) { return (p0 == HslActionManager.ActionZoom || p0 == HslActionManager.ActionStatusBarZoom) && Frame != null ? new System.Collections.Generic.KeyValuePair<bool, float>(true, GetZoom()) : StandInState.Get<System.Collections.Generic.KeyValuePair<bool, float>>(this, "Value", p0); }
+    /// <summary>
+    /// The value a number widget of the action shows: for the zoom actions (the status bar's zoom
+    /// slider) the active view's zoom; for the size box the selected object's size, as its list's
+    /// items hold sizes (FontSizeComboUpdater: PtToLogical at 914400), none (false) when it keeps none.
+    /// </summary>
+    public System.Collections.Generic.KeyValuePair<bool, float> GetValue(int p0)
+    {
+      if (p0 == HslActionManager.ActionFontSize && Frame != null)
+      {
+        TalretecParameterSet font = Frame.GetTextFont();
+        return new System.Collections.Generic.KeyValuePair<bool, float>(font.ItemExist(HslActionManager.FontSizeItem), Talretec.Office.Util.UnitConverter.PtToLogical(font.GetFloat(HslActionManager.FontSizeItem), 914400));
+      }
+      return (p0 == HslActionManager.ActionZoom || p0 == HslActionManager.ActionStatusBarZoom) && Frame != null ? new System.Collections.Generic.KeyValuePair<bool, float>(true, GetZoom()) : StandInState.Get<System.Collections.Generic.KeyValuePair<bool, float>>(this, "Value", p0);
+    }
     /// <summary>The active view's zoom in percent (the status bar's zoom button shows it).</summary>
     public int GetZoom() { return Frame != null ? Frame.GetViewZoom(Frame.GetActiveViewStyle()) : 100; }
     public bool Is3DChart() { return StandInState.Get<bool>(this, "Is3DChart"); }
