@@ -177,6 +177,8 @@ namespace Hword
         private void FrameWindow_Activated(object sender, EventArgs e)
         {
             HwordFrameManager.Instance.ActiveFrame = this;
+            // The engine shows this window's document again, with its own zoom.
+            FrameProxy.SetDocument(Document);
         }
 
         /// <summary>

@@ -2,7 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Xml.Linq;
+using Hword.Dlg;
 using HwordAppModule;
+using Talretec.Frame.Loader;
 using Talretec.Office.Dlg;
 using Talretec.Office.Dlg.Rtf_Dlg;
 using TalretecParameterSetModule;
@@ -58,6 +61,20 @@ namespace Hword.Tests
         }
 
         [Fact]
+        public void Doc_statistics_names_the_statistics_tab_of_the_doc_info_dialog()
+        {
+            // DocStatisticsDlgActor writes 2 (DocInfoDlgActor 0) in the item by which
+            // DocInfoDlg_HShow selects its tab, in the layout the framework loads for it.
+            Assert.Equal(HwordDlgSetId.HIDP_HWP_DOC_PROPERTIES_TOTAL_SATISTICS, (int)DocInfoDlg_HShow.ItemId.IDC_DocInfoTab);
+            using (DlgFileMap map = new DlgFileMap(FrameLayoutTests.Paths.Value))
+            {
+                XElement tab = FrameLayoutTests.Load(map.GetItem("hshow_doc_info_dlg.xml").GetFullPath()).Descendants()
+                    .Single(e => (string)e.Attribute("id") == nameof(DocInfoDlg_HShow.ItemId.IDC_DocInfoTab));
+                Assert.Equal(new[] { "Summary", "Author", "Statistics" }, tab.Elements().Select(e => (string)e.Attribute("caption")));
+            }
+        }
+
+        [Fact]
         public void Print_and_security_carry_the_items_their_dialogs_bind()
         {
             // PrintDlg_HWord binds the range and the copies; OK hands them to the print action.
@@ -103,66 +120,77 @@ namespace Hword.Tests
         public void The_actions_of_one_set_read_what_each_of_them_wrote_on_the_document()
         {
             HwordFrameProxy frame = Open("Text");
-            TalretecParameterSet font = Defaults(frame, "FontDetailsDlg");
-            font.SetString(514, "Courier New");
-            Assert.True(frame.ExecuteAction(Configured("FontDetailsDlg").ActionId, font));
-            Assert.Equal("Courier New", frame.GetUIHelper().GetCurrentFont());
+            int bold = Configured("Bold").ActionId, italic = Configured("Italic").ActionId;
+            // Home's checks: HwordUpdater._OnUpdateCheck asks UpdateAction for their action.
+            Func<HwordFrameProxy, int, bool> check = (on, id) =>
+            {
+                bool isEnabled = false, isChecked = false;
+                return HwordActionManager.GetInstance().UpdateAction(null, null, on.GetDocument(), id, ref isEnabled, ref isChecked) && isChecked;
+            };
+            // Font: Bold (the dialog's item 12), OK.
+            IParameterSetConverter font = Converter("Hword.Actor.Format.FontDlgActor", "FontDlg");
+            TalretecParameterSet dlg = font.ToDlgSet(Defaults(frame, "FontDlg"));
+            dlg.SetInt((int)FontDlg.ItemId.IDC_BUTTON_Bold, 1);
+            Assert.True(frame.ExecuteAction(Configured("FontDlg").ActionId, font.ToEngineSet(dlg)));
+            Assert.Equal(new[] { true, false }, new[] { check(frame, bold), check(frame, italic) });
 
-            TalretecParameterSet margins = Defaults(frame, "MarginUserDefineDlg");
-            margins.SetInt(514, 2000);
-            Assert.True(frame.ExecuteAction(Configured("MarginUserDefineDlg").ActionId, margins));
-            Assert.Equal(new[] { 2000, 2000 }, new[] { Defaults(frame, "SetupPaperDlg").GetInt(514), Defaults(frame, "PageMarginDlg").GetInt(514) });
-
-            // HyphenationDlgActor's Auto: the set with item 512 on.
-            TalretecParameterSet hyphenation = Defaults(frame, "HyphenationAuto");
-            hyphenation.SetInt(512, 1);
-            Assert.True(frame.ExecuteAction(Configured("HyphenationAuto").ActionId, hyphenation));
-            Assert.Equal(1, Defaults(frame, "HyphenationDlg").GetInt(512));
-
-            HwordFrameProxy other = Open("Other");
-            Assert.Equal(new[] { 1440, 0 }, new[] { Defaults(other, "SetupPaperDlg").GetInt(514), Defaults(other, "HyphenationDlg").GetInt(512) });
+            // Bold and Italic pressed (HwordActor.OnExecute runs their action without a set): Font
+            // reopens with Italic alone; the other document has neither.
+            Assert.True(frame.ExecuteAction(bold, null) && frame.ExecuteAction(italic, null));
+            dlg = font.ToDlgSet(Defaults(frame, "FontDlg"));
+            Assert.Equal(new[] { 0, 1 }, new[] { dlg.GetInt((int)FontDlg.ItemId.IDC_BUTTON_Bold), dlg.GetInt((int)FontDlg.ItemId.IDC_BUTTON_Italic) });
+            Assert.Equal(new[] { false, true, false }, new[] { check(frame, bold), check(frame, italic), check(Open("Other"), italic) });
         }
 
         /// <summary>
-        /// What ZoomListUpdater reads and selects: a fit mode's entry, else the rate's.
+        /// The zoom as the program shows it: ZoomListUpdater's display mode and rate (the engine
+        /// site's), the Zoom dialog's percent (its actor's converter) and the status bar slider's
+        /// (StatusBarSliderUpdater, from action 54018's set).
         /// </summary>
-        private static string ZoomList()
+        private static int[] Zoom(HwordFrameProxy frame)
         {
             CHwordEngineSiteProxy site = new CHwordEngineSiteProxy();
             int mode = 0, rate = 0;
             site.GetProperty((uint)HwordDocumentPropID.DISPLAY_MODE, ref mode);
             site.GetProperty((uint)HwordDocumentPropID.ZOOMRATE, ref rate);
-            return mode == (int)HwordDispMode.eDM_PageWidth ? "Page Width" : mode == (int)HwordDispMode.eDM_Page ? "Whole Page" : rate + "%";
+            Type converter = typeof(HwordApp).Assembly.GetType("Hword.Actor.View.ZoomDlgActor+ZoomDlgParameterSetConverter", true);
+            IParameterSetConverter zoom = (IParameterSetConverter)Activator.CreateInstance(converter, Instance, null, new object[] { 0, Configured("ZoomDlg").ParameterSetId }, null);
+            TalretecParameterSet view = new TalretecParameterSet((int)ParameterType.ID_PT_VIEW);
+            Assert.True(HwordActionManager.GetInstance().CreateAction(null, null, frame.GetDocument(), 54018).GetDefault(view));
+            return new[] { mode, rate, (int)zoom.ToDlgSet(Defaults(frame, "ZoomDlg")).GetFloat(1), (int)Math.Round(view.GetFloat(HwordViewParameter.HWORD_PARAM_VIEW_ZOOM_RATIO) * 100) };
+        }
+
+        /// <summary>
+        /// A pick in the zoom list: the set ZoomListActor.OnRun runs (its Combo is WPF), a fit with no ratio.
+        /// </summary>
+        private static void Pick(HwordFrameProxy frame, int fit, float ratio)
+        {
+            TalretecParameterSet pick = new TalretecParameterSet(41);
+            pick.SetUInt(512, 8, fit);
+            pick.SetFloat(513, 10, ratio);
+            pick.SetUInt(514, 8, fit == 4 ? 0 : 1);
+            Assert.True(frame.ExecuteAction(54018, pick));
         }
 
         [Fact]
         public void The_zoom_list_shows_a_new_documents_100_then_the_pick_and_the_zoom_dialog_reopens_there()
         {
             HwordFrameProxy frame = Open("Text");
-            Assert.Equal("100%", ZoomList());
+            Assert.Equal(new[] { 0, 100, 100, 100 }, Zoom(frame));
+            Pick(frame, 0, 2f);
+            Assert.Equal(new[] { 0, 200, 200, 200 }, Zoom(frame));
+            // Page Width: the width fits at 100%.
+            Pick(frame, 2, 0f);
+            Assert.Equal(new[] { (int)HwordDispMode.eDM_PageWidth, 100, 100, 100 }, Zoom(frame));
 
-            // ZoomListActor's set for 200% (index 6), then for Page Width (index 1, the width's fit).
-            TalretecParameterSet pick = new TalretecParameterSet(41);
-            pick.SetUInt(512, 8, 0);
-            pick.SetFloat(513, 10, 2f);
-            pick.SetUInt(514, 8, 1);
-            Assert.True(frame.ExecuteAction(54018, pick));
-            Assert.Equal("200%", ZoomList());
-            Type converter = typeof(HwordApp).Assembly.GetType("Hword.Actor.View.ZoomDlgActor+ZoomDlgParameterSetConverter", true);
-            IParameterSetConverter zoom = (IParameterSetConverter)Activator.CreateInstance(converter, Instance, null, new object[] { 0, Configured("ZoomDlg").ParameterSetId }, null);
-            Assert.Equal(200f, zoom.ToDlgSet(Defaults(frame, "ZoomDlg")).GetFloat(1));
-            // The status bar's zoom button and slider read the zoom action's set (ZoomDlgUpdater).
-            TalretecParameterSet view = new TalretecParameterSet(33);
-            Assert.True(HwordActionManager.GetInstance().CreateAction(null, null, frame.GetDocument(), 54018).GetDefault(view));
-            Assert.Equal(2f, view.GetFloat(HwordViewParameter.HWORD_PARAM_VIEW_ZOOM_RATIO));
-
-            pick.SetUInt(512, 8, 2);
-            pick.SetFloat(513, 10, 0f);
-            Assert.True(frame.ExecuteAction(54018, pick));
-            Assert.Equal("Page Width", ZoomList());
-
-            Open("Other");
-            Assert.Equal("100%", ZoomList());
+            // Another window, two pages: Many pages fits both at 50%. Each keeps its own zoom, shown
+            // again when its window is activated (HwordFrame.FrameWindow_Activated).
+            HwordFrameProxy other = Open(Enumerable.Repeat("A line of the minutes.", 60).ToArray());
+            Assert.Equal(new[] { 0, 100, 100, 100 }, Zoom(other));
+            Pick(other, 4, 0f);
+            Assert.Equal(new[] { (int)HwordDispMode.eDM_ReadingMode, 50, 50, 50 }, Zoom(other));
+            frame.SetDocument(frame.GetDocument());
+            Assert.Equal(new[] { (int)HwordDispMode.eDM_PageWidth, 100, 100, 100 }, Zoom(frame));
         }
 
         [Fact]

@@ -1,4 +1,4 @@
-// Stand-in for the engine's action manager and widget event helper: commands run through the frame's actions on the open document; a toggle command's checked state is kept per document and read back.
+// Stand-in for the engine's action manager and widget event helper: commands run through the frame's actions on the open document; a toggle command's checked state is kept per document and read back (Bold's and Italic's in the document's Font set).
 using System.Collections.Generic;
 using TalretecParameterSetModule;
 
@@ -13,6 +13,14 @@ namespace HwordAppModule
         /// </summary>
         internal static readonly HashSet<int> CheckActions = new HashSet<int> { 60680, 60681, 60689 };
         private const int TrackChangesAction = 60689;
+
+        /// <summary>
+        /// The toggles whose checked state is an item of the document's Font set (the Font
+        /// dialog's action and set): Bold its item 524, Italic 525 (1 on).
+        /// </summary>
+        private static readonly Dictionary<int, int> FontItems = new Dictionary<int, int> { { 60680, 524 }, { 60681, 525 } };
+        private const int FontAction = 60191;
+        private const int FontSet = 337;
 
         public static HwordActionManager GetInstance()
         {
@@ -53,12 +61,24 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// Flips the action's checked state on the document; track changes is also what
-        /// IsTracking reads.
+        /// Flips the action's checked state on the document (Bold and Italic in its Font set);
+        /// track changes is also what IsTracking reads.
         /// </summary>
         internal static void Toggle(HwordDocProxy doc, int actionId)
         {
-            bool isChecked = !StandInState.Get<bool>(doc, "Checked:" + actionId);
+            bool isChecked = !IsChecked(doc, actionId);
+            int item;
+            if (FontItems.TryGetValue(actionId, out item))
+            {
+                using (TalretecAction action = HwordFrameProxy.DocumentAction(FontAction, doc))
+                using (TalretecParameterSet font = new TalretecParameterSet(FontSet))
+                {
+                    action.GetDefault(font);
+                    font.SetInt(item, (int)TalretecTypeEnum.Int, isChecked ? 1 : 0);
+                    action.Execute(font);
+                }
+                return;
+            }
             StandInState.Set(doc, "Checked:" + actionId, isChecked);
             if (actionId == TrackChangesAction)
             {
@@ -66,14 +86,28 @@ namespace HwordAppModule
             }
         }
 
+        private static bool IsChecked(HwordDocProxy doc, int actionId)
+        {
+            int item;
+            if (!FontItems.TryGetValue(actionId, out item))
+            {
+                return StandInState.Get<bool>(doc, "Checked:" + actionId);
+            }
+            using (TalretecAction action = HwordFrameProxy.DocumentAction(FontAction, doc))
+            using (TalretecParameterSet font = new TalretecParameterSet(FontSet))
+            {
+                return action.GetDefault(font) && font.GetInt(item) == 1;
+            }
+        }
+
         /// <summary>
         /// An action is enabled when there is a document; it is checked after an odd number of
-        /// runs. Always answers (true).
+        /// runs (Bold and Italic while the document's Font set has them on). Always answers (true).
         /// </summary>
         public bool UpdateAction(HwordMarkerProxy marker, HwordViewProxy view, HwordDocProxy doc, int actionId, ref bool isEnabled, ref bool isChecked)
         {
             isEnabled = IsEnabledAction(marker, view, doc, actionId);
-            isChecked = isEnabled && StandInState.Get<bool>(doc, "Checked:" + actionId);
+            isChecked = isEnabled && IsChecked(doc, actionId);
             return true;
         }
 

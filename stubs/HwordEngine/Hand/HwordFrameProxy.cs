@@ -1,4 +1,4 @@
-// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per set and document, over the action's defaults; a style add adds the document's style; a watermark gallery pick sets the document's watermark; Options sets the display unit, hyphenation the document's, a zoom the view's zoom, a mail-merge set the document's recipient list; document properties count the document's text; Edit Recipient List opens on the recipient list), keeps the frame's document, window handle and recent paths in memory.
+// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per set and document, over the action's defaults; a style add adds the document's style; a watermark gallery pick sets the document's watermark; Options sets the display unit, hyphenation the document's, a zoom the view's zoom (a fit keeps the ratio it computes), a mail-merge set the document's recipient list; document properties count the document's text; Edit Recipient List opens on the recipient list), keeps the frame's document, window handle and recent paths in memory.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -56,7 +56,8 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// Gives the frame its document; the actions kept for another document are let go.
+        /// Gives the frame its document (again when its window is activated), whose zoom the view
+        /// shows; the actions kept for another document are let go.
         /// </summary>
         public void SetDocument(HwordDocProxy doc)
         {
@@ -69,7 +70,7 @@ namespace HwordAppModule
             {
                 TalretecParameterSet zoom = new TalretecParameterSet(ZoomSet);
                 DocumentAction(ZoomAction, doc).GetDefault(zoom);
-                ShowZoom(zoom);
+                ShowZoom(zoom, doc);
             }
         }
 
@@ -194,7 +195,7 @@ namespace HwordAppModule
             }
             if (setId == ZoomSet && set != null)
             {
-                ShowZoom(set);
+                ShowZoom(set, document);
             }
             if (document != null)
             {
@@ -205,12 +206,25 @@ namespace HwordAppModule
 
         /// <summary>
         /// Gives the view the zoom of a zoom set: its fit as the display mode (all pages fitted for
-        /// 4) and its ratio as the rate in per cent (100 without one).
+        /// 4) and its ratio as the rate in per cent (100 without one). A fit without its ratio (the
+        /// zoom list's) keeps in the set the ratio it computes: 1 for the page, its width or its
+        /// text (ComputeZoomFit…), ComputeZoomMultiPage's for the set's columns (514), else the
+        /// document's pages, side by side.
         /// </summary>
-        private static void ShowZoom(TalretecParameterSet zoom)
+        private static void ShowZoom(TalretecParameterSet zoom, HwordDocProxy document)
         {
             int fit = zoom.GetUInt(HwordViewParameter.HWORD_PARAM_ZOOM_TYPE);
             float ratio = zoom.GetFloat(HwordViewParameter.HWORD_PARAM_VIEW_ZOOM_RATIO);
+            if (fit != 0 && ratio <= 0)
+            {
+                int pages = zoom.GetUInt(514);
+                if (pages == 0 && document != null)
+                {
+                    pages = document.GetTotalPage();
+                }
+                ratio = fit == 4 ? 1f / Math.Max(1, pages) : 1f;
+                zoom.SetFloat(HwordViewParameter.HWORD_PARAM_VIEW_ZOOM_RATIO, ratio);
+            }
             StandInState.Set(CHwordEngineSiteProxy.Properties, "Property:" + DisplayMode, fit);
             StandInState.Set(CHwordEngineSiteProxy.Properties, "Property:" + AllPageFitActive, fit == 4 ? 1 : 0);
             StandInState.Set(CHwordEngineSiteProxy.Properties, "Property:" + ZoomRate, (int)Math.Round((ratio > 0 ? ratio : 1f) * 100));

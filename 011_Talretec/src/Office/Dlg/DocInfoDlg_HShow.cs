@@ -6,7 +6,8 @@ namespace Talretec.Office.Dlg
     /// <summary>
     /// The presentation program's document information: the document's path (item 4), the
     /// summary texts the user may edit (title, name, company, addresses, subject, ...) and the
-    /// statistics (editing time, pages, words, characters), each widget named after its item.
+    /// statistics (editing time, pages, words, characters), each widget named after its item; it
+    /// opens on the tab item 65 names when the set has it (2 the statistics).
     /// Items the dialog does not show (passwords, hashes, editor information) go back untouched.
     /// </summary>
     public class DocInfoDlg_HShow : ParameterSetDlg
@@ -31,7 +32,8 @@ namespace Talretec.Office.Dlg
             IDC_Pages = 28,
             IDC_Words = 29,
             IDC_Chars = 30,
-            IDC_ProjectName = 36
+            IDC_ProjectName = 36,
+            IDC_DocInfoTab = 65
         }
 
         private static readonly ItemId[] EditItems =
@@ -63,6 +65,11 @@ namespace Talretec.Office.Dlg
             if (path != null)
             {
                 path.Caption = Set.GetString((long)ItemId.IDC_Path);
+            }
+
+            if (Set.ItemExist((long)ItemId.IDC_DocInfoTab))
+            {
+                Binder.BindSelect(Find(ItemId.IDC_DocInfoTab.ToString(), true) as Tab, Set, (long)ItemId.IDC_DocInfoTab, (long)TalretecParameterSetModule.TalretecTypeEnum.Int);
             }
 
             foreach (ItemId id in EditItems)
