@@ -37,10 +37,9 @@ namespace Hword.Tests
 
         public static IEnumerable<object[]> PickedByPlace()
         {
-            XElement underlines = Beside("Dlg", "hword_font_dlg.xml").Descendants().Single(e => (string)e.Attribute("id") == "IDC_COMBO_UnderlineList");
-            // UnderlineListActor (item 0 none, item n style n + 1) and UnderlineUpdater (style - 1) count the Font dialog's underlines.
+            // UnderlineListActor (item 0 none, item n style n + 1), UnderlineUpdater (style - 1) and the Font dialog (FontDlg) count them alike.
             Func<int, bool> underline = i => Call<TalretecParameterSet>(new Hword.Actor.Format.UnderlineListActor(), "OnGetParameterSet", 0, i).GetInt(520) == i + 1;
-            yield return new object[] { "IDD_Underline", new[] { "UnderlineList" }, Items(underlines), 0, underline };
+            yield return new object[] { "IDD_Underline", new[] { "UnderlineList", "IDC_COMBO_UnderlineList" }, null, 0, underline };
             // DashStyleListActor sends item 0 to the empty outline action on a shape: "none", then the text outline's dashes.
             yield return new object[] { "IDD_ShapeDashStyle", new[] { "DashStyleList" }, new[] { "None" }.Concat(Items(Widgets(Pane, "TextDashStyleList").Single())).ToList(), 0, null };
             // One row of BaseGradientDirectionActor's map (the text's and the outline's actors read it too) per item.
@@ -56,16 +55,19 @@ namespace Hword.Tests
         }
 
         /// <summary>
-        /// A list or combo whose actor picks by place and whose own updater counts nothing holds its data source's items
-        /// (shared by the lists of the same items), as many as the code counts where it counts them; the actor takes the
-        /// last item where its pick loads here (UnderlineListActor's style, a row of the gradient map).
+        /// A list or combo (of the ribbon, the object pane or the Font dialog, by command or id) whose actor picks by place
+        /// and whose own updater counts nothing holds its data source's items (shared by the lists of the same items), as
+        /// many as the code counts where it counts them; the actor takes the last item where its pick loads here
+        /// (UnderlineListActor's style, a row of the gradient map).
         /// </summary>
         [Theory]
         [MemberData(nameof(PickedByPlace))]
         public void A_list_picked_by_place_holds_the_items_its_code_counts(string source, string[] commands, List<string> captions, int count, Func<int, bool> picks)
         {
-            List<XElement> widgets = commands.SelectMany(c => Widgets(Frame, c).Concat(Widgets(Pane, c))).ToList();
-            Assert.True(widgets.Count >= commands.Length);
+            XElement[] roots = { Frame, Pane, Beside("Dlg", "hword_font_dlg.xml") };
+            List<XElement>[] found = commands.Select(c => roots.SelectMany(r => r.Descendants().Where(e => (string)e.Attribute("command") == c || (string)e.Attribute("id") == c)).ToList()).ToArray();
+            Assert.All(found, Assert.NotEmpty);
+            List<XElement> widgets = found.SelectMany(w => w).ToList();
             Assert.All(widgets, w => Assert.Equal(source, (string)w.Attribute("dataSource")));
             List<string> items = Items(widgets[0]);
             Assert.True(items.Count > 1);
