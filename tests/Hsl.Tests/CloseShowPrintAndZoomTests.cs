@@ -2,13 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows;
+using System.Xml;
 using Hsl.Define;
 using Hsl.Define.HslID;
 using HslAppModule;
 using Talretec.Frame.UxXml;
 using Talretec.Office.Dlg;
 using Talretec.Office.Dlg.Rtf_Dlg;
+using Talretec.Util;
 using TalretecParameterSetModule;
 using Xunit;
 using static Hsl.Tests.Shared;
@@ -100,41 +103,47 @@ namespace Hsl.Tests
         }
 
         /// <summary>
-        /// F5 shows the slides not hidden from the first; the show's marker (HslShowMarker, which the
-        /// in-show slide list, its check and the rehearsal's count read) names them, counts its end
-        /// page, and moves with next, previous, first, last and the list's entries; a step past
-        /// the end page quits the show. Shift+F5 starts at the working slide.
+        /// F5 shows the slides not hidden, from the first. The show's view hands each key to the
+        /// frame's shortcuts of the show (HslFrame.ProcessShortCut, mode SlideShow), whose map in the
+        /// program's shortcuts gives it a command; its table action (HslActor's) moves the show's
+        /// marker, which the in-show slide list reads. A right click opens the show menu
+        /// (NewShowPopupMenu, to HslContextMenuManager IDC_ShowPopupMenu), whose SlideNavigator list
+        /// runs its first action plus the entry. A click steps on; past the end page it quits the
+        /// show. Shift+F5 starts at the working slide.
         /// </summary>
         [Fact]
         public void The_show_steps_over_hidden_slides_to_its_third_slide_and_a_step_past_its_end_ends_it()
         {
-            Window window = new Window();
-            HslFrameProxy frame = Open(window, Deck());
+            var site = new RecordingSite(true);
+            HslFrameProxy frame = Open(new Window(), Deck());
+            frame.SetFrameSite(site.Site, null);
             HslShowMarker marker = frame.GetShowMarker();
+            MethodInfo mode = typeof(ElementName).Assembly.GetType("Talretec.Frame.Loader.Loader").GetMethod("ConvertShortCutMode", BindingFlags.NonPublic | BindingFlags.Static);
+            XmlElement map = Under(XmlUtil.CreateXmlNodeByFilePath(Paths().ShortcutUxXmlFilePath)).Single(m => m.Name == ElementName.ShortcutMap
+                && (Talretec.Controls.ShortCutMode)mode.Invoke(null, new object[] { m.Attributes[AttributeName.ShortcutMode] }) == Talretec.Controls.ShortCutMode.SlideShow);
 
             Assert.True(Run(frame, HslAID.HSLAID_RUN_SHOW));
-            Assert.Equal(1, window.ShowsOpen);
             Assert.Equal(new[] { "Agenda", "Results", "Thanks" }, marker.GetNavigatorPageNames());
-            Assert.Equal(3, marker.GetNavigatorPageCount() - 1);
-            Assert.Equal(0, marker.GetCurrentNavigatorPageIndex());
+            foreach (var (key, virtualKey, page) in new[] { ("Right", 39, 1), ("Space", 32, 2), ("Left", 37, 1), ("Home", 36, 0), ("PageDown", 34, 1), ("P", 80, 0), ("End", 35, 2), ("Back", 8, 1), ("N", 78, 2) })
+            {
+                Assert.True(frame.OnShowViewMessage(0x100, (IntPtr)virtualKey, IntPtr.Zero));
+                Assert.Equal(new object[] { (int)Talretec.Controls.ShortCutMode.SlideShow, virtualKey, 0 }, site.Last("ProcessShortCut"));
+                Assert.True(Run(frame, Table[Under(map).Single(k => k.GetAttribute("prevKey") == key && !k.HasAttribute("modifiers")).GetAttribute("command")]));
+                Assert.Equal(page, marker.GetCurrentNavigatorPageIndex());
+            }
 
-            Assert.True(Run(frame, HslAID.HSLAID_SHOW_ABSOLUTE_GOTO_NEXT));
-            Assert.True(Run(frame, HslAID.HSLAID_SHOW_ABSOLUTE_GOTO_NEXT));
-            Assert.Equal(2, marker.GetCurrentNavigatorPageIndex());
-            Assert.True(Run(frame, HslAID.HSLAID_SHOW_GOTO_PREVIOUS));
-            Assert.True(Run(frame, HslAID.HSLAID_SHOW_FIRST_PAGE));
-            Assert.False(Run(frame, HslAID.HSLAID_SHOW_GOTO_PREVIOUS));
-            Assert.True(Run(frame, HslAID.HSLAID_SHOW_GOTO_NAVIGATOR_PAGE_BEGIN + 1));
+            Assert.Equal(HslFrameProxy.ShowPopupMenu, (int)Enum.Parse(Program.GetType("Talretec.Controls.Commands.CommandType"), "NewShowPopupMenu"));
+            XmlElement menu = Find((XmlElement)XmlUtil.CreateXmlNodeByFilePath(Paths().DefaultAppContextMenuFilePath), "IDC_ShowPopupMenu");
+            Assert.Equal("NavigatorPageList", Find(menu, "SlideNavigator").GetAttribute("command"));
+            Assert.True(Run(frame, Table["NavigatorPageList"] + 1));
             Assert.Equal(1, marker.GetCurrentNavigatorPageIndex());
-            Assert.True(Run(frame, HslAID.HSLAID_SHOW_LAST_PAGE));
-            Assert.Equal(2, marker.GetCurrentNavigatorPageIndex());
 
-            Assert.True(Run(frame, HslAID.HSLAID_SHOW_ABSOLUTE_GOTO_NEXT));
+            Func<bool> click = () => frame.OnShowViewMessage(0x202, IntPtr.Zero, IntPtr.Zero);
+            Assert.True(click() && click());
             Assert.True(marker.IsNullPage());
-            Assert.True(Run(frame, HslAID.HSLAID_SHOW_ABSOLUTE_GOTO_NEXT));
-            Assert.Equal(0, window.ShowsOpen);
-            Assert.Equal(0, marker.GetNavigatorPageCount());
-            Assert.False(Run(frame, HslAID.HSLAID_SHOW_ABSOLUTE_GOTO_NEXT));
+            Assert.True(click());
+            Assert.Contains("DestroyWebShowFrame()", site.Said);
+            Assert.False(click());
 
             // From the third slide (its index 2 in the document, the second shown).
             Assert.True(Run(frame, HslActionManager.ActionNextPage));

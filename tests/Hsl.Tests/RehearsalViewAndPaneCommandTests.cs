@@ -75,7 +75,9 @@ namespace Hsl.Tests
         /// Slide show > Rehearsal: once the record show's window shows (its start, 34506), the engine
         /// opens the rehearsal tool bar, whose Edit and Label the time updaters fill, and starts the
         /// timer whose tick HslFrame.StartTimer turns into the rehearsal update (key 5678, counted in
-        /// milliseconds); ending the show stops it and closes the tool bar.
+        /// milliseconds); ending the show stops it and closes the tool bar. Each step (the tool bar's
+        /// go) starts the slide's time (RehearsalTimeUpdater's) again; Pause (its check, RehearsalPauseUpdater's)
+        /// stops both times until pressed again; Repeat starts the slide's time again.
         /// </summary>
         [Fact]
         public void A_rehearsal_opens_the_tool_bar_with_its_time_display_and_starts_the_timer_that_refreshes_it()
@@ -98,6 +100,22 @@ namespace Hsl.Tests
                 timers.GetTimer(5678).Stop();
             }
 
+            HslRehearsalManagerProxy rehearsal = proxy.GetRehearsalManager();
+            Assert.True(Run(HslActionManager.ActionInsertSlide) && Run(Table["Rehearsal"]));
+            rehearsal.Activate();
+            rehearsal.NotifyStartShow();
+            System.Threading.Thread.Sleep(100);
+            Assert.True(Run(Table["RehearsalGo"]));
+            Assert.True(rehearsal.GetRehearsalTime() + 50 < rehearsal.GetRehearsalTotalTime());
+            Assert.True(Run(Table["RehearsalPause"]) && rehearsal.IsReheasalPause());
+            var paused = (rehearsal.GetRehearsalTime(), rehearsal.GetRehearsalTotalTime());
+            System.Threading.Thread.Sleep(30);
+            Assert.Equal(paused, (rehearsal.GetRehearsalTime(), rehearsal.GetRehearsalTotalTime()));
+            Assert.True(Run(Table["RehearsalPause"]) && !rehearsal.IsReheasalPause());
+            System.Threading.Thread.Sleep(100);
+            Assert.True(Run(Table["RehearsalRepeat"]));
+            Assert.InRange(rehearsal.GetRehearsalTime(), 0u, 50u);
+
             site.Calls.Clear();
             Assert.True(Run(HslActionManager.ActionQuitShow));
             Assert.Contains("StopTimer(5678)", site.Said);
@@ -109,7 +127,8 @@ namespace Hsl.Tests
         /// LanneliaThumbnailTreeViewCtrl → HslThumbnailView.View_ExecuteAction → GetCommand): each
         /// is a listed command on the View tab with its actor, as are the tab's views, colour types,
         /// toggles, view direction, split screens and arrange windows, each with its table action;
-        /// outline lays the window out, the ruler keeps its check and shows in the view.
+        /// outline lays the window out, the ruler keeps its check and shows in the view, the notes
+        /// text has the frame show or hide it (HslFrame.ToggleShowHideNoteTextView, which its updater reads).
         /// </summary>
         [Fact]
         public void The_thumbnails_zoom_steps_and_the_view_tabs_commands_stand_on_the_view_tab_with_their_actors()
@@ -140,6 +159,8 @@ namespace Hsl.Tests
             Assert.True(Run(table["ToggleRuler"]));
             Assert.True(proxy.GetUIHelper().IsCheckedAction(table["ToggleRuler"]));
             Assert.True(proxy.IsUseRuler());
+            Assert.True(Run(table["ViewSlideNoteText"]));
+            Assert.Contains("ToggleShowHideNoteTextView()", site.Said);
         }
 
         /// <summary>

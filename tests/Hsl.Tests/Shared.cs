@@ -202,6 +202,7 @@ namespace Hsl.Tests
         public void CreateRecordShowFrame(int showMode, int left, int top, int right, int bottom, bool isRTLView) { }
         public void DestroyRecordShowFrame() { }
         public bool ProcessShortCut(int mode, int nChar, int scanCode) { return false; }
+        public void ToggleShowHideNoteTextView() { }
         public bool ShowRehearsalToolbar(bool isShow, bool isRehearsal) { return false; }
         public bool StartTimer(int timerKey, int period) { return false; }
         public void StopTimer(int timerKey) { }

@@ -1,7 +1,8 @@
 // Stand-in for the engine's action manager (HslAppModule.HslActionManager), its file, show, print,
 // preview and zoom actions: File > Close closes the frame's document and has the frame close its
-// window, Exit does so for every frame; the show's steps and the in-show slide list move the show
-// marker (a step past its end page quits the show as the quit action does); File > Print prints
+// window, Exit does so for every frame; the show's steps, the rehearsal's go and the in-show slide
+// list move the show marker (a step past its end page quits the show as the quit action does), the
+// rehearsal's pause and repeat stop its clocks and restart its page time; File > Print prints
 // the dialog's range on the active printer; Preview and its tab's close switch the window to the
 // preview layout and back, the tab's options are kept as its checks show them; the zoom steps and
 // fits change the active view's zoom.
@@ -18,6 +19,10 @@ namespace HslAppModule
     public const int ActionShowPrevious = 34503;
     public const int ActionShowFirst = 34509;
     public const int ActionShowLast = 34510;
+    /// <summary>The rehearsal tool bar's go (the next page), pause and repeat (HslFrameProxy.PauseRehearsal, RepeatRehearsalPage).</summary>
+    public const int ActionRehearsalGo = 53453;
+    public const int ActionRehearsalPause = 53454;
+    public const int ActionRehearsalRepeat = 53455;
     /// <summary>The in-show slide list's entries (NavigatorPageListActor runs the first plus the entry's index).</summary>
     public const int ActionShowGoToBegin = 35074;
     public const int ActionShowGoToEnd = 35583;
@@ -44,6 +49,9 @@ namespace HslAppModule
       m_Handlers[ActionShowPrevious] = (frame, set) => frame.StepShow(-1);
       m_Handlers[ActionShowFirst] = (frame, set) => frame.GoToShowPage(0);
       m_Handlers[ActionShowLast] = (frame, set) => frame.GoToShowPage(frame.GetShowMarker().GetNavigatorPageCount() - 2);
+      m_Handlers[ActionRehearsalGo] = (frame, set) => frame.StepShow(1);
+      m_Handlers[ActionRehearsalPause] = (frame, set) => frame.PauseRehearsal();
+      m_Handlers[ActionRehearsalRepeat] = (frame, set) => frame.RepeatRehearsalPage();
       for (int action = ActionShowGoToBegin; action <= ActionShowGoToEnd; action++)
       {
         int page = action - ActionShowGoToBegin;

@@ -1,7 +1,8 @@
 // Stand-in for the engine's frame proxy, its close, show, print, preview and zoom members: a
-// document closed with its window, the running show's pages as its show marker holds them, the
-// print range sent to a printer of the printer manager, the preview's options, and the zoom steps
-// and fits of the frame's views.
+// document closed with its window, the running show's pages as its show marker holds them (each
+// step starts the rehearsal's page time again), the rehearsal's pause and repeat, the print range
+// sent to a printer of the printer manager, the preview's options, and the zoom steps and fits of
+// the frame's views.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,6 +59,7 @@ namespace HslAppModule
       if (page >= marker->PageCount)
         return QuitShow();
       marker->PageIndex = page;
+      Rehearsal()->RestartPage();
       return true;
     }
 
@@ -68,8 +70,17 @@ namespace HslAppModule
       if (page < 0 || page >= marker->PageCount - 1)
         return false;
       marker->PageIndex = page;
+      Rehearsal()->RestartPage();
       return true;
     }
+
+    /// <summary>The rehearsal manager's own state (the one GetRehearsalManager hands out), whose page time each step restarts.</summary>
+    private unsafe IHslRehearsalManager* m_Rehearsal;
+    private unsafe IHslRehearsalManager* Rehearsal() { GetRehearsalManager(); return m_Rehearsal; }
+
+    /// <summary>The rehearsal tool bar's Pause (stops the page's and the total time, or runs them again) and Repeat (the page's time from zero).</summary>
+    internal unsafe bool PauseRehearsal() { Rehearsal()->TogglePause(); return true; }
+    internal unsafe bool RepeatRehearsalPage() { Rehearsal()->RestartPage(); return true; }
 
     /// <summary>
     /// The slide numbers (from 1) a print of scope takes: 0 every slide (hidden ones when the

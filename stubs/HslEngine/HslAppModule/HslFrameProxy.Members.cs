@@ -21,8 +21,8 @@ namespace HslAppModule
     public void CreateFontList() { }
     public HslPresenterProxy CreateNativePresentator() { return new HslPresenterProxy(); }
     public void DestroyPresentator() { }
-    /// <summary>The show's view in a show window: an empty child window of hParent, as the stand-in's views are; it is the active show view until the show is quit.</summary>
-    public System.IntPtr ExecuteRunShow(int showMode, System.IntPtr hParent, int nTitleBarSize) { return m_ShowView = new HslViewProxy(this, 0).InitNativeView(0, hParent); }
+    /// <summary>The show's view in a show window: an empty child window of hParent, as the stand-in's views are, that hands its keys and clicks to the show (OnShowViewMessage); it is the active show view until the show is quit.</summary>
+    public System.IntPtr ExecuteRunShow(int showMode, System.IntPtr hParent, int nTitleBarSize) { return m_ShowView = new HslViewProxy(this, 0).InitShowView(hParent); }
     public System.IntPtr GetActiveShowView() { return m_ShowView; }
     /// <summary>The view that has the focus: the slide editor (view style 1) unless set otherwise.</summary>
     public int GetActiveViewStyle() { return StandInState.GetOr(this, "ActiveViewStyle", 1); }
@@ -45,7 +45,7 @@ namespace HslAppModule
     public bool GetPageShapeIdAt(int index, ref int shapeID) { return StandInState.Get<bool>(this, "PageShapeIdAt", index); }
     public bool GetPageShapeIndexById(int shapeID, ref int comboIndex) { return StandInState.Get<bool>(this, "PageShapeIndexById", shapeID); }
     public bool GetPageShapeNameAt(int index, ref string shapeName) { return StandInState.Get<bool>(this, "PageShapeNameAt", index); }
-    public unsafe HslRehearsalManagerProxy GetRehearsalManager() { if (m_RehearsalManager == null) m_RehearsalManager = new HslRehearsalManagerProxy(Module1.New<IHslRehearsalManager>()); return m_RehearsalManager; }
+    public unsafe HslRehearsalManagerProxy GetRehearsalManager() { if (m_RehearsalManager == null) m_RehearsalManager = new HslRehearsalManagerProxy(m_Rehearsal = Module1.New<IHslRehearsalManager>()); return m_RehearsalManager; }
     public int GetSelectAnimationAddOnCount() { return StandInState.Get<int>(this, "SelectAnimationAddOnCount"); }
     public int GetSelectPageCount() { return StandInState.Get<int>(this, "SelectPageCount"); }
     public int GetSelectShapeAnimationDelay() { return StandInState.Get<int>(this, "SelectShapeAnimationDelay"); }
@@ -307,10 +307,32 @@ namespace HslAppModule
     private const int ShortCutRecordSlideShow = 20;
     private int m_ShowShortCutMode = ShortCutSlideShow;
     private IntPtr m_ShowView;
-    /// <summary>The show view hands a key (virtual key and scan code) to the frame's shortcuts of the show (Esc quits it); false when no show runs or no shortcut took it.</summary>
+    /// <summary>The show view hands a key (virtual key and scan code) to the frame's shortcuts of the show (Esc quits it); false when no shortcut took it.</summary>
     internal bool ProcessShowKey(int virtualKey, int scanCode)
     {
-      return m_Site != null && m_ShowView != IntPtr.Zero && m_Site.ProcessShortCut(m_ShowShortCutMode, virtualKey, scanCode);
+      return m_Site != null && m_Site.ProcessShortCut(m_ShowShortCutMode, virtualKey, scanCode);
+    }
+    /// <summary>The show menu (the program's CommandType.NewShowPopupMenu, its IDC_ShowPopupMenu).</summary>
+    public const int ShowPopupMenu = 37;
+    private const int WM_KEYDOWN = 0x0100;
+    private const int WM_LBUTTONUP = 0x0202;
+    private const int WM_RBUTTONUP = 0x0205;
+    /// <summary>
+    /// A message of the show's view window, taken as the engine's show view takes it: a key goes to
+    /// the frame's shortcuts of the show, a click steps to the next page, a right click opens the show
+    /// menu through the program's framework (PopupMenu); false when nothing took it.
+    /// </summary>
+    public bool OnShowViewMessage(int message, IntPtr wParam, IntPtr lParam)
+    {
+      if (message == WM_KEYDOWN)
+        return ProcessShowKey(wParam.ToInt32(), (int)((lParam.ToInt64() >> 16) & 0xFF));
+      if (message == WM_LBUTTONUP)
+        return StepShow(1);
+      Talretec.Controls.Framework framework = HslAppProxy.GetInstance().Framework as Talretec.Controls.Framework;
+      if (message != WM_RBUTTONUP || framework == null)
+        return false;
+      framework.PopupMenu(ShowPopupMenu);
+      return true;
     }
     /// <summary>Puts the document's file first in the program's recent list (the framework's RecentManager, under the program's name), as the engine does for a file opened or saved.</summary>
     private void RegisterRecentFile()

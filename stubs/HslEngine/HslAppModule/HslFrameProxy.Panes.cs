@@ -1,6 +1,7 @@
 // Stand-in for the engine's frame proxy, continued: the rehearsal tool bar and its timer, which
 // the engine has the frame open and start while a rehearsal runs (the timer's tick refreshes the
-// tool bar's time display); the order of the working slide's objects, which the selection pane's
+// tool bar's time display); the notes text view, which it has the frame show or hide; the order of
+// the working slide's objects, which the selection pane's
 // move up and down change; and each slide's comments, which the comment pane lists (kept in
 // memory, not written with the slides).
 using System;
@@ -21,6 +22,15 @@ namespace HslAppModule
         return false;
       m_Site.ShowRehearsalToolbar(true, true);
       return m_Site.StartTimer(RehearsalTimerKey, RehearsalTimerPeriod);
+    }
+
+    /// <summary>Has the frame show or hide its notes text (View > Notes text), as the engine calls the frame back for the other views.</summary>
+    internal bool ToggleNoteTextView()
+    {
+      if (m_Site == null)
+        return false;
+      m_Site.ToggleShowHideNoteTextView();
+      return true;
     }
 
     /// <summary>Stops the rehearsal timer and closes the rehearsal tool bars.</summary>

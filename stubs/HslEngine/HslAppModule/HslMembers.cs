@@ -19,19 +19,30 @@ namespace HslAppModule
       public readonly Stopwatch Page = new Stopwatch();
       public readonly Dictionary<int, string> Notes = new Dictionary<int, string>();
       public string MoviePath;
+      public bool Paused;
     }
     public unsafe State GetState()
     {
       fixed (IHslRehearsalManager* self = &this) return Module1.SideState<State>(self);
     }
-    /// <summary>Rehearsal time runs while the show window is active.</summary>
-    public void Activate() { IsActive = 1; GetState().Total.Start(); GetState().Page.Start(); }
-    public void Deactivate() { IsActive = 0; GetState().Total.Stop(); GetState().Page.Stop(); }
+    /// <summary>Rehearsal time runs while the show window is active and the rehearsal is not paused.</summary>
+    public void Activate() { IsActive = 1; RunClocks(); }
+    public void Deactivate() { IsActive = 0; RunClocks(); }
+    private void RunClocks()
+    {
+      State state = GetState();
+      if (IsActive != 0 && !state.Paused) { state.Total.Start(); state.Page.Start(); }
+      else { state.Total.Stop(); state.Page.Stop(); }
+    }
     /// <summary>The show started: the total and the first page count from zero.</summary>
-    public void NotifyStartShow() { GetState().Total.Restart(); GetState().Page.Restart(); }
+    public void NotifyStartShow() { GetState().Paused = false; GetState().Total.Reset(); RestartPage(); }
+    /// <summary>The show went to another page, or the rehearsal's Repeat: the page counts from zero.</summary>
+    public void RestartPage() { GetState().Page.Reset(); RunClocks(); }
+    /// <summary>The rehearsal's Pause: stops both clocks, or starts them again.</summary>
+    public void TogglePause() { GetState().Paused = !GetState().Paused; RunClocks(); }
     public uint GetRehearsalTime() { return (uint) GetState().Page.ElapsedMilliseconds; }
     public uint GetRehearsalTotalTime() { return (uint) GetState().Total.ElapsedMilliseconds; }
-    public bool IsPause() { return 0 == IsActive; }
+    public bool IsPause() { return GetState().Paused; }
     public string GetNoteString(int pageIndex) { string note; return GetState().Notes.TryGetValue(pageIndex, out note) ? note : null; }
     /// <summary>No camera or microphone is attached to the stand-in, and no recording is saved.</summary>
     public bool IsConnectCamera() { return false; }

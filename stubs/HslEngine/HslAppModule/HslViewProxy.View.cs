@@ -1,4 +1,4 @@
-// Stand-in for the engine's document views (editor and thumbnail views): a plain child window for the view host, zoom and scroll state kept in memory, the pages taken from the frame's document.
+// Stand-in for the engine's document views (editor, thumbnail and show views): a plain child window for the view host (the show's hands its keys and clicks to the frame's show), zoom and scroll state kept in memory, the pages taken from the frame's document.
 using System;
 using System.Runtime.InteropServices;
 using System.Windows;
@@ -48,6 +48,37 @@ namespace HslAppModule
       if (m_Window == IntPtr.Zero)
         m_Window = CreateWindowEx(0, "STATIC", null, WS_CHILD | WS_VISIBLE, 0, 0, 0, 0, hParent, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
       return m_Window;
+    }
+
+    /// <summary>The show's view: the view's window, which takes the focus and hands the keys and clicks it gets to its frame's show (HslFrameProxy.OnShowViewMessage), as the engine's show view does.</summary>
+    internal IntPtr InitShowView(IntPtr hParent)
+    {
+      m_ShowWindow = new ShowWindow(Frame, InitNativeView(0, hParent));
+      SetFocus(m_Window);
+      return m_Window;
+    }
+
+    private ShowWindow m_ShowWindow;
+
+    /// <summary>The show view's window procedure: the window takes clicks (a static one would let them through) and the focus on a click, and its frame's show takes the messages it handles.</summary>
+    private sealed class ShowWindow : System.Windows.Forms.NativeWindow
+    {
+      private readonly HslFrameProxy m_Frame;
+
+      public ShowWindow(HslFrameProxy frame, IntPtr window) { m_Frame = frame; AssignHandle(window); }
+
+      protected override void WndProc(ref System.Windows.Forms.Message m)
+      {
+        if (m.Msg == WM_NCHITTEST)
+        {
+          m.Result = (IntPtr)HTCLIENT;
+          return;
+        }
+        if (m.Msg == WM_LBUTTONDOWN || m.Msg == WM_RBUTTONDOWN)
+          SetFocus(Handle);
+        if (!m_Frame.OnShowViewMessage(m.Msg, m.WParam, m.LParam))
+          base.WndProc(ref m);
+      }
     }
 
     public void Destroy()
@@ -153,6 +184,13 @@ namespace HslAppModule
 
     private const int WS_CHILD = 0x40000000;
     private const int WS_VISIBLE = 0x10000000;
+    private const int WM_NCHITTEST = 0x0084;
+    private const int HTCLIENT = 1;
+    private const int WM_LBUTTONDOWN = 0x0201;
+    private const int WM_RBUTTONDOWN = 0x0204;
+
+    [DllImport("user32.dll")]
+    private static extern IntPtr SetFocus(IntPtr hwnd);
 
     [DllImport("user32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
     private static extern IntPtr CreateWindowEx(int exStyle, string className, string windowName, int style, int x, int y, int width, int height, IntPtr parent, IntPtr menu, IntPtr instance, IntPtr param);

@@ -1,7 +1,7 @@
 // Stand-in for the presentation engine's managed face (HslAppModule): IHslFrameSiteCli, the frame
 // (HslFrame) the engine calls back to lay out its views, show the tabs of the selected object,
-// open and close the show windows, run the shortcut of a key its show view got and close its
-// window once its document is closed.
+// open and close the show windows, run the shortcut of a key its show view got, show or hide the
+// notes text and close its window once its document is closed.
 namespace HslAppModule
 {
   public interface IHslFrameSiteCli
@@ -23,6 +23,8 @@ namespace HslAppModule
     bool StartTimer(int timerKey, int period);
     void StopTimer(int timerKey);
     bool ProcessShortCut(int mode, int nChar, int scanCode);
+    /// <summary>View > Notes text: shows or hides the normal view's notes text.</summary>
+    void ToggleShowHideNoteTextView();
     void Destroy();
   }
 }
