@@ -160,6 +160,26 @@ namespace Hsl.Tests
             Assert.Equal(new[] { saved, opened }, engine.RecentManager.GetRecentFileListInfos("HShow", null).Select(data => data.PathName));
         }
 
+        /// <summary>A package opens its slides in the order of the presentation part's list (its ids through the part's relationships), not of their names.</summary>
+        [Fact]
+        public void A_package_opens_its_slides_in_the_order_of_its_slide_list()
+        {
+            string deck = Decks.Write(Decks.Title("Second", "Arial"), Decks.Title("First", "Arial"));
+            using (var zip = System.IO.Compression.ZipFile.Open(deck, System.IO.Compression.ZipArchiveMode.Update))
+            {
+                foreach (var part in new[] { ("ppt/presentation.xml", "<p:presentation xmlns:p=\"http://schemas.openxmlformats.org/presentationml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"><p:sldIdLst><p:sldId id=\"256\" r:id=\"rId2\"/><p:sldId id=\"257\" r:id=\"rId1\"/></p:sldIdLst></p:presentation>"),
+                    ("ppt/_rels/presentation.xml.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Target=\"slides/slide1.xml\"/><Relationship Id=\"rId2\" Target=\"/ppt/slides/slide2.xml\"/></Relationships>") })
+                    using (var writer = new StreamWriter(zip.CreateEntry(part.Item1).Open()))
+                        writer.Write(part.Item2);
+            }
+            var files = new TalretecParameterArray(1);
+            files.SetString(0, deck);
+            // OpenDlgActor's items.
+            Assert.True(Run(HslAID.HSLAID_OPEN_DOCUMENT, null, set => set.SetItemArray((int)HDEngineSet.eHDEngineSetId.HWPParam_IDM_FILE_OPEN_List, files)));
+            File.Delete(deck);
+            Assert.Equal(new[] { "First", "Second" }, new[] { 0, 1 }.Select(i => site.Frame.GetSlidePageTitle(i, true)));
+        }
+
         [Fact]
         public void The_recent_file_buttons_files_open_read_only_as_chosen()
         {

@@ -17,7 +17,7 @@ using static Hsl.Tests.Shared;
 namespace Hsl.Tests
 {
     /// <summary>
-    /// Insert > Equation, Table and Chart, View > Slide master and the Transition tab's effect
+    /// Insert > Equation, Table and Chart, the layout galleries and the Transition tab's effect
     /// options on a new presentation, through the program's actors and converters (made without
     /// their constructors, as the program's frame is WPF) and the engine's actions as
     /// HslFrame.ExecuteSetAction runs them; the frame's calls back (IHslFrameSiteCli) are recorded.
@@ -137,27 +137,25 @@ namespace Hsl.Tests
         }
 
         /// <summary>
-        /// View > Slide master (53312) has the frame lay out the master view, whose thumbnail tree
-        /// (HslThumbnailMasterLayoutView.UpdateResetPage and LoadedItem) reads the document's one
-        /// master, named as the status bar names it, and its layouts, each with a GUID of its own.
+        /// The layout galleries build a list a master, its id the master's number: a pick in the new slide gallery
+        /// (InsertSlideListActor, the table's action) adds a slide of that layout after the working slide, one in Change
+        /// layout (LayoutListActor) gives the working slide its layout; the gallery and the layout menu read it back
+        /// (ChangeLayoutLinearUpdater, ChangeLayoutMenu), the first slide's is left as it was.
         /// </summary>
         [Fact]
-        public void The_slide_master_view_lists_the_presentations_master_and_its_layouts()
+        public void A_layout_picked_in_the_galleries_adds_a_slide_of_it_or_becomes_the_working_slides()
         {
-            Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionSlideMaster));
-            Assert.Equal(new object[] { 4, true }, site.Last("InitLayout"));
-
-            var tree = new HslViewProxy(proxy.GetMarker(), (int)HslDocProperty.ActiveViewType.VIEW_THUMBNAIL, null);
-            Assert.Equal(1, tree.GetSlideMasterCount());
-            string master = tree.GetSlideMasterGUID(0);
-            Assert.False(string.IsNullOrEmpty(master));
-            List<string> layouts = Enumerable.Range(0, tree.GetSlideLayoutCount(master)).Select(i => tree.GetSlideLayoutGUID(master, i)).ToList();
-            Assert.Equal(proxy.GetSlideLayoutNames(0).Count, layouts.Count);
-            Assert.Contains("Title Slide", proxy.GetSlideLayoutNames(0));
-            Assert.DoesNotContain(string.Empty, layouts);
-            Assert.Equal(layouts.Count, layouts.Concat(new[] { master }).Distinct().Count() - 1);
-            Assert.Equal(new[] { proxy.GetUIHelper().GetStatusBarMasterName() }, proxy.GetSlideMasterNames());
-            tree.Dispose();
+            List<string> layouts = proxy.GetSlideLayoutNames(0);
+            foreach (var pick in new[] { ("InsertSlideList", 5), ("LayoutList", 1) })
+            {
+                object actor = NewActor(pick.Item1 + "Actor");
+                var set = proxy.GetUIHelper().GetParameterSet(ParameterTypeOf(actor), Call<int>(actor, "OnGetGroupIndex", "0"), pick.Item2);
+                Assert.True(Execute(Table[pick.Item1], set));
+                Assert.Equal((2, 1), (proxy.GetSlidePageCount(), proxy.GetSlidePageIndex()));
+                Assert.Equal((pick.Item2, layouts[pick.Item2]), (proxy.GetLayoutIndexAtWorkingPage(0), proxy.GetLayoutNameAtWorkingPage()));
+            }
+            Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionPrevPage));
+            Assert.Equal(layouts[0], proxy.GetLayoutNameAtWorkingPage());
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 // Stand-in for the engine's action manager (HslAppModule.HslActionManager): creates and runs the
-// engine actions the program's commands name. Slide actions (insert, duplicate, hide, remove,
-// move, move between slides, change the working slide, transition, animation effect, add and
+// engine actions the program's commands name. Slide actions (insert, insert of a layout, change
+// layout, duplicate, hide, remove, move, move between slides, change the working slide, transition, animation effect, add and
 // rename section) edit the frame's in-memory document (an effect gallery's change action gives
 // the selection's effect its preset, or adds it to a selected object without one, an effect
 // options list's entry gives the selection's effects that direction, and a "more effects"
@@ -30,6 +30,9 @@ namespace HslAppModule
   {
     // Action numbers of the slide commands (the program's command table, HslCommandManager).
     public const int ActionInsertSlide = 34146;
+    /// <summary>The layout galleries' picks (InsertSlideListActor, LayoutListActor: the master at HslFrameProxy.PresetGroupItem, its layout at PresetIndexItem): a new slide of that layout after the working slide, or the working slide takes the layout.</summary>
+    public const int ActionInsertSlideLayout = 34145;
+    public const int ActionChangeLayout = 34173;
     public const int ActionDuplicateSlide = 34149;
     public const int ActionHideSlide = 34304;
     public const int ActionRemoveSlide = 34158;
@@ -165,7 +168,7 @@ namespace HslAppModule
     /// <summary>The handled actions that fill their set with the document's values before a dialog opens on it.</summary>
     private readonly Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>> m_Defaults = new Dictionary<int, Func<HslFrameProxy, TalretecParameterSet, bool>>();
     /// <summary>The handled actions that take a parameter set.</summary>
-    private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs, ActionTransition, ActionAddEntranceEffect, ActionAddEmphasisEffect, ActionAddExitEffect, ActionAddPathEffect, 36024, 36025, ActionChangeEntranceEffect, ActionChangeEmphasisEffect, ActionChangeExitEffect, ActionChangePathEffect, 36088, 36089, ActionMoreEffect, ActionReplaceFont, ActionZoom, ActionStatusBarZoom, ActionInsertDateTime, ActionTableAutoFill, ActionRenameSection, ActionInsertShape, ActionInsertPicture, ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage, ActionPrint, ActionInsertMasterLayout, ActionInsertEquation, ActionEquationEditor, ActionSetFaceName, ActionSetFontSize, ActionInsertTable, ActionInsertTablePlaceholder, ActionInsertChart, ActionInsertChartPlaceholder, ActionTransitionOption };
+    private static readonly HashSet<int> s_WithSet = new HashSet<int> { ActionChangeWorkingPage, ActionMoveSlide, ActionOpen, ActionSave, ActionSaveAs, ActionTransition, ActionAddEntranceEffect, ActionAddEmphasisEffect, ActionAddExitEffect, ActionAddPathEffect, 36024, 36025, ActionChangeEntranceEffect, ActionChangeEmphasisEffect, ActionChangeExitEffect, ActionChangePathEffect, 36088, 36089, ActionMoreEffect, ActionReplaceFont, ActionZoom, ActionStatusBarZoom, ActionInsertDateTime, ActionTableAutoFill, ActionRenameSection, ActionInsertShape, ActionInsertPicture, ActionApplyThemeSelectMaster, ActionApplyThemeAgreePage, ActionApplyThemeAllPage, ActionApplyThemeSelectPage, ActionPrint, ActionInsertMasterLayout, ActionInsertEquation, ActionEquationEditor, ActionSetFaceName, ActionSetFontSize, ActionInsertTable, ActionInsertTablePlaceholder, ActionInsertChart, ActionInsertChartPlaceholder, ActionTransitionOption, ActionInsertSlideLayout, ActionChangeLayout };
     /// <summary>The handled actions that run without a document (from the launcher).</summary>
     private static readonly HashSet<int> s_WithoutDocument = new HashSet<int> { ActionNew, ActionOpen, ActionExit };
 
@@ -175,6 +178,8 @@ namespace HslAppModule
       AddFormatAndChartHandlers();
       AddPresetHandlers();
       m_Handlers[ActionInsertSlide] = (frame, set) => frame.InsertPage(frame.GetSlidePageIndex() + 1) >= 0;
+      m_Handlers[ActionInsertSlideLayout] = (frame, set) => frame.SetPageLayout(set, true);
+      m_Handlers[ActionChangeLayout] = (frame, set) => frame.SetPageLayout(set, false);
       m_Handlers[ActionDuplicateSlide] = (frame, set) =>
       {
         int index = frame.GetSlidePageIndex();

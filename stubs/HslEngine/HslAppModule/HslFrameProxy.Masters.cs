@@ -1,7 +1,7 @@
 // Stand-in for the engine's slide masters: a document has one slide master, named after its theme
 // (as the status bar names it), holding the layouts of a new presentation and those Insert layout
-// adds, as the slide master view's thumbnail tree and the layout galleries read them (kept in
-// memory: a save writes none).
+// adds, as the slide master view's thumbnail tree and the layout galleries read them, and each
+// slide's layout, which the layout galleries set and read (kept in memory: a save writes none).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -63,6 +63,39 @@ namespace HslAppModule
       m_IsModified = true;
       return true;
     }
+
+    /// <summary>The layout of each page given one (its place in the master's layouts), by page GUID; a page without one has the first.</summary>
+    private readonly Dictionary<string, int> m_PageLayouts = new Dictionary<string, int>();
+
+    /// <summary>
+    /// A layout gallery's pick (the master at PresetGroupItem, its layout at PresetIndexItem): a new slide after the working
+    /// slide (isInsert) or the working slide takes that layout; false for a layout the master does not hold.
+    /// </summary>
+    internal bool SetPageLayout(TalretecParameterSet set, bool isInsert)
+    {
+      int layout = set != null && set.ItemExist(PresetGroupItem) && set.ItemExist(PresetIndexItem) ? set.GetUInt(PresetIndexItem) : -1;
+      if (layout < 0 || layout >= GetSlideLayoutCount(set.GetUInt(PresetGroupItem)))
+        return false;
+      if (isInsert)
+        InsertPage(m_WorkingPage + 1);
+      string guid = m_Pages[m_WorkingPage];
+      m_PageLayouts[guid] = layout;
+      m_IsModified = true;
+      NotifyViews(view => view.NotifyChangePageProperty(guid, 0));
+      return true;
+    }
+
+    /// <summary>The place of the working slide's layout among the layouts of the master at masterIndex; -1 without a working slide or for another master.</summary>
+    public int GetLayoutIndexAtWorkingPage(int masterIndex)
+    {
+      string guid = GetSlidePageGUID(m_WorkingPage);
+      int layout;
+      if (guid == null || masterIndex < 0 || masterIndex >= GetSlideMasterCount())
+        return -1;
+      return m_PageLayouts.TryGetValue(guid, out layout) ? layout : 0;
+    }
+    /// <summary>The name of the working slide's layout; empty without a working slide.</summary>
+    public string GetLayoutNameAtWorkingPage() { int layout = GetLayoutIndexAtWorkingPage(0); return layout >= 0 ? MasterLayouts()[layout] : string.Empty; }
 
     /// <summary>One slide master for a document, none without one.</summary>
     public int GetSlideMasterCount() { return m_IsAttached ? 1 : 0; }

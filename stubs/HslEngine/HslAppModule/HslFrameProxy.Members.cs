@@ -36,8 +36,6 @@ namespace HslAppModule
     public System.IntPtr GetFontListInfo() { return TalretecOfficeModule.FontListInfo.Installed.Handle; }
     public System.IntPtr GetFrameSite() { return StandInState.Get<System.IntPtr>(this, "FrameSite"); }
     public string GetHptPathName() { return m_DocumentPath; }
-    public int GetLayoutIndexAtWorkingPage(int masterIndex) { return StandInState.Get<int>(this, "LayoutIndexAtWorkingPage", masterIndex); }
-    public string GetLayoutNameAtWorkingPage() { return StandInState.Get<string>(this, "LayoutNameAtWorkingPage"); }
     public HslMarker GetMarker() { return m_IsAttached ? (m_Marker ?? (m_Marker = new HslMarker { Frame = this })) : null; }
     public bool GetNormalViewProperty(TalretecParameterSet set) { return StandInState.Get<bool>(this, "NormalViewProperty", set); }
     public string GetOLEClientAppName() { return StandInState.Get<string>(this, "OLEClientAppName"); }
@@ -368,7 +366,7 @@ namespace HslAppModule
     /// <summary>
     /// Opens filePath: 0 on success, -1 when the file does not exist or can't be read (CheckReadable:
     /// the program is told so, the frame keeps what it had). The pages are the slides of an Open
-    /// XML package (ppt/slides/slideN.xml, hidden where show="0"), their content kept to be saved
+    /// XML package (in the order ReadPackageSlides reads them, hidden where show="0"), their content kept to be saved
     /// again; one page for a package without slides or an empty file.
     /// </summary>
     public int OpenDocument(string filePath, string password, bool isRecover, bool isReadOnly, bool isShowOnly)
@@ -706,7 +704,10 @@ namespace HslAppModule
       return sb.ToString();
     }
 
-    /// <summary>The p:sld elements of an Open XML package's slides (ppt/slides/slideN.xml, by N); none for any other file.</summary>
+    /// <summary>
+    /// The p:sld elements of an Open XML package's slides, in the order of the presentation part's slide list (p:sldIdLst, its
+    /// r:id through ppt/_rels/presentation.xml.rels), or of ppt/slides/slideN.xml by N without one; none for any other file.
+    /// </summary>
     private static List<XElement> ReadPackageSlides(string filePath)
     {
       SortedDictionary<int, XElement> slides = new SortedDictionary<int, XElement>();
@@ -714,6 +715,7 @@ namespace HslAppModule
       {
         using (ZipArchive zip = ZipFile.OpenRead(filePath))
         {
+          List<string> listed = ReadPackageSlideList(zip);
           foreach (ZipArchiveEntry entry in zip.Entries)
           {
             string name = entry.FullName;
@@ -721,8 +723,13 @@ namespace HslAppModule
             if (name.StartsWith("ppt/slides/slide", StringComparison.OrdinalIgnoreCase) && name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase)
               && int.TryParse(name.Substring("ppt/slides/slide".Length, name.Length - "ppt/slides/slide".Length - 4), out number))
             {
+              if (listed.Count > 0)
+                number = listed.IndexOf(name.ToLowerInvariant());
               using (Stream stream = entry.Open())
-                slides[number] = XDocument.Load(stream).Root;
+              {
+                if (number >= 0)
+                  slides[number] = XDocument.Load(stream).Root;
+              }
             }
           }
         }
@@ -731,6 +738,20 @@ namespace HslAppModule
       {
       }
       return new List<XElement>(slides.Values);
+    }
+
+    /// <summary>The part names (lower case) of the slides the presentation part lists, in its order; none without a list.</summary>
+    private static List<string> ReadPackageSlideList(ZipArchive zip)
+    {
+      XNamespace p = "http://schemas.openxmlformats.org/presentationml/2006/main", r = "http://schemas.openxmlformats.org/officeDocument/2006/relationships", rels = "http://schemas.openxmlformats.org/package/2006/relationships";
+      ZipArchiveEntry presentation = zip.GetEntry("ppt/presentation.xml"), relationships = zip.GetEntry("ppt/_rels/presentation.xml.rels");
+      if (presentation == null || relationships == null)
+        return new List<string>();
+      Dictionary<string, string> targets;
+      using (Stream stream = relationships.Open())
+        targets = XDocument.Load(stream).Root.Elements(rels + "Relationship").ToDictionary(rel => (string)rel.Attribute("Id"), rel => ((string)rel.Attribute("Target")).StartsWith("/") ? ((string)rel.Attribute("Target")).Substring(1) : "ppt/" + (string)rel.Attribute("Target"));
+      using (Stream stream = presentation.Open())
+        return XDocument.Load(stream).Root.Elements(p + "sldIdLst").Elements(p + "sldId").Select(id => (string)id.Attribute(r + "id")).Where(id => id != null && targets.ContainsKey(id)).Select(id => targets[id].ToLowerInvariant()).ToList();
     }
 
     /// <summary>

@@ -305,7 +305,7 @@ namespace HslAppModule
       return copy;
     }
 
-    /// <summary>Gives the slide toGuid (a duplicate) the transition, effects and objects of the slide fromGuid.</summary>
+    /// <summary>Gives the slide toGuid (a duplicate) the transition, effects, objects and layout of the slide fromGuid.</summary>
     private void CopySlideProperties(string fromGuid, string toGuid)
     {
       List<int> objects;
@@ -317,6 +317,9 @@ namespace HslAppModule
       int direction;
       if (m_TransitionDirections.TryGetValue(fromGuid, out direction))
         m_TransitionDirections[toGuid] = direction;
+      int layout;
+      if (m_PageLayouts.TryGetValue(fromGuid, out layout))
+        m_PageLayouts[toGuid] = layout;
       List<AnimItemDataType> effects;
       if (m_Effects.TryGetValue(fromGuid, out effects))
         m_Effects[toGuid] = effects.ConvertAll(effect => { AnimItemDataType copy = CopyEffect(effect, new AnimItemDataType()); copy.TimenodeID = ++m_LastTimenodeID; int target; if (m_EffectObjects.TryGetValue(effect.TimenodeID, out target)) m_EffectObjects[copy.TimenodeID] = target; TalretecParameterSet option; if (m_EffectOptions.TryGetValue(effect.TimenodeID, out option)) option.Clone(m_EffectOptions[copy.TimenodeID] = new TalretecParameterSet(12332)); return copy; });
