@@ -58,16 +58,22 @@ namespace Hsl
         return true;
       }
 
-      // A shown file takes the window of an untouched new presentation.
-      if (isShow && HslApp.Instance.Current != null)
-        HslApp.Instance.Current.GiveWayToOpenedFile();
+      HslFrame current = HslApp.Instance.Current;
       HslFrame frame = GetEmptyFrame();
       if (frame == null)
         return false;
 
       if (frame.OpenDocument(filePath, null, false, isReadOnly, isShowFile) != (int)ReturnTypeValue.Success)
+      {
+        // A frame made for a file that can't be opened goes again; the current one keeps its document.
+        if (current != null && frame != current)
+          frame.CloseForceFrame();
         return false;
+      }
 
+      // Once a shown file has opened, an untouched new presentation gives way to it: its window closes.
+      if (isShow && current != null && frame != current && current.GiveWayToOpenedFile())
+        current.CloseForceFrame();
       frame.InitFrameLayout(!isCopy);
       // The start page gives way to a shown file; its closing lays the file out (Launcher_Closed).
       if (isShow && frame.FrameWindow.Launcher != null)

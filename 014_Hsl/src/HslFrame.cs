@@ -3228,13 +3228,16 @@ namespace Hsl
         /// <summary>
         /// An untouched new presentation (never saved, not changed) gives its window to a file
         /// opened over it: its document is closed, so the frame takes the file as an empty one does.
+        /// True when it gave way.
         /// </summary>
-        public void GiveWayToOpenedFile()
+        public bool GiveWayToOpenedFile()
         {
             if (IsAttachDocument() && !IsModifiedDocument() && string.IsNullOrEmpty(GetDocumentPath()))
             {
                 CloseDocument();
+                return true;
             }
+            return false;
         }
 
         /// <summary>

@@ -153,10 +153,11 @@ namespace Hsl.Tests
         }
 
         /// <summary>
-        /// A file the engine can't read (twelve bytes, no package) picked in the open dialog asks
-        /// for no window, opens nothing and is left as it was, so no save can overwrite it, nor
-        /// does another program's package open; an empty file opens as a new presentation in its
-        /// place.
+        /// A file the engine can't read (twelve bytes, no package) picked in the open dialog (the
+        /// table's OpenDlg action with OpenDlgActor's items) over an untouched new presentation asks
+        /// for no window, so nothing gives way to it (HslApp.CreateFrame): the presentation stays,
+        /// the file opens nothing and is left as it was, so no save can overwrite it, nor does
+        /// another program's package open; an empty file opens as a new presentation in its place.
         /// </summary>
         [Fact]
         public void A_file_that_is_no_package_is_refused_and_left_as_it_was()
@@ -167,6 +168,7 @@ namespace Hsl.Tests
             frame.SetFrameSite(window, null);
             window.Frame = frame;
             HslAppProxy.GetInstance().SetSite(window);
+            frame.NewDocument();
             string binary = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".ppt"), empty = Path.ChangeExtension(binary, ".pptx");
             files.AddRange(new[] { binary, empty });
             byte[] content = { 0xD0, 0xCF, 0x11, 0xE0, 0xA1, 0xB1, 0x1A, 0xE1, 0, 0, 0, 0 };
@@ -178,10 +180,10 @@ namespace Hsl.Tests
             list.SetString(0, binary);
             var set = new TalretecParameterSet(0);
             set.SetItemArray((int)HDEngineSet.eHDEngineSetId.HWPParam_IDM_FILE_OPEN_List, list);
-            Assert.False(Run(null, HslAID.HSLAID_OPEN_DOCUMENT, set));
+            Assert.False(Run(null, Table["OpenDlg"], set));
             Assert.Equal(0, window.Frames);
             Assert.Equal(-1, frame.OpenDocument(binary, null, false, false, false));
-            Assert.False(frame.IsAttachDocument());
+            Assert.Equal((true, "", 1), (frame.IsAttachDocument(), frame.GetDocumentPath(), frame.GetSlidePageCount()));
             Assert.Equal(content, File.ReadAllBytes(binary));
 
             // A package of another program (a word processor's) is no presentation either.
@@ -202,7 +204,7 @@ namespace Hsl.Tests
             Assert.Equal(brokenContent, File.ReadAllBytes(broken));
 
             list.SetString(0, empty);
-            Assert.True(Run(null, HslAID.HSLAID_OPEN_DOCUMENT, set));
+            Assert.True(Run(null, Table["OpenDlg"], set));
             Assert.Equal((empty, 1), (frame.GetDocumentPath(), frame.GetSlidePageCount()));
         }
 
