@@ -153,8 +153,8 @@ namespace Hsl.Tests
             }
 
             // A few menu items are added by the code when the menu opens (contextMenu.Add(caption, "RemoveTheme")), and a few
-            // lists are built by their gallery's updater with the command it gets by name (GetCommand("ThemeColorList")).
-            named.UnionWith(Regex.Matches(Sources(), @"\.Add\(\s*\w+\s*,\s*""(\w+)""|GetCommand\(""(\w+)""\)").Cast<Match>().Select(m => m.Groups[1].Value + m.Groups[2].Value));
+            // lists are built by their gallery's updater with the command it gets by name (GetCommand("ThemeColorList"), CommandName = "LayoutList").
+            named.UnionWith(Regex.Matches(Sources(), @"\.Add\(\s*\w+\s*,\s*""(\w+)""|(?:GetCommand\(|CommandName = )""(\w+)""").Cast<Match>().Select(m => m.Groups[1].Value + m.Groups[2].Value));
             Assert.Empty(commands.Keys.Where(c => !named.Contains(c)));
         }
 
