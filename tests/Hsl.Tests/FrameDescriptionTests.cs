@@ -209,5 +209,14 @@ namespace Hsl.Tests
                 }
             }
         }
+
+        /// <summary>The plug-in pane's command stands on the Tool tab, and its actor opens the pane the frame loads.</summary>
+        [Fact]
+        public void The_plug_in_pane_opens_from_the_tool_tab()
+        {
+            Assert.Equal("IDC_ToolToolBox", ((XmlElement)Widgets("PlugInWorkspaceCall").Single().ParentNode).GetAttribute("id"));
+            object actor = NewActor(Attr(Commands(Paths())["PlugInWorkspaceCall"], AttributeName.Actor));
+            Assert.Equal(Pane("hshow_plugin_ws.xml").GetAttribute("id"), actor.GetType().GetProperty("WorkspaceId", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(actor));
+        }
     }
 }
