@@ -515,7 +515,7 @@ namespace HslAppModule
 
     /// <summary>
     /// Whether the stand-in reads filePath: an Open XML presentation package (parts under ppt/,
-    /// its presentation and slide parts well-formed XML), or an empty file (a new presentation made in its place). For any other file the program is
+    /// its presentation part, with its relationships, and slide parts well-formed XML), or an empty file (a new presentation made in its place). For any other file the program is
     /// told, through the framework the engine was handed, that the file can't be read
     /// (IDS_FILE_READERROR).
     /// </summary>
@@ -529,7 +529,7 @@ namespace HslAppModule
         using (ZipArchive zip = ZipFile.OpenRead(filePath))
         {
           isReadable = zip.Entries.Any(entry => entry.FullName.StartsWith("ppt/", StringComparison.OrdinalIgnoreCase));
-          foreach (ZipArchiveEntry entry in zip.Entries.Where(entry => entry.FullName.Equals("ppt/presentation.xml", StringComparison.OrdinalIgnoreCase) || entry.FullName.StartsWith("ppt/slides/slide", StringComparison.OrdinalIgnoreCase)))
+          foreach (ZipArchiveEntry entry in zip.Entries.Where(entry => entry.FullName.Equals("ppt/presentation.xml", StringComparison.OrdinalIgnoreCase) || entry.FullName.Equals("ppt/_rels/presentation.xml.rels", StringComparison.OrdinalIgnoreCase) || entry.FullName.StartsWith("ppt/slides/slide", StringComparison.OrdinalIgnoreCase)))
             using (Stream stream = entry.Open())
               XDocument.Load(stream);
         }
@@ -747,9 +747,16 @@ namespace HslAppModule
       ZipArchiveEntry presentation = zip.GetEntry("ppt/presentation.xml"), relationships = zip.GetEntry("ppt/_rels/presentation.xml.rels");
       if (presentation == null || relationships == null)
         return new List<string>();
-      Dictionary<string, string> targets;
+      Dictionary<string, string> targets = new Dictionary<string, string>();
       using (Stream stream = relationships.Open())
-        targets = XDocument.Load(stream).Root.Elements(rels + "Relationship").ToDictionary(rel => (string)rel.Attribute("Id"), rel => ((string)rel.Attribute("Target")).StartsWith("/") ? ((string)rel.Attribute("Target")).Substring(1) : "ppt/" + (string)rel.Attribute("Target"));
+      {
+        foreach (XElement rel in XDocument.Load(stream).Root.Elements(rels + "Relationship"))
+        {
+          string id = (string)rel.Attribute("Id"), target = (string)rel.Attribute("Target") ?? string.Empty;
+          if (id != null)
+            targets[id] = target.StartsWith("/") ? target.Substring(1) : "ppt/" + target;
+        }
+      }
       using (Stream stream = presentation.Open())
         return XDocument.Load(stream).Root.Elements(p + "sldIdLst").Elements(p + "sldId").Select(id => (string)id.Attribute(r + "id")).Where(id => id != null && targets.ContainsKey(id)).Select(id => targets[id].ToLowerInvariant()).ToList();
     }
