@@ -163,7 +163,7 @@ namespace HslAppModule
     public System.Collections.Generic.IList<int> GetTableBorderStyleDisableIndexes() { return StandInState.Get<System.Collections.Generic.IList<int>>(this, "TableBorderStyleDisableIndexes"); }
     public System.Collections.Generic.IList<int> GetTableBorderStyleIndexes() { return StandInState.Get<System.Collections.Generic.IList<int>>(this, "TableBorderStyleIndexes"); }
     public int GetTableDashStyleIndex() { return Pick(33241).Value; }
-    /// <summary>The width lists' place of the selected object's border, text outline and outline width (33242, 45733, 45452).</summary>
+    /// <summary>The table border width list's place of the selected table's border width (33242).</summary>
     public int GetTablePenWidthStyleIndex() { return Pick(33242).Value; }
     public System.Collections.Generic.KeyValuePair<int, int> GetTableStyleIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "TableStyleIndex"); }
     public int GetTextBoxAutoFit() { return StandInState.Get<int>(this, "TextBoxAutoFit"); }
@@ -214,7 +214,14 @@ namespace HslAppModule
     public bool IsAutoCorrect() { return StandInState.Get<bool>(this, "AutoCorrect"); }
     public bool IsBackgroundRemovalNeedToResizeImage() { return StandInState.Get<bool>(this, "BackgroundRemovalNeedToResizeImage"); }
     /// <summary>Whether the action's check shows checked: for hide slide, whether the working slide is hidden; for a chart element, whether the selected chart shows it.</summary>
-    public bool IsCheckedAction(int p0) { return p0 == HslActionManager.ActionHideSlide && Frame != null ? Frame.IsSlideHide(Frame.GetSlidePageIndex()) : HslFrameProxy.IsChartElementAction(p0) && Frame != null ? Frame.IsChartElementChecked(p0) : StandInState.Get<bool>(this, "CheckedAction", p0); }
+    public bool IsCheckedAction(int p0)
+    {
+      if (p0 == HslActionManager.ActionHideSlide && Frame != null)
+        return Frame.IsSlideHide(Frame.GetSlidePageIndex());
+      if (HslFrameProxy.IsChartElementAction(p0) && Frame != null)
+        return Frame.IsChartElementChecked(p0);
+      return StandInState.Get<bool>(this, "CheckedAction", p0);
+    }
     public bool IsCheckedSegmentEdtPoint(int actionId) { return StandInState.Get<bool>(this, "CheckedSegmentEdtPoint", actionId); }
     public bool IsCheckedTextVAlignAnchorCenter() { return StandInState.Get<bool>(this, "CheckedTextVAlignAnchorCenter"); }
     public bool IsEmptyShape3DSet() { return StandInState.Get<bool>(this, "EmptyShape3DSet"); }
