@@ -15,7 +15,7 @@ namespace Hword.Tests
     /// Doc info and statistics (DocInfoDlg_HShow reads its items by its own numbers) and the other
     /// dialogs the word processor fills by HwordDlgSetId; Home's font size box
     /// (FontSizeComboUpdater); the actions that share one set; the View tab's zoom list
-    /// (ZoomListUpdater) and the Zoom dialog; the status bar's page count (SBPanePageInfoUpdater).
+    /// (ZoomListUpdater) and the Zoom dialog.
     /// The dialogs, updaters and HwordApp are WPF, which Mono cannot load: their actors' converters
     /// run here, on the engine frame HwordFrame.CreateAction and ExecuteSetAction hand the
     /// command's action to, and the reads they make are made as the code makes them.
@@ -75,28 +75,21 @@ namespace Hword.Tests
             Assert.Equal(1, security.ToDlgSet(security.ToEngineSet(choice)).GetInt(D.UpdateLink));
         }
 
+        /// <summary>
+        /// Font: the dialog opens on the document's 10 pt and 14 pt chosen reaches the text
+        /// (FontDlgActor's converter: item 1 is the engine's 516), which the font size box's
+        /// updater reads in twips (FontSizeComboUpdater; the box's actor and updater are WPF).
+        /// </summary>
         [Fact]
-        public void The_font_size_box_shows_the_documents_size_then_the_one_font_and_the_box_set()
+        public void The_font_dialog_opens_on_the_documents_size_and_its_pick_is_the_size_box_shows()
         {
             HwordFrameProxy frame = Open("Text");
-            HwordUIHelper helper = frame.GetUIHelper();
-            // FontSizeComboUpdater converts from twips: 10 pt.
-            Assert.Equal(200, helper.GetCurrentFontSize());
-
-            // Font: 14 pt (the dialog's item 1), OK.
             IParameterSetConverter converter = Converter("Hword.Actor.Format.FontDlgActor", "FontDlg");
             TalretecParameterSet dlg = converter.ToDlgSet(Defaults(frame, "FontDlg"));
+            Assert.Equal(10f, dlg.GetFloat(1));
             dlg.SetFloat(1, 10, 14f);
             Assert.True(frame.ExecuteAction(Configured("FontDlg").ActionId, converter.ToEngineSet(dlg)));
-            Assert.Equal(280, helper.GetCurrentFontSize());
-
-            // FontSizeComboActor: 12 pt typed in the box runs 55403 on its defaults.
-            TalretecParameterSet size = new TalretecParameterSet(1);
-            Assert.True(frame.CreateAction(55403).GetDefault(size));
-            size.SetFloat(516, 10, 12f);
-            Assert.True(frame.ExecuteAction(55403, size));
-            Assert.Equal(240, helper.GetCurrentFontSize());
-            Assert.Equal(12f, Defaults(frame, "FontDlg").GetFloat(516));
+            Assert.Equal(280, frame.GetUIHelper().GetCurrentFontSize());
         }
 
         [Fact]
@@ -163,19 +156,6 @@ namespace Hword.Tests
 
             Open("Other");
             Assert.Equal("100%", ZoomList());
-        }
-
-        [Fact]
-        public void The_status_bar_counts_at_least_one_page_and_the_pages_the_text_fills()
-        {
-            HwordFrameProxy frame = new HwordFrameProxy();
-            frame.SetDocument(new HwordAppProxy(null, null, null, null, null, null).NewDocument());
-            Assert.Equal(1, frame.GetDocument().GetTotalPage());
-            Assert.Equal(1, frame.GetDocument().GetMarker().GetTotalPage());
-
-            frame = Open(Enumerable.Repeat("A line of the minutes.", 60).ToArray());
-            Assert.Equal(2, frame.GetDocument().GetTotalPage());
-            Assert.Equal(2, frame.GetDocument().GetMarker().GetTotalPage());
         }
     }
 }

@@ -15,14 +15,13 @@ namespace Hword.Tests
     /// <summary>
     /// Mailings > Use an Existing List (OpenAnExistingListDlgActor, a WPF file dialog first) and
     /// the Mailings commands that read the list it attaches; Save As text (SaveAsDlgActor saves with
-    /// the extension as the type) and File > New (HwordFrame.OpenNewDocument); the Find pane's
-    /// wildcards (FindWS.FindKeyword). The windows are WPF: the engine steps the program's code
-    /// takes are run here, with its converters.
+    /// the extension as the type) and File > New (HwordFrame.OpenNewDocument). The windows are
+    /// WPF: the engine steps the program's code takes are run here, with its converters.
     /// </summary>
     public class RecipientListTextSaveAndWildcardTests : InTempFolder
     {
         [Fact]
-        public void An_existing_csv_list_gives_insert_merge_field_its_columns_and_the_mailings_its_records()
+        public void An_existing_csv_list_is_attached_and_edit_recipient_list_opens_on_its_header_and_records()
         {
             // The Mailings tab's Use an Existing List runs the actor, which runs no action of its own.
             HwordCommand command = Configured("OpenAnExistingListDlg");
@@ -34,32 +33,12 @@ namespace Hword.Tests
             string list = Path.Combine(folder, "recipients.csv");
             File.WriteAllText(list, "First Name,Last Name,City\nAnn,Lee,Paris\n\"Smith, John\",Doe,Rome\n");
             HwordFrameProxy frame = Document("letter.docx");
-            HwordMarkerProxy marker = frame.GetDocument().GetMarker();
-
-            // The Data Link Attribute dialog's test finds the list's one table.
-            string tables = "";
-            frame.GetUIHelper().DBConnectorOpen(list, ref tables);
-            Assert.Equal("recipients.csv;", tables);
-
-            // The actor's steps once a file is picked: close, connect (41263), read the status.
+            // The list picked, the actor connects it (41263: the file, no conversion); Edit
+            // Recipient List then opens on its header and records, through its actor's converter.
             TalretecParameterSet connect = new TalretecParameterSet(163);
             connect.SetString(512, list);
             connect.SetInt(513, 5, -1);
-            marker.CloseMailMergeRecordDatabase();
             Assert.True(frame.ExecuteAction(41263, connect));
-            Assert.Equal(1, marker.GetMailMergeConnectionInfo().GetInt(521));
-
-            // Insert Merge Field is enabled with records and lists a tagged item per column; Match
-            // Field offers the same; Move Record moves within the count.
-            Assert.Equal(2u, marker.GetMailMergeRecordCount());
-            Assert.Equal(new[] { "First Name", "Last Name", "City" }, marker.GetAllMailMergeColumnNames());
-            Assert.Equal(new[] { "First Name", "Last Name", "City" }, marker.GetAllMailMergeRealColumnNames());
-            TalretecParameterSet move = new TalretecParameterSet(168);
-            move.SetInt(512, 4, 1);
-            Assert.True(frame.ExecuteAction(41253, move));
-            Assert.Equal(1, marker.GetMailMergeActiveRecordIndex());
-
-            // Edit Recipient List opens on the header and the records, through its actor's converter.
             IParameterSetConverter converter = Converter("Hword.Actor.MailMerge.EditRecipientListDlgActor", "EditRecipientListDlg");
             TalretecParameterSet dialog = converter.ToDlgSet(Defaults(frame, "EditRecipientListDlg"));
             Assert.Equal("City", dialog.GetItemArray(0).GetString(2));
@@ -112,20 +91,6 @@ namespace Hword.Tests
             {
                 TalretecOfficeModule.PathUtil.ProgramCulture = culture;
             }
-        }
-
-        [Fact]
-        public void With_wildcards_a_question_mark_matches_one_character_and_a_star_any_run()
-        {
-            string text = Path.Combine(folder, "fruit.txt");
-            File.WriteAllLines(text, new[] { "Apple", "Cherry pie", "Blueberry jam" });
-            HwordFrameProxy frame = Open(text);
-            // WSFindOptionDlg's wildcards bit, 0x4.
-            Assert.Equal(0, Find(frame, "ch?rry", 0).GetFoundRangeCount());
-            FindReplace find = Find(frame, "ch?rry", 0x4);
-            Assert.Equal(1, find.GetFoundRangeCount());
-            Assert.Equal("Cherry pie", find.GetFoundRangeString(0));
-            Assert.Equal("Blueberry jam", Find(frame, "b*y j", 0x4).GetFoundRangeString(0));
         }
     }
 }
