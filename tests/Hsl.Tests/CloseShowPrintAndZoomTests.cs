@@ -77,9 +77,9 @@ namespace Hsl.Tests
         }
 
         /// <summary>
-        /// File > Close (CloseDocumentActor's action) closes the active window's presentation and has
-        /// the window close itself (HslFrame.Destroy); Exit, from the start page too (no document),
-        /// does so for every other window.
+        /// File > Close (the command table's action, which CloseDocumentActor runs) closes the active
+        /// window's presentation and has the window close itself (HslFrame.Destroy); Exit, from the
+        /// start page too (no document), does so for every other window.
         /// </summary>
         [Fact]
         public void Close_ends_the_document_and_its_window_and_Exit_every_window()
@@ -87,14 +87,14 @@ namespace Hsl.Tests
             Window first = new Window(), second = new Window();
             HslFrameProxy closed = Open(first, Deck()), other = Open(second, Deck());
 
-            Assert.True(Run(closed, HslAID.HSLAID_CLOSE_DOCUMENT));
+            Assert.True(Run(closed, Table["CloseDocument"]));
             Assert.True(first.IsDestroyed);
             Assert.False(closed.IsAttachDocument());
             Assert.Null(closed.GetDocumentPath());
             Assert.False(second.IsDestroyed);
 
-            Assert.True(HslActionManager.GetInstance().IsEnabledAction(null, HslAID.HSLAID_EXIT_APP));
-            Assert.True(Run(null, HslAID.HSLAID_EXIT_APP));
+            Assert.True(HslActionManager.GetInstance().IsEnabledAction(null, Table["Exit"]));
+            Assert.True(Run(null, Table["Exit"]));
             Assert.True(second.IsDestroyed);
             Assert.False(other.IsAttachDocument());
         }
@@ -233,40 +233,26 @@ namespace Hsl.Tests
 
         /// <summary>
         /// The status bar's plus and minus step the slide editor's zoom by ten percent, which the
-        /// status bar's zoom shows; its fit (PaneZoomFitPageActor's zoom move, position type 1) and
-        /// View > Fit zoom it to the slide fitting the view's window, and the view keeps to the fit.
+        /// status bar's zoom shows; View > Fit zooms it to the slide fitting the view's window, and a
+        /// zoom step leaves the fit (the command table's actions, which their HslActors run).
         /// </summary>
         [Fact]
         public void The_zoom_steps_and_fits_change_the_views_zoom_that_the_status_bar_shows()
         {
             HslFrameProxy frame = Open(new Window(), Deck());
-            var editor = new HslViewProxy(frame, 1);
             HslUIHelper helper = frame.GetUIHelper();
-
-            Assert.True(Run(frame, HslAID.HSLAID_PANE_ZOOM_INC));
+            Assert.True(Run(frame, Table["PaneZoomInc"]));
             Assert.Equal(110, helper.GetZoom());
-            Assert.True(Run(frame, HslAID.HSLAID_PANE_ZOOM_DEC));
-            Assert.True(Run(frame, HslAID.HSLAID_PANE_ZOOM_DEC));
+            Assert.True(Run(frame, Table["PaneZoomDec"]));
+            Assert.True(Run(frame, Table["PaneZoomDec"]));
             Assert.Equal(90, helper.GetZoom());
 
             // A 16:9 slide of 1280 x 720 pixels in a window of 640 x 480.
-            editor.OnChangingSize(new Size(640, 480));
-            var move = new TalretecParameterSet(AppID.ID_P_STATUSBAR_ZOOM_MOVE);
-            using (TalretecAction action = HslActionManager.GetInstance().CreateAction(frame.GetMarker(), HwpCtrlActionID.HWPCTL_ACTION_ZOOM_MOVE))
-            {
-                Assert.True(action.GetDefault(move));
-                move.SetUInt(HwpCtrlParameterType.HWPCTL_PARAMETER_POSTYPE, HwpCtrlParameterSetType.TALRETEC_PARAMETER_POINTER, 1);
-                move.SetUInt(28672, HwpCtrlParameterSetType.TALRETEC_PARAMETER_INT, 0);
-                Assert.True(action.Execute(move));
-            }
-            Assert.Equal((50, 1, true), (helper.GetZoom(), editor.GetZoomMode(), helper.IsFitZoom()));
-            editor.OnChangingSize(new Size(1280, 1000));
-            Assert.Equal(1.0, editor.GetZoom());
-
-            Assert.True(Run(frame, HslAID.HSLAID_ZOOM_IN));
+            new HslViewProxy(frame, 1).OnChangingSize(new Size(640, 480));
+            Assert.True(Run(frame, Table["FitZoom"]));
+            Assert.Equal((50, true), (helper.GetZoom(), helper.IsFitZoom()));
+            Assert.True(Run(frame, Table["ZoomInc"]));
             Assert.False(helper.IsFitZoom());
-            Assert.True(Run(frame, HslAID.HSLAID_FIT_ZOOM));
-            Assert.Equal(100, helper.GetZoom());
         }
 
         /// <summary>

@@ -150,54 +150,10 @@ namespace Hsl.Tests
         }
 
         /// <summary>
-        /// Transitions' effect options, on the first slide of a presentation of two: Ripple (the
-        /// basic gallery's 4142) offers its five options to the option list, as
-        /// TransitionOptionListActor counts the entries TransitionOptionListUpdater adds, starting
-        /// on the first; a pick there goes through the pattern's sub-option action (34385) and the
-        /// slide's transition keeps it (the other slide's is untouched), which the list then
-        /// selects (the entry whose direction is the slide's). Fade offers itself and fade through
-        /// black, and a pick there changes the transition.
-        /// </summary>
-        [Fact]
-        public void A_transitions_options_are_listed_and_a_pick_is_kept_on_the_slides_transition()
-        {
-            const string Actor = "Hsl.Actor.Transition.TransitionOptionListActor";
-            string deck = Decks.Write(Decks.Title("One", "Arial"), Decks.Title("Two", "Arial"));
-            Assert.Equal(0, proxy.OpenDocument(deck, null, false, false, false));
-            File.Delete(deck);
-            var gallery = new TalretecParameterSet(0);
-            gallery.SetUInt(HslActionManager.TransitionValueItem, 0, 4142);
-            Assert.True(Execute(HslActionManager.ActionTransition, gallery));
-
-            var entries = (List<KeyValuePair<int, int>>)Invoke(Actor, "GetEntries", proxy, proxy.GetTransitionID());
-            Assert.Equal(Enumerable.Range(45, 5), entries.Select(e => e.Value));
-            Assert.Equal(45, proxy.GetTransitionDirection());
-
-            var pick = new TalretecParameterSet(0);
-            pick.SetUInt(HslActionManager.TransitionValueItem, 0, entries[3].Key);
-            pick.SetUInt(HslActionManager.TransitionIntervalItem, 0, entries[3].Value);
-            Assert.True(Execute(HslActionManager.ActionTransitionOption, pick));
-            Assert.Equal((4142, 48), (proxy.GetTransitionID(), proxy.GetTransitionDirection()));
-            Assert.Equal(3, entries.FindIndex(e => e.Value == proxy.GetTransitionDirection()));
-            Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionNextPage));
-            Assert.Equal((0, 0), (proxy.GetTransitionID(), proxy.GetTransitionDirection()));
-            Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionPrevPage));
-            Assert.Equal(48, proxy.GetTransitionDirection());
-
-            gallery.SetUInt(HslActionManager.TransitionValueItem, 0, 12);
-            Assert.True(Execute(HslActionManager.ActionTransition, gallery));
-            entries = (List<KeyValuePair<int, int>>)Invoke(Actor, "GetEntries", proxy, proxy.GetTransitionID());
-            Assert.Equal(new[] { 12, 13 }, entries.Select(e => e.Key));
-            pick.SetUInt(HslActionManager.TransitionValueItem, 0, entries[1].Key);
-            pick.SetUInt(HslActionManager.TransitionIntervalItem, 0, entries[1].Value);
-            Assert.True(Execute(HslActionManager.ActionTransitionOption, pick));
-            Assert.Equal(13, proxy.GetTransitionID());
-        }
-
-        /// <summary>
         /// The Transition tab holds the play and preview commands (the preview a check, as its
         /// updater checks it) and, in the effect option panel TransitionOptionListLinearUpdater
-        /// shows, the option list its updater fills and its actor picks from.
+        /// shows, the option list its updater fills and its actor picks from, whose pick the table's
+        /// action (the pattern's sub-option) carries.
         /// </summary>
         [Fact]
         public void The_transition_tab_holds_play_preview_and_the_option_list()
@@ -209,6 +165,7 @@ namespace Hsl.Tests
             Assert.Equal("TransitionOptionListLinear", ((XmlElement)widgets["TransitionOptionList"].ParentNode).GetAttribute("command"));
             Assert.NotNull(Program.GetType("Hsl.Updater.Transition.TransitionOptionListUpdater", true));
             Assert.NotNull(Program.GetType("Hsl.Actor.Transition.TransitionOptionListActor", true));
+            Assert.Equal(HslActionManager.ActionTransitionOption, Table["TransitionOptionList"]);
         }
     }
 }

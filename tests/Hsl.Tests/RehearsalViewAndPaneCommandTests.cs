@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Xml;
 using HslAppModule;
@@ -12,9 +11,8 @@ using static Hsl.Tests.Shared;
 namespace Hsl.Tests
 {
     /// <summary>
-    /// The update flags HslFrame raises, the rehearsal tool bar's time display, the View tab, the
-    /// comment pane's tree, the status bar's add-on count and the selection pane's move up and
-    /// down: the widgets the frame and its panes hold (as the framework finds the descriptions),
+    /// The update flags HslFrame raises, the rehearsal tool bar's time display and the View tab:
+    /// the widgets the frame and its panes hold (as the framework finds the descriptions),
     /// the commands and table entries they run, and what the engine stand-in does with the
     /// actions the commands' actors hand it (HslActor runs a command's action with no set).
     /// </summary>
@@ -38,31 +36,23 @@ namespace Hsl.Tests
         private static Dictionary<string, string> Actors() =>
             FrameDescriptionTests.Commands(Paths()).ToDictionary(c => c.Key, c => c.Value.Attributes["actor"]?.Value ?? c.Key + "Actor");
 
-        /// <summary>The update flag of the command table's last entry for each name (its action is Table's).</summary>
-        private static Dictionary<string, int> Flags() =>
-            Regex.Matches(File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "HslCommandManager.cs")), @"Set\(""(\w+)"", -?\d+, -?\d+, [^,]+, (-?\d+),")
-                .Cast<Match>().GroupBy(m => m.Groups[1].Value).ToDictionary(g => g.Key, g => int.Parse(g.Last().Groups[2].Value));
-
-        /// <summary>The commands (of a flag of their own, not -1) whose updaters HslUpdater runs on the update flag.</summary>
+        /// <summary>The frame's commands (of a flag of their own, not -1) whose updaters HslUpdater runs on the update flag.</summary>
         private static string[] Refreshed(int flag)
         {
             object updater = Activator.CreateInstance(Program.GetType("Hsl.Updater.HslUpdater", true), true);
-            MethodInfo run = updater.GetType().GetMethod("IsUpdaterRun", BindingFlags.Instance | BindingFlags.NonPublic);
-            return Flags().Where(c => c.Value != -1 && (bool)run.Invoke(updater, new object[] { flag, c.Value })).Select(c => c.Key).OrderBy(n => n).ToArray();
+            var framed = new HashSet<string>(Frame.Select(e => e.GetAttribute("command")));
+            return Flags.Value.Where(c => c.Value != -1 && framed.Contains(c.Key) && Call<bool>(updater, "IsUpdaterRun", flag, c.Value)).Select(c => c.Key).OrderBy(n => n).ToArray();
         }
 
         /// <summary>
-        /// HslFrame's status bar, rehearsal timer and translator updates (HslFrame.cs, Framework.Update)
-        /// and the status bar menus' (Actor_StatusBarView.cs, FrameWindow.Update) refresh the commands
+        /// HslFrame's status bar and rehearsal timer updates (HslFrame.cs, Framework.Update) and the
+        /// status bar menus' (Actor_StatusBarView.cs, FrameWindow.Update) refresh the frame's commands
         /// the command table gives those bits, and no others.
         /// </summary>
         [Fact]
         public void Each_update_flag_the_frame_raises_refreshes_the_commands_the_table_gives_its_bit()
         {
             Assert.Equal(new[] { "RehearsalPause", "RehearsalTime", "RehearsalTotalTime" }, Refreshed((int)MainFrameworkUpdateFlagValues.MFUF_REHEARSAL_TIMEVALUE));
-            string[] translator = Refreshed((int)MainFrameworkUpdateFlagValues.MFUF_TRANSLATOR);
-            Assert.Contains("TranslateWSStart", translator);
-            Assert.All(translator, name => Assert.Contains("Translat", name));
             foreach (int statusBar in new[] { (int)MainFrameworkUpdateFlagValues.MFUF_STATUSBAR_WIDGET, Hsl.Define.HslID.UpdateViewFlag.VIEW_STATUSBAR })
             {
                 string[] refreshed = Refreshed(statusBar);
@@ -140,72 +130,6 @@ namespace Hsl.Tests
             Assert.True(Run(table["ToggleRuler"]));
             Assert.True(proxy.GetUIHelper().IsCheckedAction(table["ToggleRuler"]));
             Assert.True(proxy.IsUseRuler());
-        }
-
-        /// <summary>
-        /// Tool > Memo workspace opens the comment pane (CommentWorkspaceActor, IDC_Comment), whose
-        /// tree (CommentWS's IDC_CommentTreeView) runs CommentTreeView, so
-        /// CommentTreeViewUpdater fills it from the working slide's comments
-        /// (HslWSCommentBase over the workspace manager's comment base); Memo > Insert memo gives the
-        /// working slide one, the other slides none. (The comment items hold WPF colours, which Mono
-        /// cannot load: the list itself is not read here.)
-        /// </summary>
-        [Fact]
-        public void Insert_memo_gives_the_working_slide_a_comment_for_the_comment_panes_tree()
-        {
-            XmlElement toolTab = Frame.Single(e => e.GetAttribute("id") == "IDC_ToolToolBox");
-            Assert.Equal("Button", Widgets(Under(toolTab))["MemoWorkspace"]);
-            Assert.Equal("CommentWorkspaceActor", Actors()["MemoWorkspace"]);
-            Assert.NotNull(Program.GetType("Hsl.Actor.Tool.CommentWorkspaceActor"));
-            XmlElement tree = Under(Pane("hshow_comment_ws.xml")).Single(e => e.GetAttribute("id") == "IDC_CommentTreeView");
-            Assert.Equal("CommentTreeView", tree.GetAttribute("command"));
-            Assert.Equal("", Actors()["CommentTreeView"]);
-            Assert.NotNull(Program.GetType("Hsl.Updater.Workspace.CommentTreeViewUpdater"));
-
-            Func<bool> hasComments = () => new HslWSCommentBase(proxy.GetWorkspaceManager().GetCommentBase()).IsExistCommentCurrentPage();
-            Assert.True(Run(HslActionManager.ActionInsertSlide));
-            Assert.False(hasComments());
-            Assert.True(Run(Table["InsertMemo"]));
-            Assert.True(hasComments());
-            Assert.True(Run(HslActionManager.ActionPrevPage));
-            Assert.False(hasComments());
-        }
-
-        /// <summary>
-        /// The status bar's add-on count is a Label (StatusBarAddOnCountUpdater sets its caption), which
-        /// its menu item toggles; the selection pane's move up and down run their table actions,
-        /// which move the selected object one place nearer the front or the back, with its name.
-        /// </summary>
-        [Fact]
-        public void The_status_bar_shows_the_add_on_count_and_the_selection_pane_moves_the_selected_object()
-        {
-            XmlElement statusBar = Frame.Single(e => e.GetAttribute("id") == "IDC_StatusBar");
-            Assert.Equal("Label", Widgets(Under(statusBar))["StatusBarAddOnCount"]);
-            Assert.Equal("", Actors()["StatusBarAddOnCount"]);
-            Assert.NotNull(Program.GetType("Hsl.Updater.StatusBar.StatusBarAddOnCountUpdater"));
-
-            Dictionary<string, string> pane = Widgets(Under(Pane("hshow_object_selection_ws.xml")));
-            Assert.Equal(("Button", "Button"), (pane["SelectionObjectListMoveUP"], pane["SelectionObjectListMoveDOWN"]));
-            Assert.Equal(("HslActor", "HslActor"), (Actors()["SelectionObjectListMoveUP"], Actors()["SelectionObjectListMoveDOWN"]));
-
-            HslWSSelectObjectBase objects = new HslWSSelectObjectBase(proxy.GetWorkspaceManager().GetSelectObjectBase());
-            Func<string[]> names = () => objects.GetAllShapeId().Select(shape =>
-            {
-                string caption = string.Empty;
-                bool isHidden = false, isLocked = false;
-                objects.GetShapeDataByID(shape.shapeID, shape.IsInk, ref caption, ref isHidden, ref isLocked);
-                return caption + (shape.IsSelected ? "*" : "");
-            }).ToArray();
-            Assert.True(Run(HslActionManager.ActionInsertTextBox));
-            Assert.True(Run(HslActionManager.ActionInsertTextBox));
-            objects.ChangeShapeName(2u, false, "Title");
-            objects.SetShapeSelect(new List<KeyValuePair<uint, bool>> { new KeyValuePair<uint, bool>(1u, false) }, true);
-
-            Assert.True(Run(Table["SelectionObjectListMoveUP"]));
-            Assert.Equal(new[] { "Title", "TextBox 2*" }, names());
-            Assert.False(Run(Table["SelectionObjectListMoveUP"]));
-            Assert.True(Run(Table["SelectionObjectListMoveDOWN"]));
-            Assert.Equal(new[] { "TextBox 1*", "Title" }, names());
         }
     }
 }

@@ -81,9 +81,15 @@ namespace Hsl.Tests
         /// <summary>The command table's action of each command (its last entry).</summary>
         public static Dictionary<string, int> Table => Actions.Value;
 
-        private static readonly Lazy<Dictionary<string, int>> Actions = new Lazy<Dictionary<string, int>>(() =>
-            Regex.Matches(File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "HslCommandManager.cs")), @"Set\(""(\w+)"",\s*(-?\d+),").Cast<Match>()
-                .GroupBy(m => m.Groups[1].Value).ToDictionary(g => g.Key, g => int.Parse(g.Last().Groups[2].Value)));
+        private static readonly Lazy<Dictionary<string, int>> Actions = new Lazy<Dictionary<string, int>>(() => Entries.Value.ToDictionary(e => e.Key, e => e.Value.Item1));
+
+        /// <summary>The command table's update flag of each command (its last entry).</summary>
+        public static readonly Lazy<Dictionary<string, int>> Flags = new Lazy<Dictionary<string, int>>(() => Entries.Value.ToDictionary(e => e.Key, e => e.Value.Item2));
+
+        /// <summary>HslCommandManager.InitCommands' entries (HslApp, which the table fills, is WPF): each name's last action and update flag.</summary>
+        private static readonly Lazy<Dictionary<string, Tuple<int, int>>> Entries = new Lazy<Dictionary<string, Tuple<int, int>>>(() =>
+            Regex.Matches(File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "HslCommandManager.cs")), @"Set\(""(\w+)"",\s*(-?\d+),\s*-?\d+,\s*[^,]+,\s*(-?\d+),").Cast<Match>()
+                .GroupBy(m => m.Groups[1].Value).ToDictionary(g => g.Key, g => Tuple.Create(int.Parse(g.Last().Groups[2].Value), int.Parse(g.Last().Groups[3].Value))));
 
         /// <summary>The program's classes that load here.</summary>
         public static readonly Lazy<Type[]> Types = new Lazy<Type[]>(() =>
