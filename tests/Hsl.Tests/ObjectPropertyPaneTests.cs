@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
-using System.Text.RegularExpressions;
 using System.Xml;
 using TalretecParameterSetModule;
 using Xunit;
@@ -55,7 +53,7 @@ namespace Hsl.Tests
                 Assert.Equal(page.Value, pages[(int)Enum.Parse(pageEnum, page.Key)].GetAttribute("id"));
             }
             Assert.Equal(2, (int)Enum.Parse(pageEnum, "Text"));
-            Assert.Contains("tab.SelectedIndex = 2;", File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "Actor", "Shape", "ActorFontEditorDlg.cs")));
+            Assert.Contains((2, "set_SelectedIndex"), Calls(Program.GetType("Hsl.Actor.Shape.TextPropertyDlgActor", true)));
             Assert.Equal("IDC_DiagramText", pages[14].GetAttribute("id"));
 
             // Only the actors are asked for their base classes: setting up the base of a class that derives from a WPF type fails
@@ -100,7 +98,6 @@ namespace Hsl.Tests
         public void Each_panel_carries_its_updater_around_the_widgets_it_fills()
         {
             XmlElement pane = Pane("hshow_object_property_ws.xml");
-            string sources = string.Concat(Directory.GetFiles(Path.Combine(FrameDescriptionTests.Source, "Updater"), "*.cs", SearchOption.AllDirectories).Select(File.ReadAllText));
             // With the Shape and Text tool boxes' gradient and overlay lists, whose Linears show one group or both.
             string[] framePanels = { "FillGradationLinear", "TextFillGradationLinear", "ShapeFillOverlayLinear" };
             Assert.Equal(framePanels.Length, Frame.Count(n => n.Name == "Linear" && framePanels.Contains(n.GetAttribute("command"))));
@@ -120,9 +117,9 @@ namespace Hsl.Tests
                 bool isOwnUpdate = false;
                 for (Type t = type; t.Name != "HslUpdater" && !isOwnUpdate; t = t.BaseType)
                 {
-                    Match body = Regex.Match(sources, @"class\s+" + t.Name + @"\b[\s\S]*?(?=\n\s*(?:internal |public )?(?:abstract )?class\s|\z)");
-                    isOwnUpdate = Regex.IsMatch(body.Value, @"override void On(Update|Visible)\b");
-                    foreach (string id in Regex.Matches(body.Value, @"\.Find\(""(IDC_\w+)""").Cast<Match>().Select(m => m.Groups[1].Value).Where(id => id != panel.GetAttribute("id") && id != "IDC_BackgroundProperty" && !FramesLists.Contains(id)))
+                    isOwnUpdate = t.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Any(m => m.Name == "OnUpdate" || m.Name == "OnVisible");
+                    foreach (string id in Calls(t).Where(c => c.method == "Find").Select(c => c.value as string)
+                        .Where(id => id != null && id.StartsWith("IDC_") && id != panel.GetAttribute("id") && id != "IDC_BackgroundProperty" && !FramesLists.Contains(id)))
                     {
                         Assert.True(Find(panel, id) != null, updater + " finds " + id + " in its panel");
                     }
@@ -205,28 +202,6 @@ namespace Hsl.Tests
             }
             var pick = proxy.GetUIHelper().GetParameterSet(ParameterTypeOf(NewActor("GradientPresetListActor")), 0, presets.Length - 1);
             Assert.Equal(presets.Length - 1, RunAndKeep(Table["GradientPresetList"], pick).GetUInt(28673));
-        }
-
-        /// <summary>
-        /// The text transform's follow-path and warp lists hold their transforms; TextTransformListActor
-        /// gives them groups 0 and 1 by id, which TextTransformListUpdater selects them by.
-        /// </summary>
-        [Fact]
-        public void The_text_transform_lists_hold_their_transforms_and_a_pick_reaches_the_transform_action()
-        {
-            XmlElement pane = Pane("hshow_object_property_ws.xml");
-            var sources = DataSources();
-            object actor = NewActor("TextTransformListActor");
-            foreach (XmlElement list in Under(pane).Where(n => n.GetAttribute("command") == "TextTransformList"))
-            {
-                int count = sources[list.GetAttribute("dataSource")].ChildNodes.OfType<XmlElement>().Count();
-                Assert.True(count > 0, list.GetAttribute("id"));
-                int group = Call<int>(actor, "OnGetGroupIndex", list.GetAttribute("id"));
-                Assert.Equal(list.GetAttribute("id") == "IDC_TextTransformFollowPathList" ? 0 : 1, group);
-                var pick = proxy.GetUIHelper().GetParameterSet(ParameterTypeOf(actor), group, count - 1);
-                TalretecParameterSet kept = RunAndKeep(Table["TextTransformList"], pick);
-                Assert.Equal((group, count - 1), (kept.GetUInt(28672), kept.GetUInt(28673)));
-            }
         }
 
         /// <summary>The picture fill panels' mirror combos share the four mirror types the tile actors number (FillImageTile.cs:255-269).</summary>

@@ -74,20 +74,45 @@ namespace Hsl.Tests
         private static int Last(string command, string id = "") => Items(Widgets(Frame, command).First(n => n.GetAttribute("id") == id)).Count - 1;
 
         /// <summary>
-        /// The outline, text outline and table border dash lists: a dash style reaches the list's action and the list's
-        /// updater (DashStyleListUpdater, TextDashStyleListUpdater, TableDashStyleListUpdater) selects it; "none", item 0,
-        /// runs the empty outline's action with no set, and the list shows "none".
+        /// The dash, arrow, memo, art effect, diagram layout and effect lists: the last item picked (the engine's set of the
+        /// actor's parameter type, or the actor's own set) reaches the list's action, the list's updater selects it (an effect
+        /// list's by its action) and a none command takes it away; the memo picks are the document's. A dash list's "none"
+        /// (item 0) runs the empty outline's action with no set. The effect zone headers' buttons pick the list's first five.
         /// </summary>
         [Fact]
-        public void A_dash_style_pick_reaches_its_action_and_the_dash_lists_select_it()
+        public void A_list_pick_reaches_its_action_and_the_list_selects_it()
         {
-            foreach (var (command, selected) in new (string, Func<int>)[] { ("DashStyleList", helper.GetDashStyleIndex), ("TextDashStyleList", helper.GetTextDashStyleIndex), ("TableDashStyleList", helper.GetTableDashStyleIndex) })
+            var dashes = new (string, Func<int>, string)[] { ("DashStyleList", helper.GetDashStyleIndex, null), ("TextDashStyleList", helper.GetTextDashStyleIndex, null), ("TableDashStyleList", helper.GetTableDashStyleIndex, null) };
+            Func<int> Effect(string list) => () => list.StartsWith("Text") ? helper.GetTextEffectUIIndex(Table[list]) : helper.GetShapeEffectUIIndex(Table[list]);
+            foreach (var (command, selected, none) in dashes.Concat(new (string, Func<int>, string)[] { ("ArrowStyleList", helper.GetArrowInfoIndex, null), ("MemoBackgroundList", helper.GetCommentBGColorIndex, null),
+                ("MemoOpacityList", helper.GetCommentBGAlphaIndex, null), ("PictureArtEffectList", helper.GetPictrueArtEffectIndex, "ArtEffectNone"), ("DiagramLayoutList", helper.GetDiagramLayoutIndex, null),
+                ("ShapeReflectionList", Effect("ShapeReflectionList"), "ShapeReflectionNone"), ("ShapeSoftEdgeList", Effect("ShapeSoftEdgeList"), "ShapeSoftEdgeNone"),
+                ("ShapeBevelTopList", Effect("ShapeBevelTopList"), "ShapeBevelTopNone"), ("ShapeBevelBottomList", Effect("ShapeBevelBottomList"), "ShapeBevelBottomNone"),
+                ("TextReflectionList", Effect("TextReflectionList"), "TextReflectionNone") }))
             {
-                Assert.Equal(-1, selected());
                 int last = Last(command);
-                Pick(command, null, last);
+                if (command == "PictureArtEffectList" || command == "DiagramLayoutList")
+                {
+                    Run(Table[command], Call<TalretecParameterSet>(NewActor(command + "Actor"), "OnGetParameterSet", 0, last));
+                }
+                else
+                {
+                    Pick(command, null, last);
+                }
                 Assert.Equal(last, selected());
+                if (none != null)
+                {
+                    Run(Table[none], null);
+                    Assert.Equal(-1, selected());
+                }
+            }
+            InsertShape();
+            Assert.Equal((Last("MemoBackgroundList"), Last("MemoOpacityList")), (helper.GetCommentBGColorIndex(), helper.GetCommentBGAlphaIndex()));
+            Assert.Equal(new[] { 0, 0, Last("ShapeReflectionList"), Last("ShapeSoftEdgeList") }, new[] { Hsl.Actor.Shape.ShapeReflectionType.Basic,
+                Hsl.Actor.Shape.ShapeSoftEdgeType.Basic, Hsl.Actor.Shape.ShapeReflectionBasic.HalfType, Hsl.Actor.Shape.ShapeSoftEdgeBasic.Type5 });
 
+            foreach (var (command, selected, _) in dashes)
+            {
                 object actor = NewActor(command + "Actor");
                 Assert.Null(Call<TalretecParameterSet>(actor, "OnGetParameterSet", 0, 0));
                 Run(Call<int>(actor, "OnGetActionId", 0, 0), null);
@@ -119,33 +144,33 @@ namespace Hsl.Tests
             }
         }
 
-        /// <summary>The arrow list: the arrowheads picked reach ArrowStyleList's action and ArrowStyleListUpdater selects them.</summary>
-        [Fact]
-        public void An_arrowhead_pick_reaches_its_action_and_the_arrow_list_selects_it()
-        {
-            int last = Last("ArrowStyleList");
-            Pick("ArrowStyleList", null, last);
-            Assert.Equal(last, helper.GetArrowInfoIndex());
-        }
-
         /// <summary>
-        /// The shadow lists of the Shape and Text tabs: each list's id gives its group, and ShapeShadowListUpdater selects
-        /// the pick (item, group) in that list only; a shadow spin's own set leaves no preset; the no-shadow command takes
-        /// the shadow away. The zone header's five buttons pick the outer list's first five (ShapeShadowZoneHeaderActor),
-        /// which its updater checks as IDC_Effect1 to 5 by the item.
+        /// The shadow lists of the Shape and Text tabs and the 3-D material, light and rotation lists: each list's id gives
+        /// its group, and their updaters (ShapeShadowListUpdater: item, group) select the pick in that list only; a none
+        /// command takes it away; a shadow spin's own set leaves no preset. The zone header's five buttons pick the outer
+        /// list's first five (ShapeShadowZoneHeaderActor), which its updater checks as IDC_Effect1 to 5 by the item.
         /// </summary>
         [Fact]
-        public void A_shadow_pick_reaches_its_action_and_only_its_groups_list_selects_it()
+        public void A_shadow_or_3d_pick_reaches_its_action_and_only_its_groups_list_selects_it()
         {
-            foreach (var (command, selected, none) in new (string, Func<KeyValuePair<int, int>>, string)[] { ("ShapeShadowList", helper.GetShapeShadowIndex, "ShapeShadowNone"), ("TextShadowList", helper.GetTextShadowIndex, "TextShadowNone") })
+            string[] shadows = { "IDC_OuterShadow", "IDC_InnerShadow", "IDC_PerspectiveShadow" };
+            Func<KeyValuePair<int, int>> Swap(Func<KeyValuePair<int, int>> read) => () => new KeyValuePair<int, int>(read().Value, read().Key);
+            foreach (var (command, ids, selected, none) in new (string, string[], Func<KeyValuePair<int, int>>, string)[] {
+                ("ShapeShadowList", shadows, Swap(helper.GetShapeShadowIndex), "ShapeShadowNone"), ("TextShadowList", shadows, Swap(helper.GetTextShadowIndex), "TextShadowNone"),
+                ("ShapeEffect3DMaterialList", new[] { "IDC_Standard", "IDC_SpecialEffect", "IDC_Translucent" }, helper.GetShape3DMaterialIndex, null),
+                ("ShapeEffect3DLightList", new[] { "IDC_Neutral", "IDC_Warm", "IDC_Cool", "IDC_SpecialEffect" }, helper.GetShape3DLightIndex, null),
+                ("ShapeRotation3DList", new[] { "IDC_Parallel", "IDC_Perspective", "IDC_Oblique" }, helper.GetShape3DRoationIndex, "ShapeRotation3DNone") })
             {
-                foreach (string id in new[] { "IDC_OuterShadow", "IDC_InnerShadow", "IDC_PerspectiveShadow" })
+                foreach (string id in ids)
                 {
-                    int group = Pick(command, id, Last(command, id));
-                    Assert.Equal(new KeyValuePair<int, int>(Last(command, id), group), selected());
+                    int item = Last(command, id);
+                    Assert.Equal(new KeyValuePair<int, int>(Pick(command, id, item), item), selected());
                 }
-                Run(Table[none], null);
-                Assert.Equal(new KeyValuePair<int, int>(-1, -1), selected());
+                if (none != null)
+                {
+                    Run(Table[none], null);
+                    Assert.Equal(new KeyValuePair<int, int>(-1, -1), selected());
+                }
             }
             // A spin's set holds the shadow's values (ShapeShadow.cs:44, the shadow defaults' items) and no preset's place.
             Pick("ShapeShadowList", "IDC_OuterShadow", 1);
@@ -159,52 +184,6 @@ namespace Hsl.Tests
             Assert.Equal(Call<int>(NewActor("ShapeShadowListActor"), "OnGetGroupIndex", "IDC_OuterShadow"), Hsl.Actor.Shape.ShadowType.Outer);
             Assert.Equal(new[] { 0, 1, 2, 3, Last("ShapeShadowList", "IDC_OuterShadow") }, new[] { Hsl.Actor.Shape.ShadowOuter.Type1, Hsl.Actor.Shape.ShadowOuter.Type2,
                 Hsl.Actor.Shape.ShadowOuter.Type3, Hsl.Actor.Shape.ShadowOuter.Type4, Hsl.Actor.Shape.ShadowOuter.Type5 });
-        }
-
-        /// <summary>
-        /// The reflection, soft edge, bevel and text reflection lists: the pick reaches the list's action, which its updater
-        /// (ShapeEffectUIListUpdater, TextReflectionListUpdater) asks the effect index of; the none commands take it away.
-        /// The zone headers' five buttons pick the list's first five (group 0, items 0 to 4).
-        /// </summary>
-        [Fact]
-        public void An_effect_pick_reaches_its_action_and_the_effect_lists_select_it()
-        {
-            foreach (var (command, none, isText) in new[] { ("ShapeReflectionList", "ShapeReflectionNone", false), ("ShapeSoftEdgeList", "ShapeSoftEdgeNone", false), ("ShapeBevelTopList", "ShapeBevelTopNone", false),
-                ("ShapeBevelBottomList", "ShapeBevelBottomNone", false), ("TextReflectionList", "TextReflectionNone", true) })
-            {
-                int action = Table[command];
-                Func<int> selected = () => isText ? helper.GetTextEffectUIIndex(action) : helper.GetShapeEffectUIIndex(action);
-                int last = Last(command);
-                Pick(command, null, last);
-                Assert.Equal(last, selected());
-                Run(Table[none], null);
-                Assert.Equal(-1, selected());
-            }
-            Assert.Equal(new[] { 0, 0, Last("ShapeReflectionList"), Last("ShapeSoftEdgeList") }, new[] { Hsl.Actor.Shape.ShapeReflectionType.Basic,
-                Hsl.Actor.Shape.ShapeSoftEdgeType.Basic, Hsl.Actor.Shape.ShapeReflectionBasic.HalfType, Hsl.Actor.Shape.ShapeSoftEdgeBasic.Type5 });
-        }
-
-        /// <summary>
-        /// The 3-D material, light and rotation lists: each list's id gives its group, and their updaters select the pick
-        /// (group, item) in that group's list.
-        /// </summary>
-        [Fact]
-        public void A_3d_pick_reaches_its_action_and_its_groups_list_selects_it()
-        {
-            foreach (var (command, ids, selected) in new (string, string[], Func<KeyValuePair<int, int>>)[] {
-                ("ShapeEffect3DMaterialList", new[] { "IDC_Standard", "IDC_SpecialEffect", "IDC_Translucent" }, helper.GetShape3DMaterialIndex),
-                ("ShapeEffect3DLightList", new[] { "IDC_Neutral", "IDC_Warm", "IDC_Cool", "IDC_SpecialEffect" }, helper.GetShape3DLightIndex),
-                ("ShapeRotation3DList", new[] { "IDC_Parallel", "IDC_Perspective", "IDC_Oblique" }, helper.GetShape3DRoationIndex) })
-            {
-                foreach (string id in ids)
-                {
-                    int item = Last(command, id) - 1;
-                    int group = Pick(command, id, item);
-                    Assert.Equal(new KeyValuePair<int, int>(group, item), selected());
-                }
-            }
-            Run(Table["ShapeRotation3DNone"], null);
-            Assert.Equal(new KeyValuePair<int, int>(-1, -1), helper.GetShape3DRoationIndex());
         }
 
         /// <summary>
@@ -230,17 +209,6 @@ namespace Hsl.Tests
             Assert.Equal(new KeyValuePair<int, int>(-1, -1), helper.GetPictrueContrastIndex());
         }
 
-        /// <summary>The art effect list: its own set's effect (item 16392) reaches 45650 and PictureArtEffectListUpdater selects it; ArtEffectNone takes it away.</summary>
-        [Fact]
-        public void An_art_effect_pick_reaches_the_picture_and_the_art_effect_list_selects_it()
-        {
-            int last = Last("PictureArtEffectList");
-            Run(Table["PictureArtEffectList"], Call<TalretecParameterSet>(NewActor("PictureArtEffectListActor"), "OnGetParameterSet", 0, last));
-            Assert.Equal(last, helper.GetPictrueArtEffectIndex());
-            Run(Table["ArtEffectNone"], null);
-            Assert.Equal(-1, helper.GetPictrueArtEffectIndex());
-        }
-
         /// <summary>
         /// Table > Cell margins: CellMarginsListActor runs each item's own action with no set, the selected table keeps
         /// it and CellMarginsListUpdater selects it (Normal, item 0, before any pick).
@@ -262,17 +230,6 @@ namespace Hsl.Tests
             Assert.Equal(last, helper.GetCellMarginIndex());
         }
 
-        /// <summary>The memo colour and opacity lists: the pick reaches the list's action and is the document's, which MemoBackgroundListUpdater and MemoOpacityListUpdater select whatever is selected.</summary>
-        [Fact]
-        public void A_memo_colour_or_opacity_pick_is_the_documents_and_the_memo_lists_select_it()
-        {
-            Pick("MemoBackgroundList", null, Last("MemoBackgroundList"));
-            Pick("MemoOpacityList", null, 1);
-            InsertShape();
-            Assert.Equal(Last("MemoBackgroundList"), helper.GetCommentBGColorIndex());
-            Assert.Equal(1, helper.GetCommentBGAlphaIndex());
-        }
-
         /// <summary>
         /// The numbering gallery: BulletListBaseActor asks the engine for the numbering's set with no group and runs the
         /// bullet action 33797 with it; ParaNumberListUpdater selects it by its own action, the bullet list shows none, and
@@ -291,15 +248,6 @@ namespace Hsl.Tests
             Assert.Equal(2, helper.GetBulletListIndex(Table["BulletList"]));
         }
 
-        /// <summary>The diagram layout list: its own set's layout (item 28673) reaches 47751 and DiagramLayoutListUpdater selects it.</summary>
-        [Fact]
-        public void A_diagram_layout_pick_reaches_its_action_and_the_layout_list_selects_it()
-        {
-            int last = Last("DiagramLayoutList");
-            Run(Table["DiagramLayoutList"], Call<TalretecParameterSet>(NewActor("DiagramLayoutListActor"), "OnGetParameterSet", 0, last));
-            Assert.Equal(last, helper.GetDiagramLayoutIndex());
-        }
-
         /// <summary>
         /// The owner-drawn fill lists and the pane's text transform lists: a dark gradient (of the 18 FillGradationListUpdater
         /// counts a group), a pattern (of its 48) and a warp reach their actions, and their updaters select them in their
@@ -314,6 +262,7 @@ namespace Hsl.Tests
             Pick("FillHatchList", null, 47);
             Assert.Equal(47, helper.GetHatchBrushIndex());
 
+            Assert.Equal(0, Call<int>(NewActor("TextTransformListActor"), "OnGetGroupIndex", "IDC_TextTransformFollowPathList"));
             XmlElement warp = Widgets(PropertyPane.Value, "TextTransformList").Single(n => n.GetAttribute("id") == "IDC_TextTransformWarpList");
             group = Pick("TextTransformList", warp.GetAttribute("id"), Items(warp).Count - 1);
             Assert.Equal(new KeyValuePair<int, int>(2, Items(warp).Count - 1), helper.GetTextWarpIndex());

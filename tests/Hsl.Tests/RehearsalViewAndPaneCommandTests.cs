@@ -45,9 +45,8 @@ namespace Hsl.Tests
         }
 
         /// <summary>
-        /// HslFrame's status bar and rehearsal timer updates (HslFrame.cs, Framework.Update) and the
-        /// status bar menus' (Actor_StatusBarView.cs, FrameWindow.Update) refresh the frame's commands
-        /// the command table gives those bits, and no others.
+        /// HslFrame's status bar and rehearsal timer updates and the status bar menus' refresh the
+        /// frame's commands the command table gives those bits, and no others.
         /// </summary>
         [Fact]
         public void Each_update_flag_the_frame_raises_refreshes_the_commands_the_table_gives_its_bit()

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Metadata;
+using System.Reflection.Metadata.Ecma335;
+using System.Reflection.PortableExecutable;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Text.RegularExpressions;
@@ -114,6 +117,42 @@ namespace Hsl.Tests
                 }
             }
             throw new MissingMethodException(target.GetType().Name, method);
+        }
+
+        /// <summary>
+        /// The constants (strings, ints 0 to 8) the class's methods and its nested classes' hand straight to a call (a bool
+        /// between or not), with the call's name, from the built assembly's IL (read unloaded: the methods hold WPF types).
+        /// </summary>
+        public static List<(object value, string method)> Calls(Type type)
+        {
+            var calls = new List<(object, string)>();
+            using (var pe = new PEReader(File.OpenRead(type.Assembly.Location)))
+            {
+                MetadataReader md = pe.GetMetadataReader();
+                TypeDefinition definition = md.GetTypeDefinition((TypeDefinitionHandle)MetadataTokens.EntityHandle(type.MetadataToken));
+                foreach (TypeDefinition t in definition.GetNestedTypes().Select(md.GetTypeDefinition).Append(definition))
+                {
+                    foreach (MethodDefinition m in t.GetMethods().Select(md.GetMethodDefinition).Where(m => m.RelativeVirtualAddress != 0))
+                    {
+                        byte[] il = pe.GetMethodBody(m.RelativeVirtualAddress).GetILBytes().Concat(new byte[6]).ToArray();
+                        for (int i = 0; i + 11 < il.Length; i++)
+                        {
+                            bool isString = il[i] == 0x72 && il[i + 4] == 0x70;
+                            int call = isString ? i + 5 : i + 1;
+                            call += il[call] == 0x16 || il[call] == 0x17 ? 1 : 0;
+                            int row = BitConverter.ToInt32(il, call + 1) & 0xFFFFFF;
+                            bool isDef = il[call + 4] == 0x06, isRef = il[call + 4] == 0x0A;
+                            if ((isString || il[i] >= 0x16 && il[i] <= 0x1E) && (il[call] == 0x28 || il[call] == 0x6F) && row > 0
+                                && (isDef && row <= md.GetTableRowCount(TableIndex.MethodDef) || isRef && row <= md.GetTableRowCount(TableIndex.MemberRef)))
+                            {
+                                object value = isString ? md.GetUserString(MetadataTokens.UserStringHandle(BitConverter.ToInt32(il, i + 1) & 0xFFFFFF)) : (object)(il[i] - 0x16);
+                                calls.Add((value, md.GetString(isDef ? md.GetMethodDefinition(MetadataTokens.MethodDefinitionHandle(row)).Name : md.GetMemberReference(MetadataTokens.MemberReferenceHandle(row)).Name)));
+                            }
+                        }
+                    }
+                }
+            }
+            return calls;
         }
 
         /// <summary>The parameter type a list actor asks the engine for its item's set with (HslSelectEditableActor.OnGetParameterSet).</summary>

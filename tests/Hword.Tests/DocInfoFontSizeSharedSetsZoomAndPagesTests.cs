@@ -76,12 +76,11 @@ namespace Hword.Tests
         }
 
         /// <summary>
-        /// Font: the dialog opens on the document's 10 pt and 14 pt chosen reaches the text
-        /// (FontDlgActor's converter: item 1 is the engine's 516), which the font size box's
-        /// updater reads in twips (FontSizeComboUpdater; the box's actor and updater are WPF).
+        /// Font (FontDlgActor's converter: item 1 is the engine's 516) opens on the document's 10 pt;
+        /// 14 pt chosen is what the size box's updater (FontSizeComboUpdater, WPF) reads, in twips.
         /// </summary>
         [Fact]
-        public void The_font_dialog_opens_on_the_documents_size_and_its_pick_is_the_size_box_shows()
+        public void The_font_dialog_opens_on_the_documents_size_and_sets_the_size_the_box_shows()
         {
             HwordFrameProxy frame = Open("Text");
             IParameterSetConverter converter = Converter("Hword.Actor.Format.FontDlgActor", "FontDlg");
