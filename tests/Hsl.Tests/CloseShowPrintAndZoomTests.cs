@@ -240,7 +240,7 @@ namespace Hsl.Tests
             TalretecParameterSet dlg = open();
             Assert.Equal("Office printer", dlg.GetString(D.PrinterName));
             dlg.SetUInt(D.PrintRangeType, 2u);
-            foreach (string range in new[] { "5-8", "4-2", "abc", "0", "2-3" })
+            foreach (string range in new[] { "5-8", "1,5", "4-2", "abc", "0", "2-3" })
                 Assert.Equal(range == "2-3", printers.IsValidCheckPageNumber(range, 1, int.MaxValue));
             dlg.SetString(D.Range, "2-3");
             Assert.True(Run(frame, HslAID.HSLAID_PRINT, converter.ToEngineSet(dlg)));

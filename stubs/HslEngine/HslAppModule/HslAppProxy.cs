@@ -253,14 +253,23 @@ namespace HslAppModule
     }
 
     /// <summary>
-    /// Whether the print dialog's typed range, read as the print reads it (HslFrameProxy.PrintRange),
-    /// names slides of the active document, all of them within startIndex..endIndex (1-based).
+    /// Whether each part of the print dialog's typed range, read as the print reads it
+    /// (HslFrameProxy.PrintRange), names slides of the active document, all of them within
+    /// startIndex..endIndex (1-based).
     /// </summary>
     public bool IsValidCheckPageNumber(string range, int startIndex, int endIndex)
     {
       HslFrameProxy frame = HslAppProxy.GetInstance().GetActiveFrame();
-      List<int> pages = frame != null ? frame.PrintRange(2, range) : new List<int>();
-      return pages.Count > 0 && pages.TrueForAll(page => page >= startIndex && page <= endIndex);
+      string[] parts = (range ?? string.Empty).Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
+      if (frame == null || parts.Length == 0)
+        return false;
+      foreach (string part in parts)
+      {
+        List<int> pages = frame.PrintRange(2, part);
+        if (pages.Count == 0 || !pages.TrueForAll(page => page >= startIndex && page <= endIndex))
+          return false;
+      }
+      return true;
     }
   }
 }

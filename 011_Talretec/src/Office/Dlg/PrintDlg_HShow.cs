@@ -231,7 +231,9 @@ namespace Talretec.Office.Dlg
         {
             if (!IsWaterMark && Set.ItemExist(D.PrintRangeType) && Set.GetUInt(D.PrintRangeType) == RangeCustom)
             {
+                // An empty range names no slide: the check gets it as refused.
                 CheckPrintRangeEventArgs check = new CheckPrintRangeEventArgs(Set.ItemExist(D.Range) ? Set.GetString(D.Range) : string.Empty, 1, int.MaxValue);
+                check.Result = check.Range.Length > 0;
                 CheckPrintRange?.Invoke(this, check);
                 if (!check.Result)
                 {
