@@ -76,6 +76,8 @@ namespace Hword.Tests
             Assert.Equal(2, Find(frame, "budget", 0x2).GetFoundRangeCount());
             Assert.Equal(1, Find(frame, "lines", 0x10).GetFoundRangeCount());
             Assert.Equal(0, Find(frame, "ines", 0x8).GetFoundRangeCount());
+            // Wildcards 0x4: ? one character, * any run.
+            Assert.Equal(new[] { 0, 3, 1 }, new[] { Tuple.Create("b?dget", 0u), Tuple.Create("b?dget", 4u), Tuple.Create("l*s", 4u) }.Select(f => Find(frame, f.Item1, f.Item2).GetFoundRangeCount()));
 
             // A new document from the blank template has no text to find.
             HwordFrameProxy blank = Open(Path.Combine(Root(), "002_Hword", "Hword", "Docx", "en-US", "Normal.hwdt"), 1);

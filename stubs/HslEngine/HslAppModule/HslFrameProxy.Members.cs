@@ -654,6 +654,7 @@ namespace HslAppModule
         using (ZipArchive zip = ZipFile.OpenRead(filePath))
         {
           SortedDictionary<int, List<string>> slides = new SortedDictionary<int, List<string>>();
+          List<string> listed = ReadPackageSlideList(zip);
           foreach (ZipArchiveEntry entry in zip.Entries)
           {
             string name = entry.FullName;
@@ -661,6 +662,10 @@ namespace HslAppModule
               continue;
             int number;
             if (!int.TryParse(name.Substring("ppt/slides/slide".Length, name.Length - "ppt/slides/slide".Length - 4), out number))
+              continue;
+            if (listed.Count > 0)
+              number = listed.IndexOf(name.ToLowerInvariant());
+            if (number < 0)
               continue;
             List<string> runs = new List<string>();
             using (Stream stream = entry.Open())

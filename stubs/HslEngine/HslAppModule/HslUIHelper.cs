@@ -81,8 +81,16 @@ namespace HslAppModule
     /// <summary>The gradient (its item, and whether of the bright group) picked in the fill (45444), text fill (45721) and marker fill (45846) gradient lists; others as kept.</summary>
     public System.Collections.Generic.KeyValuePair<int, bool> GetGradientBrushIndex(ParameterType p0)
     {
-      int action = p0 == ParameterType.HSL_PARAMETER_TYPE_GRADIENTFILL ? 45444 : p0 == ParameterType.HSL_PARAMETER_TYPE_TEXT_GRADIENT_BRUSH ? 45721 : p0 == ParameterType.MARKER_FILL_GRADIENT ? 45846 : -1;
-      return action < 0 ? StandInState.Get<System.Collections.Generic.KeyValuePair<int, bool>>(this, "GradientBrushIndex", p0) : new System.Collections.Generic.KeyValuePair<int, bool>(Pick(action).Value, Pick(action).Key == 0);
+      int action = -1;
+      if (p0 == ParameterType.HSL_PARAMETER_TYPE_GRADIENTFILL)
+        action = 45444;
+      else if (p0 == ParameterType.HSL_PARAMETER_TYPE_TEXT_GRADIENT_BRUSH)
+        action = 45721;
+      else if (p0 == ParameterType.MARKER_FILL_GRADIENT)
+        action = 45846;
+      if (action < 0)
+        return StandInState.Get<System.Collections.Generic.KeyValuePair<int, bool>>(this, "GradientBrushIndex", p0);
+      return new System.Collections.Generic.KeyValuePair<int, bool>(Pick(action).Value, Pick(action).Key == 0);
     }
     public int GetGradientGroupType() { return StandInState.Get<int>(this, "GradientGroupType"); }
     public int GetGradientStyle(bool isPen) { return StandInState.Get<int>(this, "GradientStyle", isPen); }
