@@ -131,9 +131,15 @@ namespace Hword.Tests
             // Bold and Italic pressed (HwordActor.OnExecute runs their action without a set): Font
             // reopens with Italic alone; the other document has neither.
             Assert.True(frame.ExecuteAction(bold, null) && frame.ExecuteAction(italic, null));
+            // And the underline list's item 2.
+            var pick = Call<TalretecParameterSet>(new Hword.Actor.Format.UnderlineListActor(), "OnGetParameterSet", 0, 2);
+            Assert.True(frame.ExecuteAction(Configured("UnderlineList").ActionId, pick));
             dlg = font.ToDlgSet(Defaults(frame, "FontDlg"));
-            Assert.Equal(new[] { 0, 1 }, new[] { dlg.GetInt((int)FontDlg.ItemId.IDC_BUTTON_Bold), dlg.GetInt((int)FontDlg.ItemId.IDC_BUTTON_Italic) });
+            Assert.Equal(new[] { 0, 1, pick.GetInt(520), pick.GetInt(520) }, new[] { dlg.GetInt((int)FontDlg.ItemId.IDC_BUTTON_Bold), dlg.GetInt((int)FontDlg.ItemId.IDC_BUTTON_Italic),
+                dlg.GetInt((int)FontDlg.ItemId.IDC_COMBO_UnderlineList), (int)frame.GetUIHelper().GetCurrentUnderlineIndex() });
             Assert.Equal(new[] { false, true, false }, new[] { check(frame, bold), check(frame, italic), check(Open("Other"), italic) });
+            // No underline is the None that Underline and the colour list turn on.
+            Assert.Equal(UnderLineType.None, Open("Other").GetUIHelper().GetCurrentUnderlineIndex());
         }
 
         /// <summary>

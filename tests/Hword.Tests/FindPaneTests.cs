@@ -86,7 +86,7 @@ namespace Hword.Tests
         public void Replace_and_replace_all_change_the_text_the_pane_finds_and_save_writes()
         {
             string text = Path.Combine(folder, "fox.txt");
-            File.WriteAllLines(text, new[] { "A fox", "The fox and the Fox" });
+            File.WriteAllLines(text, new[] { "A fox", "The fox and the Fox", "fox" });
             HwordFrameProxy frame = Open(text);
             // The Find and Replace dialog's text (0), replacement (1) and options (4, case 0x1), as
             // FindDlgActor converts them for Replace (53801) and Replace All (53802).
@@ -95,17 +95,19 @@ namespace Hword.Tests
             dlg.SetString(1, "cat");
             dlg.SetUInt(4, 8, 1);
             TalretecParameterSet engine = Converter("Hword.Actor.Edit.FindDlgActor", "FindReplaceDlg").ToEngineSet(dlg);
-            Find(frame, "fox", 1).GotoFoundRange(1);
+            Find(frame, "fox", 1).GotoFoundRange(2);
             Assert.True(frame.CreateAction(53801).Execute(engine));
-            Assert.Equal("The cat and the Fox", Find(frame, "cat", 0).GetFoundRangeString(0));
+            // After the last match, Replace wraps.
+            Assert.True(frame.CreateAction(53801).Execute(engine));
+            Assert.Equal(new[] { "A cat", "cat" }, Enumerable.Range(0, 2).Select(Find(frame, "cat", 0).GetFoundRangeString));
             Assert.True(frame.CreateAction(53802).Execute(engine));
             Assert.False(frame.CreateAction(53802).Execute(engine));
             Assert.Equal(1, Find(frame, "fox", 0).GetFoundRangeCount());
-            Assert.Equal(2, Find(frame, "cat", 0).GetFoundRangeCount());
+            Assert.Equal(3, Find(frame, "cat", 0).GetFoundRangeCount());
 
             // Save (SaveActor: the document's own file, its extension the type) writes the text.
             Assert.True(frame.GetDocument().Save(text, "TXT", 0));
-            Assert.Equal(new[] { "A cat", "The cat and the Fox" }, File.ReadAllLines(text));
+            Assert.Equal(new[] { "A cat", "The cat and the Fox", "cat" }, File.ReadAllLines(text));
         }
     }
 }

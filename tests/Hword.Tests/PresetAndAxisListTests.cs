@@ -45,6 +45,7 @@ namespace Hword.Tests
             yield return new object[] { new Brightness(), "PictureBrightnessList", "IDC_Dark", new Brightness().Control };
             yield return new object[] { new Contrast(), "PictureContrastList", "IDC_High", new Contrast().Control };
             yield return new object[] { new Contrast(), "PictureContrastList", "IDC_Low", new Contrast().Control };
+            yield return new object[] { new PictureRecolorActor(), "PictureRecolor", "IDC_PictureRecolor", 55323 };
             yield return new object[] { new TextShadowListActor(), "TextShadowList", "IDC_PerspectiveShadow", TalretecActionSet.kShadowPresetStyle };
             // ShapeShadowListActor: on a shape, else on another selection.
             yield return new object[] { new ShapeShadowListActor(), "ShapeShadowList", "IDC_PerspectiveShadow", (int)ActionType.SetShapeShadow };
@@ -59,12 +60,17 @@ namespace Hword.Tests
         [MemberData(nameof(Galleries))]
         public void A_gallery_pick_reaches_the_engine_in_the_group_its_actor_gives_the_list(object actor, string command, string id, int control)
         {
-            List<string> items = Items(Widgets(Frame, command, id).First());
+            List<string> items = Items(Widgets(Frame, command, id).Concat(Widgets(Pane, command, id)).First());
             int group = actor is ShapeShadowListActor ? ShapeMap(actor)[id] : Call<int>(actor, "OnGetGroupIndex", id);
             HwordFrameProxy document = Document();
             Assert.True(HwordFrameWidgetEventHandleHelper.OnGroupItemSelected(document, control, group, items.Count - 1));
             TalretecParameterSet kept = Kept(document, control);
             Assert.Equal((group, items.Count - 1), (kept.GetInt(0), kept.GetInt(1)));
+            // As PictureRecolorUpdater reads it back.
+            if (actor is PictureRecolorActor)
+            {
+                Assert.Equal(items.Count - 1, document.GetUIHelper().GetSelctionIndex(Configured(command).ActionId).Item);
+            }
         }
 
         /// <summary>

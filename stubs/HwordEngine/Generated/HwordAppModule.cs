@@ -1395,10 +1395,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "TextFillTypeIndex");
         }
-        public global::HwordAppModule.UnderLineType GetCurrentUnderlineIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<global::HwordAppModule.UnderLineType>(this, "CurrentUnderlineIndex");
-        }
         public void SetUpdateStylePreset(bool p0, bool p1)
         {
             global::HwordAppModule.StandInState.Set(this, "UpdateStylePreset" + ":" + p0, p1);
@@ -2144,12 +2140,14 @@ namespace HwordAppModule
         public const int IDCS_TYPE_HIT_REFLEC_TEXTART = 9;
         public const int IDCS_TYPE_HIT_SHADOWEFFECT = 10;
     }
+    // The style as the Font set's item 520 holds it: 0 no underline (UL_UNDER too), n + 1 for the underline
+    // list's and the Font dialog's item n (1 is never written), -1 a selection of several styles.
     public enum UnderLineType
     {
-        DontCare = 0,
-        None = 1,
+        DontCare = -1,
+        None = 0,
         Solid = 2,
-        UL_UNDER = 3,
+        UL_UNDER = 0,
     }
     public partial class UserInfo
     {

@@ -1,4 +1,4 @@
-// Stand-in for the engine's action manager and widget event helper: commands run through the frame's actions on the open document; a toggle command's checked state is kept per document and read back (Bold's and Italic's in the document's Font set).
+// Stand-in for the engine's action manager and widget event helper: commands run through the frame's actions on the open document; a toggle command's checked state is kept per document and read back (Bold's and Italic's in the document's Font set, as the underline the underline actions set); a gallery pick is kept by the document.
 using System.Collections.Generic;
 using TalretecParameterSetModule;
 
@@ -21,6 +21,12 @@ namespace HwordAppModule
         private static readonly Dictionary<int, int> FontItems = new Dictionary<int, int> { { 60680, 524 }, { 60681, 525 } };
         private const int FontAction = 60191;
         private const int FontSet = 337;
+
+        /// <summary>
+        /// The actions whose set carries an item of the document's Font set: Underline, the underline
+        /// list and the underline colour list's style (54554) its underline, item 520.
+        /// </summary>
+        private static readonly Dictionary<int, int> FontSetItems = new Dictionary<int, int> { { 60648, 520 }, { 60651, 520 }, { 54554, 520 } };
 
         public static HwordActionManager GetInstance()
         {
@@ -70,19 +76,36 @@ namespace HwordAppModule
             int item;
             if (FontItems.TryGetValue(actionId, out item))
             {
-                using (TalretecAction action = HwordFrameProxy.DocumentAction(FontAction, doc))
-                using (TalretecParameterSet font = new TalretecParameterSet(FontSet))
-                {
-                    action.GetDefault(font);
-                    font.SetInt(item, (int)TalretecTypeEnum.Int, isChecked ? 1 : 0);
-                    action.Execute(font);
-                }
+                SetFontItem(doc, item, isChecked ? 1 : 0);
                 return;
             }
             StandInState.Set(doc, "Checked:" + actionId, isChecked);
             if (actionId == TrackChangesAction)
             {
                 StandInState.Set(doc, "Tracking", isChecked);
+            }
+        }
+
+        /// <summary>
+        /// The Font set's item that the action's set carries (FontSetItems) becomes the document's.
+        /// </summary>
+        internal static void KeepFontItem(HwordDocProxy doc, int actionId, TalretecParameterSet set)
+        {
+            int item;
+            if (set != null && FontSetItems.TryGetValue(actionId, out item) && set.ItemExist(item))
+            {
+                SetFontItem(doc, item, set.GetInt(item));
+            }
+        }
+
+        private static void SetFontItem(HwordDocProxy doc, int item, int value)
+        {
+            using (TalretecAction action = HwordFrameProxy.DocumentAction(FontAction, doc))
+            using (TalretecParameterSet font = new TalretecParameterSet(FontSet))
+            {
+                action.GetDefault(font);
+                font.SetInt(item, (int)TalretecTypeEnum.Int, value);
+                action.Execute(font);
             }
         }
 
@@ -129,7 +152,8 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// The same; <paramref name="isPreview"/> (item 2) marks a live preview of the pick.
+        /// The same; <paramref name="isPreview"/> (item 2) marks a live preview of the pick. The
+        /// document keeps a pick that ran, not a preview, as the control's selection in the group.
         /// </summary>
         public static bool OnGroupItemSelected(HwordFrameProxy frame, int ctrlId, int groupIndex, int itemIndex, bool isPreview)
         {
@@ -142,8 +166,16 @@ namespace HwordAppModule
                 set.SetInt(0, groupIndex);
                 set.SetInt(1, itemIndex);
                 set.SetInt(2, isPreview ? 1 : 0);
-                return frame.ExecuteAction(ctrlId, set);
+                if (!frame.ExecuteAction(ctrlId, set))
+                {
+                    return false;
+                }
             }
+            if (!isPreview)
+            {
+                StandInState.Set(frame.GetDocument(), "Picked:" + ctrlId + ":" + groupIndex, new SelectionIndex(groupIndex, itemIndex));
+            }
+            return true;
         }
 
         /// <summary>

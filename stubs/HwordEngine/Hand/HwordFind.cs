@@ -174,9 +174,9 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// Replace (the current found range, the first when none was gone to) or Replace All
-        /// (every match): the set's text, found with its options, becomes its replacement in the
-        /// document's paragraphs. False when nothing was replaced.
+        /// Replace (the current found range; the first when none was gone to or the last was
+        /// replaced) or Replace All (every match): the set's text, found with its options, becomes
+        /// its replacement in the document's paragraphs. False when nothing was replaced.
         /// </summary>
         internal TalretecAction CreateReplace(int actionId)
         {
@@ -193,6 +193,11 @@ namespace HwordAppModule
             }
             Regex match = Matcher(text, (uint)set.GetUInt(513));
             IList<string> paragraphs = document.GetParagraphs();
+            // Past the last match (it was replaced), Replace goes on from the document's start.
+            if (current >= paragraphs.Sum(p => match.Matches(p).Count))
+            {
+                current = 0;
+            }
             int index = 0;
             int replaced = 0;
             for (int i = 0; i < paragraphs.Count; i++)

@@ -237,8 +237,8 @@ namespace HwordAppModule
 
         /// <summary>
         /// Runs the action on the document (a check's action flips its checked state, as
-        /// HwordActionManager.DoAction does; the style-add action adds its style); without a
-        /// document nothing runs.
+        /// HwordActionManager.DoAction does, an underline action sets the Font set's underline; the
+        /// style-add action adds its style); without a document nothing runs.
         /// </summary>
         public bool ExecuteAction(int actionId, TalretecParameterSet set)
         {
@@ -260,6 +260,7 @@ namespace HwordAppModule
                 {
                     HwordActionManager.Toggle(document, actionId);
                 }
+                HwordActionManager.KeepFontItem(document, actionId, set);
             }
             return result;
         }

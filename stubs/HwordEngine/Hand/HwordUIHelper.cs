@@ -1,4 +1,4 @@
-// Stand-in for the engine's UI helper members whose results the program reads in two forms, the font and its size at the insertion point, the product's entries, the display unit, and the engine's application properties.
+// Stand-in for the engine's UI helper members whose results the program reads in two forms, the font, its size and its underline at the insertion point, the picture lists' picks, the product's entries, the display unit, and the engine's application properties.
 using System.Collections.Generic;
 using TalretecParameterSetModule;
 
@@ -46,11 +46,23 @@ namespace HwordAppModule
     public partial class HwordUIHelper
     {
         /// <summary>
-        /// The selection last stored for the control (SetSelctionIndex), or none.
+        /// The picture lists by their own actions (saturation, temperature, the pane's recolour) and
+        /// the group of the picture preset control (55323) their picks run (PictureActor).
+        /// </summary>
+        private static readonly Dictionary<int, int> PicturePresetGroups = new Dictionary<int, int> { { 60422, 0 }, { 60424, 1 }, { 60418, 2 } };
+
+        /// <summary>
+        /// The selection last stored for the control (SetSelctionIndex), or none; a picture list's is
+        /// the preset last picked in its group on the document (OnGroupItemSelected keeps it).
         /// </summary>
         public SelectionIndex GetSelctionIndex(int ctrlId)
         {
+            int group;
             object stored = StandInState.Get<object>(this, "SelctionIndex:" + ctrlId);
+            if (PicturePresetGroups.TryGetValue(ctrlId, out group) && Frame != null && Frame.GetDocument() != null)
+            {
+                stored = StandInState.Get<object>(Frame.GetDocument(), "Picked:55323:" + group);
+            }
             return stored is SelectionIndex index ? index : new SelectionIndex(-1, -1);
         }
 
@@ -60,13 +72,14 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// The Font dialog's action (FontDlg) and its set, whose item 514 is the Latin face and 516
-        /// its size in points.
+        /// The Font dialog's action (FontDlg) and its set, whose item 514 is the Latin face, 516
+        /// its size in points and 520 the underline.
         /// </summary>
         private const int FontAction = 60191;
         private const int FontSet = 337;
         private const int LatinFace = 514;
         private const int LatinSize = 516;
+        private const int Underline = 520;
         private const int TwipsPerPoint = 20;
 
         /// <summary>
@@ -100,6 +113,16 @@ namespace HwordAppModule
         {
             TalretecParameterSet font = GetCurrentFontSet();
             return font == null ? 0 : font.GetFloat(LatinSize) * TwipsPerPoint;
+        }
+
+        /// <summary>
+        /// The underline at the insertion point: the style of the set the document gives the Font
+        /// dialog (item 520, which the underline list, Underline and the Font dialog write).
+        /// </summary>
+        public UnderLineType GetCurrentUnderlineIndex()
+        {
+            TalretecParameterSet font = GetCurrentFontSet();
+            return font == null ? UnderLineType.None : (UnderLineType)font.GetInt(Underline);
         }
 
         private TalretecParameterSet GetCurrentFontSet()
