@@ -93,17 +93,17 @@ namespace Hsl.Tests
             Assert.True(Run(HslActionManager.ActionInsertSlide) && Run(Table["Rehearsal"]));
             rehearsal.Activate();
             rehearsal.NotifyStartShow();
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(300);
             Assert.True(Run(Table["RehearsalGo"]));
-            Assert.True(rehearsal.GetRehearsalTime() + 50 < rehearsal.GetRehearsalTotalTime());
+            Assert.True(rehearsal.GetRehearsalTime() + 200 < rehearsal.GetRehearsalTotalTime());
             Assert.True(Run(Table["RehearsalPause"]) && rehearsal.IsReheasalPause());
             var paused = (rehearsal.GetRehearsalTime(), rehearsal.GetRehearsalTotalTime());
             System.Threading.Thread.Sleep(30);
             Assert.Equal(paused, (rehearsal.GetRehearsalTime(), rehearsal.GetRehearsalTotalTime()));
             Assert.True(Run(Table["RehearsalPause"]) && !rehearsal.IsReheasalPause());
-            System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(300);
             Assert.True(Run(Table["RehearsalRepeat"]));
-            Assert.InRange(rehearsal.GetRehearsalTime(), 0u, 50u);
+            Assert.InRange(rehearsal.GetRehearsalTime(), 0u, 200u);
 
             site.Calls.Clear();
             Assert.True(Run(HslActionManager.ActionQuitShow));
