@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
-using System.Text.RegularExpressions;
 using System.Xml;
 using HslAppModule;
 using Talretec.Controls;
@@ -114,27 +113,25 @@ namespace Hsl.Tests
         /// <summary>The commands whose dialog's set cannot be made, with what went wrong.</summary>
         private static void OpenEveryDialogCommand()
         {
-            string table = File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "HslCommandManager.cs"));
             Type[] types = ProgramTypes();
             using (var presentation = new DialogDefaultsTests())
             {
-                string[] failures = Regex.Matches(table, @"Set\(""(\w+)"", (-?\d+), (\d+), ""\w+""").Cast<Match>()
-                    .GroupBy(m => m.Groups[1].Value, (name, rows) => rows.Last())
+                string[] failures = Shared.Entries.Value.Where(row => row.Value.dialog != null)
                     .Select(row =>
                     {
-                        Type actor = types.FirstOrDefault(t => t.Name == row.Groups[1].Value + "Actor" && typeof(IActor).IsAssignableFrom(t));
+                        Type actor = types.FirstOrDefault(t => t.Name == row.Key + "Actor" && typeof(IActor).IsAssignableFrom(t));
                         try
                         {
                             if (actor != null)
                             {
-                                Open(presentation.frame, actor, int.Parse(row.Groups[2].Value), int.Parse(row.Groups[3].Value));
+                                Open(presentation.frame, actor, row.Value.action, row.Value.set);
                             }
                             return null;
                         }
                         catch (Exception e)
                         {
                             Exception thrown = e is TargetInvocationException ? e.InnerException : e;
-                            return thrown is TypeLoadException ? null : row.Groups[1].Value + ": " + thrown.Message;
+                            return thrown is TypeLoadException ? null : row.Key + ": " + thrown.Message;
                         }
                     })
                     .Where(failure => failure != null).ToArray();

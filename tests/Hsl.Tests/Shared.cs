@@ -8,7 +8,6 @@ using System.Reflection.Metadata.Ecma335;
 using System.Reflection.PortableExecutable;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
-using System.Text.RegularExpressions;
 using System.Xml;
 using HslAppModule;
 using Talretec.Controls.Manager;
@@ -84,15 +83,36 @@ namespace Hsl.Tests
         /// <summary>The command table's action of each command (its last entry).</summary>
         public static Dictionary<string, int> Table => Actions.Value;
 
-        private static readonly Lazy<Dictionary<string, int>> Actions = new Lazy<Dictionary<string, int>>(() => Entries.Value.ToDictionary(e => e.Key, e => e.Value.Item1));
+        private static readonly Lazy<Dictionary<string, int>> Actions = new Lazy<Dictionary<string, int>>(() => Entries.Value.ToDictionary(e => e.Key, e => e.Value.action));
 
         /// <summary>The command table's update flag of each command (its last entry).</summary>
-        public static readonly Lazy<Dictionary<string, int>> Flags = new Lazy<Dictionary<string, int>>(() => Entries.Value.ToDictionary(e => e.Key, e => e.Value.Item2));
+        public static readonly Lazy<Dictionary<string, int>> Flags = new Lazy<Dictionary<string, int>>(() => Entries.Value.ToDictionary(e => e.Key, e => e.Value.flag));
 
-        /// <summary>HslCommandManager.InitCommands' entries (HslApp, which the table fills, is WPF): each name's last action and update flag.</summary>
-        private static readonly Lazy<Dictionary<string, Tuple<int, int>>> Entries = new Lazy<Dictionary<string, Tuple<int, int>>>(() =>
-            Regex.Matches(File.ReadAllText(Path.Combine(FrameDescriptionTests.Source, "HslCommandManager.cs")), @"Set\(""(\w+)"",\s*(-?\d+),\s*-?\d+,\s*[^,]+,\s*(-?\d+),").Cast<Match>()
-                .GroupBy(m => m.Groups[1].Value).ToDictionary(g => g.Key, g => Tuple.Create(int.Parse(g.Last().Groups[2].Value), int.Parse(g.Last().Groups[3].Value))));
+        /// <summary>The command table (HslApp, which it fills, is WPF): each name's last call of Set in HslCommandManager's IL.</summary>
+        internal static readonly Lazy<Dictionary<string, (int action, int set, string dialog, int flag)>> Entries = new Lazy<Dictionary<string, (int, int, string, int)>>(() =>
+        {
+            MethodInfo set = Program.GetType("Hsl.HslCommandManager", true).GetMethod("Set", BindingFlags.NonPublic | BindingFlags.Static);
+            var entries = new Dictionary<string, (int, int, string, int)>();
+            foreach ((MetadataReader md, byte[] il) in Bodies(set.DeclaringType))
+            {
+                var s = new List<object>();
+                for (int i = 0, op = il[0], x; op == 0 || op >= 0x14 && op <= 0x20 || op == 0x72 || op == 0x28 && s.Count == 7 && BitConverter.ToInt32(il, i + 1) == set.MetadataToken; op = il[i])
+                {
+                    x = BitConverter.ToInt32(il, i + 1);
+                    i += op == 0x1F ? 2 : op >= 0x20 ? 5 : 1;
+                    if (op == 0x28)
+                    {
+                        entries[(string)s[0]] = ((int)s[1], (int)s[2], (string)s[3], (int)s[4]);
+                        s.Clear();
+                    }
+                    else if (op != 0)
+                    {
+                        s.Add(op == 0x72 ? md.GetUserString(MetadataTokens.UserStringHandle(x & 0xFFFFFF)) : op == 0x14 ? null : (object)(op == 0x1F ? (sbyte)x : op == 0x20 ? x : op - 0x16));
+                    }
+                }
+            }
+            return entries;
+        });
 
         /// <summary>The program's classes that load here.</summary>
         public static readonly Lazy<Type[]> Types = new Lazy<Type[]>(() =>
@@ -126,33 +146,41 @@ namespace Hsl.Tests
         public static List<(object value, string method)> Calls(Type type)
         {
             var calls = new List<(object, string)>();
-            using (var pe = new PEReader(File.OpenRead(type.Assembly.Location)))
+            foreach ((MetadataReader md, byte[] il) in Bodies(type))
             {
-                MetadataReader md = pe.GetMetadataReader();
-                TypeDefinition definition = md.GetTypeDefinition((TypeDefinitionHandle)MetadataTokens.EntityHandle(type.MetadataToken));
-                foreach (TypeDefinition t in definition.GetNestedTypes().Select(md.GetTypeDefinition).Append(definition))
+                for (int i = 0; i + 11 < il.Length; i++)
                 {
-                    foreach (MethodDefinition m in t.GetMethods().Select(md.GetMethodDefinition).Where(m => m.RelativeVirtualAddress != 0))
+                    bool isString = il[i] == 0x72 && il[i + 4] == 0x70;
+                    int call = isString ? i + 5 : i + 1;
+                    call += il[call] == 0x16 || il[call] == 0x17 ? 1 : 0;
+                    int row = BitConverter.ToInt32(il, call + 1) & 0xFFFFFF;
+                    bool isDef = il[call + 4] == 0x06, isRef = il[call + 4] == 0x0A;
+                    if ((isString || il[i] >= 0x16 && il[i] <= 0x1E) && (il[call] == 0x28 || il[call] == 0x6F) && row > 0
+                        && (isDef && row <= md.GetTableRowCount(TableIndex.MethodDef) || isRef && row <= md.GetTableRowCount(TableIndex.MemberRef)))
                     {
-                        byte[] il = pe.GetMethodBody(m.RelativeVirtualAddress).GetILBytes().Concat(new byte[6]).ToArray();
-                        for (int i = 0; i + 11 < il.Length; i++)
-                        {
-                            bool isString = il[i] == 0x72 && il[i + 4] == 0x70;
-                            int call = isString ? i + 5 : i + 1;
-                            call += il[call] == 0x16 || il[call] == 0x17 ? 1 : 0;
-                            int row = BitConverter.ToInt32(il, call + 1) & 0xFFFFFF;
-                            bool isDef = il[call + 4] == 0x06, isRef = il[call + 4] == 0x0A;
-                            if ((isString || il[i] >= 0x16 && il[i] <= 0x1E) && (il[call] == 0x28 || il[call] == 0x6F) && row > 0
-                                && (isDef && row <= md.GetTableRowCount(TableIndex.MethodDef) || isRef && row <= md.GetTableRowCount(TableIndex.MemberRef)))
-                            {
-                                object value = isString ? md.GetUserString(MetadataTokens.UserStringHandle(BitConverter.ToInt32(il, i + 1) & 0xFFFFFF)) : (object)(il[i] - 0x16);
-                                calls.Add((value, md.GetString(isDef ? md.GetMethodDefinition(MetadataTokens.MethodDefinitionHandle(row)).Name : md.GetMemberReference(MetadataTokens.MemberReferenceHandle(row)).Name)));
-                            }
-                        }
+                        object value = isString ? md.GetUserString(MetadataTokens.UserStringHandle(BitConverter.ToInt32(il, i + 1) & 0xFFFFFF)) : (object)(il[i] - 0x16);
+                        calls.Add((value, md.GetString(isDef ? md.GetMethodDefinition(MetadataTokens.MethodDefinitionHandle(row)).Name : md.GetMemberReference(MetadataTokens.MemberReferenceHandle(row)).Name)));
                     }
                 }
             }
             return calls;
+        }
+
+        /// <summary>The IL (six nops past its end) of each method of the class and its nested classes, read unloaded.</summary>
+        private static IEnumerable<(MetadataReader, byte[])> Bodies(Type type)
+        {
+            using (var pe = new PEReader(File.OpenRead(type.Assembly.Location)))
+            {
+                MetadataReader md = pe.GetMetadataReader();
+                var definition = (TypeDefinitionHandle)MetadataTokens.EntityHandle(type.MetadataToken);
+                foreach (TypeDefinitionHandle t in md.TypeDefinitions.Where(t => t == definition || md.GetTypeDefinition(t).GetDeclaringType() == definition))
+                {
+                    foreach (MethodDefinition m in md.GetTypeDefinition(t).GetMethods().Select(md.GetMethodDefinition).Where(m => m.RelativeVirtualAddress != 0))
+                    {
+                        yield return (md, pe.GetMethodBody(m.RelativeVirtualAddress).GetILBytes().Concat(new byte[6]).ToArray());
+                    }
+                }
+            }
         }
 
         /// <summary>The parameter type a list actor asks the engine for its item's set with (HslSelectEditableActor.OnGetParameterSet).</summary>
