@@ -92,8 +92,8 @@ namespace Hsl.Tests
         internal static readonly Lazy<Dictionary<string, (int action, int set, string dialog, int flag)>> Entries = new Lazy<Dictionary<string, (int, int, string, int)>>(() =>
         {
             MethodInfo set = Program.GetType("Hsl.HslCommandManager", true).GetMethod("Set", BindingFlags.NonPublic | BindingFlags.Static);
-            var entries = new Dictionary<string, (int, int, string, int)>();
-            foreach ((MetadataReader md, byte[] il) in Bodies(set.DeclaringType))
+            var table = new Dictionary<string, (int, int, string, int)>();
+            foreach (var (md, il) in Bodies(set.DeclaringType))
             {
                 var s = new List<object>();
                 for (int i = 0, op = il[0], x; op == 0 || op >= 0x14 && op <= 0x20 || op == 0x72 || op == 0x28 && s.Count == 7 && BitConverter.ToInt32(il, i + 1) == set.MetadataToken; op = il[i])
@@ -102,7 +102,7 @@ namespace Hsl.Tests
                     i += op == 0x1F ? 2 : op >= 0x20 ? 5 : 1;
                     if (op == 0x28)
                     {
-                        entries[(string)s[0]] = ((int)s[1], (int)s[2], (string)s[3], (int)s[4]);
+                        table[(string)s[0]] = ((int)s[1], (int)s[2], (string)s[3], (int)s[4]);
                         s.Clear();
                     }
                     else if (op != 0)
@@ -111,7 +111,7 @@ namespace Hsl.Tests
                     }
                 }
             }
-            return entries;
+            return table;
         });
 
         /// <summary>The program's classes that load here.</summary>
@@ -146,7 +146,7 @@ namespace Hsl.Tests
         public static List<(object value, string method)> Calls(Type type)
         {
             var calls = new List<(object, string)>();
-            foreach ((MetadataReader md, byte[] il) in Bodies(type))
+            foreach (var (md, il) in Bodies(type))
             {
                 for (int i = 0; i + 11 < il.Length; i++)
                 {
