@@ -378,7 +378,7 @@ namespace HslAppModule
       m_Title = Path.GetFileName(filePath);
       m_IsReadOnly = isReadOnly || (File.GetAttributes(filePath) & FileAttributes.ReadOnly) != 0;
       ReadPackageSlideSize(filePath, ref m_SlideWidth, ref m_SlideHeight);
-      List<XElement> slides = ReadPackageSlides(filePath);
+      List<XElement> slides = ReadPackageSlides(filePath) ?? new List<XElement>();
       for (int i = 0; i < slides.Count; i++)
       {
         if (i > 0)
@@ -647,43 +647,12 @@ namespace HslAppModule
       return null;
     }
 
+    /// <summary>The text runs (a:t) of each of the package's slides, in the order ReadPackageSlides reads them; null for a file that is no package.</summary>
     private static List<List<string>> ReadPackageText(string filePath)
     {
-      try
-      {
-        using (ZipArchive zip = ZipFile.OpenRead(filePath))
-        {
-          SortedDictionary<int, List<string>> slides = new SortedDictionary<int, List<string>>();
-          List<string> listed = ReadPackageSlideList(zip);
-          foreach (ZipArchiveEntry entry in zip.Entries)
-          {
-            string name = entry.FullName;
-            if (!name.StartsWith("ppt/slides/slide", StringComparison.OrdinalIgnoreCase) || !name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
-              continue;
-            int number;
-            if (!int.TryParse(name.Substring("ppt/slides/slide".Length, name.Length - "ppt/slides/slide".Length - 4), out number))
-              continue;
-            if (listed.Count > 0)
-              number = listed.IndexOf(name.ToLowerInvariant());
-            if (number < 0)
-              continue;
-            List<string> runs = new List<string>();
-            using (Stream stream = entry.Open())
-            {
-              XDocument doc = XDocument.Load(stream);
-              XNamespace a = "http://schemas.openxmlformats.org/drawingml/2006/main";
-              foreach (XElement t in doc.Descendants(a + "t"))
-                runs.Add(t.Value);
-            }
-            slides[number] = runs;
-          }
-          return new List<List<string>>(slides.Values);
-        }
-      }
-      catch (InvalidDataException)
-      {
-        return null;
-      }
+      XNamespace a = "http://schemas.openxmlformats.org/drawingml/2006/main";
+      List<XElement> slides = ReadPackageSlides(filePath);
+      return slides == null ? null : slides.ConvertAll(slide => slide.Descendants(a + "t").Select(t => t.Value).ToList());
     }
 
     private static string JsonEscape(string text)
@@ -711,7 +680,7 @@ namespace HslAppModule
 
     /// <summary>
     /// The p:sld elements of an Open XML package's slides, in the order of the presentation part's slide list (p:sldIdLst, its
-    /// r:id through ppt/_rels/presentation.xml.rels), or of ppt/slides/slideN.xml by N without one; none for any other file.
+    /// r:id through ppt/_rels/presentation.xml.rels), or of ppt/slides/slideN.xml by N without one; null for a file that is no package.
     /// </summary>
     private static List<XElement> ReadPackageSlides(string filePath)
     {
@@ -741,6 +710,7 @@ namespace HslAppModule
       }
       catch (InvalidDataException)
       {
+        return null;
       }
       return new List<XElement>(slides.Values);
     }
