@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Xml.Linq;
 using Hword.Dlg;
 using HwordAppModule;
@@ -25,8 +24,6 @@ namespace Hword.Tests
     /// </summary>
     public class DocInfoFontSizeSharedSetsZoomAndPagesTests : InTempFolder
     {
-        private const BindingFlags Instance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
         private HwordFrameProxy Open(params string[] lines)
         {
             string path = Path.Combine(folder, "notes.txt");
@@ -154,7 +151,7 @@ namespace Hword.Tests
             site.GetProperty((uint)HwordDocumentPropID.DISPLAY_MODE, ref mode);
             site.GetProperty((uint)HwordDocumentPropID.ZOOMRATE, ref rate);
             Type converter = typeof(HwordApp).Assembly.GetType("Hword.Actor.View.ZoomDlgActor+ZoomDlgParameterSetConverter", true);
-            IParameterSetConverter zoom = (IParameterSetConverter)Activator.CreateInstance(converter, Instance, null, new object[] { 0, Configured("ZoomDlg").ParameterSetId }, null);
+            IParameterSetConverter zoom = (IParameterSetConverter)Activator.CreateInstance(converter, Any, null, new object[] { 0, Configured("ZoomDlg").ParameterSetId }, null);
             TalretecParameterSet view = new TalretecParameterSet((int)ParameterType.ID_PT_VIEW);
             Assert.True(HwordActionManager.GetInstance().CreateAction(null, null, frame.GetDocument(), 54018).GetDefault(view));
             return new[] { mode, rate, (int)zoom.ToDlgSet(Defaults(frame, "ZoomDlg")).GetFloat(1), (int)Math.Round(view.GetFloat(HwordViewParameter.HWORD_PARAM_VIEW_ZOOM_RATIO) * 100) };

@@ -31,11 +31,6 @@ namespace Hword.Tests
             return XDocument.Load(path.Replace('\\', Path.DirectorySeparatorChar)).Root;
         }
 
-        private static XElement Pane(string file)
-        {
-            return Load(Path.Combine(Path.GetDirectoryName(Paths.Value.FrameUxXmlFilePath.Replace('\\', Path.DirectorySeparatorChar)), "View", file));
-        }
-
         internal static string Source(string file, [CallerFilePath] string path = null)
         {
             return File.ReadAllText(Path.Combine(Path.GetDirectoryName(path), "..", "..", "002_Hword", "src", file));
@@ -61,7 +56,7 @@ namespace Hword.Tests
         [Fact]
         public void The_widgets_the_code_looks_up_are_in_the_window_as_the_kind_it_takes()
         {
-            XElement frame = Load(Paths.Value.FrameUxXmlFilePath);
+            XElement frame = Shared.Frame;
             var kinds = new Dictionary<string, string>
             {
                 // HwordApp.RegisterEvent
@@ -76,15 +71,14 @@ namespace Hword.Tests
             Assert.Equal("Underline", (string)ById(frame, "IDC_Underline").Parent.Attribute("command"));
             // AddinManager.AddAddinMenus fills the tool box button its updater is given.
             Assert.Equal("ToolBox", frame.Descendants().Single(e => e.Name.LocalName == "AddinMenus" && (string)e.Attribute("command") == "AddinMenus").Parent.Name.LocalName);
-            Assert.Equal("List", ById(Pane("hword_ws_style.xml"), "IDC_WS_StyleList").Name.LocalName);
+            Assert.Equal("List", ById(Shared.Beside("View", "hword_ws_style.xml"), "IDC_WS_StyleList").Name.LocalName);
         }
 
         [Fact]
         public void The_gallery_lists_data_sources_ship_with_a_shape_per_insert_action()
         {
-            XElement frame = Load(Paths.Value.FrameUxXmlFilePath);
-            Dictionary<string, int> sources = Load(Paths.Value.DefaultAppDataSourceFilePath).Elements()
-                .ToDictionary(e => (string)e.Attribute("name"), e => e.Elements().Count());
+            XElement frame = Shared.Frame;
+            Dictionary<string, XElement> sources = Shared.Sources.Value;
             Assert.All(frame.Descendants().Select(e => (string)e.Attribute("dataSource")).Where(n => n != null), n => Assert.True(sources.ContainsKey(n), n));
 
             // The recent list reads each shape group back by name (InsertShapeListUpdater); the
@@ -96,14 +90,14 @@ namespace Hword.Tests
             {
                 string listed = (string)lists.Single(e => Hword.Actor.Shape.InsertShapeMap.GetMap()[(string)e.Attribute("id")] == group).Attribute("dataSource");
                 Assert.Equal(read[group], listed);
-                Assert.Equal(Hword.Actor.Shape.InsertShapeMap.GetGroupStartPos(group + 1) - Hword.Actor.Shape.InsertShapeMap.GetGroupStartPos(group), sources[listed]);
+                Assert.Equal(Hword.Actor.Shape.InsertShapeMap.GetGroupStartPos(group + 1) - Hword.Actor.Shape.InsertShapeMap.GetGroupStartPos(group), sources[listed].Elements().Count());
             }
         }
 
         [Fact]
         public void The_format_actors_find_their_tab_and_zone_in_the_object_pane()
         {
-            XElement tab = ById(Pane("hword_ws_object_property.xml"), "IDC_ShapeProperty");
+            XElement tab = ById(Shared.Pane, "IDC_ShapeProperty");
             List<XElement> items = tab.Elements().ToList();
             var zones = new[]
             {

@@ -27,8 +27,7 @@ namespace Hword.Tests
         [Fact]
         public void A_stored_border_width_selects_its_pen_width_again()
         {
-            List<string> captions = FrameLayoutTests.Load(FrameLayoutTests.Paths.Value.DefaultAppDataSourceFilePath).Elements().Single(e => (string)e.Attribute("name") == "IDD_PenWidthStyle")
-                .Elements().Select(e => (string)e.Attribute("caption")).ToList();
+            List<string> captions = Shared.Sources.Value["IDD_PenWidthStyle"].Elements().Select(e => (string)e.Attribute("caption")).ToList();
             string dialog = FrameLayoutTests.Source(Path.Combine("Dlg", "PageBordersDlg.cs"));
             float[] widths = Regex.Match(dialog, @"float\[\] borderWidths = \{([^}]*)\}").Groups[1].Value.Split(',')
                 .Select(w => float.Parse(w.Trim().TrimEnd('f'), CultureInfo.InvariantCulture)).ToArray();
@@ -57,7 +56,7 @@ namespace Hword.Tests
         public void The_zoom_list_holds_the_nine_zooms_its_updater_selects_and_its_actor_reads()
         {
             Dictionary<string, string> pack = Talretec.Tests.StringPack.Read("Hword");
-            List<string> items = FrameLayoutTests.Load(FrameLayoutTests.Paths.Value.FrameUxXmlFilePath).Descendants().Single(e => e.Name.LocalName == "Combo" && (string)e.Attribute("command") == "ZoomList")
+            List<string> items = Shared.Frame.Descendants().Single(e => e.Name.LocalName == "Combo" && (string)e.Attribute("command") == "ZoomList")
                 .Elements().Select(e => (string)e.Attribute("caption")).Select(c => c.StartsWith("{") ? pack[c.Trim('{', '}')] : c).ToList();
 
             string actor = FrameLayoutTests.Source(Path.Combine("Actor", "View", "ViewActor.cs"));

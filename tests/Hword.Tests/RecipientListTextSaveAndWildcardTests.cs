@@ -27,7 +27,7 @@ namespace Hword.Tests
             HwordCommand command = Configured("OpenAnExistingListDlg");
             Assert.Equal(-1, command.ActionId);
             Assert.NotNull(typeof(HwordApp).Assembly.GetType("Hword.Actor.MailMerge.OpenAnExistingListDlgActor", true));
-            Assert.Contains(FrameLayoutTests.Load(FrameLayoutTests.Paths.Value.FrameUxXmlFilePath).Descendants().Where(e => (string)e.Attribute("id") == "IDC_MailingsToolBox").Elements(),
+            Assert.Contains(Frame.Descendants().Where(e => (string)e.Attribute("id") == "IDC_MailingsToolBox").Elements(),
                 e => (string)e.Attribute("command") == command.Name);
 
             string list = Path.Combine(folder, "recipients.csv");

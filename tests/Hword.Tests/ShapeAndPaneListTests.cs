@@ -23,8 +23,6 @@ namespace Hword.Tests
     /// </summary>
     public class ShapeAndPaneListTests
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-
         private sealed class Legend : LegendPositionActor
         {
             public int Sent(int item)

@@ -64,12 +64,11 @@ namespace Hword.Tests
         {
             Type type = typeof(HwordApp).Assembly.GetType(actorName, true);
             object actor = Activator.CreateInstance(type, true);
-            BindingFlags instance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-            typeof(HwordActor).GetProperty("SetId", instance).SetValue(actor, Configured(command).ParameterSetId);
-            return (IParameterSetConverter)type.GetMethod("OnCreateParameterSetConverter", instance).Invoke(actor, null);
+            typeof(HwordActor).GetProperty("SetId", Any).SetValue(actor, Configured(command).ParameterSetId);
+            return (IParameterSetConverter)type.GetMethod("OnCreateParameterSetConverter", Any).Invoke(actor, null);
         }
 
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        public const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
         /// <summary>The frame's description, as PathManager finds it beside the exe.</summary>
         public static XElement Frame => FrameLayoutTests.Load(FrameLayoutTests.Paths.Value.FrameUxXmlFilePath);
