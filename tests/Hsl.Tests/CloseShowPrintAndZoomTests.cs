@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows;
 using System.Xml;
 using Hsl.Define;
@@ -118,9 +117,7 @@ namespace Hsl.Tests
             HslFrameProxy frame = Open(new Window(), Deck());
             frame.SetFrameSite(site.Site, null);
             HslShowMarker marker = frame.GetShowMarker();
-            MethodInfo mode = typeof(ElementName).Assembly.GetType("Talretec.Frame.Loader.Loader").GetMethod("ConvertShortCutMode", BindingFlags.NonPublic | BindingFlags.Static);
-            XmlElement map = Under(XmlUtil.CreateXmlNodeByFilePath(Paths().ShortcutUxXmlFilePath)).Single(m => m.Name == ElementName.ShortcutMap
-                && (Talretec.Controls.ShortCutMode)mode.Invoke(null, new object[] { m.Attributes[AttributeName.ShortcutMode] }) == Talretec.Controls.ShortCutMode.SlideShow);
+            XmlElement map = Under(XmlUtil.CreateXmlNodeByFilePath(Paths().ShortcutUxXmlFilePath)).Single(m => m.Name == ElementName.ShortcutMap && Mode(m) == Talretec.Controls.ShortCutMode.SlideShow);
 
             Assert.True(Run(frame, HslAID.HSLAID_RUN_SHOW));
             Assert.Equal(new[] { "Agenda", "Results", "Thanks" }, marker.GetNavigatorPageNames());

@@ -178,9 +178,8 @@ namespace Hsl.Tests
 
             // Each map is kept under its mode (ShortCutManager adds them to a dictionary), and a
             // map the loader reads as the default one is dropped (ShortCutMapLoader.Load).
-            MethodInfo mode = typeof(UxXmlLoader).Assembly.GetType("Talretec.Frame.Loader.Loader").GetMethod("ConvertShortCutMode", BindingFlags.NonPublic | BindingFlags.Static);
             var maps = XmlUtil.CreateXmlNodeByFilePath(paths.ShortcutUxXmlFilePath).ChildNodes.Cast<XmlNode>().ToList();
-            var modes = maps.Select(m => (ShortCutMode)mode.Invoke(null, new object[] { m.Attributes[AttributeName.ShortcutMode] })).ToList();
+            var modes = maps.Select(Mode).ToList();
             Assert.DoesNotContain(ShortCutMode.Default, modes);
             Assert.Equal(modes.Count, modes.Distinct().Count());
             Assert.All(maps.SelectMany(m => m.ChildNodes.Cast<XmlNode>()), s =>

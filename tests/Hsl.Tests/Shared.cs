@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Reflection.Metadata;
 using System.Reflection.Metadata.Ecma335;
 using System.Reflection.PortableExecutable;
@@ -80,6 +81,10 @@ namespace Hsl.Tests
         /// <summary>The items of the frame's one widget of the command.</summary>
         public static List<string> Items(string command) => Items(Widgets(command).Single());
 
+        /// <summary>A shortcut map's mode, as the loader reads it (Loader.ConvertShortCutMode).</summary>
+        public static Talretec.Controls.ShortCutMode Mode(XmlNode map) => (Talretec.Controls.ShortCutMode)typeof(UxXmlLoader).Assembly.GetType("Talretec.Frame.Loader.Loader")
+            .GetMethod("ConvertShortCutMode", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { map.Attributes[AttributeName.ShortcutMode] });
+
         /// <summary>The command table's action of each command (its last entry).</summary>
         public static Dictionary<string, int> Table => Actions.Value;
 
@@ -95,19 +100,12 @@ namespace Hsl.Tests
             var table = new Dictionary<string, (int, int, string, int)>();
             foreach (var (md, il) in Bodies(set.DeclaringType))
             {
-                var s = new List<object>();
-                for (int i = 0, op = il[0], x; op == 0 || op >= 0x14 && op <= 0x20 || op == 0x72 || op == 0x28 && s.Count == 7 && BitConverter.ToInt32(il, i + 1) == set.MetadataToken; op = il[i])
+                for (int i = 7; i < il.Count; i++)
                 {
-                    x = BitConverter.ToInt32(il, i + 1);
-                    i += op == 0x1F ? 2 : op >= 0x20 ? 5 : 1;
-                    if (op == 0x28)
+                    if (il[i].op == OpCodes.Call && il[i].x == set.MetadataToken)
                     {
-                        table[(string)s[0]] = ((int)s[1], (int)s[2], (string)s[3], (int)s[4]);
-                        s.Clear();
-                    }
-                    else if (op != 0)
-                    {
-                        s.Add(op == 0x72 ? md.GetUserString(MetadataTokens.UserStringHandle(x & 0xFFFFFF)) : op == 0x14 ? null : (object)(op == 0x1F ? (sbyte)x : op == 0x20 ? x : op - 0x16));
+                        object[] a = il.Skip(i - 7).Take(7).Select(c => Constant(md, c)).ToArray();
+                        table[(string)a[0]] = ((int)a[1], (int)a[2], (string)a[3], (int)a[4]);
                     }
                 }
             }
@@ -140,34 +138,36 @@ namespace Hsl.Tests
         }
 
         /// <summary>
-        /// The constants (strings, ints 0 to 8) the class's methods and its nested classes' hand straight to a call (a bool
-        /// between or not), with the call's name, from the built assembly's IL (read unloaded: the methods hold WPF types).
+        /// The constants the class's methods and its nested classes' hand straight to a call (a bool between or not), with the
+        /// call's name, from the built assembly's IL (read unloaded: the methods hold WPF types).
         /// </summary>
         public static List<(object value, string method)> Calls(Type type)
         {
             var calls = new List<(object, string)>();
             foreach (var (md, il) in Bodies(type))
             {
-                for (int i = 0; i + 11 < il.Length; i++)
+                for (int i = 1; i < il.Count; i++)
                 {
-                    bool isString = il[i] == 0x72 && il[i + 4] == 0x70;
-                    int call = isString ? i + 5 : i + 1;
-                    call += il[call] == 0x16 || il[call] == 0x17 ? 1 : 0;
-                    int row = BitConverter.ToInt32(il, call + 1) & 0xFFFFFF;
-                    bool isDef = il[call + 4] == 0x06, isRef = il[call + 4] == 0x0A;
-                    if ((isString || il[i] >= 0x16 && il[i] <= 0x1E) && (il[call] == 0x28 || il[call] == 0x6F) && row > 0
-                        && (isDef && row <= md.GetTableRowCount(TableIndex.MethodDef) || isRef && row <= md.GetTableRowCount(TableIndex.MemberRef)))
+                    EntityHandle h = il[i].op == OpCodes.Call || il[i].op == OpCodes.Callvirt ? MetadataTokens.EntityHandle((int)il[i].x) : default(EntityHandle);
+                    if (h.Kind == HandleKind.MethodDefinition || h.Kind == HandleKind.MemberReference)
                     {
-                        object value = isString ? md.GetUserString(MetadataTokens.UserStringHandle(BitConverter.ToInt32(il, i + 1) & 0xFFFFFF)) : (object)(il[i] - 0x16);
-                        calls.Add((value, md.GetString(isDef ? md.GetMethodDefinition(MetadataTokens.MethodDefinitionHandle(row)).Name : md.GetMemberReference(MetadataTokens.MemberReferenceHandle(row)).Name)));
+                        string name = md.GetString(h.Kind == HandleKind.MethodDefinition ? md.GetMethodDefinition((MethodDefinitionHandle)h).Name : md.GetMemberReference((MemberReferenceHandle)h).Name);
+                        bool isBool = il[i - 1].op == OpCodes.Ldc_I4_0 || il[i - 1].op == OpCodes.Ldc_I4_1;
+                        calls.AddRange(il.Skip(isBool ? i - 2 : i - 1).Take(isBool ? 2 : 1).Select(c => Constant(md, c)).Where(c => c != Codes).Select(c => (c, name)));
                     }
                 }
             }
             return calls;
         }
 
-        /// <summary>The IL (six nops past its end) of each method of the class and its nested classes, read unloaded.</summary>
-        private static IEnumerable<(MetadataReader, byte[])> Bodies(Type type)
+        /// <summary>What an instruction loads: a string, an int or null; else (no constant) the op code table.</summary>
+        private static object Constant(MetadataReader md, (OpCode op, long x) c) => c.op == OpCodes.Ldstr ? md.GetUserString(MetadataTokens.UserStringHandle((int)c.x & 0xFFFFFF))
+            : c.op == OpCodes.Ldc_I4 || c.op == OpCodes.Ldc_I4_S ? (int)c.x : c.op.Value >= 0x15 && c.op.Value <= 0x1E ? c.op.Value - 0x16 : c.op == OpCodes.Ldnull ? null : (object)Codes;
+
+        private static readonly Dictionary<int, OpCode> Codes = typeof(OpCodes).GetFields().Select(f => (OpCode)f.GetValue(null)).ToDictionary(o => (int)(ushort)o.Value);
+
+        /// <summary>The instructions but nops (op code, operand) of each method of the class and its nested classes, read unloaded.</summary>
+        private static IEnumerable<(MetadataReader, List<(OpCode op, long x)>)> Bodies(Type type)
         {
             using (var pe = new PEReader(File.OpenRead(type.Assembly.Location)))
             {
@@ -177,7 +177,20 @@ namespace Hsl.Tests
                 {
                     foreach (MethodDefinition m in md.GetTypeDefinition(t).GetMethods().Select(md.GetMethodDefinition).Where(m => m.RelativeVirtualAddress != 0))
                     {
-                        yield return (md, pe.GetMethodBody(m.RelativeVirtualAddress).GetILBytes().Concat(new byte[6]).ToArray());
+                        BlobReader il = pe.GetMethodBody(m.RelativeVirtualAddress).GetILReader();
+                        var code = new List<(OpCode, long)>();
+                        while (il.RemainingBytes > 0)
+                        {
+                            int value = il.ReadByte();
+                            OpCode op = Codes[value == 0xFE ? 0xFE00 | il.ReadByte() : value];
+                            OperandType kind = op.OperandType;
+                            long x = kind == OperandType.InlineNone ? 0 : kind == OperandType.ShortInlineBrTarget || kind == OperandType.ShortInlineI || kind == OperandType.ShortInlineVar ? il.ReadSByte()
+                                : kind == OperandType.InlineVar ? il.ReadInt16() : kind == OperandType.InlineI8 || kind == OperandType.InlineR ? il.ReadInt64() : il.ReadInt32();
+                            il.Offset += kind == OperandType.InlineSwitch ? 4 * (int)x : 0;
+                            if (op != OpCodes.Nop)
+                                code.Add((op, x));
+                        }
+                        yield return (md, code);
                     }
                 }
             }
