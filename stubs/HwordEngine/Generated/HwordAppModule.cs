@@ -675,13 +675,9 @@ namespace HwordAppModule
     }
     public partial class HwordFrameProxy
     {
-        /// <summary>
-        /// The ratio that fits rows by columns pages: the pages of one row share the width that
-        /// one page fills at 100%.
-        /// </summary>
         public float ComputeZoomMultiPage(int p0, int p1)
         {
-            return 1f / System.Math.Max(1, System.Math.Max(p0, p1));
+            return MultiPageRatio(p0, p1);
         }
         /// <summary>
         /// The fit ratios of the view (page, width, text); the stand-in lays out no page in a

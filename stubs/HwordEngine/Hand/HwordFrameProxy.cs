@@ -210,11 +210,20 @@ namespace HwordAppModule
         }
 
         /// <summary>
+        /// The ratio that fits rows by columns pages (ComputeZoomMultiPage): the pages of one row
+        /// share the width that one page fills at 100%.
+        /// </summary>
+        private static float MultiPageRatio(int rows, int cols)
+        {
+            return 1f / Math.Max(1, Math.Max(rows, cols));
+        }
+
+        /// <summary>
         /// Gives the view the zoom of a zoom set: its fit as the display mode (all pages fitted for
         /// 4) and its ratio as the rate in per cent (100 without one). A fit without its ratio (the
         /// zoom list's) keeps in the set the ratio it computes: 1 for the page, its width or its
-        /// text (ComputeZoomFit…), ComputeZoomMultiPage's for the set's columns (514), else the
-        /// document's pages, side by side.
+        /// text (as ComputeZoomFit… give it), the multi-page ratio for the set's columns (514),
+        /// else the document's pages, side by side.
         /// </summary>
         private static void ShowZoom(TalretecParameterSet zoom, HwordDocProxy document)
         {
@@ -227,7 +236,7 @@ namespace HwordAppModule
                 {
                     pages = document.GetTotalPage();
                 }
-                ratio = fit == 4 ? 1f / Math.Max(1, pages) : 1f;
+                ratio = fit == 4 ? MultiPageRatio(1, pages) : 1f;
                 zoom.SetFloat(HwordViewParameter.HWORD_PARAM_VIEW_ZOOM_RATIO, ratio);
             }
             StandInState.Set(CHwordEngineSiteProxy.Properties, "Property:" + DisplayMode, fit);
