@@ -15,18 +15,16 @@ namespace HwordAppModule
         private const int TrackChangesAction = 60689;
 
         /// <summary>
-        /// The toggles whose checked state is an item of the document's Font set (the Font
-        /// dialog's action and set): Bold its item 524, Italic 525 (1 on).
+        /// The toggles whose checked state is an item of the document's Font set
+        /// (HwordUIHelper.DocumentFontSet): Bold its item 524, Italic 525 (1 on).
         /// </summary>
         private static readonly Dictionary<int, int> FontItems = new Dictionary<int, int> { { 60680, 524 }, { 60681, 525 } };
-        private const int FontAction = 60191;
-        private const int FontSet = 337;
 
         /// <summary>
-        /// The actions whose set carries an item of the document's Font set: Underline, the underline
-        /// list and the underline colour list's style (54554) its underline, item 520.
+        /// The actions whose set carries the underline of the document's Font set (its item 520):
+        /// Underline, the underline list and the underline colour list's style (54554).
         /// </summary>
-        private static readonly Dictionary<int, int> FontSetItems = new Dictionary<int, int> { { 60648, 520 }, { 60651, 520 }, { 54554, 520 } };
+        private static readonly HashSet<int> UnderlineActions = new HashSet<int> { 60648, 60651, 54554 };
 
         public static HwordActionManager GetInstance()
         {
@@ -87,23 +85,22 @@ namespace HwordAppModule
         }
 
         /// <summary>
-        /// The Font set's item that the action's set carries (FontSetItems) becomes the document's.
+        /// The underline that an underline action's set carries (UnderlineActions) becomes the
+        /// document's.
         /// </summary>
         internal static void KeepFontItem(HwordDocProxy doc, int actionId, TalretecParameterSet set)
         {
-            int item;
-            if (set != null && FontSetItems.TryGetValue(actionId, out item) && set.ItemExist(item))
+            if (set != null && UnderlineActions.Contains(actionId) && set.ItemExist(HwordUIHelper.Underline))
             {
-                SetFontItem(doc, item, set.GetInt(item));
+                SetFontItem(doc, HwordUIHelper.Underline, set.GetInt(HwordUIHelper.Underline));
             }
         }
 
         private static void SetFontItem(HwordDocProxy doc, int item, int value)
         {
-            using (TalretecAction action = HwordFrameProxy.DocumentAction(FontAction, doc))
-            using (TalretecParameterSet font = new TalretecParameterSet(FontSet))
+            using (TalretecAction action = HwordFrameProxy.DocumentAction(HwordUIHelper.FontAction, doc))
+            using (TalretecParameterSet font = HwordUIHelper.DocumentFontSet(doc))
             {
-                action.GetDefault(font);
                 font.SetInt(item, (int)TalretecTypeEnum.Int, value);
                 action.Execute(font);
             }
@@ -116,10 +113,9 @@ namespace HwordAppModule
             {
                 return StandInState.Get<bool>(doc, "Checked:" + actionId);
             }
-            using (TalretecAction action = HwordFrameProxy.DocumentAction(FontAction, doc))
-            using (TalretecParameterSet font = new TalretecParameterSet(FontSet))
+            using (TalretecParameterSet font = HwordUIHelper.DocumentFontSet(doc))
             {
-                return action.GetDefault(font) && font.GetInt(item) == 1;
+                return font.GetInt(item) == 1;
             }
         }
 

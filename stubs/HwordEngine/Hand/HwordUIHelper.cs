@@ -75,11 +75,11 @@ namespace HwordAppModule
         /// The Font dialog's action (FontDlg) and its set, whose item 514 is the Latin face, 516
         /// its size in points and 520 the underline.
         /// </summary>
-        private const int FontAction = 60191;
+        internal const int FontAction = 60191;
         private const int FontSet = 337;
         private const int LatinFace = 514;
         private const int LatinSize = 516;
-        private const int Underline = 520;
+        internal const int Underline = 520;
         private const int TwipsPerPoint = 20;
 
         /// <summary>
@@ -131,8 +131,16 @@ namespace HwordAppModule
             {
                 return null;
             }
+            return DocumentFontSet(Frame.GetDocument());
+        }
+
+        /// <summary>
+        /// The set the document gives the Font dialog (its action's defaults on the document).
+        /// </summary>
+        internal static TalretecParameterSet DocumentFontSet(HwordDocProxy doc)
+        {
             TalretecParameterSet font = new TalretecParameterSet(FontSet);
-            Frame.CreateAction(FontAction).GetDefault(font);
+            HwordFrameProxy.DocumentAction(FontAction, doc).GetDefault(font);
             return font;
         }
 
