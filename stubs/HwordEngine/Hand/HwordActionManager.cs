@@ -169,9 +169,17 @@ namespace HwordAppModule
             }
             if (!isPreview)
             {
-                StandInState.Set(frame.GetDocument(), "Picked:" + ctrlId + ":" + groupIndex, new SelectionIndex(groupIndex, itemIndex));
+                StandInState.Set(frame.GetDocument(), PickKey(ctrlId, groupIndex), new SelectionIndex(groupIndex, itemIndex));
             }
             return true;
+        }
+
+        /// <summary>
+        /// What the document keeps the control's last pick in the group under.
+        /// </summary>
+        internal static string PickKey(int ctrlId, int groupIndex)
+        {
+            return "Picked:" + ctrlId + ":" + groupIndex;
         }
 
         /// <summary>

@@ -50,6 +50,7 @@ namespace HwordAppModule
         /// the group of the picture preset control (55323) their picks run (PictureActor).
         /// </summary>
         private static readonly Dictionary<int, int> PicturePresetGroups = new Dictionary<int, int> { { 60422, 0 }, { 60424, 1 }, { 60418, 2 } };
+        private const int PicturePresetControl = 55323;
 
         /// <summary>
         /// The selection last stored for the control (SetSelctionIndex), or none; a picture list's is
@@ -61,7 +62,7 @@ namespace HwordAppModule
             object stored = StandInState.Get<object>(this, "SelctionIndex:" + ctrlId);
             if (PicturePresetGroups.TryGetValue(ctrlId, out group) && Frame != null && Frame.GetDocument() != null)
             {
-                stored = StandInState.Get<object>(Frame.GetDocument(), "Picked:55323:" + group);
+                stored = StandInState.Get<object>(Frame.GetDocument(), HwordFrameWidgetEventHandleHelper.PickKey(PicturePresetControl, group));
             }
             return stored is SelectionIndex index ? index : new SelectionIndex(-1, -1);
         }
