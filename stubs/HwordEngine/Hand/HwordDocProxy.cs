@@ -75,10 +75,7 @@ namespace HwordAppModule
                 }
                 else if (!string.IsNullOrEmpty(source) && File.Exists(source))
                 {
-                    if (!string.Equals(Path.GetFullPath(source), Path.GetFullPath(path), System.StringComparison.OrdinalIgnoreCase))
-                    {
-                        File.Copy(source, path, true);
-                    }
+                    CopyFile(source, path);
                 }
                 else
                 {
@@ -118,9 +115,9 @@ namespace HwordAppModule
             {
                 File.Delete(path);
             }
-            else if (!string.Equals(Path.GetFullPath(source), Path.GetFullPath(path), StringComparison.OrdinalIgnoreCase))
+            else
             {
-                File.Copy(source, path, true);
+                CopyFile(source, path);
             }
             using (Package package = Package.Open(path, FileMode.OpenOrCreate))
             {
@@ -146,6 +143,17 @@ namespace HwordAppModule
                 {
                     main.Save(stream);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Copies the file the document was opened or made from to path, unless it is that file.
+        /// </summary>
+        private static void CopyFile(string source, string path)
+        {
+            if (!string.Equals(Path.GetFullPath(source), Path.GetFullPath(path), StringComparison.OrdinalIgnoreCase))
+            {
+                File.Copy(source, path, true);
             }
         }
 
