@@ -50,6 +50,7 @@ namespace HwordAppModule
         /// the group of the picture preset control (55323) their picks run (PictureActor).
         /// </summary>
         private static readonly Dictionary<int, int> PicturePresetGroups = new Dictionary<int, int> { { 60422, 0 }, { 60424, 1 }, { 60418, 2 } };
+        private const int PicturePresetControl = 55323;
 
         /// <summary>
         /// The selection last stored for the control (SetSelctionIndex), or none; a picture list's is
@@ -61,7 +62,7 @@ namespace HwordAppModule
             object stored = StandInState.Get<object>(this, "SelctionIndex:" + ctrlId);
             if (PicturePresetGroups.TryGetValue(ctrlId, out group) && Frame != null && Frame.GetDocument() != null)
             {
-                stored = StandInState.Get<object>(Frame.GetDocument(), "Picked:55323:" + group);
+                stored = StandInState.Get<object>(Frame.GetDocument(), HwordFrameWidgetEventHandleHelper.PickKey(PicturePresetControl, group));
             }
             return stored is SelectionIndex index ? index : new SelectionIndex(-1, -1);
         }
@@ -75,11 +76,11 @@ namespace HwordAppModule
         /// The Font dialog's action (FontDlg) and its set, whose item 514 is the Latin face, 516
         /// its size in points and 520 the underline.
         /// </summary>
-        private const int FontAction = 60191;
+        internal const int FontAction = 60191;
         private const int FontSet = 337;
         private const int LatinFace = 514;
         private const int LatinSize = 516;
-        private const int Underline = 520;
+        internal const int Underline = 520;
         private const int TwipsPerPoint = 20;
 
         /// <summary>
@@ -131,8 +132,16 @@ namespace HwordAppModule
             {
                 return null;
             }
+            return DocumentFontSet(Frame.GetDocument());
+        }
+
+        /// <summary>
+        /// The set the document gives the Font dialog (its action's defaults on the document).
+        /// </summary>
+        internal static TalretecParameterSet DocumentFontSet(HwordDocProxy doc)
+        {
             TalretecParameterSet font = new TalretecParameterSet(FontSet);
-            Frame.CreateAction(FontAction).GetDefault(font);
+            HwordFrameProxy.DocumentAction(FontAction, doc).GetDefault(font);
             return font;
         }
 
