@@ -111,5 +111,27 @@ namespace Hword.Tests
             Assert.True(frame.GetDocument().Save(text, "TXT", 0));
             Assert.Equal(new[] { "A cat", "The cat and the Fox", "cat" }, File.ReadAllLines(text));
         }
+
+        [Fact]
+        public void Find_next_selects_the_match_after_the_current_one_and_replace_changes_that_one()
+        {
+            string text = Path.Combine(folder, "fox.txt");
+            File.WriteAllLines(text, new[] { "A Fox", "the fox and the FOX" });
+            HwordFrameProxy frame = Open(text);
+            // The dialog's Find Next (53800) and Replace (53801) run with its set as FindDlgActor converts it.
+            TalretecParameterSet dlg = new TalretecParameterSet(0);
+            dlg.SetString(0, "fox");
+            dlg.SetString(1, "cat");
+            IParameterSetConverter converter = Converter("Hword.Actor.Edit.FindDlgActor", "FindReplaceDlg");
+            Func<string> next = () => frame.CreateAction(53800).Execute(converter.ToEngineSet(dlg)) ? frame.GetDocument().GetMarker().GetSelectedText() : null;
+            // Past the last match, the first again.
+            Assert.Equal(new[] { "Fox", "fox", "FOX", "Fox", "fox" }, Enumerable.Range(0, 5).Select(i => next()).ToArray());
+            // A text the document doesn't hold: nothing found, the current match stays.
+            dlg.SetString(0, "wolf");
+            Assert.Null(next());
+            dlg.SetString(0, "fox");
+            Assert.True(frame.CreateAction(53801).Execute(converter.ToEngineSet(dlg)));
+            Assert.Equal(new[] { "A Fox", "the cat and the FOX" }, Enumerable.Range(0, 2).Select(Find(frame, "a", 0).GetFoundRangeString));
+        }
     }
 }

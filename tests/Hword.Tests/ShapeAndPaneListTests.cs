@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
+using Hword.Actor;
 using Hword.Actor.Chart;
 using Hword.Actor.Shape;
 using Hword.Updater.Format;
@@ -110,6 +111,26 @@ namespace Hword.Tests
 
             // The pen widths: one item per width the arrow list's actor converts.
             Assert.Equal(((float[])typeof(ArrowStyleListActor).GetField("penWidthValueArray", Any).GetValue(new ArrowStyleListActor())).Length, Items(Widgets(Frame, "PenWidthStyleList").Single()).Count);
+        }
+
+        [Fact]
+        public void A_dash_style_picked_is_the_one_the_dash_list_shows()
+        {
+            // DashStyleListActor (its run reaches the WPF frame) on a shape: item 0 runs the empty outline action, another
+            // the shape's dash action with the UI helper's set for the place and the actor's kind; elsewhere the outline's
+            // dash action with the outline's set. DashStyleListUpdater selects GetDashStyleIndex.
+            int last = Items(Widgets(Frame, "DashStyleList").Single()).Count - 1;
+            object shape = typeof(HwordSelectEditableActor).GetProperty("ParameterType", Any).GetValue(new DashStyleListActor());
+            HwordFrameProxy document = Document();
+            HwordUIHelper helper = document.GetUIHelper();
+            Assert.Equal(0, helper.GetDashStyleIndex());
+            foreach ((int action, object kind, int item) in new[] { (HwordActionId.SetShapeOutlineLineDashLineStyle, shape, last),
+                (HwordActionId.SetActionShapeOutlineLineNull, null, 0), (HwordActionId.SetOutlineLineDashLineStyle, ParameterType.Outline, 2) })
+            {
+                Assert.True(document.ExecuteAction(action, kind == null ? null : helper.GetParameterSet((ParameterType)kind, 0, item)));
+                Assert.Equal(item, helper.GetDashStyleIndex());
+            }
+            Assert.Equal(0, Document().GetUIHelper().GetDashStyleIndex());
         }
 
         [Fact]

@@ -1518,10 +1518,6 @@ namespace HwordAppModule
         {
             return global::HwordAppModule.StandInState.Get<int>(this, "ChartDashStyleIndex");
         }
-        public int GetDashStyleIndex()
-        {
-            return global::HwordAppModule.StandInState.Get<int>(this, "DashStyleIndex");
-        }
         public global::System.Collections.Generic.KeyValuePair<int, int> GetChartShapeShadowIndex()
         {
             return global::HwordAppModule.StandInState.Get<global::System.Collections.Generic.KeyValuePair<int, int>>(this, "ChartShapeShadowIndex");

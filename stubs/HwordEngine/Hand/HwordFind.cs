@@ -1,4 +1,4 @@
-// Stand-in for the engine's find and replace: the Find pane's search runs over the text the stand-in keeps for the document (the paragraphs of the plain-text or Open XML file it was opened or made from, read once) and lists what it found; Replace and Replace All change those paragraphs.
+// Stand-in for the engine's find and replace: the Find pane's search runs over the text the stand-in keeps for the document (the paragraphs of the plain-text or Open XML file it was opened or made from, read once) and lists what it found; Find Next selects the match after the current one; Replace and Replace All change those paragraphs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -96,10 +96,16 @@ namespace HwordAppModule
 
         private readonly HwordFrameProxy frame;
         /// <summary>
-        /// Each found range: the paragraph that holds it and its text.
+        /// Each found range: the paragraph that holds it (its place among the document's) and the
+        /// match there.
         /// </summary>
-        private readonly List<KeyValuePair<string, string>> found = new List<KeyValuePair<string, string>>();
-        private int current;
+        private readonly List<KeyValuePair<int, Match>> found = new List<KeyValuePair<int, Match>>();
+        /// <summary>
+        /// Where the current range starts: its paragraph and its place there; before the document's
+        /// first character until a range is gone to.
+        /// </summary>
+        private int currentParagraph;
+        private int currentIndex = -1;
 
         internal FindReplace(HwordFrameProxy frame)
         {
@@ -111,21 +117,42 @@ namespace HwordAppModule
         /// </summary>
         public void EnumFoundRange()
         {
-            found.Clear();
-            current = 0;
-            HwordDocProxy document = frame.GetDocument();
             TalretecParameterSet search = new TalretecParameterSet(0);
             frame.CreateAction(FindAction).GetDefault(search);
-            string text = search.GetString(512);
-            if (document == null || string.IsNullOrEmpty(text))
+            Search(search);
+        }
+
+        /// <summary>
+        /// The found ranges become the matches of the set's text with its options; none without a
+        /// document or a text.
+        /// </summary>
+        private void Search(TalretecParameterSet search)
+        {
+            found.Clear();
+            HwordDocProxy document = frame.GetDocument();
+            string text = search == null ? null : search.GetString(512);
+            if (document != null && !string.IsNullOrEmpty(text))
             {
-                return;
+                found.AddRange(Matches(document, Matcher(text, (uint)search.GetUInt(513))));
             }
-            Regex match = Matcher(text, (uint)search.GetUInt(513));
-            foreach (string paragraph in document.GetParagraphs())
-            {
-                found.AddRange(match.Matches(paragraph).Cast<Match>().Select(m => new KeyValuePair<string, string>(paragraph, m.Value)));
-            }
+        }
+
+        /// <summary>
+        /// Each match in the document's paragraphs, in order, with the place of its paragraph.
+        /// </summary>
+        private static List<KeyValuePair<int, Match>> Matches(HwordDocProxy document, Regex match)
+        {
+            IList<string> paragraphs = document.GetParagraphs();
+            return Enumerable.Range(0, paragraphs.Count).SelectMany(i => match.Matches(paragraphs[i]).Cast<Match>().Select(m => new KeyValuePair<int, Match>(i, m))).ToList();
+        }
+
+        /// <summary>
+        /// Whether the range starts after the current range's start (or at it, when at is true).
+        /// </summary>
+        private bool After(KeyValuePair<int, Match> range, bool at)
+        {
+            int order = range.Key != currentParagraph ? range.Key.CompareTo(currentParagraph) : range.Value.Index.CompareTo(currentIndex);
+            return order > 0 || (at && order == 0);
         }
 
         /// <summary>
@@ -156,7 +183,8 @@ namespace HwordAppModule
         /// </summary>
         public string GetFoundRangeString(int index)
         {
-            return index >= 0 && index < found.Count ? found[index].Key : string.Empty;
+            HwordDocProxy document = frame.GetDocument();
+            return document != null && index >= 0 && index < found.Count ? document.GetParagraphs()[found[index].Key] : string.Empty;
         }
 
         /// <summary>
@@ -168,15 +196,40 @@ namespace HwordAppModule
             HwordDocProxy document = frame.GetDocument();
             if (document != null && index >= 0 && index < found.Count)
             {
-                current = index;
-                StandInState.Set(document.GetMarker(), "SelectedText", found[index].Value);
+                currentParagraph = found[index].Key;
+                currentIndex = found[index].Value.Index;
+                StandInState.Set(document.GetMarker(), "SelectedText", found[index].Value.Value);
             }
         }
 
         /// <summary>
-        /// Replace (the current found range; the first when none was gone to or the last was
-        /// replaced) or Replace All (every match): the set's text, found with its options, becomes
-        /// its replacement in the document's paragraphs. False when nothing was replaced.
+        /// Find Next: the search action, which keeps its set (the Find pane lists what it finds),
+        /// searches with the set's text and options and goes to the match after the current one
+        /// (the first when none was gone to, and again past the last), as a pick in the Find pane
+        /// does. False when nothing matches.
+        /// </summary>
+        internal TalretecAction CreateFindNext()
+        {
+            TalretecAction kept = HwordFrameProxy.DocumentAction(FindAction, frame.GetDocument());
+            return new TalretecAction(FindAction, 0, set => kept.Execute(set) && FindNext(set), kept.GetDefault, frame.GetDocument());
+        }
+
+        private bool FindNext(TalretecParameterSet set)
+        {
+            Search(set);
+            if (found.Count == 0)
+            {
+                return false;
+            }
+            GotoFoundRange(Math.Max(0, found.FindIndex(range => After(range, false))));
+            return true;
+        }
+
+        /// <summary>
+        /// Replace (the current found range, else the first match after it; the first when none was
+        /// gone to or none follows) or Replace All (every match): the set's text, found with its
+        /// options, becomes its replacement in the document's paragraphs. False when nothing was
+        /// replaced.
         /// </summary>
         internal TalretecAction CreateReplace(int actionId)
         {
@@ -193,11 +246,9 @@ namespace HwordAppModule
             }
             Regex match = Matcher(text, (uint)set.GetUInt(513));
             IList<string> paragraphs = document.GetParagraphs();
-            // Past the last match (it was replaced), Replace goes on from the document's start.
-            if (current >= paragraphs.Sum(p => match.Matches(p).Count))
-            {
-                current = 0;
-            }
+            // The current match, else the first after it; past the last (it was replaced), Replace
+            // goes on from the document's start.
+            int current = Math.Max(0, Matches(document, match).FindIndex(range => After(range, true)));
             int index = 0;
             int replaced = 0;
             for (int i = 0; i < paragraphs.Count; i++)

@@ -1,4 +1,4 @@
-// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per set and document, over the action's defaults; a style add adds the document's style; a watermark gallery pick sets the document's watermark; Options sets the display unit, hyphenation the document's, a zoom the view's zoom (a fit keeps the ratio it computes), a mail-merge set the document's recipient list; document properties count the document's text; Edit Recipient List opens on the recipient list), keeps the frame's document, window handle and recent paths in memory.
+// Stand-in for the engine's frame: runs actions through TalretecAction (the last executed set is kept per set and document, over the action's defaults; a style add adds the document's style; a watermark gallery pick sets the document's watermark; Find Next selects the next match; a dash list's pick is kept; Options sets the display unit, hyphenation the document's, a zoom the view's zoom (a fit keeps the ratio it computes), a mail-merge set the document's recipient list; document properties count the document's text; Edit Recipient List opens on the recipient list), keeps the frame's document, window handle and recent paths in memory.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -99,7 +99,8 @@ namespace HwordAppModule
         /// style-add actions' defaults are the document's current style and running them adds the
         /// style, the style status action gives a style's status, the style properties actions'
         /// defaults are the style they name (or the current one) with its status, and a watermark
-        /// gallery pick sets the document's watermark, Edit Recipient List's defaults are the
+        /// gallery pick sets the document's watermark, Find Next selects the next match (Replace and
+        /// Replace All change the text), Edit Recipient List's defaults are the
         /// document's recipient list. Any other action's defaults are those a new
         /// document gives its set (ActionDefaults; the columns action's are the document's
         /// columns), over which the last set that ran on this document with an action of the same
@@ -124,7 +125,12 @@ namespace HwordAppModule
             {
                 return new TalretecAction(actionId, setId, PickWaterMark, null, document);
             }
-            // Replace and Replace All change the document's text (FindReplace.CreateReplace).
+            // Find Next selects the next match, Replace and Replace All change the document's text
+            // (FindReplace.CreateFindNext, CreateReplace).
+            if (actionId == FindReplace.FindAction)
+            {
+                return GetFindReplace(null).CreateFindNext();
+            }
             if (actionId == FindReplace.ReplaceAction || actionId == FindReplace.ReplaceAllAction)
             {
                 return GetFindReplace(null).CreateReplace(actionId);
@@ -246,8 +252,9 @@ namespace HwordAppModule
 
         /// <summary>
         /// Runs the action on the document (a check's action flips its checked state, as
-        /// HwordActionManager.DoAction does, an underline action sets the Font set's underline; the
-        /// style-add action adds its style); without a document nothing runs.
+        /// HwordActionManager.DoAction does, an underline action sets the Font set's underline, a
+        /// dash list's action the document's dash pick; the style-add action adds its style);
+        /// without a document nothing runs.
         /// </summary>
         public bool ExecuteAction(int actionId, TalretecParameterSet set)
         {
@@ -270,6 +277,7 @@ namespace HwordAppModule
                     HwordActionManager.Toggle(document, actionId);
                 }
                 HwordActionManager.KeepFontItem(document, actionId, set);
+                HwordUIHelper.KeepDashStyle(document, actionId, set);
             }
             return result;
         }

@@ -1,4 +1,4 @@
-// Stand-in for the engine's UI helper members whose results the program reads in two forms, the font, its size and its underline at the insertion point, the picture lists' picks, the product's entries, the display unit, and the engine's application properties.
+// Stand-in for the engine's UI helper members whose results the program reads in two forms, the font, its size and its underline at the insertion point, the picture lists' picks, the dash list's pick, the product's entries, the display unit, and the engine's application properties.
 using System.Collections.Generic;
 using TalretecParameterSetModule;
 
@@ -70,6 +70,38 @@ namespace HwordAppModule
         public void SetSelctionIndex(int ctrlId, int group, int item)
         {
             StandInState.Set(this, "SelctionIndex:" + ctrlId, new SelectionIndex(group, item));
+        }
+
+        /// <summary>
+        /// The dash list's actions (DashStyleListActor): the outline's and the shape's dash style,
+        /// run with the UI helper's set for the place picked (item 1), and the shape's empty
+        /// outline, its item 0 ("None").
+        /// </summary>
+        private static readonly int[] DashStyleActions = { HwordActionId.SetOutlineLineDashLineStyle, HwordActionId.SetShapeOutlineLineDashLineStyle };
+        private const string DashStyleKey = "DashStyleIndex";
+
+        /// <summary>
+        /// The dash list's place that the document keeps (KeepDashStyle), the first ("None") before
+        /// a pick; none without a document.
+        /// </summary>
+        public int GetDashStyleIndex()
+        {
+            return Frame == null || Frame.GetDocument() == null ? -1 : StandInState.Get<int>(Frame.GetDocument(), DashStyleKey);
+        }
+
+        /// <summary>
+        /// Keeps the place a dash list's action that ran on the document picked.
+        /// </summary>
+        internal static void KeepDashStyle(HwordDocProxy doc, int actionId, TalretecParameterSet set)
+        {
+            if (actionId == HwordActionId.SetActionShapeOutlineLineNull)
+            {
+                StandInState.Set(doc, DashStyleKey, 0);
+            }
+            else if (set != null && System.Array.IndexOf(DashStyleActions, actionId) >= 0 && set.ItemExist(1))
+            {
+                StandInState.Set(doc, DashStyleKey, set.GetInt(1));
+            }
         }
 
         /// <summary>
