@@ -92,19 +92,20 @@ namespace Hword.Tests
         }
 
         /// <summary>
-        /// Font (FontDlgActor's converter: item 1 is the engine's 516) opens on the document's 10 pt;
-        /// 14 pt chosen is what the size box's updater (FontSizeComboUpdater, WPF) reads, in twips.
+        /// A size typed in Home's size box: FontSizeComboActor runs 55403 on the defaults the action
+        /// gives its set (1), the size in points as item 516; the box's updater (FontSizeComboUpdater)
+        /// reads it in twips and Font reopens on it. The box is WPF.
         /// </summary>
         [Fact]
-        public void The_font_dialog_opens_on_the_documents_size_and_sets_the_size_the_box_shows()
+        public void A_size_typed_in_the_size_box_is_the_size_the_box_and_the_font_dialog_show()
         {
             HwordFrameProxy frame = Open("Text");
-            IParameterSetConverter converter = Converter("Hword.Actor.Format.FontDlgActor", "FontDlg");
-            TalretecParameterSet dlg = converter.ToDlgSet(Defaults(frame, "FontDlg"));
-            Assert.Equal(10f, dlg.GetFloat(1));
-            dlg.SetFloat(1, 10, 14f);
-            Assert.True(frame.ExecuteAction(Configured("FontDlg").ActionId, converter.ToEngineSet(dlg)));
-            Assert.Equal(280, frame.GetUIHelper().GetCurrentFontSize());
+            TalretecParameterSet size = new TalretecParameterSet(1);
+            Assert.True(frame.CreateAction(55403).GetDefault(size));
+            size.SetFloat(516, 10, 12f);
+            Assert.True(frame.ExecuteAction(55403, size));
+            Assert.Equal(240, frame.GetUIHelper().GetCurrentFontSize());
+            Assert.Equal(12f, Converter("Hword.Actor.Format.FontDlgActor", "FontDlg").ToDlgSet(Defaults(frame, "FontDlg")).GetFloat(1));
         }
 
         [Fact]
@@ -118,11 +119,16 @@ namespace Hword.Tests
                 bool isEnabled = false, isChecked = false;
                 return HwordActionManager.GetInstance().UpdateAction(null, null, on.GetDocument(), id, ref isEnabled, ref isChecked) && isChecked;
             };
-            // Font: Bold (the dialog's item 12), OK.
+            // Font (FontDlgActor's converter: item 1 is the engine's 516) opens on the document's 10 pt;
+            // 14 pt and Bold (item 12), OK: the size box's updater (FontSizeComboUpdater, WPF) reads
+            // 14 pt in twips, the Bold check is on.
             IParameterSetConverter font = Converter("Hword.Actor.Format.FontDlgActor", "FontDlg");
             TalretecParameterSet dlg = font.ToDlgSet(Defaults(frame, "FontDlg"));
+            Assert.Equal(10f, dlg.GetFloat(1));
+            dlg.SetFloat(1, 10, 14f);
             dlg.SetInt((int)FontDlg.ItemId.IDC_BUTTON_Bold, 1);
             Assert.True(frame.ExecuteAction(Configured("FontDlg").ActionId, font.ToEngineSet(dlg)));
+            Assert.Equal(280, frame.GetUIHelper().GetCurrentFontSize());
             Assert.Equal(new[] { true, false }, new[] { check(frame, bold), check(frame, italic) });
 
             // Bold and Italic pressed (HwordActor.OnExecute runs their action without a set): Font

@@ -105,15 +105,24 @@ namespace Hword.Tests
             Assert.Equal(sources.Count, sources.Distinct().Count());
         }
 
-        [Fact]
-        public void A_wrapping_pick_is_kept_as_the_wrap_type()
+        public static IEnumerable<object[]> Combos()
         {
-            int last = Items(Widgets(Frame, "WrappingText").Single()).Count - 1;
+            // Layout > Wrap Text: the place as the wrap type.
+            yield return new object[] { new WrappingTextActor(), "WrappingText", 0, HwordVariantDef.P_HO_WRA_WRAPTYPE };
+            // A chart axis's display units: the place as the unit (40962) of the axis's set (40966).
+            yield return new object[] { new DisplayUnitsActor(), "DisplayUnits", 40966, 40962 };
+        }
+
+        /// <summary>The combo's last item picked reaches its action as its actor builds the set, and the document keeps it.</summary>
+        [Theory]
+        [MemberData(nameof(Combos))]
+        public void A_combo_pick_is_kept_as_its_actor_writes_it(HwordActor actor, string command, int inner, int item)
+        {
+            int last = Items(Widgets(Frame, command).Concat(Widgets(Pane, command)).First()).Count - 1;
             HwordFrameProxy document = Document();
-            WrappingTextActor wrapping = Joined(new WrappingTextActor(), "WrappingText", document);
-            TalretecParameterSet kept = Kept(document, Configured("WrappingText").ActionId, Call<TalretecParameterSet>(wrapping, "OnGetParameterSet", 0, last));
-            Assert.Equal(last, kept.GetUInt(HwordVariantDef.P_HO_WRA_WRAPTYPE));
-            // The updater reads the selected object's wrapping from a set the engine always gives.
+            TalretecParameterSet kept = Kept(document, Configured(command).ActionId, Call<TalretecParameterSet>(Joined(actor, command, document), "OnGetParameterSet", 0, last));
+            Assert.Equal(last, (inner == 0 ? kept : kept.GetItemSet(inner)).GetUInt(item));
+            // WrappingTextUpdater reads the selected object's wrapping from a set the engine always gives.
             Assert.NotNull(document.GetUIHelper().GetParameterSet(ParameterType.PARAMETER_TYPE_SYSTEM, -1, -1));
         }
 
@@ -123,13 +132,11 @@ namespace Hword.Tests
             XElement pane = Pane;
             HwordFrameProxy document = Document();
 
-            // Display units: item 0 turns the units label off.
+            // Display units: None, the first item, turns the units label (40963) off, the others on.
             List<string> units = Items(Widgets(pane, "DisplayUnits").Single());
             DisplayUnitsActor unitsActor = Joined(new DisplayUnitsActor(), "DisplayUnits", document);
             Assert.Equal("None", units[0]);
-            Assert.Equal(0, Call<TalretecParameterSet>(unitsActor, "OnGetParameterSet", 0, 0).GetItemSet(40966).GetUInt(40963));
-            TalretecParameterSet kept = Kept(document, Configured("DisplayUnits").ActionId, Call<TalretecParameterSet>(unitsActor, "OnGetParameterSet", 0, units.Count - 1)).GetItemSet(40966);
-            Assert.Equal((units.Count - 1, 1), (kept.GetUInt(40962), kept.GetUInt(40963)));
+            Assert.Equal(new[] { 0, 1 }, new[] { 0, units.Count - 1 }.Select(i => Call<TalretecParameterSet>(unitsActor, "OnGetParameterSet", 0, i).GetItemSet(40966).GetUInt(40963)));
 
             // Tick marks: each axis's combo (value 0xA006, category 0xA007, date 0xA008) as the actor's group; the place
             // picked written into that axis as the major (0xA006) or minor (0xA007) mark.

@@ -20,6 +20,22 @@ namespace Hword.Tests
     /// </summary>
     public class RecipientListTextSaveAndWildcardTests : InTempFolder
     {
+        /// <summary>
+        /// A document with a list of three columns and two records picked in Use an Existing List:
+        /// the actor connects it (41263: the file, no conversion).
+        /// </summary>
+        private HwordFrameProxy Attached()
+        {
+            string list = Path.Combine(folder, "recipients.csv");
+            File.WriteAllText(list, "First Name,Last Name,City\nAnn,Lee,Paris\n\"Smith, John\",Doe,Rome\n");
+            HwordFrameProxy frame = Document("letter.docx");
+            TalretecParameterSet connect = new TalretecParameterSet(163);
+            connect.SetString(512, list);
+            connect.SetInt(513, 5, -1);
+            Assert.True(frame.ExecuteAction(41263, connect));
+            return frame;
+        }
+
         [Fact]
         public void An_existing_csv_list_is_attached_and_edit_recipient_list_opens_on_its_header_and_records()
         {
@@ -30,21 +46,34 @@ namespace Hword.Tests
             Assert.Contains(Frame.Descendants().Where(e => (string)e.Attribute("id") == "IDC_MailingsToolBox").Elements(),
                 e => (string)e.Attribute("command") == command.Name);
 
-            string list = Path.Combine(folder, "recipients.csv");
-            File.WriteAllText(list, "First Name,Last Name,City\nAnn,Lee,Paris\n\"Smith, John\",Doe,Rome\n");
-            HwordFrameProxy frame = Document("letter.docx");
-            // The list picked, the actor connects it (41263: the file, no conversion); Edit
-            // Recipient List then opens on its header and records, through its actor's converter.
-            TalretecParameterSet connect = new TalretecParameterSet(163);
-            connect.SetString(512, list);
-            connect.SetInt(513, 5, -1);
-            Assert.True(frame.ExecuteAction(41263, connect));
+            // Edit Recipient List opens on the list's header and records, through its actor's converter.
+            HwordFrameProxy frame = Attached();
             IParameterSetConverter converter = Converter("Hword.Actor.MailMerge.EditRecipientListDlgActor", "EditRecipientListDlg");
             TalretecParameterSet dialog = converter.ToDlgSet(Defaults(frame, "EditRecipientListDlg"));
             Assert.Equal("City", dialog.GetItemArray(0).GetString(2));
             Assert.Equal(2, dialog.GetItemArray(1).GetCount());
             Assert.Equal("Smith, John", dialog.GetItemArray(1).GetItemArray(1).GetString(0));
             Assert.Equal("SELECT * FROM `recipients.csv`", dialog.GetString(3));
+        }
+
+        /// <summary>
+        /// Insert Merge Field (InsertMergeFieldButtonUpdater: enabled with records, an item a column,
+        /// tagged with its place) and Move Record (MoveRecordActor: the number typed, 1 to the count,
+        /// runs 41253 with its index; MoveRecordUpdater shows the index + 1). The button, the box and
+        /// the frame are WPF: their reads and the action are run on the engine frame.
+        /// </summary>
+        [Fact]
+        public void Insert_merge_field_lists_the_attached_columns_and_move_record_shows_the_record_typed()
+        {
+            HwordFrameProxy frame = Attached();
+            HwordMarkerProxy marker = frame.GetDocument().GetMarker();
+            Assert.Equal(2u, marker.GetMailMergeRecordCount());
+            Assert.Equal(new[] { "First Name", "Last Name", "City" }, marker.GetAllMailMergeColumnNames());
+            Assert.Equal(1, marker.GetMailMergeActiveRecordIndex() + 1);
+            TalretecParameterSet move = new TalretecParameterSet(168);
+            move.SetInt(512, 4, 2 - 1);
+            Assert.True(frame.ExecuteAction(41253, move));
+            Assert.Equal(2, marker.GetMailMergeActiveRecordIndex() + 1);
         }
 
         /// <summary>
