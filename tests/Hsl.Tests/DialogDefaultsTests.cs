@@ -223,6 +223,45 @@ namespace Hsl.Tests
         }
 
         /// <summary>
+        /// File > Doc info on a deck of six slides, one empty: the table's action gives its defaults through
+        /// DocInfoDlgActor's converter (its entries as the actor adds them; the actor asks HslApp first, which does not
+        /// load here), whose pages, words and characters DocInfoDlg_HShow shows, counted again after OK and a slide removed.
+        /// </summary>
+        [Fact]
+        public void Doc_info_opens_on_the_slides_pages_words_and_characters_counted_each_time()
+        {
+            string deck = Decks.Write(Decks.Title("Quarterly results", "Arial"), Decks.Body("Sales rose by ten percent", "Arial"), Decks.Title("Plans", "Arial"),
+                Decks.Body("Open two new stores", "Arial"), "", Decks.Title("Questions", "Arial"));
+            Assert.Equal(0, frame.OpenDocument(deck, null, false, false, false));
+            File.Delete(deck);
+            var (action, set, _, _) = Shared.Entries.Value["DocInfoDlg"];
+            var converter = new ParameterSetConverter(0, set);
+            foreach (object[] a in Shared.Arguments(typeof(HslCommandParser).Assembly.GetType("Hsl.Actor.File.DocInfoDlgActor", true), "Add", 6))
+            {
+                converter.Add((int)a[0], (int)a[1], (int)a[2], (int)a[3], (int)a[4] != 0, (ParameterSetConverter.ConvertDir)(int)a[5]);
+            }
+            TalretecParameterSet Open()
+            {
+                using (TalretecAction docInfo = HslActionManager.GetInstance().CreateAction(frame.GetMarker(), action))
+                {
+                    var engine = new TalretecParameterSet(set);
+                    Assert.True(docInfo.GetDefault(engine));
+                    return converter.ToDlgSet(engine);
+                }
+            }
+            (int, int, int) Counts(TalretecParameterSet dlg) => (dlg.GetUInt((int)DocInfoDlg_HShow.ItemId.IDC_Pages), dlg.GetUInt((int)DocInfoDlg_HShow.ItemId.IDC_Words), dlg.GetUInt((int)DocInfoDlg_HShow.ItemId.IDC_Chars));
+
+            TalretecParameterSet opened = Open();
+            Assert.Equal((6, 13, 75), Counts(opened));
+            using (TalretecAction docInfo = HslActionManager.GetInstance().CreateAction(frame.GetMarker(), action))
+            {
+                Assert.True(docInfo.Execute(converter.ToEngineSet(opened)));
+            }
+            Assert.True(HslActionManager.GetInstance().ExecuteAction(frame.GetMarker(), HslActionManager.ActionRemoveSlide));
+            Assert.Equal((5, 11, 58), Counts(Open()));
+        }
+
+        /// <summary>
         /// Handouts of three slides in the other order with note lines for the range "1-2", handed
         /// to the engine on OK (HslDlgActor.OnPopup, HslActor.Execute), stay through the Save As
         /// dialog's PDF settings button (HslFileDialogManager.dlg_ItemSelected) and open again.

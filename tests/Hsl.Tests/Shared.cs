@@ -148,16 +148,41 @@ namespace Hsl.Tests
             {
                 for (int i = 1; i < il.Count; i++)
                 {
-                    EntityHandle h = il[i].op == OpCodes.Call || il[i].op == OpCodes.Callvirt ? MetadataTokens.EntityHandle((int)il[i].x) : default(EntityHandle);
-                    if (h.Kind == HandleKind.MethodDefinition || h.Kind == HandleKind.MemberReference)
+                    string name = Callee(md, il[i]);
+                    if (name != null)
                     {
-                        string name = md.GetString(h.Kind == HandleKind.MethodDefinition ? md.GetMethodDefinition((MethodDefinitionHandle)h).Name : md.GetMemberReference((MemberReferenceHandle)h).Name);
                         bool isBool = il[i - 1].op == OpCodes.Ldc_I4_0 || il[i - 1].op == OpCodes.Ldc_I4_1;
                         calls.AddRange(il.Skip(isBool ? i - 2 : i - 1).Take(isBool ? 2 : 1).Select(c => Constant(md, c)).Where(c => c != Codes).Select(c => (c, name)));
                     }
                 }
             }
             return calls;
+        }
+
+        /// <summary>
+        /// The constant arguments (the last count constants loaded, widened to long or not) of each call of the method
+        /// by name in the class's methods, from the built assembly's IL: a converter's entries as its actor adds them.
+        /// </summary>
+        public static List<object[]> Arguments(Type type, string method, int count)
+        {
+            var calls = new List<object[]>();
+            foreach (var (md, il) in Bodies(type))
+            {
+                for (int i = 0; i < il.Count; i++)
+                {
+                    if (Callee(md, il[i]) == method)
+                        calls.Add(il.Take(i).Where(c => c.op != OpCodes.Conv_I8).Reverse().Take(count).Reverse().Select(c => Constant(md, c)).ToArray());
+                }
+            }
+            return calls;
+        }
+
+        /// <summary>The name of the method an instruction calls; null for no call.</summary>
+        private static string Callee(MetadataReader md, (OpCode op, long x) c)
+        {
+            EntityHandle h = c.op == OpCodes.Call || c.op == OpCodes.Callvirt ? MetadataTokens.EntityHandle((int)c.x) : default(EntityHandle);
+            return h.Kind == HandleKind.MethodDefinition ? md.GetString(md.GetMethodDefinition((MethodDefinitionHandle)h).Name)
+                : h.Kind == HandleKind.MemberReference ? md.GetString(md.GetMemberReference((MemberReferenceHandle)h).Name) : null;
         }
 
         /// <summary>What an instruction loads: a string, an int or null; else (no constant) the op code table.</summary>

@@ -333,7 +333,7 @@ namespace HslAppModule
         return new TalretecAction(actionID, 0, set => (isWithoutDocument || frame != null && frame.IsAttached) && handler(frame, set), getDefault);
       }
       TalretecAction kept = new TalretecAction(actionID, 0);
-      return new TalretecAction(actionID, 0, set => set == null || kept.Execute(set) && KeepPresetPick(frame, actionID, set), set => set != null && GetDialogDefault(frame, actionID, set) && kept.GetDefault(set));
+      return new TalretecAction(actionID, 0, set => set == null || kept.Execute(set) && KeepPresetPick(frame, actionID, set), set => set != null && GetDialogDefault(frame, actionID, set) && kept.GetDefault(set) && FillStatistics(frame, actionID, set));
     }
 
     /// <summary>The dialog actions the engine opens the dialog of when they run without a set (the Save As dialog's PDF settings button), with the program's command that opens it.</summary>
