@@ -17,8 +17,8 @@ using static Hsl.Tests.Shared;
 namespace Hsl.Tests
 {
     /// <summary>
-    /// Insert > Equation, Table and Chart, the layout galleries and the Transition tab's effect
-    /// options on a new presentation, through the program's actors and converters (made without
+    /// Insert > Equation, Table and Chart, the layout galleries, View > Slide master and the Transition
+    /// tab's effect options on a new presentation, through the program's actors and converters (made without
     /// their constructors, as the program's frame is WPF) and the engine's actions as
     /// HslFrame.ExecuteSetAction runs them; the frame's calls back (IHslFrameSiteCli) are recorded.
     /// </summary>
@@ -156,6 +156,47 @@ namespace Hsl.Tests
             }
             Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionPrevPage));
             Assert.Equal(layouts[0], proxy.GetLayoutNameAtWorkingPage());
+        }
+
+        /// <summary>
+        /// View > Slide master (the table's action, which HslActor runs with no set) has the frame lay out the master
+        /// view, the layout ViewSlideMasterUpdater checks, whose thumbnail tree (HslThumbnailMasterLayoutView.UpdateResetPage)
+        /// reads the document's master and each of its layouts.
+        /// </summary>
+        [Fact]
+        public void View_slide_master_lays_out_the_master_view_with_the_masters_layouts()
+        {
+            Assert.False(HslActionManager.GetInstance().HasParam(Table["ViewSlideMaster"]));
+            Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), Table["ViewSlideMaster"]));
+            Assert.Equal(new object[] { Hsl.Layout.HslLayoutManager.LAYOUT_MASTER, true }, site.Last("InitLayout"));
+            Assert.Equal(Hsl.Layout.HslLayoutManager.LAYOUT_MASTER, site.Last("SetActiveLayout")[0]);
+            var tree = new HslViewProxy(proxy.GetMarker(), (int)HslDocProperty.ActiveViewType.VIEW_THUMBNAIL, null);
+            Assert.Equal(1, tree.GetSlideMasterCount());
+            Assert.Equal(proxy.GetSlideLayoutNames(0).Count, tree.GetSlideLayoutCount(tree.GetSlideMasterGUID(0)));
+            tree.Dispose();
+        }
+
+        /// <summary>
+        /// An option picked for the working slide's transition: on Ripple (4142, as TransitionListActor hands it to the
+        /// table's action) the fourth of the entries TransitionOptionListActor counts (GetEntries, in the updater's order)
+        /// goes as the actor sets it to the table's action; the slide keeps its direction, by which
+        /// TransitionOptionListUpdater selects the entry, and the slide before it has none.
+        /// </summary>
+        [Fact]
+        public void A_transition_option_picked_is_kept_by_the_working_slide()
+        {
+            Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionInsertSlide));
+            var set = new TalretecParameterSet(0);
+            set.SetUInt(Hsl.Define.HslDef.AttributeItem.ATTR_ITEM_VALUE, (uint)Hsl.Define.HslDef.AttributeType.ATTR_TYPE_UINT32, 4142);
+            Assert.True(Execute(Table["TransitionList"], set));
+            var entries = (List<KeyValuePair<int, int>>)Invoke("Hsl.Actor.Transition.TransitionOptionListActor", "GetEntries", proxy, proxy.GetTransitionID());
+            set.SetUInt(Hsl.Define.HslDef.AttributeItem.ATTR_ITEM_VALUE, (uint)Hsl.Define.HslDef.AttributeType.ATTR_TYPE_UINT32, entries[3].Key);
+            set.SetUInt(Hsl.Define.HslDef.AttributeItem.ATTR_ITEM_INTERVAL, (uint)Hsl.Define.HslDef.AttributeType.ATTR_TYPE_UINT32, entries[3].Value);
+            Assert.True(Execute(Table["TransitionOptionList"], set));
+            Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionPrevPage));
+            Assert.Equal((0, 0), (proxy.GetTransitionID(), proxy.GetTransitionDirection()));
+            Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), HslActionManager.ActionNextPage));
+            Assert.Equal((4142, 3), (proxy.GetTransitionID(), entries.FindIndex(e => e.Value == proxy.GetTransitionDirection())));
         }
 
         /// <summary>
