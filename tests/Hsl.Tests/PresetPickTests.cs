@@ -70,11 +70,15 @@ namespace Hsl.Tests
             return group;
         }
 
-        /// <summary>The last item of the frame's list of the command and id.</summary>
-        private static int Last(string command, string id = "") => Items(Widgets(Frame, command).First(n => n.GetAttribute("id") == id)).Count - 1;
+        /// <summary>The last item of the frame's list of the command and id; of an owner-drawn list, which holds none, the last its updater counts.</summary>
+        private static int Last(string command, string id = "")
+        {
+            int count = Items(Widgets(Frame, command).First(n => n.GetAttribute("id") == id)).Count;
+            return (count > 0 ? count : Call<int>(NewActor(command + "Updater"), "OnGetItemCount", id)) - 1;
+        }
 
         /// <summary>
-        /// The dash, arrow, memo, art effect, diagram layout and effect lists: the last item picked (the engine's set of the
+        /// The dash, arrow, pattern fill, memo, art effect, diagram layout and effect lists: the last item picked (the engine's set of the
         /// actor's parameter type, or the actor's own set) reaches the list's action, the list's updater selects it (an effect
         /// list's by its action) and a none command takes it away; the memo picks are the document's. A dash list's "none"
         /// (item 0) runs the empty outline's action with no set. The effect zone headers' buttons pick the list's first five.
@@ -84,7 +88,7 @@ namespace Hsl.Tests
         {
             var dashes = new (string, Func<int>, string)[] { ("DashStyleList", helper.GetDashStyleIndex, null), ("TextDashStyleList", helper.GetTextDashStyleIndex, null), ("TableDashStyleList", helper.GetTableDashStyleIndex, null) };
             Func<int> Effect(string list) => () => list.StartsWith("Text") ? helper.GetTextEffectUIIndex(Table[list]) : helper.GetShapeEffectUIIndex(Table[list]);
-            foreach (var (command, selected, none) in dashes.Concat(new (string, Func<int>, string)[] { ("ArrowStyleList", helper.GetArrowInfoIndex, null), ("MemoBackgroundList", helper.GetCommentBGColorIndex, null),
+            foreach (var (command, selected, none) in dashes.Concat(new (string, Func<int>, string)[] { ("ArrowStyleList", helper.GetArrowInfoIndex, null), ("FillHatchList", helper.GetHatchBrushIndex, null), ("MemoBackgroundList", helper.GetCommentBGColorIndex, null),
                 ("MemoOpacityList", helper.GetCommentBGAlphaIndex, null), ("PictureArtEffectList", helper.GetPictrueArtEffectIndex, "ArtEffectNone"), ("DiagramLayoutList", helper.GetDiagramLayoutIndex, null),
                 ("ShapeReflectionList", Effect("ShapeReflectionList"), "ShapeReflectionNone"), ("ShapeSoftEdgeList", Effect("ShapeSoftEdgeList"), "ShapeSoftEdgeNone"),
                 ("ShapeBevelTopList", Effect("ShapeBevelTopList"), "ShapeBevelTopNone"), ("ShapeBevelBottomList", Effect("ShapeBevelBottomList"), "ShapeBevelBottomNone"),
@@ -249,18 +253,16 @@ namespace Hsl.Tests
         }
 
         /// <summary>
-        /// The owner-drawn fill lists and the pane's text transform lists: a dark gradient (of the 18 FillGradationListUpdater
-        /// counts a group), a pattern (of its 48) and a warp reach their actions, and their updaters select them in their
-        /// group's list (FillGradationListUpdater, FillHatchListUpdater, TextTransformListUpdater: follow path 1, warp 2).
+        /// The owner-drawn gradient lists and the pane's text transform lists: a dark gradient (of the 18 FillGradationListUpdater
+        /// counts a group) and a warp reach their actions, and their updaters select them in their group's list
+        /// (FillGradationListUpdater, TextTransformListUpdater: follow path 1, warp 2).
         /// </summary>
         [Fact]
-        public void A_gradient_pattern_or_transform_pick_reaches_its_action_and_its_list_selects_it()
+        public void A_gradient_or_transform_pick_reaches_its_action_and_its_list_selects_it()
         {
             int group = Pick("FillGradationList", "IDC_Dark", 17);
             Assert.Equal(new KeyValuePair<int, bool>(17, group == 0), helper.GetGradientBrushIndex(ParameterType.HSL_PARAMETER_TYPE_GRADIENTFILL));
             Assert.False(helper.GetGradientBrushIndex(ParameterType.HSL_PARAMETER_TYPE_GRADIENTFILL).Value);
-            Pick("FillHatchList", null, 47);
-            Assert.Equal(47, helper.GetHatchBrushIndex());
 
             Assert.Equal(0, Call<int>(NewActor("TextTransformListActor"), "OnGetGroupIndex", "IDC_TextTransformFollowPathList"));
             XmlElement warp = Widgets(PropertyPane.Value, "TextTransformList").Single(n => n.GetAttribute("id") == "IDC_TextTransformWarpList");
