@@ -6,7 +6,8 @@
 // numberings and bullets, and the picture's brightness and contrast (as the values the spins set too);
 // the memo colour and opacity are the document's. A run of the action with a set of no preset (a
 // spin's, a dialog's) leaves the object with none of that kind; the "none" commands take it away. The
-// face and size the Home tab's font and size boxes give the selected object are kept on it the same way.
+// face, size, styles, alignments and line spacing the Home tab's controls and the Font and Para dialogs
+// give the selected object are kept on it the same way, as those dialogs' engine set holds them.
 using System;
 using System.Collections.Generic;
 using TalretecParameterSetModule;
@@ -80,22 +81,47 @@ namespace HslAppModule
     private readonly Dictionary<KeyValuePair<string, int>, Dictionary<int, float>> m_PictureLuminance = new Dictionary<KeyValuePair<string, int>, Dictionary<int, float>>();
     private readonly Dictionary<int, KeyValuePair<int, int>> m_DocumentPresetPicks = new Dictionary<int, KeyValuePair<int, int>>();
 
-    /// <summary>The face and size the font and size boxes gave each object (their actions' sets merged), by its slide's GUID and its index there.</summary>
+    /// <summary>
+    /// What the Home tab's text controls and the Font and Para dialogs gave each object, by its slide's GUID and its index
+    /// there, as those dialogs' engine set holds it (FontParaBaseActor's converter): the char shape at CharShapeItem (face,
+    /// size, styles), the para shape at ParaShapeItem (alignment; line spacing in its line set LineSetItem, at LineSpaceItem)
+    /// and the text box's vertical alignment at VertAlignItem.
+    /// </summary>
     private readonly Dictionary<KeyValuePair<string, int>, TalretecParameterSet> m_TextFonts = new Dictionary<KeyValuePair<string, int>, TalretecParameterSet>();
+    internal const int CharShapeItem = 16385, ParaShapeItem = 16384, LineSetItem = 16390, LineSpaceItem = 16389, VertAlignItem = 16389;
 
     /// <summary>Keeps the face or size of the set (the font or size box's action's, its value at item) on the selected object; false with nothing selected or no value.</summary>
     internal bool KeepTextFont(TalretecParameterSet set, int item)
     {
-      TalretecParameterSet font = set != null && set.ItemExist(item) ? SelectedObjectEntry(m_TextFonts, true) : null;
-      if (font == null)
+      if (set == null || !set.ItemExist(item))
         return false;
-      font.Merge(set);
+      TalretecParameterSet text = new TalretecParameterSet(0);
+      text.SetItemSet(CharShapeItem, set);
+      return KeepText(text);
+    }
+
+    /// <summary>Merges text (the Font and Para dialogs' engine set, or the part of it a Home control sets) into what the selected object keeps; false with nothing selected.</summary>
+    internal bool KeepText(TalretecParameterSet text)
+    {
+      TalretecParameterSet kept = text != null ? SelectedObjectEntry(m_TextFonts, true) : null;
+      if (kept == null)
+        return false;
+      kept.Merge(text);
       m_IsModified = true;
       return true;
     }
 
-    /// <summary>The face and size the selected object keeps: an empty set when it keeps none or nothing is selected.</summary>
-    internal TalretecParameterSet GetTextFont() { return SelectedObjectEntry(m_TextFonts, false) ?? new TalretecParameterSet(0); }
+    /// <summary>The char shape (face, size, styles) the selected object keeps: an empty set when it keeps none or nothing is selected.</summary>
+    internal TalretecParameterSet GetTextFont() { return GetText(CharShapeItem); }
+
+    /// <summary>What the selected object keeps, or the set at the path of items in it: an empty set when it keeps none or nothing is selected.</summary>
+    internal TalretecParameterSet GetText(params int[] path)
+    {
+      TalretecParameterSet text = SelectedObjectEntry(m_TextFonts, false);
+      foreach (int item in path)
+        text = text != null ? text.GetItemSet(item) : null;
+      return text ?? new TalretecParameterSet(0);
+    }
 
     /// <summary>The selected object's entry of store (made when create and missing); null with nothing selected.</summary>
     private T SelectedObjectEntry<T>(Dictionary<KeyValuePair<string, int>, T> store, bool create) where T : new()

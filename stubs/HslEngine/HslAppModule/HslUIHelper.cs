@@ -192,7 +192,8 @@ namespace HslAppModule
     public int GetTextGradientGroupType(bool p0) { return StandInState.Get<int>(this, "TextGradientGroupType", p0); }
     public int GetTextGradientStyle(bool isPen) { return StandInState.Get<int>(this, "TextGradientStyle", isPen); }
     public int GetTextHatchBrushIndex() { return Pick(45722).Value; }
-    public string GetTextLineSpace() { return StandInState.Get<string>(this, "TextLineSpace"); }
+    /// <summary>The line spacing the selected object keeps, as the line spacing box shows it (HslActionManager.GetTextLineSpace); empty for none.</summary>
+    public string GetTextLineSpace() { return Frame != null ? HslActionManager.GetTextLineSpace(Frame) : string.Empty; }
     public System.Collections.Generic.KeyValuePair<int, int> GetTextShadowIndex() { return ItemAndGroup(Pick(45741)); }
     public int GetTextStyleIndex() { return Pick(45762).Value; }
     public int GetTextThicknessIndex() { return Pick(45733).Value; }
@@ -241,17 +242,20 @@ namespace HslAppModule
     public bool? Is3DChartPenEnable() { return StandInState.Get<bool?>(this, "Is3DChartPenEnable"); }
     public bool IsAutoCorrect() { return StandInState.Get<bool>(this, "AutoCorrect"); }
     public bool IsBackgroundRemovalNeedToResizeImage() { return StandInState.Get<bool>(this, "BackgroundRemovalNeedToResizeImage"); }
-    /// <summary>Whether the action's check shows checked: for hide slide, whether the working slide is hidden; for a chart element, whether the selected chart shows it.</summary>
+    /// <summary>Whether the action's check shows checked: for hide slide, whether the working slide is hidden; for a chart element, whether the selected chart shows it; for a style or alignment, whether the selected object keeps it.</summary>
     public bool IsCheckedAction(int p0)
     {
       if (p0 == HslActionManager.ActionHideSlide && Frame != null)
         return Frame.IsSlideHide(Frame.GetSlidePageIndex());
       if (HslFrameProxy.IsChartElementAction(p0) && Frame != null)
         return Frame.IsChartElementChecked(p0);
+      if (Frame != null && HslActionManager.IsTextChecked(Frame, p0).HasValue)
+        return HslActionManager.IsTextChecked(Frame, p0).Value;
       return StandInState.Get<bool>(this, "CheckedAction", p0);
     }
     public bool IsCheckedSegmentEdtPoint(int actionId) { return StandInState.Get<bool>(this, "CheckedSegmentEdtPoint", actionId); }
-    public bool IsCheckedTextVAlignAnchorCenter() { return StandInState.Get<bool>(this, "CheckedTextVAlignAnchorCenter"); }
+    /// <summary>Whether the selected text box's vertical alignment is anchored at the centre (TextAlignVertBaseActor's flag, kept with it).</summary>
+    public bool IsCheckedTextVAlignAnchorCenter() { return Frame != null && Frame.GetText(HslFrameProxy.VertAlignItem).GetInt(HslActionManager.AnchorCenterItem) != 0; }
     public bool IsEmptyShape3DSet() { return StandInState.Get<bool>(this, "EmptyShape3DSet"); }
     public bool IsEnableFillOverlay() { return StandInState.Get<bool>(this, "EnableFillOverlay"); }
     /// <summary>The equation editor (009, MathEditorApp, and the equation engine's galleries) is part of the program: enabled for a document.</summary>
