@@ -20,27 +20,28 @@ namespace HslAppModule
     /// <summary>
     /// The style checks' action (FontStyleBaseActor: the style's own action at FontStyleItem) and each style's item in the
     /// char shape with the value it keeps there when on (0 off), as the Font dialog's converter reads them: bold, italic,
-    /// underline (its first style), text shadow, strikeout (single); the style's check reads it by the style's action.
+    /// underline (its first style), text shadow, strikeout (single), emboss; the style's check reads it by the style's action.
+    /// Another style's action (kumimoji, which the dialogs do not read) runs and keeps nothing.
     /// </summary>
     public const int ActionFontStyle = 33904;
     public const int FontStyleItem = 16401;
     internal static readonly Dictionary<int, KeyValuePair<int, int>> FontStyles = new Dictionary<int, KeyValuePair<int, int>>
     {
       { 33814, new KeyValuePair<int, int>(16385, 1) }, { 33815, new KeyValuePair<int, int>(16386, 1) }, { 33816, new KeyValuePair<int, int>(16388, 2) },
-      { 33817, new KeyValuePair<int, int>(16394, 1) }, { 33818, new KeyValuePair<int, int>(16389, 1) },
+      { 33817, new KeyValuePair<int, int>(16394, 1) }, { 33818, new KeyValuePair<int, int>(16389, 1) }, { 33819, new KeyValuePair<int, int>(16392, 1) },
     };
     /// <summary>
     /// The alignment buttons' actions, the alignment at AlignItem (TextAlignHorzBaseActor: HslDef.TextHAlignment, kept in the
     /// para shape; TextAlignVertBaseActor, set 629: HslDef.TextVAlignment and the anchor centre flag at AnchorCenterItem,
     /// kept as the text box's vertical alignment), and the action each button's check reads with the alignment it shows
-    /// (TextAlignHorzBaseUpdater's, ParaTop's and ParaMiddle's; ParaBottomUpdater reads UserActionID.CmdParaBottomCenter).
+    /// (TextAlignHorzBaseUpdater's, ParaTop's and ParaMiddle's, UserActionID's for the centred buttons, which ParaBottomUpdater reads too; the centred ones check the anchor centre flag as well).
     /// </summary>
     public const int ActionHorzAlign = 33864;
     public const int ActionVertAlign = 33865;
     public const int AlignItem = 16385;
     public const int AnchorCenterItem = 16400;
     internal static readonly Dictionary<int, int> HorzAlignChecks = new Dictionary<int, int> { { 33798, 0 }, { 33799, 1 }, { 33800, 2 }, { 33801, 3 }, { 33802, 4 } };
-    internal static readonly Dictionary<int, int> VertAlignChecks = new Dictionary<int, int> { { 33803, 0 }, { 61441, 1 }, { 33804, 2 } };
+    internal static readonly Dictionary<int, int> VertAlignChecks = new Dictionary<int, int> { { 33803, 0 }, { 61441, 1 }, { 33804, 2 }, { 61444, 0 }, { 61443, 2 } };
     /// <summary>The line spacing box's action (LineSpaceComboActor: the spacing set at LineSpaceSetItem, its mode at LineSpaceModeItem, 0 for a multiple of the line, and at LineSpaceValueItem the multiple times 100 over HslDef.HTEXTEDIT_MINLINEGAP, LineGapMin), kept as the para shape's line spacing.</summary>
     public const int ActionLineSpace = 33806;
     public const int LineSpaceSetItem = 16389;
@@ -60,7 +61,7 @@ namespace HslAppModule
       {
         KeyValuePair<int, int> style;
         if (set == null || !FontStyles.TryGetValue(set.GetInt(FontStyleItem), out style))
-          return false;
+          return set != null;
         TalretecParameterSet font = new TalretecParameterSet(619);
         font.SetInt(style.Key, 5, frame.GetTextFont().GetInt(style.Key) != 0 ? 0 : style.Value);
         return frame.KeepTextFont(font, style.Key);
