@@ -65,6 +65,10 @@ namespace Hword.Tests
         [Fact]
         public void Insert_merge_field_lists_the_attached_columns_and_move_record_shows_the_record_typed()
         {
+            // Both stand on the Mailings tab, and Move Record runs its actor's own action (none in the table).
+            Assert.Equal(-1, Configured("MoveRecord").ActionId);
+            Assert.Equal(new[] { "Button", "Edit" }, new[] { "InsertMergeFieldButton", "MoveRecord" }.Select(name => Frame.Descendants()
+                .Where(e => (string)e.Attribute("id") == "IDC_MailingsToolBox").Elements().Single(e => (string)e.Attribute("command") == name).Name.LocalName));
             HwordFrameProxy frame = Attached();
             HwordMarkerProxy marker = frame.GetDocument().GetMarker();
             Assert.Equal(2u, marker.GetMailMergeRecordCount());
