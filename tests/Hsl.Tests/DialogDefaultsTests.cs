@@ -225,7 +225,8 @@ namespace Hsl.Tests
         /// <summary>
         /// File > Doc info on a deck of six slides, one empty: the table's action gives its defaults through
         /// DocInfoDlgActor's converter (its entries as the actor adds them; the actor asks HslApp first, which does not
-        /// load here), whose pages, words and characters DocInfoDlg_HShow shows, counted again after OK and a slide removed.
+        /// load here), whose pages, words and characters DocInfoDlg_HShow shows, counted again after OK and a slide removed; the subject
+        /// typed stays with the presentation, and a new one opens on none.
         /// </summary>
         [Fact]
         public void Doc_info_opens_on_the_slides_pages_words_and_characters_counted_each_time()
@@ -253,12 +254,18 @@ namespace Hsl.Tests
 
             TalretecParameterSet opened = Open();
             Assert.Equal((6, 13, 75), Counts(opened));
+            opened.SetString((int)DocInfoDlg_HShow.ItemId.IDC_Subject, "Results");
             using (TalretecAction docInfo = HslActionManager.GetInstance().CreateAction(frame.GetMarker(), action))
             {
                 Assert.True(docInfo.Execute(converter.ToEngineSet(opened)));
             }
             Assert.True(HslActionManager.GetInstance().ExecuteAction(frame.GetMarker(), HslActionManager.ActionRemoveSlide));
-            Assert.Equal((5, 11, 58), Counts(Open()));
+            TalretecParameterSet again = Open();
+            Assert.Equal(((5, 11, 58), "Results"), (Counts(again), again.GetString((int)DocInfoDlg_HShow.ItemId.IDC_Subject)));
+            // A new presentation keeps none of it.
+            frame.NewDocument();
+            again = Open();
+            Assert.Equal(((1, 0, 0), ""), (Counts(again), again.GetString((int)DocInfoDlg_HShow.ItemId.IDC_Subject) ?? ""));
         }
 
         /// <summary>

@@ -56,14 +56,17 @@ namespace Hsl.Tests
             }
         }
 
-        /// <summary>Whether the command's check shows checked: the frame's answer for the action its updater asks by (m_ActionID).</summary>
+        /// <summary>Whether the command's check shows checked: the frame's answer for the action its updater asks by (m_ActionID), and for a vertical alignment the anchor centre flag its updater is given (m_IsVertCenter, FormatCommandUpdater.cs:1069).</summary>
         private bool IsChecked(string command)
         {
             object updater = Shared.NewActor(command + "Updater");
-            FieldInfo id = null;
+            FieldInfo id = null, center = null;
             for (Type type = updater.GetType(); id == null; type = type.BaseType)
+            {
                 id = type.GetField("m_ActionID", BindingFlags.Instance | BindingFlags.NonPublic);
-            return proxy.GetUIHelper().IsCheckedAction((int)id.GetValue(updater));
+                center = type.GetField("m_IsVertCenter", BindingFlags.Instance | BindingFlags.NonPublic);
+            }
+            return proxy.GetUIHelper().IsCheckedAction((int)id.GetValue(updater)) && (center == null || (bool)center.GetValue(updater) == proxy.GetUIHelper().IsCheckedTextVAlignAnchorCenter());
         }
 
         /// <summary>LineSpaceComboActor's set for the box's value.</summary>
@@ -121,7 +124,7 @@ namespace Hsl.Tests
         public void The_style_alignment_and_line_spacing_controls_keep_their_values_on_the_selected_text_box()
         {
             proxy.NewDocument();
-            string[] styles = { "Bold", "Italic", "Underline", "StrikeOut", "TextShadow" }, aligns = { "ParaLeft", "ParaCenter", "ParaRight", "ParaBoth", "ParaDistribution", "ParaTop", "ParaMiddle", "ParaBottom" };
+            string[] styles = { "Bold", "Italic", "Underline", "StrikeOut", "TextShadow", "TextEmboss" }, aligns = { "ParaLeft", "ParaCenter", "ParaRight", "ParaBoth", "ParaDistribution", "ParaTop", "ParaMiddle", "ParaBottom" };
             Assert.False(RunActor("Bold"));
             Assert.True(Run(Shared.Table["InsertTextBox"], null));
             Assert.True(styles.Concat(new[] { "Italic", "ParaCenter", "ParaRight" }).All(RunActor));
@@ -129,7 +132,7 @@ namespace Hsl.Tests
             bottom.SetInt(16385, 5, (int)Hsl.Define.HslDef.TextVAlignment.TextAlignBottom);
             bottom.SetInt(16400, 5, 0);
             Assert.True(Run(Shared.Table["ParaBottom"], bottom) && Run(Shared.Table["LineSpaceCombo"], LineSpace(1.5)));
-            Assert.Equal(new[] { true, false, true, true, true }, styles.Select(IsChecked));
+            Assert.Equal(new[] { true, false, true, true, true, true }, styles.Select(IsChecked));
             Assert.Equal(new[] { false, false, true, false, false, false, false, true }, aligns.Select(IsChecked));
             Assert.Equal("1.5", proxy.GetUIHelper().GetTextLineSpace());
 
@@ -168,7 +171,7 @@ namespace Hsl.Tests
                 dialogSet.SetInt(item, 5, value);
             Assert.True(Run(Shared.Table["ParaDlg"], ((IParameterSetConverter)Activator.CreateInstance(converter, 0, 638)).ToEngineSet(dialogSet)));
             Assert.Equal(("Verdana", 24f, "2", true), (helper.GetCurrentFontFaceName(), LogicalToPt(helper.GetValue(Shared.Table["FontSizeCombo"]).Value, 914400), helper.GetTextLineSpace(), helper.IsCheckedTextVAlignAnchorCenter()));
-            Assert.Equal(new[] { false, true, false, true, true }, new[] { "Bold", "Italic", "ParaRight", "ParaBoth", "ParaMiddle" }.Select(IsChecked));
+            Assert.Equal(new[] { false, true, false, true, false, true }, new[] { "Bold", "Italic", "ParaRight", "ParaBoth", "ParaMiddle", "ParaMiddleCenter" }.Select(IsChecked));
         }
 
         /// <summary>

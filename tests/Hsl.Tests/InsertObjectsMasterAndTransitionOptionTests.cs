@@ -168,8 +168,9 @@ namespace Hsl.Tests
         {
             Assert.False(HslActionManager.GetInstance().HasParam(Table["ViewSlideMaster"]));
             Assert.True(HslActionManager.GetInstance().ExecuteAction(proxy.GetMarker(), Table["ViewSlideMaster"]));
-            Assert.Equal(new object[] { Hsl.Layout.HslLayoutManager.LAYOUT_MASTER, true }, site.Last("InitLayout"));
-            Assert.Equal(Hsl.Layout.HslLayoutManager.LAYOUT_MASTER, site.Last("SetActiveLayout")[0]);
+            object master = Calls(Program.GetType("Hsl.Updater.View.ViewSlideMasterUpdater", true)).Single(c => c.method == "IsChecked").value;
+            Assert.Equal(new[] { master, true }, site.Last("InitLayout"));
+            Assert.Equal(master, site.Last("SetActiveLayout")[0]);
             var tree = new HslViewProxy(proxy.GetMarker(), (int)HslDocProperty.ActiveViewType.VIEW_THUMBNAIL, null);
             Assert.Equal(1, tree.GetSlideMasterCount());
             Assert.Equal(proxy.GetSlideLayoutNames(0).Count, tree.GetSlideLayoutCount(tree.GetSlideMasterGUID(0)));

@@ -316,7 +316,7 @@ namespace HslAppModule
     /// <summary>
     /// A new action: the handled actions run on the marker's frame (and fail without a document,
     /// but new and open); any other action keeps the last set it ran with (a run without a set
-    /// changes nothing) and hands it back over its dialog defaults (HslActionDefaults.cs), a preset
+    /// changes nothing; the document information's, per document) and hands it back over its dialog defaults (HslActionDefaults.cs), a preset
     /// list's pick kept on the selected object too (KeepPresetPick).
     /// </summary>
     public TalretecAction CreateAction(HslMarker marker, int actionID)
@@ -332,7 +332,7 @@ namespace HslAppModule
           getDefault = set => set != null && frame != null && frame.IsAttached && defaults(frame, set);
         return new TalretecAction(actionID, 0, set => (isWithoutDocument || frame != null && frame.IsAttached) && handler(frame, set), getDefault);
       }
-      TalretecAction kept = new TalretecAction(actionID, 0);
+      TalretecAction kept = new TalretecAction(actionID, 0, actionID == ActionDocInfo && frame != null ? frame.Document : null);
       return new TalretecAction(actionID, 0, set => set == null || kept.Execute(set) && KeepPresetPick(frame, actionID, set), set => set != null && GetDialogDefault(frame, actionID, set) && kept.GetDefault(set) && FillStatistics(frame, actionID, set));
     }
 

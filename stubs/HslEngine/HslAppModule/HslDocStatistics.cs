@@ -1,7 +1,8 @@
 // Stand-in for the engine's document statistics (File > Doc info): the pages, words and characters
 // of the presentation, counted from the text the stand-in keeps for its slides (their XML, the text
 // put into their text boxes among it) each time the document information's defaults are asked for,
-// over what the action kept from its last run.
+// over what the action kept from its last run on the same document (a new or opened presentation
+// starts with none).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +15,9 @@ namespace HslAppModule
   {
     /// <summary>The document information's statistics items (DocInfoDlgActor's engine items): pages, words, characters.</summary>
     internal const int StatisticsPages = 28688, StatisticsWords = 28689, StatisticsCharacters = 28690;
+
+    /// <summary>The document the frame holds, new each time one is made or opened: what the document information keeps belongs to it.</summary>
+    internal object Document { get; private set; }
 
     /// <summary>
     /// Writes the presentation's statistics into the document information's set: its slides as

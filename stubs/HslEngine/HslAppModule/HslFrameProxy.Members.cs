@@ -458,6 +458,7 @@ namespace HslAppModule
     private void AttachNew()
     {
       m_IsAttached = true;
+      Document = new object();
       m_IsModified = false;
       m_IsReadOnly = false;
       m_DocumentPath = string.Empty;
