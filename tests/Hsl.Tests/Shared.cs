@@ -96,18 +96,10 @@ namespace Hsl.Tests
         /// <summary>The command table (HslApp, which it fills, is WPF): each name's last call of Set in HslCommandManager's IL.</summary>
         internal static readonly Lazy<Dictionary<string, (int action, int set, string dialog, int flag)>> Entries = new Lazy<Dictionary<string, (int, int, string, int)>>(() =>
         {
-            MethodInfo set = Program.GetType("Hsl.HslCommandManager", true).GetMethod("Set", BindingFlags.NonPublic | BindingFlags.Static);
             var table = new Dictionary<string, (int, int, string, int)>();
-            foreach (var (md, il) in Bodies(set.DeclaringType))
+            foreach (object[] a in Arguments(Program.GetType("Hsl.HslCommandManager", true), "Set", 7))
             {
-                for (int i = 7; i < il.Count; i++)
-                {
-                    if (il[i].op == OpCodes.Call && il[i].x == set.MetadataToken)
-                    {
-                        object[] a = il.Skip(i - 7).Take(7).Select(c => Constant(md, c)).ToArray();
-                        table[(string)a[0]] = ((int)a[1], (int)a[2], (string)a[3], (int)a[4]);
-                    }
-                }
+                table[(string)a[0]] = ((int)a[1], (int)a[2], (string)a[3], (int)a[4]);
             }
             return table;
         });

@@ -62,9 +62,7 @@ namespace HslAppModule
         KeyValuePair<int, int> style;
         if (set == null || !FontStyles.TryGetValue(set.GetInt(FontStyleItem), out style))
           return set != null;
-        TalretecParameterSet font = new TalretecParameterSet(619);
-        font.SetInt(style.Key, 5, frame.GetTextFont().GetInt(style.Key) != 0 ? 0 : style.Value);
-        return frame.KeepTextFont(font, style.Key);
+        return frame.KeepText(Items(HslFrameProxy.CharShapeItem, Items(style.Key, frame.GetTextFont().GetInt(style.Key) != 0 ? 0 : style.Value)));
       };
       m_Handlers[ActionHorzAlign] = (frame, set) => set != null && set.ItemExist(AlignItem) && HorzAlignChecks.ContainsValue(set.GetInt(AlignItem))
         && frame.KeepText(Items(HslFrameProxy.ParaShapeItem, Items(AlignItem, set.GetInt(AlignItem))));

@@ -6,7 +6,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Xml.Linq;
 using TalretecParameterSetModule;
 
 namespace HslAppModule
@@ -26,9 +25,7 @@ namespace HslAppModule
     /// </summary>
     internal void FillStatistics(TalretecParameterSet set)
     {
-      XNamespace a = "http://schemas.openxmlformats.org/drawingml/2006/main";
-      List<string> paragraphs = m_Pages.Where(m_SlideXml.ContainsKey).SelectMany(guid => m_SlideXml[guid].Descendants(a + "p"))
-        .Select(para => string.Concat(para.Descendants(a + "t").Select(t => t.Value))).ToList();
+      List<string> paragraphs = m_Pages.Where(m_SlideXml.ContainsKey).SelectMany(guid => ParagraphTexts(m_SlideXml[guid])).ToList();
       set.SetUInt(StatisticsPages, (int)TalretecTypeEnum.UInt, GetSlidePageCount());
       set.SetUInt(StatisticsWords, (int)TalretecTypeEnum.UInt, paragraphs.Sum(p => p.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).Length));
       set.SetUInt(StatisticsCharacters, (int)TalretecTypeEnum.UInt, paragraphs.Sum(p => p.Length));

@@ -95,10 +95,16 @@ namespace HslAppModule
       XElement slide;
       if (guid == null)
         return string.Empty;
-      XNamespace p = "http://schemas.openxmlformats.org/presentationml/2006/main", a = "http://schemas.openxmlformats.org/drawingml/2006/main";
+      XNamespace p = "http://schemas.openxmlformats.org/presentationml/2006/main";
       XElement shape = m_SlideXml.TryGetValue(guid, out slide) ? slide.Descendants(p + "sp").FirstOrDefault(sp => sp.Descendants(p + "ph").Any(ph => (string)ph.Attribute("type") == "title" || (string)ph.Attribute("type") == "ctrTitle")) : null;
-      string title = shape == null ? string.Empty : string.Join(" ", shape.Descendants(a + "p").Select(para => string.Concat(para.Descendants(a + "t").Select(t => t.Value)).Trim()).Where(text => text.Length > 0));
+      string title = shape == null ? string.Empty : string.Join(" ", ParagraphTexts(shape).Select(text => text.Trim()).Where(text => text.Length > 0));
       return title.Length > 0 || isForceUseTitle ? title : "Slide " + (pageIndex + 1);
+    }
+    /// <summary>The text of each paragraph (a:p) in the element, its runs (a:t) joined.</summary>
+    private static IEnumerable<string> ParagraphTexts(XElement element)
+    {
+      XNamespace a = "http://schemas.openxmlformats.org/drawingml/2006/main";
+      return element.Descendants(a + "p").Select(para => string.Concat(para.Descendants(a + "t").Select(t => t.Value)));
     }
     /// <summary>Slide size in points: the package's p:sldSz (EMU / 12700), 960 x 540 (16:9) for a new document.</summary>
     public void GetSlideSize(ref float width, ref float height) { width = m_SlideWidth; height = m_SlideHeight; }

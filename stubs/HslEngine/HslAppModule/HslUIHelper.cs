@@ -249,9 +249,8 @@ namespace HslAppModule
         return Frame.IsSlideHide(Frame.GetSlidePageIndex());
       if (HslFrameProxy.IsChartElementAction(p0) && Frame != null)
         return Frame.IsChartElementChecked(p0);
-      if (Frame != null && HslActionManager.IsTextChecked(Frame, p0).HasValue)
-        return HslActionManager.IsTextChecked(Frame, p0).Value;
-      return StandInState.Get<bool>(this, "CheckedAction", p0);
+      bool? isTextChecked = Frame != null ? HslActionManager.IsTextChecked(Frame, p0) : null;
+      return isTextChecked ?? StandInState.Get<bool>(this, "CheckedAction", p0);
     }
     public bool IsCheckedSegmentEdtPoint(int actionId) { return StandInState.Get<bool>(this, "CheckedSegmentEdtPoint", actionId); }
     /// <summary>Whether the selected text box's vertical alignment is anchored at the centre (TextAlignVertBaseActor's flag, kept with it).</summary>
