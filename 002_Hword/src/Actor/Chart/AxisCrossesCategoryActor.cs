@@ -37,7 +37,7 @@ namespace Hword.Actor.Chart
                 position = 1;
             }
 
-            TalretecParameterSet drawingSet = new TalretecParameterSet(0xA007);   
+            TalretecParameterSet drawingSet = new TalretecParameterSet(0xA001);   
             drawingSet.SetUInt(0xA009, 9, position);
             top3Set.SetItemSet(0xA001, drawingSet);
             chartSet.SetItemSet(0xA007, top3Set);
