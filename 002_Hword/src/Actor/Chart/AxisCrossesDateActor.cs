@@ -38,7 +38,7 @@ namespace Hword.Actor.Chart
                 position = 1;
             }
 
-            TalretecParameterSet drawingSet = new TalretecParameterSet(0xA008);
+            TalretecParameterSet drawingSet = new TalretecParameterSet(0xA001);
             drawingSet.SetUInt(0xA009, 9, position);
             dateSet.SetItemSet(0xA001, drawingSet);
             chartSet.SetItemSet(0xA008, dateSet);
