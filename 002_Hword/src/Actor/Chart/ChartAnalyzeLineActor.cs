@@ -192,7 +192,7 @@ namespace Hword.Actor.Chart
                 isLineSelected = true;
             }
 
-            bool bRet = false;
+            bool bRet = isLineSelected && isOptionActor;
             sTrendline.SetUInt(512, 9, isOptionActor ? 1 : 0);
             // Only non-pie, non-line charts with more than one series ask which series to use.
             if (!(isPieSelected || isLineSelected) && pHwordUIHelper.GetChartSeriesCount() > 1)
@@ -234,7 +234,7 @@ namespace Hword.Actor.Chart
                 }
             }
 
-            // The pane only opens after a successful add.
+            // The pane opens after a successful add, or for the option actor when a line form is selected.
             if (bRet)
             {
                 ShowWorkspace(true);
