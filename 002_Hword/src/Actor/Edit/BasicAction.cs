@@ -102,13 +102,13 @@ namespace Hword.Actor.Edit
                         kanja.SetString(i, hanjaList[i]);
                     }
 
-                    // The set is replaced only when the factory returns a dialog. A null dialog is
-                    // dereferenced on the next line.
+                    // A null dialog ends the loop, so the session is still closed below.
                     ParameterSetDlg pDlg = dlgFactory.Create("ConvertKoreanSubDlg");
-                    if (pDlg != null)
+                    if (pDlg == null)
                     {
-                        pDlg.Set = new TalretecParameterSet(13);
+                        break;
                     }
+                    pDlg.Set = new TalretecParameterSet(13);
 
                     pDlg.Set.SetItemArray(Convert.ToInt32(ConvertKoreanItem.IConvertKoreanSetArrayKanja), kanja);
                     pDlg.Set.SetString(Convert.ToInt32(ConvertKoreanItem.IConvertKoreanSetStringIDlgCurHangul), hangul);
@@ -223,8 +223,8 @@ namespace Hword.Actor.Edit
                 else if (isMultiSingle == true)
                     firstHangul = firstHangul.Substring(0, 1);
                 ParameterSetDlg pDlg = null;
-                // Jamo have no Hanja, so they go to the special character dialog. Here a null
-                // dialog is not checked before Set is assigned.
+                // Jamo have no Hanja, so they go to the special character dialog. A null dialog
+                // ends the loop in either branch.
                 bool isCurrentHangulJamo = markerProxy.IsCurrentHangulJamo();
                 if (!isCurrentHangulJamo)
                 {
@@ -248,6 +248,10 @@ namespace Hword.Actor.Edit
                 else
                 {
                     pDlg = dlgFactory.Create("ConvertSpecialCharacterDlg");
+                    if (pDlg == null)
+                    {
+                        break;
+                    }
                     TalretecParameterSet pSSet = new TalretecParameterSet(0);
                     pSSet.SetString(0, firstHangul);
                     pDlg.Set = pSSet;
