@@ -40,8 +40,8 @@ namespace Hword.Actor.Edit
 		/// <returns>초기화 성공 여부</returns>
 		protected override bool OnInit(HwordCommand command)
 		{
-			// 원래의 OnInit 호출
-			bool result = base.OnInit(command);
+			// 초기화 결과
+			bool result = true;
 
 			// Modeless Dialog에 이미 로드된 Dialog인지 확인
 			Talretec.Controls.Views.Dialog dlg = HwordApp.ControlEngine.DlgManager.GetModeless(command.DlgName);
