@@ -847,7 +847,7 @@ namespace Hword.Actor.Format
                 parasetPar.SetInt( 513, 4, borderFillTd );              // byBorderFillSetID
 
                 int borderFill = dlgSet.GetInt( 3 );
-                engineSet.SetInt( 514, 5, borderFill );                 // byVertAlign
+                parasetPar.SetInt( 514, 5, borderFill );                // byVertAlign
                 
                 TalretecParameterSet borderPar = new TalretecParameterSet( 75 );
                 borderFill = dlgSet.GetInt( 7 );
@@ -994,12 +994,11 @@ namespace Hword.Actor.Format
                     TalretecParameterSet border = new TalretecParameterSet( 74 );
                     double offset = 0;
 
-                    // This writes to the paragraph array m_borderLineStyle, not the page one, so
-                    // the page style sent on the next line stays unchanged.
+                    // Styles 0 and 196 are both sent as 0 in the page array.
                     if( 0 == m_pageBorderLineStyle[ i ] ||
                         196 == m_pageBorderLineStyle[ i ] )
                     {
-                        m_borderLineStyle[ i ] = 0;
+                        m_pageBorderLineStyle[ i ] = 0;
                     }
 
                     border.SetInt( 512, 4, m_pageBorderLineStyle[ i ] );
@@ -1129,14 +1128,14 @@ namespace Hword.Actor.Format
                 type1 = dlgSet.GetInt( 61 );
                 shadowPar.SetInt( 513, 5, type1 );
 
-                // The shadow set is attached before item 517 is written, so the engine copy
-                // includes 517 only if SetItemSet keeps a reference rather than a copy.
-                engineSet.SetItemSet( 514, shadowPar );
+                // The shadow set is attached after item 517 is written, so the engine copy
+                // includes 517.
                 if( dlgSet.ItemExist( 62 ) )
                 {
                     type1 = dlgSet.GetInt( 62 );
                     shadowPar.SetInt( 517, 5, type1 );
                 }
+                engineSet.SetItemSet( 514, shadowPar );
 
                 shadowPar.Dispose();
                 shadowPar = null;
