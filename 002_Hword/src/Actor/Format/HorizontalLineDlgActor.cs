@@ -69,7 +69,7 @@ namespace Hword.Actor.Format
 					int v_sizeRatio = -1;
 					v_sizeRatio = engineSet.GetInt(513);
 
-					dlgSet.SetInt(2, 2, v_sizeRatio);
+					dlgSet.SetInt(2, 2, v_sizeRatio == 0 ? 1 : 0);
 				}
 
 				// Height
