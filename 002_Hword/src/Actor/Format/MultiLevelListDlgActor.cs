@@ -196,6 +196,7 @@ namespace Hword.Actor.Format
                     // Vertical positions use the same increment as horizontal ones, not a separate
                     // one.
                     outputSet.SetInt(518, 5, (int)valOut);
+                    lvArray.SetItemSet(i, outputSet);
                     
                 }
 
@@ -246,9 +247,10 @@ namespace Hword.Actor.Format
                 TalretecParameterSet fontDlgOutputSet = Hword.Util.HwordParameterSetUtil.ShowDialog(hwordCommand, fontDlgInputSet);
                 if (fontDlgOutputSet != null)
                 {
-                    // The chosen font is written into the level set fetched from the array;
-                    // SetParameterItemSet, by contrast, writes its level back with SetItemSet.
+                    // The chosen font is written into the level set fetched from the array,
+                    // which is then written back with SetItemSet, as in SetParameterItemSet.
                     outputSet.SetItemSet(513, fontDlgOutputSet);
+                    lvArray.SetItemSet(level, outputSet);
                     fontDlgOutputSet.Dispose();
                     fontDlgOutputSet = null;
                     return true;
