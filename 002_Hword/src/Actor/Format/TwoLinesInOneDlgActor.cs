@@ -72,13 +72,13 @@ namespace Hword.Actor.Format
                 // This write is always overwritten below; items 1 and 2 together encode engine
                 // item 513.
                 result.SetInt(2, 5, value2);
-                // Engine values 1 to 4 mark the option as on and become list indexes 0 to 3, e.g.
-                // engine 3 gives dialog item 2 = 2; anything else, including a missing item, turns
+                // Engine values 2 to 5 mark the option as on and become list indexes 0 to 3, e.g.
+                // engine 3 gives dialog item 2 = 1; anything else, including a missing item, turns
                 // it off with index 0.
-                if((value2 >= 1) && (value2 <= 4))
+                if((value2 >= 2) && (value2 <= 5))
                 {
                     result.SetInt(1, 5, 1);
-                    result.SetInt(2, 5, value2 - 1);
+                    result.SetInt(2, 5, value2 - 2);
                 }
                 else
                 {
