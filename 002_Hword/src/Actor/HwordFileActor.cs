@@ -360,6 +360,7 @@ namespace Hword.Actor
                 // The temporary file gets DOCX content despite its .hwp name. The external
                 // converter then turns it into the real target at savePath.
                 saveSucceed = doc.Save(sSrcFileName, "DOCX", (uint)saveWhere);
+                bool converterFailed = false;
                 if (saveSucceed)
                 {
                     string strFilePath = PathManager.ExeDir + "HwpConverter.exe";
@@ -382,18 +383,21 @@ namespace Hword.Actor
                         exitCode = 4;
                     }
                     // Exit codes 0, 2 and 4 show the save-failed message, and 5 shows the
-                    // open-document overwrite message. saveSucceed still reflects only the
-                    // temporary DOCX save, so the success path below runs whatever code the
-                    // converter returned.
+                    // open-document overwrite message. Each of these codes marks the save as
+                    // failed, and the method returns once the temporary file is removed.
                     if (exitCode == 0 || exitCode == 4 || (exitCode == 2))
                     {
                         HwordApp.Framework.WarningMessageUsingKey("IDS_DOC_SAVE_FAIL_MESSAGE");
+                        saveSucceed = false;
+                        converterFailed = true;
                     }
                     else if (exitCode == 5)
                     {
                         StringBuilder strMessage = new StringBuilder();
                         strMessage.AppendFormat(HwordApp.StringManager.GetFormatString("IDS_ERR_OVERWRITE_OPENDOC"), savePath);
                         HwordApp.Framework.WarningMessage(strMessage.ToString());
+                        saveSucceed = false;
+                        converterFailed = true;
                     }
                 }
                 // This runs even when the temporary save failed. File.Delete does not throw for a
@@ -401,6 +405,8 @@ namespace Hword.Actor
                 activeFrame.OnDocumentSaved(doc);
 
                 System.IO.File.Delete(strTmpFileName);
+                if (converterFailed)
+                    return false;
             }
             else if ((saveWhere & SaveAttr.HTML_SAVE_RICH_WEB_PAGE) != 0)
             {
@@ -613,6 +619,7 @@ namespace Hword.Actor
                 string strTmpFileName = strSrcFileName;
 
                 saveSucceed = doc.Save(strSrcFileName, "DOCX", SaveSaveAs);
+                bool converterFailed = false;
                 if (saveSucceed)
                 {
                     string strFilePath = PathManager.ExeDir + "HwpConverter.exe";
@@ -635,16 +642,22 @@ namespace Hword.Actor
                     if (exitCode == 0 || exitCode == 4 || (exitCode == 2))
                     {
                         HwordApp.Framework.WarningMessageUsingKey("IDS_DOC_SAVE_FAIL_MESSAGE");
+                        saveSucceed = false;
+                        converterFailed = true;
                     }
                     else if (exitCode == 5)
                     {
                         StringBuilder strMessage = new StringBuilder();
                         strMessage.AppendFormat(HwordApp.StringManager.GetFormatString("IDS_ERR_OVERWRITE_OPENDOC"), strSaveFile);
                         HwordApp.Framework.WarningMessage(strMessage.ToString());
+                        saveSucceed = false;
+                        converterFailed = true;
                     }
                 }
                 activeFrame.OnDocumentSaved(doc);
                 System.IO.File.Delete(strTmpFileName);
+                if (converterFailed)
+                    return false;
             }
             else
             {
@@ -888,6 +901,7 @@ namespace Hword.Actor
                 string strTmpFileName = strSrcFileName;
 
                 saveSucceed = doc.Save(strSrcFileName, "DOCX", SaveSaveAs);
+                bool converterFailed = false;
                 if (saveSucceed)
                 {
                     string strFilePath = PathManager.ExeDir + "HwpConverter.exe";
@@ -909,16 +923,22 @@ namespace Hword.Actor
                     if (exitCode == 0 || exitCode == 4 || (exitCode == 2))
                     {
                         HwordApp.Framework.WarningMessageUsingKey("IDS_DOC_SAVE_FAIL_MESSAGE");
+                        saveSucceed = false;
+                        converterFailed = true;
                     }
                     else if (exitCode == 5)
                     {
                         StringBuilder strMessage = new StringBuilder();
                         strMessage.AppendFormat(HwordApp.StringManager.GetFormatString("IDS_ERR_OVERWRITE_OPENDOC"), strSaveFile);
                         HwordApp.Framework.WarningMessage(strMessage.ToString());
+                        saveSucceed = false;
+                        converterFailed = true;
                     }
                 }
                 activeFrame.OnDocumentSaved(doc);
                 System.IO.File.Delete(strTmpFileName);
+                if (converterFailed)
+                    return false;
             }
             else if ((SaveSaveAs & 0x0400) != 0)
             {
