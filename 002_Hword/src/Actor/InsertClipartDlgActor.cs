@@ -201,7 +201,7 @@ namespace Hword.Actor
                 int userItemCount = 0;
                 // A negative user count is clamped to 0 so that the index split below stays valid.
                 userItemCount = Math.Max(this.clipartManager.GetItemIdCount(this.Dlg.UserSectionName), 0);
-                int sysItemCount = this.clipartManager.GetItemIdCount(this.Dlg.SysSectionName);
+                int sysItemCount = Math.Max(this.clipartManager.GetItemIdCount(this.Dlg.SysSectionName), 0);
 
                 // One index walks user items, then system items. For example, with 3 user items
                 // and 4 system items, i = 5 reads system index 2.
@@ -317,6 +317,7 @@ namespace Hword.Actor
                 HwordMarkerProxy marker = frame.Marker;
                 SelectionType selType = marker.GetSelectionType();
                 HwordUIHelper uiHelper = frame.FrameProxy.GetUIHelper();
+                int actionId = this.cuurentActionID;
                 // Action 55567 with a picture selected fills the picture with the clip art instead
                 // of inserting it, by switching to action 55121 with an image brush set.
                 if (cuurentActionID == 55567 && selType == SelectionType.sel_Picture
@@ -331,12 +332,11 @@ namespace Hword.Actor
                     if (engineSet == null)
                         return;
 
-                    // This changes the stored action for the rest of the site's life, so later
-                    // inserts also use 55121.
-                    this.cuurentActionID = 55121;
+                    // This changes the action for this insert only.
+                    actionId = 55121;
                 }
 
-                frame.ExecuteSetAction(this.cuurentActionID, engineSet);
+                frame.ExecuteSetAction(actionId, engineSet);
 
                 ((Talretec.Controls.Framework)HwordApp.Framework).Toast(HwordApp.StringManager.GetString("IDS_T_InsertClipart", false));
 
