@@ -134,12 +134,12 @@ namespace Hword.Actor
             TalretecParameterSetModule.TalretecParameterSet paramSet = new TalretecParameterSetModule.TalretecParameterSet(setId);
             TalretecParameterSetModule.TalretecParameterSet imgParamSet = new TalretecParameterSetModule.TalretecParameterSet(29);
             action.GetDefault(paramSet);
-            // The image set is attached to paramSet, but only imgParamSet is passed to Execute.
+            // The image set is attached to paramSet, which is passed to Execute.
             paramSet.SetItemSet(29, imgParamSet);
             imgParamSet.SetString(512, tempFile);
             imgParamSet.SetFloat(513, 10, (float)image.Width);
             imgParamSet.SetFloat(514, 10, (float)image.Height);
-            bool result = action.Execute(imgParamSet);
+            bool result = action.Execute(paramSet);
             // On failure the temporary file is not removed; it is deleted only after a successful
             // insert.
             if (!result)
