@@ -130,6 +130,8 @@ namespace Hword.Actor.MailMerge
 
 			// Strips any existing ORDER BY, so repeated sorts replace the order instead of
 			// stacking clauses.
+			if (m_query == null)
+				return;
 			String strCMD = m_query;
 			int pos = m_query.IndexOf("ORDER BY");
 			if (pos != -1)
