@@ -368,7 +368,7 @@ namespace Hword.Actor
                         // Split gives the folder id at index 1 and the rest is the file id.
                         int length = NetfficeUtil.GetNetfficeDriveRootItem().GetUrlPath().Length;
                         string folderid = data.PathName.Remove(0, length).Split('/')[1];
-                        string fileid = data.PathName.Remove(0, length + folderid.Length + 1);
+                        string fileid = data.PathName.Remove(0, length + folderid.Length + 2);
 
                         if (NetfficeUtil.FileExists(folderid, fileid) == 1)
                         {
