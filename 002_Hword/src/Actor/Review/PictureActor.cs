@@ -32,9 +32,8 @@ namespace Hword.Actor.Review
             }
 
             HwordFileDialogManager.HwordFileDialogInfo fileDialogInfo = null;
-            // When the dialog returns true with no info, the method stops. If it returns false,
-            // fileDialogInfo is still used below and is not checked for null.
-            if ((HwordFileDialogManager.Instance.OnPopupDialog(HwordFileDialogManager.Type.ChangeImage, "", "", false, out fileDialogInfo, frame.GetWindowHandle())) && (fileDialogInfo == null))
+            // When the dialog returns false or returns no info, the method stops.
+            if (!(HwordFileDialogManager.Instance.OnPopupDialog(HwordFileDialogManager.Type.ChangeImage, "", "", false, out fileDialogInfo, frame.GetWindowHandle())) || (fileDialogInfo == null))
                 return 0;
 
             if (fileDialogInfo.FileNames == null || fileDialogInfo.FileNames.Length == 0)
