@@ -125,7 +125,7 @@ namespace Hword.Actor.Shape
 	            { (int)talretecColor.gradationDirection.talretecGradationDirectionLeftTop,3},
 	            { (int)talretecColor.gradationDirection.talretecGradationDirectionLeftTop,5},
 	            { (int)talretecColor.gradationDirection.talretecGradationDirectionRightTop,4},
-	            { (int)talretecColor.gradationDirection.talretecGradationDirectionRightBottom,4}};
+	            { (int)talretecColor.gradationDirection.talretecGradationDirectionLeftBottom,4}};
 
             // A permutation of 0 to 17: every map row appears exactly once.
             gradationDirectionUIIndex = new int[] {
