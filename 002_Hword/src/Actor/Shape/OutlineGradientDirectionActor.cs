@@ -26,8 +26,9 @@ namespace Hword.Actor.Shape
       var uiHelper = activeFrame.FrameProxy.GetUIHelper();
       if (null == uiHelper) return false;
 
-      // The selected index is used unchecked to index the tables; -1 would throw.
+      // The selected index is used to index the tables; -1 means no entry is picked.
       var index = sender.SelectedIndex;
+      if (index < 0) return false;
       bool isSucceed = false;
 
       if (selType == SelectionType.SelectionTypeChart) // 차트
