@@ -69,11 +69,13 @@ namespace Hword.Actor.Shape
             bool bRet = false;
             bRet = HwordFrameWidgetEventHandleHelper.OnGroupItemSelected(frame.FrameProxy, (int)ActionType.SetActionShapeFormat, Index, listIndex);
             // Group 7 is the action-button gallery. After the shape is changed, the actor manager
-            // is run again, and its result replaces the result of the shape change.
+            // runs the SetActionDlg command where the program has one, and its result replaces the
+            // result of the shape change.
             if (Index == 7)//执行按钮对话框
             {
                 Talretec.Controls.Command command = HwordApp.CommandManager.GetCommand("SetActionDlg");
-                bRet = HwordApp.ActorManager.Run(args.Sender, null);
+                if (command != null)
+                    bRet = HwordApp.ActorManager.Run(command);
             }
             return bRet;
         }
@@ -274,8 +276,8 @@ namespace Hword.Actor.Shape
 
         /// <summary>
         /// The same gradient pick goes to a different engine action depending on the selection
-        /// type. A shape selection gets the picture-fill gradient action id, and everything else
-        /// gets the shape-fill one.
+        /// type. A shape selection gets the shape-fill gradient action id, and everything else
+        /// gets the picture-fill one.
         /// </summary>
         protected override int OnGetActionId(int groupIndex, int itemIndex)
         {
@@ -284,9 +286,9 @@ namespace Hword.Actor.Shape
             var type = MarkerProxy.GetSelectionType();
             int ActionId = 0;
             if (type == SelectionType.SelectionIsShape)
-                ActionId = (int)HwordActionId.SetPictureFillGradationType;
-            else
                 ActionId = (int)HwordActionId.SetActionShapeFillGradationType;
+            else
+                ActionId = (int)HwordActionId.SetPictureFillGradationType;
             return ActionId;
         }
     }
@@ -563,6 +565,10 @@ namespace Hword.Actor.Shape
             if (info == null)
             {
                 TalretecParameterSetModule.TalretecParameterSet backColorSet = uiHelper.GetParameterSet(ParameterType.Fill, -1, -1);
+                if (backColorSet == null)
+                {
+                    return null;
+                }
                 info = Talretec.Office.Util.ParameterSetUtil.ToColorInfo(backColorSet);
                 backColorSet.Dispose();
                 backColorSet = null;
@@ -722,6 +728,10 @@ namespace Hword.Actor.Shape
                 return null;
             }
             TalretecParameterSetModule.TalretecParameterSet lineSet = uiHelper.GetParameterSet(ParameterType.Line, -1, -1);
+            if (lineSet == null)
+            {
+                return null;
+            }
             ColorInfo info = Talretec.Office.Util.ParameterSetUtil.ToColorInfo(lineSet);
             lineSet.Dispose();
             lineSet = null;
