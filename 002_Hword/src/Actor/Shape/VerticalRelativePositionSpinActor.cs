@@ -19,7 +19,7 @@ namespace Hword.Actor.Shape
             TalretecParameterSet parameter = new TalretecParameterSet(34);
 
             // The control shows a percentage and the engine takes a fraction, so 50 becomes 0.5.
-            parameter.SetFloat(518, 10, (float)value / 100);
+            parameter.SetFloat(518, 10, double.IsNaN(value) ? 0f : (float)value / 100);
             return parameter;
         }
         #endregion
