@@ -368,6 +368,11 @@ namespace Hword.Actor.Table
                     int value = dlgSet.GetInt(43);
                     engineSet.SetInt(558, 5, value + 1);
                 }
+                if (dlgSet.ItemExist(44))
+                {
+                    int value = dlgSet.GetInt(44);
+                    engineSet.SetInt(559, 5, value);
+                }
                 if (dlgSet.ItemExist(45))
                 {
                     float value = dlgSet.GetFloat(45);
