@@ -56,16 +56,16 @@ namespace Hword.Actor.View
 
 
             int opt = frame.Document.GetPrintOption();
-            // A checked box clears the bits and an unchecked box sets them. Adding or subtracting
-            // only happens when all of option's bits are set, or none are. With some bits set, as
-            // with a partly set INVISIBLE_MEMO, adding the full value would carry into other bits.
+            // A checked box clears the bits and an unchecked box sets them. Subtracting only
+            // happens when all of option's bits are set; otherwise the bits are set with OR, so
+            // a partly set INVISIBLE_MEMO does not carry into other bits.
             if ((opt & option) == option)
             {
                 opt -= (check.IsChecked == true ? option : 0);
             }
             else
             {
-                opt += (check.IsChecked == true ? 0 : option);
+                opt |= (check.IsChecked == true ? 0 : option);
             }
 
             frame.Document.SetPrintOption(opt);
