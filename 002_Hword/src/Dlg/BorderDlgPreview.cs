@@ -70,12 +70,12 @@ namespace Hword.Dlg
 
         protected override void OnRender(DrawingContext dc)
         {
-            // DIP to pixel
-            this.rectBounds.Width = CoordinateUtil.DipToPixel(this.Bounds.Width - 10, true);
-            this.rectBounds.Height = CoordinateUtil.DipToPixel(this.Bounds.Height - 10, false);
+            this.rectBounds.Width = this.Bounds.Width - 10;
+            this.rectBounds.Height = this.Bounds.Height - 10;
 
             TalretecParameterSet set = Set; //문단 테두리 설정
 
+            // DIP to pixel
             var rect = CoordinateUtil.DipRectToPixelRect(rectBounds);
 
            
