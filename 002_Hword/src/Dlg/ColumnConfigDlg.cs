@@ -878,13 +878,16 @@ namespace Hword.Dlg
                             return true;
                         }
 
-                        // A spacing of -1 marks the old last column, so a column added past it has
-                        // no ratio of its own and borrows the previous column's ratio. The loop
+                        // A spacing of -1 marks the old last column, so columns added past it have
+                        // no ratio of their own and borrow the previous column's ratio. The loop
                         // stops here because later entries hold no earlier data.
-                        columnsRE[i].width = columnsRE[i - 1].width;
-                        columnsRE[i].spacing = columnsRE[i - 1].spacing;
-                        minusCurWidth += columnsRE[i].width;
-                        minusCurWidth += columnsRE[i].spacing;
+                        for (int k = i; k < numberOfColumns - 1; k++)
+                        {
+                            columnsRE[k].width = columnsRE[i - 1].width;
+                            columnsRE[k].spacing = columnsRE[i - 1].spacing;
+                            minusCurWidth += columnsRE[k].width;
+                            minusCurWidth += columnsRE[k].spacing;
+                        }
                         break;
                     }
 
@@ -904,11 +907,10 @@ namespace Hword.Dlg
                     // Column 수 수정
                     if (numberOfColumnsSpin != null)
                     {
-                        // The spin goes back to one column fewer, while the set keeps the count it
-                        // already held. The caller then deletes the grid row that ResetColumnGrid
-                        // added for the rejected column.
+                        // The spin and the set go back to one column fewer. The caller then
+                        // deletes the grid row that ResetColumnGrid added for the rejected column.
                         numberOfColumnsSpin.Cur = numberOfColumns - 1;
-                        Set.SetInt((int)ItemId.IDC_NumberOfColumns, 4, numberOfColumns);
+                        Set.SetInt((int)ItemId.IDC_NumberOfColumns, 4, numberOfColumns - 1);
                     }
                     UpdateColumnsEnable();
                     UpdatePresetsChecked();
