@@ -522,6 +522,7 @@ namespace Hword.Dlg
             // The combo is expected to have one item per table row plus a final custom item.
             // EnvelopeType_Commanding relies on the same layout.
             this.envelopeType.SelectedIndex = envelopeIndex;
+            this.changeEnvelopeType = envelopeIndex == EnvelopeSizeData.GetLength(0) ? -1 : envelopeIndex;
         }
 
         /// <summary>
