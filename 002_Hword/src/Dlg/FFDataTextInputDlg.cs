@@ -312,11 +312,15 @@ namespace Hword.Dlg
             if (maxLenSpin != null)
             {
                 int maxLen = (int)maxLenSpin.Value;
-                // Only a positive limit is written. A value of 0 or less leaves any earlier MaxLen
-                // in the Set as it was.
+                // Only a positive limit is written. A value of 0 or less removes any earlier MaxLen
+                // from the Set.
                 if (maxLen > 0)
                 {
                     Set.SetInt((int)TextInputData.ItemId.MaxLen, (uint)PropertyType.Int, maxLen);
+                }
+                else if (Set.ItemExist((int)TextInputData.ItemId.MaxLen))
+                {
+                    Set.RemoveItem((int)TextInputData.ItemId.MaxLen);
                 }
                 // 可输入次数为0 时，和不限次数一样，不能保存为0次
             }
