@@ -46,10 +46,10 @@ namespace Hword.Dlg
                 double imgHeight = Image.Height;
 
                 //가로가 길면 가로 기준으로 비율을 맞춘다
-                if ((imgWidth > imgHeight) && (imgWidth > 186))
+                if ((imgWidth >= imgHeight) && (imgWidth > 186))
                 {
-                    // For example, 372 x 248 becomes 186 x 124. An image with equal sides matches
-                    // neither branch and keeps its size.
+                    // For example, 372 x 248 becomes 186 x 124. An image with equal sides is
+                    // scaled here as well.
                     imgHeight = ((imgHeight * 186) / imgWidth);
                     imgWidth = 186;
                 }
