@@ -72,6 +72,7 @@ namespace Hword.Dlg
                 fontListNameWidget.TextChanged += FontListAddEditDlg_FontListNameWidget_TextChanged;
             }
             addEditWidget = Find("IDC_Ok", true) as DialogButton;
+            FontListAddEditDlg_FontListNameWidget_TextChanged(fontListNameWidget, null);
             if (addEditWidget != null && !IsAddMode)
             {
                 addEditWidget.Caption = Engine.StringManager.GetString("IDS_Modify");
