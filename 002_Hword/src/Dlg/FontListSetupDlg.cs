@@ -359,13 +359,13 @@ namespace Hword.Dlg
             int idx = orgCategoryIndex[name];
             orgCategoryIndex.Remove(name);
 
-            // Keys and values are listed in the dictionary's own order, and entries at or past the
-            // removed index are set to their position in that order.
+            // Entries past the removed index move down by one, keeping them in step with
+            // categories.
             List<string> keyList = orgCategoryIndex.Keys.ToList<string>();
             for (int i = 0; i < orgCategoryIndex.Count; i++)
             {
-                if (idx <= ((List<int>)orgCategoryIndex.Values.ToList<int>())[i])
-                    orgCategoryIndex[keyList[i]] = i;
+                if (idx < orgCategoryIndex[keyList[i]])
+                    orgCategoryIndex[keyList[i]] = orgCategoryIndex[keyList[i]] - 1;
             }
         }
 
