@@ -190,8 +190,9 @@ namespace Hword.Dlg
                     Spin sizeSpin = this.Find("IDC_Size", true) as Spin;
                     if (sizeSpin != null)
                     {
-                        // Stores the spin value as shown, truncated to an int.
-                        nCheckBoxSize = (int)sizeSpin.CurValue;
+                        // Stores twice the spin value, truncated to an int, to match the halving
+                        // done when the dialog opens.
+                        nCheckBoxSize = (int)(sizeSpin.CurValue * 2);
                     }
                 }
             }
@@ -547,6 +548,10 @@ namespace Hword.Dlg
                     if (count > 1)
                     {
                         int index = itemList.SelectedIndex;
+                        if (index < 0)
+                        {
+                            return;
+                        }
                         // A new Data is built from the caption so the removed item is not
                         // reinserted.
                         Data item = new Data(itemList.GetItemAt(index).Caption);
@@ -580,6 +585,10 @@ namespace Hword.Dlg
                     if (count > 1)
                     {
                         int index = itemList.SelectedIndex;
+                        if (index < 0)
+                        {
+                            return;
+                        }
                         Data item = new Data(itemList.GetItemAt(index).Caption);
                         itemList.RemoveAt(index);
                         // count was taken before RemoveAt, so this is true only when the last
@@ -642,6 +651,10 @@ namespace Hword.Dlg
             if (itemList != null)
             {
                 int index = itemList.SelectedIndex;
+                if (index < 0)
+                {
+                    return;
+                }
                 ITalretecData item = itemList.GetItemAt(index);
                 string caption = item.Caption;
                 itemList.RemoveAt(index);
