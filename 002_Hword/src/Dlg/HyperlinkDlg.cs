@@ -263,7 +263,7 @@ namespace Hword.Dlg
                         {
                             const string FILE_PROTOCOL = "file://";
                             path += FILE_PROTOCOL;
-                            if (!existViewComboCap.Contains("\\"))
+                            if (!(existViewComboCap.StartsWith("\\") || existViewComboCap.StartsWith("/") || existViewComboCap.Contains(":")))
                             {
                                 var docPath = HwordFrameManager.Instance.ActiveFrame.Document.GetFilePath();
                                 if (docPath.Length > 0)
