@@ -46,6 +46,7 @@ namespace Hword.Dlg
             if (edit != null)
             {
                 edit.Focus();
+                edit.TextChanged += PathEdit_TextChanged;
             }
 
             Button button = Find("IDC_BUTTON_Browse", true) as Button;
@@ -68,6 +69,11 @@ namespace Hword.Dlg
                     ok.IsEnabled = File.Exists(edit.Text);
                 }
             }
+        }
+
+        private void PathEdit_TextChanged(object sender, EventArgs e)
+        {
+            UpdateEnable();
         }
 
         private void BrowseButton_Commanding(object sender, EventArgs e)
