@@ -74,13 +74,14 @@ namespace Hword.Dlg
 
                 String prevGreeting = HwordApp.Instance.EngineSiteProxy.GetProperty((uint)HwordApp.PropertyId.HPP_OpeningGreeting);
                 int findIndex = greetingList.GetFirstItemIndex(prevGreeting);
-                // An unknown or empty remembered phrase falls back to the first entry, "さて".
+                // An empty remembered phrase falls back to the first entry, "さて".
                 greetingList.SelectedIndex = (findIndex != -1) ? findIndex : 0;
 
                 // A remembered custom phrase is added as an extra entry so it can be chosen again.
                 if (findIndex == -1 && prevGreeting.Length > 0)
                 {
                     greetingList.Add(new Data(prevGreeting));
+                    greetingList.SelectedIndex = greetingList.GetFirstItemIndex(prevGreeting);
                 }
 
                 GreetingList_Commanding(null, null);
