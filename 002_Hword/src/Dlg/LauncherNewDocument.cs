@@ -338,6 +338,7 @@ namespace Hword.Dlg
             List list = sender as List;
             // With no item selected, SelectedIndex may be -1 and data may be null.
             ITalretecData data = list.GetItemAt(list.SelectedIndex);
+            if (data == null) return;
             string filePath = (string)data.Tag;
 
             HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
@@ -370,6 +371,7 @@ namespace Hword.Dlg
             {
                 List list = sender as List;
                 ITalretecData data = list.GetItemAt(list.SelectedIndex);
+                if (data == null) return;
                 string filePath = (string)data.Tag;
 
                 HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
@@ -417,7 +419,7 @@ namespace Hword.Dlg
 
         /// <summary>
         /// Starts the thumbnail helper with the document path, the output path, the width and the
-        /// height. The task completes when the process exits.
+        /// height. The task completes when the process exits, or with false when it cannot start.
         /// </summary>
         private Task<bool> asyncProcess(string filePath, string imagePath, int width, int height)
         {
@@ -461,7 +463,16 @@ namespace Hword.Dlg
                    Thread.Sleep(100);
                    }
 
-                   proc.Start();
+                   try
+                   {
+                       proc.Start();
+                   }
+                   catch (Exception)
+                   {
+                       lock (countLock) this.processCount--;
+                       proc.Dispose();
+                       tcs.TrySetResult(false);
+                   }
                });
 
             return tcs.Task;
@@ -653,8 +664,8 @@ namespace Hword.Dlg
                 createElement.SetAttribute("name", fileInfo.Name);
 
                 FileInfo imageFileInfo = new FileInfo(imagePath);
-                // FileInfo.Length throws if the helper wrote no file at all.
-                if (imageFileInfo.Length > 0)
+                // A missing output file counts as a failed attempt.
+                if (imageFileInfo.Exists && imageFileInfo.Length > 0)
                 {
                     createElement.SetAttribute("create", "true");
                 }
