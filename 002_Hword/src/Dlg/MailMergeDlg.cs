@@ -139,13 +139,13 @@ namespace Hword.Dlg
                 int startRecord = 0;
                 if (!string.IsNullOrEmpty(this.startRecord.Text))
                 {
-                    startRecord = Convert.ToInt32(this.startRecord.Text) - 1;
+                    startRecord = int.TryParse(this.startRecord.Text, out startRecord) ? startRecord - 1 : -1;
                 }
 
                 int endTRecord = (int)(recordCount - 1);
                 if (!string.IsNullOrEmpty(this.endRecord.Text))
                 {
-                    endTRecord = Convert.ToInt32(this.endRecord.Text) - 1;
+                    endTRecord = int.TryParse(this.endRecord.Text, out endTRecord) ? endTRecord - 1 : -1;
                 }
 
                 // endTRecord is compared with a uint, so both are widened to long and a negative
