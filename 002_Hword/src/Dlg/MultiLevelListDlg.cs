@@ -478,11 +478,11 @@ namespace Hword.Dlg
                 int removeLen = szLevel.Length;
 
                 szFormat = szFormat.Remove(startPos, removeLen);
-                // The caret moves back by the removed length only while it stays non-negative; it
-                // is not checked whether the removal came before the caret.
-                if ((insertPos - removeLen) >= 0)
+                // The caret moves back only when the removal starts before it, and never to a
+                // point before the start of the removed text.
+                if (startPos < insertPos)
                 {
-                  insertPos -= removeLen;
+                  insertPos = Math.Max(startPos, insertPos - removeLen);
                 }
             }
         }
