@@ -349,8 +349,8 @@ namespace Hword.Dlg
 				if (!isNotSpin)
 				{
 					// A new restart mode resets the start value to 1 in both the spin and the
-					// engine. This change raises StartAt_TextChanged, which sets numbering back to
-					// 0.
+					// engine. A value set in code raises no StartAt_TextChanged, so the chosen
+					// numbering stays.
 					spin.Value = 1.0;
 					bool isFootnoteStart = this.IsCheckedFootnote();
 					if (isFootnoteStart)
