@@ -261,7 +261,10 @@ namespace Hword.Dlg
 				return;
 
 			// 숫자 형식
-			String pageformat_name = cbNumFormatNumberCombo.GetSelectedItem().Caption;
+			var selectedFormatItem = cbNumFormatNumberCombo.GetSelectedItem();
+			if (selectedFormatItem == null)
+				return;
+			String pageformat_name = selectedFormatItem.Caption;
 
 			// 시작 번호
 			if (pageformat_name.Equals(Engine.StringManager.GetString("IDS_PagenumFormat1", false)) ||
