@@ -61,8 +61,8 @@ namespace Hword.Dlg
             }
             if (disposing)
             {
-                // Assumes Set was assigned before disposal; if it is still null this call throws.
-                set.Dispose();
+                // Set may never have been assigned, in which case there is nothing to release.
+                set?.Dispose();
                 set = null;
             }
             // 释放由继承父类管理的对象
