@@ -433,8 +433,16 @@ namespace Hword.Dlg
 
             // 若编辑框内容为空，停用确定按钮
             Talretec.Controls.Widgets.DialogButton okBtn = Find("IDC_Ok", true) as Talretec.Controls.Widgets.DialogButton;
-            // The OK state follows only the edit just changed, not every base-text entry.
-            if (edit.Text.Length == 0)
+            // The OK state follows every base-text entry, not only the edit just changed.
+            bool hasEmptyText = false;
+            for (int j = 0; j < mRubyTextInfoCount; j++)
+            {
+                if (mRubyTextInfo[j].baseText.Length == 0)
+                {
+                    hasEmptyText = true;
+                }
+            }
+            if (hasEmptyText)
             {
                 okBtn.IsEnabled = false;
             }
@@ -515,21 +523,24 @@ namespace Hword.Dlg
 		 */
         private void OnClickOneByOne_Commanding(object sender, EventArgs e)
         {
-            // Only the first entry is split; Bind leaves a single entry, and the guide text stays
-            // on the first character.
-            string baseText = mRubyTextInfo[0].baseText;
-            int baseTextCount = baseText.Length;
-            for (int i = 0; i < baseTextCount; i++)
+            // Every entry is split into single characters, and each entry's guide text stays on
+            // its first character. One slot is kept for each later entry, so when the slots run
+            // out the last piece of an entry holds its remaining characters.
+            RubyText[] oriInfo = new RubyText[mRubyTextInfoCount];
+            Array.Copy(mRubyTextInfo, oriInfo, mRubyTextInfoCount);
+            int baseTextCount = 0;
+            for (int j = 0; j < oriInfo.Length; j++)
             {
-                // The length (i + 1) - i is always 1, so each new entry holds one character.
-                mRubyTextInfo[i].baseText = baseText.Substring(i, (i + 1) - i);
-            }
-
-            // Entry 0 keeps its guide text; the others are cleared, as they may hold stale data
-            // from earlier entries.
-            for (int i = 1; i < baseTextCount; i++)
-            {
-                mRubyTextInfo[i].guideText = "";
+                string baseText = oriInfo[j].baseText;
+                int pieces = Math.Max(1, Math.Min(baseText.Length, ITEM_MAXCOUNT - baseTextCount - (oriInfo.Length - j - 1)));
+                for (int i = 0; i < pieces; i++)
+                {
+                    // Each new entry holds one character, except a last piece that takes the rest.
+                    mRubyTextInfo[baseTextCount].baseText = i < pieces - 1 ? baseText.Substring(i, 1) : baseText.Substring(i);
+                    // The other pieces are cleared, as they may hold stale data from earlier entries.
+                    mRubyTextInfo[baseTextCount].guideText = i == 0 ? oriInfo[j].guideText : "";
+                    baseTextCount++;
+                }
             }
             mRubyTextInfoCount = baseTextCount;
             // The edit caches are resized to the new count and refilled by UpdateControlState.
@@ -603,6 +614,8 @@ namespace Hword.Dlg
                 }
             }
             mRubyTextInfoCount = mOriRubyTextInfoCount;
+            Array.Resize(ref mEditTexts, mRubyTextInfoCount);
+            Array.Resize(ref mEditRubyTexts, mRubyTextInfoCount);
             UpdateControlState();
             DrawPreviewText();
         }
