@@ -63,9 +63,8 @@ namespace Hword.Dlg
 
             if (disposing)
             {
-                // Assumes Set was assigned before disposal; if the dialog never drew a preview it
-                // is still null and this call throws.
-                set.Dispose();
+                // Set may still be null if the dialog never drew a preview.
+                set?.Dispose();
                 set = null;
             }
             // 释放由继承父类管理的对象
