@@ -527,8 +527,14 @@ namespace Hword.Dlg
         {
             // Clearing reruns control setup, which resets selections and enabled states. It also
             // subscribes every handler again, so later events fire more than once. The stored
-            // m_column and m_asc values are not reset.
+            // m_column and m_asc values are reset to their defaults.
             InitContorl();
+            m_column1 = "";
+            m_column2 = "";
+            m_column3 = "";
+            m_asc1 = true;
+            m_asc2 = true;
+            m_asc3 = true;
         }
 
         protected override void OnOK()
