@@ -47,7 +47,7 @@ namespace Hword.Dlg
 
             if (disposing)
             {
-                Set.Dispose();
+                Set?.Dispose();
                 Set = null;
             }
 
