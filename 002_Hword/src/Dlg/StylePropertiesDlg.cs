@@ -1721,7 +1721,8 @@ namespace Hword.Dlg
             setChangeStyle.Merge(set);
             setChangeStyleStatus.SetItemSet((int)HwordAppModuleType.SID_PS_FONTPROPERTIES, setChangeStyle);
             // The chosen underline type is remembered so that the underline toggle reuses it.
-            if (setChangeStyle.ItemExist((int)HwordAppModuleType.SID_PI_FONTPROP_FONT_UNDERLINE))
+            if (setChangeStyle.ItemExist((int)HwordAppModuleType.SID_PI_FONTPROP_FONT_UNDERLINE)
+                && setChangeStyle.GetInt((int)HwordAppModuleType.SID_PI_FONTPROP_FONT_UNDERLINE) > 0)
             {
                 underlineType = setChangeStyle.GetInt((int)HwordAppModuleType.SID_PI_FONTPROP_FONT_UNDERLINE);
             }
