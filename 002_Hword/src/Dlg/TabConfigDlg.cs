@@ -571,7 +571,7 @@ internal class TabConfigDlg : ParameterSetDlg {
 		strMetric = strMetric.ToLower();
 		strMetric = strMetric.Replace(" ", "");
 
-		if (strNumber.Length <= 0)
+		if (strNumber.Length <= 0 || strNumber == ".")
 		{
 			fPosition = (float)(0.0);
 		}
