@@ -18,6 +18,7 @@ namespace Hword.Dlg
     public class TextCode : Dialog
     {
         private string previewBuf;
+        private byte[] previewBytes;
         public HwordDefine.CodePage CodePage { get; private set; }
 
         Dictionary<HwordDefine.CodePage, string> CodePageText = new Dictionary<HwordDefine.CodePage, string>();
@@ -224,11 +225,13 @@ namespace Hword.Dlg
                 if (encod.CodePage == (int)codepage)
                 {
                     var Encoding = System.Text.Encoding.GetEncoding((int)codepage);
-                    // Converting the text to bytes and back in the chosen encoding shows which
-                    // characters that encoding cannot represent. It does not decode the file's raw
-                    // bytes.
-                    var bt = Encoding.GetBytes(previewString);
-                    var str = Encoding.GetString(bt);
+                    // The file's raw bytes are decoded in the chosen encoding, so the preview shows
+                    // how the file reads in it.
+                    var str = Encoding.GetString(previewBytes);
+                    if (str.Length > MAX_PREVIEW_TEXT)
+                    {
+                        str = str.Substring(0, MAX_PREVIEW_TEXT);
+                    }
                     var rich = Find("IDC_Preview", true) as RichEdit;
                     if (rich != null)
                     {
@@ -247,6 +250,10 @@ namespace Hword.Dlg
                 // example, a 500-byte file gives a 500-char buffer.
                 int r = 1024 > readFile.BaseStream.Length ? (int)readFile.BaseStream.Length : 1024;
                 char[] buf = new char[r];
+                previewBytes = new byte[r];
+                int n = readFile.BaseStream.Read(previewBytes, 0, r);
+                Array.Resize(ref previewBytes, n);
+                readFile.BaseStream.Position = 0;
 
                 // One slot is left unread, so at most r-1 chars are read. Unread slots stay '\0'
                 // and remain part of the preview string.
