@@ -286,6 +286,8 @@ namespace Hword.Dlg
                     Spin spinNoC = Find("IDC_SPIN_NumberOfColumns", true) as Spin;
                     Spin spinNoR = Find("IDC_SPIN_NumberOfRows", true) as Spin;
                     UpdateRowColSpin(spinNoR, spinNoC, edit.Text[0]);
+                    initRow = Set.GetInt(1);
+                    initCol = Set.GetInt(0);
                 }
                 ITalretecSelectEditable radio = Find("IDC_RADIO_Paragraphs", true) as ITalretecSelectEditable;
                 if(radio != null)
