@@ -653,16 +653,16 @@ namespace Hword.Dlg
 			int selectedComboColorIndex = 0;
 
 			// Mirrors the shift in ColorCombo_Commanding: for the changed-line list a stored code
-			// of 1 (auto) becomes index 2 here, while other lists use the code as is. Both places
+			// of 1 (auto) becomes index 0 here, while other lists use the code as is. Both places
 			// must change together if the list contents change.
 			if(!IsPerUserItem(colorCombo)) {
-				selectedComboColorIndex = color + 1;
+				selectedComboColorIndex = color - 1;
 			}
 			else {
 				selectedComboColorIndex = color;
 			}
 
-			if(selectedComboColorIndex == 0 || selectedComboColorIndex == 1) {
+			if(color == 0 || color == 1) {
 				colorButton.IsEnabled = false;
 				colorButton.ColorInfo = null;
 			}
@@ -676,10 +676,9 @@ namespace Hword.Dlg
 				colorPicker.CurrentColor = colorInfo;
 			}
 
-			// The raw stored code is written back as the selected index, not
-			// selectedComboColorIndex, so for the changed-line list the shown entry and the enable
-			// decision above are based on numbers one apart.
-			colorCombo.SelectedIndex = color;
+			// The shifted index is written back as the selected index, so for the changed-line
+			// list the shown entry matches the stored colour-type code.
+			colorCombo.SelectedIndex = selectedComboColorIndex;
 		}
 
 		#endregion Event handlers
