@@ -423,6 +423,9 @@ namespace Hword.Dlg
         {
             // Results made for another target language no longer apply, so changing the target
             // clears them.
+            HwordFrame activeFrame = HwordFrameManager.Instance.ActiveFrame;
+            if (activeFrame != null)
+                activeFrame.FrameProxy.GetTranslateManager().SetTranslateLanguageCode(this.translateLanguageCombo.SelectedIndex);
             RemoveAllTranslateItem();
         }
 
