@@ -81,8 +81,8 @@ namespace Hword.Dlg
         {
             base.OnInitDialog();
             
-            InitComponent();
             EnableRemoveComponent();
+            InitComponent();
             EnableCombineBracketsComponent();
             EnableOkButton();
 
