@@ -382,6 +382,7 @@ namespace Hword
                 case CommandParser.ShellCommandType.FileOpen:
                     {
                         int openFlag = 0;
+                        HwordFrame createdFrame = null;
                         HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
                         // FrameOpen works on the active frame even when several frames exist; a
                         // frame is created only when none exists, so frame is non-null from here
@@ -389,6 +390,7 @@ namespace Hword
                         if (HwordFrameManager.Instance.GetFrameCount() == 0)//active frame이 없을 경우
                         {
                             frame = HwordFrameManager.Instance.CreateFrame(HwordDefine.FrameModeFlag.NormalNoRuncher);
+                            createdFrame = frame;
                         }
                         // The flag is set before the launcher is closed, so the frame is marked as
                         // opening a document before any launcher close handling runs.
@@ -401,11 +403,12 @@ namespace Hword
                         string[] argPaths = commandParser.SourcePaths;
                         string path = string.Empty;
                         int attribute = 0;
-                        // Each argument reuses path and attribute from the previous iteration; a
-                        // failed protocol conversion leaves path as it was, so the previous path
-                        // can be retried.
+                        // Each argument starts with an empty path and attribute 0; a failed
+                        // protocol conversion leaves path empty, so nothing is opened for it.
                         foreach (string argPath in argPaths)
                         {
+                            path = string.Empty;
+                            attribute = 0;
                             if (HwordNativeUtilFuncCaller.IsNetfficeProtocol(argPath))
                             {
                                 uint NetfficeProtocolResult = HwordNativeUtilFuncCaller.ConvertNetfficeProtocolToUrl(argPath, ref path);
@@ -432,8 +435,7 @@ namespace Hword
                             else
                             {
                                 // Paths without the protocol are mapped through the virtual file
-                                // system, and attribute is left at whatever an earlier argument
-                                // set.
+                                // system and opened with attribute 0.
                                 path = ControlEngine.VfsManager.ConvertProtocolToFilePath(argPath);
                             }
 
@@ -482,16 +484,16 @@ namespace Hword
                                 frame.SetFocusMainView();
                             }
                         }
-                        // If no path opened, the frame used last is closed and false is returned,
+                        // If no path opened, a frame created for this command is closed and false is returned,
                         // so the auto-save reload below never runs for a failed open.
                         if (!shellActivitionSuccess)
                         {
                             //pwc로 열시 아무 동작을 하지 않고 프로세스가 종료 되는 경우,
                             //active frame 이 있는 상태에서 프로세스가 종료 되면 문제를 일으키므로
                             //Root frame 에서 생성한 frame 이면 닫아준다.
-                            if (frame != null)
+                            if (createdFrame != null)
                             {
-                                frame.CloseFrame();
+                                createdFrame.CloseFrame();
                             }
                             return false;
                         }
