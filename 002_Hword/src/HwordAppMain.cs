@@ -399,13 +399,15 @@ namespace Hword
 			UpdateSplashProgress(20.0);
 			if (!InitApp(commandParser))
 			{
-				// On failure, StartUpAppLocking stays true, so later requests will keep deferring.
+				// On failure, StartUpAppLocking is cleared so later requests are not deferred.
+				StartUpAppLocking = false;
 				return false;
 			}
 			AgreeUsabilityDataUsage(HwordApp.ControlEngine);
 			HwordApp.Instance.FrameEngine.ControlEngine.SetShowAdView(false);
 			if (!HwordApp.Instance.ProcessShellCommand(commandParser, isForce))
 			{
+				StartUpAppLocking = false;
 				return false;
 			}
 			StartUpAppLocking = false;
