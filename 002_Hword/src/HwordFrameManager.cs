@@ -135,7 +135,7 @@ namespace Hword
         {
             if (frame == null)
             {
-                frame = this.activeFrame;
+                frame = this.ActiveFrame;
             }
 
             frame.FrameWindow.Close();
