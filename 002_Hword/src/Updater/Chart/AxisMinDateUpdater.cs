@@ -50,11 +50,10 @@ namespace Hword.Updater.Chart
 				editable.IsEnabled = true;
 			}
 			string v = "";
-			// The minimum is read from the outer set using a date-axis value id, not from
-			// itemSetValue.
-			if (set.ItemExist((int)EChartDateAxisValueParamId.EChartDateAxisValueParamId_MinValue))
+			// The minimum is read from itemSetValue using a date-axis value id.
+			if (itemSetValue.ItemExist((int)EChartDateAxisValueParamId.EChartDateAxisValueParamId_MinValue))
 			{
-				v = set.GetString((int)EChartDateAxisValueParamId.EChartDateAxisValueParamId_MinValue);
+				v = itemSetValue.GetString((int)EChartDateAxisValueParamId.EChartDateAxisValueParamId_MinValue);
 			}
 			editable.Text = v;
 			itemSetValue.Dispose();
