@@ -375,11 +375,13 @@ namespace Hword.Updater.Chart
                 return;
             TalretecParameterSetModule.TalretecParameterSet wPs = UIHelper.GetParameterSet(HwordAppModule.ParameterType.IntervalScales, -1, -1);
             // Without interval scales, the group is hidden only when the axis set holds a 40968
-            // sub-set; otherwise the visibility is left as it was. The axis set is used here
-            // without a null check.
+            // sub-set; otherwise the visibility is left as it was, also when there is no axis
+            // set.
             if (null == wPs)
             {
                 TalretecParameterSetModule.TalretecParameterSet tempPs = UIHelper.GetParameterSet(HwordAppModule.ParameterType.AxisParameterSet, -1, -1);
+                if (null == tempPs)
+                    return;
                 if (tempPs.ItemExist(40968))
                 {
                     ((Talretec.Controls.Views.View)widget).Visibility = AttrType.Visibility.Collapsed;
@@ -428,7 +430,9 @@ namespace Hword.Updater.Chart
             if (null == UIHelper)
                 return;
             TalretecParameterSetModule.TalretecParameterSet wTSPs = UIHelper.GetParameterSet(HwordAppModule.ParameterType.AxisParameterSet, -1, -1);
-            // The axis parameter set is used without a null check.
+            // Without an axis parameter set the visibility is left as it was.
+            if (null == wTSPs)
+                return;
             if (wTSPs.ItemExist(40968))
             {
                 ((Talretec.Controls.Views.View)widget).Visibility = AttrType.Visibility.Visible;
@@ -473,6 +477,8 @@ namespace Hword.Updater.Chart
             if (null == UIHelper)
                 return -1;
             TalretecParameterSetModule.TalretecParameterSet wPs = UIHelper.GetParameterSet(HwordAppModule.ParameterType.AxisParameterSet, -1, -1);
+            if (null == wPs)
+                return -1;
             // Index 0 is used when neither sub-set is present.
             int pos = 0;
             if (wPs.ItemExist(40967))
@@ -539,6 +545,8 @@ namespace Hword.Updater.Chart
             if (null == UIHelper)
                 return -1;
             TalretecParameterSetModule.TalretecParameterSet wPs = UIHelper.GetParameterSet(HwordAppModule.ParameterType.AxisParameterSet, -1, -1);
+            if (null == wPs)
+                return -1;
             int pos = 0;
             if (wPs.ItemExist(40967))
             {
