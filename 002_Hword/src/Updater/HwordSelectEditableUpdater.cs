@@ -39,8 +39,8 @@ namespace Hword.Updater
                 return -1;
 
             Nullable<int> index = uiHelper.GetSelctionIndex(ctrlID);
-            // A null result from the helper throws here.
-            return index.Value;
+            // A null result from the helper means no selection.
+            return index.HasValue ? index.Value : -1;
         }
 
         #endregion Protected
