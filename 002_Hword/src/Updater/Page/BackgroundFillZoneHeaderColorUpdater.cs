@@ -57,6 +57,8 @@ namespace Hword.Updater.Page
 			}
 
 			TalretecParameterSet colorParamSet = uiHelper.GetParameterSet(ParameterType.InsertShade, -1, -1);
+			if (colorParamSet == null)
+				return;
 
 			if (colorParamSet != null)
 			{
