@@ -36,7 +36,7 @@ namespace Hword.Updater.Picture
       }
       else
       {
-        numberEditable.IsDontCare = false;
+        numberEditable.IsDontCare = true;
       }
     }
 	} // class PictureBrightnessUpdater 
