@@ -28,7 +28,7 @@ namespace Hword.Updater.Picture
 
       TalretecParameterSetModule.TalretecParameterSet tmpSet = hUIHelper.GetParameterSet(ParameterType.Common, -1, -1);
 
-      if (tmpSet.ItemExist(Hword.Define.HwordDefine.Default.Attribute.BRIGHTNESS))
+      if (tmpSet.ItemExist(Hword.Define.HwordDefine.Default.Attribute.CONTRAST))
       {
         numberEditable.IsDontCare = false;
         // The stored contrast is scaled by 100 for the number box, e.g. 0.4 shows as 40.
@@ -36,7 +36,7 @@ namespace Hword.Updater.Picture
       }
       else
       {
-        numberEditable.IsDontCare = false;
+        numberEditable.IsDontCare = true;
       }
     }
 	} // class PictureContrastUpdater 
