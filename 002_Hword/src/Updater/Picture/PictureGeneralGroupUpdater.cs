@@ -67,7 +67,7 @@ namespace Hword.Updater.Picture
 
       TalretecParameterSetModule.TalretecParameterSet tmpSet = hUIHelper.GetParameterSet(ParameterType.Common, -1, -1);
 
-      if (tmpSet.ItemExist(Hword.Define.HwordDefine.Default.Attribute.BRIGHTNESS))
+      if (tmpSet.ItemExist(Hword.Define.HwordDefine.Default.Attribute.SATURATION))
       {
         numberEditable.IsDontCare = false;
         // Saturation is scaled by 100 for display, e.g. 1.2 shows as 120.
@@ -75,7 +75,7 @@ namespace Hword.Updater.Picture
       }
       else
       {
-        numberEditable.IsDontCare = false;
+        numberEditable.IsDontCare = true;
       }
     }
 	} // class PictureColorSaturationUpdater 
@@ -109,7 +109,7 @@ namespace Hword.Updater.Picture
 
       TalretecParameterSetModule.TalretecParameterSet tmpSet = hUIHelper.GetParameterSet(ParameterType.Common, -1, -1);
 
-      if (tmpSet.ItemExist(Hword.Define.HwordDefine.Default.Attribute.BRIGHTNESS))
+      if (tmpSet.ItemExist(Hword.Define.HwordDefine.Default.Attribute.COLOR_TEMPERATURE))
       {
         numberEditable.IsDontCare = false;
         // Colour temperature is shown as the integer read from the set, with no scaling.
@@ -117,7 +117,7 @@ namespace Hword.Updater.Picture
       }
       else
       {
-        numberEditable.IsDontCare = false;
+        numberEditable.IsDontCare = true;
       }
     }
 	} // class PictureColorTemperatureUpdater 
