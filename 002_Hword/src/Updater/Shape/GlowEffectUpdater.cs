@@ -59,11 +59,10 @@ namespace Hword.Updater.Shape
             }
 
             var color_btn = linear.Find("IDC_GlowColorButton") as ColorButton;
-            // The presence check uses the colour key, but the set read is under the preset key, so
-            // the colour depends on what that item holds.
+            // The presence check and the set read both use the colour key.
             if (glow_set.ItemExist(ShapeConst.SB_COLOR1))
             {
-                TalretecParameterSet color_set = glow_set.GetItemSet(ShapeConst.SB_PRESET);
+                TalretecParameterSet color_set = glow_set.GetItemSet(ShapeConst.SB_COLOR1);
                 ColorInfo color_info = ParameterSetUtil.ToColorInfo(color_set);
 
                 // The colour set is released right after conversion because only the ColorInfo is
