@@ -23,6 +23,10 @@ namespace Hword.Updater.Shape
 
             TalretecParameterSetModule.TalretecParameterSet outline = helper.GetParameterSet(ParameterType.PARAMETER_SOURCE_SHAPE, -1, -1);
 
+            if (outline == null)
+
+                return null;
+
             if (!outline.ItemExist((int)ShapeBrushItem.ITEM_GRADIENT))
 
                 return null;
@@ -56,7 +60,8 @@ namespace Hword.Updater.Shape
                     clrScheme.Dispose();
                 }
 
-                colorInfo.ColorSchemeRef = colorScheme;
+                if (colorInfo != null)
+                    colorInfo.ColorSchemeRef = colorScheme;
                 //半透明
 
                 double alpha = talretecParameterSet.GetFloat((int)ShapeBrushItem.GRADIENT_STOPS_ITEM_ALPHA);
@@ -144,7 +149,8 @@ namespace Hword.Updater.Shape
                     clrScheme.Dispose();
                 }
 
-                colorInfo.ColorSchemeRef = colorScheme;
+                if (colorInfo != null)
+                    colorInfo.ColorSchemeRef = colorScheme;
 
                 if (colorInfo != null)
                 {
