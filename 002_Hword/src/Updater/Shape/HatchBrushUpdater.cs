@@ -90,6 +90,10 @@ namespace Hword.Updater.Shape
                 // used from here on.
                 tempSetFColor.Dispose();
                 tempSetFColor = null;
+                if (pFColor == null)
+                {
+                    return;
+                }
 
                 TalretecParameterSet ThemeSetF = pUIHelper.GetParameterSet(ParameterType.eParaSetTheme, -1, -1);
                 ColorScheme pFThemeColor = null;
@@ -136,6 +140,10 @@ namespace Hword.Updater.Shape
                 ColorInfo pBColor = Talretec.Office.Util.ParameterSetUtil.ToColorInfo(tempSetBColor);
                 tempSetBColor.Dispose();
                 tempSetBColor = null;
+                if (pBColor == null)
+                {
+                    return;
+                }
 
                 TalretecParameterSet ThemeSetB = pUIHelper.GetParameterSet(ParameterType.eParaSetTheme, -1, -1);
                 ColorScheme pBThemeColor = null;
@@ -270,6 +278,11 @@ namespace Hword.Updater.Shape
                 ColorInfo Bcolor = HwordParameterSetUtil.ToColorInfo(tempset);
                 tempset.Dispose();
                 tempset = null;
+
+                if (Bcolor == null)
+                {
+                    return;
+                }
                 TalretecParameterSet pTheme = pUIHelper.GetParameterSet(ParameterType.eParaSetTheme, -1, -1);
                 ColorScheme themecolor = null;
                 if (pTheme != null)
