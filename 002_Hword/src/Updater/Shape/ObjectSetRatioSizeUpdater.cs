@@ -51,7 +51,7 @@ namespace Hword.Updater.Shape
             // percent. For example, 99.6 and 100.4 both round to 100. Without that, the ratio
             // stays -1.
             if (widthRatio.Key && heightRatio.Key && (int)System.Math.Round(widthRatio.Value) == (int)System.Math.Round(heightRatio.Value))
-                ratio = (int)widthRatio.Value;
+                ratio = (int)System.Math.Round(widthRatio.Value);
 
             // The default branch overrides this to -1, so any ratio other than 50, 75, 100, 150 or
             // 200 clears the selection.
