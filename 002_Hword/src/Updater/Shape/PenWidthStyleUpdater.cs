@@ -48,6 +48,7 @@ namespace Hword.Updater.Shape
             else
             {
                 TalretecParameterSet set = pUIHelper.GetParameterSet(ParameterType.eParaSetBaseObject, -1, -1);
+                if (set == null) return;
                 if (set.ItemExist(568))
                 {
                     float twip = set.GetFloat(568);
@@ -60,6 +61,8 @@ namespace Hword.Updater.Shape
                 else
                 {
                     pPenWidthStyle.IsDontCare = true;
+                    set.Dispose();
+                    set = null;
                 }
             }
         }
