@@ -82,7 +82,7 @@ namespace Hword.Updater.Shape
 						pLabel.Caption = HwordUnitConverter.ConvertTwipToInch(curValue).ToString("#.##") + " ″";
 						break;
                     case HwordCoreDef.UnitType.UNIT_HEAN_PICA:
-						pLabel.Caption = HwordUnitConverter.ConvertTwipToMilli(curValue).ToString("#.##") + " pi";
+						pLabel.Caption = (inch * 6).ToString("#.##") + " pi";
 						break;
                     case HwordCoreDef.UnitType.UNIT_PIXEL:
 						pLabel.Caption = HwordUnitConverter.ConvertTwipToMilli(curValue).ToString("#.##") + " px";
