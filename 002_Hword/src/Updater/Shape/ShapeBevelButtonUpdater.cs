@@ -20,6 +20,10 @@ namespace Hword.Updater.Shape
             // The autoshape type is read and the set is disposed before the marker check, so the
             // set is released whichever way the method returns.
             TalretecParameterSet set = uiHelper.GetParameterSet(AppModule.ParameterType.ObjectProperty, -1, -1);
+            if (set == null)
+            {
+                return false;
+            }
             int shapeAuto = set.GetInt(ConstantParameters.PARAMID_TYPE_AUTESHAPE);
             set.Dispose();
             set = null;
