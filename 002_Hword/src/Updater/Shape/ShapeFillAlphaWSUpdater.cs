@@ -28,10 +28,17 @@ namespace Hword.Updater.Shape
             if (paramset == null)
                 return null;
 
-            if (!paramset.ItemExist((UInt32)ChartPropertyKey.BrushPropertyItemSet))
-                return null;
+            try
+            {
+                if (!paramset.ItemExist((UInt32)ChartPropertyKey.BrushPropertyItemSet))
+                    return null;
 
-            return paramset.GetItemSet((UInt32)ChartPropertyKey.BrushPropertyItemSet);
+                return paramset.GetItemSet((UInt32)ChartPropertyKey.BrushPropertyItemSet);
+            }
+            finally
+            {
+                paramset.Dispose();
+            }
         }
 
         protected override void OnUpdate(Widget widget, Int32 flag)
