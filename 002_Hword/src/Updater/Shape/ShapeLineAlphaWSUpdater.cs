@@ -25,16 +25,20 @@ namespace Hword.Updater.Shape
                 return null;
 
 
+            TalretecParameterSet pResult = null;
             if (set.ItemExist(40971))
             {
                 TalretecParameterSet pPenBrushSet = set.GetItemSet(40971);
                 if (pPenBrushSet != null && pPenBrushSet.ItemExist(40963))
                 {
-                    return pPenBrushSet.GetItemSet(40963);
+                    pResult = pPenBrushSet.GetItemSet(40963);
                 }
+                if (pPenBrushSet != null)
+                    pPenBrushSet.Dispose();
             }
 
-            return null;
+            set.Dispose();
+            return pResult;
         }
 
         /// <summary>
