@@ -11,7 +11,7 @@ namespace Hword.Updater.Shape
     {
         /// <summary>
         /// Shown unless line type item 614 is 1, which matches the rule that disables the outline
-        /// header colour.
+        /// header colour. Without a base-object set it is left as it is.
         /// </summary>
         protected override void OnVisible(Widget widget)
         {
@@ -19,6 +19,7 @@ namespace Hword.Updater.Shape
             if (pUIHelper == null) return;
 
             TalretecParameterSet pParaSet = pUIHelper.GetParameterSet(ParameterType.eParaSetBaseObject, -1, -1);
+            if (pParaSet == null) return;
             int nLineType = pParaSet.GetInt(614);
             if (nLineType != 1)
             {
