@@ -828,9 +828,11 @@ namespace Hword.Updater.Shape
                     }
                     softEg.Dispose();
                     softEg = null;
+                    shape.Dispose();
                     return;
                 }
                 pEdit.IsDontCare = true;
+                shape.Dispose();
                 return;
             }
 
