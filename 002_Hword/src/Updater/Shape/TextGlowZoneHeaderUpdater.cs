@@ -39,8 +39,8 @@ namespace Hword.Updater.Shape
             int i = 1;
             // One redraw query, made with i = 1 (the value 6), covers all buttons in the loop.
             var isApply = hwordFrame.IsResetOwnerDraw((int)ActionID, 0, (int)i + 5, 0);
-            // The loop starts at 1, so IDC_Effect0 is never unchecked or redrawn here.
-            for (; i < type.Length; i++)
+            // The loop starts at 0, so IDC_Effect0 is unchecked here but never redrawn.
+            for (i = 0; i < type.Length; i++)
             {
                 button = widget.Find(type[i], true) as Button;
                 button.IsChecked = false;
