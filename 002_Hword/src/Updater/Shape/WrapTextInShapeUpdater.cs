@@ -51,7 +51,7 @@ namespace Hword.Updater.Shape
             if (parameter.ItemExist(554))
             {
                 TalretecParameterSet set = parameter.GetItemSet(554);
-                if (set.ItemExist(2))
+                if (set.ItemExist(3))
                 {
                     int flowType = set.GetInt(3);
                     // The box is checked only when the value read equals 0.
