@@ -205,6 +205,7 @@ namespace Hword.Updater.Style
 						// Transparent icon pixels are flattened onto white, matching the row
 						// background.
 						icon_hbitmap = icon_Bmp.GetHbitmap(System.Drawing.Color.White);
+						icon_Bmp.Dispose();
 
 						System.Drawing.Image iconStyle = System.Drawing.Image.FromHbitmap(icon_hbitmap);
 
@@ -229,6 +230,11 @@ namespace Hword.Updater.Style
 						NativeMethods.DeleteObject(hBitmap);
 						// hBitmap now refers to the composite row image, not the engine preview.
 						hBitmap = hBitmapforStyle.GetHbitmap();
+						whiteBrush.Dispose();
+						g.Dispose();
+						iconStyle.Dispose();
+						cur.Dispose();
+						hBitmapforStyle.Dispose();
 					}
 
 					if (hBitmap != IntPtr.Zero)
