@@ -8,7 +8,8 @@ using Talretec.Foundation;
 namespace Hword.Updater.Translate
 {
     /// <summary>
-    /// Sets the start button's caption by translate state and enables it only for states above 1.
+    /// Sets the start button's caption by translate state and enables it only for states above 1
+    /// when translation is possible.
     /// </summary>
     class TranslateWSStartUpdater : HwordUpdater
     {
@@ -31,11 +32,11 @@ namespace Hword.Updater.Translate
             else
             {//번역 중
                 button.Caption = HwordApp.StringManager.GetString("IDS_Translation");
-                // canTranslation is computed but not used for the enabled state.
+                // canTranslation also decides the enabled state.
                 canTranslation = frame.FrameProxy.GetTranslateManager().CanTranslation(0);
             }
 
-            button.IsEnabled = frame.FrameProxy.GetTranslateManager().GetTranslateState() > 1;
+            button.IsEnabled = frame.FrameProxy.GetTranslateManager().GetTranslateState() > 1 && canTranslation;
         }
     }
 }
