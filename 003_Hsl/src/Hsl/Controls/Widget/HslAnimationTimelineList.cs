@@ -27,7 +27,7 @@ namespace Hsl.Controls.Widget
         /// Progress index whose row was last highlighted. ReDrawChildrensBackground skips the
         /// redraw while the step has not changed.
         /// </summary>
-        private int LastProcessIndex = 0;
+        private int LastProcessIndex = -1;
         public bool IsPlayButtonPressed = false;
         public bool IsItemSelected = false;
         public bool IsChagedTime = false;
