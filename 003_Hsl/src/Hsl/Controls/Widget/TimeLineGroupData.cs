@@ -292,9 +292,16 @@ namespace Hsl.Controls.Widget
 
         public override int GetHashCode()
         {
-            // The hash comes from object identity. It is not derived from the fields compared in
-            // Equals.
-            return base.GetHashCode();
+            // The hash is derived from a subset of the fields compared in Equals.
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + TimenodeID.GetHashCode();
+                hash = hash * 31 + Index.GetHashCode();
+                hash = hash * 31 + ListIndex.GetHashCode();
+                hash = hash * 31 + (Name != null ? Name.GetHashCode() : 0);
+                return hash;
+            }
         }
 
         #endregion
