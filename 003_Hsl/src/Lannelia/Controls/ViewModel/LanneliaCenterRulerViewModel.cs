@@ -166,11 +166,12 @@ namespace Lannelia.Controls.ViewModel {
         #endregion
 
         /// <summary>
-        /// Only the four marker images are reloaded. UserTabImage keeps its current value until
-        /// UserTabType is assigned again.
+        /// Only the four marker images are reloaded. UserTabImage is then refreshed by assigning
+        /// the current UserTabType again.
         /// </summary>
         public void ChangedSkin() {
             InitRulerImage();
+            this.UserTabType = this.userTabType;
         }
 
         private void OnNotifyPropertyChanged(string propertyName) {
