@@ -327,9 +327,9 @@ namespace Lannelia.Controls.Widget
             }
             scrollViewer.IsAnimate = true;
             double wheelChange = e.Delta;
-            // Horizontal scrolling takes priority: whenever the horizontal bar is not Disabled,
-            // the wheel moves it and never the vertical one.
-            if (scrollViewer.HorizontalScrollBarVisibility != ScrollBarVisibility.Disabled)
+            // The wheel moves the horizontal bar only when it is not Disabled and there is no
+            // vertical content to scroll; otherwise it moves the vertical one.
+            if (scrollViewer.HorizontalScrollBarVisibility != ScrollBarVisibility.Disabled && scrollViewer.ScrollableHeight <= 0)
             {
                 // Each wheel notch (Delta 120) moves the target by 40 units, and scrolling down
                 // (negative Delta) increases the offset. The result is clamped to the range 0 to
@@ -593,7 +593,10 @@ namespace Lannelia.Controls.Widget
             // the bar references.
             PreviewMouseWheel -= ScrollViewer_PreviewMouseWheel;
             PreviewKeyDown -= ScrollViewer_PreviewKeyDown;
-            AniVerticalScrollBar.IsVisibleChanged -= LanneliaAnimationScrollViewer_IsVisibleChanged;
+            if (AniVerticalScrollBar != null)
+            {
+                AniVerticalScrollBar.IsVisibleChanged -= LanneliaAnimationScrollViewer_IsVisibleChanged;
+            }
         }
 
         /// <summary>
