@@ -34,7 +34,7 @@ namespace Lannelia.Controls.Widget
                     if (newHeight > src.Height)
                     {
                         ratioX = newHeight / src.Height;
-                        double newWidth = width / ratioX;
+                        double newWidth = src.Width / ratioX;
                         src.X += (src.Width - newWidth) / 2;
                         src.Width = newWidth;
                     }
