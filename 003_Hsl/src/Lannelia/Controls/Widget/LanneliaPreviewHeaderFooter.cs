@@ -49,7 +49,7 @@ namespace Lannelia.Controls.Widget
                 if (newHeight > bound.Height)
                 {
                     ratioX = newHeight / bound.Height;
-                    bound.Width = width / ratioX;
+                    bound.Width = bound.Width / ratioX;
                 }
                 else
                 {
