@@ -43,7 +43,7 @@ namespace Lannelia.Controls.Widget
         /// </summary>
         private void DrawImage(DrawingContext dc)
         {
-            Image image = new Image(this.Engine, ImageFilePath);
+            using (Image image = new Image(this.Engine, ImageFilePath))
             if (image != null)
             {
                 var rect = this.Bounds;
