@@ -216,9 +216,12 @@ namespace Lannelia.Controls.Widget
                 },
             };
 
-            Storyboard.SetTarget(storyboard, expander.PartContent);
-            Storyboard.SetTargetProperty(animation, (PropertyPath)new PropertyPathConverter().ConvertFromString("(FrameworkElement.LayoutTransform).(ScaleTransform.ScaleY)"));
-            storyboard.Begin(expander);
+            if (expander.PartContent != null && expander.PartContent.LayoutTransform is ScaleTransform)
+            {
+                Storyboard.SetTarget(storyboard, expander.PartContent);
+                Storyboard.SetTargetProperty(animation, (PropertyPath)new PropertyPathConverter().ConvertFromString("(FrameworkElement.LayoutTransform).(ScaleTransform.ScaleY)"));
+                storyboard.Begin(expander);
+            }
 
             // The adorner update runs when the animation starts, not when it ends.
             if (expander.ThumbnailViewCtrl != null)
