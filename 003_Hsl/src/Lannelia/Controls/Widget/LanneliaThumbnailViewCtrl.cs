@@ -3943,7 +3943,7 @@ namespace Lannelia.Controls.Widget
                 return false;
             }
             LanneliaThumbnailViewCtrlVirtualizingPanel finditem = Hsl.Controls.Util.HslSearchControl.GetDescendantByType(groupItem, typeof(LanneliaThumbnailViewCtrlVirtualizingPanel)) as LanneliaThumbnailViewCtrlVirtualizingPanel;
-            if (m_PartInnerWrapPanel == finditem)
+            if (finditem == null || m_PartInnerWrapPanel == finditem)
             {
                 return false;
             }
