@@ -385,6 +385,25 @@ namespace Lannelia.Controls.Widget
                     m_ChildMeasures[i] = this.ItemSize;
                 }
             }
+            else
+            {
+                for(int i = 0; i < m_ChildMeasures.Length; ++i)
+                {
+                    m_ChildMeasures[i] = this.ItemSize;
+                }
+
+                foreach(UIElement child in Children)
+                {
+                    int childOrder = GetOrder(child);
+                    if(childOrder < 0 || childOrder >= m_ChildMeasures.Length)
+                    {
+                        continue;
+                    }
+
+                    child.Measure(constraint);
+                    m_ChildMeasures[childOrder] = child.DesiredSize;
+                }
+            }
             return m_ChildMeasures;
         }
 
