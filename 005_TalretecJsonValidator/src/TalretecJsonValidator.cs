@@ -35,7 +35,7 @@ namespace Talretec.Json.Validator
 
             System.Diagnostics.Trace.WriteLine(string.Format("{0}, {1}", schemaFile, jsonFile));
 
-            string resultfile = string.Format(@"{0}\result.txt", Path.GetDirectoryName(jsonFile));
+            string resultfile = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(jsonFile)), "result.txt");
             bool result = false;
 
             // Appends rather than overwrites, so the log keeps the history of every run against
@@ -60,8 +60,23 @@ namespace Talretec.Json.Validator
                 sw.WriteLine(string.Format("Read All Text Schema: {0}", schemaFile));
                 // The trailing separator makes the folder itself the base, so relative $ref paths
                 // resolve inside the schema's folder and not its parent.
-                string schemaBaseUrl = Path.GetDirectoryName(schemaFile) + "\\";
-                using (var reader = new JsonTextReader(new StreamReader(schemaFile)))
+                string schemaBaseUrl;
+                StreamReader schemaStream;
+                try
+                {
+                    schemaBaseUrl = Path.GetDirectoryName(Path.GetFullPath(schemaFile)) + "\\";
+                    schemaStream = new StreamReader(schemaFile);
+                }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Trace.WriteLine(ex);
+                    sw.WriteLine(ex);
+                    sw.WriteLine("Fail: Read All Text Schema");
+
+                    return false;
+                }
+
+                using (var reader = new JsonTextReader(schemaStream))
                 {
                     JSchemaUrlResolver resolver = new JSchemaUrlResolver();
                     JSchema schema = null;
