@@ -126,11 +126,14 @@ namespace Lannelia.AlbumMaker.DataLogic
             album.Pages.Add(page);
 
             // Later pages cycle through page layouts 1 to Count-1, because layout 0 is used only
-            // for the first page. A page that got no image is not added. Example: slot counts [4,
+            // for the first page; a theme with a single layout reuses layout 0. A page that got no
+            // image is not added. Example: slot counts [4,
             // 2, 3] and 10 images give pages of 4, 2, 3 and 1 images on layouts 0, 1, 2, 1.
+            int firstLayout = albumLayout.PageLayouts.Count > 1 ? 1 : 0;
             while (queue.Count != 0)
             {
-                for (int i = 1; i < albumLayout.PageLayouts.Count; i++)
+                int before = queue.Count;
+                for (int i = firstLayout; i < albumLayout.PageLayouts.Count; i++)
                 {
                     page = new Page(albumLayoutId, i);
                     int index = 0;
@@ -145,6 +148,8 @@ namespace Lannelia.AlbumMaker.DataLogic
                     if (page.MappingInfos.Count != 0)
                         album.Pages.Add(page);
                 }
+
+                if (queue.Count == before) break;
             }
 
             return album;
@@ -579,7 +584,7 @@ namespace Lannelia.AlbumMaker.DataLogic
             }
 
             //앨범 페이지 재생성.
-            var album = CreateAlbum(temp.Id, temp.Name, temp.Name, albumLayoutId, imageIds);
+            var album = CreateAlbum(temp.Id, temp.Name, temp.Description, albumLayoutId, imageIds);
             album.LastWriteTime = DateTime.Now;
 
             data_handler_album.UpdateAlbum(id, AlbumUpdateType.ThemeChanged, album);
@@ -654,9 +659,12 @@ namespace Lannelia.AlbumMaker.DataLogic
             
             int pageIndex = 0;
             // New pages continue with the layout after the last page's. After the last layout this
-            // wraps to 1, since layout 0 is kept for the first page. Example: with 3 layouts and a
+            // wraps to 1, since layout 0 is kept for the first page; a theme with a single layout
+            // reuses layout 0. Example: with 3 layouts and a
             // last page on layout 2, next is 1.
-            int next = lastPage.PageLayoutIndex + 1 == albumLayout.PageLayouts.Count ? 1 : (lastPage.PageLayoutIndex + 1);
+            int firstLayout = albumLayout.PageLayouts.Count > 1 ? 1 : 0;
+            int next = lastPage.PageLayoutIndex + 1 == albumLayout.PageLayouts.Count ? firstLayout : (lastPage.PageLayoutIndex + 1);
+            int emptyLayouts = 0;
 
             for (int i = next; i < albumLayout.PageLayouts.Count; i++)
             {
@@ -676,12 +684,16 @@ namespace Lannelia.AlbumMaker.DataLogic
                 {
                     album.Pages.Add(page2);
                     pageIndex++;
+                    emptyLayouts = 0;
                 }
+                else if (++emptyLayouts == albumLayout.PageLayouts.Count - firstLayout)
+                    break;
 
-                // Setting i to 0 lets the loop's increment continue at layout 1. The loop ends
-                // only when the queue is empty.
+                // Setting i to firstLayout - 1 lets the loop's increment continue at firstLayout.
+                // The loop ends when the queue is empty, or when a whole round of layouts has no
+                // slot.
                 if(i == albumLayout.PageLayouts.Count - 1)
-                    i = 0;
+                    i = firstLayout - 1;
 
             }                       
 
@@ -755,7 +767,7 @@ namespace Lannelia.AlbumMaker.DataLogic
 
             for (int i = 0; i < album.Pages.Count; i++)
             {
-                int lastImageIndex = album.Pages[i].MappingInfos.Count - 1;
+                int lastImageIndex = -1;
 
                 for (int j = 0; j < album.Pages[i].MappingInfos.Count; j++)
                 {
