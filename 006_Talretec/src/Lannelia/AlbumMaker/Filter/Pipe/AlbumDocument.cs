@@ -145,9 +145,10 @@ namespace Lannelia.AlbumMaker.Filter.Pipe
                                                                         double.Parse(layoutInfoNode.Attributes["Angle"].Value),
                                                                         bool.Parse(layoutInfoNode.Attributes["Relative"].Value));
 
-                                // FrameImageId, written by Save, is not read back here, so a saved
-                                // frame choice is lost on reload.
+                                // FrameImageId, written by Save, is optional and read back here.
                                 mappingInfo.ImageLayout = new ImageLayout(layoutInfo);
+                                if (imageLayoutNode.Attributes["FrameImageId"] != null && !StringUtil.IsNullOrEmpty(imageLayoutNode.Attributes["FrameImageId"].Value))
+                                    mappingInfo.ImageLayout.FrameImageId = imageLayoutNode.Attributes["FrameImageId"].Value;
                             }
                         }
 
