@@ -282,7 +282,7 @@ namespace Lannelia.AlbumMaker.Service
             }
 
             // If neither background is set, filePath stays null.
-            BitmapImage image = DrawingUtil.GetBitmapImage(filePath, (int)(pageSize.Width * ratio));
+            BitmapImage image = filePath == null ? null : DrawingUtil.GetBitmapImage(filePath, (int)(pageSize.Width * ratio));
             if (image != null)
             {
                 dc.DrawImage(image, new Rect(0, 0, pageSize.Width * ratio, pageSize.Height * ratio));
@@ -307,20 +307,20 @@ namespace Lannelia.AlbumMaker.Service
                     if (mappingInfo.ImageLayout.LayoutInfo.IsRelative)
                     {
                         cutLayoutInfo = new LayoutInfo(
-                            layoutInfo.X * mappingInfo.ImageLayout.LayoutInfo.X * ratio, 
-                            layoutInfo.Y * mappingInfo.ImageLayout.LayoutInfo.Y * ratio,
-                            layoutInfo.Width * mappingInfo.ImageLayout.LayoutInfo.Width * ratio, 
-                            layoutInfo.Height * mappingInfo.ImageLayout.LayoutInfo.Height * ratio,
+                            layoutInfo.X * mappingInfo.ImageLayout.LayoutInfo.X, 
+                            layoutInfo.Y * mappingInfo.ImageLayout.LayoutInfo.Y,
+                            layoutInfo.Width * mappingInfo.ImageLayout.LayoutInfo.Width, 
+                            layoutInfo.Height * mappingInfo.ImageLayout.LayoutInfo.Height,
                             layoutInfo.Angle * mappingInfo.ImageLayout.LayoutInfo.Angle, 
                             true);
                     }
                     else
                     {
                         cutLayoutInfo = new LayoutInfo(
-                            mappingInfo.ImageLayout.LayoutInfo.X * ratio, 
-                            mappingInfo.ImageLayout.LayoutInfo.Y * ratio,
-                            mappingInfo.ImageLayout.LayoutInfo.Width * ratio, 
-                            mappingInfo.ImageLayout.LayoutInfo.Height * ratio,
+                            mappingInfo.ImageLayout.LayoutInfo.X, 
+                            mappingInfo.ImageLayout.LayoutInfo.Y,
+                            mappingInfo.ImageLayout.LayoutInfo.Width, 
+                            mappingInfo.ImageLayout.LayoutInfo.Height,
                             mappingInfo.ImageLayout.LayoutInfo.Angle, 
                             false);
                     }
@@ -328,8 +328,8 @@ namespace Lannelia.AlbumMaker.Service
                     layoutInfo = cutLayoutInfo;
                 }
 
-                // The rotation centre is the slot centre scaled by ratio. For a cut layout, X and
-                // Y already include ratio, so here they are scaled a second time.
+                // The rotation centre is the slot centre scaled by ratio. A cut layout is kept in
+                // layout units, so it is scaled here like any other slot.
                 dc.PushTransform(new RotateTransform(layoutInfo.Angle, (layoutInfo.X + (layoutInfo.Width / 2D)) * ratio, (layoutInfo.Y + (layoutInfo.Height / 2D)) * ratio));
 
                 string path = CatalogTransaction.Instance.GetImagePath(mappingInfo.ImageId);
