@@ -75,9 +75,9 @@ namespace Lannelia.AlbumMaker.Util
             BitmapImage image = DrawingUtil.GetBitmapImage(filePath);
             Size size = new Size(image.PixelWidth, image.PixelHeight);
 
-            // Only a quarter turn swaps the output dimensions; 180 or 270 keep the source width
-            // and height.
-            if (angle == 90 || angle == -90)
+            // Only an odd quarter turn (90 or 270) swaps the output dimensions; 180 keeps the
+            // source width and height.
+            if (angle % 180 != 0)
             {
                 size.Width = image.PixelHeight;
                 size.Height = image.PixelWidth;
@@ -98,9 +98,10 @@ namespace Lannelia.AlbumMaker.Util
 
                 TranslateTransform translateTransform = new TranslateTransform();
 
-                // Half the difference between the sides, e.g. 400x300 gives 50 on each axis.
-                double destX = Math.Abs(image.PixelWidth - image.PixelHeight) / 2D;
-                double destY = Math.Abs(image.PixelWidth - image.PixelHeight) / 2D;
+                // Half the difference between the sides for odd quarter turns, e.g. 400x300 gives
+                // 50 on each axis; a half turn about the centre needs no shift.
+                double destX = (angle % 180 == 0) ? 0 : Math.Abs(image.PixelWidth - image.PixelHeight) / 2D;
+                double destY = (angle % 180 == 0) ? 0 : Math.Abs(image.PixelWidth - image.PixelHeight) / 2D;
 
                 if (image.PixelWidth > image.PixelHeight)
                 {
