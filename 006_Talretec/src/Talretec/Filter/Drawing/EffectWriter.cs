@@ -697,7 +697,7 @@ namespace Talretec.Filter.Drawing
 
 			this.Writer.StartElement(this.DrawingMLPrefix, "softEdge");
 			// Radius is written with no null check, so it must always hold a value.
-			this.Writer.Attrib("blurRad",
+			this.Writer.Attrib("rad",
 					TypeConverter.ToString(
 						UnitConverter.LogicalToEmu(effect.Radius, dpi)));
 
