@@ -168,14 +168,14 @@ namespace Talretec.Filter.Drawing
 
         private void WriteLocks(Talretec.Base.Type.Flag<Talretec.Model.Drawing.eLockType> locks)
         {
-            // A null lock set writes no spLocks element at all, leaving cNvGrpSpPr empty.
+            // A null lock set writes no grpSpLocks element at all, leaving cNvGrpSpPr empty.
             if (locks == null)
                 return;
 
             // Only flags that are set are written, each as "true"; clear flags are left out
             // instead of written as "false". Groups write a smaller lock set than pictures, and
             // noUngrp appears only here.
-            this.Writer.StartElement(this.DrawingMLPrefix, "spLocks");
+            this.Writer.StartElement(this.DrawingMLPrefix, "grpSpLocks");
             {
                 if (locks[Talretec.Model.Drawing.eLockType.noChangeAspect] == true)
                     this.Writer.Attrib("noChangeAspect", "true");
