@@ -154,7 +154,7 @@ namespace Hsl.Actor.Insert
                 }
                 // A negative user count is clamped to 0 so the index split below stays valid.
                 int num = Math.Max(this.clipartManager.GetItemIdCount(this.Dlg.UserSectionName), 0);
-                int itemIdCount = this.clipartManager.GetItemIdCount(this.Dlg.SysSectionName);
+                int itemIdCount = Math.Max(this.clipartManager.GetItemIdCount(this.Dlg.SysSectionName), 0);
                 // User items take indexes 0 to num-1 and system items come after them. With 3 user
                 // and 5 system items, i = 4 reads system item 1.
                 int num2 = num + itemIdCount;
