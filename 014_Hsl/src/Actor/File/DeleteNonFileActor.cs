@@ -47,7 +47,7 @@ namespace Hsl.Actor.File
                             // is the drive index, and the remainder, without its leading slash, is
                             // the file path.
                             string driveIdxString = item.PathName.Remove(0, driveUrlLength).Split('/')[1];
-                            string filePath = item.PathName.Remove(0, driveUrlLength + driveIdxString.Length + 1);
+                            string filePath = item.PathName.Remove(0, driveUrlLength + driveIdxString.Length + 2);
 
                             if (netfficeUtil.FileExists(driveIdxString, filePath) == 1)
                                 args.Engine.RecentManager.AddRecentFileList(item);
