@@ -698,7 +698,8 @@ namespace Hword.Dlg
 
         /// <summary>
         /// Starts HwordThumbnail.exe with: source path, output path, width, height. The task
-        /// completes, always with true, when the process exits. At most two helpers run at once.
+        /// completes with true when the process exits, or with false when it cannot start. At most
+        /// two helpers run at once.
         /// </summary>
         private Task<bool> asyncProcess(string filePath, string imagePath, int width, int height)
         {
@@ -740,7 +741,19 @@ namespace Hword.Dlg
                     Thread.Sleep(100);
                 }
 
-                proc.Start();
+                try
+                {
+                    proc.Start();
+                }
+                catch (Exception)
+                {
+                    lock (countLock)
+                    {
+                        processCount--;
+                    }
+                    proc.Dispose();
+                    tcs.TrySetResult(false);
+                }
             });
 
             return tcs.Task;
@@ -964,9 +977,9 @@ namespace Hword.Dlg
                 node.SetAttribute("name", fileInfo.Name);
 
                 FileInfo imageFile = new FileInfo(imagePath);
-                // A zero-length image counts as a failure. create="false" stops openThumbnailInfos
-                // from ever trying that file again.
-                if (imageFile != null && imageFile.Length > 0)
+                // A missing or zero-length image counts as a failure. create="false" stops
+                // openThumbnailInfos from ever trying that file again.
+                if (imageFile.Exists && imageFile.Length > 0)
                 {
                     node.SetAttribute("create", "true");
                 }
