@@ -21,7 +21,7 @@ namespace Hword.Actor.Shape
         {
             TalretecParameterSet paraSet = new TalretecParameterSet((int)EHwordElementType.HwordNodeProp);
             // The spin shows a percentage and the stored value is a fraction, so 25 becomes 0.25.
-            paraSet.SetFloat(P_HO_SHPDLG_HORIZONTALPOINT, EHwordParameterType.PrmUnit_Name, (float)value / 100f);
+            paraSet.SetFloat(P_HO_SHPDLG_HORIZONTALPOINT, EHwordParameterType.PrmUnit_Name, double.IsNaN(value) ? 0f : (float)value / 100f);
             return paraSet;
         }
 
