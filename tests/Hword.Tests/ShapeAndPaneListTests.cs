@@ -166,6 +166,14 @@ namespace Hword.Tests
         }
 
         [Fact]
+        public void A_cleared_relative_position_spin_sends_0_as_the_absolute_spins_do()
+        {
+            // An emptied spin reports NaN as its value.
+            Assert.Equal(0f, Call<TalretecParameterSet>(new VerticalRelativePositionSpinActor(), "OnGetParameterSet", double.NaN).GetFloat(518));
+            Assert.Equal(0f, Call<TalretecParameterSet>(new HorizontalRelativePositionSpinActor(), "OnGetParameterSet", double.NaN).GetFloat(HwordVariantDef.P_HO_SHPDLG_HORIZONTALPOINT));
+        }
+
+        [Fact]
         public void The_legend_combo_names_the_location_its_actor_sends_for_each_item()
         {
             List<string> legend = Items(Widgets(Pane, "LegendPosition").Single());
