@@ -52,7 +52,7 @@ namespace Hword.Dlg
                 m_MaxWidth = Set.GetInt((int)ItemId.MaxWidth);
                 m_CurWidth = Set.GetInt((int)ItemId.IDC_SPIN_Width);
                 bool measureIn = false;
-                if (Set.GetInt((int)ItemId.IDC_COMBO_MeasureIn) == 1)
+                if (Set.GetInt((int)ItemId.IDC_COMBO_MeasureIn) == 0)
                 {
                     measureIn = true;
                     // When stored as percent, convert to twips: max 9000 twips at 50 percent gives
