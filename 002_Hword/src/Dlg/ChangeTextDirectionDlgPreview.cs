@@ -54,7 +54,10 @@ namespace Hword.Dlg
 
             if (disposing)
             {
-                set.Dispose();
+                if (set != null)
+                {
+                    set.Dispose();
+                }
                 set = null;
             }
 
