@@ -254,6 +254,20 @@ namespace Hword.Tests
             Assert.Equal(1, back.GetUInt(515));
         }
 
+        [Theory]
+        [InlineData(1)]
+        [InlineData(3)]
+        public void Two_lines_in_one_bracket_choice_comes_back_unchanged(int bracket)
+        {
+            IParameterSetConverter converter = ConverterOf("Hword.Actor.Format.TwoLinesInOneDlgActor", "TwoLinesInOneDlgParameterSetConvert");
+            TalretecParameterSet engine = new TalretecParameterSet(1);
+            engine.SetString(514, "AB");
+            engine.SetInt(512, 5, 1);
+            engine.SetInt(513, 5, bracket);
+
+            Assert.Equal(bracket, converter.ToEngineSet(converter.ToDlgSet(engine)).GetInt(513));
+        }
+
         [Fact]
         public void Tab_stops_keep_their_leader_both_ways()
         {
