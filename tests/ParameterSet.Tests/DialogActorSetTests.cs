@@ -57,6 +57,19 @@ namespace ParameterSet.Tests
             Assert.Equal("dash", dlgSet.GetItemSet(5).GetString(2));
         }
 
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        public void Horizontal_line_size_ratio_flag_comes_back_unchanged(int sizeRatio)
+        {
+            var converter = (IParameterSetConverter)Create("Hword.Actor.Format.HorizontalLineDlgActor+HorizontalLineDlgParameterSetConvert", 0, 700);
+            var engineSet = new TalretecParameterSet(700);
+            engineSet.SetInt(513, 2, sizeRatio);
+            engineSet.SetItemSet(516, new TalretecParameterSet(516));
+
+            Assert.Equal(sizeRatio, converter.ToEngineSet(converter.ToDlgSet(engineSet)).GetInt(513));
+        }
+
         [Fact]
         public void Text_direction_apply_to_index_is_looked_up_in_the_engine_array()
         {
