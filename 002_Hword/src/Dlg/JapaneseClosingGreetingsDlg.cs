@@ -63,12 +63,13 @@ namespace Hword.Dlg
                 // The last greeting used is restored from the engine property, if set.
                 string lastClosingGreeting = HwordApp.Instance.EngineSiteProxy.GetProperty(ClosingGreetingPropertyKey);
                 int index = this.greetingList.GetFirstItemIndex(lastClosingGreeting);
-                // An unknown or empty saved greeting selects the first preset.
+                // An empty saved greeting selects the first preset.
                 this.greetingList.SelectedIndex = index == -1 ? 0 : index;
-                // A custom greeting not in the presets is appended, but the selection stays on the
-                // first item, so the edit gets the preset text.
+                // A custom greeting not in the presets is appended and selected, so the edit gets
+                // the saved text.
                 if (index == -1 && lastClosingGreeting.Length > 0) {
                     this.greetingList.Add(new Data(lastClosingGreeting));
+                    this.greetingList.SelectedIndex = this.greetingList.GetFirstItemIndex(lastClosingGreeting);
                 }
                 // Fills the edit from the selection at start; it assumes the edit exists, since
                 // the handler uses it without a null check.
