@@ -321,12 +321,13 @@ namespace Hword.Dlg
 
                 String prevGreeting = HwordApp.Instance.EngineSiteProxy.GetProperty((uint)HwordApp.PropertyId.HPP_Greeting);
                 int findIndex = greetingList.GetFirstItemIndex(prevGreeting);
-                // Unknown or empty remembered text falls back to the first built-in phrase.
+                // Empty remembered text falls back to the first built-in phrase.
                 greetingList.SelectedIndex = (findIndex != -1) ? findIndex : 0;
 
                 if (findIndex == -1 && prevGreeting.Length > 0)
                 {
                     greetingList.Add(new Data(prevGreeting));
+                    greetingList.SelectedIndex = greetingList.GetFirstItemIndex(prevGreeting);
                 }
 
                 GreetingList_Commanding(null, null);
@@ -349,6 +350,7 @@ namespace Hword.Dlg
                 if (findIndex == -1 && prevAppreciation.Length > 0)
                 {
                     appreciationList.Add(new Data(prevAppreciation));
+                    appreciationList.SelectedIndex = appreciationList.GetFirstItemIndex(prevAppreciation);
                 }
 
                 AppreciationList_Commanding(null, null);
