@@ -331,6 +331,10 @@ namespace Hsl.Dlg
         /// </summary>
         private void translateLangCombo_BindCommanding(object sender, EventArgs e)
         {
+            if (translateManager != null)
+            {
+                translateManager.SetTranslateLanguageCode(translateLangCombo.SelectedIndex);
+            }
             HslApp.RecentManager.SetTranslateLanguage("HShow", "TargetLanguage", translateLangCombo.Text);
         }
 
