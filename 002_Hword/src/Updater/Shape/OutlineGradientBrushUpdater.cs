@@ -73,7 +73,6 @@ namespace Hword.Updater.Shape
                     clrScheme.Dispose();
                 }
 
-                colorInfo.ColorSchemeRef = colorScheme;
                 //半透明
                 double alpha = talretecParameterSet.GetFloat((int)ShapeBrushItem.GRADIENT_STOPS_ITEM_ALPHA);
                 // The stored opacity fraction is converted to percent transparency. For example,
@@ -81,6 +80,7 @@ namespace Hword.Updater.Shape
                 alpha = 100 - alpha * 100;
                 if (colorInfo != null)
                 {
+                    colorInfo.ColorSchemeRef = colorScheme;
                     GradientStopData gdStopData = new GradientStopData(colorInfo, offset);
                     gradientStopArray[i] = gdStopData;
                     gradientStopArray[i].Alpha = (float)alpha;
@@ -162,9 +162,9 @@ namespace Hword.Updater.Shape
                     clrScheme.Dispose();
                 }
 
-                colorInfo.ColorSchemeRef = colorScheme;
                 if (colorInfo != null)
                 {
+                    colorInfo.ColorSchemeRef = colorScheme;
                     if (colorInfo.ColorSchemeStyle == ColorSchemeStyle.Light1)
                     {
                         // Background 1 in the scheme is set to white for these stops before they
