@@ -70,12 +70,12 @@ namespace Hword.Updater.Shape
 					paraSetColorScheme.Dispose ();
 					paraSetColorScheme = null;
 				}
-				gradient_color.ColorSchemeRef = colorScheme;
 				// Stored alpha is a 0..1 fraction, and the stop keeps its complement as a
 				// percentage. Example: a stored 0.25 becomes 100 - 25 = 75.
 				double t = color.GetFloat (HwordDefine.Default.ParameterName.NAME_TEXT_GRADIENT_STOP_ALPHA);
 				t = (100.0d - t * 100.0d);
 				if (gradient_color != null) {
+					gradient_color.ColorSchemeRef = colorScheme;
 					gradientColorInfo [i] = new GradientStopData (gradient_color, colorPos);
 					gradientColorInfo [i].Alpha = (float)t;
 				}
@@ -157,10 +157,10 @@ namespace Hword.Updater.Shape
 					paraSetColorScheme.Dispose();
 					paraSetColorScheme = null;
 				}
-				gradient_color.ColorSchemeRef = colorScheme;
 
 				if (gradient_color != null)
 				{
+					gradient_color.ColorSchemeRef = colorScheme;
 					gradientColorInfo[i] = new GradientStopData(gradient_color, colorPos);
 					gradientColorInfo[i].Alpha = (float)gradient_stop_alpha;
 				}
