@@ -50,7 +50,7 @@ namespace Hword.Updater.Shape
             if (parameter.ItemExist(554))
             {
                 TalretecParameterSet set = parameter.GetItemSet(554);
-                if (set.ItemExist(2))
+                if (set.ItemExist(1))
                 {
                     int flowType = set.GetInt(1);
                     // The box is checked only when the value read equals 1.
