@@ -59,7 +59,7 @@ namespace Hword.Updater.Shape
             if (parameterSet.ItemExist(554))
             {
                 TalretecParameterSet textBoxParameterSet = parameterSet.GetItemSet(554);
-                if (textBoxParameterSet.ItemExist(2))
+                if (textBoxParameterSet.ItemExist(4))
                 {
                     // Only a stored value of 1 counts as checked; any other value clears the box.
                     var bUsingTextAutoFit = textBoxParameterSet.GetInt(4);
