@@ -10,8 +10,8 @@ namespace Hword.Updater.Shape
     class OutlineZoneHeaderColorUpdater : ZoneHeaderColorBaseUpdater
     {
         /// <summary>
-        /// Disabled only when line type item 614 equals 1; any other value leaves it enabled. The
-        /// set is disposed before returning.
+        /// Disabled without a base-object set or when line type item 614 equals 1; any other value
+        /// leaves it enabled. The set is disposed before returning.
         /// </summary>
         protected override bool OnIsEnabled()
         {
@@ -19,6 +19,7 @@ namespace Hword.Updater.Shape
             if (pUIHelper == null) return false;
 
             TalretecParameterSet pParaSet = pUIHelper.GetParameterSet(ParameterType.eParaSetBaseObject, -1, -1);
+            if (pParaSet == null) return false;
             int nLineType = pParaSet.GetInt(614);
             bool bEnabled = true;
             if (nLineType == 1)
