@@ -23,6 +23,10 @@ namespace Hword.Updater.Shape
             }
 
             TalretecParameterSetModule.TalretecParameterSet set = uiHelper.GetParameterSet(AppModule.ParameterType.ObjectProperty, -1, -1);
+            if (set == null)
+            {
+                return result.Last<KeyValuePair<bool, float>>();
+            }
             if (set.ItemExist(ConstantParameters.PARAMID_POS_ROTATION))
             {
                 System.Single angle = set.GetFloat(ConstantParameters.PARAMID_POS_ROTATION);
