@@ -57,6 +57,7 @@ namespace Hword.Updater.Shape
             else
             {
                 TalretecParameterSet paraSet = pUIHelper.GetParameterSet(ParameterType.eParaSetBaseObject, -1, -1);
+                if (paraSet == null) return -1;
                 if (paraSet.ItemExist(560))
                 {
                     ret = paraSet.GetUInt(560);
