@@ -24,6 +24,7 @@ namespace Hword.Updater.Shape
             if (type != SelectionType.eSelectionChart)
             {        
                 TalretecParameterSet paraSet = pUIHelper.GetParameterSet(ParameterType.eParaSetBaseObject, -1, -1);
+                if (paraSet == null) return -1;
                 if (paraSet.ItemExist(563))
                 {
                     ret = paraSet.GetUInt(563);
