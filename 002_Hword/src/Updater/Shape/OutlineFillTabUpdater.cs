@@ -54,7 +54,7 @@ namespace Hword.Updater.Shape
             }
             else
             {
-                if (attrSet.ItemExist(557))
+                if (attrSet != null && attrSet.ItemExist(557))
                 {
                     fillValue = attrSet.GetInt(557);
                 }
@@ -68,7 +68,8 @@ namespace Hword.Updater.Shape
             pTab.SelectedIndex = fillValue;
 
             
-            attrSet.Dispose();
+            if (attrSet != null)
+                attrSet.Dispose();
             attrSet = null;
         }
     }
