@@ -91,6 +91,7 @@ namespace Hword.Updater.Shape
             if (type != SelectionType.eSelectionChart)
             {
                 TalretecParameterSet paraSet = pUIHelper.GetParameterSet(ParameterType.eParaSetBaseObject, -1, -1);
+                if (paraSet == null) return -1;
                 int arrowWidth = GetArrowWidth(paraSet);
                 int arrowLength = GetArrowLength(paraSet);
                 ret = GetArrowSizeIndex(arrowWidth, arrowLength);
