@@ -59,6 +59,7 @@ namespace Hword.Updater.Shape
             else
             {
                 TalretecParameterSet paraSet = pUIHelper.GetParameterSet(ParameterType.eParaSetBaseObject, -1, -1);
+                if (paraSet == null) return -1;
                 if (paraSet.ItemExist(559))
                 {
                     ret = paraSet.GetUInt(559);
