@@ -52,6 +52,28 @@ namespace Model.Tests
         }
 
         [Fact]
+        public void SaveWritesGroupLocksAndSoftEdgeRadiusUnderTheirSchemaNames()
+        {
+            Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));
+            Shape shape = Shape.Create(eShapeType.rect, Transformation.Create(Rect.Create(0, 0, 914400, 914400), null));
+            shape.Effects = Effects.Create(SoftEdge.Create(63500));
+            Group group = Group.Create();
+            group.GroupShapeProperty.Transformation = Transformation.Create(Rect.Create(0, 0, 914400, 914400), null);
+            group.GroupShapeProperty.ChildOffset = Point.Create(0, 0);
+            group.GroupShapeProperty.ChildExtents = Size.Create(914400, 914400);
+            group.Locks = Flag<eLockType>.Create(eLockType.noUngrp);
+            group.Childs.Add(shape);
+            doc.Slides[0].Forms.Add(group, true);
+
+            string package = Path.Combine(TestFiles.NewFolder(), "out.pptx");
+            Writer.Create(doc).Save(package);
+
+            string slide = TestFiles.Part(package, "ppt/slides/slide1.xml");
+            Assert.Contains("<a:grpSpLocks noUngrp=\"true\"", slide);
+            Assert.Contains("<a:softEdge rad=\"63500\"", slide);
+        }
+
+        [Fact]
         public void SaveRefusesAFolderThatDoesNotExist()
         {
             Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));
