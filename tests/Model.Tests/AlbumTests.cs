@@ -58,6 +58,30 @@ namespace Model.Tests
         }
 
         [Fact]
+        public void ThemeChangeKeepsTheDescription()
+        {
+            string a = TestFiles.Png(Images, "e.png", 40, 30, System.Drawing.Color.Red);
+
+            string id = AlbumTransaction.Instance.CreateAlbum("Party", "1", "Friends at home", new[] { a });
+            AlbumTransaction.Instance.ChangeAlbumTheme(id, "2");
+
+            Assert.Equal("Friends at home", AlbumTransaction.Instance.GetAlbum(id).Description);
+        }
+
+        [Fact]
+        public void DeletingEveryPhotoEmptiesTheAlbum()
+        {
+            string a = TestFiles.Png(Images, "f.png", 40, 30, System.Drawing.Color.Red);
+            string b = TestFiles.Png(Images, "g.png", 30, 40, System.Drawing.Color.Green);
+
+            string id = AlbumTransaction.Instance.CreateAlbum("Empty", "2", new[] { a, b });
+            AlbumTransaction.Instance.DeleteImages(id, new System.Collections.Generic.List<int> { 0, 1 });
+
+            Assert.Empty(AlbumTransaction.Instance.GetAlbum(id).Pages[0].MappingInfos);
+            Assert.Equal(0, AlbumTransaction.Instance.GetImageCount(id));
+        }
+
+        [Fact]
         public void UnknownAlbumIdFindsNothing()
         {
             Assert.Null(AlbumTransaction.Instance.GetAlbum("no-such-album"));
