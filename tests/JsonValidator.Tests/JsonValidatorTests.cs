@@ -65,6 +65,29 @@ namespace JsonValidator.Tests
         }
 
         [Fact]
+        public void BareFileNames_AreValidAndLoggedBesideTheData()
+        {
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = _dir;
+            try
+            {
+                Assert.True(new TalretecJsonValidator().ValidateFile("schema.json", "valid.json"));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+            }
+            Assert.Contains("Json Validate: Valid", Log);
+        }
+
+        [Fact]
+        public void MissingSchema_FailsAndIsLogged()
+        {
+            Assert.False(new TalretecJsonValidator().ValidateFile(Path.Combine(_dir, "none.json"), _valid));
+            Assert.Contains("Fail: Read All Text Schema", Log);
+        }
+
+        [Fact]
         public void EmptyArgument_FailsWithoutLogOrCount()
         {
             Assert.False(new TalretecJsonValidator().ValidateFile("", _valid));
