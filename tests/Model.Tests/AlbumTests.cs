@@ -82,6 +82,19 @@ namespace Model.Tests
         }
 
         [Fact]
+        public void ChosenFrameIsKeptThroughSaveAndReload()
+        {
+            string a = TestFiles.Png(Images, "h.png", 40, 30, System.Drawing.Color.Blue);
+            string id = AlbumTransaction.Instance.CreateAlbum("Framed", "1", new[] { a });
+            Album album = AlbumTransaction.Instance.GetAlbum(id);
+            album.Pages[0].MappingInfos[0].ImageLayout = new ImageLayout(new LayoutInfo(1, 1, 1, 1, 1, true)) { FrameImageId = "gold" };
+
+            Lannelia.AlbumMaker.DataAccess.AlbumDataHandler.Instance.UpdateAlbum(id, Lannelia.AlbumMaker.DataAccess.AlbumUpdateType.PhotoChanged, album);
+
+            Assert.Equal("gold", AlbumTransaction.Instance.GetAlbum(id).Pages[0].MappingInfos[0].ImageLayout.FrameImageId);
+        }
+
+        [Fact]
         public void UnknownAlbumIdFindsNothing()
         {
             Assert.Null(AlbumTransaction.Instance.GetAlbum("no-such-album"));
