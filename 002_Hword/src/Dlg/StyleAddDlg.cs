@@ -154,8 +154,8 @@ namespace Hword.Dlg
         }
 
         /// <summary>
-        /// Does nothing without a preview or when ToEngineSet has no handler, since invoking it
-        /// would throw; the converted set is then owned by the preview.
+        /// Does nothing without a preview. ToEngineSet always has a handler here (the actor attaches
+        /// one before the dialog shows); the converted set is then owned by the preview.
         /// </summary>
         public void DrawPreview()
         {
