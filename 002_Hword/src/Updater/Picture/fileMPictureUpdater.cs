@@ -322,7 +322,7 @@ namespace Hword.Updater.Picture
         spinBottom.IsEnabled = mbEnable;
       }
 
-		// The grid is only ever disabled here, never enabled again.
+		// The grid is only disabled here; Update has enabled it before OnUpdate runs.
 		if(!mbEnable)
       {
         widget.IsEnabled = false;
