@@ -31,7 +31,7 @@ namespace Model.Tests
             string c = TestFiles.Png(Images, "c.png", 40, 40, System.Drawing.Color.Blue);
             AlbumTransaction albums = AlbumTransaction.Instance;
 
-            string id = albums.CreateAlbum("Trip", "1", new[] { a, b });
+            string id = albums.CreateAlbum("Trip", "1", "Friends at home", new[] { a, b });
             // Theme 1 holds one photo on its first page and two on each later page.
             Album album = albums.GetAlbum(id);
             Assert.Equal(2, album.Pages.Count);
@@ -46,6 +46,7 @@ namespace Model.Tests
             Assert.Single(album.Pages);
             Assert.Equal("2", album.Pages[0].AlbumLayoutId);
             Assert.Equal(2, album.Pages[0].MappingInfos.Count);
+            Assert.Equal("Friends at home", album.Description);
 
             albums.AddImages(id, new[] { c });
             album = albums.GetAlbum(id);
@@ -55,17 +56,6 @@ namespace Model.Tests
             Assert.Equal(new[] { 1 }, albums.GetPageIndexs(id, album.Pages[1].MappingInfos[0].ImageId));
             // ExportToHShow and ExportToPng size the photos with WPF (BitmapImage, RenderTargetBitmap),
             // which Mono lacks; they are checked by the build only.
-        }
-
-        [Fact]
-        public void ThemeChangeKeepsTheDescription()
-        {
-            string a = TestFiles.Png(Images, "e.png", 40, 30, System.Drawing.Color.Red);
-
-            string id = AlbumTransaction.Instance.CreateAlbum("Party", "1", "Friends at home", new[] { a });
-            AlbumTransaction.Instance.ChangeAlbumTheme(id, "2");
-
-            Assert.Equal("Friends at home", AlbumTransaction.Instance.GetAlbum(id).Description);
         }
 
         [Fact]
