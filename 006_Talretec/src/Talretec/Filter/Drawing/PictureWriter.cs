@@ -157,12 +157,12 @@ namespace Talretec.Filter.Drawing
             // 순서 중요.
             Talretec.Base.Type.Debug.AssertThrow(picture != null, Talretec.Base.Type.ErrorCode.InvalidArgument);
 
-            // preferRelativeResize is written with the DrawingML prefix and only when RelativeSize
-            // is set; it is written before spLocks so attributes come before the child element.
+            // preferRelativeResize is written unqualified and only when RelativeSize
+            // is set; it is written before picLocks so attributes come before the child element.
             this.Writer.StartElement(this.Prefix, "cNvPicPr");
             {
                 if (picture.RelativeSize != null)
-                    this.Writer.Attrib(this.DrawingMLPrefix, "preferRelativeResize", TypeConverter.ToString(picture.RelativeSize.Value));
+                    this.Writer.Attrib("preferRelativeResize", TypeConverter.ToString(picture.RelativeSize.Value));
 
                 this.WriteLocks(picture.Locks);
             }
@@ -171,13 +171,13 @@ namespace Talretec.Filter.Drawing
 
         private void WriteLocks(Talretec.Base.Type.Flag<Talretec.Model.Drawing.eLockType> locks)
         {
-            // A null lock set writes no spLocks; cNvPicPr is still written.
+            // A null lock set writes no picLocks; cNvPicPr is still written.
             if (locks == null)
                 return;
 
             // Pictures write a wider lock set than groups, including crop and arrowhead locks;
             // only set flags are written, each as "true".
-            this.Writer.StartElement(this.DrawingMLPrefix, "spLocks");
+            this.Writer.StartElement(this.DrawingMLPrefix, "picLocks");
             {
                 if (locks[Talretec.Model.Drawing.eLockType.noAdjustHandles] == true)
                     this.Writer.Attrib("noAdjustHandles", "true");
