@@ -63,8 +63,8 @@ namespace Talretec.Filter.Presentation
 		}
 
 		/// <summary>
-		/// Matching is case-insensitive, but ContainsImage compares the un-lowered extension, so
-		/// "PNG" and "png" are both added.
+		/// Matching is case-insensitive, as is the duplicate check in ContainsImage, so
+		/// "PNG" and "png" share one entry.
 		/// </summary>
 		private string ToContentType(string extension)
 		{
@@ -108,7 +108,7 @@ namespace Talretec.Filter.Presentation
 
 			foreach (ImageItem item in this.ImageCollection)
 			{
-				if (item.Extension == extension)
+				if (string.Equals(item.Extension, extension, StringComparison.OrdinalIgnoreCase))
 				{
 					return true;
 				}
