@@ -42,8 +42,8 @@ namespace Talretec.Model.Drawing {
 		public int RefCount {
 			get { return refCount; }
 
-			// Setting the count to zero removes the source from the manager, which decrements
-			// again and brings the count to -1; the nonzero branch only asserts, so it does not
+			// Setting the count to zero removes the source from the manager, which leaves the
+			// count at zero; the nonzero branch only asserts, so it does not
 			// recurse.
 			set {
 				refCount = value;
@@ -148,12 +148,11 @@ namespace Talretec.Model.Drawing {
 			// Linked sources are looked up by exact, case-sensitive path string comparison.
 			BinarySource source;
 
-			// Each embedded request makes a new entry and then increments, so it starts at a count
-			// of 2, unlike a new linked source at 1.
+			// Each embedded request makes a new entry, so it starts at a count of 1, like a new
+			// linked source.
 			if (embed) {
 				source = BinarySource.CreateFromEmbed(pathName, PathUtil.GetExt(pathName), this);
 				Collection.Add(source);
-				source.RefCount++;
 			} else {
 				source = Find(pathName);
 				if (source == null) {
@@ -173,7 +172,8 @@ namespace Talretec.Model.Drawing {
 		/// </summary>
 		public void Remove(BinarySource source) {
 			Collection.Remove(source);
-			source.RefCount--;
+			if (source.RefCount > 0)
+				source.RefCount--;
 		}
 
 		BinarySource Find(string pathName) {
