@@ -676,12 +676,22 @@ namespace Talretec.Model.Drawing
             return !(left == right);
         }
         /// <summary>
-        /// This returns the object-identity hash. Two colours that are Equals can still have
-        /// different hash codes.
+        /// This combines the kind with its discrete value, so two colours that are Equals always
+        /// have the same hash code.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = (int)type;
+                hash = hash * 31 + R.GetHashCode();
+                hash = hash * 31 + G.GetHashCode();
+                hash = hash * 31 + B.GetHashCode();
+                hash = hash * 31 + SchemeValue.GetHashCode();
+                hash = hash * 31 + SystemValue.GetHashCode();
+                hash = hash * 31 + PresetValue.GetHashCode();
+                return hash;
+            }
         }
         #endregion
     }
