@@ -30,15 +30,15 @@ namespace Talretec.Model.Drawing
         }
 
         /// <summary>
-        /// The start mapping sends bg1 and bg2 to the dark slots and tx1 and tx2 to the light ones;
+        /// The start mapping sends bg1 and bg2 to the light slots and tx1 and tx2 to the dark ones;
         /// other keys pass through unchanged.
         /// </summary>
         private ColorMap()
         {
-            this[eColorSchemeType.bg1] = eColorSchemeType.dk1;
-            this[eColorSchemeType.bg2] = eColorSchemeType.dk2;
-            this[eColorSchemeType.tx1] = eColorSchemeType.lt1;
-            this[eColorSchemeType.tx2] = eColorSchemeType.lt2;
+            this[eColorSchemeType.bg1] = eColorSchemeType.lt1;
+            this[eColorSchemeType.bg2] = eColorSchemeType.lt2;
+            this[eColorSchemeType.tx1] = eColorSchemeType.dk1;
+            this[eColorSchemeType.tx2] = eColorSchemeType.dk2;
         }
 
         public static ColorMap Create()
