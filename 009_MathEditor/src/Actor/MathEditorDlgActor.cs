@@ -101,7 +101,7 @@ namespace MathEditor.Actor
             ActionId = command.ActionId;
             SetId = command.ParameterSetId;
 
-            // The dialog is created once per actor, when OnInit first runs.
+            // The dialog is created when OnInit runs while IsInit is false.
             Dlg = DlgCreate(MathEditorApp.Instance.Engine.ControlEngine, Assembly.GetExecutingAssembly(),
                 command.DlgName);
 
@@ -223,9 +223,10 @@ namespace MathEditor.Actor
                 }
 
                 ParameterSetConverter = null;
-                // A modal dialog is disposed after every run, while IsInit stays true, so a later
-                // Run reuses the disposed Dlg.
+                // A modal dialog is disposed after every run, and IsInit is cleared so a later
+                // Run creates a new Dlg.
                 Dlg.Dispose();
+                IsInit = false;
             }
 
             return result;
