@@ -12,7 +12,6 @@ namespace MathEditor.Actor
     {
         protected override bool OnRun(RunEventArgs args)
         {
-			System.Windows.Forms.MessageBox.Show("MathEditorSelectEditableActor OnRun");
             ITalretecSelectEditable selectEditable = null;
             selectEditable = args.Sender as ITalretecSelectEditable;
 
@@ -30,7 +29,6 @@ namespace MathEditor.Actor
 
         virtual protected bool DoAction(int itemIndex)
         {
-			System.Windows.Forms.MessageBox.Show("MathEditorSelectEditableActor DoAction");
             int commandActionId = OnGetActionId(itemIndex);
             return MathEditorApp.Instance.AppProxy.SendCommandMessage(commandActionId);
         }
