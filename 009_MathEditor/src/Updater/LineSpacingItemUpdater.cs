@@ -41,6 +41,7 @@ namespace MathEditor.Updater
             // untouched.
             MathEditorApp.Instance.AppProxy.GetLineSpacing(ref type,ref value, ref before, ref after);
        
+            button.IsChecked = false;
             if (type == (sbyte)ST_LineSpacing.Frontback )
             {
                 // Values are 240 per single line, so 1.15 lines is 276 and 2.5 lines is 600.
@@ -48,8 +49,8 @@ namespace MathEditor.Updater
                 {
                     // 单倍行距
                     case 240:
-                        // Only the matching item is set to checked; the others are not cleared in
-                        // this branch, and a value outside the six cases changes nothing.
+                        // Only the matching item is set to checked; the others stay cleared, and
+                        // a value outside the six cases leaves every item unchecked.
                         if (GetItemType() == ItemType.LINESPACING_1)
                             button.IsChecked = true;
                         break;
@@ -94,7 +95,7 @@ namespace MathEditor.Updater
             }
             else 
             {
-                // An unrecognised spacing type is the only case that unchecks the button.
+                // An unrecognised spacing type leaves the button unchecked.
                 button.IsChecked = false;
             }
         }
