@@ -56,6 +56,13 @@ namespace MathEditor.Updater
             else
             {
                 ArrayList changeList = new ArrayList();
+                // Only items whose image is not drawn yet are refreshed; drawn ones are kept.
+                for (int i = 0; i < list.Count; ++i)
+                {
+                    var item = list.ItemsSource.GetAt(i);
+                    if (item != null && !item.Image.IsValid)
+                        changeList.Add(i);
+                }
 
                 foreach(int index in changeList)
                 {
@@ -127,7 +134,6 @@ namespace MathEditor.Updater
 
         protected virtual int OnGetItemCount(string id)
         {
-            System.Windows.Forms.MessageBox.Show("OnGetItemCount");
             var frame = MathEditorApp.Instance.Frame;
 
             if (frame == null)
