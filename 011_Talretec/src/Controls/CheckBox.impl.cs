@@ -182,6 +182,8 @@ namespace Talretec.Controls
 
         protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
         {
+            base.OnRenderSizeChanged(sizeInfo);
+
             // Measuring with unlimited space makes DesiredSize the unclipped size of the content,
             // which UpdateToolTip compares with ActualWidth.
             Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
