@@ -602,8 +602,8 @@ namespace Talretec.Controls
         public static void MoveToMonitorCenter(Window window)
         {
             Rect workingRect = GetWorkingRect(window);
-            window.Left = workingRect.Left + workingRect.Width / 2 - window.Width / 2;
-            window.Top = workingRect.Top + workingRect.Height / 2 - window.Height / 2;
+            window.Left = workingRect.Left + workingRect.Width / 2 - (double.IsNaN(window.Width) ? window.ActualWidth : window.Width) / 2;
+            window.Top = workingRect.Top + workingRect.Height / 2 - (double.IsNaN(window.Height) ? window.ActualHeight : window.Height) / 2;
         }
 
         public static double CalcExactDecimal(double value)
@@ -623,8 +623,9 @@ namespace Talretec.Controls
         // 把布局位置和尺寸校正到整数逻辑像素上
         public static double RoundLayoutValue(double value, bool isWidth)
         {
-            // Snaps to whole device pixels, e.g. 10.3 at factor 1.5 becomes 15/1.5 = 10. Uses
-            // cached factors without reading them, so a factor of 0 yields NaN.
+            // Snaps to whole device pixels, e.g. 10.3 at factor 1.5 becomes 15/1.5 = 10. Reads
+            // the factors first when they are not yet cached.
+            CheckDpiFactor();
             double newValue = value;
             if (isWidth)
             {
