@@ -379,7 +379,7 @@ namespace Talretec.Controls
         {
             get
             {
-                return image.Source;
+                return Image != null ? Image.Source : null;
             }
 
             set
@@ -1193,7 +1193,7 @@ namespace Talretec.Controls
                 // Same last-release test as ToolTipData, made before the base decrements RefCount.
                 if (RefCount <= 1)
                 {
-                    widgetStyleImage = null;
+                    WidgetStyleImage = null;
                     ToolTip = null;
                 }
             }
@@ -1687,7 +1687,7 @@ namespace Talretec.Controls
             // Sorting a copy and installing it through the Datas setter gives listeners one Reset
             // instead of one move per item. List.Sort is not stable, so items with equal captions
             // may change order.
-            List<ITalretecData> itemsSource = datas.ToList();
+            List<ITalretecData> itemsSource = Datas.ToList();
             itemsSource.Sort(CaptionComparer);
             this.Datas = new ObservableCollection<ITalretecData>(itemsSource);
         }
@@ -1698,7 +1698,7 @@ namespace Talretec.Controls
         /// <param name="comparer">비교자.</param>
         public void Sort(IComparer<ITalretecData> comparer)
         {
-            List<ITalretecData> itemsSource = datas.ToList();
+            List<ITalretecData> itemsSource = Datas.ToList();
             itemsSource.Sort(comparer);
             this.Datas = new ObservableCollection<ITalretecData>(itemsSource);
         }
@@ -1778,7 +1778,7 @@ namespace Talretec.Controls
 
             foreach (Data data in Datas)
             {
-                if (data.Tag.Equals(tag) == true)
+                if (data.Tag != null && data.Tag.Equals(tag) == true)
                 {
                     return data;
                 }
