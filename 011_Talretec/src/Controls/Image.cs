@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Interop;
@@ -178,7 +179,7 @@ namespace Talretec.Controls
                     }
                 }
 
-                return cachedTintColorSource;
+                return cachedTintColorSource != null ? cachedTintColorSource : Source;
             }
             set
             {
@@ -492,7 +493,8 @@ namespace Talretec.Controls
                 System.Text.StringBuilder fileName = new System.Text.StringBuilder(filePath);
                 IntPtr hIcon = Talretec.Controls.Native.NativeMethods.ExtractAssociatedIcon(IntPtr.Zero, fileName, out iconIndex);
 
-                icon = System.Drawing.Icon.FromHandle(hIcon);
+                icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(hIcon).Clone();
+                DestroyIcon(hIcon);
                 if (icon == null)
                     return null;
             }
@@ -635,6 +637,9 @@ namespace Talretec.Controls
         {
             RequestSource.Dispose();
         }
+
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
 
         #endregion
 
