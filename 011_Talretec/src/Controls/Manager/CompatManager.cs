@@ -223,7 +223,8 @@ namespace Talretec.Controls.Manager
                         // raised first to let the check run.
                         widget.IsCompat = true;
                         SetCompatibility(widget, items);
-                        SetDataCompatibility(widget, null, true);
+                        SetDataCompatibility(widget, items, true);
+                        SetDataCompatibility(widget, items, false);
                     }
                 }
             }, System.Windows.Threading.DispatcherPriority.Send, null);
@@ -251,7 +252,7 @@ namespace Talretec.Controls.Manager
                 Adorner[] adorners = AdornerLayer.GetAdornerLayer(uie).GetAdorners(uie);
                 if (adorners != null && adorners[0] != null)
                 {
-                    int index = 0;
+                    int index = -1;
                     for (int i = 0; i < adorners.Length; i++)
                     {
                         if (adorners[i] is CompatErrors)
@@ -260,8 +261,9 @@ namespace Talretec.Controls.Manager
                             break;
                         }
                     }
-                    AdornerLayer.GetAdornerLayer(uie).Remove(adorners[index]);
-                    if (adorners[index] is CompatErrors)
+                    if (index >= 0)
+                        AdornerLayer.GetAdornerLayer(uie).Remove(adorners[index]);
+                    if (index >= 0 && adorners[index] is CompatErrors)
                     {
                         (adorners[index] as CompatErrors).ToolTip = null;
                         (adorners[index] as CompatErrors).Dispose();
