@@ -35,7 +35,7 @@ namespace Talretec.Controls.Manager
             set
             {
                 currentOptionName = value;
-                OnNotifyPropertyChanged(currentOptionName);
+                OnNotifyPropertyChanged("CurrentOptionName");
             }
         }
 
