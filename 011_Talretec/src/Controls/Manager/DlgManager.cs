@@ -331,7 +331,7 @@ namespace Talretec.Controls.Manager
 
         public void ClearModeless()
         {
-            foreach (Dialog dlg in this.modelessDlgs)
+            foreach (Dialog dlg in this.modelessDlgs.ToArray())
             {
                 if (dlg.IsShow)
                 {
