@@ -629,9 +629,9 @@ namespace Talretec.Controls.Manager
                                     if (site.OpenHanjaDlg(ref hangult, inputStr, false, false, false) == CmdNormal && !string.IsNullOrEmpty(hangult))
                                     {
                                         // 결과값 적용
-                                        menuable.Select(prevWordStartPos - 1, 1);
+                                        menuable.Select(selectionStart + paraGap + paraStartPos + prevWordStartPos - 1, 1);
                                         menuable.SetSelectedText(hangult);
-                                        menuable.Select(prevWordStartPos, 0);
+                                        menuable.Select(selectionStart + paraGap + paraStartPos + prevWordStartPos, 0);
                                     }
                                     //모음하고만 매칭되는 경우 단어가 아닌 글자이고
                                     //매칭된 모음 유니코드 리스트에서 취소되면 그냥 종료
@@ -1074,7 +1074,7 @@ namespace Talretec.Controls.Manager
 
                         // The rest of the word after the converted part is looked up again. The
                         // loop ends when nothing is left or the dialog is cancelled.
-                        int refineLength = freq + inputStr.Length;
+                        int refineLength = freq - paraStartPos + inputStr.Length;
 
                         inputStr = text.Length < refineLength ? "" : text.Substring(refineLength);
 
