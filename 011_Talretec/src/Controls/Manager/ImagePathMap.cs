@@ -552,15 +552,15 @@ namespace Talretec.Controls.Manager
         }
 
         /// <summary>
-        /// Dictionary.Add throws on a repeated name, so this is only used while the map is empty
-        /// and the paths come from a single folder, where file names are unique.
+        /// This is only used while the map is empty; names without extension can repeat within
+        /// one folder, and the later path then replaces the earlier one.
         /// </summary>
         private void Add(string[] paths)
         {
             foreach (string path in paths)
             {
                 string key = Path.GetFileNameWithoutExtension(path);
-                this.collection.Add(key, path);
+                this.collection[key] = path;
             }
         }
 
