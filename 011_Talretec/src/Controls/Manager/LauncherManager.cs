@@ -17,6 +17,7 @@ namespace Talretec.Controls.Manager
     {
         public static bool IsDowning = false;
         public static ArrayList DownloadWaiting = new ArrayList();
+        private static ArrayList DownloadWaitingData = new ArrayList();
         private Engine Engine { get; set; }
         public AppTag CurrentAppTag { get; set; }
         private DataSource officeApps;
@@ -231,24 +232,31 @@ namespace Talretec.Controls.Manager
             info.Product = data.DownloadName;
             info.DownloadIndex = data.Tag.ToString();
 
-            bool isExist = false;
-            foreach (var w in DownloadWaiting)
+            lock (DownloadWaiting)
             {
-                if (((AppInfo)w).UpdateURL == info.UpdateURL)
+                bool isExist = false;
+                foreach (var w in DownloadWaiting)
                 {
-                    isExist = true;
+                    if (((AppInfo)w).UpdateURL == info.UpdateURL)
+                    {
+                        isExist = true;
+                    }
                 }
-            }
 
-            if (!isExist)
-            {
-                if (data.DownloadName == AppInfoConstants.IntAddinSetup)
+                if (!isExist)
                 {
-                    AppInfoConstants.IntAddinIndex = data.Tag.ToString();
+                    if (data.DownloadName == AppInfoConstants.IntAddinSetup)
+                    {
+                        AppInfoConstants.IntAddinIndex = data.Tag.ToString();
+                    }
+                    DownloadWaiting.Add(info);
+                    DownloadWaitingData.Add(data);
+                    if (!IsDowning)
+                    {
+                        IsDowning = true;
+                        ThreadPool.QueueUserWorkItem(new WaitCallback(ProcessDownloadThread), data);
+                    }
                 }
-                DownloadWaiting.Add(info);
-                if (!IsDowning)
-                    ThreadPool.QueueUserWorkItem(new WaitCallback(ProcessDownloadThread), data);
             }
         }
 
@@ -322,26 +330,33 @@ namespace Talretec.Controls.Manager
             info.Product = abData.DownloadName;
             info.DownloadIndex = abData.Tag.ToString();
 
-            bool isExist = false;
-            foreach (var w in DownloadWaiting)
+            lock (DownloadWaiting)
             {
-                if (((AppInfo)w).UpdateURL == info.UpdateURL)
+                bool isExist = false;
+                foreach (var w in DownloadWaiting)
                 {
-                    isExist = true;
+                    if (((AppInfo)w).UpdateURL == info.UpdateURL)
+                    {
+                        isExist = true;
+                    }
                 }
-            }
 
-            if (!isExist)
-            {
-                if (abData.DownloadName == AppInfoConstants.IntAddinSetup)
+                if (!isExist)
                 {
-                    AppInfoConstants.IntAddinIndex = abData.Tag.ToString();
-                }
-                DownloadWaiting.Add(info);
-                SetInstallationType(abData);
+                    if (abData.DownloadName == AppInfoConstants.IntAddinSetup)
+                    {
+                        AppInfoConstants.IntAddinIndex = abData.Tag.ToString();
+                    }
+                    DownloadWaiting.Add(info);
+                    DownloadWaitingData.Add(abData);
+                    SetInstallationType(abData);
 
-                if (!IsDowning)
-                    ThreadPool.QueueUserWorkItem(new WaitCallback(ProcessDownloadThread), abData);
+                    if (!IsDowning)
+                    {
+                        IsDowning = true;
+                        ThreadPool.QueueUserWorkItem(new WaitCallback(ProcessDownloadThread), abData);
+                    }
+                }
             }
         }
 
@@ -544,9 +559,19 @@ namespace Talretec.Controls.Manager
 
             IsDowning = true;
 
-            while (DownloadWaiting.Count != 0)
+            while (true)
             {
-                AppInfo TargetInfo = ((AppInfo)DownloadWaiting[0]);
+                AppInfo TargetInfo;
+                lock (DownloadWaiting)
+                {
+                    if (DownloadWaiting.Count == 0)
+                    {
+                        IsDowning = false;
+                        break;
+                    }
+                    TargetInfo = ((AppInfo)DownloadWaiting[0]);
+                    appData = (AppData)DownloadWaitingData[0];
+                }
                 bool processSuccess = false;
                 DownloadIndex = TargetInfo.DownloadIndex;
 
@@ -582,9 +607,12 @@ namespace Talretec.Controls.Manager
 
                 DownloadIndex = null;
                 appData.IsDownloadAbort = false;
-                DownloadWaiting.RemoveAt(0);
+                lock (DownloadWaiting)
+                {
+                    DownloadWaiting.RemoveAt(0);
+                    DownloadWaitingData.RemoveAt(0);
+                }
             }
-            IsDowning = false;
         }
 
         public static void ProgressValue(object data, double value, double total, int decimalplaces)
