@@ -99,6 +99,7 @@ namespace Talretec.Controls.Manager
                     }
 
                     this.RemoveImageEffectThumbnail(key);
+                    this.map.Remove(key);
                     // The loop stops at once, both because only one document is released and
                     // because enumeration must not continue after the map is changed.
                     break;
