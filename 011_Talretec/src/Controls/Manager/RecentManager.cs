@@ -618,6 +618,8 @@ namespace Talretec.Controls.Manager
                 // Survivors are re-added one by one through AddRecentFileList, which reapplies the
                 // per-app cap.
                 fileListInfos.RemoveAll((Predicate<RecentFileData>)(x => x.AppName.Equals(appName)));
+                // Each add goes to the front, so the oldest is added first to keep the order.
+                fileListInfos.Reverse();
                 foreach (RecentFileData data in fileListInfos)
                     this.AddRecentFileList(data);
             }
@@ -1313,21 +1315,23 @@ namespace Talretec.Controls.Manager
                     string xmlRootName2 = RecentManager.XmlToData(element, "virtualLink");
                     string xmlRootName3 = RecentManager.XmlToData(element, "defaultSourceVirtual");
                     // A pending virtual printer is promoted only when its link names a stored real
-                    // printer. It is then added with an empty original source and removed from the
+                    // printer. It is then added with original source 0 and removed from the
                     // pending list.
-                    if (0 <= this.FindVirtualPrinterLinkAtInstall(xmlRootName2))
+                    int linkIndex = this.FindVirtualPrinterLinkAtInstall(xmlRootName2);
+                    if (0 <= linkIndex)
                     {
                         string[] attributeValues = new string[4]
                         {
               xmlRootName1,
-              xmlRootName2,
+              linkIndex.ToString(),
               xmlRootName3,
-              string.Empty
+              "0"
                         };
                         this.IniManager.AddData(strFileName, elementName1, elementName3, attributeNames, attributeValues, true);
-                        // Elements are removed while the loop index keeps advancing over the
-                        // original count.
+                        // After a removal the index steps back and the count is read again.
                         this.IniManager.RemoveElement(strFileName, elementName1, elementName2, "name", xmlRootName1, true);
+                        --index;
+                        elementCount = this.IniManager.GetElementCount(strFileName, elementName1, elementName2, true);
                     }
                 }
             }
