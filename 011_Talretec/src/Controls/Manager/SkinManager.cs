@@ -628,7 +628,12 @@ namespace Talretec.Controls.Manager
             }
             else if (dic[key] is BitmapImage)
             {
-                imagePath = ((BitmapImage)dic[key]).UriSource.ToString();
+                Uri uriSource = ((BitmapImage)dic[key]).UriSource;
+                if (uriSource == null || !uriSource.IsAbsoluteUri || !uriSource.IsFile)
+                {
+                    return;
+                }
+                imagePath = uriSource.LocalPath;
             }
 
             // A missing file sets the entry to null rather than removing it, so Contains stays
@@ -641,7 +646,7 @@ namespace Talretec.Controls.Manager
                 // so an edited file on disk is picked up and the file is not kept locked.
                 bitmapImage.CacheOption = BitmapCacheOption.OnLoad;
                 bitmapImage.CreateOptions = BitmapCreateOptions.IgnoreImageCache;
-                bitmapImage.UriSource = new Uri(imagePath, UriKind.Relative);
+                bitmapImage.UriSource = new Uri(Path.GetFullPath(imagePath), UriKind.Absolute);
                 bitmapImage.EndInit();
                 if (bitmapImage.CanFreeze)
                 {
