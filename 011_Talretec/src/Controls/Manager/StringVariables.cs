@@ -172,12 +172,14 @@ namespace Talretec.Controls.Manager
                 }
                 else
                 {
-                    // A resource value containing "%$" is resolved once more, but only when the
-                    // whole value equals a registered key; otherwise GetAt returns an empty string
-                    // and that is cached.
+                    // A resource value containing "%$" has the registered keys inside it replaced
+                    // once more; a key referring back to itself is left as its own text.
                     if (at.IndexOf("%$") != -1)
                     {
-                        at = this.GetAt(at);
+                        value.RealValue = key;
+                        StringBuilder nested = new StringBuilder(at);
+                        this.Apply(ref nested);
+                        at = nested.ToString();
                     }
 
                     value.RealValue = at;
