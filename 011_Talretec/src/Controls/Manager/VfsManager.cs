@@ -109,7 +109,10 @@ namespace Talretec.Controls.Manager
                 if (ProtocolManager.GetDownloadFile(fileId, VfsUtils.VfsTempPath))
                     ProtocolManager.AutoPutFile(ProtocolManager.GetFilePath(fileId));
                 else
+                {
+                    ProtocolManager.UnLockFile(ProtocolManager.GetFilePath(fileId));
                     rsl = false;
+                }
             }
             else
             {
