@@ -1155,6 +1155,7 @@ namespace Talretec.Controls.Manager
 				bOnlySelectedItem = false;
 			Workspace workspace = null;
 			WorkspaceItem wsi = null;
+			changedItems.Clear();
 			// Docking the whole workspace: its floating window is removed from the map and
 			// disposed, and the same Workspace object moves into the panel.
 			if (!bOnlySelectedItem)
@@ -1167,6 +1168,10 @@ namespace Talretec.Controls.Manager
 				workspace = fromWorkspace;
 				workspace.Dock = dock;
 				workspace.Floating = false;
+				for (int i = 0, count = fromWorkspace.GetWorkspaceItemCount(); i < count; i++)
+				{
+					changedItems.Add(fromWorkspace.GetWorkspaceItem(i));
+				}
 			}
 			else
 			{
