@@ -101,8 +101,8 @@ namespace Talretec.Controls
 				// 실제 메모리 해제
 				UnregisterEvent();
 
-				// The merged object owns its sources here: each one is disposed, not just released
-				// by reference count.
+				// Sources may be shared: DataSource.Dispose gives up this object's count and frees a
+				// source only on its last release.
 				foreach (DataSource dataSource in dataSources)
 				{
 					dataSource.Dispose();
@@ -218,10 +218,10 @@ namespace Talretec.Controls
 
 		private void dataSources_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
 		{
-			// Add, remove and clear on the list of sources are passed on with their original
-			// arguments.
+			// Add, remove and clear on the list of sources are passed on as a Reset, since source
+			// indexes are not item positions in the merged list.
 			if (CollectionChanged != null)
-				CollectionChanged(this, e);
+				CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
 		}
 
 		/// <summary>
