@@ -321,6 +321,7 @@ namespace Talretec.Controls.Native
                     }
                 }
 
+                isDontCare = value;
                 OnNotifyPropertyChanged(this, "IsDontCare");
 
                 IsEventLock = false;
