@@ -287,10 +287,11 @@ namespace Talretec.Controls.Native
             FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(ButtonImpl), new FrameworkPropertyMetadata(typeof(ButtonImpl)));
 
             // IsSubmenuOpen is re-registered to bind two-way by default, so bindings on it push
-            // open and close changes back to the source. It keeps MenuItem's default value and
-            // change callback so the built-in open and close logic still runs.
+            // open and close changes back to the source. It keeps MenuItem's default value; the
+            // change callback is merged in from MenuItem, so the built-in open and close logic
+            // still runs, once.
             var metadata = MenuItem.IsSubmenuOpenProperty.GetMetadata(typeof(System.Windows.Controls.MenuItem)) as FrameworkPropertyMetadata;
-            MenuItem.IsSubmenuOpenProperty.OverrideMetadata(typeof(ButtonImpl), new FrameworkPropertyMetadata(metadata.DefaultValue, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, metadata.PropertyChangedCallback));
+            MenuItem.IsSubmenuOpenProperty.OverrideMetadata(typeof(ButtonImpl), new FrameworkPropertyMetadata(metadata.DefaultValue, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
         }
 
