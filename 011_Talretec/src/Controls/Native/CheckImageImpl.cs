@@ -101,6 +101,11 @@ namespace Talretec.Controls.Native
             get { return (Image)GetValue(CheckedImageProperty); }
             set
             {
+                if (this.CheckedImage == value)
+                {
+                    return;
+                }
+
                 if (this.CheckedImage != null && this.CheckedImage != null)
                 {
                     this.CheckedImage.Dispose();
