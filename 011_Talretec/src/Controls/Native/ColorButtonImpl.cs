@@ -385,9 +385,11 @@ namespace Talretec.Controls.Native
                     }
                     else
                     {
-                        // Unlike Paint, this casts Argb directly, so a ColorInfo whose Argb is not
-                        // a Color throws here.
-                        colorFillBorder.Background = new SolidColorBrush((Color)ColorInfo.Argb);
+                        // As in Paint, a ColorInfo whose Argb is not a Color gives a transparent
+                        // background.
+                        colorFillBorder.Background = ColorInfo.Argb is Color
+                                                    ? (Brush)new SolidColorBrush((Color)ColorInfo.Argb)
+                                                    : (Brush)Brushes.Transparent;
                     }
 
                     if (IsDontCare == true)
