@@ -657,20 +657,31 @@ namespace Talretec.Controls.Native
             }
             isLocked = true;
 
-            // Reads two hex digits per channel, RRGGBB. For example, "FF8000" gives Red 255, Green
-            // 128, Blue 0. Alpha is left unchanged.
-            if (text != null && text.Length == 6)
+            try
             {
-                Red = System.Convert.ToByte(text.Substring(0, 2), 16);
-                Green = System.Convert.ToByte(text.Substring(2, 2), 16);
-                Blue = System.Convert.ToByte(text.Substring(4, 2), 16);
+                // Reads two hex digits per channel, RRGGBB. For example, "FF8000" gives Red 255, Green
+                // 128, Blue 0. Alpha is left unchanged.
+                if (text != null && text.Length == 6)
+                {
+                    Red = System.Convert.ToByte(text.Substring(0, 2), 16);
+                    Green = System.Convert.ToByte(text.Substring(2, 2), 16);
+                    Blue = System.Convert.ToByte(text.Substring(4, 2), 16);
 
-                UpdateRgbValue();
-                UpdateSliders();
-                UpdateSpins();
+                    UpdateRgbValue();
+                    UpdateSliders();
+                    UpdateSpins();
+                }
             }
-
-            isLocked = false;
+            catch (FormatException)
+            {
+            }
+            catch (ArgumentException)
+            {
+            }
+            finally
+            {
+                isLocked = false;
+            }
         }
 
         /// <summary>
