@@ -1070,13 +1070,14 @@ namespace Talretec.Controls.Native
 				if (0 < Text.Length)
 				{
 					string editingText = EditingText;
-					int tempCaretIndex = EditableTextBoxSite.CaretIndex;
+					int excessLength = EditingText.Length - MaxLength;
+					int tempCaretIndex = Math.Max(0, EditableTextBoxSite.CaretIndex - excessLength);
 					if (tempCaretIndex < 0 )
 						return false;
-					// The extra characters are removed at the caret, so typing into a full box
+					// The extra characters are removed just before the caret, so typing into a full box
 					// drops the new input. Example: MaxLength 5, text of 7 with caret at 3 removes
-					// characters 3 and 4.
-					EditableTextBoxSite.Text = editingText.Remove(tempCaretIndex, EditingText.Length - MaxLength);
+					// characters 1 and 2.
+					EditableTextBoxSite.Text = editingText.Remove(tempCaretIndex, excessLength);
 
 					// The caret is restored later at Send priority; TSF input would otherwise
 					// reset it after this handler.
