@@ -141,6 +141,16 @@ namespace Talretec.Controls.Native
             e.Handled = true;
         }
 
+        protected override void OnUnchecked(RoutedEventArgs e)
+        {
+            base.OnUnchecked(e);
+
+            if (this.ContextMenuImpl != null && this.ContextMenuImpl.IsOpen)
+            {
+                this.ContextMenuImpl.IsOpen = false;
+            }
+        }
+
         void contextMenuImpl_Closed(object sender, RoutedEventArgs e)
         {
         }
