@@ -25,8 +25,8 @@ namespace Talretec.Controls.Native {
     }
 
     /// <summary>
-    /// Exposes each item to UI Automation. A menu item with a header is represented by its header's
-    /// peer, not by the item itself. Returns null rather than an empty list when there are no items
+    /// Exposes each item to UI Automation. A menu item whose header is an element is represented by
+    /// that element's peer, not by the item itself. Returns null rather than an empty list when there are no items
     /// or none yields a peer.
     /// </summary>
     protected override List<AutomationPeer> GetChildrenCore() {
@@ -39,7 +39,7 @@ namespace Talretec.Controls.Native {
         AutomationPeer peer = null;
         if (item is MenuItemBaseImpl) {
           var menuItem = item as MenuItemBaseImpl;
-          if (menuItem.Header != null) {
+          if (menuItem.Header is UIElement) {
             peer = UIElementAutomationPeer.CreatePeerForElement( menuItem.Header as UIElement );
           } else {
             peer = UIElementAutomationPeer.CreatePeerForElement( menuItem );
@@ -101,9 +101,9 @@ namespace Talretec.Controls.Native {
     static ContextMenuImpl() {
       DefaultStyleKeyProperty.OverrideMetadata( typeof( ContextMenuImpl ), new FrameworkPropertyMetadata( typeof( ContextMenuImpl ) ) );
       FrameworkPropertyMetadata fpm = IsOpenProperty.GetMetadata( typeof( ContextMenu ) ) as FrameworkPropertyMetadata;
-      // Keeps ContextMenu's default value and change callback, but makes IsOpen bind two-way by
-      // default so a bound source sees the menu close.
-      IsOpenProperty.OverrideMetadata( typeof( ContextMenuImpl ), new FrameworkPropertyMetadata( fpm.DefaultValue, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, fpm.PropertyChangedCallback ) );
+      // Keeps ContextMenu's default value, but makes IsOpen bind two-way by default so a bound
+      // source sees the menu close. ContextMenu's change callback is merged in, so it runs once.
+      IsOpenProperty.OverrideMetadata( typeof( ContextMenuImpl ), new FrameworkPropertyMetadata( fpm.DefaultValue, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault ) );
     }
 
     public ContextMenuImpl( Engine engine ) {
@@ -181,7 +181,7 @@ namespace Talretec.Controls.Native {
 
       if (e.Property == ContextMenu.IsOpenProperty) {
         if ((bool)e.NewValue == true) {
-          if (Closing != null) {
+          if (PopupBorder != null) {
             PopupBorder.IsDefaultMeasured = true;
           }
         }
