@@ -92,6 +92,8 @@ namespace Talretec.Controls.Native
 
         private DateTime? dateStart;
         private DateTime? dateEnd;
+        private CalendarDateRange dateStartRange;
+        private CalendarDateRange dateEndRange;
 
         private bool disposed;
         private DatePickerTextBox partTextBox;
@@ -112,9 +114,14 @@ namespace Talretec.Controls.Native
                 // DateTime.MinValue date. If Add throws, or the value is null, the exception is
                 // swallowed and no range is added.
                 this.DisplayDateStart = new DateTime(DateTime.MinValue.Year, DateTime.MinValue.Month, DateTime.MinValue.Day);
+                if (this.dateStartRange != null)
+                    this.BlackoutDates.Remove(this.dateStartRange);
                 try
                 {
-                    this.BlackoutDates.Add(new CalendarDateRange(this.DisplayDateStart.Value, value.Value.AddDays(-1)));
+                    if (this.SelectedDate.HasValue && this.SelectedDate.Value.Date < value.Value.Date)
+                        this.SelectedDate = value.Value.Date;
+                    this.dateStartRange = new CalendarDateRange(this.DisplayDateStart.Value, value.Value.AddDays(-1));
+                    this.BlackoutDates.Add(this.dateStartRange);
                 }
                 catch { }
             }
@@ -134,9 +141,14 @@ namespace Talretec.Controls.Native
                 // All dates after DateEnd become blackout dates, up to the DateTime.MaxValue date,
                 // with the same exception handling.
                 this.DisplayDateEnd = new DateTime(DateTime.MaxValue.Year, DateTime.MaxValue.Month, DateTime.MaxValue.Day);
+                if (this.dateEndRange != null)
+                    this.BlackoutDates.Remove(this.dateEndRange);
                 try
                 {
-                    this.BlackoutDates.Add(new CalendarDateRange(value.Value.AddDays(1), this.DisplayDateEnd.Value));
+                    if (this.SelectedDate.HasValue && this.SelectedDate.Value.Date > value.Value.Date)
+                        this.SelectedDate = value.Value.Date;
+                    this.dateEndRange = new CalendarDateRange(value.Value.AddDays(1), this.DisplayDateEnd.Value);
+                    this.BlackoutDates.Add(this.dateEndRange);
                 }
                 catch { }
             }
@@ -969,7 +981,7 @@ namespace Talretec.Controls.Native
                 DateTime currentDate;
                 // Stepping works only when the whole text parses as a date. Otherwise the key is
                 // not handled here.
-                if (DateTime.TryParse(string.Format("{0}-{1}-{2}", sp[0], sp[1], sp[2]), out currentDate))
+                if (sp.Length == 3 && DateTime.TryParse(string.Format("{0}-{1}-{2}", sp[0], sp[1], sp[2]), out currentDate))
                 {
                     DateSector currentSector = GetDateSector(partTextBox.Text, partTextBox.CaretIndex);
 
