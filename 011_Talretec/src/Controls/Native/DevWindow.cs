@@ -43,6 +43,8 @@ namespace Talretec.Controls.Native
         {
             base.OnApplyTemplate();
 
+            (textBox.Parent as Panel)?.Children.Remove(textBox);
+
             Grid grid = new Grid()
             {
                 HorizontalAlignment = HorizontalAlignment.Stretch,
