@@ -1141,8 +1141,8 @@ namespace Talretec.Controls.Native
         #region internal functions
         /// <summary>
         /// Only Add actions wire the mouse handlers. Every new item must be a DocumentTabItemImpl
-        /// or the cast throws. Items that are moved by a drop are re-added, so they receive these
-        /// handlers a second time.
+        /// or the cast throws. Items that are moved by a drop are removed and re-added, so their
+        /// handlers are unwired on removal and wired again once.
         /// </summary>
         protected override void OnItemsChanged(NotifyCollectionChangedEventArgs e)
         {
@@ -1159,6 +1159,16 @@ namespace Talretec.Controls.Native
                         item.PreviewMouseLeftButtonUp += new MouseButtonEventHandler(tabItemImpl_PreviewMouseLeftButtonUp);
                         item.MouseButtonDown += new MouseButtonEventHandler(tabItemImpl_MouseButtonDown);
                     }
+                }
+            }
+            else if (e.Action == NotifyCollectionChangedAction.Remove && e.OldItems != null)
+            {
+                foreach (DocumentTabItemImpl item in e.OldItems)
+                {
+                    item.PreviewMouseLeftButtonDown -= new MouseButtonEventHandler(tabItemImpl_PreviewMouseLeftButtonDown);
+                    item.PreviewMouseMove -= new MouseEventHandler(tabItemImpl_PreviewMouseMove);
+                    item.PreviewMouseLeftButtonUp -= new MouseButtonEventHandler(tabItemImpl_PreviewMouseLeftButtonUp);
+                    item.MouseButtonDown -= new MouseButtonEventHandler(tabItemImpl_MouseButtonDown);
                 }
             }
         }
@@ -1482,6 +1492,9 @@ namespace Talretec.Controls.Native
 				// source index; OnDrop and OnDragOver compare the frame id to accept only
 				// same-strip drags.
 				DragDrop.DoDragDrop(item, new TabDragData(OwnerFrameId, this.SelectedIndex), DragDropEffects.All);
+				// The drag may end without a drop reaching this control, so the drag state is
+				// restored here as well.
+				EndDrag();
 				// Once the drag is over, the selected tab is brought back into view, because edge
 				// scrolling during the drag may have moved it off screen.
 				ScrollToSelectedTab();
