@@ -597,7 +597,7 @@ namespace Talretec.Controls.Native
         private void partClose_Click(object sender, RoutedEventArgs e)
         {
             // DocumentTab ToolTip 关闭，否则鼠标悬浮 上面时窗口不刷新
-            if(partButtonGrid.ToolTip != null)
+            if(partButtonGrid != null && partButtonGrid.ToolTip != null)
                 (ToolTipService.GetToolTip(partButtonGrid) as ToolTip).IsOpen = false;
             // Closing is only raised. The tab does not remove itself.
             if (this.Closing != null)
