@@ -185,9 +185,10 @@ namespace Talretec.Controls.Native
                 else if (IsNumeric || OnlyInteger)
                 {
                     double number;
-                    // Numeric and integer modes both use Double.TryParse here, so "1.5" passes an
-                    // OnlyInteger paste; per-character typing is stricter.
-                    if (!Double.TryParse(text, out number))
+                    int integerNumber;
+                    // Numeric mode uses Double.TryParse here; integer mode also needs Int32.TryParse,
+                    // so "1.5" is refused in an OnlyInteger paste.
+                    if (!Double.TryParse(text, out number) || (OnlyInteger && !Int32.TryParse(text, out integerNumber)))
                     {
                         e.Handled = true;
                     }
