@@ -282,8 +282,8 @@ namespace Talretec.Controls.Native
             NativeMethods.SetCursorPos((int)pixelPoint.X, (int)pixelPoint.Y);
         }
         /// <summary>
-        /// The numbers are in DIPs and are converted to device pixels before the native call. Width
-        /// and height of 0 are passed to MoveWindow. Open colour picker theme popups are closed
+        /// The numbers are in DIPs and are converted to device pixels before the native call. Only
+        /// the position changes; the size is kept. Open colour picker theme popups are closed
         /// first so they do not float away from the panel.
         /// </summary>
         public void Move(double dipX, double dipY)
@@ -292,7 +292,8 @@ namespace Talretec.Controls.Native
             {
                 HideColorPickerPopup();
                 Point pixelPoint = CoordinateUtil.DipPointToPixelPoint(new Point(dipX, dipY));
-                NativeMethods.MoveWindow(this.Hwnd, (int)pixelPoint.X, (int)pixelPoint.Y, 0, 0, true);
+                // SWP_NOSIZE | SWP_NOZORDER | SWP_NOACTIVATE
+                NativeMethods.SetWindowPos(this.Hwnd, IntPtr.Zero, (int)pixelPoint.X, (int)pixelPoint.Y, 0, 0, 0x0001 | 0x0004 | 0x0010);
             }
         }
         public Rect GetRect()
