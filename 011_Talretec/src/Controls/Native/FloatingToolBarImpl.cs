@@ -246,7 +246,10 @@ namespace Talretec.Controls.Native
             if (this.Hwnd != IntPtr.Zero)
             {
                 Point pixelPoint = CoordinateUtil.DipPointToPixelPoint(new Point(dipX, dipY));
-                NativeMethods.MoveWindow(this.Hwnd, (int)pixelPoint.X, (int)pixelPoint.Y, 0, 0, true);
+                Rect windowRect = CoordinateUtil.GetWindowRect(this.Hwnd);
+                Point pixelTopLeft = CoordinateUtil.DipPointToPixelPoint(windowRect.TopLeft);
+                Point pixelBottomRight = CoordinateUtil.DipPointToPixelPoint(windowRect.BottomRight);
+                NativeMethods.MoveWindow(this.Hwnd, (int)pixelPoint.X, (int)pixelPoint.Y, (int)Math.Round(pixelBottomRight.X - pixelTopLeft.X), (int)Math.Round(pixelBottomRight.Y - pixelTopLeft.Y), true);
             }
         }
         public Rect GetRect()
