@@ -221,7 +221,8 @@ namespace Talretec.Controls.Native
             if (this.Hwnd != IntPtr.Zero)
             {
                 Point pixelPoint = CoordinateUtil.DipPointToPixelPoint(new Point(dipX, dipY));
-                Native.NativeMethods.MoveWindow(this.Hwnd, (int)pixelPoint.X, (int)pixelPoint.Y, 0, 0, true);
+                // SWP_NOSIZE | SWP_NOZORDER | SWP_NOACTIVATE
+                Native.NativeMethods.SetWindowPos(this.Hwnd, IntPtr.Zero, (int)pixelPoint.X, (int)pixelPoint.Y, 0, 0, 0x0001 | 0x0004 | 0x0010);
             }
         }
         /// <summary>
