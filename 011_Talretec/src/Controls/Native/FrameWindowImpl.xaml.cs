@@ -119,7 +119,7 @@ namespace Talretec.Controls.Native
         private AutomationPeer automationPeer;
 
         public static readonly DependencyProperty MaximizeCropThicknessProperty =
-            DependencyProperty.Register("MaximizeCropThickness", typeof(Thickness), typeof(FrameWindowImpl), new PropertyMetadata(null));
+            DependencyProperty.Register("MaximizeCropThickness", typeof(Thickness), typeof(FrameWindowImpl), new PropertyMetadata(default(Thickness)));
         bool InitMaximizeCropThickness = false;
 
         public static readonly DependencyProperty IsResizableProperty =
