@@ -439,7 +439,7 @@ namespace Talretec.Controls.Native
         {
             // Z-order is only reordered when something was actually added to the selection. A
             // cleared selection is marked handled without touching ZIndex.
-            if (e.AddedItems != null && e.AddedItems.Count > 0 && this.GradientStopsChanged != null)
+            if (e.AddedItems != null && e.AddedItems.Count > 0)
             {
                 // The selected stop is lifted to the top of the z-order. Stops that sat above it
                 // drop by one, and the selected stop gets Count. For example, four stops with
@@ -738,7 +738,10 @@ namespace Talretec.Controls.Native
             {
                 // The old ColorInfo is disposed before it is replaced. The passed instance becomes
                 // the one the stop holds.
-                ListBoxGradientStops[index].ColorInfo.Dispose();
+                if (!object.ReferenceEquals(this.ListBoxGradientStops[index].ColorInfo, colorInfo))
+                {
+                    ListBoxGradientStops[index].ColorInfo.Dispose();
+                }
                 this.ListBoxGradientStops[index].ColorInfo = colorInfo;
             }
 
