@@ -63,6 +63,14 @@ namespace Talretec.Controls.Native
         {
             this.Unloaded -= this.this_Unloaded;
             this.pd.RemoveValueChanged(this, this.pd_ValueChanged);
+            this.Loaded += this.this_Loaded;
+        }
+
+        private void this_Loaded(object sender, RoutedEventArgs e)
+        {
+            this.Loaded -= this.this_Loaded;
+            this.pd.AddValueChanged(this, this.pd_ValueChanged);
+            this.Unloaded += this.this_Unloaded;
         }
 
 
