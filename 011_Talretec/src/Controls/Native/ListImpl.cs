@@ -455,6 +455,7 @@ namespace Talretec.Controls.Native
 			KeyboardNavigation.DirectionalNavigationProperty.OverrideMetadata(typeof(ListImpl), new FrameworkPropertyMetadata(KeyboardNavigationMode.Cycle));
 		}
 		private int indexDrag = -1;
+		private readonly List<Data> hookedItems = new List<Data>();
 		public ListImpl(Engine engine)
 		{
 			this.Engine = engine;
@@ -1031,9 +1032,10 @@ namespace Talretec.Controls.Native
 				calculatedColCount = this.ColCount;
 				if (calculatedColCount == 0)
 				{
-					// A zero item width makes this division infinite or NaN before the cast. The
-					// check below then clamps a zero result to one column.
-					calculatedColCount = (int)Math.Floor(constraintWidth / itemWidth);
+					// An unbounded width or a zero item width makes this division infinite or NaN,
+					// which is taken as zero. The check below then clamps a zero result to one column.
+					double fitCount = Math.Floor(constraintWidth / itemWidth);
+					calculatedColCount = double.IsInfinity(fitCount) || double.IsNaN(fitCount) ? 0 : (int)fitCount;
 				}
 				if (calculatedColCount == 0)
 				{
@@ -1100,6 +1102,7 @@ namespace Talretec.Controls.Native
 				foreach (Data t in e.NewItems)
 				{
 					t.PropertyChanged += new PropertyChangedEventHandler(item_PropertyChanged);
+					this.hookedItems.Add(t);
 				}
 				break;
 				case NotifyCollectionChangedAction.Remove:
@@ -1111,6 +1114,7 @@ namespace Talretec.Controls.Native
 					}
 
 					t.PropertyChanged -= new PropertyChangedEventHandler(item_PropertyChanged);
+					this.hookedItems.Remove(t);
 				}
 				break;
 				case NotifyCollectionChangedAction.Replace:
@@ -1119,6 +1123,7 @@ namespace Talretec.Controls.Native
 					if (t != null)
 					{
 						t.PropertyChanged -= new PropertyChangedEventHandler(item_PropertyChanged);
+						this.hookedItems.Remove(t);
 					}
 				}
 
@@ -1127,11 +1132,17 @@ namespace Talretec.Controls.Native
 					if (t != null)
 					{
 						t.PropertyChanged += new PropertyChangedEventHandler(item_PropertyChanged);
+						this.hookedItems.Add(t);
 					}
 				}
 				break;
 				case NotifyCollectionChangedAction.Reset:
-				if (this.ItemsSource != null)
+				foreach (Data t in this.hookedItems)
+				{
+					t.PropertyChanged -= new PropertyChangedEventHandler(item_PropertyChanged);
+				}
+				this.hookedItems.Clear();
+
 				{
 					foreach (Data t in this.Items)
 					{
@@ -1139,6 +1150,7 @@ namespace Talretec.Controls.Native
 						// attaches it twice to the same item.
 						t.PropertyChanged -= new PropertyChangedEventHandler(item_PropertyChanged);
 						t.PropertyChanged += new PropertyChangedEventHandler(item_PropertyChanged);
+						this.hookedItems.Add(t);
 					}
 				}
 				break;
@@ -1862,7 +1874,7 @@ namespace Talretec.Controls.Native
 				System.Windows.Controls.ListBox listBox = sender as System.Windows.Controls.ListBox;
 				DataSource tempDataSource = this.ItemsSource as DataSource;
 
-				if(data == null || listBox == null || tempDataSource == null)
+				if(data == null || listBox == null || tempDataSource == null || this.indexDrag == -1)
 				{
 					return;
 				}
