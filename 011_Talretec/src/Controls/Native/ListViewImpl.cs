@@ -771,6 +771,9 @@ namespace Talretec.Controls.Native
             FrameworkElement result = ItemHitTest(sender, e);
             preViewClickedItem = result;
 
+            if (result is GridViewColumnHeader && e.ChangedButton == MouseButton.Left && e.ClickCount > 1)
+                doubleClick = true;
+
             if (result == null && !IsKeyboardFocusWithin)
                 this.Focus();
         }
@@ -1515,16 +1518,22 @@ namespace Talretec.Controls.Native
             for (int i = 0; i < Header.Count(); i++)
             {
                 // A header with a NaN default width marks an auto-width column, sized from what
-                // the other columns leave. The Header index is used as the ColumnCollection index,
-                // so this assumes no column is hidden and both lists line up one to one.
+                // the other columns leave. The Header index is used as the original column index,
+                // and columns hidden from the visible collection are skipped.
+                if (!ColumnCollection.Contains(orgColumns[i]))
+                    continue;
+
                 if (double.IsNaN(Header[i].DefaultWidth))
                 {
                     unknownIndexes.Add(i);
                     continue;
                 }
 
-                residualWidth += ColumnCollection[i].ActualWidth;
+                residualWidth += orgColumns[i].ActualWidth;
             }
+
+            if (partScrollViewer == null)
+                return;
 
             foreach (var unknownIndex in unknownIndexes)
             {
@@ -1532,7 +1541,7 @@ namespace Talretec.Controls.Native
                 // floored at zero; several auto-width columns each receive the same full remainder
                 // rather than a share. Example: viewer 600, fixed columns 200 and 150, so residual
                 // 30+350=380 and each auto column gets 220.
-                ColumnCollection[unknownIndex].Width = partScrollViewer.ActualWidth - residualWidth < 0 ? 0 : partScrollViewer.ActualWidth - residualWidth;
+                orgColumns[unknownIndex].Width = partScrollViewer.ActualWidth - residualWidth < 0 ? 0 : partScrollViewer.ActualWidth - residualWidth;
             }
         }
         #endregion
