@@ -92,9 +92,10 @@ namespace Talretec.Controls.Native
             }
             else if (patternInterface == PatternInterface.Toggle)
             {
-                // Toggle is exposed only while IsChecked is true; an unchecked item reports no
-                // toggle pattern at all.
-                if (menuItem.IsChecked)
+                // Toggle is exposed for checkable items and toggle buttons, whether checked or
+                // not, and for any item while it is checked.
+                ButtonImpl button = menuItem as ButtonImpl;
+                if (menuItem.IsChecked || menuItem.IsCheckable || (button != null && button.IsToggle))
                 {
                     returnValue = this;
                 }
