@@ -705,7 +705,7 @@ namespace Talretec.Controls.Native
                 }
                 else if (buttonIndex == 1)
                 {
-                    return MessageBox.Result.Ignore;
+                    return MessageBox.Result.Cancel;
                 }
             }
 
