@@ -212,6 +212,7 @@ namespace Talretec.Controls.Native
 
         private void StartEdit()
         {
+            if (partEditBox == null) return;
             partEditBox.Visibility = System.Windows.Visibility.Visible;
             partEditBox.Focus();
         }
