@@ -627,9 +627,9 @@ namespace Talretec.Controls.Native
 
 		public void FocusFirstItem()
 		{
-			if (Items != null && Items.Count > 0 && Items[0] is UIElement)
+			if (Items != null && Items.Count > 0 && ItemContainerGenerator.ContainerFromIndex(0) is UIElement)
 			{
-				(Items[0] as UIElement).Focus();
+				(ItemContainerGenerator.ContainerFromIndex(0) as UIElement).Focus();
 			}
 		}
 
