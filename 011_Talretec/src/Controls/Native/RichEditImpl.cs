@@ -186,7 +186,10 @@ namespace Talretec.Controls.Native
                 TextRange rtbRange = new TextRange(Document.ContentStart, Document.ContentEnd);
                 // A document with no line breaks still yields one element from Split, so an empty
                 // box reports one line.
-                return rtbRange.Text.Split('\n').Length;
+                string rangeText = rtbRange.Text;
+                if (rangeText.EndsWith("\n"))
+                    rangeText = rangeText.Substring(0, rangeText.Length - 1);
+                return rangeText.Split('\n').Length;
             }
         }
 
@@ -307,8 +310,8 @@ namespace Talretec.Controls.Native
             TabSize = 4;
             IsDirty = false;
 
-            // Copy and paste pass through these handlers, so every copy is rerouted to
-            // RichEditCopy and drag operations can be refused.
+            // Copy and paste pass through these handlers, so every copy or cut leaves plain text
+            // on the clipboard and drag operations can be refused.
             DataObject.AddCopyingHandler(this, new DataObjectCopyingEventHandler(NoDragCopyHandler));
             DataObject.AddPastingHandler(this, new DataObjectPastingEventHandler(NoDragPastingHandler));
 
@@ -620,13 +623,20 @@ namespace Talretec.Controls.Native
         #region ##### Custom Clipboard #####
         private void NoDragCopyHandler(object sender, DataObjectCopyingEventArgs e)
         {
-            // Both branches cancel the default copy; a non-drag copy is replaced with the
-            // plain-text copy so formatting never reaches the clipboard.
+            // A refused drag is cancelled; after a non-drag copy or cut completes, the clipboard
+            // is replaced with plain text so formatting never stays on the clipboard.
             if (e.IsDragDrop && !AllowDragDrop) e.CancelCommand();
-            else
+            else if (!e.IsDragDrop)
             {
-                e.CancelCommand();
-                RichEditCopy();
+                string copiedText = Selection.Text;
+                Dispatcher.BeginInvoke(new Action(() =>
+                {
+                    DataObject dataObject = new DataObject();
+                    dataObject.SetText(copiedText, TextDataFormat.UnicodeText);
+                    dataObject.SetText(copiedText, TextDataFormat.Text);
+                    Clipboard.Clear();
+                    Clipboard.SetDataObject(dataObject);
+                }));
             }
         }
 
