@@ -32,9 +32,9 @@ namespace Talretec.Controls.Native
                 return string.Empty;
             }
 
-            // Value is a double, so its text is never empty; text2 is always appended.
+            // Cur is numeric, so its text is never empty; text2 is always appended.
             string text = ((!string.IsNullOrEmpty(sliderImpl.Caption)) ? sliderImpl.Caption : string.Empty);
-            string text2 = ((!string.IsNullOrEmpty(sliderImpl.Value.ToString())) ? sliderImpl.Value.ToString() : string.Empty);
+            string text2 = ((!string.IsNullOrEmpty(sliderImpl.Cur.ToString())) ? sliderImpl.Cur.ToString() : string.Empty);
             string text3 = ((!string.IsNullOrEmpty(sliderImpl.Mnemonic)) ? sliderImpl.Mnemonic : string.Empty);
             System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
             if (!string.IsNullOrEmpty(text))
