@@ -307,8 +307,8 @@ namespace Talretec.Controls.Native{
             Loaded += ToolBoxGalleryImpl_Loaded;
             listImpl.MouseDoubleClick += dataList_MouseDoubleClick;
 
-            // Scrolling is driven only by the repeat buttons and Scroll, so the list's own bar is
-            // hidden.
+            // The repeat buttons stand in for the list's own bar, so it is hidden; the wheel and
+            // keyboard still scroll the list.
             listImpl.VerticalScrollBarVisibility = ScrollBarVisibility.Hidden;
         }
 
@@ -326,9 +326,9 @@ namespace Talretec.Controls.Native{
 
         private void ScrollViewer_ScrollChanged(object sender, ScrollChangedEventArgs e)
         {
-            // Only growth in content height re-evaluates the buttons, since new items can make
-            // scrolling down possible; ordinary offset changes are handled by Scroll.
-            if (0d < e.ExtentHeightChange)
+            // Any change in content height, viewport height or offset re-evaluates the buttons,
+            // since wheel, keyboard and content changes can move the scroll range.
+            if (e.ExtentHeightChange != 0d || e.ViewportHeightChange != 0d || e.VerticalChange != 0d)
             {
                 EnableRepeatButton(scrollViewer.VerticalOffset);
             }
@@ -431,7 +431,7 @@ namespace Talretec.Controls.Native{
             {
                 // Row of the single selection times the row height; for example index 7 with 3
                 // columns is row 2, so 2 x 24 = 48.
-                offset = (ListImpl.SelectedIndex / ListImpl.ColCount) * ListImpl.ActualItemSize.Height;
+                offset = (ListImpl.SelectedIndex / ListImpl.CurrentColCount) * ListImpl.ActualItemSize.Height;
             }
             else if (ListImpl.SelectedItems.Count == 2)
             {
