@@ -306,6 +306,7 @@ namespace Talretec.Controls.Native
         }
 
         public TreeViewItemImpl(Talretec.Controls.Widgets.TreeViewItem owner)
+            : this()
         {
             this.owner = owner;
             // Every item built with an owner starts in group "a" until Group is set.
