@@ -599,6 +599,7 @@ namespace Talretec.Controls.Native
 
                 GetVisibleRange(out firstVisibleItemIndex, out lastVisibleItemIndex, preloadCount);
                 MeasureChildren(new int[] { firstVisibleItemIndex, lastVisibleItemIndex });
+                CleanUpChildren(new int[] { firstVisibleItemIndex, lastVisibleItemIndex });
 
                 int rowCount = GetItemCountPerColumn();
                 int colCount = GetItemCountPerRow();
@@ -849,7 +850,7 @@ namespace Talretec.Controls.Native
         }
 
         public static readonly DependencyProperty AnimationDurationProperty = DependencyProperty.Register(
-            "AnimationDuration", typeof(Duration), typeof(VirtualizingWrapPanelImpl), new PropertyMetadata(null));
+            "AnimationDuration", typeof(Duration), typeof(VirtualizingWrapPanelImpl), new PropertyMetadata(Duration.Automatic));
 
         public Duration AnimationDuration
         {
