@@ -234,13 +234,23 @@ namespace Talretec.Controls.Native
                 // The rect so far covers the border itself; the parent also includes the margin.
                 Rect resizeRect = Rect.Inflate(new Rect(left, top, width, height), this.Margin.Left, this.Margin.Top);
 
+                double right = resizeRect.Right;
                 resizeRect.Width = Math.Min(resizeRect.Width, SystemParameters.PrimaryScreenWidth);
+                if (inLeft)
+                {
+                    resizeRect.X = right - resizeRect.Width;
+                }
                 // Keeps the area at or below three quarters of the screen. On a 1920x1080 screen
                 // at full width, height is capped at 0.75 x 1920 x 1080 / 1920 = 810.
                 double maxHeight = RestrictPercentage * SystemParameters.PrimaryScreenWidth * SystemParameters.PrimaryScreenHeight / resizeRect.Width;
 
+                double bottom = resizeRect.Bottom;
                 resizeRect.Height = Math.Min(resizeRect.Height, SystemParameters.PrimaryScreenHeight);
                 resizeRect.Height = Math.Min(resizeRect.Height, maxHeight);
+                if (inTop)
+                {
+                    resizeRect.Y = bottom - resizeRect.Height;
+                }
 
                 // Only dragging the left or top edge moves the origin; right and bottom edges keep
                 // it.
