@@ -100,20 +100,27 @@ namespace Talretec.Controls.Native
         /// </summary>
         protected override Size MeasureOverride(Size constraint)
         {
-            // Content must be a FrameworkElement on both branches, since the cast result is
-            // dereferenced without a null check.
+            // Widths are only pinned or released when Content is a FrameworkElement; otherwise
+            // only the bar visibility changes.
+            FrameworkElement content = this.Content as FrameworkElement;
             if (this.IsAuto && !double.IsInfinity(constraint.Width) && constraint.Width < this.ContentMinWidth)
             {
                 this.HorizontalScrollBarVisibility = ScrollBarVisibility.Visible;
-                (this.Content as FrameworkElement).MinWidth = ContentMinWidth;
-                (this.Content as FrameworkElement).MaxWidth = ContentMinWidth; 
+                if (content != null)
+                {
+                    content.MinWidth = ContentMinWidth;
+                    content.MaxWidth = ContentMinWidth; 
+                }
             }
             else
             {
                 // MinWidth is not reset here, so the content keeps whatever minimum an earlier
                 // narrow pass gave it. Only MaxWidth is released.
                 this.HorizontalScrollBarVisibility = ScrollBarVisibility.Disabled;
-                (this.Content as FrameworkElement).MaxWidth = double.PositiveInfinity;
+                if (content != null)
+                {
+                    content.MaxWidth = double.PositiveInfinity;
+                }
             }
 
             return base.MeasureOverride(constraint);
