@@ -441,7 +441,7 @@ namespace Talretec.Controls.Native
 
                 LoadChild(widget);
                 //回调
-                if (this.RequestOpened != null && oldValue == isOpen)
+                if (this.RequestOpened != null)
                 {
                     this.RequestOpened(widget, null);
                 }
