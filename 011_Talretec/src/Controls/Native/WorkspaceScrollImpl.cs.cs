@@ -95,15 +95,15 @@ namespace Talretec.Controls.Native
         #endregion // Private Methods
 
         /// <summary>
-        /// A wheel notch of 120 moves the vertical value by one unit, with positive delta scrolling
-        /// up. Integer division means deltas under 120 do nothing.
+        /// A wheel delta moves the view by the same number of pixels, with positive delta scrolling
+        /// up. The pixels are converted to a fraction of the scrollable range.
         /// </summary>
         protected override void OnMouseWheel(MouseWheelEventArgs e)
         {
             base.OnPreviewMouseWheel(e);  // Note, I tested this with OnPreviewMouseWheel and it does not work, OnMouseWheel does work.
             if(partVertScrollBar.IsVisible)
             {
-                partVertScrollBar.Value = partVertScrollBar.Value - ((e.Delta / 120)); // affects the vertScrollBar and scrolls down same amt as mousewheel 
+                partVertScrollBar.Value = partVertScrollBar.Value - ((double)e.Delta / (this.extent.Height - this.viewport.Height)); // affects the vertScrollBar and scrolls down same amt as mousewheel 
             }
         }
 
