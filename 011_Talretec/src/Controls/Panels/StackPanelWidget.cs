@@ -226,6 +226,8 @@ namespace Talretec.Controls.Panels
 				Add(widget);
 				return;
 			}
+			if (widget is Widgets.Button)
+				(widget as Widgets.Button).ToButton();
 			widget.Parent = this;
 			GetImpl().Children.Insert(index, widget.GetNativeImpl());
 			this.children.Insert(index, widget);
