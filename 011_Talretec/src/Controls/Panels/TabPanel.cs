@@ -119,8 +119,8 @@ namespace Talretec.Controls.Panels
 
             base.Update(flag);
 
-            // Assumes SelectedIndex is still within range; removing children does not reset it.
-            if (this.SelectedIndex != -1 && 0 < this.Children.Count)
+            // Removing children does not reset SelectedIndex, so it is checked against the count here.
+            if (this.SelectedIndex != -1 && this.SelectedIndex < this.Children.Count)
             {
                 this.Children[this.SelectedIndex].Update(flag);
             }
