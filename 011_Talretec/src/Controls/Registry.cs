@@ -114,7 +114,7 @@ namespace Talretec.Controls
                 Impl = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(subKey);
                 break;
             case RootKeyType.LocalMachine:
-                Impl = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(subKey);
+                Impl = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32).CreateSubKey(subKey);
                 break;
             case RootKeyType.ClassesRoot:
                 Impl = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(subKey);
