@@ -89,6 +89,10 @@ namespace Talretec.Controls
                                 }
                                 break;
                             }
+                            if ('0' > next || next > '9')
+                            {
+                                return format;
+                            }
                             ++numPos;
                         }
                         // No specifier letter after the digits; the original template is returned.
