@@ -249,7 +249,7 @@ namespace Talretec.Controls
                     }
                     else if (precision == 0)
                     {
-                        num = Math.Truncate(num);
+                        num = Math.Ceiling(num);
                     }
                 }
 
@@ -307,17 +307,17 @@ namespace Talretec.Controls
                                 digits = 0;
                             }
 
-                            // The fraction is scaled down to precision digits before rounding.
+                            // The fraction is scaled to precision digits before rounding.
                             // Example, precision 1: ".25" becomes 2.5, rounds to 2 under banker's
                             // rounding, so gives 0.2.
-                            double excess = digits.ToString().Length - precision;
+                            double excess = piece.Length - precision;
                             if (excess > 0.0)
                             {
                                 fraction = digits / Math.Pow(10.0, excess);
                             }
                             else
                             {
-                                fraction = digits;
+                                fraction = digits * Math.Pow(10.0, -excess);
                             }
 
                             fraction = Math.Round(fraction);
@@ -375,6 +375,11 @@ namespace Talretec.Controls
         /// </summary>
         public static string ValueToStringTime(double value, int precision)
         {
+            if (precision > 0)
+            {
+                value = Math.Round(value * Math.Pow(10.0, precision)) / Math.Pow(10.0, precision);
+            }
+
             uint num = (uint)(value / 60.0);
             uint num2 = (uint)((double)num / 60.0);
             uint num3 = num % 60u;
