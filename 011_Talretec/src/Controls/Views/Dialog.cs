@@ -1269,7 +1269,7 @@ namespace Talretec.Controls.Views
                         // Matching is on the lower-cased layout file name, so only the listed
                         // print and page-setup layouts get an ad type; any other name leaves the
                         // type None and the id empty.
-                        string dlg = UxXmlPath.ToLower();
+                        string dlg = (UxXmlPath ?? string.Empty).ToLower();
                         if (dlg == "common_print_dlg_hwp.xml")
                         {
                             adType = WebViewAD.AdType.PrintDlgAdHwp;
