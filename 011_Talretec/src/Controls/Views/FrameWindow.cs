@@ -1255,7 +1255,7 @@ namespace Talretec.Controls.Views
                             mnemonicItems.Add(item);
                         }
 
-                        if (ToolBoxPanel.Children.Count == 1 && ToolBoxPanel.CurrentShowingToolBox != null)
+                        if (ToolBoxPanel != null && ToolBoxPanel.Children.Count == 1 && ToolBoxPanel.CurrentShowingToolBox != null)
                             mnemonicItems.AddRange(ToolBoxPanel.CurrentShowingToolBox.Children);
                     }
                 }
@@ -1774,7 +1774,8 @@ namespace Talretec.Controls.Views
 
         public void CloseTest(System.ComponentModel.CancelEventArgs e)
         {
-            TestClosing(this, e);
+            if (TestClosing != null)
+                TestClosing(this, e);
         }
 
         public void Minimize()
