@@ -323,7 +323,7 @@ namespace Talretec.Controls.Views
             // children come from the lazy creator.
             if (this.Children != null)
             {
-                foreach (MenuItemBase item in this.Children)
+                foreach (MenuItemBase item in this.Children.OfType<MenuItemBase>())
                 {
                     if (item.Id == id)
                     {
@@ -557,7 +557,7 @@ namespace Talretec.Controls.Views
 
         public void RemoveAt(int index)
         {
-            if (this.Items == null || this.Items.Count <= index)
+            if (this.items == null || this.items.Count <= index)
             {
                 return;
             }
