@@ -196,6 +196,10 @@ namespace Talretec.Controls.Views
             if (statusBars.Count == 0)
             {
                 currentStatusBarId = statusBar.Id;
+                if (this.impl != null)
+                {
+                    this.impl.Children.Insert(0, statusBar.GetNativeImpl());
+                }
             }
             statusBars.Add(statusBar.Id, statusBar);
         }
@@ -271,9 +275,8 @@ namespace Talretec.Controls.Views
         {
             if (contextMenu != null)
             {
-                // Uses the field directly, so this throws if the native grid has not been created
-                // yet.
-                this.impl.ContextMenu = (System.Windows.Controls.ContextMenu)contextMenu.GetImpl();
+                // Creates the native grid first if it does not exist yet.
+                this.GetImpl().ContextMenu = (System.Windows.Controls.ContextMenu)contextMenu.GetImpl();
             }
         }
 
