@@ -621,7 +621,7 @@ namespace Talretec.Controls.Views
                     GetImpl().PanelScroll.DownButtonImpl.IsClearedForMeasure = true;
                 }
                 ResetSubmenu();
-                return GetMainPanel().RemoveAt(index);
+                return true;
             }
             return false;
         }
