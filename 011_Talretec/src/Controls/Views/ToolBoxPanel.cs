@@ -337,7 +337,7 @@ namespace Talretec.Controls.Views
             }
             // Asking for the tool box that is already shown returns it without reloading, logging
             // or raising events.
-            if (this.currentShowingId == toolBoxId)
+            if (this.currentShowingId == toolBoxId && this.childViews.ContainsKey(toolBoxId))
             {
                 return this.childViews[currentShowingId] as ToolBox;
             }
@@ -420,7 +420,7 @@ namespace Talretec.Controls.Views
             contextMenu = this.Engine.ContextMenuManager.LazyLoad("IDC_ToolBox", false);
             if (contextMenu != null)
             {
-                this.impl.ContextMenu = (System.Windows.Controls.ContextMenu)contextMenu.GetImpl();
+                this.GetImpl().ContextMenu = (System.Windows.Controls.ContextMenu)contextMenu.GetImpl();
             }
         }
         public void SetShowContextMenu(bool isShow)
