@@ -178,6 +178,7 @@ namespace Talretec.Controls.Views
 			if (null != browserProxy && browserProxy.IsLoaded())
 			{
 				browserProxy.Delete();
+				browserProxy.Dispose();
 				browserProxy = null;
 			}
 		}
