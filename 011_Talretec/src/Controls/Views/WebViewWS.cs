@@ -200,9 +200,11 @@ namespace Talretec.Controls.Views
 
 		protected virtual IntPtr WindowProc(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam, ref bool handled)
 		{
-			// Messages are ignored while the pane is hidden, including load done, so the WebView
-			// widget is created only when the pane is visible.
-			if (this.Visibility != AttrType.Visibility.Visible)
+			// Messages are ignored while the pane is hidden, except load done and closed, which
+			// are handled whether or not the pane is visible.
+			if (this.Visibility != AttrType.Visibility.Visible
+				&& msg != (int)CefBrowserUiMessages.UIM_BROWSER_LOADING_DONE
+				&& msg != (int)CefBrowserUiMessages.UIM_BROWSER_CLOSED)
 				return IntPtr.Zero;
 
 			switch ((int)msg)
