@@ -298,8 +298,8 @@ namespace Talretec.Controls.Views
             impl.EdgeDragStart -= impl_EdgeDragStart;
             impl.EdgeDragEnd -= impl_EdgeDragEnd;
 
-            // The event fields are called directly here, so each must already have a subscriber
-            // when the workspace is disposed.
+            // The event fields are released with the Dispose idiom, which also takes an event
+            // that has no subscriber.
             CaptionDoubleClick.Dispose();
             ItemDoubleClick.Dispose();
             EdgeDrag.Dispose();
@@ -600,11 +600,10 @@ namespace Talretec.Controls.Views
             if (workspaceItems == null)
                 return;
 
-            // SelectedIndex must be valid before removal, because the selected item is read by
-            // index before the list shrinks.
+            // The selected item, if any, is read by index before the list shrinks.
             item.Workspace = null;
 
-            WorkspaceItem selectedItem = workspaceItems[SelectedIndex] as WorkspaceItem;
+            WorkspaceItem selectedItem = SelectedIndex >= 0 ? workspaceItems[SelectedIndex] as WorkspaceItem : null;
 
             workspaceItems.Remove(item);
 
