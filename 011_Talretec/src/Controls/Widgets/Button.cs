@@ -858,10 +858,11 @@ namespace Talretec.Controls.Widgets
                         }
                         else if ( 0 < i && IsCommandNull() == true)
                         {
+                            button.Commanding -= last.sibling_Commanding;
                             button.Commanding += last.sibling_Commanding;
                         }
+                        ++i;
                     }
-                    ++i;
                 }
                 return siblings;
             }
@@ -890,7 +891,7 @@ namespace Talretec.Controls.Widgets
             }
             if (IsToggle == true)
             {
-                IsChecked = isChecked;
+                IsChecked = IsCommandNull() == false ? !isChecked : isChecked;
             }
             if (IsCommandNull() == false)
             {
