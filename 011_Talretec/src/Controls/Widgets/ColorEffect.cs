@@ -279,28 +279,27 @@ namespace Talretec.Controls.Widgets {
                     {
                         float value = item.Value;
                         // The scaled channels are clamped to 0..255 before they are divided back
-                        // by the original channel.
+                        // by the current channel.
                         float tempR = ColorUtil.Clamp(cl.R * value, 0, 0xFF);
                         float tempG = ColorUtil.Clamp(cl.G * value, 0, 0xFF);
                         float tempB = ColorUtil.Clamp(cl.B * value, 0, 0xFF);
 
-                        // These divide by the original color's channel, not by cl, so this result
-                        // depends on the input to Apply, not on earlier effects. A zero channel
-                        // gives 0/0 = NaN.
-                        tempR = (float)Math.Round(tempR) / color.R;
+                        // These divide by the current channel in cl, so earlier effects carry
+                        // through. A zero channel stays zero.
+                        tempR = cl.R == 0 ? 0f : (float)Math.Round(tempR) / cl.R;
                         tempR = (float)Math.Pow(tempR, 1.0f / 2.2f);
                         // Truncates instead of rounding, unlike the other branches. Example: R =
                         // 200 with a Value of 0.5 gives 100/200 = 0.5, which becomes 0.5^(1/2.2) ≈
                         // 0.730, then 146.
-                        cl.R = (byte)(tempR * color.R);
+                        cl.R = (byte)(tempR * cl.R);
 
-                        tempG = (float)Math.Round(tempG) / color.G;
+                        tempG = cl.G == 0 ? 0f : (float)Math.Round(tempG) / cl.G;
                         tempG = (float)Math.Pow(tempG, 1.0f / 2.2f);
-                        cl.G = (byte)(tempG * color.G);
+                        cl.G = (byte)(tempG * cl.G);
 
-                        tempB = (float)Math.Round(tempB) / color.B;
+                        tempB = cl.B == 0 ? 0f : (float)Math.Round(tempB) / cl.B;
                         tempB = (float)Math.Pow(tempB, 1.0f / 2.2f);
-                        cl.B = (byte)(tempB * color.B);
+                        cl.B = (byte)(tempB * cl.B);
                         break;
                     }
                 case ColorEffectType.Tint:
