@@ -76,11 +76,11 @@ namespace Talretec.Controls.Widgets
 
                 if (this.impl != null)
                 {
+                    this.CurrentColor = null;
+                    this.ColorSchemeRef = null;
                     this.impl.Dispose();
                     this.impl = null;
                 }
-                this.CurrentColor = null;
-                this.ColorSchemeRef = null;
 
                 if (this.children != null)
                 {
