@@ -549,11 +549,21 @@ namespace Talretec.Controls.Widgets
     {
       get
       {
+        if (this.innerItemsSource == null)
+        {
+          return null;
+        }
+
         return this.innerItemsSource[index];
       }
 
       set
       {
+        if (this.innerItemsSource == null)
+        {
+          return;
+        }
+
         this.innerItemsSource[index] = value;
       }
     }
@@ -592,6 +602,11 @@ namespace Talretec.Controls.Widgets
 
     public int IndexOf(ITalretecData value)
     {
+      if (this.innerItemsSource == null)
+      {
+        return -1;
+      }
+
       return this.innerItemsSource.IndexOf(value);
     }
 
