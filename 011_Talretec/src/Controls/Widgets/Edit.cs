@@ -779,11 +779,11 @@ namespace Talretec.Controls.Widgets
 
 			int findIndex = -1;
 
-			// The first row whose first column matches the typed prefix wins; that column is cast
-			// to string.
+			// The first row whose first column matches the typed prefix wins; that column is
+			// converted to string.
 			for (int i = 0; i < this.listImplRef.DataTable.Rows.Count; i++)
 			{
-				if (EditExt.Instance.IsTypingPrefix((string)this.listImplRef.DataTable.Rows[i][0], this.Text))
+				if (EditExt.Instance.IsTypingPrefix(Convert.ToString(this.listImplRef.DataTable.Rows[i][0]), this.Text))
 				{
 					findIndex = i;
 					break;
