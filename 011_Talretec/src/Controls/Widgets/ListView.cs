@@ -68,11 +68,11 @@ namespace Talretec.Controls.Widgets
 
                 IsEventLock = true;
 
-                // count points at the next wanted index in the supplied list; the list must be a
-                // List<int> sorted ascending for every index to be matched. For example, with { 1,
+                // count points at the next wanted index in the supplied list; the list must be
+                // sorted ascending for every index to be matched. For example, with { 1,
                 // 3 } rows 1 and 3 are checked, while with { 3, 1 } only row 3 is.
                 int count = 0;
-                var reissueList = value as List<int>;
+                var reissueList = value;
                 for (int i = 0; i < dataTable.Rows.Count; i++)
                 {
                     var checkableData = dataTable.Rows[i].ItemArray[0] as CheckableData;
