@@ -76,8 +76,7 @@ namespace Talretec.Controls.Widgets {
 				return GetImpl().IsContentEnabled;
 			}
 			set {
-				// Any assigned value, including false, enables the content.
-				GetImpl().IsContentEnabled = true;
+				GetImpl().IsContentEnabled = value;
 			}
 		}
 		public bool IsExpanderEnabled {
@@ -126,9 +125,10 @@ namespace Talretec.Controls.Widgets {
 				}
 
 				Image.IsFlip = value;
-				// Turning IsEnabled off and back on leaves the item enabled after any flip change.
-				IsEnabled = false;
-				IsEnabled = true;
+				// Toggling IsEnabled and restoring it refreshes the item after any flip change.
+				bool isEnabled = IsEnabled;
+				IsEnabled = !isEnabled;
+				IsEnabled = isEnabled;
 			}
 		}
 		public bool MoveToBottom { get; set; }
