@@ -25,10 +25,10 @@ namespace Talretec.Controls.Widgets
         public bool AutoSubPanelEnabled { get { return GetImpl().AutoSubPanelEnabled; } set { GetImpl().AutoSubPanelEnabled = value; } }
         public Image Image { get { return GetImpl().Image; } set { GetImpl().Image = value; } }
         /// <summary>
-        /// Setting a group name adds this radio to the shared static registry, and each set adds it
-        /// again, so the registry can hold duplicates. Dispose removes only one entry.
+        /// Setting a group name adds this radio to the shared static registry once; later sets
+        /// do not add it again. Dispose removes the entry.
         /// </summary>
-        public string GroupName { get { return GetImpl().GroupName; } set { GetImpl().GroupName = value; RegisterGroupName.Add(this); } }
+        public string GroupName { get { return GetImpl().GroupName; } set { GetImpl().GroupName = value; if (RegisterGroupName.Contains(this) == false) { RegisterGroupName.Add(this); } } }
         public RadioStyle Style { get { return GetImpl().RadioStyle; } set { GetImpl().RadioStyle = value; } }
 
         public Panel SubPanel
