@@ -62,7 +62,10 @@ namespace Talretec.Controls.Widgets
 				if (HasRecent == true)
 				{
 					if (-1 != value && value < listCollection[0].Count)
+					{
+						GetImpl().ListImpl.IsEventLock = false;
 						return;
+					}
 
 					// Selects the matching recent entry together with the real item, with events
 					// held so the recent entry alone raises no command.
