@@ -880,8 +880,8 @@ namespace Talretec.Controls.Widgets
         {
             if(this.SelectedItem != null)
             {
-                //펼쳐져있지 않으면 펼친다.
-                if(!this.SelectedItem.IsExpanded)
+                //부모가 있으면 상위 항목을 펼친다.
+                if(this.SelectedItem.GetParent() != null)
                 {
                     this.Expand(SelectedItem);
                 }
