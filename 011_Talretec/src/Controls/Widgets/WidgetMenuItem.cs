@@ -230,9 +230,9 @@ namespace Talretec.Controls.Widgets {
 			}
 		}
 		public override Foundation.Interface.ITalretecView Find(string id, bool descendant) {
-			// This passes the item's own Id, not the id argument, to the base lookup; the wrapped
+			// The base lookup runs first with the id argument; the wrapped
 			// widget is searched only when that lookup finds nothing.
-			Foundation.Interface.ITalretecView view = base.Find(Id, descendant);
+			Foundation.Interface.ITalretecView view = base.Find(id, descendant);
 			if (view != null) {
 				return view;
 			}
