@@ -259,8 +259,8 @@ namespace Talretec.Controls.Widgets
         {
             WindowListItem item = sender as WindowListItem;
 
-            // Items added without an id fall back to their displayed caption. That caption may
-            // carry the sub-tab prefix and may be abbreviated.
+            // An item with neither an id nor a tooltip falls back to its displayed caption, which
+            // may carry the sub-tab prefix.
             string id = !string.IsNullOrEmpty(item.Id) ? item.Id : item.Caption;
 
             // Only the first occurrence is removed. For example "  ┗doc" becomes "doc".
@@ -363,7 +363,7 @@ namespace Talretec.Controls.Widgets
         private void AddDocItem(string id, string caption, bool isSelected, string tooltip="")
         {
             WindowListItem item = WindowListItem.Create(this.Engine, null, null, null, ((this.GetImpl().Items.Count + 1) % 10).ToString());
-            item.Id = id;
+            item.Id = !string.IsNullOrEmpty(id) ? id : tooltip;
             item.Caption = caption;
             item.IsChecked = isSelected;
             if (!string.IsNullOrEmpty(tooltip))
