@@ -43,10 +43,10 @@ namespace Talretec.Foundation.UI.Addin
                     // If the application's file version cannot be read, the add-in is rejected
                     // rather than loaded without a check.
                     if (v == null) { return null; }
-                    // The add-in is rejected when the version its manifest asks for sorts after
+                    // The add-in is rejected when the version its manifest asks for is higher than
                     // the running application's file version; an empty required version skips this
                     // check.
-                    if (0 < appVersion.CompareTo(v)) { return null; }
+                    if (0 < CompareVersion(appVersion, v)) { return null; }
                 }
 
                 var hostsElement = talretecAddinInfoElement.SelectSingleNode(UxXml.ElementName.Hosts);
@@ -70,8 +70,8 @@ namespace Talretec.Foundation.UI.Addin
                 var interfaceVersion = GetAttributeToString(talretecAddinInfoElement.SelectSingleNode(UxXml.ElementName.InterfaceVersion), UxXml.AttributeName.Value);
                 if (string.IsNullOrEmpty(interfaceVersion)) { return null; }
                 // The same rule applies to the interface version: the manifest's value must not
-                // sort after the file version of the assembly that defines TalretecAddinBase.
-                if (0 < interfaceVersion.CompareTo(entryRuleVersion)) { return null; }
+                // be higher than the file version of the assembly that defines TalretecAddinBase.
+                if (0 < CompareVersion(interfaceVersion, entryRuleVersion)) { return null; }
                 addinManifest.InterfaceVersion = interfaceVersion;
 
                 addinManifest.DefaultLocale = GetAttributeToString(talretecAddinInfoElement.SelectSingleNode(UxXml.ElementName.DefaultLocale), UxXml.AttributeName.Value);
@@ -224,13 +224,13 @@ namespace Talretec.Foundation.UI.Addin
         }
 
         /// <summary>
-        /// Sets the add-in id attribute on the node and every descendant except comments,
+        /// Sets the add-in id attribute on the node and every descendant that can hold attributes,
         /// overwriting any id already present. The document is needed because attributes can only
         /// be created through it.
         /// </summary>
         public static void AddAddinIdAttr(XmlDocument doc, XmlNode node, string addinId)
         {
-            if (node == null)
+            if (node == null || node.Attributes == null)
             {
                 return;
             }
@@ -252,7 +252,8 @@ namespace Talretec.Foundation.UI.Addin
                 foreach(XmlNode child in node.ChildNodes)
                 {
                     // Comment nodes cannot hold attributes, so they are passed over. Text nodes
-                    // are still visited, and their Attributes collection is null.
+                    // are still visited; their Attributes collection is null, so the call returns
+                    // at once.
                     if (child.NodeType == XmlNodeType.Comment)
                     {
                         continue;
@@ -282,6 +283,21 @@ namespace Talretec.Foundation.UI.Addin
         public static string GetAppVersion()
         {
             return GetAssemblyFileVersion(Assembly.GetEntryAssembly());
+        }
+
+        private static int CompareVersion(string left, string right)
+        {
+            var l = left.Split('.');
+            var r = right.Split('.');
+            for (int i = 0; i < Math.Max(l.Length, r.Length); i++)
+            {
+                var ls = i < l.Length ? l[i].Trim() : "0";
+                var rs = i < r.Length ? r[i].Trim() : "0";
+                long ln, rn;
+                int c = (long.TryParse(ls, out ln) && long.TryParse(rs, out rn)) ? ln.CompareTo(rn) : string.CompareOrdinal(ls, rs);
+                if (c != 0) { return c; }
+            }
+            return 0;
         }
 
         /// <summary>
