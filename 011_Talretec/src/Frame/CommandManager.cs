@@ -45,13 +45,9 @@ namespace Talretec.Frame
                 {
                     InitInternal();
                 }
-                // Waits for the background delayed load, except while AppCommandManager is
-                // initializing, because that runs on the loader thread and joining it would
-                // deadlock.
-                if (IsSettingAppCommandInfo == false && delayLoadThread != null && delayLoadThread.IsAlive)
-                {
-                    delayLoadThread.Join();
-                }
+                // Waits for the background delayed load, except on the loader thread itself,
+                // because joining it would deadlock.
+                WaitForDelayLoad();
                 return commands;
             }
         }
@@ -95,6 +91,7 @@ namespace Talretec.Frame
                 if (disposing == true)
                 {
                     // Managed 객체 해제
+                    WaitForDelayLoad();
                     AppCommandManager = null;
                     AppDRMManager = null;
 
@@ -161,10 +158,7 @@ namespace Talretec.Frame
         {
             if (AppCommandManager != null)
             {
-                if (IsSettingAppCommandInfo == false && delayLoadThread != null && delayLoadThread.IsAlive)
-                {
-                    delayLoadThread.Join();
-                }
+                WaitForDelayLoad();
                 return AppCommandManager.GetCommand(actionId);
             }
 
@@ -273,6 +267,7 @@ namespace Talretec.Frame
             }
             else
             {
+                FrameEngine.FrameManager.FirstFrameLoaded -= FrameManager_FirstFrameLoaded;
                 FrameEngine.FrameManager.FirstFrameLoaded += FrameManager_FirstFrameLoaded;
             }
         }
@@ -329,6 +324,8 @@ namespace Talretec.Frame
             {
                 return;
             }
+
+            WaitForDelayLoad();
 
             if (disabledCommands == null)
             {
@@ -438,6 +435,15 @@ namespace Talretec.Frame
                     wasteCommand.Dispose();
                     commands.Remove(name);
                 }
+            }
+        }
+
+        private void WaitForDelayLoad()
+        {
+            Thread loader = delayLoadThread;
+            if (loader != null && loader.IsAlive && Thread.CurrentThread != loader)
+            {
+                loader.Join();
             }
         }
 
