@@ -137,12 +137,16 @@ namespace Talretec.Model.Drawing
 		}
 
 		/// <summary>
-		/// This is identity-based even though Equals compares contents, so two equal instances can
-		/// hash differently.
+		/// This combines the effect kinds, in any order, so two instances that are Equals always
+		/// have the same hash code.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			int hash = 0;
+			foreach (MapPair<eColorEffectType, float> item in this.Collection)
+				hash += (int)item.Key;
+
+			return hash;
 		}
 	}
 }
