@@ -263,11 +263,16 @@ namespace Talretec.Model.Drawing {
 		}
 
 		/// <summary>
-		/// The hash is identity-based while Equals compares by value, so equal instances can hash
-		/// differently in dictionaries.
+		/// The hash combines the stops in order, so equal instances hash alike, as Equals compares
+		/// by value.
 		/// </summary>
 		public override int GetHashCode() {
-			return base.GetHashCode();
+			unchecked {
+				int hash = Count;
+				foreach (Stop s in Collection)
+					hash = hash * 31 + s.GetHashCode();
+				return hash;
+			}
 		}
 
 		public void Add(Stop stop)
@@ -333,10 +338,12 @@ namespace Talretec.Model.Drawing {
 		}
 
 		/// <summary>
-		/// Identity hash, as in GradientStops; equal stops may land in different hash buckets.
+		/// The hash combines the colour and the position, so equal stops hash alike.
 		/// </summary>
 		public override int GetHashCode() {
-			return base.GetHashCode();
+			unchecked {
+				return Color.GetHashCode() * 31 + Pos.GetHashCode();
+			}
 		}
 	}
 
