@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using Regex = System.Text.RegularExpressions.Regex;
+using RegexOptions = System.Text.RegularExpressions.RegexOptions;
 using Path = System.IO.Path;
 using Talretec.Base.Type;
 using Talretec.Filter.Presentation;
@@ -71,6 +73,33 @@ namespace Model.Tests
             string slide = TestFiles.Part(package, "ppt/slides/slide1.xml");
             Assert.Contains("<a:grpSpLocks noUngrp=\"true\"", slide);
             Assert.Contains("<a:softEdge rad=\"63500\"", slide);
+        }
+
+        [Fact]
+        public void SaveWritesOneImageContentTypeForExtensionsThatDifferInCase()
+        {
+            string folder = TestFiles.NewFolder();
+            Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));
+            doc.Slides[0].Forms.Add(Picture.CreateFromFile(true, TestFiles.Png(folder, "a.png", 4, 4, System.Drawing.Color.Red), Transformation.Create(Rect.Create(0, 0, 914400, 914400), null)), true);
+            doc.Slides[0].Forms.Add(Picture.CreateFromFile(true, TestFiles.Png(folder, "b.PNG", 4, 4, System.Drawing.Color.Blue), Transformation.Create(Rect.Create(0, 0, 914400, 914400), null)), true);
+
+            string package = Path.Combine(folder, "out.pptx");
+            Writer.Create(doc).Save(package);
+
+            string types = TestFiles.Part(package, "[Content_Types].xml");
+            Assert.Equal(1, Regex.Matches(types, "Extension=\"png\"", RegexOptions.IgnoreCase).Count);
+        }
+
+        [Fact]
+        public void SaveMapsBackgroundToLightAndTextToDarkSchemeColours()
+        {
+            Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));
+            string package = Path.Combine(TestFiles.NewFolder(), "out.pptx");
+            Writer.Create(doc).Save(package);
+
+            string master = TestFiles.Part(package, "ppt/slideMasters/slideMaster1.xml");
+            Assert.Contains("bg1=\"lt1\" bg2=\"lt2\"", master);
+            Assert.Contains("tx1=\"dk1\" tx2=\"dk2\"", master);
         }
 
         [Fact]
