@@ -91,6 +91,24 @@ namespace Model.Tests
         }
 
         [Fact]
+        public void SaveWritesPictureLocksAndRelativeResizeUnderTheirSchemaNames()
+        {
+            string folder = TestFiles.NewFolder();
+            Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));
+            Picture picture = Picture.CreateFromFile(true, TestFiles.Png(folder, "a.png", 4, 4, System.Drawing.Color.Red), Transformation.Create(Rect.Create(0, 0, 914400, 914400), null));
+            picture.RelativeSize = false;
+            picture.Locks = Flag<eLockType>.Create(eLockType.noCrop);
+            doc.Slides[0].Forms.Add(picture, true);
+
+            string package = Path.Combine(folder, "out.pptx");
+            Writer.Create(doc).Save(package);
+
+            string slide = TestFiles.Part(package, "ppt/slides/slide1.xml");
+            Assert.Contains("<p:cNvPicPr preferRelativeResize=\"false\"", slide);
+            Assert.Contains("<a:picLocks noCrop=\"true\"", slide);
+        }
+
+        [Fact]
         public void SaveMapsBackgroundToLightAndTextToDarkSchemeColours()
         {
             Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));
