@@ -160,6 +160,20 @@ namespace Hsl.Tests
             Assert.Equal(new[] { saved, opened }, engine.RecentManager.GetRecentFileListInfos("HShow", null).Select(data => data.PathName));
         }
 
+        /// <summary>Resetting the program's recent list (HslApp.ResetRecentFile) keeps the other programs' recent files, newest first.</summary>
+        [Fact]
+        public void Clearing_the_presentation_recent_list_keeps_the_others_in_their_order()
+        {
+            string older = NewFile("a.docx"), newer = NewFile("b.docx");
+            engine.RecentManager.AddRecentFileList(new RecentFileData("HWord", older, false, null));
+            engine.RecentManager.AddRecentFileList(new RecentFileData("HWord", newer, false, null));
+            engine.RecentManager.AddRecentFileList(new RecentFileData("HShow", NewFile("talk.pptx"), false, null));
+
+            engine.RecentManager.ClearRecentFileList("HShow");
+
+            Assert.Equal(new[] { newer, older }, engine.RecentManager.GetRecentFileListInfos(null, null).Select(data => data.PathName));
+        }
+
         /// <summary>A package opens its slides in the order of the presentation part's list (its ids through the part's relationships), not of their names.</summary>
         [Fact]
         public void A_package_opens_its_slides_in_the_order_of_its_slide_list()
