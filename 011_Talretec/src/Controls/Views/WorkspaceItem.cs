@@ -40,7 +40,7 @@ namespace Talretec.Controls.Views
         public event EventHandler Updated;
 
         /// <summary>
-        /// Raised when the pane is opened while already open.
+        /// Raised whenever the pane is opened, also while already open.
         /// </summary>
         public event EventHandler RequestOpened
         {
