@@ -262,7 +262,7 @@ namespace Talretec.Controls.Native
 
         public static readonly DependencyProperty UnitProperty =
             DependencyProperty.Register("Unit", typeof(UnitType), typeof(SpinComboImpl),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(UnitType)));
 
         public static readonly DependencyProperty BaseUnitProperty =
             DependencyProperty.Register("BaseUnit", typeof(double), typeof(SpinComboImpl),
