@@ -517,7 +517,7 @@ namespace Talretec.Controls.Native
 
         public static readonly DependencyProperty HighlightMarginProperty =
             DependencyProperty.Register("HighlightMargin", typeof(Thickness), typeof(HighlightItemImpl),
-            new PropertyMetadata(null));
+            new PropertyMetadata(default(Thickness)));
 
         public static readonly DependencyProperty HighlightProperty =
             DependencyProperty.Register("Highlight", typeof(string), typeof(HighlightItemImpl),
