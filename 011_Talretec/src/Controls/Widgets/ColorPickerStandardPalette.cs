@@ -61,11 +61,11 @@ namespace Talretec.Controls.Widgets
 
                 if (this.impl != null)
                 {
+                    this.CurrentColor = null;
+                    this.ColorSchemeRef = null;
                     this.impl.Dispose();
                     this.impl = null;
                 }
-                this.CurrentColor = null;
-                this.ColorSchemeRef = null;
             }
             base.Dispose(disposing);
             disposed = true;
