@@ -279,8 +279,8 @@ namespace Talretec.Controls.Native
 			this.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(WorkspaceImpl_IsVisibleChanged);
 			this.IsMouseCapturedChanged -= new DependencyPropertyChangedEventHandler(WorkspaceImpl_IsMouseCapturedChanged);
 
-			// These calls run on the event delegates themselves, so each event needs at least one
-			// subscriber by the time Dispose runs.
+			// The events are released with the Dispose idiom, which also takes an event that has no
+			// subscriber.
 			this.CaptionDoubleClick.Dispose();
 			this.ItemDoubleClick.Dispose();
 			this.EdgeDrag.Dispose();
