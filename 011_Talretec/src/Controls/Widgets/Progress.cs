@@ -101,12 +101,10 @@ namespace Talretec.Controls.Widgets
 
                 if (this.impl != null)
 				{
+                    this.Text = null;
                     this.impl.Dispose();
                     this.impl = null;
 				}
-                // This runs after impl is set to null, so GetImpl creates a new native bar just to
-                // clear its caption.
-                this.Text = null;
 			}
 
 			base.Dispose(disposing);
