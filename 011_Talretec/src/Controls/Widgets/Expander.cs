@@ -196,11 +196,10 @@ namespace Talretec.Controls.Widgets
 
                 if (impl != null)
                 {
+                    Caption = null;
                     impl.Dispose();
                     impl = null;
                 }
-
-                Caption = null;
             }
 
             base.Dispose(disposing);
