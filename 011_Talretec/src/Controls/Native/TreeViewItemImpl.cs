@@ -179,10 +179,10 @@ namespace Talretec.Controls.Native
             get { return (Image)GetValue(SelectedImageProperty); }
             set
             {
+                if (SelectedImage == value)
+                    return;
                 if (SelectedImage != null && SelectedImage != null)
                     SelectedImage.Dispose();
-                // Unlike Image, there is no equality check here, so assigning the same image again
-                // calls Dispose on it and then raises its RefCount.
                 SetValue(SelectedImageProperty, value);
                 if (value != null)
                     value.RefCount++;
