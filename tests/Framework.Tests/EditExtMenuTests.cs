@@ -17,7 +17,8 @@ namespace Framework.Tests
     /// description (UxXmlLoader.LoadContextMenus: the file beside the exe, else the program's UI
     /// library, read with the loader's reader settings), finds its items by id and casts them;
     /// ChangeMenuMode hides the items from IDC_EditExtSection on. The loader builds WPF menus, so
-    /// its elements are checked by the names it builds them from.
+    /// its elements are checked by the names it builds them from. The menus the framework itself loads
+    /// by id (the pane's and the tool area's) stand in the common file that every program reads.
     /// </summary>
     public class EditExtMenuTests
     {
@@ -56,6 +57,22 @@ namespace Framework.Tests
                 // Only the symbol and Hanja items sit in the part hidden for a box that is not editable.
                 Assert.Equal(lookup.Groups[1].Value.EndsWith("Dlg"), index > section);
             }
+        }
+
+        [Fact]
+        public void The_common_menus_hold_every_menu_the_framework_loads_by_id()
+        {
+            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+            var paths = new PathManager();
+            paths.Init(null, "hoffice", "120", "Hword", null, null, "en-US");
+            XmlNode menus = XmlUtil.CreateXmlNodeByFilePath(paths.DefaultCommonContextMenuFilePath);
+            var ids = menus.ChildNodes.Cast<XmlNode>().Where(n => n.Name == ElementName.ContextMenu).Select(n => n.Attributes[AttributeName.Id].Value).ToList();
+
+            var loaded = Directory.GetFiles(Path.Combine(Root(), "011_Talretec", "src"), "*.cs", SearchOption.AllDirectories)
+                .SelectMany(f => Regex.Matches(File.ReadAllText(f), @"ContextMenuManager\.(?:Lazy)?Load\(""(\w+)""").Cast<Match>())
+                .Select(m => m.Groups[1].Value).Distinct().ToList();
+            Assert.Contains("IDC_Workspaces", loaded);
+            Assert.All(loaded, id => Assert.Contains(id, ids));
         }
     }
 }
