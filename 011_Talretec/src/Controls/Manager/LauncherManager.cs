@@ -220,6 +220,13 @@ namespace Talretec.Controls.Manager
 
         public void DownloadApp(AppData data)
         {
+            QueueDownload(data, false);
+        }
+
+        // Both download entry points queue here: one entry per update URL, and the first queued
+        // entry starts the download thread.
+        private void QueueDownload(AppData data, bool setInstallationType)
+        {
             AppInfo info = new AppInfo();
             if (data.DownloadName == AppInfoConstants.IntAddinSetup)
             {
@@ -251,6 +258,10 @@ namespace Talretec.Controls.Manager
                     }
                     DownloadWaiting.Add(info);
                     DownloadWaitingData.Add(data);
+                    if (setInstallationType)
+                    {
+                        SetInstallationType(data);
+                    }
                     if (!IsDowning)
                     {
                         IsDowning = true;
@@ -318,46 +329,7 @@ namespace Talretec.Controls.Manager
                 return;
             }
 
-            AppInfo info = new AppInfo();
-            if (abData.DownloadName == AppInfoConstants.IntAddinSetup)
-            {
-                info.UpdateURL = AppInfoConstants.PrepareIntAddinSetup();
-            }
-            else
-            {
-                info.UpdateURL = abData.DownloadPath;
-            }
-            info.Product = abData.DownloadName;
-            info.DownloadIndex = abData.Tag.ToString();
-
-            lock (DownloadWaiting)
-            {
-                bool isExist = false;
-                foreach (var w in DownloadWaiting)
-                {
-                    if (((AppInfo)w).UpdateURL == info.UpdateURL)
-                    {
-                        isExist = true;
-                    }
-                }
-
-                if (!isExist)
-                {
-                    if (abData.DownloadName == AppInfoConstants.IntAddinSetup)
-                    {
-                        AppInfoConstants.IntAddinIndex = abData.Tag.ToString();
-                    }
-                    DownloadWaiting.Add(info);
-                    DownloadWaitingData.Add(abData);
-                    SetInstallationType(abData);
-
-                    if (!IsDowning)
-                    {
-                        IsDowning = true;
-                        ThreadPool.QueueUserWorkItem(new WaitCallback(ProcessDownloadThread), abData);
-                    }
-                }
-            }
+            QueueDownload(abData, true);
         }
 
         public void IntallApp(object data)

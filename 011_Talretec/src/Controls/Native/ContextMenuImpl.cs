@@ -26,8 +26,8 @@ namespace Talretec.Controls.Native {
 
     /// <summary>
     /// Exposes each item to UI Automation. A menu item whose header is an element is represented by
-    /// that element's peer, not by the item itself. Returns null rather than an empty list when there are no items
-    /// or none yields a peer.
+    /// that element's peer, not by the item itself. Returns null rather than an empty list when there
+    /// are no items or none yields a peer.
     /// </summary>
     protected override List<AutomationPeer> GetChildrenCore() {
       var owner = this.Owner as ContextMenuImpl;

@@ -246,10 +246,8 @@ namespace Talretec.Controls.Native
             if (this.Hwnd != IntPtr.Zero)
             {
                 Point pixelPoint = CoordinateUtil.DipPointToPixelPoint(new Point(dipX, dipY));
-                Rect windowRect = CoordinateUtil.GetWindowRect(this.Hwnd);
-                Point pixelTopLeft = CoordinateUtil.DipPointToPixelPoint(windowRect.TopLeft);
-                Point pixelBottomRight = CoordinateUtil.DipPointToPixelPoint(windowRect.BottomRight);
-                NativeMethods.MoveWindow(this.Hwnd, (int)pixelPoint.X, (int)pixelPoint.Y, (int)Math.Round(pixelBottomRight.X - pixelTopLeft.X), (int)Math.Round(pixelBottomRight.Y - pixelTopLeft.Y), true);
+                // SWP_NOSIZE | SWP_NOZORDER | SWP_NOACTIVATE
+                NativeMethods.SetWindowPos(this.Hwnd, IntPtr.Zero, (int)pixelPoint.X, (int)pixelPoint.Y, 0, 0, 0x0001 | 0x0004 | 0x0010);
             }
         }
         public Rect GetRect()
