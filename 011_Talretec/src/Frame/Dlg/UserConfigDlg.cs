@@ -1014,22 +1014,24 @@ namespace Talretec.Frame.Dlg
                     removeUserUxml = true;
                 }
 
-                if (File.Exists(Engine.PathManager.FrameUxXmlFilePath))
+                var pathManager = this.CurrentEngine.ControlEngine.PathManager;
+
+                if (File.Exists(pathManager.FrameUxXmlFilePath))
                 {
-                    this.CurrentFrameUxXml.Load(Engine.PathManager.FrameUxXmlFilePath!);
+                    this.CurrentFrameUxXml.Load(pathManager.FrameUxXmlFilePath!);
                 }
                 else
                 {
-                    this.CurrentFrameUxXml.LoadFromAssembly(this.AppUxXmlAssembly, Engine.PathManager.FrameUxXmlResourceName);
+                    this.CurrentFrameUxXml.LoadFromAssembly(this.AppUxXmlAssembly, pathManager.FrameUxXmlResourceName);
                 }
 
-                if (File.Exists(Engine.PathManager.ShortcutUxXmlFilePath))
+                if (File.Exists(pathManager.ShortcutUxXmlFilePath))
                 {
-                    this.CurrentShortCutUxXml.Load(Engine.PathManager.ShortcutUxXmlFilePath!);
+                    this.CurrentShortCutUxXml.Load(pathManager.ShortcutUxXmlFilePath!);
                 }
                 else
                 {
-                    this.CurrentShortCutUxXml.LoadFromAssembly(this.AppUxXmlAssembly, Engine.PathManager.ShortcutUxXmlResourceName);
+                    this.CurrentShortCutUxXml.LoadFromAssembly(this.AppUxXmlAssembly, pathManager.ShortcutUxXmlResourceName);
                 }
 
                 // The running frame is refreshed only when user files were actually deleted.
