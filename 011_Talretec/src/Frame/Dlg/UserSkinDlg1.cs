@@ -347,6 +347,7 @@ namespace Talretec.Frame.Dlg
 
             Engine.FrameSite.ChangeSkin(((SkinFileData)skinNameCombo.GetSelectedItem()).Caption, false);
             Engine.SkinManager.IsSkinChanged = true;
+            originSkinName = ((SkinFileData)skinNameCombo.GetSelectedItem()).Caption;
             base.OnOK();
         }
         protected override void OnCancel()
@@ -673,13 +674,13 @@ namespace Talretec.Frame.Dlg
                         // A cleared button matches a stored brush only when that brush is fully
                         // transparent, the same encoding SetResourceDic writes for an empty
                         // colour.
-                        if (((SolidColorBrush)dic[skinset.Key]).Color.A == 0)
+                        if (dic[skinset.Key] is SolidColorBrush && ((SolidColorBrush)dic[skinset.Key]).Color.A == 0)
                         {
                             continue;
                         }
                         return true;
                     }
-                    else if (skinset.ColorButton.ColorInfo.ArgbValue.Equals(((SolidColorBrush)dic[skinset.Key]).Color))
+                    else if (dic[skinset.Key] is SolidColorBrush && skinset.ColorButton.ColorInfo.ArgbValue.Equals(((SolidColorBrush)dic[skinset.Key]).Color))
                     {
                         continue;
                     }
@@ -701,11 +702,12 @@ namespace Talretec.Frame.Dlg
         }
         private bool ChangedImage(ResourceDictionary dic)
         {
-            if (previewImage.Image == null && ((System.Windows.Media.ImageBrush)dic["ImageBrush.ToolBoxImage"]).ImageSource == null)
+            System.Windows.Media.ImageBrush toolBoxBrush = dic["ImageBrush.ToolBoxImage"] as System.Windows.Media.ImageBrush;
+            if (previewImage.Image == null && (toolBoxBrush == null || toolBoxBrush.ImageSource == null))
             {
                 return false;
             }
-            if (previewImage.Image.Source.Equals((BitmapSource)((System.Windows.Media.ImageBrush)dic["ImageBrush.ToolBoxImage"]).ImageSource))
+            if (previewImage.Image.Source.Equals(toolBoxBrush == null ? null : (BitmapSource)toolBoxBrush.ImageSource))
             {
                 return false;
             }
