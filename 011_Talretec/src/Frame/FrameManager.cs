@@ -350,7 +350,7 @@ namespace Talretec.Frame
             // while its skin is active goes back to the default skin.
             if (FrameEngine.EasterEgg != null && FrameEngine.EasterEgg.GetThemeName().Equals(uxXmlName))
             {
-                ChangeSkin(uxXmlName, false);
+                ChangeSkin(uxXmlName, true);
             }
             else if (FrameEngine.EasterEgg != null && FrameEngine.ControlEngine.PathManager.SkinName.Equals(FrameEngine.EasterEgg.GetThemeName()))
             {
@@ -1375,8 +1375,8 @@ namespace Talretec.Frame
 
         /// <summary>
         /// Attaches every registered handler whose id matches the view id to the event of the same
-        /// name on the view. Event names the view type does not have are skipped. Only the
-        /// handler's method is passed to CreateDelegate, with no target object.
+        /// name on the view. Event names the view type does not have are skipped. The handler's
+        /// method and its target object are passed to CreateDelegate.
         /// </summary>
         public void CheckViewEventHandler(View view)
         {
@@ -1391,7 +1391,7 @@ namespace Talretec.Frame
                     EventInfo info = view.GetType().GetEvent(tuple.Item2);
                     if(info != null)
                     {
-                        Delegate handler = Delegate.CreateDelegate(info.EventHandlerType, eventHandlerMap[tuple].Method);
+                        Delegate handler = Delegate.CreateDelegate(info.EventHandlerType, eventHandlerMap[tuple].Target, eventHandlerMap[tuple].Method);
                         info.AddEventHandler(view, handler);
                     }
                 }
