@@ -29,6 +29,8 @@ namespace Talretec.Frame.Loader
                     Dictionary<string, string> addinDict = new Dictionary<string, string>();
                     foreach (XmlNode childNode in node.ChildNodes)
                     {
+                        if (IsIgnoringNode(childNode)) continue;
+
                         string id = ConvertId(childNode.Attributes[UxXml.AttributeName.Id]);
                         // While no add-in anchor is pending, add-in nodes are searched for one
                         // whose WhereTo equals this child's id, and its entries are inserted
@@ -76,6 +78,7 @@ namespace Talretec.Frame.Loader
                         }
                         ilv.Children.Add(
                             this.FrameEngine.UxXmlLoader.LoadView(childNode, containerType));
+                        whereTo = null;
                     }
 
                     // Add-ins not anchored to any child are appended at the end, and the index of
