@@ -1306,10 +1306,13 @@ namespace Talretec.Frame.Loader
             else
                 doc = GetXmlDocFromAssembly(PathManager.FrameUxXmlResourceName, AppUxXmlAssembly);
 
-            // When no frame description is found, the layout name is reset to the default and the
-            // load is retried, so that the retry picks the default paths.
+            // When no frame description is found for a non-default layout, the layout name is
+            // reset to the default and the load is retried, so that the retry picks the default
+            // paths. With the default layout already active, nothing is loaded.
             if (doc == null)
             {
+                if (PathManager.UxXmlName == PathManager.DefaultUxXmlName)
+                    return;
                 PathManager.UxXmlName = PathManager.DefaultUxXmlName;
                 LoadFrame(frame, reloadWorkspace);
                 return;
