@@ -190,24 +190,24 @@ namespace Talretec.Frame.UxXml
             if (pElement == null)
                 return false;
 
-            // A tab without a ToolBoxId falls through and returns true.
+            // A tab without a ToolBoxId falls through and only the tab itself is removed.
             if (pElement.Attributes[AttributeName.ToolBoxId] != null)
             {
                 string toolBoxId = pElement.Attributes[AttributeName.ToolBoxId].Value;
                 xPathBuilder.Clear();
-                xPathBuilder.AppendFormat("{0}[@{1}='{2}']", UxXmlDef.RootPrefix + ElementName.ToolBox, AttributeName.ToolBoxId, toolBoxId);
-                XmlNodeList pElementList = this.Doc.SelectNodes(xPathBuilder.ToString());
-                // Only the first matching toolbox is used when several share the ToolBoxId.
+                xPathBuilder.AppendFormat("{0}[@{1}='{2}']", UxXmlDef.RootPrefix + ElementName.ToolBox, AttributeName.Id, toolBoxId);
+                XmlNodeList pElementList = this.Doc.SelectNodes(xPathBuilder.ToString(), UxXmlDef.GetNsMgr(Doc.NameTable));
+                // Only the first matching toolbox is used when several share that Id.
                 if (pElementList != null && pElementList.Count > 0)
                 {
                     if (pElementList[0].Attributes[AttributeName.Guid] != null)
                     {
-                        return RemoveNode(pElementList[0].Attributes[AttributeName.Guid].Value);
+                        RemoveNode(pElementList[0].Attributes[AttributeName.Guid].Value);
                     }
                 }
             }
             
-            return true;
+            return RemoveNode(guid);
         }
 
         public IList<MenuItemBase> GetMenuTabItems()
