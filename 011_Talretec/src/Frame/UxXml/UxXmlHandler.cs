@@ -430,7 +430,7 @@ namespace Talretec.Frame.UxXml
                     }
 
                     //清除原有子节点
-                    row.RemoveAll();
+                    while (row.FirstChild != null) row.RemoveChild(row.FirstChild);
                 }
             }
 
