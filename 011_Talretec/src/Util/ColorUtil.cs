@@ -220,7 +220,7 @@ namespace Talretec.Util
 
             // The offset is added in linear space, so the same off moves dark channels more in
             // encoded terms than bright ones.
-            ratio = ((float)Math.Pow(ratio, _inverseGamma)) + off;
+            ratio = Math.Max(0f, ((float)Math.Pow(ratio, _inverseGamma)) + off);
 
             return Math.Min(1, (float)Math.Pow(ratio, _gamma));
         }
