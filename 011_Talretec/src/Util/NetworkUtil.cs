@@ -17,9 +17,10 @@ namespace Talretec.Util
                 request.Method = "HEAD";
 
                 HttpWebResponse response = request.GetResponse() as HttpWebResponse;
+                bool exists = (response.StatusCode == HttpStatusCode.OK);
                 response.Close();
 
-                return (response.StatusCode == HttpStatusCode.OK);
+                return exists;
             }
             catch
             {
