@@ -63,6 +63,7 @@ namespace Talretec.Util
             try
             {
                 string pathStr = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+                Directory.CreateDirectory(pathStr + "/TALRETEC/User/");
                 string path = pathStr + "/TALRETEC/User/" + appName + version + id.ToString();
                 while (System.IO.File.Exists(path))
                 {
@@ -82,9 +83,9 @@ namespace Talretec.Util
                     bufferSize += buffer.Length;
                 }
 
-                // The map name is fixed. A clash on that name, or any other failure, lands in the
-                // catch, which bumps id and recurses with a new path.
-                using (MemoryMappedFile mmf = MemoryMappedFile.CreateFromFile(/* File Path */path, /* File Mode */ FileMode.Create, /* Memory-mapped file name */ "OpenFromOtherInstance", bufferSize))
+                // The map is unnamed, so it cannot clash with another instance. A failure lands in
+                // the catch, which bumps id and recurses with a new path.
+                using (MemoryMappedFile mmf = MemoryMappedFile.CreateFromFile(/* File Path */path, /* File Mode */ FileMode.Create, /* Memory-mapped file name */ null, bufferSize))
                 {
                     using (MemoryMappedViewAccessor accessor = mmf.CreateViewAccessor())
                     {
