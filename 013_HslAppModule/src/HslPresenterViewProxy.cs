@@ -239,8 +239,9 @@ namespace HslAppModule
       
       if (null != model)
       {
-        // The scroll site pointer is not cleared after this call, so a second Dispose repeats it.
+        // The scroll site pointer is cleared after this call, so a second Dispose does not repeat it.
         Module1.caf(model, 1);
+        m_NativeViewScrollSite = null;
       }
     }
     #endregion
