@@ -866,11 +866,11 @@ namespace Hsl.Actor.Animation
 						(int)dlgSet.GetUInt((int)ANIMATIONCONFIG_DLG_PARAMETER.ANIMATIONCONFIG_TIMING_TRIGGERPOINT));
 				}
 
-				// The trigger type is copied from timing to dialog here, the reverse of every
-				// other step in this method, before the check below reads it.
-				if (timingSet.ItemExist((int)TIMING_PARAMETER_SET.TIMING_TRIGGERTYPE))
-					dlgSet.SetUInt((int)ANIMATIONCONFIG_DLG_PARAMETER.ANIMATIONCONFIG_TIMING_TRIGGERTYPE, (int)HSL_VALUE_TYPE.HSL_VALUE_TYPE_UINT32,
-						timingSet.GetUInt((int)TIMING_PARAMETER_SET.TIMING_TRIGGERTYPE));
+				// The trigger type is copied from dialog to timing here, like every other step in
+				// this method.
+				if (dlgSet.ItemExist((int)ANIMATIONCONFIG_DLG_PARAMETER.ANIMATIONCONFIG_TIMING_TRIGGERTYPE))
+					timingSet.SetUInt((int)TIMING_PARAMETER_SET.TIMING_TRIGGERTYPE, (int)HSL_VALUE_TYPE.HSL_VALUE_TYPE_UINT32,
+						dlgSet.GetUInt((int)ANIMATIONCONFIG_DLG_PARAMETER.ANIMATIONCONFIG_TIMING_TRIGGERTYPE));
 
 				// Only trigger type 1 with an after index turns that page index back into a shape
 				// id.
