@@ -74,8 +74,8 @@ namespace Hsl.Actor.Background
       // Mode 1 is written under the same key that the tile actor uses for symmetry.
       square.SetUInt(40966, 6, 1);
 
-      // The fill set is built with SetId, where the tile actor uses 32788.
-      var fillTexture = new TalretecParameterSetModule.TalretecParameterSet(SetId);
+      // The fill set is built with 32788, as the tile actor does.
+      var fillTexture = new TalretecParameterSetModule.TalretecParameterSet(32788);
       fillTexture.SetItemSet(40966, square);
       fillTexture.SetUInt(40962, 6, 3);
 
