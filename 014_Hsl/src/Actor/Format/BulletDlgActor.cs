@@ -25,12 +25,12 @@ namespace Hsl.Actor.Format
         private static int[] NumberingStyleCodes = new int[] { 1, 16, 33, 49, 2, 65, 81, 67, 51, 66, 50, 3, 0, 99, 35, 98, 34, 97, 116 };
 
         /// <summary>
-        /// Index is 1-based. Indexes at or below 0 and indexes at or past the table length return
+        /// Index is 1-based. Indexes at or below 0 and indexes past the table length return
         /// null.
         /// </summary>
         public int? GetBulletCode(int index)
         {
-            if (0 < index && index < BulletStyleCodes.Length)
+            if (0 < index && index <= BulletStyleCodes.Length)
             {
                 return BulletStyleCodes[index - 1];
             }
