@@ -164,7 +164,7 @@ namespace Hsl.Actor.Insert
 
 			if (ioDlg.ShowDialog())
 			{
-				if (!DrawUtil.IsImageFilterEnabled(ioDlg.SelectedOLEInfo.FilePath))
+				if (null != ioDlg.SelectedOLEInfo && !DrawUtil.IsImageFilterEnabled(ioDlg.SelectedOLEInfo.FilePath))
 				{
 					HslApp.Framework.ErrorMessageUsingKey("IDS_TALRETEC_BASE_ERROR_PREVENT_BY_SECURITY");
 					action.Dispose();
