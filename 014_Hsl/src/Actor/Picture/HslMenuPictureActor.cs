@@ -290,9 +290,9 @@ namespace Hsl.Actor.Picture {
         return false;
       }
 
-      // Choosing index 15 without HCM.dll in the program folder starts the add-in download and
+      // Choosing art effect 15 without HCM.dll in the program folder starts the add-in download and
       // cancels the command.
-      if((sender.SelectedIndex == MAX_ART_EFFECT_NUM - 1) && !Talretec.Util.InternalAddin.TalretecExistInternalAddin(string.Format("{0}HCM.dll", Talretec.Controls.Manager.PathManager.ExeDir))) {
+      if((sender.SelectedIndex - (this is PictureArtEffectPresetListActor ? 1 : 0) == MAX_ART_EFFECT_NUM - 1) && !Talretec.Util.InternalAddin.TalretecExistInternalAddin(string.Format("{0}HCM.dll", Talretec.Controls.Manager.PathManager.ExeDir))) {
         Talretec.Util.InternalAddin.TalretecDownloadInternalAddin("IDS_PictureArtEffect15");
         return false;
       }
