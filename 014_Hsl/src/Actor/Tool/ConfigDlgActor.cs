@@ -427,6 +427,7 @@ namespace Hsl.Actor.Tool
                 pSetFile.SetUInt(16390, 6, dlgSet.GetUInt(20));  //保存状态：
                 pSetFile.SetUInt(16391, 6, dlgSet.GetUInt(21));  //自动保存周期:
                 pSetFile.SetUInt(16395, 6, dlgSet.GetUInt(22));  //自动保存状态:
+                pSetFile.SetUInt(16399, 6, dlgSet.GetUInt(77));
                 pSetFile.SetUInt(16400, 6, dlgSet.GetUInt(78)); //恢复已保存的文档
                 pSetFile.SetUInt(16394, 9, dlgSet.GetUInt(24)); //保存窗口位置
                 pSetFile.SetUInt(16384, 6, dlgSet.GetUInt(12));  //活动文档：
