@@ -49,17 +49,19 @@ namespace Hsl.Actor.Tool
                 if (true == netffice.FindSessionByNetfficeDriveUrl())
                 {
                     NetfficeUtil.ShowNetfficeOpenDlg();
+                    return true;
                 }
                 else
                 {
                     if (true == NetfficeUtil.LoginNetffice())
                     {
                         NetfficeUtil.ShowNetfficeOpenDlg();
+                        return true;
                     }
                 }
 
-                // This line is reached after either dialog path, so the failure code is sent on
-                // every run that has no FilePath.
+                // This line is reached only when login fails, so the failure code is sent when
+                // the dialog could not be shown.
                 args.Engine.Framework.ExecuteCommand("TalretecChatBot_FailExecuteCommand", "NetfficeOpen_01");
                 return false;
             }
