@@ -37,10 +37,9 @@ namespace Hsl.Actor.Tool
                 {
                     int engineParamSetArrayLength = engineParamSetArray.GetCount();
                     TalretecParameterSetModule.TalretecParameterArray dlgParamSetArray = new TalretecParameterSetModule.TalretecParameterArray(engineParamSetArrayLength);
-                    // Under TalroTo the array is one slot shorter, because engine entry 5 is
-                    // skipped below. This assumes the engine array has more than 5 entries. If it
-                    // has fewer, the last slot stays empty.
-                    if (((Talretec.Controls.Framework)(HslApp.Framework)).IsOption("TalroTo"))
+                    // Under TalroTo the array is one slot shorter when engine entry 5 exists,
+                    // because that entry is skipped below.
+                    if (((Talretec.Controls.Framework)(HslApp.Framework)).IsOption("TalroTo") && engineParamSetArrayLength > 5)
                     {
                         dlgParamSetArray = new TalretecParameterSetModule.TalretecParameterArray(engineParamSetArrayLength - 1);
                     }
@@ -84,7 +83,7 @@ namespace Hsl.Actor.Tool
             public TalretecParameterSetModule.TalretecParameterSet ToEngineSet(TalretecParameterSetModule.TalretecParameterSet dlgSet)
             {
                 // No entry is skipped on the way back. Under TalroTo the engine gets one fewer
-                // entry than it supplied.
+                // entry than it supplied when it supplied more than five.
                 TalretecParameterSetModule.TalretecParameterSet engineSet = new TalretecParameterSetModule.TalretecParameterSet(engineSetId);//创建engine的成员变量SetID
 
                 TalretecParameterSetModule.TalretecParameterArray dlgParamSet = dlgSet.GetItemArray(0);
