@@ -227,6 +227,8 @@ namespace Hsl.Controls.HslMediaPlayer
                 {
                     return null;
                 }
+                try
+                {
                 if (mediaReader == null || mediaReader.WaveFormat == null || mediaReader.ToSampleProvider() == null)
                 {
                     return null;
@@ -283,9 +285,8 @@ namespace Hsl.Controls.HslMediaPlayer
                 System.Drawing.Pen pen = new System.Drawing.Pen(WaveColor, 1);
                 int centerY = SoundWaveImageHeight / 2;
 
-                // The loop runs from LeftGap up to the effective width, not that width plus
-                // LeftGap.
-                for (int i = LeftGap; i < SoundWaveImageEffectiveWidth; i++)
+                // The loop runs from LeftGap up to the effective width plus LeftGap.
+                for (int i = LeftGap; i < SoundWaveImageEffectiveWidth + LeftGap; i++)
                 {
                     // A new sample provider is created on each pass but reads the same reader, so
                     // position still advances.
@@ -306,6 +307,11 @@ namespace Hsl.Controls.HslMediaPlayer
                 g.DrawLine(centerPen, 0, centerY, SoundWaveImageWidth, centerY);
 
                 return bitmap;
+                }
+                finally
+                {
+                    mediaReader?.Dispose();
+                }
             });
 
             // Null means the file could not be read or gave no usable size, and the canvas keeps
@@ -321,6 +327,7 @@ namespace Hsl.Controls.HslMediaPlayer
             {
                 // Saved as PNG and decoded with OnLoad, so the image is fully read during EndInit.
                 res.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                ms.Position = 0;
                 BitmapImage bitmapImage = new BitmapImage();
                 bitmapImage.BeginInit();
                 bitmapImage.StreamSource = ms;
