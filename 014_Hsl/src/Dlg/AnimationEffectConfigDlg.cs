@@ -492,6 +492,10 @@ namespace Hsl.Dlg
                     break;
             }
 
+            this.Set.SetUInt((int)ItemId.IDC_FontStyleBold, 6, this.isBold ? 1 : 0);
+            this.Set.SetUInt((int)ItemId.IDC_FontStyleItalic, 6, this.isItalic ? 1 : 0);
+            this.Set.SetUInt((int)ItemId.IDC_FontStyleUnderline, 6, this.isUnderline ? 1 : 0);
+
             // SetFontStyle adds three items on each call, so the old ones must be cleared first.
             combo.Clear();
             combo.Text = this.SetFontStyle(this.isBold, this.isItalic, this.isUnderline);
