@@ -498,9 +498,9 @@ namespace Hsl.Dlg
                 categories.RemoveAt(index);
                 categoryNames.RemoveAt(curCategory.SelectedIndex);
                 category.Name = fontListAddEditDlg.NewCategory;
-                // After the removal the map count equals the index the appended category will
+                // After the removal the list count equals the index the appended category will
                 // have.
-                orgCategoryIndex.Add(fontListAddEditDlg.NewCategory, orgCategoryIndex.Count);
+                orgCategoryIndex.Add(fontListAddEditDlg.NewCategory, categories.Count);
 
                 categories.Add(category);
                 categoryNames.Add(fontListAddEditDlg.NewCategory);
@@ -662,15 +662,14 @@ namespace Hsl.Dlg
             int index = orgCategoryIndex[name];
             orgCategoryIndex.Remove(name);
 
-            // Reassigns indexes to entries that came after the removed one, using their position
-            // in key order. Names removed by index 2 among 0..3 get 2 and 3 again only if the key
-            // order follows the index order.
+            // Shifts the indexes of entries that came after the removed one down by one, matching
+            // the removal from the category list.
             List<string> keys = orgCategoryIndex.Keys.ToList();
-            for (int i = 0; i < orgCategoryIndex.Count; i++)
+            for (int i = 0; i < keys.Count; i++)
             {
-                if (index <= orgCategoryIndex.Values.ToList()[i])
+                if (index < orgCategoryIndex[keys[i]])
                 {
-                    orgCategoryIndex[keys[i]] = i;
+                    orgCategoryIndex[keys[i]] = orgCategoryIndex[keys[i]] - 1;
                 }
             }
         }
