@@ -1280,10 +1280,10 @@ namespace Hsl.Dlg
 
                 case (int)ItemId.IDC_English:
                     {
-                        KeyValuePair<string, int> font = GetLocalFontName("IDS_LatinTypefaceTitle", "IDS_MajorLatinTypeface", false);
+                        KeyValuePair<string, int> font = GetLocalFontName("IDS_LatinTypefaceTitle", "IDS_MajorLatinTypeface", true);
                         combo.AddItem(new Data(font.Key, manager.GetFontTypeImage(font.Value)));
 
-                        font = GetLocalFontName("IDS_LatinTypefaceBody", "IDS_MinorLatinTypeface", false);
+                        font = GetLocalFontName("IDS_LatinTypefaceBody", "IDS_MinorLatinTypeface", true);
                         combo.AddItem(new Data(font.Key, manager.GetFontTypeImage(font.Value)));
 
                         // The "use local font" entry is offered only for the English combo and
