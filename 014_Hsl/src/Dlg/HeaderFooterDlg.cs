@@ -718,10 +718,9 @@ namespace Hsl.Dlg
                 }
             }
 
-            // The stored format is restored only when the combo already has a selection and a
-            // reset was not asked for; in every other case the locale default is selected and
-            // stored.
-            if (-1 != displayTypeCombo.SelectedIndex && !isSetdefaultDateTime)
+            // The stored format is restored only when a reset was not asked for; in every other
+            // case the locale default is selected and stored.
+            if (!isSetdefaultDateTime)
             {
                 if (Set.ItemExist(GetItemID(displayTypeCombo.Id)))
                 {
