@@ -775,13 +775,16 @@ namespace Hsl.Dlg
                 string mailto = list.SelectedItem.Caption;
                 // A recent entry is split at the last '?' into the address, and everything after
                 // the last '=' becomes the subject. Both LastIndexOf calls return -1 when the
-                // character is missing; Remove then throws for '?', and for '=' it keeps the whole
-                // string.
-                Set.SetString((int)ItemId.IDC_EmailAddressEdit, mailto.Remove(mailto.LastIndexOf("?"), mailto.Length - mailto.LastIndexOf("?")));
-                Set.SetString((int)ItemId.IDC_EmailTitle, mailto.Remove(0, mailto.LastIndexOf("=") + 1));
+                // character is missing; without '?' the whole string is the address and the
+                // subject is empty.
+                int questionIndex = mailto.LastIndexOf("?");
+                string address = questionIndex == -1 ? mailto : mailto.Remove(questionIndex);
+                string subject = questionIndex == -1 ? string.Empty : mailto.Remove(0, mailto.LastIndexOf("=") + 1);
+                Set.SetString((int)ItemId.IDC_EmailAddressEdit, address);
+                Set.SetString((int)ItemId.IDC_EmailTitle, subject);
 
-                emailEdit.Text = mailto.Remove(mailto.LastIndexOf("?"), mailto.Length - mailto.LastIndexOf("?"));
-                emailTitle.Text = mailto.Remove(0, mailto.LastIndexOf("=") + 1);
+                emailEdit.Text = address;
+                emailTitle.Text = subject;
             }
             EnableRemoveBtn();
             EnableOk(3);
