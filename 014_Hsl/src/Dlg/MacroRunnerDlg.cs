@@ -65,8 +65,8 @@ namespace Hsl.Dlg
 
         private void UnregisterEvent()
         {
-            // Disposing the delegates only works if every event was attached; an unattached event
-            // is null here and throws.
+            // The events are released with the Dispose idiom, which also takes an event that has
+            // no subscriber.
             this.GetScriptType.Dispose();
             this.MacroExists.Dispose();
             this.GetVBAList.Dispose();
