@@ -389,9 +389,12 @@ namespace Hsl.Dlg
                         {
                             String name = type.GetCustomAttributes(typeof(PlugInNameAttribute), false)[0].ToString();
 
+                            bool exists = false;
                             for (int i = 0; i < plugInTreeView.GetImpl().Items.Count; i++)
                                 if (String.Equals((plugInTreeView.Children[i] as PlugInItem).GetName(), name))
-                                    continue;
+                                    exists = true;
+                            if (exists)
+                                continue;
 
                             PlugInItem item = new PlugInItem();
                             item.SetNode(new PlugTreeNode(type));
