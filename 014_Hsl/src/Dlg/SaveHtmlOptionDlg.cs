@@ -176,17 +176,15 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
 
         for (int i = 0; i < splitStr.Length; i++)
         {
-            // char.IsNumber also accepts non-ASCII digits, and Convert.ToInt32 may then throw;
-            // very long digit strings can overflow it as well.
-            if (!char.IsNumber(splitStr[i]))
+            // Only ASCII digits are accepted; values too large for an int are rejected below.
+            if (splitStr[i] < '0' || splitStr[i] > '9')
             {
                 return false;
             }
         }
 
         int num = base.Set.GetUInt(3);
-        int num2 = Convert.ToInt32(splitStr);
-        if (num2 > num || num2 == 0)
+        if (!int.TryParse(splitStr, out int num2) || num2 > num || num2 == 0)
         {
             return false;
         }
