@@ -263,9 +263,9 @@ namespace Hsl.Dlg
 
         /// <summary>
         /// Passes only if every character is numeric and the value lies in 1..IDC_EndPageNum. An
-        /// empty string passes the character loop and then fails in Convert.ToInt32. Char.IsNumber
-        /// also accepts non-ASCII numerals that Convert.ToInt32 may reject, and a very long digit
-        /// string overflows it.
+        /// empty string passes the character loop and then fails to parse. Char.IsNumber also
+        /// accepts non-ASCII numerals that the parse rejects, and a very long digit string does
+        /// not fit in an int; both are treated as invalid.
         /// </summary>
         private bool IsValidNumber(string splitStr)
         {
@@ -279,7 +279,7 @@ namespace Hsl.Dlg
             }
             // check number
             int maxNum = (int)Set.GetUInt((int)ItemId.IDC_EndPageNum);
-            int num = Convert.ToInt32(splitStr);
+            if (!int.TryParse(splitStr, out int num)) return false;
             if (num > maxNum || 0 == num) return false;
             return true;
         }
