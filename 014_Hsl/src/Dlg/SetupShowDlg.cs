@@ -359,8 +359,9 @@ namespace Hsl.Dlg
                         stampList.SelectedIndex = this.m_Stamp2Index;
                 }
 
-                // On cancel this stores the null path returned by GetUserStampPath.
-                this.Set.SetString(pathId, stampPath);
+                // On cancel the stored path is kept as it was.
+                if (this.m_IsCancelUserStamp == false)
+                    this.Set.SetString(pathId, stampPath);
             }
             else
             {
