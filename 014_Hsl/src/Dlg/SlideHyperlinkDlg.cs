@@ -57,7 +57,7 @@ namespace Hsl.Dlg
 
             if ( Set.ItemExist( 0 ) )
             {
-                frame.GetSlidePageIndex( Set.GetString( 0 ) );
+                listCtrl.SelectedIndex = frame.GetSlidePageIndex( Set.GetString( 0 ) );
             }
         }
 
