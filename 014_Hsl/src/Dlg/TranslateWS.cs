@@ -309,6 +309,8 @@ namespace Hsl.Dlg
                 return;
             }
 
+            translateLangCombo.IsEnabled = true;
+
             // 번역 언어 데이터를 지우고 재 초기화
             translateLangCombo.Clear();
             foreach (string str in translateList)
