@@ -60,13 +60,17 @@ namespace Hsl.Dlg
                 return;
             }
 
-            // Only non-empty text enables OK and is copied into IDC_VideoTag. Empty text leaves
-            // both unchanged.
+            // Only non-empty text enables OK and is copied into IDC_VideoTag; empty text
+            // disables OK. The binder has already written the text, empty or not.
             if (videoTagEdit.Text.Length != 0)
             {
                 okBtn.IsEnabled = true;
                 Set.SetString((int)ItemId.IDC_VideoTag, videoTagEdit.Text);
-            }         
+            }
+            else
+            {
+                okBtn.IsEnabled = false;
+            }
         }
         #endregion
 
