@@ -305,7 +305,10 @@ namespace Hsl {
         return false;
       IsInitializingAppEngine = true;
 
-      InitFrameEngine();
+      if (!InitFrameEngine()) {
+        IsInitializingAppEngine = false;
+        return false;
+      }
       UpdateSplashProgress(20);
 
       if (Talretec.Office.Controls.Manager.DramezaAssetInfoManager.IsExistOldIniFile()) {
@@ -326,6 +329,7 @@ namespace Hsl {
         System.Threading.AutoResetEvent InitAppEngineEvent = new System.Threading.AutoResetEvent(false);
         BackgroundWorker worker = new BackgroundWorker();
         worker.DoWork += (sender, e) => {
+          try {
           HslAppModule.HslLogProfiler.GetInstance().Log("InitAppEngine - Start");
           // InitAppEngine runs on a worker thread while the UI thread initializes the string,
           // skin, font, command and data-source managers. WaitOne below joins the two before
@@ -335,7 +339,10 @@ namespace Hsl {
           if (result == false) {
             HslAppModule.HslLogProfiler.GetInstance().Log("엔진 초기화 실패");
           }
-          InitAppEngineEvent.Set();
+          }
+          finally {
+            InitAppEngineEvent.Set();
+          }
         };
         worker.RunWorkerAsync();
 
