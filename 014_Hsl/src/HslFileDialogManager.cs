@@ -634,7 +634,16 @@ namespace Hsl
                         // paths, so the originals are never the ones opened.
                         if (info.CopyOpenChecked == true)
                         {
-                            fileName = GetClonePathName(fileName);
+                            try
+                            {
+                                fileName = GetClonePathName(fileName);
+                            }
+                            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+                            {
+                                dlg.Dispose();
+
+                                return false;
+                            }
                         }
                         filenames[i] = fileName;
                     }
@@ -1049,7 +1058,7 @@ namespace Hsl
             } while (new FileInfo(name).Exists); // 이름 충돌 날 경우 인덱스 증가 하며 확인
 
             // CopyTo throws if the file appears between the existence check and the copy, and the
-            // caller does not catch that exception.
+            // caller treats that exception as a failed open.
             fileInfo.CopyTo(name);
 
             return name;
