@@ -324,7 +324,7 @@ namespace Hsl
                     FrameWindow.ToggleToolArea();
                 }
             }
-            else
+            else if (oldLayoutType == (int)LayoutType.Preview && layoutType != (int)LayoutType.Preview)
             {
                 FrameWindow.WorkspaceManager.OpenSavedWorkspace();
 
@@ -1502,6 +1502,7 @@ namespace Hsl
             if (HslApp.Instance.AppProxy.CloseDocument(FrameProxy, 0, 0) == false)
             {
                 e.Cancel = true;
+                isClosing = false;
             }
             PauseIdle = false;
         }
