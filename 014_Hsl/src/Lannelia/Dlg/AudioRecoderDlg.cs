@@ -412,7 +412,8 @@ namespace Lannelia.Dlg
                 if (fileInfo == null || string.IsNullOrEmpty(fileInfo.FileName))
                     return;
 
-                m_RecorderHelper.SaveFile(fileInfo.FileName);
+                if (!m_RecorderHelper.SaveFile(fileInfo.FileName))
+                    return;
 
                 ++m_SaveIndex;
             }
@@ -453,7 +454,8 @@ namespace Lannelia.Dlg
             if (nameEdit == null) return;
 
             string defName = Engine.StringManager.GetString("IDS_Audio");
-            nameEdit.Text = defName;
+            if (string.IsNullOrEmpty(nameEdit.Text))
+                nameEdit.Text = defName;
 
             // Recording and playing share one layout in which only Stop is usable. When stopped,
             // Play, Save and OK need a finished recording.
