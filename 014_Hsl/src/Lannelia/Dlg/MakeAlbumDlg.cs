@@ -1122,9 +1122,9 @@ namespace Lannelia.Dlg
             {
                 TalretecParameterSet pageLayoutsSetItem = new TalretecParameterSet(ParameterSetType.PageLayout);
                 sb.Clear();
-                // Unlike the page and sticker paths, these backgrounds are resolved against the
-                // process's current directory.
-                sb.AppendFormat("{0}\\{1}", Environment.CurrentDirectory, pageLayoutList.BackgroundImagePath);
+                // Like the page and sticker paths, these backgrounds are resolved against the
+                // album maker resource folder under the executable directory.
+                sb.AppendFormat("{0}\\Resource\\HShow\\albummaker\\{1}", PathManager.ExeDir, pageLayoutList.BackgroundImagePath);
                 pageLayoutsSetItem.SetString((int)PageLayoutSubType.BackgroundImagePath, sb.ToString());
                 pageLayoutsSetItem.SetItemArray((int)PageLayoutSubType.ImageLayouts,
                     MakeAlbumImageLayoutArray(pageLayoutList.ImageLayouts,
