@@ -596,8 +596,9 @@ namespace Hsl.Layout
             }
             else if (ratio == 100f)
             {
-                this.ColumnDefinitions[0].Width = new GridLength(GetVerticalMaxWidth());
                 SetRestore();
+                this.ColumnDefinitions[0].Width = new GridLength(GetVerticalMaxWidth());
+                m_LayoutManager.NormalViewProperty.ThumbnailViewSplitterState = HslNormalViewProperty.HslSplitterBarState.eSplitterMaximized;
                 return;
             }
 
