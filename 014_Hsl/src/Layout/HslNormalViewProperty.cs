@@ -221,7 +221,8 @@ namespace Hsl.Layout
         /// <param name="set">TalretecParameterSet</param>
         public void SetViewProperty(TalretecParameterSet set)
         {
-            // Reads into the field matching the current IsOutlineIcon, mirroring GetViewProperty.
+            // Restores IsOutlineIcon first, then reads into the matching field, mirroring GetViewProperty.
+            IsOutlineIcon = (set.GetUInt((int)HslDef.HslParaSetID.eVertSnapMode) == 0) ? false : true;
             if (IsOutlineIcon)
             {
                 RestoreVerticalRatio = set.GetFloat((int)HslDef.HslParaSetID.eVertRecoverRatio);
