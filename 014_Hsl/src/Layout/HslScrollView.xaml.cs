@@ -752,7 +752,7 @@ namespace Hsl.Layout
         {
             // Nothing changes when both bars already hold these sizes, which avoids re-layout on
             // repeated calls.
-            if (VerticalScrollBar.Maximum == totalY && VerticalScrollBar.ViewportSize == pageY && HorizontalScrollBar.Maximum == totalX && HorizontalScrollBar.ViewportSize == pageX) return;
+            if (VerticalScrollBar.Maximum == Math.Max(totalY - pageY, 0) && VerticalScrollBar.ViewportSize == pageY && HorizontalScrollBar.Maximum == Math.Max(totalX - pageX, 0) && HorizontalScrollBar.ViewportSize == pageX) return;
 
             HorizontalScrollBar.LargeChange = pageX;
             VerticalScrollBar.LargeChange = pageY;
@@ -1013,7 +1013,7 @@ namespace Hsl.Layout
                     {
                         if (HorizontalScrollBar.Track != null)
                         {
-                            size.Width = CoordinateUtil.DipToPixel(HorizontalScrollBar.Track.ActualHeight, true);
+                            size.Width = CoordinateUtil.DipToPixel(HorizontalScrollBar.Track.ActualWidth, true);
                         }
                         size.Height = CoordinateUtil.DipToPixel(HorizontalScrollBar.ActualHeight + HorizontalScrollBar.Margin.Top + HorizontalScrollBar.Margin.Bottom, false);
                     }
