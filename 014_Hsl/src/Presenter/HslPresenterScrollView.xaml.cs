@@ -92,7 +92,7 @@ namespace Hsl.Presenter
         /// </summary>
         public void SetScrollSize(int totalX, int totalY, int pageX, int pageY)
         {
-            if (VerticalScrollBar.Maximum == totalY && VerticalScrollBar.ViewportSize == pageY && HorizontalScrollBar.Maximum == totalX && HorizontalScrollBar.ViewportSize == pageX)
+            if (VerticalScrollBar.Maximum == Math.Max(totalY - pageY, 0) && VerticalScrollBar.ViewportSize == pageY && HorizontalScrollBar.Maximum == Math.Max(totalX - pageX, 0) && HorizontalScrollBar.ViewportSize == pageX)
             {
                 return;
             }
