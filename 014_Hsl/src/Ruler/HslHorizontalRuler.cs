@@ -877,7 +877,7 @@ namespace Hsl.Ruler
                     {
                         // The left indent moves both markers, so the engine gets the distance from
                         // the current hanging position instead of an absolute position.
-                        var diff = GetDiffPosition(type, position);
+                        var diff = GetDiffPosition(type, rulerCtrl.ViewModel.IsRevertState == true ? position + 20 : position);
                         var indentDiff = HslRulerUtil.DeviceToInterval(diff, zoom);
 
                         rulerProxy.SetGridPoint((int)type, (float)indentDiff);
