@@ -529,6 +529,12 @@ namespace Hsl.Updater.Background
                     combo.SelectedIndex = currentIndex;
             }
 
+            if (combo.SelectedIndex < 0)
+            {
+                uiHelper.SetRecentBrush(glassSet);
+                return;
+            }
+
             Spin spinGradationPosition = widget.Find("IDC_GradationPosition", true) as Spin;
             if (spinGradationPosition != null)
                 spinGradationPosition.Value = datas[combo.SelectedIndex].Offset * 100.0f;
