@@ -41,6 +41,7 @@ namespace Hsl.Updater.Chart
             if (uiHelper.GetPenBrushType() == 0)
             {
                 widget.Visibility = AttrType.Visibility.Collapsed;
+                paramSet.Dispose();
                 return;
             }
 
@@ -50,6 +51,7 @@ namespace Hsl.Updater.Chart
                 if (paramSet.GetInt((uint)AddINParameter.CHART_TYPE) == (int)ChartType.XYScatter)
                 {
                     widget.Visibility = AttrType.Visibility.Collapsed;
+                    paramSet.Dispose();
                     return;
                 }
 
