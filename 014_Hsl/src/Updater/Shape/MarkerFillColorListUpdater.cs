@@ -146,6 +146,9 @@ namespace Hsl.Updater.Shape
             // ColorInfo stays valid after cleanup.
             ColorInfo colorInfo = ParameterSetUtil.ToColorInfo(colorSet);
 
+            colorSet.Dispose();
+            colorSet = null;
+
             backgroundSet.Dispose();
             backgroundSet = null;
             fillBrushSet.Dispose();
