@@ -36,17 +36,21 @@ namespace Hsl.Updater.Shape
                 return null;
             }
 
+            TalretecParameterSet lineSet = null;
             if (parameterSet.ItemExist((int)AttrID.Shape_EX_FillFormat))
             {
                 TalretecParameterSet markerSet = parameterSet.GetItemSet((int)AttrID.Shape_EX_FillFormat);
 
                 if (markerSet.ItemExist((int)AttrID.EX_FillFormat_Line))
                 {
-                    return markerSet.GetItemSet((int)AttrID.EX_FillFormat_Line);
+                    lineSet = markerSet.GetItemSet((int)AttrID.EX_FillFormat_Line);
                 }
+
+                markerSet.Dispose();
             }
 
-            return null;
+            parameterSet.Dispose();
+            return lineSet;
         }
 
         /// <summary>
@@ -82,6 +86,7 @@ namespace Hsl.Updater.Shape
                     return 3;
                 }
 
+                speCialSet.Dispose();
                 return result;
             }
 
