@@ -35,7 +35,9 @@ namespace Hsl.Updater.Shape
             //参数集最顶层参数集不包含填充
             if (!parameterSet.ItemExist((int)AttrID.Shape_EX_FillFormat))
             {
-                // This early return keeps parameterSet undisposed, unlike the later exits.
+                // This early return disposes parameterSet, like the later exits.
+                parameterSet.Dispose();
+                parameterSet = null;
                 return null;
             }
 
@@ -49,19 +51,16 @@ namespace Hsl.Updater.Shape
 
             if (!shapeEXFillSet.ItemExist((int)AttrID.EX_FillFormat_Line))
             {
-                // This exit also keeps shapeEXFillSet and parameterSet undisposed.
+                // This exit also disposes shapeEXFillSet and parameterSet.
+                shapeEXFillSet.Dispose();
+                shapeEXFillSet = null;
+                parameterSet.Dispose();
+                parameterSet = null;
                 return null;
             }
             TalretecParameterSet line = shapeEXFillSet.GetItemSet((int)AttrID.EX_FillFormat_Line);
 
             if (line == null)
-            {
-                parameterSet.Dispose();
-                parameterSet = null;
-                return null;
-            }
-
-            if (!line.ItemExist((int)AttrID.EX_FillFormat_Line_BrushParamSet))
             {
                 shapeEXFillSet.Dispose();
                 shapeEXFillSet = null;
@@ -69,10 +68,23 @@ namespace Hsl.Updater.Shape
                 parameterSet = null;
                 return null;
             }
-            // The returned brush set belongs to the caller. The line set itself is not disposed on
+
+            if (!line.ItemExist((int)AttrID.EX_FillFormat_Line_BrushParamSet))
+            {
+                line.Dispose();
+                line = null;
+                shapeEXFillSet.Dispose();
+                shapeEXFillSet = null;
+                parameterSet.Dispose();
+                parameterSet = null;
+                return null;
+            }
+            // The returned brush set belongs to the caller. The line set itself is disposed on
             // this path.
             TalretecParameterSet lineFillSet = line.GetItemSet((int)AttrID.EX_FillFormat_Line_BrushParamSet);
 
+            line.Dispose();
+            line = null;
             shapeEXFillSet.Dispose();
             shapeEXFillSet = null;
             parameterSet.Dispose();
@@ -254,6 +266,8 @@ namespace Hsl.Updater.Shape
             // them.
             ColorInfo colorInfo = ParameterSetUtil.ToColorInfo(colorSet);
 
+            colorSet.Dispose();
+            colorSet = null;
             backgroundSet.Dispose();
             backgroundSet = null;
             lineFillSet.Dispose();
@@ -599,7 +613,14 @@ namespace Hsl.Updater.Shape
                 return null;
             }
 
-            // The line, extended fill and shape sets are not disposed on this path.
+            // The line, extended fill and shape sets are disposed on this path.
+            line.Dispose();
+            line = null;
+            markerSet.Dispose();
+            markerSet = null;
+            parameterSet.Dispose();
+            parameterSet = null;
+
             return gradientLine;
         }
     }
