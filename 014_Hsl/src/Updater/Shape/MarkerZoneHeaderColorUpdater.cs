@@ -122,8 +122,10 @@ namespace Hsl.Updater.Shape
             }
 
             // Conversion happens before disposal so colorset's parent is still alive. colorset
-            // itself is not disposed here.
+            // itself is disposed first.
             ColorInfo colorInfo = Talretec.Office.Util.ParameterSetUtil.ToColorInfo(colorset);
+            colorset.Dispose();
+            colorset = null;
             solidbrushset.Dispose();
             solidbrushset = null;
             brushset.Dispose();
@@ -263,6 +265,8 @@ namespace Hsl.Updater.Shape
             // The colour is read first, then the chain is released from the innermost set outward
             // to the marker set.
             ColorInfo colorInfo = Talretec.Office.Util.ParameterSetUtil.ToColorInfo(colorset);
+            colorset.Dispose();
+            colorset = null;
             solidbrushset.Dispose();
             solidbrushset = null;
             penset.Dispose();
