@@ -553,9 +553,9 @@ namespace Hsl.Updater.Shape
             }
             else
             {
-                // Any index outside 6–13 is used directly on Children, including -1 when nothing
-                // is selected.
-                if (propertyTab.Children[nowSelectedIndex].Visibility == Visibility.Hidden)
+                // Any index outside 6–13 is used directly on Children; -1 when nothing is
+                // selected falls to 0.
+                if (nowSelectedIndex < 0 || propertyTab.Children[nowSelectedIndex].Visibility == Visibility.Hidden)
                 {
                     nowSelectedIndex = 0;
                 }
