@@ -685,7 +685,7 @@ namespace Hsl.Updater.Shape
 			HslUIHelper uiHelper = hslFrame.GetUIHelper();
 			if (uiHelper == null)
 				return;
-			(widget as Check).IsEnabled = uiHelper.GetSelectedChartForm() == -1;
+			if (tileType != 3) (widget as Check).IsEnabled = uiHelper.GetSelectedChartForm() == -1;
 			dataSet.Dispose();
 			dataSet = null;
 			brushSet = null;
