@@ -363,7 +363,8 @@ namespace Hsl.Updater.Workspace
                     {
                         // The first row's bar covers every repeat. For example, a width of 500
                         // with RepeatCount 3 gives 1500 ms.
-                        double item_LineWidth = lineWidth1 * item.RepeatCount;
+                        double item_Duration = (iconType == ButtonIconType.normal) ? item.EndTime : 0;
+                        double item_LineWidth = item_Duration * item.RepeatCount;
                         uint tempTextDelayType = timelineData.TextDelayType;
                         uint tempTextDelay = timelineData.TextDelay;
                         timelineData.TextDelayType = 0;
@@ -397,7 +398,7 @@ namespace Hsl.Updater.Workspace
                             MinLinePos = zero.AddMilliseconds(item.StartTime + item_LineWidth),
                             MaxLinePos = null,
                             StartTime = zero.AddMilliseconds(item.StartTime + item_LineWidth),
-                            EndTime = zero.AddMilliseconds(item.StartTime + item_LineWidth + lineWidth1),
+                            EndTime = zero.AddMilliseconds(item.StartTime + item_LineWidth + item_Duration),
                         }, notifier);
 
                         animationItemControl2.StartByImage = GetStartByImage(1);
