@@ -148,6 +148,11 @@ namespace Hsl.Updater.Workspace
                     if (item.IsSelected)
                         updateSelectedItems.Add(childItem);
 
+                    if (item.child != null)
+                    {
+                        item.child.Reverse();
+                    }
+
                     // 아이템을 갱신
                     needUpdateTree = UpdateChildItem(tree, WSSelectObjectBase, engine, childItem, item);
                 }
