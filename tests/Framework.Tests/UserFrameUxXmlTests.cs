@@ -74,6 +74,25 @@ namespace Framework.Tests
         }
 
         [Fact]
+        public void ACellInsertedInAGridReflowsTheCellsAndKeepsEachRow()
+        {
+            var handler = Load(TestEngine.NewTempDir(), FrameXml);
+            XmlNode home = handler.SelectNodeByAttrValue(AttributeName.Id, "IDC_Home");
+            XmlNode grid = handler.AppendToolBoxChild(GuidOf(home), handler.CreateGridNode(2, 2));
+            XmlNode bold = handler.AppendChildNode(GuidOf(grid), handler.CreateCommandItemNode("Bold"));
+            handler.AppendChildNode(GuidOf(grid), handler.CreateCommandItemNode("Italic"));
+            handler.AppendChildNode(GuidOf(grid), handler.CreateCommandItemNode("Underline"));
+            XmlNode firstRow = bold.ParentNode;
+            string firstRowGuid = GuidOf(firstRow);
+
+            Assert.NotNull(handler.InsertAfter(GuidOf(bold), handler.CreateCommandItemNode("Copy")));
+
+            Assert.Same(firstRow, handler.SelectNodeByGuid(firstRowGuid));
+            Assert.Equal("Bold Copy", firstRow.FirstChild.Attributes[AttributeName.Command].Value + " " + firstRow.LastChild.Attributes[AttributeName.Command].Value);
+            Assert.Equal("Italic", firstRow.NextSibling.FirstChild.Attributes[AttributeName.Command].Value);
+        }
+
+        [Fact]
         public void MissingDescriptionsAreReportedNotThrown()
         {
             var handler = new FrameUxXmlHandler(TestEngine.WithoutWpf());
