@@ -45,8 +45,6 @@ namespace Hsl.Actor.Tool
                     dlgSet.SetUInt(4, 6, editSet.GetUInt(16390));
                     dlgSet.SetUInt(5, 6, editSet.GetUInt(16391));
                     dlgSet.SetUInt(6, 6, editSet.GetUInt(16395));
-                    // Dialog item 12 is only read into the dialog. ToEngineSet does not write
-                    // engine 16399 back.
                     dlgSet.SetUInt(12, 6, editSet.GetUInt(16399));
                     dlgSet.SetUInt(13, 6, editSet.GetUInt(16400));
                     dlgSet.SetUInt(7, 9, editSet.GetUInt(16394));
@@ -78,6 +76,7 @@ namespace Hsl.Actor.Tool
                 pSetEdit.SetUInt(16390, 6, dlgSet.GetUInt(4));
                 pSetEdit.SetUInt(16391, 6, dlgSet.GetUInt(5));
                 pSetEdit.SetUInt(16395, 6, dlgSet.GetUInt(6));
+                pSetEdit.SetUInt(16399, 6, dlgSet.GetUInt(12));
                 pSetEdit.SetUInt(16400, 6, dlgSet.GetUInt(13));
                 pSetEdit.SetUInt(16394, 9, dlgSet.GetUInt(7));
                 pSetEdit.SetUInt(16384, 6, dlgSet.GetUInt(8));
