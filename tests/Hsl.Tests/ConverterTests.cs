@@ -150,5 +150,28 @@ namespace Hsl.Tests
             Assert.Equal(6, dlg.GetUInt(DlgItem("SetupThemeShowDlg", "IDC_ThemeShowID")));
             Assert.Equal(1, dlg.GetInt(DlgItem("SetupThemeShowDlg", "IDC_UseTransitionSetDocument")));
         }
+
+        /// <summary>
+        /// Options and Save options: the embedded-font check the user sets (Options' IDC_EmbeddedFontSaveEnable,
+        /// Save options' item 12) reaches the engine's file option 16399 on OK.
+        /// </summary>
+        [Fact]
+        public void Both_options_dialogs_hand_the_embedded_font_check_back()
+        {
+            Type type = typeof(Hsl.HslCommandParser).Assembly.GetType("Hsl.Actor.Tool.ConfigDlgActor+ConfigDlgParameterSetConvert", true);
+            object options = Activator.CreateInstance(type, 0, 563, false);
+            TalretecParameterSet dlg = new TalretecParameterSet(0);
+            dlg.SetUInt(DlgItem("ConfigDlg", "IDC_EmbeddedFontSaveEnable"), 6, 1);
+            TalretecParameterSet engine = new TalretecParameterSet(563);
+            type.GetMethod("ToEngineSetFile", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(options, new object[] { dlg, engine });
+            Assert.Equal(1, engine.GetItemSet(16385).GetUInt(16399));
+
+            IParameterSetConverter save = Make("Hsl.Actor.Tool.SaveConfigDlgActor", "SaveConfigDlgParameterSetConvert", 0, 563);
+            TalretecParameterSet file = new TalretecParameterSet(559);
+            file.SetUInt(16399, 6, 1);
+            engine = new TalretecParameterSet(563);
+            engine.SetItemSet(16385, file);
+            Assert.Equal(1, save.ToEngineSet(save.ToDlgSet(engine)).GetItemSet(16385).GetUInt(16399));
+        }
     }
 }
