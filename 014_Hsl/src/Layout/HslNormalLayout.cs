@@ -758,8 +758,9 @@ namespace Hsl.Layout
             }
             if (ratio == 100f)
             {
-                ColumnDefinitions[0].Width = new GridLength(GetVerticalMaxWidth());
                 SetRestore();
+                ColumnDefinitions[0].Width = new GridLength(GetVerticalMaxWidth());
+                property.ThumbnailViewSplitterState = HslNormalViewProperty.HslSplitterBarState.eSplitterMaximized;
                 return;
             }
             if (ActualWidth <= 0)
