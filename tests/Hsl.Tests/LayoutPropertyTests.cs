@@ -53,5 +53,20 @@ namespace Hsl.Tests
             loaded.SetViewProperty(set);
             Assert.Equal(90000, loaded.RestoreHorizontalRatio);
         }
+
+        [Fact]
+        public void Settings_saved_without_the_outline_icon_load_into_the_outline_ratio()
+        {
+            HslNormalViewProperty saved = new HslNormalViewProperty();
+            saved.IsOutlineIcon = false;
+            saved.SetRestoreVerticalRatio(false, 30000, false);
+            TalretecParameterSet set = saved.GetViewProperty();
+
+            HslNormalViewProperty loaded = new HslNormalViewProperty();
+            loaded.SetViewProperty(set);
+            Assert.Equal(30000, loaded.RestoreVerticalOutlineRatio);
+            Assert.Equal(12579, loaded.RestoreVerticalRatio);
+            Assert.False(loaded.IsOutlineIcon);
+        }
     }
 }
