@@ -143,7 +143,8 @@ namespace Hsl.Tests
                 Type updater = ProgramType(Attr(node, AttributeName.Updater) ?? Attr(command, AttributeName.Updater) ?? name + "Updater", typeof(IUpdater));
                 for (Type t = updater; t != null; t = t.BaseType)
                 {
-                    if (UpdatedWidget.TryGetValue(t.Name, out string expected))
+                    // A list updater on a Linear builds the Linear's lists with its own command (UserCatalogList).
+                    if (UpdatedWidget.TryGetValue(t.Name, out string expected) && !(node.Name == "Linear" && expected == "List"))
                     {
                         Type widget = typeof(IActor).Assembly.GetType("Talretec.Controls.Widgets." + (Made.TryGetValue(node.Name, out string made) ? made : node.Name));
                         Assert.True(widget != null && Kinds(widget).Contains(expected), name + " is a " + node.Name + ", its updater works on a " + expected);
