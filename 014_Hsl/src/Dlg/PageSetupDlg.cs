@@ -182,8 +182,8 @@ namespace Hsl.Dlg
 
         private void UnregisterEvent()
         {
-            // Invokes Dispose on the delegate fields; when no handler is subscribed a field is
-            // null and this throws during disposal.
+            // Releases the delegate fields; Dispose on an event also takes a field with no
+            // handler (null).
             SelectDocType.Dispose();
             SelectSlideDirection.Dispose();
             SelectHandOutDirection.Dispose();

@@ -346,8 +346,8 @@ namespace Hsl.Dlg
             {
                 string  stampPath = this.GetUserStampPath();
 
-                // If the user cancels the file dialog, the combo goes back to the last built-in
-                // index. The flag makes SetStampCtrl reuse the cached path instead of fetching a
+                // If the user cancels the file dialog, the combo goes back to the index last
+                // recorded. The flag makes SetStampCtrl reuse the cached path instead of fetching a
                 // new one.
                 if (string.IsNullOrEmpty(stampPath) == true)
                 {

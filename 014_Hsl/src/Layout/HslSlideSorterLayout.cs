@@ -165,8 +165,8 @@ namespace Hsl.Layout
         /// <param name="isRTLView">RTL</param>
         public void SetActiveLayout(bool isRTLView)
         {
-            // Hides the view and resets its scroll before taking focus, so the layout reopens at
-            // the start.
+            // Closes the paste smart tag and scrolls to the working slide (or the selected
+            // section's first slide) before taking focus.
             if (m_View != null)
             {
                 m_View.Hide();

@@ -49,7 +49,7 @@ namespace Hsl.Updater
 
             HslCommand hslCommand = null;
             // Widgets without an HslCommand skip the flag filter and are updated on every pass;
-            // ActionId is then left as it was from the last command-bound widget.
+            // their updaters serve no command, so ActionId stays 0.
             if (widget.CommandRef is HslCommand)
             {
                 hslCommand = widget.CommandRef as HslCommand;

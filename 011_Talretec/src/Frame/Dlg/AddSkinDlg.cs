@@ -95,8 +95,8 @@ namespace Talretec.Frame.Dlg
 
         private void fileNameEdit_Commanding(object sender, EventArgs e)
         {
-            // FileName is refreshed only when the edit raises Commanding, so it can lag behind the
-            // edit text.
+            // The edit raises Commanding on Enter and when it loses focus, both before OK runs, so
+            // FileName is current when OK is pressed.
             FileName = fileNameEdit.Text;
         }
 

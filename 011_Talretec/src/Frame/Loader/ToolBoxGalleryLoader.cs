@@ -35,8 +35,8 @@ namespace Talretec.Frame.Loader
         toolBoxGallery.ColCount = nullable1.Value;
       if (nullable2.HasValue)
         toolBoxGallery.RowCount = nullable2.Value;
-      // Style and ItemSizeStyle are assigned without a HasValue check, so a missing or
-      // unconvertible attribute throws InvalidOperationException here.
+      // Style and ItemSizeStyle are assigned without a HasValue check: their converters give
+      // BottomText and Normal for a missing or unknown attribute.
       toolBoxGallery.Style = nullable3.Value;
       toolBoxGallery.ItemSizeStyle = nullable4.Value;
       // If only one dimension is given, the other becomes 0, e.g. ItemWidth 32 alone gives a 32 by

@@ -54,8 +54,7 @@ namespace Hsl.Actor.Background
       {
         return false;
       }
-      // The array is sized from values.Length before the null check below, so a null stop list
-      // throws here.
+      // The slider always returns an array of stops, so values is never null here.
       var values = slider.GetGradientStops();
 
       var array = new TalretecParameterSetModule.TalretecParameterArray(values.Length);

@@ -126,8 +126,8 @@ namespace Hsl.Actor.File
                 // items.
                 TalretecParameterSet Param_PdfSaveSetting = new TalretecParameterSet((int)(HDSet.eHDSetId.HWPParamPdfSaveSetting)); 
 
-                // Watermark angle and transparency are read into the dialog set but not written
-                // back here, so dialog changes to them do not reach the engine.
+                // Watermark angle and transparency are not written back: the dialog has no control
+                // for either.
                 if (dlgSet.ItemExist((int)HDSetType.HDSET_ITEM.eHWPParam_m_nsPdfVersion))
                 {
                     Param_PdfSaveSetting.SetUInt((int)HDEngineSet.eHDEngineSetId.HWPParam_m_nsPdfVersion, (int)TalretecParameterSet.eTalretecValType.eTalretecValueU4, dlgSet.GetUInt((int)HDSetType.HDSET_ITEM.eHWPParam_m_nsPdfVersion));

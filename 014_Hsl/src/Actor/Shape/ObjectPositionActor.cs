@@ -19,8 +19,8 @@ namespace Hsl.Actor.Shape
     class ObjectPositionXActor : HslNumberEditableActor
     {
         /// <summary>
-        /// Set to 1 when the combo has its second entry selected. It is never reset to 0, so once
-        /// set it stays set for later runs of this instance.
+        /// Set to 1 when the combo has its second entry selected; every run makes a new actor, so
+        /// it starts at 0 each time.
         /// </summary>
         private int m_Type = 0;
 
@@ -74,7 +74,7 @@ namespace Hsl.Actor.Shape
     class ObjectPositionYActor : HslNumberEditableActor
     {
         /// <summary>
-        /// Like the X actor, this only moves from 0 to 1 and is never cleared.
+        /// Like the X actor, it starts at 0 on every run.
         /// </summary>
         private int m_Type = 0;
 

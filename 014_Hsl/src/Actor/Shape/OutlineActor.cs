@@ -85,7 +85,7 @@ namespace Hsl.Actor.Shape
             }
             else
             {
-                // A typed spin value is used as it is, without the point-to-unit scaling.
+                // The spin's value is already in document units, so it is used as it is.
                 fWidth = (float)spinCombo.Value;
             }
 

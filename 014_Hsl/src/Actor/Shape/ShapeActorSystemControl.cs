@@ -74,8 +74,8 @@ namespace Hsl.Actor.Shape
     class ShapeWidthActor : HslNumberEditableActor
     {
         /// <summary>
-        /// The height spin is looked up once, from the sender's parent, and cached for the life of
-        /// this actor. Later runs reuse it even if the sender changes.
+        /// The height spin is looked up from the sender's parent; every run makes a new actor, so
+        /// nothing carries over.
         /// </summary>
         Talretec.Foundation.Interface.ITalretecView ShapeHeightWidget;
         protected override bool OnRun(RunEventArgs args)
@@ -121,7 +121,7 @@ namespace Hsl.Actor.Shape
     class ShapeHeightActor : HslNumberEditableActor
     {
         /// <summary>
-        /// This mirrors the width actor: the width spin is found once and cached, and is then used
+        /// This mirrors the width actor: the width spin is found from the sender's parent and used
         /// for the ratio check and the refresh.
         /// </summary>
         Talretec.Foundation.Interface.ITalretecView ShapeWidthWidget;

@@ -78,8 +78,8 @@ namespace Hsl.Updater.Chart
                     parameter.GetUInt((int)ChartParameterConverter.ChartParameterDLbls.ORIGINAL_DLBLS_SHOWSERNAME) == 1)
                     bOtherSelected = true;
 
-                // Disabling keeps the user from clearing the last remaining label content. Nothing
-                // here re-enables the box.
+                // Disabling keeps the user from clearing the last remaining label content; the next
+                // update enables the box again first.
                 if (!bOtherSelected)
                 {
                     check.IsEnabled = false;

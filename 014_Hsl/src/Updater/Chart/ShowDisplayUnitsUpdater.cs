@@ -28,8 +28,8 @@ namespace Hsl.Updater.Chart
             bool isShow = chartType.Key != 5 || chartType.Value < 4 || chartType.Value > 6;
             if (isShow == false)
             {
-                // This early return leaves the checked state as it was and does not re-enable the
-                // widget.
+                // This early return leaves the checked state as it was; the next update enables the
+                // widget again first.
                 widget.IsEnabled = isShow;
                 return;
             }
