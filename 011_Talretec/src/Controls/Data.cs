@@ -1687,9 +1687,7 @@ namespace Talretec.Controls
             // Sorting a copy and installing it through the Datas setter gives listeners one Reset
             // instead of one move per item. List.Sort is not stable, so items with equal captions
             // may change order.
-            List<ITalretecData> itemsSource = Datas.ToList();
-            itemsSource.Sort(CaptionComparer);
-            this.Datas = new ObservableCollection<ITalretecData>(itemsSource);
+            Sort(CaptionComparer);
         }
 
         /// <summary>

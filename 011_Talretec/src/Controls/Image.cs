@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Interop;
@@ -494,7 +493,7 @@ namespace Talretec.Controls
                 IntPtr hIcon = Talretec.Controls.Native.NativeMethods.ExtractAssociatedIcon(IntPtr.Zero, fileName, out iconIndex);
 
                 icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(hIcon).Clone();
-                DestroyIcon(hIcon);
+                Talretec.Controls.Native.NativeMethods.DestroyIcon(hIcon);
                 if (icon == null)
                     return null;
             }
@@ -637,9 +636,6 @@ namespace Talretec.Controls
         {
             RequestSource.Dispose();
         }
-
-        [DllImport("user32.dll")]
-        private static extern bool DestroyIcon(IntPtr hIcon);
 
         #endregion
 

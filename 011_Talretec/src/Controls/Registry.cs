@@ -59,17 +59,23 @@ namespace Talretec.Controls
                 Impl = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(subKey, writable);
                 break;
             case RootKeyType.LocalMachine:
-                // On a 64-bit OS the 64-bit view is forced, so a 32-bit process reads the native
-                // HKEY_LOCAL_MACHINE rather than its redirected 32-bit view.
-                var view = Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32;
-
-                var localMachine = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, view);
-                Impl = localMachine.OpenSubKey(subKey, writable);
+                Impl = OpenLocalMachine().OpenSubKey(subKey, writable);
                 break;
             case RootKeyType.ClassesRoot:
                 Impl = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(subKey, writable);
                 break;
             }
+        }
+
+        /// <summary>
+        /// On a 64-bit OS the 64-bit view is forced, so a 32-bit process reads the native
+        /// HKEY_LOCAL_MACHINE rather than its redirected 32-bit view.
+        /// </summary>
+        private static RegistryKey OpenLocalMachine()
+        {
+            var view = Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32;
+
+            return RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, view);
         }
 
         /// <summary>
@@ -114,7 +120,7 @@ namespace Talretec.Controls
                 Impl = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(subKey);
                 break;
             case RootKeyType.LocalMachine:
-                Impl = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32).CreateSubKey(subKey);
+                Impl = OpenLocalMachine().CreateSubKey(subKey);
                 break;
             case RootKeyType.ClassesRoot:
                 Impl = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(subKey);

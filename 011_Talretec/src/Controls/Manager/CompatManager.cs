@@ -262,9 +262,8 @@ namespace Talretec.Controls.Manager
                         }
                     }
                     if (index >= 0)
-                        AdornerLayer.GetAdornerLayer(uie).Remove(adorners[index]);
-                    if (index >= 0 && adorners[index] is CompatErrors)
                     {
+                        AdornerLayer.GetAdornerLayer(uie).Remove(adorners[index]);
                         (adorners[index] as CompatErrors).ToolTip = null;
                         (adorners[index] as CompatErrors).Dispose();
                     }

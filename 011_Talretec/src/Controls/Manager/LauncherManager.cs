@@ -529,8 +529,6 @@ namespace Talretec.Controls.Manager
                 return;
             }
 
-            IsDowning = true;
-
             while (true)
             {
                 AppInfo TargetInfo;

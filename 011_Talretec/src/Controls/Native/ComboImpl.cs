@@ -1070,10 +1070,8 @@ namespace Talretec.Controls.Native
 				if (0 < Text.Length)
 				{
 					string editingText = EditingText;
-					int excessLength = EditingText.Length - MaxLength;
+					int excessLength = editingText.Length - MaxLength;
 					int tempCaretIndex = Math.Max(0, EditableTextBoxSite.CaretIndex - excessLength);
-					if (tempCaretIndex < 0 )
-						return false;
 					// The extra characters are removed just before the caret, so typing into a full box
 					// drops the new input. Example: MaxLength 5, text of 7 with caret at 3 removes
 					// characters 1 and 2.

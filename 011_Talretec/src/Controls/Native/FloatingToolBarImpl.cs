@@ -246,8 +246,7 @@ namespace Talretec.Controls.Native
             if (this.Hwnd != IntPtr.Zero)
             {
                 Point pixelPoint = CoordinateUtil.DipPointToPixelPoint(new Point(dipX, dipY));
-                // SWP_NOSIZE | SWP_NOZORDER | SWP_NOACTIVATE
-                NativeMethods.SetWindowPos(this.Hwnd, IntPtr.Zero, (int)pixelPoint.X, (int)pixelPoint.Y, 0, 0, 0x0001 | 0x0004 | 0x0010);
+                NativeMethods.SetWindowPos(this.Hwnd, IntPtr.Zero, (int)pixelPoint.X, (int)pixelPoint.Y, 0, 0, NativeMethods.SWP_NOSIZE | NativeMethods.SWP_NOZORDER | NativeMethods.SWP_NOACTIVATE);
             }
         }
         public Rect GetRect()

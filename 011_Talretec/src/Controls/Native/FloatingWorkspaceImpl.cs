@@ -221,8 +221,7 @@ namespace Talretec.Controls.Native
             if (this.Hwnd != IntPtr.Zero)
             {
                 Point pixelPoint = CoordinateUtil.DipPointToPixelPoint(new Point(dipX, dipY));
-                // SWP_NOSIZE | SWP_NOZORDER | SWP_NOACTIVATE
-                Native.NativeMethods.SetWindowPos(this.Hwnd, IntPtr.Zero, (int)pixelPoint.X, (int)pixelPoint.Y, 0, 0, 0x0001 | 0x0004 | 0x0010);
+                Native.NativeMethods.SetWindowPos(this.Hwnd, IntPtr.Zero, (int)pixelPoint.X, (int)pixelPoint.Y, 0, 0, Native.NativeMethods.SWP_NOSIZE | Native.NativeMethods.SWP_NOZORDER | Native.NativeMethods.SWP_NOACTIVATE);
             }
         }
         /// <summary>

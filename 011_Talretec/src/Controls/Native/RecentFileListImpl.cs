@@ -627,9 +627,13 @@ namespace Talretec.Controls.Native
 
 		public void FocusFirstItem()
 		{
-			if (Items != null && Items.Count > 0 && ItemContainerGenerator.ContainerFromIndex(0) is UIElement)
+			if (Items != null && Items.Count > 0)
 			{
-				(ItemContainerGenerator.ContainerFromIndex(0) as UIElement).Focus();
+				UIElement container = ItemContainerGenerator.ContainerFromIndex(0) as UIElement;
+				if (container != null)
+				{
+					container.Focus();
+				}
 			}
 		}
 

@@ -629,14 +629,7 @@ namespace Talretec.Controls.Native
             else if (!e.IsDragDrop)
             {
                 string copiedText = Selection.Text;
-                Dispatcher.BeginInvoke(new Action(() =>
-                {
-                    DataObject dataObject = new DataObject();
-                    dataObject.SetText(copiedText, TextDataFormat.UnicodeText);
-                    dataObject.SetText(copiedText, TextDataFormat.Text);
-                    Clipboard.Clear();
-                    Clipboard.SetDataObject(dataObject);
-                }));
+                Dispatcher.BeginInvoke(new Action(() => RichEditCopy(copiedText)));
             }
         }
 
@@ -744,11 +737,16 @@ namespace Talretec.Controls.Native
 
         public void RichEditCopy()
         {
+            RichEditCopy(Selection.Text);
+        }
+
+        private void RichEditCopy(string text)
+        {
             DataObject dataObject = new DataObject();
             // Only the selected text is placed on the clipboard, in both Unicode and ANSI text
             // formats.
-            dataObject.SetText(Selection.Text, TextDataFormat.UnicodeText);
-            dataObject.SetText(Selection.Text, TextDataFormat.Text);
+            dataObject.SetText(text, TextDataFormat.UnicodeText);
+            dataObject.SetText(text, TextDataFormat.Text);
             Clipboard.Clear();
             Clipboard.SetDataObject(dataObject);
         }
