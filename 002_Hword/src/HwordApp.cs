@@ -401,14 +401,12 @@ namespace Hword
                         }
 
                         string[] argPaths = commandParser.SourcePaths;
-                        string path = string.Empty;
-                        int attribute = 0;
                         // Each argument starts with an empty path and attribute 0; a failed
                         // protocol conversion leaves path empty, so nothing is opened for it.
                         foreach (string argPath in argPaths)
                         {
-                            path = string.Empty;
-                            attribute = 0;
+                            string path = string.Empty;
+                            int attribute = 0;
                             if (HwordNativeUtilFuncCaller.IsNetfficeProtocol(argPath))
                             {
                                 uint NetfficeProtocolResult = HwordNativeUtilFuncCaller.ConvertNetfficeProtocolToUrl(argPath, ref path);

@@ -405,13 +405,9 @@ namespace Hword
 			}
 			AgreeUsabilityDataUsage(HwordApp.ControlEngine);
 			HwordApp.Instance.FrameEngine.ControlEngine.SetShowAdView(false);
-			if (!HwordApp.Instance.ProcessShellCommand(commandParser, isForce))
-			{
-				StartUpAppLocking = false;
-				return false;
-			}
+			bool processed = HwordApp.Instance.ProcessShellCommand(commandParser, isForce);
 			StartUpAppLocking = false;
-			return true;
+			return processed;
 		}
 
 		private void FrameManager_FirstFrameLoaded(object sender, EventArgs e)

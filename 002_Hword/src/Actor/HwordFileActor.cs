@@ -388,7 +388,6 @@ namespace Hword.Actor
                     if (exitCode == 0 || exitCode == 4 || (exitCode == 2))
                     {
                         HwordApp.Framework.WarningMessageUsingKey("IDS_DOC_SAVE_FAIL_MESSAGE");
-                        saveSucceed = false;
                         converterFailed = true;
                     }
                     else if (exitCode == 5)
@@ -396,7 +395,6 @@ namespace Hword.Actor
                         StringBuilder strMessage = new StringBuilder();
                         strMessage.AppendFormat(HwordApp.StringManager.GetFormatString("IDS_ERR_OVERWRITE_OPENDOC"), savePath);
                         HwordApp.Framework.WarningMessage(strMessage.ToString());
-                        saveSucceed = false;
                         converterFailed = true;
                     }
                 }
@@ -642,7 +640,6 @@ namespace Hword.Actor
                     if (exitCode == 0 || exitCode == 4 || (exitCode == 2))
                     {
                         HwordApp.Framework.WarningMessageUsingKey("IDS_DOC_SAVE_FAIL_MESSAGE");
-                        saveSucceed = false;
                         converterFailed = true;
                     }
                     else if (exitCode == 5)
@@ -650,7 +647,6 @@ namespace Hword.Actor
                         StringBuilder strMessage = new StringBuilder();
                         strMessage.AppendFormat(HwordApp.StringManager.GetFormatString("IDS_ERR_OVERWRITE_OPENDOC"), strSaveFile);
                         HwordApp.Framework.WarningMessage(strMessage.ToString());
-                        saveSucceed = false;
                         converterFailed = true;
                     }
                 }
@@ -923,7 +919,6 @@ namespace Hword.Actor
                     if (exitCode == 0 || exitCode == 4 || (exitCode == 2))
                     {
                         HwordApp.Framework.WarningMessageUsingKey("IDS_DOC_SAVE_FAIL_MESSAGE");
-                        saveSucceed = false;
                         converterFailed = true;
                     }
                     else if (exitCode == 5)
@@ -931,7 +926,6 @@ namespace Hword.Actor
                         StringBuilder strMessage = new StringBuilder();
                         strMessage.AppendFormat(HwordApp.StringManager.GetFormatString("IDS_ERR_OVERWRITE_OPENDOC"), strSaveFile);
                         HwordApp.Framework.WarningMessage(strMessage.ToString());
-                        saveSucceed = false;
                         converterFailed = true;
                     }
                 }

@@ -747,10 +747,7 @@ namespace Hword.Dlg
                 }
                 catch (Exception)
                 {
-                    lock (countLock)
-                    {
-                        processCount--;
-                    }
+                    processExit(proc, EventArgs.Empty);
                     proc.Dispose();
                     tcs.TrySetResult(false);
                 }

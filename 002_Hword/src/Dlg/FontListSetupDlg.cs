@@ -365,7 +365,7 @@ namespace Hword.Dlg
             for (int i = 0; i < orgCategoryIndex.Count; i++)
             {
                 if (idx < orgCategoryIndex[keyList[i]])
-                    orgCategoryIndex[keyList[i]] = orgCategoryIndex[keyList[i]] - 1;
+                    orgCategoryIndex[keyList[i]]--;
             }
         }
 

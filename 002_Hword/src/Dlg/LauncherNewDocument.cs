@@ -469,7 +469,7 @@ namespace Hword.Dlg
                    }
                    catch (Exception)
                    {
-                       lock (countLock) this.processCount--;
+                       processExit(proc, EventArgs.Empty);
                        proc.Dispose();
                        tcs.TrySetResult(false);
                    }

@@ -167,14 +167,8 @@ namespace Hword.Dlg
 
                 // Boxes hold one-based numbers, so entries 1 to 3 become indexes 0 to 2;
                 // non-numeric text is rejected with the range warning.
-                int startRecord, endTRecord;
-                if (!int.TryParse(this.startRecord.Text, out startRecord) || !int.TryParse(this.endRecord.Text, out endTRecord))
-                {
-                    HwordApp.Framework.WarningMessage(HwordApp.StringManager.GetString("IDS_PAGE_REMOVE_ERROR_RANGE"));
-                    return;
-                }
-                startRecord -= 1;
-                endTRecord -= 1;
+                int startRecord = int.TryParse(this.startRecord.Text, out startRecord) ? startRecord - 1 : -1;
+                int endTRecord = int.TryParse(this.endRecord.Text, out endTRecord) ? endTRecord - 1 : -1;
                 // The uint comparison widens to long, so the checks hold for any int end value.
                 if (startRecord < 0 || endTRecord >= recordCount || startRecord > endTRecord)
                 {

@@ -210,14 +210,6 @@ namespace Hword.Dlg
             // the preview simply keeps its old text.
             this.CodePage = codepage;
 
-            // SetPreviewText must run before the dialog opens. If it does not, previewBuf is null
-            // and reading Length fails.
-            string previewString = previewBuf;
-            if (previewString.Length > MAX_PREVIEW_TEXT)
-            {
-                previewString = previewString.Substring(0, MAX_PREVIEW_TEXT);
-            }
-
             // Only code pages that .NET lists are previewed. The enum value has to equal the
             // Windows code page number for a match.
             foreach (var encod in Encoding.GetEncodings())

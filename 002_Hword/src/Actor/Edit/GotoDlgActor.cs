@@ -40,9 +40,6 @@ namespace Hword.Actor.Edit
 		/// <returns>초기화 성공 여부</returns>
 		protected override bool OnInit(HwordCommand command)
 		{
-			// 초기화 결과
-			bool result = true;
-
 			// Modeless Dialog에 이미 로드된 Dialog인지 확인
 			Talretec.Controls.Views.Dialog dlg = HwordApp.ControlEngine.DlgManager.GetModeless(command.DlgName);
 
@@ -78,7 +75,7 @@ namespace Hword.Actor.Edit
 
             dlg2.BookmarkNames = GetBookmarkNames(true, true);
 
-            return result;
+            return true;
 		}
 
 		/// <summary>

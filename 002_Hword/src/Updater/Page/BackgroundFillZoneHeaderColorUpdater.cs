@@ -60,10 +60,7 @@ namespace Hword.Updater.Page
 			if (colorParamSet == null)
 				return;
 
-			if (colorParamSet != null)
-			{
-				Talretec.Controls.Widgets.ColorScheme scheme = ParameterSetUtil.ToColorScheme(colorParamSet);
-			}
+			Talretec.Controls.Widgets.ColorScheme scheme = ParameterSetUtil.ToColorScheme(colorParamSet);
 
 			TalretecParameterSet parameterSet = colorParamSet.GetItemSet(commandid);
 

@@ -60,8 +60,6 @@ namespace Hword.Updater.Shape
                     clrScheme.Dispose();
                 }
 
-                if (colorInfo != null)
-                    colorInfo.ColorSchemeRef = colorScheme;
                 //半透明
 
                 double alpha = talretecParameterSet.GetFloat((int)ShapeBrushItem.GRADIENT_STOPS_ITEM_ALPHA);
@@ -73,6 +71,7 @@ namespace Hword.Updater.Shape
                 // A stop whose color could not be built stays null in the returned array.
                 if (colorInfo != null)
                 {
+                    colorInfo.ColorSchemeRef = colorScheme;
                     GradientStopData gdStopData = new GradientStopData(colorInfo, offset);
                     gradientStopData_Array[i] = gdStopData;
                     gradientStopData_Array[i].Alpha = (float)alpha;
@@ -150,10 +149,8 @@ namespace Hword.Updater.Shape
                 }
 
                 if (colorInfo != null)
-                    colorInfo.ColorSchemeRef = colorScheme;
-
-                if (colorInfo != null)
                 {
+                    colorInfo.ColorSchemeRef = colorScheme;
                     // A stop that uses the Background 1 theme color is shown as Text 1 in the
                     // editor.
                     if (colorInfo.ColorSchemeStyle== ColorSchemeStyle.Light1)

@@ -55,15 +55,13 @@ namespace Hword.Updater.Shape
                     // Shapes store width in twips and the control shows EMU. 1 twip is 635 EMU, so
                     // 20 twips (1 pt) becomes 12700.
                     pPenWidthStyle.Cur = HwordUnitConverter.ConvertTwipToEmu(twip);
-                    set.Dispose();
-                    set = null;
                 }
                 else
                 {
                     pPenWidthStyle.IsDontCare = true;
-                    set.Dispose();
-                    set = null;
                 }
+                set.Dispose();
+                set = null;
             }
         }
     }

@@ -29,12 +29,14 @@ namespace Hword.Updater.Shape
             if (set.ItemExist(40971))
             {
                 TalretecParameterSet pPenBrushSet = set.GetItemSet(40971);
-                if (pPenBrushSet != null && pPenBrushSet.ItemExist(40963))
-                {
-                    pResult = pPenBrushSet.GetItemSet(40963);
-                }
                 if (pPenBrushSet != null)
+                {
+                    if (pPenBrushSet.ItemExist(40963))
+                    {
+                        pResult = pPenBrushSet.GetItemSet(40963);
+                    }
                     pPenBrushSet.Dispose();
+                }
             }
 
             set.Dispose();
