@@ -669,7 +669,7 @@ namespace Hsl.Dlg
             {
                 if (index < orgCategoryIndex[keys[i]])
                 {
-                    orgCategoryIndex[keys[i]] = orgCategoryIndex[keys[i]] - 1;
+                    orgCategoryIndex[keys[i]]--;
                 }
             }
         }

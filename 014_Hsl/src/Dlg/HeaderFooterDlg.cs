@@ -718,20 +718,12 @@ namespace Hsl.Dlg
                 }
             }
 
-            // The stored format is restored only when a reset was not asked for; in every other
-            // case the locale default is selected and stored.
-            if (!isSetdefaultDateTime)
+            // The stored format is restored only when a reset was not asked for and a format is
+            // stored; in every other case the locale default is selected and stored.
+            if (!isSetdefaultDateTime && Set.ItemExist(GetItemID(displayTypeCombo.Id)))
             {
-                if (Set.ItemExist(GetItemID(displayTypeCombo.Id)))
-                {
-                    // The stored index is not range-checked against the newly filled list.
-                    displayTypeCombo.SelectedIndex = (int)Set.GetUInt(GetItemID(displayTypeCombo.Id));
-                }
-                else
-                {
-                    displayTypeCombo.SelectedIndex = GetDefaultFormatType(locale);
-                    Set.SetUInt(GetItemID(displayTypeCombo.Id), (uint)ParameterSetAction.Value, displayTypeCombo.SelectedIndex);
-                }
+                // The stored index is not range-checked against the newly filled list.
+                displayTypeCombo.SelectedIndex = (int)Set.GetUInt(GetItemID(displayTypeCombo.Id));
             }
             else
             {

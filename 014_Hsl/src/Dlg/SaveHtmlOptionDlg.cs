@@ -176,8 +176,9 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
 
         for (int i = 0; i < splitStr.Length; i++)
         {
-            // Only ASCII digits are accepted; values too large for an int are rejected below.
-            if (splitStr[i] < '0' || splitStr[i] > '9')
+            // char.IsNumber also accepts non-ASCII digits; those and values too large for an int
+            // fail the parse below.
+            if (!char.IsNumber(splitStr[i]))
             {
                 return false;
             }

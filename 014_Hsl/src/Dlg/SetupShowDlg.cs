@@ -358,10 +358,11 @@ namespace Hsl.Dlg
                     else
                         stampList.SelectedIndex = this.m_Stamp2Index;
                 }
-
-                // On cancel the stored path is kept as it was.
-                if (this.m_IsCancelUserStamp == false)
+                else
+                {
+                    // Only a chosen path is stored; on cancel the stored path is kept as it was.
                     this.Set.SetString(pathId, stampPath);
+                }
             }
             else
             {

@@ -152,7 +152,7 @@ namespace Hsl.Actor.Insert
                 {
                     return false;
                 }
-                // A negative user count is clamped to 0 so the index split below stays valid.
+                // Negative counts are clamped to 0 so the index split below stays valid.
                 int num = Math.Max(this.clipartManager.GetItemIdCount(this.Dlg.UserSectionName), 0);
                 int itemIdCount = Math.Max(this.clipartManager.GetItemIdCount(this.Dlg.SysSectionName), 0);
                 // User items take indexes 0 to num-1 and system items come after them. With 3 user

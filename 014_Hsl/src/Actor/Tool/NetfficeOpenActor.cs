@@ -46,18 +46,10 @@ namespace Hsl.Actor.Tool
 
                 // An existing drive session goes straight to the dialog. Otherwise the dialog
                 // opens only after a successful login.
-                if (true == netffice.FindSessionByNetfficeDriveUrl())
+                if (true == netffice.FindSessionByNetfficeDriveUrl() || true == NetfficeUtil.LoginNetffice())
                 {
                     NetfficeUtil.ShowNetfficeOpenDlg();
                     return true;
-                }
-                else
-                {
-                    if (true == NetfficeUtil.LoginNetffice())
-                    {
-                        NetfficeUtil.ShowNetfficeOpenDlg();
-                        return true;
-                    }
                 }
 
                 // This line is reached only when login fails, so the failure code is sent when

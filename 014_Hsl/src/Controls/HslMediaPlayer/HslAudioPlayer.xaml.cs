@@ -227,7 +227,7 @@ namespace Hsl.Controls.HslMediaPlayer
                 {
                     return null;
                 }
-                try
+                using (mediaReader)
                 {
                 if (mediaReader == null || mediaReader.WaveFormat == null || mediaReader.ToSampleProvider() == null)
                 {
@@ -307,10 +307,6 @@ namespace Hsl.Controls.HslMediaPlayer
                 g.DrawLine(centerPen, 0, centerY, SoundWaveImageWidth, centerY);
 
                 return bitmap;
-                }
-                finally
-                {
-                    mediaReader?.Dispose();
                 }
             });
 

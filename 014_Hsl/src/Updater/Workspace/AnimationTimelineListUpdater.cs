@@ -271,12 +271,14 @@ namespace Hsl.Updater.Workspace
                     }
 
                     double lineWidth1 = 0;
+                    double item_Duration = 0;
                     ButtonIconType iconType = ConvertButtonIconType(item.PresetClass, (int)item.PresetID);
                     if (iconType == ButtonIconType.normal)
                     {
                         // Only non-media items get a bar length. Media pause and stop items keep
                         // an end time of zero.
                         lineWidth1 = item.StartTime + item.EndTime;
+                        item_Duration = item.EndTime;
                     }
                     // Millisecond offsets are carried as DateTime values from a fixed base. For
                     // example, a StartTime of 1500 becomes base plus 1.5 seconds.
@@ -363,7 +365,6 @@ namespace Hsl.Updater.Workspace
                     {
                         // The first row's bar covers every repeat. For example, a width of 500
                         // with RepeatCount 3 gives 1500 ms.
-                        double item_Duration = (iconType == ButtonIconType.normal) ? item.EndTime : 0;
                         double item_LineWidth = item_Duration * item.RepeatCount;
                         uint tempTextDelayType = timelineData.TextDelayType;
                         uint tempTextDelay = timelineData.TextDelay;

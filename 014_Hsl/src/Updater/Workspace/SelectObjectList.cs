@@ -33,6 +33,10 @@ namespace Hsl.Updater.Workspace
                 return false;
             }
 
+            // Child lists are reversed here, before their items are filled, for the same display
+            // order as the root list.
+            parentsData.child.Reverse();
+
             // 선택된 아이템이 생겨서 트리를 갱신할 필요가 있는지
             List<ObjectTreeViewItem> updateSelectedItems = new List<ObjectTreeViewItem>();
             bool needUpdateTree = false;
@@ -147,11 +151,6 @@ namespace Hsl.Updater.Workspace
 
                     if (item.IsSelected)
                         updateSelectedItems.Add(childItem);
-
-                    if (item.child != null)
-                    {
-                        item.child.Reverse();
-                    }
 
                     // 아이템을 갱신
                     needUpdateTree = UpdateChildItem(tree, WSSelectObjectBase, engine, childItem, item);
@@ -357,12 +356,6 @@ namespace Hsl.Updater.Workspace
                     if ( child.IsSelected )
                         updateSelectedItems.Add(item);
 
-                    if (child.child != null)
-                    {
-                        // Child lists are reversed here, before recursing, for the same display
-                        // order as the root list.
-                        child.child.Reverse();
-                    }
                     needUpdateTree = UpdateChildItem(tree, WSSelectObjectBase, widget.Engine, item, child);
 
                     // The header checkbox stays checked only while no shape is hidden. The header

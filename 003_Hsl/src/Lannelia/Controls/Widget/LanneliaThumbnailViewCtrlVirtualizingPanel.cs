@@ -374,24 +374,18 @@ namespace Lannelia.Controls.Widget
                 m_ChildMeasures = new Size[itemCount];
             }
 
-            if(m_ValidChildMeasuresCache == true)
+            // 성능 향상
+            // 아이템 마다 Measure()를 호출하지 않고 지정 사이즈로 캐쉬한다.
+            // Collection 갱신 시 ResetMeasureCache 처리를 권장한다.
+            // Every item starts at the fixed size; without caching the realized children are then
+            // measured over it.
+            for(int i = 0; i < m_ChildMeasures.Length; ++i)
             {
-                // 성능 향상
-                // 아이템 마다 Measure()를 호출하지 않고 지정 사이즈로 캐쉬한다.
-                // Collection 갱신 시 ResetMeasureCache 처리를 권장한다.
-                
-                for(int i = 0; i < m_ChildMeasures.Length; ++i)
-                {
-                    m_ChildMeasures[i] = this.ItemSize;
-                }
+                m_ChildMeasures[i] = this.ItemSize;
             }
-            else
-            {
-                for(int i = 0; i < m_ChildMeasures.Length; ++i)
-                {
-                    m_ChildMeasures[i] = this.ItemSize;
-                }
 
+            if(m_ValidChildMeasuresCache == false)
+            {
                 foreach(UIElement child in Children)
                 {
                     int childOrder = GetOrder(child);
