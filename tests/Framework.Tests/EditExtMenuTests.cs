@@ -62,9 +62,7 @@ namespace Framework.Tests
         [Fact]
         public void The_common_menus_hold_every_menu_the_framework_loads_by_id()
         {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var paths = new PathManager();
-            paths.Init(null, "hoffice", "120", "Hword", null, null, "en-US");
+            var paths = ResourceLibraryTests.Paths("Hword");
             XmlNode menus = XmlUtil.CreateXmlNodeByFilePath(paths.DefaultCommonContextMenuFilePath);
             var ids = menus.ChildNodes.Cast<XmlNode>().Where(n => n.Name == ElementName.ContextMenu).Select(n => n.Attributes[AttributeName.Id].Value).ToList();
 

@@ -25,7 +25,7 @@ namespace Framework.Tests
     {
         private static string Root([CallerFilePath] string path = null) => Path.Combine(Path.GetDirectoryName(path), "..", "..");
 
-        private static PathManager Paths(string appName)
+        internal static PathManager Paths(string appName)
         {
             PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
             var paths = new PathManager();

@@ -93,11 +93,6 @@ namespace MathEditor.Updater
                 if (0 < after && GetItemType() == ItemType.LINESPACING_BACK)
                     button.IsChecked = true;
             }
-            else 
-            {
-                // An unrecognised spacing type leaves the button unchecked.
-                button.IsChecked = false;
-            }
         }
 
         protected virtual ItemType GetItemType()

@@ -1,6 +1,5 @@
 using Talretec.Controls;
 using Talretec.Controls.Widgets;
-using System.Collections;
 
 namespace MathEditor.Updater
 {
@@ -55,19 +54,11 @@ namespace MathEditor.Updater
             //刷新list
             else
             {
-                ArrayList changeList = new ArrayList();
                 // Only items whose image is not drawn yet are refreshed; drawn ones are kept.
-                for (int i = 0; i < list.Count; ++i)
-                {
-                    var item = list.ItemsSource.GetAt(i);
-                    if (item != null && !item.Image.IsValid)
-                        changeList.Add(i);
-                }
-
-                foreach(int index in changeList)
+                for (int index = 0; index < list.Count; ++index)
                 {
                     var data = list.ItemsSource.GetAt(index);
-                    if (data == null)
+                    if (data == null || data.Image.IsValid)
                         continue;
                     // Clearing swaps in a fresh blank image that redraws on request; otherwise the
                     // existing image is invalidated and redrawn right away.

@@ -33,8 +33,6 @@ namespace Talretec.Frame
         Dictionary<string, Command> commands;
         bool disposed = false;
 
-        private bool IsSettingAppCommandInfo { get; set; }
-
         private FrameEngine FrameEngine { get; set; }
 
         public IDictionary<string, Command> Commands
@@ -368,9 +366,7 @@ namespace Talretec.Frame
             commands = FrameEngine.UxXmlLoader.LoadCommands();
             if (AppCommandManager != null)
             {
-                IsSettingAppCommandInfo = true;
                 AppCommandManager.InitCommands();
-                IsSettingAppCommandInfo = false;
             }
         }
 
@@ -402,9 +398,7 @@ namespace Talretec.Frame
 
             if (AppCommandManager != null)
             {
-                IsSettingAppCommandInfo = true;
                 AppCommandManager.InitDelayCommands();
-                IsSettingAppCommandInfo = false;
             }
 
             // delete

@@ -25,17 +25,15 @@ namespace Talretec.Frame.Loader
 
                 if (HasChildNodes(node))
                 {
-                    string whereTo = null;
                     Dictionary<string, string> addinDict = new Dictionary<string, string>();
                     foreach (XmlNode childNode in node.ChildNodes)
                     {
                         if (IsIgnoringNode(childNode)) continue;
 
                         string id = ConvertId(childNode.Attributes[UxXml.AttributeName.Id]);
-                        // While no add-in anchor is pending, add-in nodes are searched for one
-                        // whose WhereTo equals this child's id, and its entries are inserted
-                        // before the child.
-                        if (string.IsNullOrEmpty(whereTo) && this.FrameEngine.AddinManager != null)
+                        // For every child, add-in nodes are searched for one whose WhereTo equals
+                        // this child's id, and its entries are inserted before the child.
+                        if (this.FrameEngine.AddinManager != null)
                         {
                             string menuId = ConvertId(node.Attributes[UxXml.AttributeName.Id]);
                             if (!string.IsNullOrEmpty(menuId))
@@ -47,7 +45,7 @@ namespace Talretec.Frame.Loader
                                 {
                                     foreach (XmlNode addinNode in addinNodeList)
                                     {
-                                        whereTo = ConvertString(addinNode.Attributes[UxXml.AttributeName.WhereTo]);
+                                        string whereTo = ConvertString(addinNode.Attributes[UxXml.AttributeName.WhereTo]);
                                         if (!string.IsNullOrEmpty(id) && !string.IsNullOrEmpty(whereTo) && id == whereTo)
                                         {
                                             if (HasChildNodes(addinNode))
@@ -66,24 +64,17 @@ namespace Talretec.Frame.Loader
                                                 addinDict.Add(ConvertString(addinNode.Attributes[UxXml.AttributeName.AddinId]), whereTo);
                                             }
                                         }
-                                        else
-                                        {
-                                            // A non-matching add-in clears whereTo, so the search
-                                            // runs again for the next child.
-                                            whereTo = null;
-                                        }
                                     }
                                 }
                             }
                         }
                         ilv.Children.Add(
                             this.FrameEngine.UxXmlLoader.LoadView(childNode, containerType));
-                        whereTo = null;
                     }
 
                     // Add-ins not anchored to any child are appended at the end, and the index of
                     // each appended entry is recorded in MoveIndexList.
-                    if (string.IsNullOrEmpty(whereTo) && this.FrameEngine.AddinManager != null)
+                    if (this.FrameEngine.AddinManager != null)
                     {
                         string menuId = ConvertId(node.Attributes[UxXml.AttributeName.Id]);
                         if (!string.IsNullOrEmpty(menuId))

@@ -77,7 +77,8 @@ namespace Lannelia.AlbumMaker.Util
 
             // Only an odd quarter turn (90 or 270) swaps the output dimensions; 180 keeps the
             // source width and height.
-            if (angle % 180 != 0)
+            bool quarterTurn = angle % 180 != 0;
+            if (quarterTurn)
             {
                 size.Width = image.PixelHeight;
                 size.Height = image.PixelWidth;
@@ -100,8 +101,8 @@ namespace Lannelia.AlbumMaker.Util
 
                 // Half the difference between the sides for odd quarter turns, e.g. 400x300 gives
                 // 50 on each axis; a half turn about the centre needs no shift.
-                double destX = (angle % 180 == 0) ? 0 : Math.Abs(image.PixelWidth - image.PixelHeight) / 2D;
-                double destY = (angle % 180 == 0) ? 0 : Math.Abs(image.PixelWidth - image.PixelHeight) / 2D;
+                double destX = quarterTurn ? Math.Abs(image.PixelWidth - image.PixelHeight) / 2D : 0;
+                double destY = destX;
 
                 if (image.PixelWidth > image.PixelHeight)
                 {

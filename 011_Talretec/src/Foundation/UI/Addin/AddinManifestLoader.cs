@@ -251,14 +251,7 @@ namespace Talretec.Foundation.UI.Addin
             {
                 foreach(XmlNode child in node.ChildNodes)
                 {
-                    // Comment nodes cannot hold attributes, so they are passed over. Text nodes
-                    // are still visited; their Attributes collection is null, so the call returns
-                    // at once.
-                    if (child.NodeType == XmlNodeType.Comment)
-                    {
-                        continue;
-                    }
-
+                    // Nodes that cannot hold attributes (comments, text) return at once.
                     AddAddinIdAttr(doc, child, addinId);
                 }
             }
