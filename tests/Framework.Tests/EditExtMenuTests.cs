@@ -29,9 +29,7 @@ namespace Framework.Tests
         [InlineData("HShow")]
         public void The_edit_menu_holds_every_item_EditExt_looks_up_as_the_kind_it_casts(string appName)
         {
-            PathManager.ExeDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-            var paths = new PathManager();
-            paths.Init(null, "hoffice", "120", appName, null, null, "en-US");
+            var paths = ResourceLibraryTests.Paths(appName);
             XmlNode menus = File.Exists(paths.DefaultAppContextMenuFilePath)
                 ? XmlUtil.CreateXmlNodeByFilePath(paths.DefaultAppContextMenuFilePath)
                 : XmlUtil.CreateXmlNodeByStream(Assembly.LoadFile(paths.AppUxXmlAssemblyPath).GetManifestResourceStream(paths.DefaultAppContextMenuResourceName));

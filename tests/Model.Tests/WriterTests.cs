@@ -51,6 +51,10 @@ namespace Model.Tests
             Assert.Contains("<a:clrScheme", theme);
             Assert.Contains("typeface=\"Arial\"", theme);
             Assert.Contains("Target=\"../theme/theme1.xml\"", TestFiles.Part(package, "ppt/slideMasters/_rels/slideMaster1.xml.rels"));
+
+            string master = TestFiles.Part(package, "ppt/slideMasters/slideMaster1.xml");
+            Assert.Contains("bg1=\"lt1\" bg2=\"lt2\"", master);
+            Assert.Contains("tx1=\"dk1\" tx2=\"dk2\"", master);
         }
 
         [Fact]
@@ -106,18 +110,6 @@ namespace Model.Tests
             string slide = TestFiles.Part(package, "ppt/slides/slide1.xml");
             Assert.Contains("<p:cNvPicPr preferRelativeResize=\"false\"", slide);
             Assert.Contains("<a:picLocks noCrop=\"true\"", slide);
-        }
-
-        [Fact]
-        public void SaveMapsBackgroundToLightAndTextToDarkSchemeColours()
-        {
-            Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));
-            string package = Path.Combine(TestFiles.NewFolder(), "out.pptx");
-            Writer.Create(doc).Save(package);
-
-            string master = TestFiles.Part(package, "ppt/slideMasters/slideMaster1.xml");
-            Assert.Contains("bg1=\"lt1\" bg2=\"lt2\"", master);
-            Assert.Contains("tx1=\"dk1\" tx2=\"dk2\"", master);
         }
 
         [Fact]

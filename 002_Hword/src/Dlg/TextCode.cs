@@ -248,7 +248,7 @@ namespace Hword.Dlg
                 readFile.BaseStream.Position = 0;
 
                 // One slot is left unread, so at most r-1 chars are read. Unread slots stay '\0'
-                // and remain part of the preview string.
+                // and remain part of previewBuf.
                 readFile.Read(buf, 0, Math.Max(buf.Length - 1, 0));
                 previewBuf = new string(buf);
                 // The reader is closed only on success. If an exception is thrown first, it is not
