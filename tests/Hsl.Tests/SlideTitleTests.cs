@@ -8,7 +8,7 @@ namespace Hsl.Tests
 {
     /// <summary>
     /// A presentation whose first slide has a title and whose second has none: the slide entries of
-    /// Insert > Hyperlink and Set action (HyperlinkDlg2.cs:1014-1017, SetActionDlg.cs:914-919),
+    /// Insert > Hyperlink and Set action (HyperlinkDlg.cs:1014-1017, SetActionDlg.cs:914-919),
     /// the file name Save suggests (SaveActorUtil.cs:21-25) and the status bar's page info and master
     /// name (StatusBarPageInfoUpdater.cs:54, StatusBarMasterNameUpdater.cs:59-60).
     /// </summary>
