@@ -61,24 +61,24 @@ namespace Hword.Actor.Format
                     str = engineSet.GetString(514);
                 result.SetString(0, str);
 
-                int value1 = 0;
+                int isApplied = 0;
                 if (engineSet.ItemExist(512))
-                    value1 = engineSet.GetInt(512);
-                result.SetInt(3, 5, value1);
+                    isApplied = engineSet.GetInt(512);
+                result.SetInt(3, 5, isApplied);
 
-                int value2 = 0;
+                int bracketCode = 0;
                 if (engineSet.ItemExist(513))
-                    value2 = engineSet.GetInt(513);
+                    bracketCode = engineSet.GetInt(513);
                 // This write is always overwritten below; items 1 and 2 together encode engine
                 // item 513.
-                result.SetInt(2, 5, value2);
+                result.SetInt(2, 5, bracketCode);
                 // Engine values 2 to 5 mark the option as on and become list indexes 0 to 3, e.g.
                 // engine 3 gives dialog item 2 = 1; anything else, including a missing item, turns
                 // it off with index 0.
-                if((value2 >= 2) && (value2 <= 5))
+                if((bracketCode >= 2) && (bracketCode <= 5))
                 {
                     result.SetInt(1, 5, 1);
-                    result.SetInt(2, 5, value2 - 2);
+                    result.SetInt(2, 5, bracketCode - 2);
                 }
                 else
                 {
@@ -95,18 +95,18 @@ namespace Hword.Actor.Format
                 string str = dlgSet.GetString(0);
                 result.SetString(514, str);
 
-                int value1 = dlgSet.GetInt(3);
-                result.SetInt(512, 5, value1);
+                int isApplied = dlgSet.GetInt(3);
+                result.SetInt(512, 5, isApplied);
                 // With item 3 at zero, item 513 is always sent as 0, whatever items 1 and 2 hold.
-                if (value1 != 0)
+                if (isApplied != 0)
                 {
-                    int value3 = dlgSet.GetInt(1);
-                    if (value3 != 0)
+                    int isCombine = dlgSet.GetInt(1);
+                    if (isCombine != 0)
                     {
-                        int value2 = dlgSet.GetInt(2);
+                        int bracketIndex = dlgSet.GetInt(2);
                         // Offset of 2 keeps this apart from the value 1 sent when item 1 is off,
                         // e.g. index 0 goes out as 2.
-                        result.SetInt(513, 5, value2 + 2);
+                        result.SetInt(513, 5, bracketIndex + 2);
                     }
                     else
                     {
