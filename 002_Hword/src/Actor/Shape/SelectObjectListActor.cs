@@ -32,18 +32,18 @@ namespace Hword.Actor.Shape
         var strStatus = objectTree.SelectedItem.Caption;
         if (string.IsNullOrEmpty(strStatus)) return false;
 
-        string[] cmdSpilit = strStatus.Split(new char[] { ' ' });
-        if (cmdSpilit.Length < 2) return false;
+        string[] captionWords = strStatus.Split(new char[] { ' ' });
+        if (captionWords.Length < 2) return false;
 
-        var index = (string)cmdSpilit.GetValue(cmdSpilit.Length - 1);
-        if (null == index) return false;
+        var indexText = (string)captionWords.GetValue(captionWords.Length - 1);
+        if (null == indexText) return false;
 
         // int.Parse throws if the last word is not a number, for example a caption ending in a
         // word.
-        int nSelCnt = int.Parse(index);
+        int shapeIndex = int.Parse(indexText);
 
         HwordMarkerProxy marker = activeFrame.Marker;
-        if (!(marker.SelectShape(nSelCnt)))
+        if (!(marker.SelectShape(shapeIndex)))
         {
           return false;
         }
@@ -54,8 +54,8 @@ namespace Hword.Actor.Shape
         // item.
         string strClassType = args.Sender.GetType().FullName;
 
-        string[] cmdSpilit = strClassType.Split(new char[] { '.' });
-        string strType = (string)cmdSpilit.GetValue(cmdSpilit.Length - 1);
+        string[] typeNameParts = strClassType.Split(new char[] { '.' });
+        string strType = (string)typeNameParts.GetValue(typeNameParts.Length - 1);
         if (strType == "ObjectTreeView")
         {
           var objectTree = args.Sender as ObjectTreeView;
