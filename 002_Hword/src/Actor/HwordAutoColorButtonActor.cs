@@ -30,13 +30,13 @@ namespace Hword.Actor
             if (action == null)
                 return false;
 
-            object obj;
+            object storedColor;
             TalretecParameterSetModule.TalretecParameterSet sourceSet;
             TalretecParameterSetModule.TalretecParameterSet targetSet;
             bool result;
 
-            obj = HwordApp.Instance.AppProperty.GetProperty(frameProperty);
-            sourceSet = obj as TalretecParameterSetModule.TalretecParameterSet;
+            storedColor = HwordApp.Instance.AppProperty.GetProperty(frameProperty);
+            sourceSet = storedColor as TalretecParameterSetModule.TalretecParameterSet;
             // With no stored set yet, the automatic color is built from defaults instead of a
             // saved value.
             if (sourceSet == null)

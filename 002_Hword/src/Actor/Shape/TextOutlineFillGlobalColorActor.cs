@@ -16,8 +16,8 @@ namespace Hword.Actor.Shape
         /// </summary>
         protected override ColorInfo OnGetColorInfo(object sender)
         {
-            object obj = HwordApp.Instance.AppProperty.GetProperty(FrameProperty.PROPERTY_TEXT_OUTLINE_COLOR);
-            TalretecParameterSet set = obj as TalretecParameterSet;
+            object storedColor = HwordApp.Instance.AppProperty.GetProperty(FrameProperty.PROPERTY_TEXT_OUTLINE_COLOR);
+            TalretecParameterSet set = storedColor as TalretecParameterSet;
             if (set == null)
             {
                 return null;
