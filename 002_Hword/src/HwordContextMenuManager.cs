@@ -276,10 +276,10 @@ namespace Hword
             TalretecParameterSet parameter = marker.GetFFDDlist();
             if (parameter.ItemExist(528) == true)
             {
-                TalretecParameterArray array = parameter.GetItemArray(528);
-                for (int c = 0; c < array.GetCount(); ++c)
+                TalretecParameterArray choices = parameter.GetItemArray(528);
+                for (int c = 0; c < choices.GetCount(); ++c)
                 {
-                    var item = contextMenu.Add(array.GetString(c), "ChangeSelectedDDList", null);
+                    var item = contextMenu.Add(choices.GetString(c), "ChangeSelectedDDList", null);
                     // Mnemonics are turned off so that an '&' in a choice is shown literally, not
                     // as an access key.
                     item.IsSupportMnemonic = false;
