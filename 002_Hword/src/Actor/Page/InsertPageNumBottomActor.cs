@@ -20,14 +20,14 @@ namespace Hword.Actor.Page
             if (s == null)
                 return false;
 
-            int num = s.SelectedIndex;
+            int selectedIndex = s.SelectedIndex;
             // SelectedIndex below zero means no selection; returning false keeps the helper from
             // ever seeing a negative index.
-            if (num < 0)
+            if (selectedIndex < 0)
                 return false;
 
             return HwordAppModule.HwordFrameWidgetEventHandleHelper.OnGroupItemSelected(frame.FrameProxy, 54309,
-                                0, num, false);
+                                0, selectedIndex, false);
         }
     }
 }

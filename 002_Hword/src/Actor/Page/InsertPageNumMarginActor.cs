@@ -20,14 +20,14 @@ namespace Hword.Actor.Page
             if (s == null)
                 return false;
 
-            int num = s.SelectedIndex;
+            int selectedIndex = s.SelectedIndex;
             // Without a selection there is nothing to insert, so a negative index ends the command
             // here.
-            if (num < 0)
+            if (selectedIndex < 0)
                 return false;
 
             return HwordAppModule.HwordFrameWidgetEventHandleHelper.OnGroupItemSelected(frame.FrameProxy, 54310,
-                                0, num, false);
+                                0, selectedIndex, false);
         }
     }
 }

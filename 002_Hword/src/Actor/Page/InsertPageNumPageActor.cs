@@ -20,14 +20,14 @@ namespace Hword.Actor.Page
             if (s == null)
                 return false;
 
-            int num = s.SelectedIndex;
+            int selectedIndex = s.SelectedIndex;
             // Negative index means no list item is selected, so nothing is inserted and false is
             // returned.
-            if (num < 0)
+            if (selectedIndex < 0)
                 return false;
 
             return HwordAppModule.HwordFrameWidgetEventHandleHelper.OnGroupItemSelected(frame.FrameProxy, 54311,
-                                0, num, false);
+                                0, selectedIndex, false);
         }
     }
 }

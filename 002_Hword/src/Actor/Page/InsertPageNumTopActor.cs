@@ -20,14 +20,14 @@ namespace Hword.Actor.Page
             if (s == null)
                 return false;
 
-            int num = s.SelectedIndex;
+            int selectedIndex = s.SelectedIndex;
             // A negative index means nothing is selected, so the command is dropped instead of
             // sending an invalid item.
-            if (num < 0)
+            if (selectedIndex < 0)
                 return false;
 
             return HwordAppModule.HwordFrameWidgetEventHandleHelper.OnGroupItemSelected(frame.FrameProxy, 54308,
-                                0, num, false);
+                                0, selectedIndex, false);
         }
     }
 }
