@@ -74,15 +74,15 @@ namespace Hword
         /// </summary>
         public int GetFrameCount(HwordAppModule.HwordDocProxy document)
         {
-            int num = 0;
+            int frameCount = 0;
             foreach (HwordFrame frame in this.Frames)
             {
                 if (frame.Document == document)
                 {
-                    num++;
+                    frameCount++;
                 }
             }
-            return num;
+            return frameCount;
         }
 
         /// <summary>
@@ -92,19 +92,19 @@ namespace Hword
         /// </summary>
         public int GetFrameIndex(HwordFrame frame, HwordAppModule.HwordDocProxy document)
         {
-            int num = 0;
+            int position = 0;
             foreach (HwordFrame item in this.Frames)
             {
                 if (item.Document == document)
                 {
-                    num++;
+                    position++;
                     if (item == frame)
                     {
                         break;
                     }
                 }
             }
-            return num;
+            return position;
         }
 
         /// <summary>
