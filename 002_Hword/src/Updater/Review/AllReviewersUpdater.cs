@@ -33,12 +33,12 @@ namespace Hword.Updater.Review
                 {
                     if (sAllChecked.Contains(";"))
                     {
-                        String[] array = sAllChecked.Split(';');
+                        String[] authors = sAllChecked.Split(';');
                         // The last piece after the trailing ';' is skipped; one unchecked author
                         // clears the check.
-                        for (int i = 0; i < array.Length - 1; i++)
+                        for (int i = 0; i < authors.Length - 1; i++)
                         {
-                            if (HwordApp.Marker.IsCheckedAuthor(array[i]) == false)
+                            if (HwordApp.Marker.IsCheckedAuthor(authors[i]) == false)
                             {
                                 oMenuItem.IsChecked = false;
                                 return;
