@@ -247,22 +247,22 @@ namespace Hword.Actor.Tool
 
                 // Separator index: 0 for tab, 1 for comma, 2 for anything else. A null or empty
                 // separator also gives 2, with that empty value shown in item 14.
-                int num = 2;
+                int separatorIndex = 2;
                 string other = engineSet.GetString((int)PS_SortText.PS_SortSeperator);
                 
                 if(other != null && other.Length > 0)
                 {
                     if(other.Equals("\t"))
-                        num = 0;
+                        separatorIndex = 0;
                     else if(other.Equals(","))
-                        num = 1;
+                        separatorIndex = 1;
                     else 
-                        num = 2;
+                        separatorIndex = 2;
                 }
 
-                dlgSet.SetInt(13, (int)PI_Flags.PIF_Init_Select, num);
+                dlgSet.SetInt(13, (int)PI_Flags.PIF_Init_Select, separatorIndex);
                 // Item 14 shows the custom separator text only for index 2, otherwise "-".
-                dlgSet.SetString(14,(num == 2) ? other : "-");
+                dlgSet.SetString(14,(separatorIndex == 2) ? other : "-");
                     
 
                 //////////////////////////////////////////////////////////////////////////
