@@ -104,11 +104,11 @@ namespace Hword.Actor.Page
                 // chapter item, the user is warned and nothing is executed.
                 if (includeChapterNumber > 0)
                 {
-                    bool flag = Hword.HwordApp.Marker.IsInsertablePageChapterNumber(includeChapterNumber);
-                    if (!flag)
+                    bool canInsert = Hword.HwordApp.Marker.IsInsertablePageChapterNumber(includeChapterNumber);
+                    if (!canInsert)
                     {
-                        string text = HwordApp.StringManager.GetString("IDS_Cannot_Find_PageChapterNumberItem", false);
-                        ((Talretec.Controls.Framework)HwordApp.Framework).WarningMessage(text, HwordApp.StringManager.AppName);
+                        string message = HwordApp.StringManager.GetString("IDS_Cannot_Find_PageChapterNumberItem", false);
+                        ((Talretec.Controls.Framework)HwordApp.Framework).WarningMessage(message, HwordApp.StringManager.AppName);
                         return false;
                     }
                 }
