@@ -192,18 +192,18 @@ namespace Hword.Actor.Format
                 if (engineSet.ItemExist(PsID.ID_LeftInd))
                 {
                     int LeftInd = engineSet.GetInt(PsID.ID_LeftInd);
-                    int temp;
+                    int preciseFlag;
                     // When bit 31 is clear the indent counts as precise, and dialog item 20 is set
                     // to 1. When bit 31 is set, item 20 is set to 0.
                     if ((LeftInd & 2147483648) != 0)
                     {
-                        temp = 0;
+                        preciseFlag = 0;
                     }
                     else
                     {
-                        temp = 1;
+                        preciseFlag = 1;
                     }
-                    bool IsPreciseLeftIndent = temp == 1 ? true : false;
+                    bool IsPreciseLeftIndent = preciseFlag == 1 ? true : false;
                     if (IsPreciseLeftIndent)
                     {
                         dlgSet.SetInt(20, 5, 1);
@@ -212,17 +212,17 @@ namespace Hword.Actor.Format
                     {
                         dlgSet.SetInt(20, 5, 0);
                     }
-                    int temp0;
+                    int unitCharFlag;
                     // Bit 16 is the engine's character-unit flag for this indent.
                     if ((LeftInd & 65536) == 0)
                     {
-                        temp0 = 0;
+                        unitCharFlag = 0;
                     }
                     else
                     {
-                        temp0 = 1;
+                        unitCharFlag = 1;
                     }
-                    bool IsSpecUnitChar = temp0 == 1 ? true : false;
+                    bool IsSpecUnitChar = unitCharFlag == 1 ? true : false;
                     // The low 16 bits are reinterpreted as signed, so 0xFFFD reads as -3. Bits 16
                     // to 31 never reach the amount.
                     int TWU = (short)(0xFFFF & LeftInd);
@@ -244,16 +244,16 @@ namespace Hword.Actor.Format
                 if (engineSet.ItemExist(PsID.ID_RightInd))
                 {
                     int RightInd = engineSet.GetInt(PsID.ID_RightInd);
-                    int temp1;
+                    int preciseFlag;
                     if ((RightInd & 2147483648) != 0)
                     {
-                        temp1 = 0;
+                        preciseFlag = 0;
                     }
                     else
                     {
-                        temp1 = 1;
+                        preciseFlag = 1;
                     }
-                    bool IsPreciseRightIndent = temp1 == 1 ? true : false;
+                    bool IsPreciseRightIndent = preciseFlag == 1 ? true : false;
                     if (IsPreciseRightIndent)
                     {
                         dlgSet.SetInt(21, 5, 1);
@@ -262,16 +262,16 @@ namespace Hword.Actor.Format
                     {
                         dlgSet.SetInt(21, 5, 0);
                     }
-                    int temp2;
+                    int unitCharFlag;
                     if ((RightInd & 65536) == 0)
                     {
-                        temp2 = 0;
+                        unitCharFlag = 0;
                     }
                     else
                     {
-                        temp2 = 1;
+                        unitCharFlag = 1;
                     }
-                    bool IsSpecUnitChar = temp2 == 1 ? true : false;
+                    bool IsSpecUnitChar = unitCharFlag == 1 ? true : false;
                     int TWU = (short)(0xFFFF & RightInd);
                     if (IsUserUnitChar != 0 && (IsSpecUnitChar || TWU == 0))
                     {
@@ -290,16 +290,16 @@ namespace Hword.Actor.Format
                 if (engineSet.ItemExist(PsID.ID_FirstInd))
                 {
                     int FirstInd = engineSet.GetInt(PsID.ID_FirstInd);
-                    int temp3;
+                    int preciseFlag;
                     if ((FirstInd & 2147483648) != 0)
                     {
-                        temp3 = 0;
+                        preciseFlag = 0;
                     }
                     else
                     {
-                        temp3 = 1;
+                        preciseFlag = 1;
                     }
-                    bool IsPreciseFirstIndent = temp3 == 1 ? true : false;
+                    bool IsPreciseFirstIndent = preciseFlag == 1 ? true : false;
                     if (IsPreciseFirstIndent)
                     {
                         dlgSet.SetInt(22, 5, 1);
@@ -308,16 +308,16 @@ namespace Hword.Actor.Format
                     {
                         dlgSet.SetInt(22, 5, 0);
                     }
-                    int temp4;
+                    int unitCharFlag;
                     if ((FirstInd & 65536) == 0)
                     {
-                        temp4 = 0;
+                        unitCharFlag = 0;
                     }
                     else
                     {
-                        temp4 = 1;
+                        unitCharFlag = 1;
                     }
-                    bool IsSpecUnitChar = temp4 == 1 ? true : false;
+                    bool IsSpecUnitChar = unitCharFlag == 1 ? true : false;
                     int TWU = (short)(0xFFFF & FirstInd);
                     if (IsUserUnitChar != 0 && (IsSpecUnitChar || TWU == 0))
                     {
