@@ -95,28 +95,28 @@ namespace Hword.Actor.Format
             //设置预览窗口是否显示的状态：继上一次的设置（doc)
             int idItalic = (int)FormatDlg.Id.EuroItalic;
             int idBold = (int)FormatDlg.Id.EuroIsBold;
-            int out1 = 0;
-            int out2 = 0;
+            int isItalic = 0;
+            int isBold = 0;
             if (dlgSet.ItemExist(idItalic))
             {
-                out1 = dlgSet.GetInt(idItalic);
+                isItalic = dlgSet.GetInt(idItalic);
             }
             if (dlgSet.ItemExist(idBold))
             {
-                out2 = dlgSet.GetInt(idBold);
+                isBold = dlgSet.GetInt(idBold);
             }
 
             // Italic and bold flags choose the preview style; a missing item counts as 0, and any
             // other pair, such as 2 for mixed, falls through to Bold.
-            if (out1 == 0 && out2 == 0)
+            if (isItalic == 0 && isBold == 0)
             {
                 dlgSet.SetInt((int)FormatDlg.Id.EnglishPreShowType, 5, (int)FormatDlg.csFontStyleType.CsFontStyleNormal);
             }
-            else if (out1 == 1 && out2 == 1)
+            else if (isItalic == 1 && isBold == 1)
             {
                 dlgSet.SetInt((int)FormatDlg.Id.EnglishPreShowType, 5, (int)FormatDlg.csFontStyleType.CsFontStyleBoldItalic);
             }
-            else if (out1 == 1 && out2 == 0)
+            else if (isItalic == 1 && isBold == 0)
             {
                 dlgSet.SetInt((int)FormatDlg.Id.EnglishPreShowType, 5, (int)FormatDlg.csFontStyleType.CsFontStyleIItalic);
             }
