@@ -44,13 +44,13 @@ namespace Hword.Actor
         protected override void OnSelectTab(WorkspaceItem workspaceitem)
         {
             Talretec.Foundation.Interface.ITalretecView tempView = workspaceitem.Find("IDC_ShapeProperty",true);
-            Tab tab1 = tempView as Tab;
-            if(tab1==null)
+            Tab propertyTab = tempView as Tab;
+            if(propertyTab==null)
             {
                 return;
             }
-            tab1.SelectedIndex = TabIndex;
-            TabItem tabItem = tab1.SelectedTabItem;
+            propertyTab.SelectedIndex = TabIndex;
+            TabItem tabItem = propertyTab.SelectedTabItem;
             if (tabItem == null)
             {
                 return;
@@ -74,12 +74,12 @@ namespace Hword.Actor
                 return;
             }
             tempView = zone.Find(DetailTabId, true);
-            Tab tab2 = tempView as Tab;
-            if (tab2 == null)
+            Tab detailTab = tempView as Tab;
+            if (detailTab == null)
             {
                 return;
             }
-            tab2.SelectedIndex = DetailTabIndex;
+            detailTab.SelectedIndex = DetailTabIndex;
         }
 
         /// <summary>
