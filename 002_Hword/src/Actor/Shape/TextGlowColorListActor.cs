@@ -33,12 +33,12 @@ namespace Hword.Actor.Shape
         /// </summary>
         protected override TalretecParameterSet OnToParameterSet(ColorInfo colorInfo)
         {
-            TalretecParameterSet set1 = new TalretecParameterSet((int)TalretecGlowItemID.kGlowColorValue);
-            TalretecParameterSet set2 = HwordParameterSetUtil.ToColorParameterSet(colorInfo);
-            set1.SetItemSet((int)TalretecGlowItemID.kGlowColorValue, set2);
-            set2.Dispose();
-            set2 = null;
-            return set1;
+            TalretecParameterSet glowSet = new TalretecParameterSet((int)TalretecGlowItemID.kGlowColorValue);
+            TalretecParameterSet colorSet = HwordParameterSetUtil.ToColorParameterSet(colorInfo);
+            glowSet.SetItemSet((int)TalretecGlowItemID.kGlowColorValue, colorSet);
+            colorSet.Dispose();
+            colorSet = null;
+            return glowSet;
         }
 
         #endregion

@@ -12,23 +12,23 @@ namespace Hword.Actor.Shape
         #region Override
 
         /// <summary>
-        /// Builds an outline-fill set holding a solid colour fill. Ownership of set1 passes to the
-        /// caller.
+        /// Builds an outline-fill set holding a solid colour fill. Ownership of outlineFillSet
+        /// passes to the caller.
         /// </summary>
         protected override TalretecParameterSet OnToParameterSet(ColorInfo colorInfo)
         {
-            TalretecParameterSet set1 = new TalretecParameterSet((int)TalretecShapeItemID.kOutlineFill);
-            TalretecParameterSet set2 = new TalretecParameterSet((int)TalretecFillItemID.kColorFillType);
-            TalretecParameterSet set3 = HwordParameterSetUtil.ToColorParameterSet(colorInfo);
-            // Each child set is attached before it is disposed. set3 is nested inside set2, and
-            // set2 inside set1.
-            set1.SetItemSet((int)TalretecShapeItemID.kOutlineFill, set2);
-            set2.SetItemSet((int)TalretecColorItemID.kColor, set3);
-            set3.Dispose();
-            set3 = null;
-            set2.Dispose();
-            set2 = null;
-            return set1;
+            TalretecParameterSet outlineFillSet = new TalretecParameterSet((int)TalretecShapeItemID.kOutlineFill);
+            TalretecParameterSet fillSet = new TalretecParameterSet((int)TalretecFillItemID.kColorFillType);
+            TalretecParameterSet colorSet = HwordParameterSetUtil.ToColorParameterSet(colorInfo);
+            // Each child set is attached before it is disposed. colorSet is nested inside
+            // fillSet, and fillSet inside outlineFillSet.
+            outlineFillSet.SetItemSet((int)TalretecShapeItemID.kOutlineFill, fillSet);
+            fillSet.SetItemSet((int)TalretecColorItemID.kColor, colorSet);
+            colorSet.Dispose();
+            colorSet = null;
+            fillSet.Dispose();
+            fillSet = null;
+            return outlineFillSet;
         }
 
         #endregion

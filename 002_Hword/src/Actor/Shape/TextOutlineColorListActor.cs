@@ -17,16 +17,16 @@ namespace Hword.Actor.Shape
         /// </summary>
         protected override TalretecParameterSet OnToParameterSet(ColorInfo colorInfo)
         {
-            TalretecParameterSet set1 = new TalretecParameterSet((int)TalretecShapeItemID.kOutlineFill);
-            TalretecParameterSet set2 = new TalretecParameterSet((int)TalretecFillItemID.kColorFillType);
-            TalretecParameterSet set3 = HwordParameterSetUtil.ToColorParameterSet(colorInfo);
-            set1.SetItemSet((int)TalretecShapeItemID.kOutlineFill, set2);
-            set2.SetItemSet((int)TalretecColorItemID.kColor, set3);
-            set3.Dispose();
-            set3 = null;
-            set2.Dispose();
-            set2 = null;
-            return set1;
+            TalretecParameterSet outlineFillSet = new TalretecParameterSet((int)TalretecShapeItemID.kOutlineFill);
+            TalretecParameterSet fillSet = new TalretecParameterSet((int)TalretecFillItemID.kColorFillType);
+            TalretecParameterSet colorSet = HwordParameterSetUtil.ToColorParameterSet(colorInfo);
+            outlineFillSet.SetItemSet((int)TalretecShapeItemID.kOutlineFill, fillSet);
+            fillSet.SetItemSet((int)TalretecColorItemID.kColor, colorSet);
+            colorSet.Dispose();
+            colorSet = null;
+            fillSet.Dispose();
+            fillSet = null;
+            return outlineFillSet;
         }
 
         #endregion

@@ -18,18 +18,18 @@ namespace Hword.Actor.Shape
         protected override bool OnRun(RunEventArgs args)
         {
             ColorInfo colorInfo = new ColorInfo(System.Windows.Media.Color.FromRgb(255, 255, 255));
-            TalretecParameterSet set1 = new TalretecParameterSet((int)TalretecShapeItemID.kOutlineFill);
-            TalretecParameterSet set2 = new TalretecParameterSet((int)TalretecFillItemID.kNoFill);
-            TalretecParameterSet set3 = HwordParameterSetUtil.ToColorParameterSet(colorInfo);
+            TalretecParameterSet outlineFillSet = new TalretecParameterSet((int)TalretecShapeItemID.kOutlineFill);
+            TalretecParameterSet fillSet = new TalretecParameterSet((int)TalretecFillItemID.kNoFill);
+            TalretecParameterSet colorSet = HwordParameterSetUtil.ToColorParameterSet(colorInfo);
             // The nesting is outline fill, then fill type, then colour. The child sets are
             // disposed once they have been attached to their parents.
-            set1.SetItemSet((int)TalretecShapeItemID.kOutlineFill, set2);
-            set2.SetItemSet((int)TalretecColorItemID.kColor, set3);
-            set3.Dispose();
-            set3 = null;
-            set2.Dispose();
-            set2 = null;
-            HwordApp.Instance.AppProperty.SetProperty(FrameProperty.PROPERTY_TEXT_OUTLINE_COLOR, set1);
+            outlineFillSet.SetItemSet((int)TalretecShapeItemID.kOutlineFill, fillSet);
+            fillSet.SetItemSet((int)TalretecColorItemID.kColor, colorSet);
+            colorSet.Dispose();
+            colorSet = null;
+            fillSet.Dispose();
+            fillSet = null;
+            HwordApp.Instance.AppProperty.SetProperty(FrameProperty.PROPERTY_TEXT_OUTLINE_COLOR, outlineFillSet);
             return base.OnRun(args);
         }
     }

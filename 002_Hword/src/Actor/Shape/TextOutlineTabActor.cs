@@ -46,14 +46,14 @@ namespace Hword.Actor.Shape
         private bool OnRunGradiantFill(HwordFrame frame)
         {
             TalretecParameterSet set = new TalretecParameterSet((int)TalretecActionSet.kSetObjLineStyle);
-            TalretecParameterSet sub1 = new TalretecParameterSet((int)TalretecFillItemID.kColorFillType);
-            sub1.SetUInt((int)TalretecLineStyleItemID.kCustomDash, (int)TalretecPenDashType.kPenDashTypeSolid, (int)TalretecCompoundFlags.kCompoundLineSingle);
-            set.SetItemSet((int)TalretecShapeItemID.kFill, sub1);
+            TalretecParameterSet fillSet = new TalretecParameterSet((int)TalretecFillItemID.kColorFillType);
+            fillSet.SetUInt((int)TalretecLineStyleItemID.kCustomDash, (int)TalretecPenDashType.kPenDashTypeSolid, (int)TalretecCompoundFlags.kCompoundLineSingle);
+            set.SetItemSet((int)TalretecShapeItemID.kFill, fillSet);
             bool isExecute = frame.ExecuteSetAction((int)TalretecShapeActionSet.kShapeOulineFill, set);
             set.Dispose();
             set = null;
-            sub1.Dispose();
-            sub1 = null;
+            fillSet.Dispose();
+            fillSet = null;
             return isExecute;
         }
     }

@@ -33,16 +33,16 @@ namespace Hword.Actor.Shape
         /// </summary>
         protected override TalretecParameterSet OnToParameterSet(ColorInfo colorInfo)
         {
-            TalretecParameterSet set1 = new TalretecParameterSet((int)TalretecShadowBaseItemID.kOuterShadowParam);
-            TalretecParameterSet set2 = new TalretecParameterSet((int)TalretecShadowBaseItemID.kOuterShadowParam);
-            TalretecParameterSet set3 = HwordParameterSetUtil.ToColorParameterSet(colorInfo);
-            set1.SetItemSet((int)TalretecShadowBaseItemID.kOuterShadowParam, set2);
-            set2.SetItemSet((int)TalretecShadowParamItemID.kColor, set3);
-            set3.Dispose();
-            set3 = null;
-            set2.Dispose();
-            set2 = null;
-            return set1;
+            TalretecParameterSet shadowSet = new TalretecParameterSet((int)TalretecShadowBaseItemID.kOuterShadowParam);
+            TalretecParameterSet outerShadowSet = new TalretecParameterSet((int)TalretecShadowBaseItemID.kOuterShadowParam);
+            TalretecParameterSet colorSet = HwordParameterSetUtil.ToColorParameterSet(colorInfo);
+            shadowSet.SetItemSet((int)TalretecShadowBaseItemID.kOuterShadowParam, outerShadowSet);
+            outerShadowSet.SetItemSet((int)TalretecShadowParamItemID.kColor, colorSet);
+            colorSet.Dispose();
+            colorSet = null;
+            outerShadowSet.Dispose();
+            outerShadowSet = null;
+            return shadowSet;
         }
 
         #endregion
