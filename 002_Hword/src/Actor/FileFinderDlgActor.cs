@@ -32,16 +32,16 @@ namespace Hword.Actor
                 dicProcess.StartInfo.UseShellExecute = false;
                 // The finder receives a caller flag, the culture name when set, and the decimal
                 // handle of the current frame window, each prefixed with " /".
-                String args1 = " /IsCalledWord";
+                String arguments = " /IsCalledWord";
                 String cultureName = HwordApp.PathManager.CultureName;
                 if (!string.IsNullOrEmpty(cultureName))
                 {
-                    args1 += string.Format(" /{0}", cultureName);
+                    arguments += string.Format(" /{0}", cultureName);
                 }
                 string handle = HwordApp.FrameManager.CurrentFrame.GetWindowHandle(true).ToString();
-                args1 += string.Format(" /{0}", handle);
+                arguments += string.Format(" /{0}", handle);
 
-                dicProcess.StartInfo.Arguments = args1;
+                dicProcess.StartInfo.Arguments = arguments;
 
                 return dicProcess.Start();
             }
