@@ -64,16 +64,16 @@ namespace Hword.Actor.Edit
 			// Initial modeless
 			this.IsModeless = true;
 
-			Hword.Dlg.GotoDlg dlg2 = (Hword.Dlg.GotoDlg)this.Dlg;
-			dlg2.EventHandlerOwner = this;
+			Hword.Dlg.GotoDlg gotoDlg = (Hword.Dlg.GotoDlg)this.Dlg;
+			gotoDlg.EventHandlerOwner = this;
 
 			// Handlers are attached only when the dialog is first created, so each button fires
 			// once.
-			dlg2.onPrev += new System.Windows.RoutedEventHandler(GotoDlg_OnPrev);
-			dlg2.onNext += new System.Windows.RoutedEventHandler(GotoDlg_OnNext);
-			dlg2.onGoto += new System.Windows.RoutedEventHandler(GotoDlg_OnGoto);
+			gotoDlg.onPrev += new System.Windows.RoutedEventHandler(GotoDlg_OnPrev);
+			gotoDlg.onNext += new System.Windows.RoutedEventHandler(GotoDlg_OnNext);
+			gotoDlg.onGoto += new System.Windows.RoutedEventHandler(GotoDlg_OnGoto);
 
-            dlg2.BookmarkNames = GetBookmarkNames(true, true);
+            gotoDlg.BookmarkNames = GetBookmarkNames(true, true);
 
             return true;
 		}
