@@ -173,61 +173,61 @@ namespace Hword.Actor.Tool
             {
                 TalretecParameterSetModule.TalretecParameterSet retset =
                    new TalretecParameterSetModule.TalretecParameterSet(engineSetId) as TalretecParameterSetModule.TalretecParameterSet;
-                TalretecParameterSetModule.TalretecParameterSet sendData2 = new TalretecParameterSetModule.TalretecParameterSet(513);
+                TalretecParameterSetModule.TalretecParameterSet autoSaveAttribSet = new TalretecParameterSetModule.TalretecParameterSet(513);
                 // The nested set is attached before its items are filled. This relies on
                 // SetItemSet keeping a reference rather than a snapshot.
-                retset.SetItemSet(sendData2.GetSetID(), sendData2);
+                retset.SetItemSet(autoSaveAttribSet.GetSetID(), autoSaveAttribSet);
 
                 if (dlgSet.ItemExist(DLGID_CHECK_AUTO_SAVE))
                 {
                     int btemp = dlgSet.GetInt(DLGID_CHECK_AUTO_SAVE);
-                    sendData2.SetInt(0,
+                    autoSaveAttribSet.SetInt(0,
                         5, btemp);
                 }
                 if (dlgSet.ItemExist(DLGID_TEXT_AUTO_SAVE_PATH))
                 {
                     string dir = dlgSet.GetString(DLGID_TEXT_AUTO_SAVE_PATH);
-                    sendData2.SetString(12, dir);
+                    autoSaveAttribSet.SetString(12, dir);
                 }
                 if (dlgSet.ItemExist(DLGID_CHECK_IF_AUTO_SAVE_BY_SIZE))
                 {
                     int temp = dlgSet.GetInt(DLGID_CHECK_IF_AUTO_SAVE_BY_SIZE);
-                    sendData2.SetInt(1,
+                    autoSaveAttribSet.SetInt(1,
                         5, temp);
                 }
                 if (dlgSet.ItemExist(DLGID_EDIT_AUTO_SAVE_SIZE))
                 {
                     int itemp = dlgSet.GetInt(DLGID_EDIT_AUTO_SAVE_SIZE);
-                    sendData2.SetInt(2,
+                    autoSaveAttribSet.SetInt(2,
                         5, itemp);
                 }
                 if (dlgSet.ItemExist(DLGID_CHECK_FILE_UPGRADE))
                 {
                     int itemp = dlgSet.GetInt(DLGID_CHECK_FILE_UPGRADE);
-                    sendData2.SetInt(3,
+                    autoSaveAttribSet.SetInt(3,
                         5, itemp);
                 }
                 if (dlgSet.ItemExist(DLGID_CHECK_CHOOSE_DICTIONARY))
                 {
                     int itemp = dlgSet.GetInt(DLGID_CHECK_CHOOSE_DICTIONARY);
-                    sendData2.SetInt(4,
+                    autoSaveAttribSet.SetInt(4,
                         5, itemp);
                 }
                 if (dlgSet.ItemExist(DLGID_EDIT_MAX_WORD_COUNT))
                 {
                     int itemp = dlgSet.GetInt(DLGID_EDIT_MAX_WORD_COUNT);
-                    sendData2.SetInt(11,
+                    autoSaveAttribSet.SetInt(11,
                         5, itemp);
                 }
                 if (dlgSet.ItemExist(DLGID_EDIT_SEND_AGAIN_REPLY_CANCLE_TIME))
                 {
                     string text = dlgSet.GetString(DLGID_EDIT_SEND_AGAIN_REPLY_CANCLE_TIME);
-                    sendData2.SetString(5, text);
+                    autoSaveAttribSet.SetString(5, text);
                 }
-                // sendData2 is disposed after it has been attached to retset and before retset is
-                // returned.
-                sendData2.Dispose();
-                sendData2 = null;
+                // autoSaveAttribSet is disposed after it has been attached to retset and before
+                // retset is returned.
+                autoSaveAttribSet.Dispose();
+                autoSaveAttribSet = null;
 
                 return retset;
             }
