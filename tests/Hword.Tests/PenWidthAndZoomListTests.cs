@@ -63,9 +63,10 @@ namespace Hword.Tests
             actor = actor.Substring(actor.IndexOf("class ZoomListActor"));
             // Indices 0-2 pick a fit mode, the one the actor gives the same-named text typed in.
             Dictionary<int, int> modes = Cases(actor, @"case (\d):\s*type = (\d);", int.Parse);
-            Dictionary<int, string> texts = Cases(actor, @"string msg(\d) = [^""]*""(\w+)""", s => s);
-            Dictionary<int, int> typed = Regex.Matches(actor, @"combo\.Text == msg(\d)\)\s*\{\s*type = (\d);").Cast<Match>()
-                .ToDictionary(m => int.Parse(m.Groups[2].Value), m => int.Parse(m.Groups[1].Value));
+            Dictionary<string, string> texts = Regex.Matches(actor, @"string (\w+) = HwordApp\.StringManager\.GetString\(""(\w+)""").Cast<Match>()
+                .ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+            Dictionary<int, string> typed = Regex.Matches(actor, @"combo\.Text == (\w+)\)\s*\{\s*type = (\d);").Cast<Match>()
+                .ToDictionary(m => int.Parse(m.Groups[2].Value), m => m.Groups[1].Value);
             // Indices 3-8 are zoom rates, as the updater selects them for the document's rate.
             Dictionary<int, float> scales = Cases(actor, @"case (\d):\s*value = ([\d.]+)f?;", s => float.Parse(s, CultureInfo.InvariantCulture));
             Dictionary<int, int> rates = Cases(FrameLayoutTests.Source(Path.Combine("Updater", "View", "ZoomListUpdater.cs")),

@@ -247,23 +247,23 @@ namespace Hword.Actor.View
                 case -1:
                     if (false == float.TryParse(combo.Text, out value))
                     {
-                        string msg1 = HwordApp.StringManager.GetString("IDS_MultiplePages", false);
-                        string msg2 = HwordApp.StringManager.GetString("IDS_ZoomFit", false);
-                        string msg3 = HwordApp.StringManager.GetString("IDS_ZoomWidth", false);
-                        string msg4 = HwordApp.StringManager.GetString("IDS_ZoomFitText", false);
-                        if (combo.Text == msg1)
+                        string multiplePagesCaption = HwordApp.StringManager.GetString("IDS_MultiplePages", false);
+                        string zoomFitCaption = HwordApp.StringManager.GetString("IDS_ZoomFit", false);
+                        string zoomWidthCaption = HwordApp.StringManager.GetString("IDS_ZoomWidth", false);
+                        string zoomFitTextCaption = HwordApp.StringManager.GetString("IDS_ZoomFitText", false);
+                        if (combo.Text == multiplePagesCaption)
                         {
                             type = 4;
                         }
-                        else if (combo.Text == msg2)
+                        else if (combo.Text == zoomFitCaption)
                         {
                             type = 1;
                         }
-                        else if (combo.Text == msg3)
+                        else if (combo.Text == zoomWidthCaption)
                         {
                             type = 2;
                         }
-                        else if (combo.Text == msg4)
+                        else if (combo.Text == zoomFitTextCaption)
                         {
                             type = 3;
                         }
