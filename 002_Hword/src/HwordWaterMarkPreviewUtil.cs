@@ -59,16 +59,16 @@ namespace Hword
             // The site is registered before the lists are filled, so native calls made before Init
             // finishes can see partial lists.
             Proxy.SetWaterMarkPreviewUtilSite(this);
-            DataSource source;
-            source = FrameEngine.DataSourceManager.GetAt(WaterMarkTextDataSourceID);
-            DataSource source2;
-            // source2 fills the color list and source3 the rotation list, whatever the id field
-            // names say.
-            source2 = FrameEngine.DataSourceManager.GetAt(WaterMarkRotationDataSourceID);
-            DataSource source3;
-            source3 = FrameEngine.DataSourceManager.GetAt(WaterMarkColorDataSourceID);
+            DataSource textSource;
+            textSource = FrameEngine.DataSourceManager.GetAt(WaterMarkTextDataSourceID);
+            DataSource colorSource;
+            // colorSource fills the color list and rotationSource the rotation list, whatever
+            // the id field names say.
+            colorSource = FrameEngine.DataSourceManager.GetAt(WaterMarkRotationDataSourceID);
+            DataSource rotationSource;
+            rotationSource = FrameEngine.DataSourceManager.GetAt(WaterMarkColorDataSourceID);
 
-            foreach (Data data in source)
+            foreach (Data data in textSource)
             {
                 WaterMarkTextList.Add(data.Caption);
             }
@@ -106,7 +106,7 @@ namespace Hword
 
             }
 
-            foreach (Data data in source2)
+            foreach (Data data in colorSource)
             {
                 String caption = data.Caption;
                 // Each caption must parse as a WPF color string; one that does not throws and ends
@@ -117,7 +117,7 @@ namespace Hword
                 WaterMarkColorList.Add((UInt32)Color.FromArgb(color.A, color.R, color.G, color.B).ToArgb());
             }
 
-            foreach (Data data in source3)
+            foreach (Data data in rotationSource)
             {
                 Single rotation = 0;
                 // Captions that do not parse as numbers are skipped, so rotation indexes can shift
