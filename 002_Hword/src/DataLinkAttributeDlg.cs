@@ -130,8 +130,8 @@ namespace Hword
                         // ShowDialog returns bool?, so both null and false count as cancelled.
                         if (true == dlg.ShowDialog())
                         {
-                            MailmergeSheetListDlg dlg1 = (MailmergeSheetListDlg)dlg;
-                            sheetName = dlg1.GetSelectedSheetName();
+                            MailmergeSheetListDlg sheetListDlg = (MailmergeSheetListDlg)dlg;
+                            sheetName = sheetListDlg.GetSelectedSheetName();
                             // An empty sheet name counts as a failure, and the Table item is left
                             // unchanged.
                             if (sheetName.Length > 0)
