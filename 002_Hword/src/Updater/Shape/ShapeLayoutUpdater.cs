@@ -37,9 +37,9 @@ namespace Hword.Updater.Shape
 			// Stays -1 when the object set has no display mode entry, which never equals
 			// DISPLAY_WEB, so the button is not blocked on that account.
 			int curDispMode = -1;
-			TalretecParameterSet topSet1 = storyLocal.GetParameterSet(ParameterType.PARA_OBJECT, -1, -1);
-			if (topSet1.ItemExist(POSITION_VIEW_STATUS))
-				curDispMode = topSet1.GetUInt(POSITION_VIEW_STATUS);
+			TalretecParameterSet objectSet = storyLocal.GetParameterSet(ParameterType.PARA_OBJECT, -1, -1);
+			if (objectSet.ItemExist(POSITION_VIEW_STATUS))
+				curDispMode = objectSet.GetUInt(POSITION_VIEW_STATUS);
 
 
             SelectionType markerType = markerProxy.GetSelectionType();

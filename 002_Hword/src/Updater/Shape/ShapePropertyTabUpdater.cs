@@ -248,14 +248,14 @@ namespace Hword.Updater.Shape
             if (selectedChartForm == 9 || selectedChartForm == 18)
             {
                 //取出编辑状态参数
-                TalretecParameterSet param2 =
+                TalretecParameterSet editTypeSet =
                     hwordHelper.GetParameterSet(HwordAppModule.ParameterType.ChartEditType, -1, -1);
                 //如果取出参数则置为图表选项页码
-                if (param2 != null)
+                if (editTypeSet != null)
                 {
                     selectChartID = 7;
-                    param2.Dispose();
-                    param2 = null;
+                    editTypeSet.Dispose();
+                    editTypeSet = null;
                 }
             }
             //设置选中图表专属页的显示
