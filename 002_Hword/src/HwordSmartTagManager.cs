@@ -342,12 +342,12 @@ namespace Hword
             }
                 // 转换为全局位置
             var frame = HwordFrameManager.Instance.GetFrame(frameHandle);
-            System.Drawing.Point pt0 = new System.Drawing.Point((int)pt.X, (int)pt.Y);
+            System.Drawing.Point screenPoint = new System.Drawing.Point((int)pt.X, (int)pt.Y);
             // The canvas point is client-relative to the view window; converting to screen
             // coordinates matches the absolute placement used on open.
-            Talretec.Controls.Native.NativeMethods.ClientToScreen(frame.ActiveView.GetViewProxy().GetWindowHandle(), ref pt0);
-            pt.X = pt0.X;
-            pt.Y = pt0.Y;
+            Talretec.Controls.Native.NativeMethods.ClientToScreen(frame.ActiveView.GetViewProxy().GetWindowHandle(), ref screenPoint);
+            pt.X = screenPoint.X;
+            pt.Y = screenPoint.Y;
             return true;
         }
     }
