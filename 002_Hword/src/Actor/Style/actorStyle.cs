@@ -247,8 +247,8 @@ namespace Hword.Actor.Style
 
             hwordAction.GetDefault(set);
 
-            TalretecParameterSet refParam= new TalretecParameterSet((int)1);
-            TalretecParameterSet oldParam = new TalretecParameterSet((int)2);
+            TalretecParameterSet refParam= new TalretecParameterSet(1);
+            TalretecParameterSet oldParam = new TalretecParameterSet(2);
 
             int commandIDPara = 54528;
             TalretecAction hwordParaAction = HwordFrameManager.Instance.ActiveFrame.CreateAction(commandIDPara);
