@@ -55,7 +55,7 @@ namespace Hword.Actor
 
                 if (!frame.Marker.IsValidPrintRange(text))
                 {
-                    HwordApp.Framework.WarningMessageUsingKey((string)"IDS_INVALID_PRINT_RANGE_STRING");
+                    HwordApp.Framework.WarningMessageUsingKey("IDS_INVALID_PRINT_RANGE_STRING");
                     args.result = false;
                     return;
                 }
