@@ -177,7 +177,7 @@ namespace Hword.Actor
                 }
                 else
                 {
-                    set.SetInt(515, 4, (int)0);
+                    set.SetInt(515, 4, 0);
                     set.SetInt(514, 4, AUTO_FIT_ON_PAGE);
                 }
 
