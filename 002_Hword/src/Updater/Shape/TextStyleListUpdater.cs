@@ -16,9 +16,9 @@ namespace Hword.Updater.Shape
         /// </summary>
         public TextStyleListUpdater()
         {
-            ImageHeight = (int)54;
+            ImageHeight = 54;
 
-            ImageWidth = (int)54;
+            ImageWidth = 54;
         }
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace Hword.Updater.Shape
         /// </summary>
         protected override int OnGetItemCount(String id)
         {
-            return (int)20;
+            return 20;
         }
 
         protected override int OnGetSelectedIndex(String id)
