@@ -544,9 +544,9 @@ namespace Hword
         /// docx and hwdt, hidden for pdf, and otherwise visible but disabled. Save-and-open is
         /// shown only for pdf.
         /// </summary>
-        private void SaveFileDlg_TypeChanged(object obj, TypeChangedEventArgs e)
+        private void SaveFileDlg_TypeChanged(object sender, TypeChangedEventArgs e)
         {
-            HwordFileSaveDialog dialog = (HwordFileSaveDialog)obj;
+            HwordFileSaveDialog dialog = (HwordFileSaveDialog)sender;
             string selectedExtension = dialog.GetSelectedFileType();
 
             if (selectedExtension == "*.doc" ||
@@ -597,9 +597,9 @@ namespace Hword
         #endregion
 
         #region SaveFileDlg_ItemSelected()
-        private void SaveFileDlg_ItemSelected(object obj, ItemSelectedEventArgs e)
+        private void SaveFileDlg_ItemSelected(object sender, ItemSelectedEventArgs e)
         {
-            HwordFileSaveDialog dialog = (HwordFileSaveDialog)obj;
+            HwordFileSaveDialog dialog = (HwordFileSaveDialog)sender;
             string fileType = dialog.GetSelectedFileType();
 
             // Tool - Password
