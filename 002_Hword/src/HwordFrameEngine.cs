@@ -78,7 +78,7 @@ namespace Hword
             // 注册controls库和模块的旧控件
             LoaderRegister.Register(this);
 
-            // 默认隐藏AI相关的菜单 BUG#68762【优先级 低】将右键菜单和上下文菜单中的“搜索此文本”相关菜单做隐藏处理
+            // 默认隐藏AI相关的菜单，并将右键菜单和上下文菜单中的“搜索此文本”相关菜单做隐藏处理
             CommandManager.SetIsCustom("OfficeTalkWorkspace", false);
             //AI翻译功能
             CommandManager.SetIsCustom("TranslatePara", false);
@@ -116,7 +116,7 @@ namespace Hword
                 CommandManager.SetIsCustom("BugBoard", false);
             }
 
-            //界面多语言 BUG#68751【优先级 低】TalroTo-多语言
+            //界面多语言：TalroTo 选项下显示语言设置
             if (HwordApp.Framework.IsOption("TalroTo"))
             {
                 // Under the TalroTo option the language dialog is shown while several other
@@ -132,7 +132,7 @@ namespace Hword
                 CommandManager.SetIsCustom("LanguageDlg", false);
             }
 
-            //隐藏部分菜单 BUG#69263【优先级 低】Mini-善用了去除第三方服务依赖导致功能不可用的功能接口
+            //隐藏部分菜单：去除第三方服务依赖后不可用的功能接口
             if (HwordApp.Framework.IsOption("TalroTo") && HwordApp.Framework.IsOption("LightSize"))
             {
                 //快捷菜单功能

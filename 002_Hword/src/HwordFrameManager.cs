@@ -115,7 +115,7 @@ namespace Hword
         {
             foreach (HwordFrame frame in this.Frames)
             {
-                //外面没有传文档指针 这里需要先更新一次全部 BUG#60919【优先级 中】文档名末尾更新不及时
+                //外面没有传文档指针 这里需要先更新一次全部，以免文档名末尾更新不及时
                 if (document == null)
                 {
                     frame.UpdateCaptionTitle();
