@@ -51,9 +51,9 @@ namespace Hword.Actor
 
             if (args != null)
             {
-                string text = args.rangeText;
+                string rangeText = args.rangeText;
 
-                if (!frame.Marker.IsValidPrintRange(text))
+                if (!frame.Marker.IsValidPrintRange(rangeText))
                 {
                     HwordApp.Framework.WarningMessageUsingKey("IDS_INVALID_PRINT_RANGE_STRING");
                     args.result = false;
