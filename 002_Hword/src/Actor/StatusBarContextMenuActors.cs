@@ -138,15 +138,15 @@ namespace Hword.Actor
             }
             // A direct cast, so a sender that is not a Button throws instead of returning false.
             Button button = (Button)args.Sender;
-            string text = button.Caption;
+            string caption = button.Caption;
             // An empty caption has no list item to pick, so nothing changes.
-            if (text == null || text.Length == 0)
+            if (caption == null || caption.Length == 0)
             {
                 return false;
             }
             HwordFrame frame = HwordFrameManager.Instance.ActiveFrame;
             HwordAppModule.HwordMarkerProxy marker = frame.Marker;
-            marker.ChangeFFDDListItem(text);
+            marker.ChangeFFDDListItem(caption);
             return true;
         }
     }
