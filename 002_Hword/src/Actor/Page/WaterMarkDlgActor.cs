@@ -129,12 +129,12 @@ namespace Hword.Actor.Page
                     set.SetInt(513, 5, 1);
                     if (dlgSet.ItemExist(1))
                     {
-                        string text = dlgSet.GetString(1);
+                        string picturePath = dlgSet.GetString(1);
                         // A file path is only passed on when the file exists, so a missing path
                         // leaves 516 unset.
-                        if (text != null && System.IO.File.Exists(text))
+                        if (picturePath != null && System.IO.File.Exists(picturePath))
                         {
-                            set.SetString(516, text);
+                            set.SetString(516, picturePath);
                         }
                     }
 
