@@ -24,8 +24,7 @@ namespace Hword.Actor.Shape
             {
                 return null;
             }
-            ColorInfo colorInfo = HwordParameterSetUtil.ToColorInfo(set);
-            return colorInfo;
+            return HwordParameterSetUtil.ToColorInfo(set);
         }
     }
 }

@@ -22,8 +22,7 @@ namespace Hword.Actor.Shape
             {
                 return null;
             }
-            ColorInfo colorInfo = ParameterSetUtil.ToColorInfo(set);
-            return colorInfo;
+            return ParameterSetUtil.ToColorInfo(set);
         }
 
     }
