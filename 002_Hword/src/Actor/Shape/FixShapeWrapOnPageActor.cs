@@ -37,8 +37,7 @@ namespace Hword.Actor.Shape
                     return frame.ExecuteAction(talretecShapeApp.ACTION_ID_FIX_SHAPE_WRAPONPAGE);
                 }
 
-                bool ret = frame.ExecuteAction(ActionId);
-                return ret;
+                return frame.ExecuteAction(ActionId);
             }
 
             ITalretecCheckable checkable = args.Sender as ITalretecCheckable;
