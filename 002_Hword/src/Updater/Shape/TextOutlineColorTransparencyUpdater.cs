@@ -15,8 +15,7 @@ namespace Hword.Updater.Shape
 
         protected override TalretecParameterSet CreateTalretecParameterSet(ref AppModule.HwordUIHelper uiHelper)
         {
-            TalretecParameterSet result = uiHelper.GetParameterSet(AppModule.ParameterType.TextOutlineColor, -1, -1);
-            return result;
+            return uiHelper.GetParameterSet(AppModule.ParameterType.TextOutlineColor, -1, -1);
         }
 
         protected override double GetValue(ref TalretecParameterSet set)
