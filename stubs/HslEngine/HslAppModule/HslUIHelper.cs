@@ -72,24 +72,24 @@ namespace HslAppModule
     public float GetFirstInkWidth() { return StandInState.Get<float>(this, "FirstInkWidth"); }
     public float GetFirstShapeHeight() { return StandInState.Get<float>(this, "FirstShapeHeight"); }
     public float GetFirstShapeWidth() { return StandInState.Get<float>(this, "FirstShapeWidth"); }
-    public int GetFontSchemeCount(int p0) { return Frame != null ? Frame.GetFontSchemeCount(p0) : StandInState.Get<int>(this, "FontSchemeCount", p0); }
+    public int GetFontSchemeCount(int type) { return Frame != null ? Frame.GetFontSchemeCount(type) : StandInState.Get<int>(this, "FontSchemeCount", type); }
     /// <summary>The sizes the Edit tab's size list offers: the usual point sizes, for every face.</summary>
     public System.Collections.Generic.List<int> GetFontSizes(string fontFaceName) { return new System.Collections.Generic.List<int>(HslTextFontHelper.DefaultFontSizes); }
     public int GetFormatSchemeCount(int p0) { return StandInState.Get<int>(this, "FormatSchemeCount", p0); }
     public int GetGeometryShapeType(int groupIndex, int itemIndex) { return StandInState.Get<int>(this, "GeometryShapeType", groupIndex, itemIndex); }
     public int GetGradientBrushCount() { return StandInState.Get<int>(this, "GradientBrushCount"); }
     /// <summary>The gradient (its item, and whether of the bright group) picked in the fill (45444), text fill (45721) and marker fill (45846) gradient lists; others as kept.</summary>
-    public System.Collections.Generic.KeyValuePair<int, bool> GetGradientBrushIndex(ParameterType p0)
+    public System.Collections.Generic.KeyValuePair<int, bool> GetGradientBrushIndex(ParameterType parameterType)
     {
       int action = -1;
-      if (p0 == ParameterType.HSL_PARAMETER_TYPE_GRADIENTFILL)
+      if (parameterType == ParameterType.HSL_PARAMETER_TYPE_GRADIENTFILL)
         action = 45444;
-      else if (p0 == ParameterType.HSL_PARAMETER_TYPE_TEXT_GRADIENT_BRUSH)
+      else if (parameterType == ParameterType.HSL_PARAMETER_TYPE_TEXT_GRADIENT_BRUSH)
         action = 45721;
-      else if (p0 == ParameterType.MARKER_FILL_GRADIENT)
+      else if (parameterType == ParameterType.MARKER_FILL_GRADIENT)
         action = 45846;
       if (action < 0)
-        return StandInState.Get<System.Collections.Generic.KeyValuePair<int, bool>>(this, "GradientBrushIndex", p0);
+        return StandInState.Get<System.Collections.Generic.KeyValuePair<int, bool>>(this, "GradientBrushIndex", parameterType);
       return new System.Collections.Generic.KeyValuePair<int, bool>(Pick(action).Value, Pick(action).Key == 0);
     }
     public int GetGradientGroupType() { return StandInState.Get<int>(this, "GradientGroupType"); }
@@ -120,11 +120,11 @@ namespace HslAppModule
     /// numbering galleries, which name no group, the index alone with the bullet's kind,
     /// HslFrameProxy.MakePresetSet); with no item, the set as it was kept.
     /// </summary>
-    public TalretecParameterSet GetParameterSet(ParameterType parameterType, int p1, int p2)
+    public TalretecParameterSet GetParameterSet(ParameterType parameterType, int group, int index)
     {
-      if (p2 < 0 || p1 < 0 && parameterType != ParameterType.Number && parameterType != ParameterType.Bullet)
-        return StandInState.Get<TalretecParameterSet>(this, "ParameterSet", parameterType, p1, p2);
-      return HslFrameProxy.MakePresetSet(parameterType, p1, p2);
+      if (index < 0 || group < 0 && parameterType != ParameterType.Number && parameterType != ParameterType.Bullet)
+        return StandInState.Get<TalretecParameterSet>(this, "ParameterSet", parameterType, group, index);
+      return HslFrameProxy.MakePresetSet(parameterType, group, index);
     }
     public TalretecParameterSet GetParameterSet(ParameterType parameterType) { return StandInState.Get<TalretecParameterSet>(this, "ParameterSet", parameterType); }
     public int GetPenBrushType() { return StandInState.Get<int>(this, "PenBrushType"); }
@@ -199,9 +199,9 @@ namespace HslAppModule
     public int GetTextThicknessIndex() { return Pick(45733).Value; }
     /// <summary>The text transform picked (45767): its kind (follow path 1, warp 2, the transform list's groups 0 and 1) and item; 0 for none.</summary>
     public System.Collections.Generic.KeyValuePair<int, int> GetTextWarpIndex() { return new System.Collections.Generic.KeyValuePair<int, int>(Pick(45767).Key + 1, Pick(45767).Value); }
-    public bool GetThemeColorIndex(ref int sel1, ref int sel2) { return Frame != null ? Frame.GetThemeColorIndex(ref sel1, ref sel2) : StandInState.Get<bool>(this, "ThemeColorIndex"); }
+    public bool GetThemeColorIndex(ref int groupIndex, ref int index) { return Frame != null ? Frame.GetThemeColorIndex(ref groupIndex, ref index) : StandInState.Get<bool>(this, "ThemeColorIndex"); }
     /// <summary>Themes of a type (ThemeType): the frame's document's.</summary>
-    public int GetThemeCount(int p0) { return Frame != null ? Frame.GetThemeCount(p0) : 0; }
+    public int GetThemeCount(int type) { return Frame != null ? Frame.GetThemeCount(type) : 0; }
     public string GetThemeDesignName() { return StandInState.Get<string>(this, "ThemeDesignName"); }
     public bool GetThemeEffectIndex(ref int groupIndex, ref int index) { return StandInState.Get<bool>(this, "ThemeEffectIndex"); }
     public bool GetThemeFontIndex(ref int groupIndex, ref int index) { return Frame != null ? Frame.GetThemeFontIndex(ref groupIndex, ref index) : StandInState.Get<bool>(this, "ThemeFontIndex"); }
@@ -227,14 +227,14 @@ namespace HslAppModule
     /// slider) the active view's zoom; for the size box the selected object's size, as its list's
     /// items hold sizes (FontSizeComboUpdater: PtToLogical at 914400), none (false) when it keeps none.
     /// </summary>
-    public System.Collections.Generic.KeyValuePair<bool, float> GetValue(int p0)
+    public System.Collections.Generic.KeyValuePair<bool, float> GetValue(int actionId)
     {
-      if (p0 == HslActionManager.ActionFontSize && Frame != null)
+      if (actionId == HslActionManager.ActionFontSize && Frame != null)
       {
         TalretecParameterSet font = Frame.GetTextFont();
         return new System.Collections.Generic.KeyValuePair<bool, float>(font.ItemExist(HslActionManager.FontSizeItem), Talretec.Office.Util.UnitConverter.PtToLogical(font.GetFloat(HslActionManager.FontSizeItem), 914400));
       }
-      return (p0 == HslActionManager.ActionZoom || p0 == HslActionManager.ActionStatusBarZoom) && Frame != null ? new System.Collections.Generic.KeyValuePair<bool, float>(true, GetZoom()) : StandInState.Get<System.Collections.Generic.KeyValuePair<bool, float>>(this, "Value", p0);
+      return (actionId == HslActionManager.ActionZoom || actionId == HslActionManager.ActionStatusBarZoom) && Frame != null ? new System.Collections.Generic.KeyValuePair<bool, float>(true, GetZoom()) : StandInState.Get<System.Collections.Generic.KeyValuePair<bool, float>>(this, "Value", actionId);
     }
     /// <summary>The active view's zoom in percent (the status bar's zoom button shows it).</summary>
     public int GetZoom() { return Frame != null ? Frame.GetViewZoom(Frame.GetActiveViewStyle()) : 100; }
@@ -243,14 +243,14 @@ namespace HslAppModule
     public bool IsAutoCorrect() { return StandInState.Get<bool>(this, "AutoCorrect"); }
     public bool IsBackgroundRemovalNeedToResizeImage() { return StandInState.Get<bool>(this, "BackgroundRemovalNeedToResizeImage"); }
     /// <summary>Whether the action's check shows checked: for hide slide, whether the working slide is hidden; for a chart element, whether the selected chart shows it; for a style or alignment, whether the selected object keeps it.</summary>
-    public bool IsCheckedAction(int p0)
+    public bool IsCheckedAction(int actionId)
     {
-      if (p0 == HslActionManager.ActionHideSlide && Frame != null)
+      if (actionId == HslActionManager.ActionHideSlide && Frame != null)
         return Frame.IsSlideHide(Frame.GetSlidePageIndex());
-      if (HslFrameProxy.IsChartElementAction(p0) && Frame != null)
-        return Frame.IsChartElementChecked(p0);
-      bool? isTextChecked = Frame != null ? HslActionManager.IsTextChecked(Frame, p0) : null;
-      return isTextChecked ?? StandInState.Get<bool>(this, "CheckedAction", p0);
+      if (HslFrameProxy.IsChartElementAction(actionId) && Frame != null)
+        return Frame.IsChartElementChecked(actionId);
+      bool? isTextChecked = Frame != null ? HslActionManager.IsTextChecked(Frame, actionId) : null;
+      return isTextChecked ?? StandInState.Get<bool>(this, "CheckedAction", actionId);
     }
     public bool IsCheckedSegmentEdtPoint(int actionId) { return StandInState.Get<bool>(this, "CheckedSegmentEdtPoint", actionId); }
     /// <summary>Whether the selected text box's vertical alignment is anchored at the centre (TextAlignVertBaseActor's flag, kept with it).</summary>
