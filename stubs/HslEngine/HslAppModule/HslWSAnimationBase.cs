@@ -6,7 +6,7 @@ namespace HslAppModule
   public partial class HslWSAnimationBase
   {
     private readonly HslFrameProxy m_Frame;
-    public HslWSAnimationBase(object p0) { m_Frame = p0 as HslFrameProxy; }
+    public HslWSAnimationBase(object frame) { m_Frame = frame as HslFrameProxy; }
     public void Clean() { }
     public int GetAnimationCount() { return m_Frame != null ? m_Frame.GetWorkingEffects().Count : 0; }
     /// <summary>Copies the working slide's effect at i into item; false past the last one.</summary>

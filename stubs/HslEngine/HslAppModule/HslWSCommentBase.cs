@@ -6,7 +6,7 @@ namespace HslAppModule
   public partial class HslWSCommentBase
   {
     private readonly HslFrameProxy m_Frame;
-    public HslWSCommentBase(object p0) { m_Frame = p0 as HslFrameProxy; }
+    public HslWSCommentBase(object frame) { m_Frame = frame as HslFrameProxy; }
     public System.Collections.Generic.KeyValuePair<int, int> GetHoverCommentIndex() { return StandInState.Get<System.Collections.Generic.KeyValuePair<int, int>>(this, "HoverCommentIndex"); }
 
     /// <summary>The working slide's comments in the order they were added (no replies), each shown expanded.</summary>

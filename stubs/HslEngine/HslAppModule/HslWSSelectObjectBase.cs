@@ -8,7 +8,7 @@ namespace HslAppModule
   public partial class HslWSSelectObjectBase
   {
     private readonly HslFrameProxy m_Frame;
-    public HslWSSelectObjectBase(object p0) { m_Frame = p0 as HslFrameProxy; }
+    public HslWSSelectObjectBase(object frame) { m_Frame = frame as HslFrameProxy; }
     public void ChangeShapeName(object shapeID, object isInk, string caption) { if (Exists(shapeID)) StandInState.Set(m_Frame, "ShapeName", Slide, shapeID, caption); }
 
     /// <summary>The working slide's objects in the order they were inserted (the pane shows the last on top), the selected one marked; there are no groups or ink.</summary>
