@@ -428,9 +428,9 @@ namespace HslAppModule
     public void SetAutoSave(IHslAutoSaveCli autoSave) { StandInState.Set(this, "AutoSave", autoSave); }
     public void SetFocusMainView() { }
     public void SetFrameSite(IHslFrameSiteCli frameSite, object frameAutomationSite) { m_Site = frameSite; m_AutomationSite = frameAutomationSite; }
-    public void SetLoaded(bool p0) { StandInState.Set(this, "Loaded", p0); }
+    public void SetLoaded(bool loaded) { StandInState.Set(this, "Loaded", loaded); }
     public bool SetNormalViewProperty(TalretecParameterSet set) { return default(bool); }
-    public void SetWindowHandle(System.IntPtr p0) { StandInState.Set(this, "WindowHandle", p0); }
+    public void SetWindowHandle(System.IntPtr windowHandle) { StandInState.Set(this, "WindowHandle", windowHandle); }
     public bool StopPreviewShow() { return default(bool); }
     public void UpdateChangedPosition() { }
     public void UpdateChangedSize() { }

@@ -5,6 +5,6 @@ namespace HslAppModule
   {
     public void PageEditClick(int p0) { }
     public bool RestoreSpotlightMode() { return default(bool); }
-    public void SetPresenterSite(IHslPresenterSiteCli p0) { StandInState.Set(this, "PresenterSite", p0); }
+    public void SetPresenterSite(IHslPresenterSiteCli presenterSite) { StandInState.Set(this, "PresenterSite", presenterSite); }
   }
 }

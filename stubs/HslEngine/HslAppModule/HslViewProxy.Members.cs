@@ -52,12 +52,12 @@ namespace HslAppModule
     /// <summary>The view takes the focus: it becomes the frame's active view (HslFrameProxy.GetActiveViewStyle), which the zoom actions zoom.</summary>
     public void SetFocus() { if (Frame != null) StandInState.Set(Frame, "ActiveViewStyle", m_ViewStyle); }
     public void SetInsertCursor(int sectionIndex, int thumbnailIndex, bool isValid) { StandInState.Set(this, "InsertCursor", sectionIndex, thumbnailIndex, isValid); }
-    public void SetNotifyPropertyChanged(IHslNotifyPropertyChangedCli p0) { StandInState.Set(this, "NotifyPropertyChanged", p0); }
+    public void SetNotifyPropertyChanged(IHslNotifyPropertyChangedCli notifyPropertyChanged) { StandInState.Set(this, "NotifyPropertyChanged", notifyPropertyChanged); }
     public void SetSlideSectionExpanded(int sectionIndex, bool isExpanded) { if (Frame != null) Frame.SetSectionExpanded(sectionIndex, isExpanded); }
-    public void SetViewScroll(IHslViewScrollSiteCli p0) { StandInState.Set(this, "ViewScroll", p0); }
-    public void SetViewUpdate(IHslViewUpdateCli p0) { StandInState.Set(this, "ViewUpdate", p0); }
-    public void SetViewZoomSite(IHslViewZoomSiteCli p0) { StandInState.Set(this, "ViewZoomSite", p0); }
-    public void SetVisible(bool p0) { StandInState.Set(this, "Visible", p0); }
+    public void SetViewScroll(IHslViewScrollSiteCli viewScroll) { StandInState.Set(this, "ViewScroll", viewScroll); }
+    public void SetViewUpdate(IHslViewUpdateCli viewUpdate) { StandInState.Set(this, "ViewUpdate", viewUpdate); }
+    public void SetViewZoomSite(IHslViewZoomSiteCli viewZoomSite) { StandInState.Set(this, "ViewZoomSite", viewZoomSite); }
+    public void SetVisible(bool visible) { StandInState.Set(this, "Visible", visible); }
     public void UpdateViewSize() { }
   }
 }
