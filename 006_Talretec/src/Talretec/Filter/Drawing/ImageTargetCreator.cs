@@ -51,14 +51,14 @@ namespace Talretec.Filter.Drawing
         #endregion
         // ------------------------------------------------------------------
         #region 인스턴스 메서드
-        public string CreateName(object obj, int typeCount)
+        public string CreateName(object relatedObject, int typeCount)
         {
             // Only BinarySource objects are accepted; typeCount is not used because image names
             // come from the image manager's own count.
-            Talretec.Base.Type.Debug.AssertThrow(obj is Talretec.Model.Drawing.BinarySource, Talretec.Base.Type.ErrorCode.InvalidArgument);
+            Talretec.Base.Type.Debug.AssertThrow(relatedObject is Talretec.Model.Drawing.BinarySource, Talretec.Base.Type.ErrorCode.InvalidArgument);
 
             // Targets point one folder up into media, e.g. "../media/image1.png".
-            return @"../media/" + this.ImageSaveManager.GetName(obj as Talretec.Model.Drawing.BinarySource);
+            return @"../media/" + this.ImageSaveManager.GetName(relatedObject as Talretec.Model.Drawing.BinarySource);
         }
         #endregion
         // ------------------------------------------------------------------

@@ -33,19 +33,19 @@ namespace Talretec.Filter.Drawing
         #endregion
         // ------------------------------------------------------------------
         #region 인스턴스 메서드.
-        public int Add(string type, object obj, TargetCreator creator)
+        public int Add(string type, object relatedObject, TargetCreator creator)
         {
             Talretec.Base.Type.Debug.AssertThrow(type != null, Talretec.Base.Type.ErrorCode.InvalidArgument);
             Talretec.Base.Type.Debug.AssertThrow(creator != null, Talretec.Base.Type.ErrorCode.InvalidArgument);
 
             // An object added again returns its first index, so one image is linked once per part.
             // A null object is never matched, so it always adds a new entry.
-            int index = this.Find(obj);
+            int index = this.Find(relatedObject);
             if (index == -1)
             {
                 // The index is taken from the count before the add, so it equals the new entry's
                 // position, which is returned next.
-                this.Collection.Add(Item.Create(this.Collection.Count, type, creator.CreateName(obj, this.GetTypeCount(type)), obj));
+                this.Collection.Add(Item.Create(this.Collection.Count, type, creator.CreateName(relatedObject, this.GetTypeCount(type)), relatedObject));
                 return this.Collection.Count - 1;
             }
 
@@ -76,9 +76,9 @@ namespace Talretec.Filter.Drawing
             return count;
         }
 
-        private int Find(object obj)
+        private int Find(object relatedObject)
         {
-            if (obj == null)
+            if (relatedObject == null)
                 return -1;
 
             int index = 0;
@@ -86,7 +86,7 @@ namespace Talretec.Filter.Drawing
             foreach (Item item in this.Collection)
             {
                 // Compares by reference, matching the image manager's lookup.
-                if (item.Object == obj)
+                if (item.Object == relatedObject)
                     return index;
                 index++;
             }
@@ -105,7 +105,7 @@ namespace Talretec.Filter.Drawing
             /// Returns the target path for an object; typeCount is the number of entries of the
             /// same type already in the list.
             /// </summary>
-            string CreateName(object obj, int typeCount);
+            string CreateName(object relatedObject, int typeCount);
         }
 
         public sealed class Item
@@ -118,18 +118,18 @@ namespace Talretec.Filter.Drawing
             private readonly int index;
             private readonly string type;
             private readonly string target;
-            private readonly object obj;
+            private readonly object relatedObject;
             #endregion
             // ------------------------------------------------------------------
             #region 프로퍼티.
             public int Index { get { return this.index; } }
             public string Type { get { return this.type; } }
             public string Target { get { return this.target; } }
-            public object Object { get { return this.obj; } }
+            public object Object { get { return this.relatedObject; } }
             #endregion
             // ------------------------------------------------------------------
             #region 생성자 & 삭제자.
-            private Item(int index, string type, string target, object obj)
+            private Item(int index, string type, string target, object relatedObject)
             {
                 // Type and target must be non-null; the object may be null for entries added with
                 // a direct target.
@@ -139,14 +139,14 @@ namespace Talretec.Filter.Drawing
                 this.index = index;
                 this.type = type;
                 this.target = target;
-                this.obj = obj;
+                this.relatedObject = relatedObject;
             }
             #endregion
             // ------------------------------------------------------------------
             #region static 메서드.
-            public static Item Create(int index, string type, string target, object obj)
+            public static Item Create(int index, string type, string target, object relatedObject)
             {
-                return new Item(index, type, target, obj);
+                return new Item(index, type, target, relatedObject);
             }
             #endregion
             // ------------------------------------------------------------------

@@ -34,7 +34,7 @@ namespace Talretec.Filter.Presentation
 
 		public static FixedTargetCreator Create(string target) { return new FixedTargetCreator(target); }
 
-		public string CreateName(object obj, int typeCount) { return target; }
+		public string CreateName(object relatedObject, int typeCount) { return target; }
 	}
 
 	internal static class PresPropsTargetCreator
@@ -75,11 +75,11 @@ namespace Talretec.Filter.Presentation
 			return new SavedTargetCreator<TObject>(manager, prefix);
 		}
 
-		public string CreateName(object obj, int typeCount)
+		public string CreateName(object relatedObject, int typeCount)
 		{
-			Debug.AssertThrow(obj is TObject, ErrorCode.InvalidArgument);
+			Debug.AssertThrow(relatedObject is TObject, ErrorCode.InvalidArgument);
 
-			return prefix + manager.GetName(obj as TObject);
+			return prefix + manager.GetName(relatedObject as TObject);
 		}
 	}
 
@@ -128,7 +128,7 @@ namespace Talretec.Filter.Presentation
 
 		public static SlideTargetCreator Create() { return new SlideTargetCreator(); }
 
-		public string CreateName(object obj, int typeCount)
+		public string CreateName(object relatedObject, int typeCount)
 		{
 			return "slides/slide" + (typeCount + 1).ToString() + ".xml";
 		}
