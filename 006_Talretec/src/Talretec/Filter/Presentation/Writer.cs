@@ -143,9 +143,9 @@ namespace Talretec.Filter.Presentation
 			rootRels.Add(RelationshipType.OfficeDocument, "ppt/presentation.xml");
 			contentTypes.Add("/ppt/", "presentation.xml", ContentType.OfficeDocument);
 
-			pptRels.Add(RelationshipType.PresProps, (object)null, PresPropsTargetCreator.Create());
-			pptRels.Add(RelationshipType.ViewProps, (object)null, ViewPropsTargetCreator.Create());
-			pptRels.Add(RelationshipType.TableStyles, (object)null, TableStylesTargetCreator.Create());
+			pptRels.Add(RelationshipType.PresProps, null, PresPropsTargetCreator.Create());
+			pptRels.Add(RelationshipType.ViewProps, null, ViewPropsTargetCreator.Create());
+			pptRels.Add(RelationshipType.TableStyles, null, TableStylesTargetCreator.Create());
 			// The presentation part points at the first master's theme. The same Theme object is
 			// registered again by each master, so the save manager keeps the name given here and
 			// the theme is written once.
