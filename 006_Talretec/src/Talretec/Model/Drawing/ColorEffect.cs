@@ -101,16 +101,16 @@ namespace Talretec.Model.Drawing
 			if (this.GetType() != obj.GetType())
 				return false;
 
-			ColorEffect temp = obj as ColorEffect;
+			ColorEffect other = obj as ColorEffect;
 			// Equal counts plus every key matching means the two key sets are the same. A key
 			// missing from the other map reads as null and fails the comparison.
-			if (this.Collection.Count != temp.Collection.Count)
+			if (this.Collection.Count != other.Collection.Count)
 				return false;
 
 			int i = 0;
 			foreach (MapPair<eColorEffectType, float> item in this.Collection)
 			{
-				if (item.Value != temp[item.Key])
+				if (item.Value != other[item.Key])
 					return false;
 
 				++i;
