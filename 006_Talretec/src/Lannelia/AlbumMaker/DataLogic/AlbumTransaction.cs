@@ -573,7 +573,7 @@ namespace Lannelia.AlbumMaker.DataLogic
             Debug.AssertThrow(!StringUtil.IsNullOrEmpty(id), ErrorCode.INVALID_ARGUMENT);
             Debug.AssertThrow(!StringUtil.IsNullOrEmpty(albumLayoutId), ErrorCode.INVALID_ARGUMENT);
 
-            var temp = GetAlbum(id);
+            var oldAlbum = GetAlbum(id);
 
             // Pages are rebuilt from scratch by CreateAlbum on the new theme, using the album's
             // catalog images in catalog order.
@@ -584,7 +584,7 @@ namespace Lannelia.AlbumMaker.DataLogic
             }
 
             //앨범 페이지 재생성.
-            var album = CreateAlbum(temp.Id, temp.Name, temp.Description, albumLayoutId, imageIds);
+            var album = CreateAlbum(oldAlbum.Id, oldAlbum.Name, oldAlbum.Description, albumLayoutId, imageIds);
             album.LastWriteTime = DateTime.Now;
 
             data_handler_album.UpdateAlbum(id, AlbumUpdateType.ThemeChanged, album);
@@ -889,7 +889,7 @@ namespace Lannelia.AlbumMaker.DataLogic
 
             int index = 0;
 
-            List<Int32> ret = new List<Int32>();
+            List<Int32> pageIndexes = new List<Int32>();
 
             foreach (Page page in album.Pages)
             {
@@ -900,13 +900,13 @@ namespace Lannelia.AlbumMaker.DataLogic
                     // empty list if the image is absent.
                     if (imageId.Equals(info.ImageId))
                     {
-                        ret.Add(index);
+                        pageIndexes.Add(index);
                     }
                 }
                 index++;
             }
 
-            return ret;
+            return pageIndexes;
         }
 
         /// <summary>

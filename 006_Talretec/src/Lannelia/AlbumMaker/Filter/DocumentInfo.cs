@@ -164,13 +164,13 @@ namespace Lannelia.AlbumMaker.Filter
             // Overwrites any existing file of that name; lines follow the order of ids.
             using (StreamWriter writer = new StreamWriter(LinkFileDir + linkFileName, false, System.Text.Encoding.UTF8))
             {
-                string tmp = string.Empty;
+                string imagePath = string.Empty;
                 foreach (String id in ids)
                 {
-                    tmp = CatalogTransaction.Instance.GetImagePath(id);
+                    imagePath = CatalogTransaction.Instance.GetImagePath(id);
                     // Always writes flag 0, so GetLinkData would skip these lines until the other
                     // program sets the flag to 1.
-                    writer.WriteLine(id + @"|0|" + tmp);     ///삽입 여부를 판단하기 위해서 1이면 특성 선택인것으로 판단.
+                    writer.WriteLine(id + @"|0|" + imagePath);     ///삽입 여부를 판단하기 위해서 1이면 특성 선택인것으로 판단.
                 }
             }
         }

@@ -13,23 +13,23 @@ namespace Lannelia.AlbumMaker.Manager
         /// </summary>
         public static string GetString(string resourceId)
         {
-            string str = Application.Current.Resources[resourceId] as string;
+            string resource = Application.Current.Resources[resourceId] as string;
 
-            if (StringUtil.IsNullOrEmpty(str))
+            if (StringUtil.IsNullOrEmpty(resource))
             {
                 return string.Empty;
             }
 
-            return str.Replace("\\n", Environment.NewLine);
+            return resource.Replace("\\n", Environment.NewLine);
         }
 
         /// <summary>
         /// Throws on null input.
         /// </summary>
-        public static string TrimResourceString(string str)
+        public static string TrimResourceString(string text)
         {
-            str = str.Replace("\\n", Environment.NewLine);
-            return str;
+            text = text.Replace("\\n", Environment.NewLine);
+            return text;
         }
     }
 }
