@@ -130,20 +130,20 @@ namespace HwordAppModule
         {
             found.Clear();
             HwordDocProxy document = frame.GetDocument();
-            string text = search == null ? null : search.GetString(512);
-            if (document != null && !string.IsNullOrEmpty(text))
+            string searchText = search == null ? null : search.GetString(512);
+            if (document != null && !string.IsNullOrEmpty(searchText))
             {
-                found.AddRange(Matches(document, Matcher(text, (uint)search.GetUInt(513))));
+                found.AddRange(Matches(document, Matcher(searchText, (uint)search.GetUInt(513))));
             }
         }
 
         /// <summary>
         /// Each match in the document's paragraphs, in order, with the place of its paragraph.
         /// </summary>
-        private static List<KeyValuePair<int, Match>> Matches(HwordDocProxy document, Regex match)
+        private static List<KeyValuePair<int, Match>> Matches(HwordDocProxy document, Regex regex)
         {
             IList<string> paragraphs = document.GetParagraphs();
-            return Enumerable.Range(0, paragraphs.Count).SelectMany(i => match.Matches(paragraphs[i]).Cast<Match>().Select(m => new KeyValuePair<int, Match>(i, m))).ToList();
+            return Enumerable.Range(0, paragraphs.Count).SelectMany(i => regex.Matches(paragraphs[i]).Cast<Match>().Select(m => new KeyValuePair<int, Match>(i, m))).ToList();
         }
 
         /// <summary>
@@ -158,9 +158,9 @@ namespace HwordAppModule
         /// <summary>
         /// What matches the text with the options' bits.
         /// </summary>
-        private static Regex Matcher(string text, uint options)
+        private static Regex Matcher(string searchText, uint options)
         {
-            string pattern = Regex.Escape(text);
+            string pattern = Regex.Escape(searchText);
             if ((options & Wildcards) != 0)
             {
                 pattern = pattern.Replace(@"\?", ".").Replace(@"\*", ".*?");
@@ -239,21 +239,21 @@ namespace HwordAppModule
         private bool Replace(TalretecParameterSet set, bool all)
         {
             HwordDocProxy document = frame.GetDocument();
-            string text = set == null ? null : set.GetString(512);
-            if (document == null || string.IsNullOrEmpty(text))
+            string searchText = set == null ? null : set.GetString(512);
+            if (document == null || string.IsNullOrEmpty(searchText))
             {
                 return false;
             }
-            Regex match = Matcher(text, (uint)set.GetUInt(513));
+            Regex regex = Matcher(searchText, (uint)set.GetUInt(513));
             IList<string> paragraphs = document.GetParagraphs();
             // The current match, else the first after it; past the last (it was replaced), Replace
             // goes on from the document's start.
-            int current = Math.Max(0, Matches(document, match).FindIndex(range => After(range, true)));
+            int current = Math.Max(0, Matches(document, regex).FindIndex(range => After(range, true)));
             int index = 0;
             int replaced = 0;
             for (int i = 0; i < paragraphs.Count; i++)
             {
-                paragraphs[i] = match.Replace(paragraphs[i], m =>
+                paragraphs[i] = regex.Replace(paragraphs[i], m =>
                 {
                     if (!all && index++ != current)
                     {
