@@ -68,7 +68,7 @@ namespace Talretec.Controls
         /// </summary>
         public static double ToLogical(double value, UnitType unit, double baseUnit, int ratio)
         {
-            double num = value;
+            double logical = value;
             switch (unit)
             {
             case UnitType.Milimeter:
@@ -76,70 +76,70 @@ namespace Talretec.Controls
                 // formula, so results differ slightly from that formula.
                 if (baseUnit == 914400.0)
                 {
-                    num = num * baseUnit / 25.396825;
+                    logical = logical * baseUnit / 25.396825;
                 }
                 else if (baseUnit == 7200.0)
                 {
-                    num *= 283.465;
+                    logical *= 283.465;
                 }
                 else if (baseUnit == 1440.0)
                 {
-                    num *= 56.7;
+                    logical *= 56.7;
                 }
                 else
                 {
-                    num = num * baseUnit / 25.4;
+                    logical = logical * baseUnit / 25.4;
                 }
 
                 break;
             case UnitType.Centimeter:
                 if (baseUnit == 914400.0)
                 {
-                    num = num * baseUnit / 2.5396825;
+                    logical = logical * baseUnit / 2.5396825;
                 }
                 else if (baseUnit == 7200.0)
                 {
-                    num *= 2834.65;
+                    logical *= 2834.65;
                 }
                 else if (baseUnit == 1440.0)
                 {
-                    num *= 567.0;
+                    logical *= 567.0;
                 }
                 else
                 {
-                    num = num * baseUnit / 2.54;
+                    logical = logical * baseUnit / 2.54;
                 }
 
                 break;
             case UnitType.Inch:
-                num *= baseUnit;
+                logical *= baseUnit;
                 break;
             case UnitType.Pica:
-                num = num * baseUnit / 6.0;
+                logical = logical * baseUnit / 6.0;
                 break;
             case UnitType.Pixel:
-                num = num * baseUnit / 96.0;
+                logical = logical * baseUnit / 96.0;
                 break;
             case UnitType.Point:
-                num = num * baseUnit / 72.0;
+                logical = logical * baseUnit / 72.0;
                 break;
             case UnitType.Geup:
-                num = num * baseUnit / 102.0;
+                logical = logical * baseUnit / 102.0;
                 break;
             case UnitType.Character:
                 // Character values scale by ratio over a 7200 reference; ratio 0 yields 0 here and
                 // a division by zero when converting back.
-                num = (num * (double)ratio * baseUnit) / 7200.0;
+                logical = (logical * (double)ratio * baseUnit) / 7200.0;
                 break;
             case UnitType.Twip:
-                num = num * baseUnit / 1440.0;
+                logical = logical * baseUnit / 1440.0;
                 break;
             case UnitType.Line:
-                num = num * baseUnit / 6.0;
+                logical = logical * baseUnit / 6.0;
                 break;
             }
 
-            return num;
+            return logical;
         }
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace Talretec.Controls
         /// </summary>
         public static string ValueToString(double value, UnitType unit, double baseUnit, int precision, int ratio, bool? isRoundOff = null)
         {
-            double num = 0.0;
+            double unitValue = 0.0;
             if (double.IsNaN(value))
             {
                 return "";
@@ -156,78 +156,78 @@ namespace Talretec.Controls
             switch (unit)
             {
             case UnitType.None:
-                num = value;
+                unitValue = value;
                 break;
             case UnitType.Milimeter:
                 if (baseUnit == 914400.0)
                 {
-                    num = value * 25.396825 / baseUnit;
+                    unitValue = value * 25.396825 / baseUnit;
                 }
                 else if (baseUnit == 7200.0)
                 {
-                    num = value / 283.465;
+                    unitValue = value / 283.465;
                 }
                 else if (baseUnit == 1440.0)
                 {
-                    num = value / 56.7;
+                    unitValue = value / 56.7;
                 }
                 else
                 {
-                    num = value * 25.4 / baseUnit;
+                    unitValue = value * 25.4 / baseUnit;
                 }
 
                 break;
             case UnitType.Centimeter:
                 if (baseUnit == 914400.0)
                 {
-                    num = value * 2.5396825 / baseUnit;
+                    unitValue = value * 2.5396825 / baseUnit;
                 }
                 else if (baseUnit == 7200.0)
                 {
-                    num = value / 2834.65;
+                    unitValue = value / 2834.65;
                 }
                 else if (baseUnit == 1440.0)
                 {
-                    num = value / 567.0;
+                    unitValue = value / 567.0;
                 }
                 else
                 {
-                    num = value * 2.54 / baseUnit;
+                    unitValue = value * 2.54 / baseUnit;
                 }
 
                 break;
             case UnitType.Inch:
-                num = value / baseUnit;
+                unitValue = value / baseUnit;
                 break;
             case UnitType.Pica:
-                num = value * 6.0 / baseUnit;
+                unitValue = value * 6.0 / baseUnit;
                 break;
             case UnitType.Pixel:
-                num = value * 96.0 / baseUnit;
+                unitValue = value * 96.0 / baseUnit;
                 break;
             case UnitType.Point:
-                num = value * 72.0 / baseUnit;
+                unitValue = value * 72.0 / baseUnit;
                 break;
             case UnitType.Geup:
-                num = value * 102.0 / baseUnit;
+                unitValue = value * 102.0 / baseUnit;
                 break;
             case UnitType.Character:
-                num = value / (double)ratio * 7200.0 / baseUnit;
+                unitValue = value / (double)ratio * 7200.0 / baseUnit;
                 break;
             case UnitType.Angle:
-                num = value;
+                unitValue = value;
                 break;
             case UnitType.Percentage:
-                num = value;
+                unitValue = value;
                 break;
             case UnitType.Second:
-                num = value;
+                unitValue = value;
                 break;
             case UnitType.Twip:
-                num = value * 1440.0 / baseUnit;
+                unitValue = value * 1440.0 / baseUnit;
                 break;
             case UnitType.Line:
-                num = value * 6.0 / baseUnit;
+                unitValue = value * 6.0 / baseUnit;
                 break;
             case UnitType.Time:
                 return ValueToStringTime(value, precision);
@@ -242,14 +242,14 @@ namespace Talretec.Controls
                 {
                     if (precision > 0)
                     {
-                        num *= Math.Pow(10.0, precision);
-                        double num2 = Math.Truncate(num);
-                        num = ((num2 < num) ? (num2 + 1.0) : num2);
-                        num /= Math.Pow(10.0, precision);
+                        unitValue *= Math.Pow(10.0, precision);
+                        double truncated = Math.Truncate(unitValue);
+                        unitValue = ((truncated < unitValue) ? (truncated + 1.0) : truncated);
+                        unitValue /= Math.Pow(10.0, precision);
                     }
                     else if (precision == 0)
                     {
-                        num = Math.Ceiling(num);
+                        unitValue = Math.Ceiling(unitValue);
                     }
                 }
 
@@ -257,18 +257,18 @@ namespace Talretec.Controls
                 {
                     if (precision > 0)
                     {
-                        num *= Math.Pow(10.0, precision);
-                        num = Math.Truncate(num);
-                        num /= Math.Pow(10.0, precision);
+                        unitValue *= Math.Pow(10.0, precision);
+                        unitValue = Math.Truncate(unitValue);
+                        unitValue /= Math.Pow(10.0, precision);
                     }
                     else if (precision == 0)
                     {
-                        num = Math.Truncate(num);
+                        unitValue = Math.Truncate(unitValue);
                     }
                 }
             }
 
-            return num.ToString(string.Format("F{0}", precision));
+            return unitValue.ToString(string.Format("F{0}", precision));
         }
 
         /// <summary>
@@ -277,17 +277,17 @@ namespace Talretec.Controls
         /// </summary>
         public static double StringToValueTime(string value, int precision)
         {
-            double num = 0.0;
-            string[] array = value.Split(new char[1] { ':' }, 3);
+            double totalSeconds = 0.0;
+            string[] segments = value.Split(new char[1] { ':' }, 3);
             List<int> parts = new List<int>();
             double fraction = 0.0;
             bool isFirst = true;
-            foreach (string text in array.Reverse())
+            foreach (string segment in segments.Reverse())
             {
                 if (isFirst)
                 {
                     isFirst = false;
-                    foreach (string piece in text.Split(new char[1] { '.' }, 2))
+                    foreach (string piece in segment.Split(new char[1] { '.' }, 2))
                     {
                         if (parts.Count == 0)
                         {
@@ -326,13 +326,13 @@ namespace Talretec.Controls
                 }
                 else
                 {
-                    int num2 = 0;
-                    if (!int.TryParse(text, out num2))
+                    int segmentValue = 0;
+                    if (!int.TryParse(segment, out segmentValue))
                     {
-                        num2 = 0;
+                        segmentValue = 0;
                     }
 
-                    parts.Add(num2);
+                    parts.Add(segmentValue);
                 }
             }
 
@@ -358,14 +358,14 @@ namespace Talretec.Controls
             // Precision zero or below drops any fractional part.
             if (precision > 0)
             {
-                num = (double)hours * 3600.0 + (double)minutes * 60.0 + (double)seconds + fraction / Math.Pow(10.0, precision);
+                totalSeconds = (double)hours * 3600.0 + (double)minutes * 60.0 + (double)seconds + fraction / Math.Pow(10.0, precision);
             }
             else
             {
-                num = (double)hours * 3600.0 + (double)minutes * 60.0 + (double)seconds;
+                totalSeconds = (double)hours * 3600.0 + (double)minutes * 60.0 + (double)seconds;
             }
 
-            return num;
+            return totalSeconds;
         }
 
         /// <summary>
@@ -380,44 +380,44 @@ namespace Talretec.Controls
                 value = Math.Round(value * Math.Pow(10.0, precision)) / Math.Pow(10.0, precision);
             }
 
-            uint num = (uint)(value / 60.0);
-            uint num2 = (uint)((double)num / 60.0);
-            uint num3 = num % 60u;
-            uint num4 = (uint)value % 60u;
-            string text = "";
-            string text2 = num2.ToString("D2");
-            string text3 = num3.ToString("D2");
-            string text4 = num4.ToString("D2");
+            uint totalMinutes = (uint)(value / 60.0);
+            uint hours = (uint)((double)totalMinutes / 60.0);
+            uint minutes = totalMinutes % 60u;
+            uint seconds = (uint)value % 60u;
+            string fractionText = "";
+            string hoursText = hours.ToString("D2");
+            string minutesText = minutes.ToString("D2");
+            string secondsText = seconds.ToString("D2");
             if (precision > 0)
             {
-                double num5 = value - (double)(int)value;
-                if (num5 > 0.0)
+                double fraction = value - (double)(int)value;
+                if (fraction > 0.0)
                 {
-                    num5 = Math.Round(num5 * Math.Pow(10.0, precision));
+                    fraction = Math.Round(fraction * Math.Pow(10.0, precision));
                     string format = string.Format("D{0}", precision);
-                    text = ((int)num5).ToString(format);
+                    fractionText = ((int)fraction).ToString(format);
                 }
             }
 
             string result = "";
-            if (num2 > 0)
+            if (hours > 0)
             {
-                if (string.IsNullOrEmpty(text))
+                if (string.IsNullOrEmpty(fractionText))
                 {
-                    result = $"{text2}:{text3}:{text4}";
+                    result = $"{hoursText}:{minutesText}:{secondsText}";
                 }
                 else
                 {
-                    result = $"{text2}:{text3}:{text4}.{text}";
+                    result = $"{hoursText}:{minutesText}:{secondsText}.{fractionText}";
                 }
             }
-            else if (string.IsNullOrEmpty(text))
+            else if (string.IsNullOrEmpty(fractionText))
             {
-                result = $"{text3}:{text4}";
+                result = $"{minutesText}:{secondsText}";
             }
             else
             {
-                result = $"{text3}:{text4}.{text}";
+                result = $"{minutesText}:{secondsText}.{fractionText}";
             }
 
             return result;
@@ -451,8 +451,8 @@ namespace Talretec.Controls
                 // will be shown.
                 if (0 < precision)
                 {
-                    double result2 = System.Convert.ToDouble(value);
-                    value = result2.ToString(string.Format("F{0}", precision));
+                    double parsed = System.Convert.ToDouble(value);
+                    value = parsed.ToString(string.Format("F{0}", precision));
                 }
 
                 result = System.Convert.ToDouble(value);
