@@ -26,10 +26,10 @@ namespace Talretec.Controls
                 return "";
             }
 
-            double num = (double)values[0];
-            double num2 = (double)values[1];
+            double currentValue = (double)values[0];
+            double baseUnit = (double)values[1];
             UnitType unit = (UnitType)values[2];
-            bool flag = (bool)values[4];
+            bool isDontCare = (bool)values[4];
             if (values[3] == null)
             {
                 return "";
@@ -38,50 +38,50 @@ namespace Talretec.Controls
             if ((string)parameter == "SpinCombo")
             {
                 spinComboOwner = (SpinComboImpl)values[3];
-                if (spinComboOwner == null || flag)
+                if (spinComboOwner == null || isDontCare)
                 {
                     return "";
                 }
 
                 // A dirty, emptied box with a zero value stays blank instead of showing "0".
-                if (string.IsNullOrEmpty(spinComboOwner.Text) && num == 0.0 && spinComboOwner.IsDirty)
+                if (string.IsNullOrEmpty(spinComboOwner.Text) && currentValue == 0.0 && spinComboOwner.IsDirty)
                 {
                     return "";
                 }
 
-                return UnitTypeConverter.ValueToString(spinComboOwner.Value, unit, num2, spinComboOwner.Precision, spinComboOwner.Ratio);
+                return UnitTypeConverter.ValueToString(spinComboOwner.Value, unit, baseUnit, spinComboOwner.Precision, spinComboOwner.Ratio);
             }
             spinOwner = (SpinImpl)values[3];
-            if (spinOwner == null || flag)
+            if (spinOwner == null || isDontCare)
             {
                 return "";
             }
 
-            if (string.IsNullOrEmpty(spinOwner.Text) && num == 0.0 && spinOwner.IsDirty)
+            if (string.IsNullOrEmpty(spinOwner.Text) && currentValue == 0.0 && spinOwner.IsDirty)
             {
                 return "";
             }
 
-            string text2 = UnitTypeConverter.ValueToString(spinOwner.Value, unit, num2, spinOwner.Precision, spinOwner.Ratio, spinOwner.IsRoundOff);
+            string formatted = UnitTypeConverter.ValueToString(spinOwner.Value, unit, baseUnit, spinOwner.Precision, spinOwner.Ratio, spinOwner.IsRoundOff);
 
-            return spinOwner.CoerseText(text2);
+            return spinOwner.CoerseText(formatted);
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
         {
-            object[] array = new object[1];
+            object[] result = new object[1];
             if ((string)parameter == "SpinCombo")
             {
                 // Precision is not passed, so Time values parse with -1 and lose any fractional
                 // part.
-                array[0] = UnitTypeConverter.StringToValue((string)value, spinComboOwner.Unit, spinComboOwner.BaseUnit, spinComboOwner.Ratio);
+                result[0] = UnitTypeConverter.StringToValue((string)value, spinComboOwner.Unit, spinComboOwner.BaseUnit, spinComboOwner.Ratio);
             }
             else
             {
-                array[0] = UnitTypeConverter.StringToValue((string)value, spinOwner.Unit, spinOwner.BaseUnit, spinOwner.Ratio);
+                result[0] = UnitTypeConverter.StringToValue((string)value, spinOwner.Unit, spinOwner.BaseUnit, spinOwner.Ratio);
             }
 
-            return array;
+            return result;
         }
     }
 }
