@@ -477,27 +477,27 @@ namespace Talretec.Controls.Manager
         {
             if (string.IsNullOrEmpty(appName) || allFileList == null || allFileList.Count == 0)
                 return;
-            int num1 = 0;
+            int appFileCount = 0;
             foreach (RecentFileData allFile in allFileList)
             {
                 if (appName == allFile.AppName)
-                    ++num1;
+                    ++appFileCount;
             }
             // At most 50 entries are kept per application. Only unpinned entries are dropped,
             // starting from the end (the oldest). Example: 53 entries for an app means the last 3
             // unpinned ones go. If fewer unpinned entries exist than the excess, the list stays
             // over the cap.
-            if (50 >= num1)
+            if (50 >= appFileCount)
                 return;
-            int num2 = num1 - 50;
+            int excessCount = appFileCount - 50;
             for (int index = allFileList.Count - 1; 0 <= index; --index)
             {
                 if (allFileList[index].AppName == appName && !allFileList[index].IsFixed)
                 {
                     allFileList.RemoveAt(index);
-                    --num2;
+                    --excessCount;
                 }
-                if (num2 == 0)
+                if (excessCount == 0)
                     break;
             }
         }
@@ -649,8 +649,8 @@ namespace Talretec.Controls.Manager
             // All workspace elements are replaced, so an entry whose Id was just updated is
             // written once, at the end of the list.
             this.IniManager.Clear(this.PathManager.AppName, "WorkspaceInfos", "WorkspaceInfo");
-            foreach (WorkspaceInfo info1 in workspacesInfos)
-                this.IniManager.AddData(this.PathManager.AppName, "WorkspaceInfos", WorkspaceToXml(info1));
+            foreach (WorkspaceInfo workspaceInfo in workspacesInfos)
+                this.IniManager.AddData(this.PathManager.AppName, "WorkspaceInfos", WorkspaceToXml(workspaceInfo));
             if (isCachedCompleted)
                 return;
             this.IniManager.Unlock();
@@ -890,12 +890,12 @@ namespace Talretec.Controls.Manager
           string appName,
           string id = null)
         {
-            string str = "UserColors";
+            string elementName = "UserColors";
             List<ColorInfo> colorInfoList = new List<ColorInfo>();
-            int num = id != null ? this.IniManager.GetElementCount(appName, str, id) : this.IniManager.GetElementCount(appName, str, "Color");
-            for (int index = 0; index < num; ++index)
+            int colorCount = id != null ? this.IniManager.GetElementCount(appName, elementName, id) : this.IniManager.GetElementCount(appName, elementName, "Color");
+            for (int index = 0; index < colorCount; ++index)
             {
-                ColorInfo info = id != null ? XmlToColor(this.IniManager.GetElement(appName, str, id, index)) : XmlToColor(this.IniManager.GetElement(appName, str, "Color", index));
+                ColorInfo info = id != null ? XmlToColor(this.IniManager.GetElement(appName, elementName, id, index)) : XmlToColor(this.IniManager.GetElement(appName, elementName, "Color", index));
                 if (info != null)
                     colorInfoList.Add(info);
             }
@@ -976,34 +976,34 @@ namespace Talretec.Controls.Manager
             XmlNode documentElement = xmlDocument.DocumentElement;
             if (documentElement == null)
                 return (ColorInfo)null;
-            string[] names1 = Enum.GetNames(typeof(ColorEffectType));
-            string[] names2 = Enum.GetNames(typeof(ColorSchemeStyle));
-            ColorEffect ColorEffect = (ColorEffect)null;
-            for (int index = 0; index < names1.Length; ++index)
+            string[] effectNames = Enum.GetNames(typeof(ColorEffectType));
+            string[] styleNames = Enum.GetNames(typeof(ColorSchemeStyle));
+            ColorEffect colorEffect = (ColorEffect)null;
+            for (int index = 0; index < effectNames.Length; ++index)
             {
-                if (documentElement.Attributes[names1[index]] != null)
+                if (documentElement.Attributes[effectNames[index]] != null)
                 {
-                    if (ColorEffect == null)
-                        ColorEffect = new ColorEffect();
+                    if (colorEffect == null)
+                        colorEffect = new ColorEffect();
                     // The enum is rebuilt from the name's position in GetNames. This assumes
                     // ColorEffectType values run 0, 1, 2... in declaration order.
-                    ColorEffect.Add((ColorEffectType)index, float.Parse(documentElement.Attributes[names1[index]].Value));
+                    colorEffect.Add((ColorEffectType)index, float.Parse(documentElement.Attributes[effectNames[index]].Value));
                 }
             }
-            string Desc = null;
+            string desc = null;
             if (documentElement.Attributes["Desc"] != null)
-                Desc = documentElement.Attributes["Desc"].Value;
+                desc = documentElement.Attributes["Desc"].Value;
             // A missing "Type" attribute throws. An unrecognised type yields null, and
             // GetUserColors skips it.
-            string str = documentElement.Attributes["Type"].Value;
-            if (str == ColorInfoType.ArgbValue.ToString())
-                return new ColorInfo(Color.FromArgb(byte.Parse(documentElement.Attributes["A"].Value), byte.Parse(documentElement.Attributes["R"].Value), byte.Parse(documentElement.Attributes["G"].Value), byte.Parse(documentElement.Attributes["B"].Value)), (ColorScheme)null, ColorEffect, Desc);
-            if (str == ColorInfoType.ColorScheme.ToString())
+            string typeName = documentElement.Attributes["Type"].Value;
+            if (typeName == ColorInfoType.ArgbValue.ToString())
+                return new ColorInfo(Color.FromArgb(byte.Parse(documentElement.Attributes["A"].Value), byte.Parse(documentElement.Attributes["R"].Value), byte.Parse(documentElement.Attributes["G"].Value), byte.Parse(documentElement.Attributes["B"].Value)), (ColorScheme)null, colorEffect, desc);
+            if (typeName == ColorInfoType.ColorScheme.ToString())
             {
                 string schemeStyle = documentElement.Attributes["ColorSchemeStyle"].Value;
                 // The scheme style is resolved by name position in the same way, so an unknown
                 // name becomes -1.
-                return new ColorInfo((ColorSchemeStyle)Array.IndexOf<string>(names2, schemeStyle), (ColorScheme)null, ColorEffect, Desc);
+                return new ColorInfo((ColorSchemeStyle)Array.IndexOf<string>(styleNames, schemeStyle), (ColorScheme)null, colorEffect, desc);
             }
             return (ColorInfo)null;
         }
@@ -1159,11 +1159,11 @@ namespace Talretec.Controls.Manager
             {
                 for (int index = 0; index < elementCount; ++index)
                 {
-                    string xmlRootName = RecentManager.XmlToData(this.IniManager.GetElement(strFileName, elementName1, name, index), attributeName);
+                    string symbol = RecentManager.XmlToData(this.IniManager.GetElement(strFileName, elementName1, name, index), attributeName);
                     // Empty symbols are skipped, so the returned list can be shorter than the
                     // element count.
-                    if (!string.IsNullOrEmpty(xmlRootName))
-                        recentSymbolList.Add(xmlRootName);
+                    if (!string.IsNullOrEmpty(symbol))
+                        recentSymbolList.Add(symbol);
                 }
             }
             if (!isCachedCompleted)
@@ -1205,9 +1205,9 @@ namespace Talretec.Controls.Manager
             if (0 < elementCount)
             {
                 // The last element is read, so the most recent write wins if several exist.
-                string xmlRootName = RecentManager.XmlToData(this.IniManager.GetElement(appName, elementName1, name, elementCount - 1), "DontShowAgain");
-                if (!string.IsNullOrEmpty(xmlRootName))
-                    result = bool.Parse(xmlRootName);
+                string dontShowAgainText = RecentManager.XmlToData(this.IniManager.GetElement(appName, elementName1, name, elementCount - 1), "DontShowAgain");
+                if (!string.IsNullOrEmpty(dontShowAgainText))
+                    result = bool.Parse(dontShowAgainText);
             }
             if (!isCachedCompleted)
                 this.IniManager.Unlock();
@@ -1311,25 +1311,25 @@ namespace Talretec.Controls.Manager
                 string element = this.IniManager.GetElement(strFileName, elementName1, elementName2, index, true);
                 if (!string.IsNullOrEmpty(element))
                 {
-                    string xmlRootName1 = RecentManager.XmlToData(element, "name");
-                    string xmlRootName2 = RecentManager.XmlToData(element, "virtualLink");
-                    string xmlRootName3 = RecentManager.XmlToData(element, "defaultSourceVirtual");
+                    string printerName = RecentManager.XmlToData(element, "name");
+                    string virtualLink = RecentManager.XmlToData(element, "virtualLink");
+                    string defaultSourceVirtual = RecentManager.XmlToData(element, "defaultSourceVirtual");
                     // A pending virtual printer is promoted only when its link names a stored real
                     // printer. It is then added with original source 0 and removed from the
                     // pending list.
-                    int linkIndex = this.FindVirtualPrinterLinkAtInstall(xmlRootName2);
+                    int linkIndex = this.FindVirtualPrinterLinkAtInstall(virtualLink);
                     if (0 <= linkIndex)
                     {
                         string[] attributeValues = new string[4]
                         {
-              xmlRootName1,
+              printerName,
               linkIndex.ToString(),
-              xmlRootName3,
+              defaultSourceVirtual,
               "0"
                         };
                         this.IniManager.AddData(strFileName, elementName1, elementName3, attributeNames, attributeValues, true);
                         // After a removal the index steps back and the count is read again.
-                        this.IniManager.RemoveElement(strFileName, elementName1, elementName2, "name", xmlRootName1, true);
+                        this.IniManager.RemoveElement(strFileName, elementName1, elementName2, "name", printerName, true);
                         --index;
                         elementCount = this.IniManager.GetElementCount(strFileName, elementName1, elementName2, true);
                     }
@@ -1908,13 +1908,13 @@ namespace Talretec.Controls.Manager
             // reads. A null attrName is not accepted here.
             if (attrName.Length == 0)
                 attrName = "Value";
-            List<string> list1 = new List<string>();
-            list1.Add(attrName);
-            List<string> list2 = new List<string>();
-            list2.Add(value);
+            List<string> attrNames = new List<string>();
+            attrNames.Add(attrName);
+            List<string> attrValues = new List<string>();
+            attrValues.Add(value);
             // Each call appends a new element, so repeated values are stored again and nothing
             // caps the count.
-            this.IniManager.AddData(strFileName, groupName, elementName, list1.ToArray(), list2.ToArray());
+            this.IniManager.AddData(strFileName, groupName, elementName, attrNames.ToArray(), attrValues.ToArray());
         }
 
         public void RemoveHistory(string groupName, string elementName)
