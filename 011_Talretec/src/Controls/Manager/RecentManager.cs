@@ -26,7 +26,7 @@ namespace Talretec.Controls.Manager
     {
         private string userGuid;
         /// <summary>
-        /// Matches the literal 50 used in TruncateRecentFileList, so change both together.
+        /// The most entries per application that TruncateRecentFileList keeps.
         /// </summary>
         public const int MaxRecentFileListSaveCountPerApp = 50;
         protected PathManager PathManager
@@ -487,9 +487,9 @@ namespace Talretec.Controls.Manager
             // starting from the end (the oldest). Example: 53 entries for an app means the last 3
             // unpinned ones go. If fewer unpinned entries exist than the excess, the list stays
             // over the cap.
-            if (50 >= appFileCount)
+            if (MaxRecentFileListSaveCountPerApp >= appFileCount)
                 return;
-            int excessCount = appFileCount - 50;
+            int excessCount = appFileCount - MaxRecentFileListSaveCountPerApp;
             for (int index = allFileList.Count - 1; 0 <= index; --index)
             {
                 if (allFileList[index].AppName == appName && !allFileList[index].IsFixed)
