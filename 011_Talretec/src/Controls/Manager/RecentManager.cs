@@ -458,7 +458,7 @@ namespace Talretec.Controls.Manager
             List<RecentFileData> allRecentFileList = this.GetRecentFileListInfos();
             if (allRecentFileList != null && index < allRecentFileList.Count)
                 return allRecentFileList[index].PathName;
-            return (string)null;
+            return null;
         }
 
         public int GetRecentCount()
@@ -511,15 +511,15 @@ namespace Talretec.Controls.Manager
               NewLineChars = Environment.NewLine
             };
             StringBuilder stringBuilder = new StringBuilder();
-            using (XmlWriter output1 = XmlWriter.Create((StringBuilder)stringBuilder, settings))
+            using (XmlWriter output1 = XmlWriter.Create(stringBuilder, settings))
             {
-                ((XmlWriter)output1).WriteStartElement("RecentFileListInfo");
-                ((XmlWriter)output1).WriteAttributeString("IsFixed", info.IsFixed.ToString());
-                ((XmlWriter)output1).WriteAttributeString("PathName", info.PathName);
-                ((XmlWriter)output1).WriteAttributeString("AppName", info.AppName);
-                ((XmlWriter)output1).WriteAttributeString("UserName", info.UserName);
-                ((XmlWriter)output1).WriteEndElement();
-                ((XmlWriter)output1).Flush();
+                output1.WriteStartElement("RecentFileListInfo");
+                output1.WriteAttributeString("IsFixed", info.IsFixed.ToString());
+                output1.WriteAttributeString("PathName", info.PathName);
+                output1.WriteAttributeString("AppName", info.AppName);
+                output1.WriteAttributeString("UserName", info.UserName);
+                output1.WriteEndElement();
+                output1.Flush();
             }
             return stringBuilder.ToString();
         }
@@ -546,9 +546,9 @@ namespace Talretec.Controls.Manager
             }
             this.IniManager.Unlock();
             if (appName != null)
-                recentFileDataList.RemoveAll((Predicate<RecentFileData>)(x => !x.AppName.Equals(appName)));
+                recentFileDataList.RemoveAll(x => !x.AppName.Equals(appName));
             if (userName != null)
-                recentFileDataList.RemoveAll((Predicate<RecentFileData>)(x => { if (x.UserName != null && !x.UserName.Equals(userName)) return !x.UserName.Equals(""); return false; }));
+                recentFileDataList.RemoveAll(x => { if (x.UserName != null && !x.UserName.Equals(userName)) return !x.UserName.Equals(""); return false; });
             return recentFileDataList;
         }
 
@@ -561,12 +561,12 @@ namespace Talretec.Controls.Manager
               NewLineChars = Environment.NewLine
             };
             StringBuilder stringBuilder = new StringBuilder();
-            using (XmlWriter output1 = XmlWriter.Create((StringBuilder)stringBuilder, settings))
+            using (XmlWriter output1 = XmlWriter.Create(stringBuilder, settings))
             {
-                ((XmlWriter)output1).WriteStartElement(key);
-                ((XmlWriter)output1).WriteAttributeString("value", val);
-                ((XmlWriter)output1).WriteEndElement();
-                ((XmlWriter)output1).Flush();
+                output1.WriteStartElement(key);
+                output1.WriteAttributeString("value", val);
+                output1.WriteEndElement();
+                output1.Flush();
             }
             string xml = stringBuilder.ToString();
             this.IniManager.AddData(this.PathManager.AppName, group, xml);
@@ -590,7 +590,7 @@ namespace Talretec.Controls.Manager
             xmlDocument.LoadXml(xml);
             XmlNode documentElement = xmlDocument.DocumentElement;
             if (documentElement == null)
-                return (RecentFileData)null;
+                return null;
             RecentFileData recentFileData = new RecentFileData();
             if (documentElement.Attributes["AppName"] != null)
                 recentFileData.AppName = documentElement.Attributes["AppName"].Value;
@@ -617,7 +617,7 @@ namespace Talretec.Controls.Manager
             {
                 // Survivors are re-added one by one through AddRecentFileList, which reapplies the
                 // per-app cap.
-                fileListInfos.RemoveAll((Predicate<RecentFileData>)(x => x.AppName.Equals(appName)));
+                fileListInfos.RemoveAll(x => x.AppName.Equals(appName));
                 // Each add goes to the front, so the oldest is added first to keep the order.
                 fileListInfos.Reverse();
                 foreach (RecentFileData data in fileListInfos)
@@ -684,7 +684,7 @@ namespace Talretec.Controls.Manager
                 if (id == workspaceInfo.Id)
                     return workspaceInfo;
             }
-            return (WorkspaceInfo)null;
+            return null;
         }
 
         public List<WorkspaceInfo> GetSerializedWorkspaceInfos()
@@ -714,7 +714,7 @@ namespace Talretec.Controls.Manager
             xmlDocument.LoadXml(xml);
             XmlNode documentElement = xmlDocument.DocumentElement;
             if (documentElement == null)
-                return (WorkspaceInfo)null;
+                return null;
             if (documentElement.Attributes["id"] != null)
             {
                 WorkspaceInfo workspaceInfo = new WorkspaceInfo(documentElement.Attributes["id"].Value);
@@ -732,22 +732,22 @@ namespace Talretec.Controls.Manager
                 // Coordinates use the invariant culture, so a file written under a comma-decimal
                 // locale still parses elsewhere.
                 if (documentElement.Attributes["floatingX"] != null)
-                    workspaceInfo.FloatingX = double.Parse(documentElement.Attributes["floatingX"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                    workspaceInfo.FloatingX = double.Parse(documentElement.Attributes["floatingX"].Value, CultureInfo.InvariantCulture);
                 if (documentElement.Attributes["floatingY"] != null)
-                    workspaceInfo.FloatingY = double.Parse(documentElement.Attributes["floatingY"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                    workspaceInfo.FloatingY = double.Parse(documentElement.Attributes["floatingY"].Value, CultureInfo.InvariantCulture);
                 if (documentElement.Attributes["floatingWidth"] != null)
-                    workspaceInfo.FloatingWidth = double.Parse(documentElement.Attributes["floatingWidth"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                    workspaceInfo.FloatingWidth = double.Parse(documentElement.Attributes["floatingWidth"].Value, CultureInfo.InvariantCulture);
                 if (documentElement.Attributes["floatingHeight"] != null)
-                    workspaceInfo.FloatingHeight = double.Parse(documentElement.Attributes["floatingHeight"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                    workspaceInfo.FloatingHeight = double.Parse(documentElement.Attributes["floatingHeight"].Value, CultureInfo.InvariantCulture);
                 if (documentElement.Attributes["dockingWidth"] != null)
-                    workspaceInfo.DockingWidth = double.Parse(documentElement.Attributes["dockingWidth"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                    workspaceInfo.DockingWidth = double.Parse(documentElement.Attributes["dockingWidth"].Value, CultureInfo.InvariantCulture);
                 if (documentElement.Attributes["needToShowOnStart"] != null)
                     workspaceInfo.NeedToShowOnStart = bool.Parse(documentElement.Attributes["needToShowOnStart"].Value);
                 if (documentElement.Attributes["workspaceIndex"] != null)
                     workspaceInfo.WorkspaceIndex = int.Parse(documentElement.Attributes["workspaceIndex"].Value);
                 return workspaceInfo;
             }
-            return (WorkspaceInfo)null;
+            return null;
         }
 
         private static string WorkspaceToXml(WorkspaceInfo info)
@@ -765,7 +765,7 @@ namespace Talretec.Controls.Manager
                 output1.WriteAttributeString("id", info.Id);
                 // Dock names are written in lower case to match the lower-case comparison used
                 // when reading.
-                output1.WriteAttributeString("dock", Enum.GetName(typeof(Dock), (object)info.Dock).ToLower());
+                output1.WriteAttributeString("dock", Enum.GetName(typeof(Dock), info.Dock).ToLower());
                 // bool is lower-cased here, and bool.Parse on read accepts it in any case.
                 output1.WriteAttributeString("floating", info.Floating.ToString(CultureInfo.InvariantCulture).ToLower());
                 output1.WriteAttributeString("floatingX", info.FloatingX.ToString(CultureInfo.InvariantCulture));
@@ -812,7 +812,7 @@ namespace Talretec.Controls.Manager
         public ColorThemeInfo GetColorThemeInfo(string id = null, int index = 0)
         {
             string str = ConvertId(id);
-            ColorThemeInfo colorThemeInfo = (ColorThemeInfo)null;
+            ColorThemeInfo colorThemeInfo = null;
             bool isCachedCompleted = this.IniManager.IsCachedCompleted;
             if (!isCachedCompleted)
                 this.IniManager.Lock();
@@ -839,7 +839,7 @@ namespace Talretec.Controls.Manager
             xmlDocument.LoadXml(xml);
             XmlNode documentElement = xmlDocument.DocumentElement;
             if (documentElement == null)
-                return (ColorThemeInfo)null;
+                return null;
             // All of Index, A, R, G and B must be present. short.Parse and byte.Parse throw on
             // missing or out-of-range values, for example "256".
             return new ColorThemeInfo()
@@ -861,16 +861,16 @@ namespace Talretec.Controls.Manager
             // The id is converted again here. Converting an already converted id leaves it
             // unchanged.
             string rootName = string.IsNullOrEmpty(id) ? "ColorThemeInfo" : ConvertId(id);
-            using (XmlWriter output1 = XmlWriter.Create((StringBuilder)stringBuilder, settings))
+            using (XmlWriter output1 = XmlWriter.Create(stringBuilder, settings))
             {
-                ((XmlWriter)output1).WriteStartElement(rootName);
-                ((XmlWriter)output1).WriteAttributeString("Index", info.Index.ToString());
-                ((XmlWriter)output1).WriteAttributeString("A", info.Color.A.ToString());
-                ((XmlWriter)output1).WriteAttributeString("R", info.Color.R.ToString());
-                ((XmlWriter)output1).WriteAttributeString("G", info.Color.G.ToString());
-                ((XmlWriter)output1).WriteAttributeString("B", info.Color.B.ToString());
-                ((XmlWriter)output1).WriteEndElement();
-                ((XmlWriter)output1).Flush();
+                output1.WriteStartElement(rootName);
+                output1.WriteAttributeString("Index", info.Index.ToString());
+                output1.WriteAttributeString("A", info.Color.A.ToString());
+                output1.WriteAttributeString("R", info.Color.R.ToString());
+                output1.WriteAttributeString("G", info.Color.G.ToString());
+                output1.WriteAttributeString("B", info.Color.B.ToString());
+                output1.WriteEndElement();
+                output1.Flush();
             }
             return stringBuilder.ToString();
         }
@@ -933,36 +933,36 @@ namespace Talretec.Controls.Manager
             };
             StringBuilder stringBuilder = new StringBuilder();
             string rootName = id != null ? id : "Color";
-            using (XmlWriter output1 = XmlWriter.Create((StringBuilder)stringBuilder, settings))
+            using (XmlWriter output1 = XmlWriter.Create(stringBuilder, settings))
             {
-                ((XmlWriter)output1).WriteStartElement(rootName);
-                ((XmlWriter)output1).WriteAttributeString("Type", color.Type.ToString());
+                output1.WriteStartElement(rootName);
+                output1.WriteAttributeString("Type", color.Type.ToString());
                 if (color.Type == ColorInfoType.ArgbValue)
                 {
-                    ((XmlWriter)output1).WriteAttributeString("A", color.ArgbValue.A.ToString());
-                    ((XmlWriter)output1).WriteAttributeString("R", color.ArgbValue.R.ToString());
-                    ((XmlWriter)output1).WriteAttributeString("G", color.ArgbValue.G.ToString());
-                    ((XmlWriter)output1).WriteAttributeString("B", color.ArgbValue.B.ToString());
+                    output1.WriteAttributeString("A", color.ArgbValue.A.ToString());
+                    output1.WriteAttributeString("R", color.ArgbValue.R.ToString());
+                    output1.WriteAttributeString("G", color.ArgbValue.G.ToString());
+                    output1.WriteAttributeString("B", color.ArgbValue.B.ToString());
                 }
                 else
                 {
                     // Types other than ArgbValue and ColorScheme produce null instead of XML.
                     if (ColorInfoType.ColorScheme != color.Type)
-                        return (string)null;
-                    ((XmlWriter)output1).WriteAttributeString("ColorSchemeStyle", color.ColorSchemeStyle.ToString());
+                        return null;
+                    output1.WriteAttributeString("ColorSchemeStyle", color.ColorSchemeStyle.ToString());
                 }
                 if (color.ColorEffect != null)
                 {
                     for (int index = 0; index < color.ColorEffect.Count; ++index)
                     {
                         var item = color.ColorEffect[index];
-                        ((XmlWriter)output1).WriteAttributeString(item.Type.ToString(), item.Value.ToString());
+                        output1.WriteAttributeString(item.Type.ToString(), item.Value.ToString());
                     }
                 }
                 if (color.IsDesc())
-                    ((XmlWriter)output1).WriteAttributeString("Desc", color.Desc);
-                ((XmlWriter)output1).WriteEndElement();
-                ((XmlWriter)output1).Flush();
+                    output1.WriteAttributeString("Desc", color.Desc);
+                output1.WriteEndElement();
+                output1.Flush();
             }
             return stringBuilder.ToString();
         }
@@ -970,15 +970,15 @@ namespace Talretec.Controls.Manager
         protected static ColorInfo XmlToColor(string xml)
         {
             if (string.IsNullOrEmpty(xml))
-                return (ColorInfo)null;
+                return null;
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.LoadXml(xml);
             XmlNode documentElement = xmlDocument.DocumentElement;
             if (documentElement == null)
-                return (ColorInfo)null;
+                return null;
             string[] effectNames = Enum.GetNames(typeof(ColorEffectType));
             string[] styleNames = Enum.GetNames(typeof(ColorSchemeStyle));
-            ColorEffect colorEffect = (ColorEffect)null;
+            ColorEffect colorEffect = null;
             for (int index = 0; index < effectNames.Length; ++index)
             {
                 if (documentElement.Attributes[effectNames[index]] != null)
@@ -1005,7 +1005,7 @@ namespace Talretec.Controls.Manager
                 // name becomes -1.
                 return new ColorInfo((ColorSchemeStyle)Array.IndexOf<string>(styleNames, schemeStyle), (ColorScheme)null, colorEffect, desc);
             }
-            return (ColorInfo)null;
+            return null;
         }
 
         public void AddInsertSymbolPage(string appName, List<InsertSymbolPageInfo> infos)
@@ -1076,7 +1076,7 @@ namespace Talretec.Controls.Manager
             xmlDocument.LoadXml(xml);
             XmlNode documentElement = xmlDocument.DocumentElement;
             if (documentElement == null)
-                return (InsertSymbolPageInfo)null;
+                return null;
             InsertSymbolPageInfo symbolPageInfo = new InsertSymbolPageInfo();
             if (documentElement.Attributes["PageTypeString"] != null)
                 symbolPageInfo.PageTypeString = documentElement.Attributes["PageTypeString"].Value.ToString();
@@ -1468,7 +1468,7 @@ namespace Talretec.Controls.Manager
             xmlDocument.LoadXml(xml);
             XmlNode documentElement = xmlDocument.DocumentElement;
             if (documentElement == null)
-                return (VirtualPrinterInfo)null;
+                return null;
             // All four attributes are required. short.Parse throws on a missing or non-numeric
             // value.
             return new VirtualPrinterInfo()
@@ -1547,15 +1547,15 @@ namespace Talretec.Controls.Manager
             // Missing X or Y becomes NaN. Width and Height keep the caller's values when they are
             // absent.
             if (positionInfoNode.Attributes["Width"] != null)
-                size.Width = double.Parse(positionInfoNode.Attributes["Width"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                size.Width = double.Parse(positionInfoNode.Attributes["Width"].Value, CultureInfo.InvariantCulture);
             if (positionInfoNode.Attributes["Height"] != null)
-                size.Height = double.Parse(positionInfoNode.Attributes["Height"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                size.Height = double.Parse(positionInfoNode.Attributes["Height"].Value, CultureInfo.InvariantCulture);
             if (positionInfoNode.Attributes["X"] != null)
-                position.X = double.Parse(positionInfoNode.Attributes["X"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                position.X = double.Parse(positionInfoNode.Attributes["X"].Value, CultureInfo.InvariantCulture);
             else
                 position.X = double.NaN;
             if (positionInfoNode.Attributes["Y"] != null)
-                position.Y = double.Parse(positionInfoNode.Attributes["Y"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                position.Y = double.Parse(positionInfoNode.Attributes["Y"].Value, CultureInfo.InvariantCulture);
             else
                 position.Y = double.NaN;
             // A non-positive width or height resets size and position to zero and returns false,
@@ -1577,7 +1577,7 @@ namespace Talretec.Controls.Manager
         {
             // Reads the saved file directly, without an IniManager. This works before the engine
             // starts, but values changed since the last Save are not seen.
-            string path = string.Format("{0}\\Talretec\\User\\Common\\{1}\\recentInfo.xml", (object)Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), (object)versionName);
+            string path = string.Format("{0}\\Talretec\\User\\Common\\{1}\\recentInfo.xml", Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), versionName);
             if (!File.Exists(path))
                 return false;
             XmlDocument xmlDocument = new XmlDocument();
@@ -1594,7 +1594,7 @@ namespace Talretec.Controls.Manager
             if (documentElement == null)
                 return false;
             // appName is placed straight into the XPath, so it must be a valid element name.
-            XmlNode positionInfoNode = documentElement.SelectSingleNode(string.Format("{0}/FramePositionInfos/PositionInfo", (object)appName));
+            XmlNode positionInfoNode = documentElement.SelectSingleNode(string.Format("{0}/FramePositionInfos/PositionInfo", appName));
             return RecentManager.GetPositionInfo(positionInfoNode, ref position, ref size);
         }
 
@@ -1638,33 +1638,33 @@ namespace Talretec.Controls.Manager
             if (documentElement == null)
                 return false;
             if (documentElement.Attributes["X"] != null)
-                point.X = double.Parse(documentElement.Attributes["X"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                point.X = double.Parse(documentElement.Attributes["X"].Value, CultureInfo.InvariantCulture);
             else
                 point.X = 0.0;
             if (documentElement.Attributes["Y"] != null)
-                point.Y = double.Parse(documentElement.Attributes["Y"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                point.Y = double.Parse(documentElement.Attributes["Y"].Value, CultureInfo.InvariantCulture);
             else
                 point.Y = 0.0;
             if (documentElement.Attributes["Width"] != null)
-                size.Width = double.Parse(documentElement.Attributes["Width"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                size.Width = double.Parse(documentElement.Attributes["Width"].Value, CultureInfo.InvariantCulture);
             else
                 size.Width = 0.0;
             if (documentElement.Attributes["Height"] != null)
-                size.Height = double.Parse(documentElement.Attributes["Height"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                size.Height = double.Parse(documentElement.Attributes["Height"].Value, CultureInfo.InvariantCulture);
             else
                 size.Height = 0.0;
             if (documentElement.Attributes["minWidth"] != null)
-                minWidth = double.Parse(documentElement.Attributes["minWidth"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                minWidth = double.Parse(documentElement.Attributes["minWidth"].Value, CultureInfo.InvariantCulture);
             if (documentElement.Attributes["minHeight"] != null)
-                minHeight = double.Parse(documentElement.Attributes["minHeight"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                minHeight = double.Parse(documentElement.Attributes["minHeight"].Value, CultureInfo.InvariantCulture);
             if (documentElement.Attributes["serialWidth"] != null)
-                serialWidth = double.Parse(documentElement.Attributes["serialWidth"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                serialWidth = double.Parse(documentElement.Attributes["serialWidth"].Value, CultureInfo.InvariantCulture);
             if (documentElement.Attributes["serialHeight"] != null)
-                serialHeight = double.Parse(documentElement.Attributes["serialHeight"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                serialHeight = double.Parse(documentElement.Attributes["serialHeight"].Value, CultureInfo.InvariantCulture);
             if (documentElement.Attributes["serialMinWidth"] != null)
-                serialMinWidth = double.Parse(documentElement.Attributes["serialMinWidth"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                serialMinWidth = double.Parse(documentElement.Attributes["serialMinWidth"].Value, CultureInfo.InvariantCulture);
             if (documentElement.Attributes["serialMinHeight"] != null)
-                serialMinHeight = double.Parse(documentElement.Attributes["serialMinHeight"].Value, (IFormatProvider)CultureInfo.InvariantCulture);
+                serialMinHeight = double.Parse(documentElement.Attributes["serialMinHeight"].Value, CultureInfo.InvariantCulture);
             if (documentElement.Attributes["IsSizeChanged"] != null)
                 isSizeChanged = bool.Parse(documentElement.Attributes["IsSizeChanged"].Value);
             else
@@ -1714,10 +1714,10 @@ namespace Talretec.Controls.Manager
             }, new string[5]
             {
         id,
-        size.Width.ToString((IFormatProvider) CultureInfo.InvariantCulture),
-        size.Height.ToString((IFormatProvider) CultureInfo.InvariantCulture),
-        point.X.ToString((IFormatProvider) CultureInfo.InvariantCulture),
-        point.Y.ToString((IFormatProvider) CultureInfo.InvariantCulture)
+        size.Width.ToString(CultureInfo.InvariantCulture),
+        size.Height.ToString(CultureInfo.InvariantCulture),
+        point.X.ToString(CultureInfo.InvariantCulture),
+        point.Y.ToString(CultureInfo.InvariantCulture)
             });
             if (isCachedCompleted)
                 return;
@@ -1761,16 +1761,16 @@ namespace Talretec.Controls.Manager
             }, new string[13]
             {
         id,
-        point.X.ToString((IFormatProvider) CultureInfo.InvariantCulture),
-        point.Y.ToString((IFormatProvider) CultureInfo.InvariantCulture),
-        size.Width.ToString((IFormatProvider) CultureInfo.InvariantCulture),
-        size.Height.ToString((IFormatProvider) CultureInfo.InvariantCulture),
-        minWidth.ToString((IFormatProvider) CultureInfo.InvariantCulture),
-        minHeight.ToString((IFormatProvider) CultureInfo.InvariantCulture),
-        serialWidth.ToString((IFormatProvider) CultureInfo.InvariantCulture),
-        serialHeight.ToString((IFormatProvider) CultureInfo.InvariantCulture),
-        serialMinWidth.ToString((IFormatProvider) CultureInfo.InvariantCulture),
-        serialMinHeight.ToString((IFormatProvider) CultureInfo.InvariantCulture),
+        point.X.ToString(CultureInfo.InvariantCulture),
+        point.Y.ToString(CultureInfo.InvariantCulture),
+        size.Width.ToString(CultureInfo.InvariantCulture),
+        size.Height.ToString(CultureInfo.InvariantCulture),
+        minWidth.ToString(CultureInfo.InvariantCulture),
+        minHeight.ToString(CultureInfo.InvariantCulture),
+        serialWidth.ToString(CultureInfo.InvariantCulture),
+        serialHeight.ToString(CultureInfo.InvariantCulture),
+        serialMinWidth.ToString(CultureInfo.InvariantCulture),
+        serialMinHeight.ToString(CultureInfo.InvariantCulture),
         isSizeChanged.ToString(),
         isLocationChanged.ToString()
             });
@@ -1940,7 +1940,7 @@ namespace Talretec.Controls.Manager
             // Returns null when no application name is set, and an empty list when there are no
             // entries.
             if (string.IsNullOrEmpty(strFileName))
-                return (List<string>)null;
+                return null;
             List<string> stringList = new List<string>();
             bool isCachedCompleted = this.IniManager.IsCachedCompleted;
             if (!isCachedCompleted)
@@ -1996,7 +1996,7 @@ namespace Talretec.Controls.Manager
             // Returns null for a missing element name, a count mismatch between names and values,
             // or no values.
             if (string.IsNullOrEmpty(element) || attributes == null || (values == null || attributes.Count<string>() != values.Count) || 0 >= values.Count)
-                return (string)null;
+                return null;
             XmlWriterSettings settings = new XmlWriterSettings()
             {
               OmitXmlDeclaration = true,
@@ -2021,7 +2021,7 @@ namespace Talretec.Controls.Manager
             xmlDocument.LoadXml(xml);
             XmlNode documentElement = xmlDocument.DocumentElement;
             if (documentElement == null)
-                return (string)null;
+                return null;
             string empty = string.Empty;
             // A missing attribute gives an empty string. Null is returned only when there is no
             // root.
@@ -2033,13 +2033,13 @@ namespace Talretec.Controls.Manager
         protected static List<string> XmlToData(string xml, string[] attributes)
         {
             if (string.IsNullOrEmpty(xml) || attributes == null || 0 >= attributes.Count<string>())
-                return (List<string>)null;
+                return null;
             List<string> stringList = new List<string>();
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.LoadXml(xml);
             XmlNode documentElement = xmlDocument.DocumentElement;
             if (documentElement == null)
-                return (List<string>)null;
+                return null;
             foreach (string attribute in attributes)
             {
                 if (documentElement.Attributes[attribute] != null)
@@ -2149,7 +2149,7 @@ namespace Talretec.Controls.Manager
         /// </summary>
         public static bool GetIsAlreadyEasterEgg(string appName, string versionName)
         {
-            string path = string.Format("{0}\\Talretec\\User\\Common\\{1}\\recentInfo.xml", (object)Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), (object)versionName);
+            string path = string.Format("{0}\\Talretec\\User\\Common\\{1}\\recentInfo.xml", Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), versionName);
             if (!File.Exists(path))
                 return false;
             XmlDocument xmlDocument = new XmlDocument();
@@ -2165,7 +2165,7 @@ namespace Talretec.Controls.Manager
             if (documentElement == null)
                 return false;
             string str = string.Empty;
-            XmlNode xmlNode = documentElement.SelectSingleNode(string.Format("{0}/ConfigInfo/EasterEgg", (object)appName));
+            XmlNode xmlNode = documentElement.SelectSingleNode(string.Format("{0}/ConfigInfo/EasterEgg", appName));
             if (xmlNode != null && xmlNode.Attributes["isAlready"] != null)
                 str = xmlNode.Attributes["isAlready"].Value;
             if (!string.IsNullOrEmpty(str))
