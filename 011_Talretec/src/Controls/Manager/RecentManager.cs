@@ -511,15 +511,15 @@ namespace Talretec.Controls.Manager
               NewLineChars = Environment.NewLine
             };
             StringBuilder stringBuilder = new StringBuilder();
-            using (XmlWriter output1 = XmlWriter.Create(stringBuilder, settings))
+            using (XmlWriter writer = XmlWriter.Create(stringBuilder, settings))
             {
-                output1.WriteStartElement("RecentFileListInfo");
-                output1.WriteAttributeString("IsFixed", info.IsFixed.ToString());
-                output1.WriteAttributeString("PathName", info.PathName);
-                output1.WriteAttributeString("AppName", info.AppName);
-                output1.WriteAttributeString("UserName", info.UserName);
-                output1.WriteEndElement();
-                output1.Flush();
+                writer.WriteStartElement("RecentFileListInfo");
+                writer.WriteAttributeString("IsFixed", info.IsFixed.ToString());
+                writer.WriteAttributeString("PathName", info.PathName);
+                writer.WriteAttributeString("AppName", info.AppName);
+                writer.WriteAttributeString("UserName", info.UserName);
+                writer.WriteEndElement();
+                writer.Flush();
             }
             return stringBuilder.ToString();
         }
@@ -561,12 +561,12 @@ namespace Talretec.Controls.Manager
               NewLineChars = Environment.NewLine
             };
             StringBuilder stringBuilder = new StringBuilder();
-            using (XmlWriter output1 = XmlWriter.Create(stringBuilder, settings))
+            using (XmlWriter writer = XmlWriter.Create(stringBuilder, settings))
             {
-                output1.WriteStartElement(key);
-                output1.WriteAttributeString("value", val);
-                output1.WriteEndElement();
-                output1.Flush();
+                writer.WriteStartElement(key);
+                writer.WriteAttributeString("value", val);
+                writer.WriteEndElement();
+                writer.Flush();
             }
             string xml = stringBuilder.ToString();
             this.IniManager.AddData(this.PathManager.AppName, group, xml);
@@ -759,24 +759,24 @@ namespace Talretec.Controls.Manager
               NewLineChars = Environment.NewLine
             };
             StringBuilder stringBuilder = new StringBuilder();
-            using (XmlWriter output1 = XmlWriter.Create(stringBuilder, settings))
+            using (XmlWriter writer = XmlWriter.Create(stringBuilder, settings))
             {
-                output1.WriteStartElement("WorkspaceInfo");
-                output1.WriteAttributeString("id", info.Id);
+                writer.WriteStartElement("WorkspaceInfo");
+                writer.WriteAttributeString("id", info.Id);
                 // Dock names are written in lower case to match the lower-case comparison used
                 // when reading.
-                output1.WriteAttributeString("dock", Enum.GetName(typeof(Dock), info.Dock).ToLower());
+                writer.WriteAttributeString("dock", Enum.GetName(typeof(Dock), info.Dock).ToLower());
                 // bool is lower-cased here, and bool.Parse on read accepts it in any case.
-                output1.WriteAttributeString("floating", info.Floating.ToString(CultureInfo.InvariantCulture).ToLower());
-                output1.WriteAttributeString("floatingX", info.FloatingX.ToString(CultureInfo.InvariantCulture));
-                output1.WriteAttributeString("floatingY", info.FloatingY.ToString(CultureInfo.InvariantCulture));
-                output1.WriteAttributeString("floatingWidth", info.FloatingWidth.ToString(CultureInfo.InvariantCulture));
-                output1.WriteAttributeString("floatingHeight", info.FloatingHeight.ToString(CultureInfo.InvariantCulture));
-                output1.WriteAttributeString("dockingWidth", info.DockingWidth.ToString(CultureInfo.InvariantCulture));
-                output1.WriteAttributeString("needToShowOnStart", info.NeedToShowOnStart.ToString(CultureInfo.InvariantCulture));
-                output1.WriteAttributeString("workspaceIndex", info.WorkspaceIndex.ToString(CultureInfo.InvariantCulture));
-                output1.WriteEndElement();
-                output1.Flush();
+                writer.WriteAttributeString("floating", info.Floating.ToString(CultureInfo.InvariantCulture).ToLower());
+                writer.WriteAttributeString("floatingX", info.FloatingX.ToString(CultureInfo.InvariantCulture));
+                writer.WriteAttributeString("floatingY", info.FloatingY.ToString(CultureInfo.InvariantCulture));
+                writer.WriteAttributeString("floatingWidth", info.FloatingWidth.ToString(CultureInfo.InvariantCulture));
+                writer.WriteAttributeString("floatingHeight", info.FloatingHeight.ToString(CultureInfo.InvariantCulture));
+                writer.WriteAttributeString("dockingWidth", info.DockingWidth.ToString(CultureInfo.InvariantCulture));
+                writer.WriteAttributeString("needToShowOnStart", info.NeedToShowOnStart.ToString(CultureInfo.InvariantCulture));
+                writer.WriteAttributeString("workspaceIndex", info.WorkspaceIndex.ToString(CultureInfo.InvariantCulture));
+                writer.WriteEndElement();
+                writer.Flush();
             }
             return stringBuilder.ToString();
         }
@@ -861,16 +861,16 @@ namespace Talretec.Controls.Manager
             // The id is converted again here. Converting an already converted id leaves it
             // unchanged.
             string rootName = string.IsNullOrEmpty(id) ? "ColorThemeInfo" : ConvertId(id);
-            using (XmlWriter output1 = XmlWriter.Create(stringBuilder, settings))
+            using (XmlWriter writer = XmlWriter.Create(stringBuilder, settings))
             {
-                output1.WriteStartElement(rootName);
-                output1.WriteAttributeString("Index", info.Index.ToString());
-                output1.WriteAttributeString("A", info.Color.A.ToString());
-                output1.WriteAttributeString("R", info.Color.R.ToString());
-                output1.WriteAttributeString("G", info.Color.G.ToString());
-                output1.WriteAttributeString("B", info.Color.B.ToString());
-                output1.WriteEndElement();
-                output1.Flush();
+                writer.WriteStartElement(rootName);
+                writer.WriteAttributeString("Index", info.Index.ToString());
+                writer.WriteAttributeString("A", info.Color.A.ToString());
+                writer.WriteAttributeString("R", info.Color.R.ToString());
+                writer.WriteAttributeString("G", info.Color.G.ToString());
+                writer.WriteAttributeString("B", info.Color.B.ToString());
+                writer.WriteEndElement();
+                writer.Flush();
             }
             return stringBuilder.ToString();
         }
@@ -933,36 +933,36 @@ namespace Talretec.Controls.Manager
             };
             StringBuilder stringBuilder = new StringBuilder();
             string rootName = id != null ? id : "Color";
-            using (XmlWriter output1 = XmlWriter.Create(stringBuilder, settings))
+            using (XmlWriter writer = XmlWriter.Create(stringBuilder, settings))
             {
-                output1.WriteStartElement(rootName);
-                output1.WriteAttributeString("Type", color.Type.ToString());
+                writer.WriteStartElement(rootName);
+                writer.WriteAttributeString("Type", color.Type.ToString());
                 if (color.Type == ColorInfoType.ArgbValue)
                 {
-                    output1.WriteAttributeString("A", color.ArgbValue.A.ToString());
-                    output1.WriteAttributeString("R", color.ArgbValue.R.ToString());
-                    output1.WriteAttributeString("G", color.ArgbValue.G.ToString());
-                    output1.WriteAttributeString("B", color.ArgbValue.B.ToString());
+                    writer.WriteAttributeString("A", color.ArgbValue.A.ToString());
+                    writer.WriteAttributeString("R", color.ArgbValue.R.ToString());
+                    writer.WriteAttributeString("G", color.ArgbValue.G.ToString());
+                    writer.WriteAttributeString("B", color.ArgbValue.B.ToString());
                 }
                 else
                 {
                     // Types other than ArgbValue and ColorScheme produce null instead of XML.
                     if (ColorInfoType.ColorScheme != color.Type)
                         return null;
-                    output1.WriteAttributeString("ColorSchemeStyle", color.ColorSchemeStyle.ToString());
+                    writer.WriteAttributeString("ColorSchemeStyle", color.ColorSchemeStyle.ToString());
                 }
                 if (color.ColorEffect != null)
                 {
                     for (int index = 0; index < color.ColorEffect.Count; ++index)
                     {
                         var item = color.ColorEffect[index];
-                        output1.WriteAttributeString(item.Type.ToString(), item.Value.ToString());
+                        writer.WriteAttributeString(item.Type.ToString(), item.Value.ToString());
                     }
                 }
                 if (color.IsDesc())
-                    output1.WriteAttributeString("Desc", color.Desc);
-                output1.WriteEndElement();
-                output1.Flush();
+                    writer.WriteAttributeString("Desc", color.Desc);
+                writer.WriteEndElement();
+                writer.Flush();
             }
             return stringBuilder.ToString();
         }
@@ -1033,16 +1033,16 @@ namespace Talretec.Controls.Manager
               NewLineChars = Environment.NewLine
             };
             StringBuilder stringBuilder = new StringBuilder();
-            using (XmlWriter output1 = XmlWriter.Create(stringBuilder, settings))
+            using (XmlWriter writer = XmlWriter.Create(stringBuilder, settings))
             {
-                output1.WriteStartElement("InsertSymbolPageInfo");
-                output1.WriteAttributeString("SymbolIndex", info.SymbolIndex.ToString());
-                output1.WriteAttributeString("TableIndex", info.TableIndex.ToString());
-                output1.WriteAttributeString("PageTypeString", info.PageTypeString);
-                output1.WriteAttributeString("IsLastOpenPage", info.IsLastOpenPage.ToString());
-                output1.WriteAttributeString("IsEnableZoom", info.IsEnableZoom.ToString());
-                output1.WriteEndElement();
-                output1.Flush();
+                writer.WriteStartElement("InsertSymbolPageInfo");
+                writer.WriteAttributeString("SymbolIndex", info.SymbolIndex.ToString());
+                writer.WriteAttributeString("TableIndex", info.TableIndex.ToString());
+                writer.WriteAttributeString("PageTypeString", info.PageTypeString);
+                writer.WriteAttributeString("IsLastOpenPage", info.IsLastOpenPage.ToString());
+                writer.WriteAttributeString("IsEnableZoom", info.IsEnableZoom.ToString());
+                writer.WriteEndElement();
+                writer.Flush();
             }
             return stringBuilder.ToString();
         }
