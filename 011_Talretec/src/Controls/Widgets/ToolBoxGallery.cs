@@ -239,10 +239,10 @@ namespace Talretec.Controls.Widgets
 			if (0 < this.listCollection.Count && this.listCollection[0].IsDisposed)
 				this.listCollection.Clear();
 
-			List<int> itemCount1 = new List<int>();
+			List<int> countsBefore = new List<int>();
 			foreach (var item in this.listCollection)
 			{
-				itemCount1.Add(item.Count);
+				countsBefore.Add(item.Count);
 			}
 
 			if (this.Children != null)
@@ -255,18 +255,18 @@ namespace Talretec.Controls.Widgets
 
 			if (0 < this.listCollection.Count && this.listCollection[0].IsDisposed)
 			{
-				itemCount1.Clear();
+				countsBefore.Clear();
 				this.listCollection.Clear();
 			}
 
-			var list = new List<List>();
-			CollectList(list);
-			var itemCount2 = new List<int>();
-			foreach (var item in list)
+			var collectedLists = new List<List>();
+			CollectList(collectedLists);
+			var countsAfter = new List<int>();
+			foreach (var item in collectedLists)
 			{
-				itemCount2.Add(item.Count);
+				countsAfter.Add(item.Count);
 			}
-			if (EqualsList(itemCount1, itemCount2, list, this.listCollection) == false)
+			if (EqualsList(countsBefore, countsAfter, collectedLists, this.listCollection) == false)
 				Reset();
 
 			IsEnabled = IsEnableList(this, this.listCollection);
@@ -488,28 +488,28 @@ namespace Talretec.Controls.Widgets
 		/// Equal only when the counts match both before and after the update and every list holds
 		/// the same item objects in the same order; items are compared by reference.
 		/// </summary>
-		private static bool EqualsList(List<int> itemCount1, List<int> itemCount2, List<List> list1, List<List> list2)
+		private static bool EqualsList(List<int> countsBefore, List<int> countsAfter, List<List> collectedLists, List<List> storedLists)
 		{
-			if (itemCount1.Count != itemCount2.Count)
+			if (countsBefore.Count != countsAfter.Count)
 				return false;
 
-			for (int iCount = 0; iCount < itemCount1.Count; ++iCount)
+			for (int iCount = 0; iCount < countsBefore.Count; ++iCount)
 			{
-				if (itemCount1[iCount] != itemCount2[iCount])
+				if (countsBefore[iCount] != countsAfter[iCount])
 					return false;
 			}
 
-			if (list1.Count != list2.Count)
+			if (collectedLists.Count != storedLists.Count)
 				return false;
 
-			for (int iList = 0; iList < list1.Count; ++iList)
+			for (int iList = 0; iList < collectedLists.Count; ++iList)
 			{
-				if (list1[iList].Count != list2[iList].Count)
+				if (collectedLists[iList].Count != storedLists[iList].Count)
 					return false;
 
-				for (int iItem = 0; iItem < list1[iList].Count; ++iItem)
+				for (int iItem = 0; iItem < collectedLists[iList].Count; ++iItem)
 				{
-					if ((object)list1[iList].GetItemAt(iItem) != (object)list2[iList].GetItemAt(iItem))
+					if ((object)collectedLists[iList].GetItemAt(iItem) != (object)storedLists[iList].GetItemAt(iItem))
 						return false;
 				}
 			}
