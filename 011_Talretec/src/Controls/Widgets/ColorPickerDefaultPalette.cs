@@ -219,10 +219,10 @@ namespace Talretec.Controls.Widgets
                 // matches, so no separator is added.
                 if (i == ColorTheme.Infos.Length - 2)
                 {
-                    var item2 = MenuItemBase.ToMenuItem(Separator.Create(this.Engine, false));
-                    this.children.Add(item2);
+                    var separator = MenuItemBase.ToMenuItem(Separator.Create(this.Engine, false));
+                    this.children.Add(separator);
 
-                    Impl.DownButton.Items.Add(item2.GetNativeImpl());
+                    Impl.DownButton.Items.Add(separator.GetNativeImpl());
                 }
             }
         }
