@@ -113,15 +113,15 @@ namespace Talretec.Controls.Native
         {
             if (Mid.HasValue)
             {
-                double num = (base.Maximum - base.Minimum) / 2.0;
-                double num2 = base.Minimum + (base.Maximum - base.Minimum) / 2.0;
+                double halfRange = (base.Maximum - base.Minimum) / 2.0;
+                double midpoint = base.Minimum + (base.Maximum - base.Minimum) / 2.0;
                 if (cur < Mid.GetValueOrDefault() && Mid.HasValue)
                 {
-                    return (cur - base.Minimum) / (Mid.Value - base.Minimum) * num + base.Minimum;
+                    return (cur - base.Minimum) / (Mid.Value - base.Minimum) * halfRange + base.Minimum;
                 }
                 else
                 {
-                    return (cur - Mid.Value) / (base.Maximum - Mid.Value) * num + num2;
+                    return (cur - Mid.Value) / (base.Maximum - Mid.Value) * halfRange + midpoint;
                 }
             }
 
@@ -136,14 +136,14 @@ namespace Talretec.Controls.Native
         {
             if (Mid.HasValue)
             {
-                double num = (base.Maximum - base.Minimum) / 2.0;
-                double num2 = base.Minimum + (base.Maximum - base.Minimum) / 2.0;
-                if (value < num2)
+                double halfRange = (base.Maximum - base.Minimum) / 2.0;
+                double midpoint = base.Minimum + (base.Maximum - base.Minimum) / 2.0;
+                if (value < midpoint)
                 {
-                    return (value - base.Minimum) / num * (Mid.Value - base.Minimum) + base.Minimum;
+                    return (value - base.Minimum) / halfRange * (Mid.Value - base.Minimum) + base.Minimum;
                 }
 
-                return (value - num2) / num * (base.Maximum - Mid.Value) + Mid.Value;
+                return (value - midpoint) / halfRange * (base.Maximum - Mid.Value) + Mid.Value;
             }
 
             return value;
