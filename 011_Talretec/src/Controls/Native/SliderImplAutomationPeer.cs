@@ -32,25 +32,25 @@ namespace Talretec.Controls.Native
                 return string.Empty;
             }
 
-            // Cur is numeric, so its text is never empty; text2 is always appended.
-            string text = ((!string.IsNullOrEmpty(sliderImpl.Caption)) ? sliderImpl.Caption : string.Empty);
-            string text2 = ((!string.IsNullOrEmpty(sliderImpl.Cur.ToString())) ? sliderImpl.Cur.ToString() : string.Empty);
-            string text3 = ((!string.IsNullOrEmpty(sliderImpl.Mnemonic)) ? sliderImpl.Mnemonic : string.Empty);
+            // Cur is numeric, so its text is never empty; the value text is always appended.
+            string caption = ((!string.IsNullOrEmpty(sliderImpl.Caption)) ? sliderImpl.Caption : string.Empty);
+            string valueText = ((!string.IsNullOrEmpty(sliderImpl.Cur.ToString())) ? sliderImpl.Cur.ToString() : string.Empty);
+            string mnemonic = ((!string.IsNullOrEmpty(sliderImpl.Mnemonic)) ? sliderImpl.Mnemonic : string.Empty);
             System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-            if (!string.IsNullOrEmpty(text))
+            if (!string.IsNullOrEmpty(caption))
             {
                 // Example: caption "Zoom", value 50, mnemonic Z gives "Zoom : 50 ALT+Z".
-                stringBuilder.Append(string.Format("{0} : ", text));
+                stringBuilder.Append(string.Format("{0} : ", caption));
             }
 
-            if (!string.IsNullOrEmpty(text2))
+            if (!string.IsNullOrEmpty(valueText))
             {
-                stringBuilder.Append(string.Format("{0} ", text2));
+                stringBuilder.Append(string.Format("{0} ", valueText));
             }
 
-            if (!string.IsNullOrEmpty(text3))
+            if (!string.IsNullOrEmpty(mnemonic))
             {
-                stringBuilder.Append(string.Format("ALT+{0}", text3));
+                stringBuilder.Append(string.Format("ALT+{0}", mnemonic));
             }
             return stringBuilder.ToString();
         }

@@ -40,28 +40,28 @@ namespace Talretec.Controls.Native
                 return string.Empty;
             }
 
-            string text = ((!string.IsNullOrEmpty(spinImpl.Caption)) ? spinImpl.Caption : string.Empty);
-            string text2 = ((!string.IsNullOrEmpty(spinImpl.Text)) ? spinImpl.Text : string.Empty);
+            string caption = ((!string.IsNullOrEmpty(spinImpl.Caption)) ? spinImpl.Caption : string.Empty);
+            string valueText = ((!string.IsNullOrEmpty(spinImpl.Text)) ? spinImpl.Text : string.Empty);
             // The unit suffix is read from Unit, so an empty text still announces the unit.
             // Example: "Width : 12.5 mm ALT+W".
-            string text3 = UnitTypeConverter.ToUnitText(spinImpl.Unit);
-            string text4 = ((!string.IsNullOrEmpty(spinImpl.Mnemonic)) ? spinImpl.Mnemonic : string.Empty);
+            string unitText = UnitTypeConverter.ToUnitText(spinImpl.Unit);
+            string mnemonic = ((!string.IsNullOrEmpty(spinImpl.Mnemonic)) ? spinImpl.Mnemonic : string.Empty);
             System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
-            if (!string.IsNullOrEmpty(text))
+            if (!string.IsNullOrEmpty(caption))
             {
-                stringBuilder.Append(string.Format("{0} : ", text));
+                stringBuilder.Append(string.Format("{0} : ", caption));
             }
-            if (!string.IsNullOrEmpty(text2))
+            if (!string.IsNullOrEmpty(valueText))
             {
-                stringBuilder.Append(string.Format("{0} ", text2));
+                stringBuilder.Append(string.Format("{0} ", valueText));
             }
-            if (!string.IsNullOrEmpty(text3))
+            if (!string.IsNullOrEmpty(unitText))
             {
-                stringBuilder.Append(string.Format("{0} ", text3));
+                stringBuilder.Append(string.Format("{0} ", unitText));
             }
-            if (!string.IsNullOrEmpty(text4))
+            if (!string.IsNullOrEmpty(mnemonic))
             {
-                stringBuilder.Append(string.Format("ALT+{0}", text4));
+                stringBuilder.Append(string.Format("ALT+{0}", mnemonic));
             }
             return stringBuilder.ToString();
         }
