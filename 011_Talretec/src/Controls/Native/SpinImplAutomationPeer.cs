@@ -28,8 +28,7 @@ namespace Talretec.Controls.Native
             }
 
             // Reported as Edit when the edit area is visible, otherwise as Spinner.
-            AutomationControlType result = ((!spinImpl.EditVisibility) ? AutomationControlType.Spinner : AutomationControlType.Edit);
-            return result;
+            return ((!spinImpl.EditVisibility) ? AutomationControlType.Spinner : AutomationControlType.Edit);
         }
 
         protected override string GetNameCore()

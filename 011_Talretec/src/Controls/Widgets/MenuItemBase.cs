@@ -796,8 +796,7 @@ namespace Talretec.Controls.Widgets {
 			if (index == -1) {
 				return false;
 			}
-			bool result = RemoveAt(index);
-			return result;
+			return RemoveAt(index);
 		}
 		/// <summary>
 		/// \~english Removes all child elements.
