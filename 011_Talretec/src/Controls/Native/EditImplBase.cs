@@ -141,12 +141,12 @@ namespace Talretec.Controls.Native
         {
             if ((e as ExecutedRoutedEventArgs).Command == ApplicationCommands.Paste)
             {
-                string text = Clipboard.GetText();
+                string pastedText = Clipboard.GetText();
                 if (IsTimeFormat)
                 {
                     // Time text is split at the first '.' only, so "1:02:03.45" gives "1:02:03"
                     // and "45"; any later dots stay in the second part and fail the parse.
-                    string[] times = text.Split(new char[] { '.' }, 2);
+                    string[] times = pastedText.Split(new char[] { '.' }, 2);
                     uint number;
                     int index = 0;
                     foreach (var time in times)
@@ -188,7 +188,7 @@ namespace Talretec.Controls.Native
                     int integerNumber;
                     // Numeric mode uses Double.TryParse here; integer mode also needs Int32.TryParse,
                     // so "1.5" is refused in an OnlyInteger paste.
-                    if (!Double.TryParse(text, out number) || (OnlyInteger && !Int32.TryParse(text, out integerNumber)))
+                    if (!Double.TryParse(pastedText, out number) || (OnlyInteger && !Int32.TryParse(pastedText, out integerNumber)))
                     {
                         e.Handled = true;
                     }
@@ -255,7 +255,7 @@ namespace Talretec.Controls.Native
 
         private void NoDragPastingHandler(object sender, DataObjectPastingEventArgs e)
         {
-            string text = "";
+            string pastedText = "";
             bool acceptTab = this.AcceptsTab;
             // AcceptsTab is forced on for the paste so tabs in the clipboard text are kept; the
             // queued Send-priority callback puts the old value back afterwards.
@@ -266,7 +266,7 @@ namespace Talretec.Controls.Native
             }), System.Windows.Threading.DispatcherPriority.Send, null);
             if (Clipboard.ContainsText())
             {
-                text = Clipboard.GetText();
+                pastedText = Clipboard.GetText();
             }
 
             // The character filters apply only when the preferred IME mode is exactly
@@ -276,19 +276,19 @@ namespace Talretec.Controls.Native
                 // Rejects anything but ASCII letters and digits, so "-" and "." are refused here
                 // even when IsNumeric would accept them.
                 Regex regex = new Regex(@"^[0-9a-zA-Z]+$");
-                if (!regex.IsMatch(text))
+                if (!regex.IsMatch(pastedText))
                 {
                     e.CancelCommand();
                 }
 
-                double bcakValue;
-                if (this.IsNumeric && !Double.TryParse(text, out bcakValue))
+                double parsedNumber;
+                if (this.IsNumeric && !Double.TryParse(pastedText, out parsedNumber))
                 {
                     e.CancelCommand();
                 }
 
-                int backValue;
-                if (this.OnlyInteger && !Int32.TryParse(text, out backValue))
+                int parsedInteger;
+                if (this.OnlyInteger && !Int32.TryParse(pastedText, out parsedInteger))
                 {
                     e.CancelCommand();
                 }
