@@ -1163,8 +1163,8 @@ namespace Talretec.Controls.Native
                 // A lone character whose code is 00AD in hex (the soft hyphen) is shown as a plain
                 // "-". Text drawn at the enlarged size would otherwise show nothing visible for
                 // it.
-                int num = text[0];
-                if (num.ToString("X4") == "00AD")
+                int charCode = text[0];
+                if (charCode.ToString("X4") == "00AD")
                 {
                     text = "-";
                 }
