@@ -150,7 +150,7 @@ namespace Talretec.Controls.Native
             set { SetValue(SaturationProperty, value); }
         }
 
-        private static readonly DependencyProperty LuminanceProperty = DependencyProperty.Register("Luminance", typeof(float), typeof(ColorPickerSpectrumImpl), new FrameworkPropertyMetadata((float)0.5f));
+        private static readonly DependencyProperty LuminanceProperty = DependencyProperty.Register("Luminance", typeof(float), typeof(ColorPickerSpectrumImpl), new FrameworkPropertyMetadata(0.5f));
 
         public float Luminance
         {

@@ -92,10 +92,10 @@ namespace Talretec.Controls.Native
 
 
         public static readonly DependencyProperty EnableTopBottomDocMenuProperty =
-            DependencyProperty.Register("EnableTopBottomDocMenu", typeof(bool), typeof(DocumentTabImpl), new PropertyMetadata((bool)true));
+            DependencyProperty.Register("EnableTopBottomDocMenu", typeof(bool), typeof(DocumentTabImpl), new PropertyMetadata(true));
 
         public static readonly DependencyProperty EnablePageScrollProperty =
-            DependencyProperty.Register("EnablePageScroll", typeof(bool), typeof(DocumentTabImpl), new PropertyMetadata((bool)true));
+            DependencyProperty.Register("EnablePageScroll", typeof(bool), typeof(DocumentTabImpl), new PropertyMetadata(true));
 
         
         private Engine Engine { get; set; }

@@ -42,7 +42,7 @@ namespace Talretec.Controls.Native
         /// </summary>
         public static readonly DependencyProperty ExpandProperty = DependencyProperty.Register("Expand", 
         typeof(bool),typeof(WorkspacePanelImpl),
-        new PropertyMetadata((bool)true, new PropertyChangedCallback(OnExpandChanged)));
+        new PropertyMetadata(true, new PropertyChangedCallback(OnExpandChanged)));
         /// <summary>
         /// 关闭或打开Expand
         /// </summary>
@@ -61,7 +61,7 @@ namespace Talretec.Controls.Native
         /// 展开子菜单图标是否可见
         /// </summary>
         public static readonly DependencyProperty ExpandVisibilityProperty = DependencyProperty.Register("ExpandVisibility", typeof(bool),
-        typeof(WorkspacePanelImpl), new PropertyMetadata((bool)false));
+        typeof(WorkspacePanelImpl), new PropertyMetadata(false));
 
         public bool ExpandVisibility
         {
