@@ -1008,27 +1008,27 @@ namespace Talretec.Controls.Native
 
         protected override List<AutomationPeer> GetChildrenCore()
         {
-            UndoRedoImpl UndoRedoImpl = Owner as UndoRedoImpl;
-            if (null == UndoRedoImpl || null == UndoRedoImpl.Scroll || null == UndoRedoImpl.Scroll)
+            UndoRedoImpl undoRedoImpl = Owner as UndoRedoImpl;
+            if (null == undoRedoImpl || null == undoRedoImpl.Scroll || null == undoRedoImpl.Scroll)
             {
                 return null;
             }
 
-            List<AutomationPeer> list = null;
+            List<AutomationPeer> children = null;
             // The scroll element is the only child exposed to automation, so readers navigate into
             // it through this peer.
-            AutomationPeer item = UIElementAutomationPeer.CreatePeerForElement(UndoRedoImpl.Scroll);
-            if (null != item)
+            AutomationPeer scrollPeer = UIElementAutomationPeer.CreatePeerForElement(undoRedoImpl.Scroll);
+            if (null != scrollPeer)
             {
-                if (null == list)
+                if (null == children)
                 {
-                    list = new List<AutomationPeer>();
+                    children = new List<AutomationPeer>();
                 }
-                list.Add(item);
+                children.Add(scrollPeer);
             }
             // Null is returned when no peer can be created for the scroll element, in the same way
             // as when the owner or its scroll element is missing.
-            return list;
+            return children;
         }
     }
 }
