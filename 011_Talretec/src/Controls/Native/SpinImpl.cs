@@ -518,9 +518,9 @@ namespace Talretec.Controls.Native
                 return;
             }
 
-            double text;
-            if (!double.TryParse(UnitTypeConverter.ValueToString(this.Value, this.Unit, this.BaseUnit, this.Precision, this.Ratio), out text))
-                text = 0;
+            double unitValue;
+            if (!double.TryParse(UnitTypeConverter.ValueToString(this.Value, this.Unit, this.BaseUnit, this.Precision, this.Ratio), out unitValue))
+                unitValue = 0;
 
             double step = this.Increase;
             if (step >= 1)
@@ -528,15 +528,15 @@ namespace Talretec.Controls.Native
                 if (KeyUtil.IsShiftPressed)
                 {
                     step *= 10;
-                    text = up ? Math.Truncate(text / 10d) * 10d : Math.Ceiling(text / 10d) * 10d;
+                    unitValue = up ? Math.Truncate(unitValue / 10d) * 10d : Math.Ceiling(unitValue / 10d) * 10d;
                 }
                 else
                 {
-                    text = up ? Math.Truncate(text) : Math.Ceiling(text);
+                    unitValue = up ? Math.Truncate(unitValue) : Math.Ceiling(unitValue);
                 }
             }
 
-            double result = UnitTypeConverter.StringToValue(text.ToString(), this.Unit, this.BaseUnit, this.Ratio)
+            double result = UnitTypeConverter.StringToValue(unitValue.ToString(), this.Unit, this.BaseUnit, this.Ratio)
                 + (up ? 1 : -1) * UnitTypeConverter.ToLogical(step, this.Unit, this.BaseUnit, this.Ratio);
 
             result = Math.Max(this.Min, Math.Min(this.Max, result));

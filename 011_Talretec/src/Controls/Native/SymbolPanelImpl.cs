@@ -1113,15 +1113,15 @@ namespace Talretec.Controls.Native
             {
                 Point point = e.GetPosition(this);
                 int index = HitTest(point);
-                bool flag = false;
+                bool isFreshClick = false;
                 // A press on empty space or on an unselected item never confirms a double click;
                 // it is treated as a fresh first click.
                 if (index == -1 || index != SelectedIndex)
                 {
-                    flag = true;
+                    isFreshClick = true;
                 }
                 // 奇数回分はダブルクリック判定。
-                if (panelDoubleClickTimer.IsEnabled && !flag)
+                if (panelDoubleClickTimer.IsEnabled && !isFreshClick)
                 {
                     OnItemDoubleClick(this, e);
                 }

@@ -804,15 +804,15 @@ namespace Talretec.Controls.Views
                 ref serialWidth, ref serialHeight, ref serialMinWidth, ref serialMinHeight,
                 ref isSizeChanged, ref isLocationChanged))
             {
-                // The flag is true when saved sizes were not applied; only when they were applied
+                // sizeNotRestored is true when saved sizes were not applied; only when they were applied
                 // is automatic sizing switched off so WPF does not resize over the restored
                 // values.
-                bool flag = false;
+                bool sizeNotRestored = false;
                 switch (DialogSerializeStyle)
                 {
                     case DialogSerializeStyle.None:
                         {
-                            flag = true;
+                            sizeNotRestored = true;
                         }
                         break;
                     case DialogSerializeStyle.Once:
@@ -828,7 +828,7 @@ namespace Talretec.Controls.Views
                             }
                             else
                             {
-                                flag = true;
+                                sizeNotRestored = true;
                             }
                         }
                         break;
@@ -861,17 +861,17 @@ namespace Talretec.Controls.Views
                             }
                             else
                             {
-                                flag = true;
+                                sizeNotRestored = true;
                             }
                         }
                         break;
                     case DialogSerializeStyle.Dynamic:
                         {
-                            flag = true;
+                            sizeNotRestored = true;
                         }
                         break;
                 }
-                if (flag == false)
+                if (sizeNotRestored == false)
                 {
                     GetImpl().IsDefaultMeasured = true;
                     GetImpl().SizeToContent = SizeToContent.Manual;
