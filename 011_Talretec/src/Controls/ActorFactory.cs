@@ -18,12 +18,12 @@ namespace Talretec.Controls
             if (assembly == null)
                 return null;
 
-            object obj = ReflectionUtil.CreateInstance(assembly, actorName, typeof(IActor));
-            if (obj == null)
+            object instance = ReflectionUtil.CreateInstance(assembly, actorName, typeof(IActor));
+            if (instance == null)
                 return null;
 
-            if (obj is IActor)
-                return obj as IActor;
+            if (instance is IActor)
+                return instance as IActor;
 
             return null;
         }

@@ -100,22 +100,22 @@ namespace Talretec.Controls
                         {
                             return format;
                         }
-                        string num = strBuilder.ToString(i + 1, numPos);
+                        string widthText = strBuilder.ToString(i + 1, numPos);
                         next = strBuilder[i + numPos + 1];
-                        strBuilder.Remove(i, num.Length + 2);
+                        strBuilder.Remove(i, widthText.Length + 2);
                         // Leading zero becomes a zero-padded specifier, e.g. "%05d" becomes
                         // "{0:d5}"; otherwise a width gives alignment, e.g. "%5d" becomes
                         // "{0,5:d}".
-                        if ('0' == num[0])
+                        if ('0' == widthText[0])
                         {
                             string strPoint = string.Format("{{{0}:{1}{2}}}", count.ToString()
-                                , ((next == 'u') ? 'd' : ((next == 'c') ? 's' : next)), num.Substring(1));
+                                , ((next == 'u') ? 'd' : ((next == 'c') ? 's' : next)), widthText.Substring(1));
                             strBuilder.Insert(i, strPoint);
                             i += strPoint.Length;
                         }
                         else
                         {
-                            string strPoint = string.Format("{{{0},{1}:{2}}}", count.ToString(), num
+                            string strPoint = string.Format("{{{0},{1}:{2}}}", count.ToString(), widthText
                                 , ((next == 'u') ? 'd' : ((next == 'c') ? 's' : next)));
                             strBuilder.Insert(i, strPoint);
                             i += strPoint.Length;

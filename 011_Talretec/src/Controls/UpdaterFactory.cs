@@ -12,15 +12,15 @@ namespace Talretec.Controls
         /// </summary>
         protected IUpdater Create(Assembly assembly, string updaterName)
         {
-            object obj = ReflectionUtil.CreateInstance(assembly, updaterName, typeof(IUpdater));
-            if (obj == null)
+            object instance = ReflectionUtil.CreateInstance(assembly, updaterName, typeof(IUpdater));
+            if (instance == null)
             {
                 return null;
             }
 
-            if (obj is IUpdater)
+            if (instance is IUpdater)
             {
-                return obj as IUpdater;
+                return instance as IUpdater;
             }
             
             return null;

@@ -240,9 +240,9 @@ namespace Talretec.Controls.Native
             // Stripping the system menu also removes the caption icon and the close, minimise and
             // maximise buttons; the template's own PART_Close button is the replacement.
             var hwnd = new WindowInteropHelper(this).Handle;
-            var value = NativeMethods.GetWindowLong(hwnd, NativeMethods.GWL_STYLE);
-            value = value & ~NativeMethods.WS_SYSMENU & ~NativeMethods.WS_MAXIMIZEBOX & ~NativeMethods.WS_MINIMIZEBOX;
-            NativeMethods.SetWindowLong(hwnd, NativeMethods.GWL_STYLE, value);
+            var windowStyle = NativeMethods.GetWindowLong(hwnd, NativeMethods.GWL_STYLE);
+            windowStyle = windowStyle & ~NativeMethods.WS_SYSMENU & ~NativeMethods.WS_MAXIMIZEBOX & ~NativeMethods.WS_MINIMIZEBOX;
+            NativeMethods.SetWindowLong(hwnd, NativeMethods.GWL_STYLE, windowStyle);
 
             // Centring on Engine.Owner is used only when OwnerRect has a size, and the result is
             // clamped to the monitors so the box is never placed off-screen.
