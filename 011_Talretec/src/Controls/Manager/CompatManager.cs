@@ -612,7 +612,7 @@ namespace Talretec.Controls.Manager
             {
                 foreach (int index in item.Args as Int32Collection)
                 {
-                    if (((ITalretecSelectable)(object)widget).SelectedIndex == index)
+                    if (((ITalretecSelectable)widget).SelectedIndex == index)
                     {
                         return false;
                     }
@@ -624,7 +624,7 @@ namespace Talretec.Controls.Manager
                 {
                     // No selection (-1) is accepted as long as Args holds at least one index. An
                     // empty Args always returns false.
-                    if (((ITalretecSelectable)(object)widget).SelectedIndex == index || ((ITalretecSelectable)(object)widget).SelectedIndex == -1)
+                    if (((ITalretecSelectable)widget).SelectedIndex == index || ((ITalretecSelectable)widget).SelectedIndex == -1)
                     {
                         return true;
                     }

@@ -537,7 +537,7 @@ namespace Talretec.Controls.Native
             }
             else
             {
-                if ((object)itemsControl == null || itemsControl.Items.Count == 0)
+                if (itemsControl == null || itemsControl.Items.Count == 0)
                     newColCount = 1;
                 else
                 {
@@ -557,7 +557,7 @@ namespace Talretec.Controls.Native
             // Extent is the full grid, e.g. 10 items over 4 columns with 50-high cells gives a
             // height of 3 x 50 = 150.
             this.extent.Width = Decimal.ToDouble(new Decimal(newColCount * itemSize.Width));
-            if ((object)itemsControl == null || itemsControl.Items.Count == 0)
+            if (itemsControl == null || itemsControl.Items.Count == 0)
                 this.extent.Height = ItemSize.Height;
             else
                 this.extent.Height = Math.Ceiling(itemsControl.Items.Count / (double)newColCount) * ItemSize.Height;

@@ -160,7 +160,7 @@ namespace Talretec.Controls.Widgets
 			if (right == null)
 				return false;
 
-			if (this == (object)right)
+			if (this == right)
 				return true;
 
 			if (GetType() != right.GetType())
