@@ -433,10 +433,10 @@ namespace Talretec.Controls.Native
 
         private void floatingBorder_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            var handler1 = FloatingButtonClick;
-            if (handler1 != null)
+            var handler = FloatingButtonClick;
+            if (handler != null)
             {
-                handler1(this, e);
+                handler(this, e);
             }
         }
 

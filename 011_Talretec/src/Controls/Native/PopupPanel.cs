@@ -98,10 +98,10 @@ namespace Talretec.Controls.Native
 
             // Subscribers are notified after rows are reassigned but before the row definitions
             // are rebuilt.
-            var handler1 = VisualChildrenChanged;
-            if (handler1 != null)
+            var handler = VisualChildrenChanged;
+            if (handler != null)
             {
-                handler1(this, null);
+                handler(this, null);
             }
 
             base.OnVisualChildrenChanged(visualAdded, visualRemoved);

@@ -328,15 +328,15 @@ namespace Talretec.Controls.Widgets
 
             // BindCommanding fires even under the event lock so bindings stay in step with
             // programmatic changes.
-            var e2 = BindCommanding;
-            if (e2 != null)
-                e2(this, e);
+            var bindCommandingHandler = BindCommanding;
+            if (bindCommandingHandler != null)
+                bindCommandingHandler(this, e);
 
             if (!IsEventLock)
             {
-                var e1 = Commanding;
-                if (e1 != null)
-                    e1(this, e);
+                var commandingHandler = Commanding;
+                if (commandingHandler != null)
+                    commandingHandler(this, e);
             }
         }
         #endregion

@@ -444,9 +444,9 @@ namespace Talretec.Controls.Widgets
 
             if (!IsEventLock)
             {
-                var e1 = Commanding;
-                if (e1 != null)
-                    e1(this, new CommandingEventArgs(commandType));
+                var commandingHandler = Commanding;
+                if (commandingHandler != null)
+                    commandingHandler(this, new CommandingEventArgs(commandType));
             }
         }
         #endregion
