@@ -664,7 +664,7 @@ namespace Talretec.Controls.Native
         public bool AddSelectedGradientStop()
         {
             GradientStopData originalGradientStopData = this.ListBoxGradientStops[this.SelectedIndex];
-            double offset1 = 0, offset2;
+            double neighbourOffset = 0, newOffset;
             GradientStopData cloneData;
 
             // If any stop lies to the right of the selected one, the search bound starts at 1.
@@ -673,30 +673,30 @@ namespace Talretec.Controls.Native
             {
                 if (originalGradientStopData.Offset < this.ListBoxGradientStops[i].Offset)
                 {
-                    offset1 = 1;
+                    neighbourOffset = 1;
                     break;
                 }
             }
 
             // This finds the nearest neighbour on the chosen side, and the new stop goes halfway
-            // to it. For example, with stops at 0, 0.4 and 0.8 and 0.4 selected, offset1 becomes
+            // to it. For example, with stops at 0, 0.4 and 0.8 and 0.4 selected, neighbourOffset becomes
             // 0.8 and the new stop is placed at 0.6. With stops at 0 and 0.5 and 1.0 selected,
-            // offset1 becomes 0.5 and the new stop is placed at 0.75.
+            // neighbourOffset becomes 0.5 and the new stop is placed at 0.75.
             for (int i = 0; i < this.ListBoxGradientStops.Count; i++)
             {
-                if (originalGradientStopData.Offset < offset1 && originalGradientStopData.Offset < this.ListBoxGradientStops[i].Offset)
+                if (originalGradientStopData.Offset < neighbourOffset && originalGradientStopData.Offset < this.ListBoxGradientStops[i].Offset)
                 {
-                    offset1 = Math.Min(offset1, this.ListBoxGradientStops[i].Offset);
+                    neighbourOffset = Math.Min(neighbourOffset, this.ListBoxGradientStops[i].Offset);
                 }
-                else if (originalGradientStopData.Offset > offset1 && originalGradientStopData.Offset > this.ListBoxGradientStops[i].Offset)
+                else if (originalGradientStopData.Offset > neighbourOffset && originalGradientStopData.Offset > this.ListBoxGradientStops[i].Offset)
                 {
-                    offset1 = Math.Max(offset1, this.ListBoxGradientStops[i].Offset);
+                    neighbourOffset = Math.Max(neighbourOffset, this.ListBoxGradientStops[i].Offset);
                 }
             }
-            offset2 = (originalGradientStopData.Offset + offset1) / 2;
+            newOffset = (originalGradientStopData.Offset + neighbourOffset) / 2;
             // The colour is copied into a new ColorInfo so the two stops do not share one
             // instance.
-            cloneData = new GradientStopData(new ColorInfo(originalGradientStopData.ColorInfo), offset2);
+            cloneData = new GradientStopData(new ColorInfo(originalGradientStopData.ColorInfo), newOffset);
 
             bool result = this.AddGradientStop(cloneData);
             if (result)

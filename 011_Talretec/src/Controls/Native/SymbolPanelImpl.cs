@@ -858,9 +858,9 @@ namespace Talretec.Controls.Native
                                 {
                                     ushort glyphIndex = glyphTypeface.CharacterToGlyphMap[(int)data[index]];
                                     glyphIndices[index] = glyphIndex;
-                                    double width2 = glyphTypeface.AdvanceWidths[glyphIndex] * emSize;
-                                    advanceWidths[index] = width2;
-                                    totalWidth += width2;
+                                    double advanceWidth = glyphTypeface.AdvanceWidths[glyphIndex] * emSize;
+                                    advanceWidths[index] = advanceWidth;
+                                    totalWidth += advanceWidth;
                                 }
 
                                 Point glyphRunPoint = new Point(itemRect.Left + ItemWidth / 2, itemRect.Top + ItemHeight / 2 - formattedText.Height / 2 + emSize);

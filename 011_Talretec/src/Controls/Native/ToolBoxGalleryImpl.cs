@@ -513,11 +513,11 @@ namespace Talretec.Controls.Native{
                 // Duration grows with distance in viewports, 100 ms per full viewport, with a
                 // minimum of 100 ms; for example 600 pixels in a 200-pixel viewport takes 300 ms.
                 int ms = (scrollViewer.ViewportHeight == 0) ? 100 : (int)(interval / scrollViewer.ViewportHeight * 100);
-                int ms1 = ms;
-                ms1 = ms;
-                ms1 = Math.Max(ms1, 100);
+                int durationMs = ms;
+                durationMs = ms;
+                durationMs = Math.Max(durationMs, 100);
 
-                da.Duration = new Duration(new TimeSpan(0, 0, 0, 0, ms1));
+                da.Duration = new Duration(new TimeSpan(0, 0, 0, 0, durationMs));
                 Storyboard story = new Storyboard();
 
                 story.Children.Add(da);
