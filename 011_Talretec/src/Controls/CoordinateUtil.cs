@@ -429,9 +429,9 @@ namespace Talretec.Controls
                 }
             }
 
-            RECT workArea2 = new RECT();
-            NativeMethods.SystemParametersInfo(SPI.SPI_GETWORKAREA, 0, ref workArea2, 0);
-            return PixelRectToDipRect(new Rect((double)workArea2.left, (double)workArea2.top, (double)workArea2.Width, (double)workArea2.Height));
+            RECT workArea = new RECT();
+            NativeMethods.SystemParametersInfo(SPI.SPI_GETWORKAREA, 0, ref workArea, 0);
+            return PixelRectToDipRect(new Rect((double)workArea.left, (double)workArea.top, (double)workArea.Width, (double)workArea.Height));
         }
 
         /// <summary>

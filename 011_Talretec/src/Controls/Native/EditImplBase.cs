@@ -406,8 +406,8 @@ namespace Talretec.Controls.Native
                 }
                 else
                 {
-                    UInt32 number2;
-                    if (!UInt32.TryParse(e.Text, out number2))
+                    UInt32 typedNumber;
+                    if (!UInt32.TryParse(e.Text, out typedNumber))
                     {
                         e.Handled = true;
                     }
@@ -424,8 +424,8 @@ namespace Talretec.Controls.Native
                     // number, so a lone '-' fails.
                     if (!e.Text.Contains("-") || (this.Text.Contains("-") || this.CaretIndex != 0) && !this.SelectedText.Contains("-"))
                     {
-                        double number2;
-                        if (!Double.TryParse(e.Text, out number2))
+                        double typedNumber;
+                        if (!Double.TryParse(e.Text, out typedNumber))
                         {
                             e.Handled = true;
                         }
