@@ -31,10 +31,9 @@ namespace Talretec.Controls
         /// <summary>
         /// Search order is the entry assembly (the application's own actors), then the assembly
         /// that defines IActor. The first match wins.
-        /// The first commit loaded "Talretec.Office.UI.dll" beside the executable in between; in
-        /// this build Talretec.Office.* and the frame's actors (Talretec.Frame.Actor.*) are
-        /// compiled into the IActor assembly itself, and loading that file by path would put a
-        /// second copy of the types in another load context, where no actor is an IActor.
+        /// Talretec.Office.* and the frame's actors (Talretec.Frame.Actor.*) are compiled into the
+        /// IActor assembly itself; loading that file again by path would put a second copy of the
+        /// types in another load context, where no actor is an IActor.
         /// </summary>
         public virtual IActor Create(string actorName)
         {

@@ -29,10 +29,9 @@ namespace Talretec.Controls
         /// <summary>
         /// Searches the entry assembly first, then the assembly that defines IUpdater, and
         /// returns the first match; the order decides which type wins when names clash.
-        /// The first commit loaded "Talretec.Office.UI.dll" and "Talretec.Foundation.UI.dll"
-        /// beside the executable instead; in this build both are this one assembly
-        /// (Talretec.Foundation.UI, holding Talretec.Office.* and Talretec.Frame.* updaters), and
-        /// loading it again by path would give a second copy of IUpdater in another load context.
+        /// The Talretec.Office.* and Talretec.Frame.* updaters are in that one assembly
+        /// (Talretec.Foundation.UI); loading it again by path would give a second copy of IUpdater
+        /// in another load context.
         /// </summary>
         public virtual IUpdater Create(string updaterName)
         {
