@@ -69,15 +69,15 @@ namespace Hsl.Updater.Animation
                 return;
             }
 
-            List e = widget as List;
-            if (e == null || e.Id == null)
+            List galleryList = widget as List;
+            if (galleryList == null || galleryList.Id == null)
             {
                 return;
             }
 
-            int num = -1;
+            int groupIndex = -1;
             // Lists whose Id is not one of the five known gallery Ids are left untouched.
-            if (!animationListMap.TryGetValue(e.Id, out num))
+            if (!animationListMap.TryGetValue(galleryList.Id, out groupIndex))
             {
                 return;
             }
@@ -103,28 +103,28 @@ namespace Hsl.Updater.Animation
             // Only the emphasis list filters items by the selection's content: with a group or
             // table selected, items tagged "all" or "group" are disabled; otherwise, without a
             // text shape, items tagged "all" or "text" are disabled.
-            if (e.Id.Equals(EMPHASISID))
+            if (galleryList.Id.Equals(EMPHASISID))
             {
-                bool flag2 = (HslAppModule.HslEnableUtilHelper.ContainsGroupShape(frame.FrameProxy) | HslAppModule.HslEnableUtilHelper.ContainsTable(frame.FrameProxy));
-                bool flag3 = HslAppModule.HslEnableUtilHelper.ContainsTextObjectShape(frame.FrameProxy);
+                bool hasGroupOrTable = (HslAppModule.HslEnableUtilHelper.ContainsGroupShape(frame.FrameProxy) | HslAppModule.HslEnableUtilHelper.ContainsTable(frame.FrameProxy));
+                bool hasTextShape = HslAppModule.HslEnableUtilHelper.ContainsTextObjectShape(frame.FrameProxy);
                 bool isEnabled = true;
-                foreach (Talretec.Controls.Data item2 in e.ItemsSource)
+                foreach (Talretec.Controls.Data itemData in galleryList.ItemsSource)
                 {
-                    if (flag2)
+                    if (hasGroupOrTable)
                     {
-                        if (item2.Tag != null && (item2.Tag.Equals("all") || item2.Tag.Equals("group")))
+                        if (itemData.Tag != null && (itemData.Tag.Equals("all") || itemData.Tag.Equals("group")))
                         {
                             isEnabled = false;
                         }
                     }
-                    else if (!flag3 && item2.Tag != null && (item2.Tag.Equals("all") || item2.Tag.Equals("text")))
+                    else if (!hasTextShape && itemData.Tag != null && (itemData.Tag.Equals("all") || itemData.Tag.Equals("text")))
                     {
                         isEnabled = false;
                     }
 
-                    if (item2.IsEnabled != isEnabled)
+                    if (itemData.IsEnabled != isEnabled)
                     {
-                        item2.IsEnabled = isEnabled;
+                        itemData.IsEnabled = isEnabled;
                     }
 
                     // Reset per item so one disabled item does not carry over to the next.
@@ -132,7 +132,7 @@ namespace Hsl.Updater.Animation
                 }
             }
 
-            int num2 = 0;
+            int effectGroupIndex = 0;
             int selectedIndex = -1;
             TalretecParameterSet talretecParameterSet = new TalretecParameterSet(12337);
             // The returned value acts as a count-like state: 0 means no animation, 1 a single
@@ -154,8 +154,8 @@ namespace Hsl.Updater.Animation
             // entry).
             if (selectShapeAnimationProperty == 0)
             {
-                deleteAllExtraAnimationItem(e, num, isNotDeleteNoneGroup: false);
-                if (num == 0)
+                deleteAllExtraAnimationItem(galleryList, groupIndex, isNotDeleteNoneGroup: false);
+                if (groupIndex == 0)
                 {
                     selectedIndex = 0;
                 }
@@ -164,7 +164,7 @@ namespace Hsl.Updater.Animation
             {
                 if (!talretecParameterSet.ItemExist(28672))
                 {
-                    e.SelectedIndex = -1;
+                    galleryList.SelectedIndex = -1;
                     talretecParameterSet.Dispose();
                     return;
                 }
@@ -178,22 +178,22 @@ namespace Hsl.Updater.Animation
 
                 // The preset class decides which gallery group the effect belongs to; class 0 is
                 // the appear group.
-                HslAnimationDef.HslTimeNodePresetClassType uInt = (HslAnimationDef.HslTimeNodePresetClassType)talretecParameterSet.GetUInt(28679);
-                if (uInt == 0)
+                HslAnimationDef.HslTimeNodePresetClassType presetClass = (HslAnimationDef.HslTimeNodePresetClassType)talretecParameterSet.GetUInt(28679);
+                if (presetClass == 0)
                 {
-                    num2 = (int)AnimationToolBarGroup.AnimationToolbarApperGroup;
+                    effectGroupIndex = (int)AnimationToolBarGroup.AnimationToolbarApperGroup;
                 }
-                else if (uInt == HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Emph)
+                else if (presetClass == HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Emph)
                 {
-                    num2 = (int)AnimationToolBarGroup.AnimationToolbarEmphasisGroup;
+                    effectGroupIndex = (int)AnimationToolBarGroup.AnimationToolbarEmphasisGroup;
                 }
-                else if (uInt == HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Exit)
+                else if (presetClass == HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Exit)
                 {
-                    num2 = (int)AnimationToolBarGroup.AnimationToolbarFinishGroup;
+                    effectGroupIndex = (int)AnimationToolBarGroup.AnimationToolbarFinishGroup;
                 }
-                else if (uInt == HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Path)
+                else if (presetClass == HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Path)
                 {
-                    num2 = (int)AnimationToolBarGroup.AnimationToolbarMovePathGroup;
+                    effectGroupIndex = (int)AnimationToolBarGroup.AnimationToolbarMovePathGroup;
                 }
                 else
                 {
@@ -203,52 +203,52 @@ namespace Hsl.Updater.Animation
 
                 // The effect belongs to another gallery, so this list shows no selection and loses
                 // its extra items.
-                if (num != num2)
+                if (groupIndex != effectGroupIndex)
                 {
-                    e.SelectedIndex = -1;
-                    deleteAllExtraAnimationItem(e, num, isNotDeleteNoneGroup: false);
+                    galleryList.SelectedIndex = -1;
+                    deleteAllExtraAnimationItem(galleryList, groupIndex, isNotDeleteNoneGroup: false);
                     talretecParameterSet.Dispose();
                     return;
                 }
 
-                bool flag4 = false;
-                if (uInt == 0)
+                bool isDefaultEntry = false;
+                if (presetClass == 0)
                 {
                     selectedIndex = 0;
                     for (; selectedIndex < HslAnimationDef.s_ApperAnimationDefaultListCount; selectedIndex++)
                     {
                         if (animationId == HslAnimationDef.s_ApperAnimationDefaultList[selectedIndex])
                         {
-                            flag4 = true;
+                            isDefaultEntry = true;
                             break;
                         }
                     }
                 }
-                else if (uInt == HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Emph)
+                else if (presetClass == HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Emph)
                 {
                     selectedIndex = 0;
                     for (; selectedIndex < HslAnimationDef.s_EmphasisAnimationDefaultListCount; selectedIndex++)
                     {
                         if (animationId == HslAnimationDef.s_EmphasisAnimationDefaultList[selectedIndex])
                         {
-                            flag4 = true;
+                            isDefaultEntry = true;
                             break;
                         }
                     }
                 }
-                else if (uInt == HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Exit)
+                else if (presetClass == HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Exit)
                 {
                     selectedIndex = 0;
                     for (; selectedIndex < HslAnimationDef.s_FinishAnimationDefaultListCount; selectedIndex++)
                     {
                         if (animationId == HslAnimationDef.s_FinishAnimationDefaultList[selectedIndex])
                         {
-                            flag4 = true;
+                            isDefaultEntry = true;
                             break;
                         }
                     }
                 }
-                else if (uInt == HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Path)
+                else if (presetClass == HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Path)
                 {
                     selectedIndex = 0;
                     // The last two motion path default entries are not matched by id; they are
@@ -257,26 +257,26 @@ namespace Hsl.Updater.Animation
                     {
                         if (animationId == HslAnimationDef.s_MovePathAnimationDefaultList[selectedIndex])
                         {
-                            flag4 = true;
+                            isDefaultEntry = true;
                             break;
                         }
                     }
 
-                    if (!flag4)
+                    if (!isDefaultEntry)
                     {
                         // Both values are read before their existence is checked; they are used
                         // only when the matching item exists.
-                        int uInt3 = talretecParameterSet.GetUInt(28681);
-                        int uInt4 = talretecParameterSet.GetUInt(28682);
-                        if (talretecParameterSet.ItemExist(28681) && uInt3 != 0)
+                        int firstCustomPathFlag = talretecParameterSet.GetUInt(28681);
+                        int secondCustomPathFlag = talretecParameterSet.GetUInt(28682);
+                        if (talretecParameterSet.ItemExist(28681) && firstCustomPathFlag != 0)
                         {
                             animationId = 1;
-                            flag4 = true;
+                            isDefaultEntry = true;
                         }
-                        else if (talretecParameterSet.ItemExist(28682) && uInt4 != 0)
+                        else if (talretecParameterSet.ItemExist(28682) && secondCustomPathFlag != 0)
                         {
                             animationId = 2;
-                            flag4 = true;
+                            isDefaultEntry = true;
                             // Custom path entries sit after the id-matched entries: flag 28681
                             // selects the first of the last two, 28682 the second, and neither
                             // leaves the index two past the loop end, where an extra item is
@@ -295,14 +295,14 @@ namespace Hsl.Updater.Animation
                     return;
                 }
 
-                if (!flag4)
+                if (!isDefaultEntry)
                 {
-                    bool flag5 = false;
+                    bool isMappedPathSlot = false;
                     // Class 3 (motion path) ids that are not default entries still map onto one of
                     // the first five gallery slots, so no extra item is added for them.
                     if (talretecParameterSet.GetUInt(28679) == 3)
                     {
-                        flag5 = true;
+                        isMappedPathSlot = true;
                         switch (animationId)
                         {
                             case 133:
@@ -336,7 +336,7 @@ namespace Hsl.Updater.Animation
                                 selectedIndex = 4;
                                 break;
                             default:
-                                flag5 = false;
+                                isMappedPathSlot = false;
                                 break;
                         }
                     }
@@ -344,51 +344,51 @@ namespace Hsl.Updater.Animation
                     // The extra item is appended only when no existing extra item already carries
                     // the same caption; its index becomes the old count, so it is the selected
                     // item.
-                    if (!deleteExtraAnimationItem(e, num, animationId) && !flag5)
+                    if (!deleteExtraAnimationItem(galleryList, groupIndex, animationId) && !isMappedPathSlot)
                     {
-                        selectedIndex = e.Count;
-                        Talretec.Controls.Data data2 = new Talretec.Controls.Data(HslApp.StringManager.GetString(GetAnimationString(num, animationId), false));
-                        data2.Tag = 0;
-                        data2.Image = GetAnimationImage(num, animationId);
-                        e.ItemsSource.Add(data2);
+                        selectedIndex = galleryList.Count;
+                        Talretec.Controls.Data extraItem = new Talretec.Controls.Data(HslApp.StringManager.GetString(GetAnimationString(groupIndex, animationId), false));
+                        extraItem.Tag = 0;
+                        extraItem.Image = GetAnimationImage(groupIndex, animationId);
+                        galleryList.ItemsSource.Add(extraItem);
                     }
                 }
                 else
                 {
-                    deleteAllExtraAnimationItem(e, num, isNotDeleteNoneGroup: false);
+                    deleteAllExtraAnimationItem(galleryList, groupIndex, isNotDeleteNoneGroup: false);
                 }
             }
             else if (selectShapeAnimationProperty > 1)
             {
                 // Mixed effects: only the none list shows anything, a "multiple" item (id 9999) in
                 // slot 1.
-                deleteAllExtraAnimationItem(e, num, isNotDeleteNoneGroup: true);
-                if (num != 0)
+                deleteAllExtraAnimationItem(galleryList, groupIndex, isNotDeleteNoneGroup: true);
+                if (groupIndex != 0)
                 {
                     talretecParameterSet.Dispose();
                     return;
                 }
 
                 // The item is added once; later updates reuse it and just select index 1.
-                if (e.Count < 2)
+                if (galleryList.Count < 2)
                 {
-                    Talretec.Controls.Data data3 = new Talretec.Controls.Data(HslApp.StringManager.GetString(GetAnimationString(num, 9999), false));
-                    data3.Tag = 0;
-                    data3.Image = GetAnimationImage(num, 9999);
-                    e.ItemsSource.Add(data3);
+                    Talretec.Controls.Data multipleItem = new Talretec.Controls.Data(HslApp.StringManager.GetString(GetAnimationString(groupIndex, 9999), false));
+                    multipleItem.Tag = 0;
+                    multipleItem.Image = GetAnimationImage(groupIndex, 9999);
+                    galleryList.ItemsSource.Add(multipleItem);
                 }
 
                 selectedIndex = 1;
             }
 
             // A disabled list never shows a selection.
-            if (e.IsEnabled)
+            if (galleryList.IsEnabled)
             {
-                e.SelectedIndex = selectedIndex;
+                galleryList.SelectedIndex = selectedIndex;
             }
             else
             {
-                e.SelectedIndex = -1;
+                galleryList.SelectedIndex = -1;
             }
 
             talretecParameterSet.Dispose();
@@ -410,16 +410,16 @@ namespace Hsl.Updater.Animation
         private Talretec.Controls.Image GetAnimationImage(int groupIndex, int animationID)
         {
            
-            bool flag = false;
-            string text = "";
+            bool found = false;
+            string imageFileName = "";
             if (groupIndex == 0)
             {
                 for (int i = 0; i < HslAnimationDef.s_NoneGroupCount; i++)
                 {
                     if (HslAnimationDef.s_NoneGroupMappingTable[i].AnimationId == animationID)
                     {
-                        text = HslAnimationDef.s_NoneGroupMappingTable[i].ImageFileName;
-                        flag = true;
+                        imageFileName = HslAnimationDef.s_NoneGroupMappingTable[i].ImageFileName;
+                        found = true;
                         break;
                     }
                 }
@@ -430,8 +430,8 @@ namespace Hsl.Updater.Animation
                 {
                     if (HslAnimationDef.s_ApperGroupMappingTable[j].AnimationId == animationID)
                     {
-                        text = HslAnimationDef.s_ApperGroupMappingTable[j].ImageFileName;
-                        flag = true;
+                        imageFileName = HslAnimationDef.s_ApperGroupMappingTable[j].ImageFileName;
+                        found = true;
                         break;
                     }
                 }
@@ -442,8 +442,8 @@ namespace Hsl.Updater.Animation
                 {
                     if (HslAnimationDef.s_EmphasisGroupMappingTable[k].AnimationId == animationID)
                     {
-                        text = HslAnimationDef.s_EmphasisGroupMappingTable[k].ImageFileName;
-                        flag = true;
+                        imageFileName = HslAnimationDef.s_EmphasisGroupMappingTable[k].ImageFileName;
+                        found = true;
                         break;
                     }
                 }
@@ -454,8 +454,8 @@ namespace Hsl.Updater.Animation
                 {
                     if (HslAnimationDef.s_FinishGroupMappingTable[l].AnimationId == animationID)
                     {
-                        text = HslAnimationDef.s_FinishGroupMappingTable[l].ImageFileName;
-                        flag = true;
+                        imageFileName = HslAnimationDef.s_FinishGroupMappingTable[l].ImageFileName;
+                        found = true;
                         break;
                     }
                 }
@@ -466,17 +466,17 @@ namespace Hsl.Updater.Animation
                 {
                     if (HslAnimationDef.s_MovePathGroupMappingTable[m].AnimationId == animationID)
                     {
-                        text = HslAnimationDef.s_MovePathGroupMappingTable[m].ImageFileName;
-                        flag = true;
+                        imageFileName = HslAnimationDef.s_MovePathGroupMappingTable[m].ImageFileName;
+                        found = true;
                         break;
                     }
                 }
             }
 
-            if (flag)
+            if (found)
             {
                 BitmapSource bitmapSource = null;
-                Talretec.Controls.Image image = HslApp.ImageManager.GetImage(text);
+                Talretec.Controls.Image image = HslApp.ImageManager.GetImage(imageFileName);
                 if (image != null)
                 {
                     bitmapSource = image.Source as BitmapSource;
@@ -487,8 +487,8 @@ namespace Hsl.Updater.Animation
                     return Talretec.Controls.Image.CreateNullImage(HslApp.ControlEngine, AnimationItemWidth, AnimationItemHeight);
                 }
 
-                BitmapSource data = PixelsUtil.PixelsToBitmapSource(PixelsUtil.BitmapSourceToPixels(bitmapSource, new System.Windows.Int32Rect(0, 0, AnimationItemWidth, AnimationItemHeight)));
-                return new Talretec.Controls.Image(HslApp.ControlEngine, data, null);
+                BitmapSource croppedSource = PixelsUtil.PixelsToBitmapSource(PixelsUtil.BitmapSourceToPixels(bitmapSource, new System.Windows.Int32Rect(0, 0, AnimationItemWidth, AnimationItemHeight)));
+                return new Talretec.Controls.Image(HslApp.ControlEngine, croppedSource, null);
             }
 
             return Talretec.Controls.Image.CreateNullImage(HslApp.ControlEngine, AnimationItemWidth, AnimationItemHeight);
@@ -565,13 +565,13 @@ namespace Hsl.Updater.Animation
         private bool deleteExtraAnimationItem(Talretec.Controls.Widgets.List list, int groupIndex, int animationID)
         {
             bool result = false;
-            string text = HslApp.StringManager.GetString(GetAnimationString(groupIndex, animationID), false);
+            string effectCaption = HslApp.StringManager.GetString(GetAnimationString(groupIndex, animationID), false);
             if (groupIndex == 0)
             {
                 while (list.Count > HslAnimationDef.s_NoneAnimationDefaultListCount)
                 {
-                    Talretec.Controls.Data at = list.ItemsSource.GetAt(HslAnimationDef.s_NoneAnimationDefaultListCount);
-                    if (text == at.Caption)
+                    Talretec.Controls.Data extraItem = list.ItemsSource.GetAt(HslAnimationDef.s_NoneAnimationDefaultListCount);
+                    if (effectCaption == extraItem.Caption)
                     {
                         result = true;
                         break;
@@ -584,8 +584,8 @@ namespace Hsl.Updater.Animation
             {
                 while (list.Count > HslAnimationDef.s_ApperAnimationDefaultListCount)
                 {
-                    Talretec.Controls.Data at2 = list.ItemsSource.GetAt(HslAnimationDef.s_ApperAnimationDefaultListCount);
-                    if (text == at2.Caption)
+                    Talretec.Controls.Data extraItem = list.ItemsSource.GetAt(HslAnimationDef.s_ApperAnimationDefaultListCount);
+                    if (effectCaption == extraItem.Caption)
                     {
                         result = true;
                         break;
@@ -598,8 +598,8 @@ namespace Hsl.Updater.Animation
             {
                 while (list.Count > HslAnimationDef.s_EmphasisAnimationDefaultListCount)
                 {
-                    Talretec.Controls.Data at3 = list.ItemsSource.GetAt(HslAnimationDef.s_EmphasisAnimationDefaultListCount);
-                    if (text == at3.Caption)
+                    Talretec.Controls.Data extraItem = list.ItemsSource.GetAt(HslAnimationDef.s_EmphasisAnimationDefaultListCount);
+                    if (effectCaption == extraItem.Caption)
                     {
                         result = true;
                         break;
@@ -612,8 +612,8 @@ namespace Hsl.Updater.Animation
             {
                 while (list.Count > HslAnimationDef.s_FinishAnimationDefaultListCount)
                 {
-                    Talretec.Controls.Data at4 = list.ItemsSource.GetAt(HslAnimationDef.s_FinishAnimationDefaultListCount);
-                    if (text == at4.Caption)
+                    Talretec.Controls.Data extraItem = list.ItemsSource.GetAt(HslAnimationDef.s_FinishAnimationDefaultListCount);
+                    if (effectCaption == extraItem.Caption)
                     {
                         result = true;
                         break;
@@ -626,8 +626,8 @@ namespace Hsl.Updater.Animation
             {
                 while (list.Count > HslAnimationDef.s_MovePathAnimationDefaultListCount)
                 {
-                    Talretec.Controls.Data at5 = list.ItemsSource.GetAt(HslAnimationDef.s_MovePathAnimationDefaultListCount);
-                    if (text == at5.Caption)
+                    Talretec.Controls.Data extraItem = list.ItemsSource.GetAt(HslAnimationDef.s_MovePathAnimationDefaultListCount);
+                    if (effectCaption == extraItem.Caption)
                     {
                         result = true;
                         break;
