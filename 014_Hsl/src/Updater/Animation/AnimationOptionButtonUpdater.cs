@@ -56,7 +56,7 @@ namespace Hsl.Updater.Animation
             // used.
             if (frame.GetSelectShapeAnimationProperty(paraSet) != 0 && paraSet != null && paraSet.ItemExist(28672) && paraSet.ItemExist(28676))
             {
-                int num = paraSet.GetUInt(28672);
+                int effectId = paraSet.GetUInt(28672);
                 bool isReversed = false;
                 if (paraSet.ItemExist(28673))
                 {
@@ -66,9 +66,9 @@ namespace Hsl.Updater.Animation
                 TalretecParameterSet itemSet = paraSet.GetItemSet(28676);
                 if (itemSet != null)
                 {
-                    bool flag2 = false;
+                    bool hasIcon = false;
                     // Read before the option type is known; only the direction case uses it.
-                    HslAnimationDef.HslDirection aValue = (HslAnimationDef.HslDirection)itemSet.GetUInt(28673);
+                    HslAnimationDef.HslDirection direction = (HslAnimationDef.HslDirection)itemSet.GetUInt(28673);
                     if (itemSet.ItemExist(28672))
                     {
                         int itemId = itemSet.GetUInt(28672);
@@ -81,10 +81,10 @@ namespace Hsl.Updater.Animation
                                     string imageName;
                                     // Effects 24 and 25 use split icons, vertical or horizontal,
                                     // inward for out-to-in and outward for any other direction.
-                                    if (num == 24)
+                                    if (effectId == 24)
                                     {
                                         imageName = "";
-                                        if (aValue == HslAnimationDef.HslDirection.eAnimationDirection_OutToIn)
+                                        if (direction == HslAnimationDef.HslDirection.eAnimationDirection_OutToIn)
                                         {
                                             imageName = "transition_setting_split_vertical_inward.png";
                                         }
@@ -93,12 +93,12 @@ namespace Hsl.Updater.Animation
                                             imageName = "transition_setting_split_vertical_outward.png";
                                         }
                                         button.Image = HslApp.ImageManager.GetImage(imageName);
-                                        flag2 = true;
+                                        hasIcon = true;
                                     }
-                                    else if (num == 25)
+                                    else if (effectId == 25)
                                     {
                                         imageName = "";
-                                        if (aValue == HslAnimationDef.HslDirection.eAnimationDirection_OutToIn)
+                                        if (direction == HslAnimationDef.HslDirection.eAnimationDirection_OutToIn)
                                         {
                                             imageName = "transition_setting_split_horizontal_inward.png";
                                         }
@@ -107,59 +107,59 @@ namespace Hsl.Updater.Animation
                                             imageName = "transition_setting_split_horizontal_outward.png";
                                         }
                                         button.Image = HslApp.ImageManager.GetImage(imageName);
-                                        flag2 = true;
+                                        hasIcon = true;
                                     }
                                     else
                                     {
-                                        button.Image = HslAnimationUtil.GetDirectionResourceImage(aValue, isReversed);
-                                        flag2 = true;
+                                        button.Image = HslAnimationUtil.GetDirectionResourceImage(direction, isReversed);
+                                        hasIcon = true;
                                     }
                                     break;
                                 }
                             case 1:
                                 button.Image = HslApp.ImageManager.GetImage("animation_setting_font.png");
-                                flag2 = true;
+                                hasIcon = true;
                                 break;
                             case 3:
                                 {
-                                    DataSource dataSource = frameEngine.DataSourceManager.GetAt("IDD_AnimationOptionFontSize");
+                                    DataSource fontSizeSource = frameEngine.DataSourceManager.GetAt("IDD_AnimationOptionFontSize");
                                     int fontSizeSelectIndex = HslAnimationUtil.GetFontSizeSelectIndex(itemSet);
                                     // -1 means the size is not one of the listed choices, so the
                                     // generic icon is shown.
                                     if (fontSizeSelectIndex != -1)
                                     {
-                                        button.Image = dataSource.GetAt(fontSizeSelectIndex).Image;
+                                        button.Image = fontSizeSource.GetAt(fontSizeSelectIndex).Image;
                                     }
                                     else
                                     {
                                         button.Image = HslApp.ImageManager.GetImage("lg_animationoption.png");
                                     }
-                                    flag2 = true;
+                                    hasIcon = true;
                                     break;
                                 }
                             case 4:
                             case 5:
                                 button.Image = HslApp.ImageManager.GetImage("transition_setting_color.png");
-                                flag2 = true;
+                                hasIcon = true;
                                 break;
                             case 6:
                                 {
-                                    DataSource dataSource2 = frameEngine.DataSourceManager.GetAt("IDD_AnimationOptionPercent");
-                                    button.Image = dataSource2.GetAt(HslAnimationUtil.GetPropertySelectIndex(itemSet)).Image;
-                                    flag2 = true;
+                                    DataSource percentSource = frameEngine.DataSourceManager.GetAt("IDD_AnimationOptionPercent");
+                                    button.Image = percentSource.GetAt(HslAnimationUtil.GetPropertySelectIndex(itemSet)).Image;
+                                    hasIcon = true;
                                     break;
                                 }
                             case 8:
                                 button.Image = HslApp.ImageManager.GetImage("lg_animationoption.png");
-                                flag2 = true;
+                                hasIcon = true;
                                 break;
                             default:
                                 {
                                     if (itemSet.ItemExist(28682) && itemSet.GetUInt(28682) != 0)
                                     {
-                                        DataSource dataSource3 = frameEngine.DataSourceManager.GetAt("IDD_AnimationOptionSequence");
-                                        button.Image = dataSource3.GetAt(HslAnimationUtil.GetSquenceSelectIndex(itemSet)).Image;
-                                        flag2 = true;
+                                        DataSource sequenceSource = frameEngine.DataSourceManager.GetAt("IDD_AnimationOptionSequence");
+                                        button.Image = sequenceSource.GetAt(HslAnimationUtil.GetSquenceSelectIndex(itemSet)).Image;
+                                        hasIcon = true;
                                     }
 
                                     break;
@@ -168,25 +168,25 @@ namespace Hsl.Updater.Animation
                     }
                     else if (paraSet.GetUInt(28679) == 3)
                     {
-                        DataSource dataSource4 = frameEngine.DataSourceManager.GetAt(HslAnimationUtil.GetPathTypeImageString(num));
-                        if (dataSource4 != null)
+                        DataSource pathTypeSource = frameEngine.DataSourceManager.GetAt(HslAnimationUtil.GetPathTypeImageString(effectId));
+                        if (pathTypeSource != null)
                         {
-                            button.Image = dataSource4.GetAt(HslAnimationUtil.GetPathTypeSelectIndex(num)).Image;
-                            flag2 = true;
+                            button.Image = pathTypeSource.GetAt(HslAnimationUtil.GetPathTypeSelectIndex(effectId)).Image;
+                            hasIcon = true;
                         }
                     }
                     else if (itemSet.ItemExist(28682) && itemSet.GetUInt(28682) != 0)
                     {
-                        DataSource dataSource5 = frameEngine.DataSourceManager.GetAt("IDD_AnimationOptionSequence");
-                        if (dataSource5 != null)
+                        DataSource sequenceSource = frameEngine.DataSourceManager.GetAt("IDD_AnimationOptionSequence");
+                        if (sequenceSource != null)
                         {
-                            button.Image = dataSource5.GetAt(HslAnimationUtil.GetSquenceSelectIndex(itemSet)).Image;
-                            flag2 = true;
+                            button.Image = sequenceSource.GetAt(HslAnimationUtil.GetSquenceSelectIndex(itemSet)).Image;
+                            hasIcon = true;
                         }
                     }
 
                     // Any case that set no icon falls back to the generic one.
-                    if (!flag2)
+                    if (!hasIcon)
                     {
                         button.Image = HslApp.ImageManager.GetImage("lg_animationoption.png");
                     }
