@@ -58,7 +58,7 @@ namespace Hsl.Updater.Animation
                 return;
             }
 
-            int num = paraSet.GetUInt(28672);
+            int effectId = paraSet.GetUInt(28672);
             if (!paraSet.ItemExist(28676))
             {
                 paraSet.Dispose();
