@@ -82,21 +82,21 @@ namespace Hsl.Updater.Format
             // be built from it.
             frame.CreateFontList();
 
-            bool flag2 = false;
+            bool needsRearrange = false;
             // A fresh load makes the registered controls out of date, so they are dropped and the
             // gallery is rebuilt. Without a load, it is rebuilt only when this widget is not yet
             // registered for theme fonts.
             if (uiHelper.LoadFontSchemes())
             {
                 HslUpdateWidgetManager.Instance.ClearCtrl(HslUpdateWidgetManager.CtrlType.ThemeFont);
-                flag2 = true;
+                needsRearrange = true;
             }
             else
             {
                 if (!HslUpdateWidgetManager.Instance.IsContainCtrl(widget, HslUpdateWidgetManager.CtrlType.ThemeFont))
-                    flag2 = true;
+                    needsRearrange = true;
             }
-            if (flag2)
+            if (needsRearrange)
                 RearrangeControl(linear);
 
             int groupIndex = -1;
@@ -145,19 +145,19 @@ namespace Hsl.Updater.Format
 
             if (userCount > 0)
             {
-                Expander expander1 = Expander.Create(HslApp.ControlEngine);
-                expander1.Caption = HslApp.StringManager.GetString("IDS_UserDesignFile");
-                expander1.ContainerType = ContainerType.Submenu;
+                Expander userExpander = Expander.Create(HslApp.ControlEngine);
+                userExpander.Caption = HslApp.StringManager.GetString("IDS_UserDesignFile");
+                userExpander.ContainerType = ContainerType.Submenu;
 
-                List list1 = Talretec.Controls.Widgets.List.Create(HslApp.ControlEngine, null);
+                List userList = Talretec.Controls.Widgets.List.Create(HslApp.ControlEngine, null);
                 // The list Id carries the group index as a string. The context menu handler reads
                 // it back to tell the user group from the default group.
-                list1.Id = groupIndex.ToString();
-                list1.CommandRef = HslApp.CommandManager.GetCommand("ThemeFontList");
-                list1.ColCount = m_ColCount;
-                list1.Style = ListItemStyle.IconTextDesc;
-                list1.ExecuteContextMenu += new System.EventHandler(ThemeFontList_ExecuteContextMenu);
-                list1.ContainerType = ContainerType.Submenu;
+                userList.Id = groupIndex.ToString();
+                userList.CommandRef = HslApp.CommandManager.GetCommand("ThemeFontList");
+                userList.ColCount = m_ColCount;
+                userList.Style = ListItemStyle.IconTextDesc;
+                userList.ExecuteContextMenu += new System.EventHandler(ThemeFontList_ExecuteContextMenu);
+                userList.ContainerType = ContainerType.Submenu;
 
                 for (int index = 0; index < userCount; index++)
                 {
@@ -171,29 +171,29 @@ namespace Hsl.Updater.Format
                     // which Linear they belong to.
                     item.Image.Tag = new HslOwnerDrawUpdater.HslOwnerDrawingInfo(groupIndex, item, 0, linear);
                     item.Image.RequestSource += new System.Windows.RoutedEventHandler(this.Image_RequestSource);
-                    list1.Add(item);
+                    userList.Add(item);
                 }
 
-                expander1.Child = list1;
+                userExpander.Child = userList;
 
-                ((Panel)linear).Add(expander1);
+                ((Panel)linear).Add(userExpander);
 
                 ++groupIndex;
             }
 
             // The default group is added even when defaultCount is 0, so the Linear always holds
             // at least one Expander.
-            Expander expander2 = Expander.Create(HslApp.ControlEngine);
-            expander2.Caption = HslApp.StringManager.GetString("IDS_DefaultDesignFile");
-            expander2.ContainerType = ContainerType.Submenu;
+            Expander defaultExpander = Expander.Create(HslApp.ControlEngine);
+            defaultExpander.Caption = HslApp.StringManager.GetString("IDS_DefaultDesignFile");
+            defaultExpander.ContainerType = ContainerType.Submenu;
 
-            List list2 = Talretec.Controls.Widgets.List.Create(HslApp.ControlEngine, null);
-            list2.Id = groupIndex.ToString();
-            list2.CommandRef = HslApp.CommandManager.GetCommand("ThemeFontList");
-            list2.ColCount = m_ColCount;
-            list2.Style = ListItemStyle.IconTextDesc;
-            list2.ExecuteContextMenu += new System.EventHandler(ThemeFontList_ExecuteContextMenu);
-            list2.ContainerType = ContainerType.Submenu;
+            List defaultList = Talretec.Controls.Widgets.List.Create(HslApp.ControlEngine, null);
+            defaultList.Id = groupIndex.ToString();
+            defaultList.CommandRef = HslApp.CommandManager.GetCommand("ThemeFontList");
+            defaultList.ColCount = m_ColCount;
+            defaultList.Style = ListItemStyle.IconTextDesc;
+            defaultList.ExecuteContextMenu += new System.EventHandler(ThemeFontList_ExecuteContextMenu);
+            defaultList.ContainerType = ContainerType.Submenu;
 
             for (int index = 0; index < defaultCount; index++)
             {
@@ -203,12 +203,12 @@ namespace Hsl.Updater.Format
                 item.Image = Talretec.Controls.Image.CreateNullImage(HslApp.ControlEngine, ImageWidth, ImageHeight);
                 item.Image.Tag = new HslOwnerDrawUpdater.HslOwnerDrawingInfo(groupIndex, item, 0, linear);
                 item.Image.RequestSource += new System.Windows.RoutedEventHandler(this.Image_RequestSource);
-                list2.Add(item);
+                defaultList.Add(item);
             }
 
-            expander2.Child = list2;
+            defaultExpander.Child = defaultList;
 
-            ((Panel)linear).Add(expander2);
+            ((Panel)linear).Add(defaultExpander);
         }
 
         /// <summary>
@@ -647,16 +647,16 @@ namespace Hsl.Updater.Format
             if (textFontHelper == null)
                 return;
 
-            string text = fontNameCombo.Text;
+            string fontName = fontNameCombo.Text;
             if (!fontNameCombo.IsDropDownOpen)
             {
-                text = uiHelper.GetCurrentFontFaceName();
-                fontNameCombo.Text = text;
+                fontName = uiHelper.GetCurrentFontFaceName();
+                fontNameCombo.Text = fontName;
             }
 
             // The type icon follows whatever text the combo shows, including text the user has
             // typed but not yet applied.
-            fontNameCombo.SetTypeIcon(textFontHelper.GetFontImageIndex(text, textFontHelper.IsSafeFont(text)));
+            fontNameCombo.SetTypeIcon(textFontHelper.GetFontImageIndex(fontName, textFontHelper.IsSafeFont(fontName)));
         }
     }
 
