@@ -287,10 +287,10 @@ namespace Hsl
       // empty.
       if (((Widget) addedData).Id == "IDC_UserThemeGroup")
       {
-        string text = HslApp.StringManager.GetString("IDS_Remove");
+        string removeCaption = HslApp.StringManager.GetString("IDS_Remove");
         ContextMenu contextMenu = HslApp.ContextMenuManager.Load(menuName);
-        if (!string.IsNullOrEmpty(text))
-          contextMenu.Add(text, "RemoveTheme");
+        if (!string.IsNullOrEmpty(removeCaption))
+          contextMenu.Add(removeCaption, "RemoveTheme");
         HslApp.ContextMenuManager.Open(contextMenu, owner, (Widget) addedData);
       }
       else
@@ -458,16 +458,16 @@ namespace Hsl
         // height.
         if (jsonStreamData.StreamData != null && jsonStreamData.StreamData.Count > 0)
         {
-          TalretecAddinJsonData talretecAddinJsonData1 = new TalretecAddinJsonData();
-          talretecAddinJsonData1.Command = "GetPageSize";
-          string data1 = JsonConvert.SerializeObject((object) talretecAddinJsonData1);
+          TalretecAddinJsonData pageSizeRequest = new TalretecAddinJsonData();
+          pageSizeRequest.Command = "GetPageSize";
+          string pageSizeRequestJson = JsonConvert.SerializeObject((object) pageSizeRequest);
           // This sends a request back to the same add-in while its own message is still being
           // handled, and waits for the answer.
-          string str = this.SendDataToAddin(adapter.Manifest.Id, data1);
+          string pageSizeReply = this.SendDataToAddin(adapter.Manifest.Id, pageSizeRequestJson);
           // If the page-size reply is null or empty, the forms are not added.
-          if (str != null && str.Length > 0)
+          if (pageSizeReply != null && pageSizeReply.Length > 0)
           {
-            TalretecAddinJsonSizeData jsonSizeData = JsonConvert.DeserializeObject<TalretecAddinJsonSizeData>(str);
+            TalretecAddinJsonSizeData jsonSizeData = JsonConvert.DeserializeObject<TalretecAddinJsonSizeData>(pageSizeReply);
             if (marker != null)
               marker.AddFormsFromGVMLStream(jsonStreamData.StreamData, jsonSizeData.Width, jsonSizeData.Height);
           }
@@ -493,11 +493,11 @@ namespace Hsl
       else if (talretecAddinJsonData.Command == "GetScreenShot")
       {
         ScreenShotDlg screenShotDlg = new ScreenShotDlg(HslApp.ControlEngine);
-        bool? nullable = screenShotDlg.ShowDialog();
+        bool? dialogResult = screenShotDlg.ShowDialog();
         bool flag = true;
         // Continues only when the dialog result is exactly true. False and null (closed without a
         // result) both fall through to the empty reply.
-        if (nullable.GetValueOrDefault() == flag & nullable.HasValue)
+        if (dialogResult.GetValueOrDefault() == flag & dialogResult.HasValue)
         {
           BitmapSource selectedBitmap = screenShotDlg.GetSelectedBitmap();
           if (selectedBitmap != null)
@@ -548,25 +548,25 @@ namespace Hsl
         int key = 57344 | Convert.ToInt32(string.Format("{0}", (object) data[2]), 16);
         // The fourth character, read as one hex digit, is the value in the range 0 to 15. It is
         // passed to the action's parameter set, or used as the query argument.
-        int num1 = Convert.ToInt32(string.Format("{0}", (object) data[3]), 16);
+        int commandArgument = Convert.ToInt32(string.Format("{0}", (object) data[3]), 16);
         if (data[0] == 'A')
         {
-          int num2 = 0;
-          int num3 = 0;
+          int parameterSetId = 0;
+          int parameterItemId = 0;
           switch (key)
           {
             case 57347:
-              num2 = 714;
-              num3 = 16384;
+              parameterSetId = 714;
+              parameterItemId = 16384;
               break;
             case 57348:
-              num2 = 715;
-              num3 = 16384;
+              parameterSetId = 715;
+              parameterItemId = 16384;
               break;
           }
           // Keys with no parameter set mapped above run as plain actions. Only 57347 and 57348
           // carry the value in a parameter set.
-          if (num2 == 0)
+          if (parameterSetId == 0)
           {
             targetFrame.ExecuteAction(key);
           }
@@ -574,8 +574,8 @@ namespace Hsl
           {
             // The parameter set is disposed right after the action runs, so the action must not
             // keep a reference to it.
-            TalretecParameterSet parameter = new TalretecParameterSet(num2);
-            parameter.SetUInt(num3, 8, num1);
+            TalretecParameterSet parameter = new TalretecParameterSet(parameterSetId);
+            parameter.SetUInt(parameterItemId, 8, commandArgument);
             targetFrame.ExecuteSetAction(key, parameter);
             parameter.Dispose();
           }
@@ -588,9 +588,9 @@ namespace Hsl
           // A 'T' in the second position sets the sign bit of the argument, so 5 becomes
           // int.MinValue | 5. Any other character leaves the argument unchanged.
           if (data[1] == 'T')
-            num1 |= int.MinValue;
+            commandArgument |= int.MinValue;
           int pOutValue = 0;
-          bool commandValue = uiHelper.GetExternalAddInCommandValue((int) type, key, num1, ref pOutValue);
+          bool commandValue = uiHelper.GetExternalAddInCommandValue((int) type, key, commandArgument, ref pOutValue);
           // The reply is "1:" or "0:" for the returned flag, followed by the output value, for
           // example "1:3". "0:0" is also returned when no UI helper is available.
           return string.Format("{0}:{1,1:D1}", commandValue ? '1' : '0', pOutValue);
@@ -601,19 +601,19 @@ namespace Hsl
       // other length that is not 4 is forwarded as it arrives.
       if (data.Length == 136)
       {
-        int num = 2;
+        int charIndex = 2;
         // Visits positions 5, 8, 11 and so on up to 134, stepping by 3. The increment happens
         // before the bound check, so position 2 is never visited.
-        while ((num += 3) < 136)
+        while ((charIndex += 3) < 136)
         {
           // Each visited character must be a hex digit, or Convert.ToInt32 throws. Only characters
           // that are not 'F' are changed.
-          if (Convert.ToInt32(string.Format("{0}", (object) data[num]), 16) != 15)
+          if (Convert.ToInt32(string.Format("{0}", (object) data[charIndex]), 16) != 15)
           {
-            // Removing at num and then inserting "F" at num - 1 keeps the length at 136. The
-            // character that was at num - 1 moves to num, and the new 'F' takes its place.
-            data = data.Remove(num, 1);
-            data = data.Insert(num - 1, "F");
+            // Removing at charIndex and then inserting "F" at charIndex - 1 keeps the length at 136. The
+            // character that was at charIndex - 1 moves to charIndex, and the new 'F' takes its place.
+            data = data.Remove(charIndex, 1);
+            data = data.Insert(charIndex - 1, "F");
           }
         }
       }
