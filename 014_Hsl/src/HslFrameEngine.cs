@@ -190,13 +190,13 @@ namespace Hsl
         return;
       // The gallery item that was clicked is in the first entry of AddedDatas. The gallery itself
       // is the owner of the menu.
-      HslApp.ContextMenuManager.Open("IDC_InsertShapeMenu", (Widget) widget, viewEventArgs.AddedDatas[0] as Widget);
+      HslApp.ContextMenuManager.Open("IDC_InsertShapeMenu", widget, viewEventArgs.AddedDatas[0] as Widget);
     }
 
     private static void ChangeLayout_ExecuteContextMenu(object sender, EventArgs eventArgs)
     {
       Widget w = sender as Widget;
-      HslApp.ContextMenuManager.Open("IDC_ChangeLayoutWSMenu", (Widget) w, (Widget) w);
+      HslApp.ContextMenuManager.Open("IDC_ChangeLayoutWSMenu", w, w);
     }
 
     private static void ChangeBackGround_ExecuteContextMenu(object sender, EventArgs eventArgs)
@@ -232,7 +232,7 @@ namespace Hsl
           // Other slide types get no background menu.
           return;
       }
-      HslApp.ContextMenuManager.Open(menuName, (Widget) widget, (Widget) widget);
+      HslApp.ContextMenuManager.Open(menuName, widget, widget);
     }
 
     private static void ChangeTheme_ExecuteContextMenu(object sender, EventArgs eventArgs)
@@ -285,22 +285,22 @@ namespace Hsl
       }
       // User themes get an extra Remove entry. It is left out when the string resource is null or
       // empty.
-      if (((Widget) addedData).Id == "IDC_UserThemeGroup")
+      if (addedData.Id == "IDC_UserThemeGroup")
       {
         string removeCaption = HslApp.StringManager.GetString("IDS_Remove");
         ContextMenu contextMenu = HslApp.ContextMenuManager.Load(menuName);
         if (!string.IsNullOrEmpty(removeCaption))
           contextMenu.Add(removeCaption, "RemoveTheme");
-        HslApp.ContextMenuManager.Open(contextMenu, owner, (Widget) addedData);
+        HslApp.ContextMenuManager.Open(contextMenu, owner, addedData);
       }
       else
-        HslApp.ContextMenuManager.Open(menuName, owner, (Widget) addedData);
+        HslApp.ContextMenuManager.Open(menuName, owner, addedData);
     }
 
     private static void ChangeTableStyle_ExecuteContextMenu(object sender, EventArgs eventArgs)
     {
       Widget w = sender as Widget;
-      HslApp.ContextMenuManager.Open("IDC_TableStyleMenu", (Widget) w, (Widget) w);
+      HslApp.ContextMenuManager.Open("IDC_TableStyleMenu", w, w);
     }
 
     private static void ChangeTableStyleToolBox_ExecuteContextMenu(
@@ -310,13 +310,13 @@ namespace Hsl
       Widget widget = sender as Widget;
       if (!(eventArgs is ViewEventArgs viewEventArgs))
         return;
-      HslApp.ContextMenuManager.Open("IDC_TableStyleMenu", (Widget) widget, viewEventArgs.AddedDatas[0] as Widget);
+      HslApp.ContextMenuManager.Open("IDC_TableStyleMenu", widget, viewEventArgs.AddedDatas[0] as Widget);
     }
 
     private static void FillOverlay_ExecuteContextMenu(object sender, EventArgs eventArgs)
     {
       Widget w = sender as Widget;
-      HslApp.ContextMenuManager.Open("IDC_FillOverlayMenu", (Widget) w, (Widget) w);
+      HslApp.ContextMenuManager.Open("IDC_FillOverlayMenu", w, w);
     }
 
     private static void ChangeShapeStyle_ExecuteContextMenu(object sender, EventArgs eventArgs)
@@ -344,7 +344,7 @@ namespace Hsl
       }
       if (!(eventArgs is ViewEventArgs viewEventArgs))
         return;
-      HslApp.ContextMenuManager.Open(menuName, (Widget) widget, viewEventArgs.AddedDatas[0] as Widget);
+      HslApp.ContextMenuManager.Open(menuName, widget, viewEventArgs.AddedDatas[0] as Widget);
     }
 
     private void FrameManager_SkinChanged(object sender, EventArgs e)
@@ -361,7 +361,7 @@ namespace Hsl
       }
       TalretecAddinJsonData talretecAddinJsonData = new TalretecAddinJsonData();
       talretecAddinJsonData.Command = "SkinChanged";
-      string dataJson = JsonConvert.SerializeObject((object) talretecAddinJsonData);
+      string dataJson = JsonConvert.SerializeObject(talretecAddinJsonData);
       this.SendDataToAddin(this.ExternalAddin_LayoutDesignerID, dataJson);
       this.SendDataToAddin(this.ExternalAddin_ImageAnalyzerID, dataJson);
     }
@@ -434,7 +434,7 @@ namespace Hsl
       AddinAdapter adapter,
       string data)
     {
-      HslMarker marker = (HslMarker) null;
+      HslMarker marker = null;
       if (targetFrame != null)
         marker = targetFrame.FrameProxy.GetMarker();
       // The message is parsed once to read Command. Commands that carry a payload are then parsed
@@ -447,7 +447,7 @@ namespace Hsl
           TalretecAddinJsonStreamData jsonStreamData = new TalretecAddinJsonStreamData();
           jsonStreamData.Command = "SelectedGVMLStream";
           jsonStreamData.StreamData = marker.SelectFormsGVMLStream();
-          return JsonConvert.SerializeObject((object) jsonStreamData);
+          return JsonConvert.SerializeObject(jsonStreamData);
         }
       }
       else if (talretecAddinJsonData.Command == "AddFormsFromGVMLStream")
@@ -460,7 +460,7 @@ namespace Hsl
         {
           TalretecAddinJsonData pageSizeRequest = new TalretecAddinJsonData();
           pageSizeRequest.Command = "GetPageSize";
-          string pageSizeRequestJson = JsonConvert.SerializeObject((object) pageSizeRequest);
+          string pageSizeRequestJson = JsonConvert.SerializeObject(pageSizeRequest);
           // This sends a request back to the same add-in while its own message is still being
           // handled, and waits for the answer.
           string pageSizeReply = this.SendDataToAddin(adapter.Manifest.Id, pageSizeRequestJson);
@@ -487,7 +487,7 @@ namespace Hsl
           TalretecAddinJsonPathData jsonPathData = new TalretecAddinJsonPathData();
           jsonPathData.Command = "LoadImage";
           jsonPathData.Path = dialogInfo.FileName;
-          return JsonConvert.SerializeObject((object) jsonPathData);
+          return JsonConvert.SerializeObject(jsonPathData);
         }
       }
       else if (talretecAddinJsonData.Command == "GetScreenShot")
@@ -520,7 +520,7 @@ namespace Hsl
             // The temporary file is removed even if saving failed, and the ScreenShot reply is
             // still sent, possibly with an empty stream.
             Talretec.Util.PathUtil.Remove(tempGuidFileName);
-            return JsonConvert.SerializeObject((object) jsonStreamData);
+            return JsonConvert.SerializeObject(jsonStreamData);
           }
         }
       }
@@ -545,10 +545,10 @@ namespace Hsl
         // Builds the key from the third character read as one hex digit and OR-ed into 57344; a
         // third character of '3' gives 57347 and '4' gives 57348. A character that is not a hex
         // digit makes Convert.ToInt32 throw.
-        int key = 57344 | Convert.ToInt32(string.Format("{0}", (object) data[2]), 16);
+        int key = 57344 | Convert.ToInt32(string.Format("{0}", data[2]), 16);
         // The fourth character, read as one hex digit, is the value in the range 0 to 15. It is
         // passed to the action's parameter set, or used as the query argument.
-        int commandArgument = Convert.ToInt32(string.Format("{0}", (object) data[3]), 16);
+        int commandArgument = Convert.ToInt32(string.Format("{0}", data[3]), 16);
         if (data[0] == 'A')
         {
           int parameterSetId = 0;
@@ -608,7 +608,7 @@ namespace Hsl
         {
           // Each visited character must be a hex digit, or Convert.ToInt32 throws. Only characters
           // that are not 'F' are changed.
-          if (Convert.ToInt32(string.Format("{0}", (object) data[charIndex]), 16) != 15)
+          if (Convert.ToInt32(string.Format("{0}", data[charIndex]), 16) != 15)
           {
             // Removing at charIndex and then inserting "F" at charIndex - 1 keeps the length at 136. The
             // character that was at charIndex - 1 moves to charIndex, and the new 'F' takes its place.
