@@ -188,13 +188,13 @@ namespace Hsl.Updater.UserCatalog
                         ImageHeight = 58;
                     }
 
-                    List list1 = expander.Child as List;
+                    List groupList = expander.Child as List;
 
-                    if (list1 is not null)
+                    if (groupList is not null)
                     {
                         int nC = 0;
 
-                        foreach (Data data in list1.ItemsSource)
+                        foreach (Data data in groupList.ItemsSource)
                         {
                             // Image thumbnails keep their loaded image; only the item counter
                             // moves on.
@@ -270,21 +270,21 @@ namespace Hsl.Updater.UserCatalog
                 tabCount = hslWSUserCatalog.GetUserCatalogGroupCount(true);
             }
 
-            for (uint num = 0; num < tabCount; num++)
+            for (uint groupIndex = 0; groupIndex < tabCount; groupIndex++)
             {
                 Expander expander = Expander.Create(HslApp.ControlEngine);
-                expander.Caption = hslWSUserCatalog.GetUserCatalogGroupName(num);
+                expander.Caption = hslWSUserCatalog.GetUserCatalogGroupName(groupIndex);
                 List list = List.Create(HslApp.ControlEngine);
                 // Only the first group gets the fixed id and the context menu; others use their
                 // index as id, which OnGetItemCount parses as an integer.
-                if (num == 0)
+                if (groupIndex == 0)
                 {
                     list.Id = "IDC_UserCatalog";
                     list.ExecuteContextMenu += UserCatalog_ExecuteContextMenu;
                 }
                 else
                 {
-                    list.Id = num.ToString();
+                    list.Id = groupIndex.ToString();
                 }
 
                 // 사용자 도형 리스트에 등록된 Command 부착
@@ -296,7 +296,7 @@ namespace Hsl.Updater.UserCatalog
 
                 // Icon groups draw 30x30 tiles, other types 58x58; both use the tile-with-caption
                 // style.
-                Thumb_Type type = (Thumb_Type)uiHelper.GetUserCatalogThumbType((int)num, hashCode);
+                Thumb_Type type = (Thumb_Type)uiHelper.GetUserCatalogThumbType((int)groupIndex, hashCode);
 
                 if (type == Thumb_Type.Icon)
                 {
@@ -312,17 +312,17 @@ namespace Hsl.Updater.UserCatalog
                 }
 
                 // 각각의 Expander항목에 대한 리스트박스내의 목록 항목을 리턴(ex.도형1_1, 도형1_2, 도형1_3 ...)
-                for (uint num2 = 0; num2 < hslWSUserCatalog.GetUserCatalogItemCount(num); num2++)
+                for (uint itemIndex = 0; itemIndex < hslWSUserCatalog.GetUserCatalogItemCount(groupIndex); itemIndex++)
                 {
                     Data data = new Data();
-                    data.Caption = hslWSUserCatalog.GetUserCatalogItemName(num, num2);
+                    data.Caption = hslWSUserCatalog.GetUserCatalogItemName(groupIndex, itemIndex);
 
                     // 리스트 항목 생성시 아이콘 이미지 첨부
                     if (type == Thumb_Type.ImageType)
                     {
                         // Thumbnail file numbers run on from the group's start number, e.g. start
                         // 10 and item 2 gives ws_usercatalog_12.png.
-                        string thumbFileName = String.Format("{0}\\ShapeCatalog\\image\\ws_usercatalog_" + Convert.ToString(hslWSUserCatalog.GetUserCatalogStartImageNo(num) + num2) + ".png", PathManager.SharedDataDir);
+                        string thumbFileName = String.Format("{0}\\ShapeCatalog\\image\\ws_usercatalog_" + Convert.ToString(hslWSUserCatalog.GetUserCatalogStartImageNo(groupIndex) + itemIndex) + ".png", PathManager.SharedDataDir);
 
                         Image image = GetImage(thumbFileName);
                         // A missing file falls back to a blank image at the current size.
@@ -339,7 +339,7 @@ namespace Hsl.Updater.UserCatalog
 
                     // Every item, image-backed or not, carries its group index and a RequestSource
                     // handler for owner drawing.
-                    data.Image.Tag = new HslOwnerDrawUpdater.HslOwnerDrawingInfo((int)num, data, hashCode, linear);
+                    data.Image.Tag = new HslOwnerDrawUpdater.HslOwnerDrawingInfo((int)groupIndex, data, hashCode, linear);
                     data.Image.RequestSource += new RoutedEventHandler(Image_RequestSource);
                     list.Add(data);
                 }
@@ -348,7 +348,7 @@ namespace Hsl.Updater.UserCatalog
                 if (0 < list.Count)
                 {
                     // 저장된 펼침 상태로 생성
-                    expander.IsExpand = (hslWSUserCatalog.GetUserCatalogOpenStatus(num) == 0 ? false : true);
+                    expander.IsExpand = (hslWSUserCatalog.GetUserCatalogOpenStatus(groupIndex) == 0 ? false : true);
                 }
                 else
                 {
