@@ -1675,19 +1675,19 @@ namespace Hsl.View
 				for (int ix = 0; ix < pageCount; ix++)
 				{
 					string pageGUID = ViewProxy.GetPageGUID(ix);
-					HslThumbnailViewCtrlItem item2 = GetCacheItem(pageGUID);
-					if (item2 == null)
+					HslThumbnailViewCtrlItem pageItem = GetCacheItem(pageGUID);
+					if (pageItem == null)
 					{
-						item2 = View.GetItemAt(pageGUID);
-						if (item2 == null)
+						pageItem = View.GetItemAt(pageGUID);
+						if (pageItem == null)
 						{
 							continue;
 						}
-						AddCacheItem(item2);
+						AddCacheItem(pageItem);
 					}
-					if (item2 != null)
+					if (pageItem != null)
 					{
-						UpdateThumbnail.UpdateData(item2);
+						UpdateThumbnail.UpdateData(pageItem);
 					}
 				}
 			}
