@@ -885,8 +885,7 @@ namespace Hsl.View
 					}
 					else
 					{
-						bool flag = ni.PageGUID == id;
-						if (flag)
+						if (ni.PageGUID == id)
 						{
 							ni.IsDirty = true;
 							UpdateThumbnailItem(ni);
