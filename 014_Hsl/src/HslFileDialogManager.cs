@@ -527,7 +527,7 @@ namespace Hsl
             }
         }
 
-        private void dlg_CheckChanged(object obj, TalretecBaseModule.CheckChangedEventArgs e)
+        private void dlg_CheckChanged(object sender, TalretecBaseModule.CheckChangedEventArgs e)
         {
             uint checkID = e.CtrlID;
             // Only the embed/link checkbox updates the flag. Other checkboxes, such as
@@ -538,9 +538,9 @@ namespace Hsl
             }
         }
 
-        private void dlg_FileSelectionChange(object obj, TalretecBaseModule.FileSelectionChangeEventArgs e)
+        private void dlg_FileSelectionChange(object sender, TalretecBaseModule.FileSelectionChangeEventArgs e)
         {
-            TalretecBaseModule.ExplorerStyleFileDlg dlg = obj as TalretecBaseModule.ExplorerStyleFileDlg;
+            TalretecBaseModule.ExplorerStyleFileDlg dlg = sender as TalretecBaseModule.ExplorerStyleFileDlg;
             if (dlg == null)
             {
                 return;
@@ -819,9 +819,9 @@ namespace Hsl
             return true;
         }
 
-        private void dlg_FileOkClick(object obj, TalretecBaseModule.FileOkClickEventArgs e)
+        private void dlg_FileOkClick(object sender, TalretecBaseModule.FileOkClickEventArgs e)
         {
-            TalretecBaseModule.ExplorerStyleFileDlg dlg = obj as TalretecBaseModule.ExplorerStyleFileDlg;
+            TalretecBaseModule.ExplorerStyleFileDlg dlg = sender as TalretecBaseModule.ExplorerStyleFileDlg;
             string strText = null;
 
             if (dlg != null)
@@ -837,9 +837,9 @@ namespace Hsl
             e.IsOk = true;
         }
 
-        private void dlg_IsImageFilterEnabled(object obj, TalretecBaseModule.FileOkClickEventArgs e)
+        private void dlg_IsImageFilterEnabled(object sender, TalretecBaseModule.FileOkClickEventArgs e)
         {
-            TalretecBaseModule.ExplorerStyleFileDlg dlg = obj as TalretecBaseModule.ExplorerStyleFileDlg;
+            TalretecBaseModule.ExplorerStyleFileDlg dlg = sender as TalretecBaseModule.ExplorerStyleFileDlg;
             string strText = null;
 
             if (dlg != null)
