@@ -39,10 +39,10 @@ namespace Hsl.Updater.Format
 
             // When the property is missing or not a ColorInfo, it is seeded with yellow (255, 255,
             // 0) and stored, so later reads find a value.
-            object obj = HslApp.Instance.AppProperty.GetProperty(HslDef.HslFrameProperty.HSL_PROPERTY_TEXT_HIGHLIGHT);
-            if (obj is ColorInfo)
+            object highlightProperty = HslApp.Instance.AppProperty.GetProperty(HslDef.HslFrameProperty.HSL_PROPERTY_TEXT_HIGHLIGHT);
+            if (highlightProperty is ColorInfo)
             {
-                info = obj as ColorInfo;
+                info = highlightProperty as ColorInfo;
                 if (info == null)
                     return;
             }
