@@ -28,23 +28,23 @@ namespace Lannelia.Updater.Shape
 			//初始化最近使用列表内容
 			if (widget is Talretec.Controls.Widgets.List)
 			{
-				var item = widget as Talretec.Controls.Widgets.List;
+				var shapeList = widget as Talretec.Controls.Widgets.List;
 				//最近使用列表
-				if (item.Id == "IDC_Recent")
+				if (shapeList.Id == "IDC_Recent")
 				{
 					//获取最近使用的形状
 					List<KeyValuePair<int, int>> recentList = LanneliaApp.RecentManager.GetShapes("MelvaNor");
 					// If the recent list has the same length, the existing entries are updated in
 					// place. Otherwise the list is rebuilt. After this, the control holds exactly
 					// one entry per recent shape, in the same order.
-					if (item.Count != recentList.Count)
+					if (shapeList.Count != recentList.Count)
 					{
-						item.Clear();
+						shapeList.Clear();
 						foreach (var recentItem in recentList)
 						{
 							string szSource = GetDataSource(recentItem.Key);
 							var sourceItem = LanneliaApp.DataSourceManager.GetAt(szSource).GetAt(recentItem.Value);
-							item.Add(new RecentData(sourceItem.Caption, sourceItem.Image, recentItem.Key, recentItem.Value));
+							shapeList.Add(new RecentData(sourceItem.Caption, sourceItem.Image, recentItem.Key, recentItem.Value));
 						}
 					}
 					else
@@ -53,16 +53,16 @@ namespace Lannelia.Updater.Shape
 						{
 							string szSource = GetDataSource(recentList[i].Key);
 							var sourceItem = LanneliaApp.DataSourceManager.GetAt(szSource).GetAt(recentList[i].Value);
-							item.GetItemAt(i).Caption = sourceItem.Caption;
+							shapeList.GetItemAt(i).Caption = sourceItem.Caption;
 							// The old image is released before the new one is set, so each entry
 							// holds only the image of the shape it currently names.
-							if(item.GetItemAt(i).GetImage() != null)
+							if(shapeList.GetItemAt(i).GetImage() != null)
 							{
-								item.GetItemAt(i).SetImage(null);
+								shapeList.GetItemAt(i).SetImage(null);
 							}
-							item.GetItemAt(i).SetImage(sourceItem.Image);
-							(item.GetItemAt(i) as RecentData).GroupIndex = recentList[i].Key;
-							(item.GetItemAt(i) as RecentData).ItemIndex = recentList[i].Value;
+							shapeList.GetItemAt(i).SetImage(sourceItem.Image);
+							(shapeList.GetItemAt(i) as RecentData).GroupIndex = recentList[i].Key;
+							(shapeList.GetItemAt(i) as RecentData).ItemIndex = recentList[i].Value;
 						}
 					}
 
@@ -137,8 +137,8 @@ namespace Lannelia.Updater.Shape
 				return;
 			}
 
-			Button item = widget as Button;
-			if (item == null)
+			Button button = widget as Button;
+			if (button == null)
 			{
 				return;
 			}
@@ -152,7 +152,7 @@ namespace Lannelia.Updater.Shape
 
 			// Only gallery buttons swap their icon and command. Items 0 and 1 of the base shape
 			// group map to the horizontal and vertical text box.
-			if (item.ContainerType == ContainerType.ToolBox)
+			if (button.ContainerType == ContainerType.ToolBox)
 			{
 				if (groupIndex == BaseShapeGroupIndex
 					 && itemIndex == 0)
@@ -173,7 +173,7 @@ namespace Lannelia.Updater.Shape
 				// command. Its check state then comes from action 0.
 				if (command != null && image != null)
 				{
-					(item as ICommandChangeable)?.SetData(image, command);
+					(button as ICommandChangeable)?.SetData(image, command);
 				}
 				if (!(widget is ITalretecCheckable))
 				{

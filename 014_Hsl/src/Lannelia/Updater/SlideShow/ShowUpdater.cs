@@ -575,15 +575,15 @@ namespace Lannelia.Updater.SlideShow
 				return;
 			}
 
-			var item = widget as List;
-			if (item == null)
+			var showList = widget as List;
+			if (showList == null)
 			{
 				return;
 			}
 
 			// The list is cleared before the frame check, so with no document open it stays empty
 			// rather than keeping another document's shows.
-			item.Clear();
+			showList.Clear();
 
 			var frame = LanneliaApp.Instance.Current;
 			if (frame == null)
@@ -598,14 +598,14 @@ namespace Lannelia.Updater.SlideShow
 			{
 				var data = new Data(LanneliaApp.StringManager.GetString("IDS_CustomShowNone"));
 				data.IsEnabled = false;
-				item.Add(data);
+				showList.Add(data);
 				return;
 			}
 
 			for (int i = 0; i < nCustomShowsCount; i++)
 			{
 				var data = new Data(frame.GetCustomShowsName(i));
-				item.Add(data);
+				showList.Add(data);
 			}
 		}
 	}
