@@ -86,12 +86,12 @@ namespace Hsl.Util
         /// <summary>The data source of the list that gives a path effect, with the effect's entry there; null and -1 for none.</summary>
         private static string FindPathTypeList(int optionMainType, out int index)
         {
-            foreach (KeyValuePair<string, int[]> list in PathTypeLists)
+            foreach (KeyValuePair<string, int[]> pathTypeList in PathTypeLists)
             {
-                index = System.Array.IndexOf(list.Value, optionMainType);
+                index = System.Array.IndexOf(pathTypeList.Value, optionMainType);
                 if (index >= 0)
                 {
-                    return list.Key;
+                    return pathTypeList.Key;
                 }
             }
             index = -1;
