@@ -167,15 +167,15 @@ namespace Hsl
         return;
       // Only text that is being edited is copied into the dictionary search box. An empty string
       // means there is nothing to look up.
-      string str = marker.IsTextEditing() ? marker.GetTextString(true, false) : "";
-      if (!(str != ""))
+      string searchWord = marker.IsTextEditing() ? marker.GetTextString(true, false) : "";
+      if (!(searchWord != ""))
         return;
       HslFrame current = HslApp.Instance.Current;
       if (current == null)
         return;
       if (!(workspaceItem.Find("IDC_COMBO_SearchWord", true) is ITalretecTextEditable talretecTextEditable))
         return;
-      talretecTextEditable.Text = str;
+      talretecTextEditable.Text = searchWord;
       // The search runs right away, so the dictionary shows results as soon as the panel becomes
       // visible.
       HslApp.ActorManager.Run("SearchDic");
