@@ -54,34 +54,34 @@ namespace Hsl.Updater.Animation
             TalretecParameterSet paraSet = new TalretecParameterSet(12337);
             // Needs both the effect id and its option item set; otherwise the generic icon is
             // used.
-            if (frame.GetSelectShapeAnimationProperty(paraSet) != 0 && paraSet != null && paraSet.ItemExist(28672) && paraSet.ItemExist(28676))
+            if (frame.GetSelectShapeAnimationProperty(paraSet) != 0 && paraSet != null && paraSet.ItemExist((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option) && paraSet.ItemExist((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_ParaSet))
             {
-                int effectId = paraSet.GetUInt(28672);
+                int effectId = paraSet.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option);
                 bool isReversed = false;
-                if (paraSet.ItemExist(28673))
+                if (paraSet.ItemExist((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_DirectionIsExit))
                 {
-                    isReversed = (paraSet.GetUInt(28673) != 0 ? true : false);
+                    isReversed = (paraSet.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_DirectionIsExit) != 0 ? true : false);
                 }
 
-                TalretecParameterSet itemSet = paraSet.GetItemSet(28676);
+                TalretecParameterSet itemSet = paraSet.GetItemSet((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_ParaSet);
                 if (itemSet != null)
                 {
                     bool hasIcon = false;
                     // Read before the option type is known; only the direction case uses it.
-                    HslAnimationDef.HslDirection direction = (HslAnimationDef.HslDirection)itemSet.GetUInt(28673);
-                    if (itemSet.ItemExist(28672))
+                    HslAnimationDef.HslDirection direction = (HslAnimationDef.HslDirection)itemSet.GetUInt((int)HslAnimationDef.HslDirectionAnimationSub.eDirection);
+                    if (itemSet.ItemExist((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option))
                     {
-                        int itemId = itemSet.GetUInt(28672);
+                        int itemId = itemSet.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option);
                         // The option type id chooses the icon: 0 direction, 1 font, 3 font size, 4
                         // and 5 color, 6 percent, 8 generic.
                         switch (itemId)
                         {
-                            case 0:
+                            case (int)HslAnimationDef.HslDirectionOption.eDirection_Option:
                                 {
                                     string imageName;
                                     // Effects 24 and 25 use split icons, vertical or horizontal,
                                     // inward for out-to-in and outward for any other direction.
-                                    if (effectId == 24)
+                                    if (effectId == (int)HslAnimationDef.HslAnimationOption.eAnimationOption_SurfaceSplit)
                                     {
                                         imageName = "";
                                         if (direction == HslAnimationDef.HslDirection.eAnimationDirection_OutToIn)
@@ -95,7 +95,7 @@ namespace Hsl.Updater.Animation
                                         button.Image = HslApp.ImageManager.GetImage(imageName);
                                         hasIcon = true;
                                     }
-                                    else if (effectId == 25)
+                                    else if (effectId == (int)HslAnimationDef.HslAnimationOption.eAnimationOption_LevelSplit)
                                     {
                                         imageName = "";
                                         if (direction == HslAnimationDef.HslDirection.eAnimationDirection_OutToIn)
@@ -120,7 +120,7 @@ namespace Hsl.Updater.Animation
                                 button.Image = HslApp.ImageManager.GetImage("animation_setting_font.png");
                                 hasIcon = true;
                                 break;
-                            case 3:
+                            case (int)HslAnimationDef.HslFontScaleOption.eFONT_SCALE:
                                 {
                                     DataSource fontSizeSource = frameEngine.DataSourceManager.GetAt("IDD_AnimationOptionFontSize");
                                     int fontSizeSelectIndex = HslAnimationUtil.GetFontSizeSelectIndex(itemSet);
@@ -137,25 +137,25 @@ namespace Hsl.Updater.Animation
                                     hasIcon = true;
                                     break;
                                 }
-                            case 4:
-                            case 5:
+                            case (int)HslAnimationDef.HslColorBtnOption.eCOLOR_BTN:
+                            case (int)HslAnimationDef.HslTwoColorBtnOption.eColor_TexExpandFade:
                                 button.Image = HslApp.ImageManager.GetImage("transition_setting_color.png");
                                 hasIcon = true;
                                 break;
-                            case 6:
+                            case (int)HslAnimationDef.HslPropertyOption.eProperty_Option:
                                 {
                                     DataSource percentSource = frameEngine.DataSourceManager.GetAt("IDD_AnimationOptionPercent");
                                     button.Image = percentSource.GetAt(HslAnimationUtil.GetPropertySelectIndex(itemSet)).Image;
                                     hasIcon = true;
                                     break;
                                 }
-                            case 8:
+                            case (int)HslAnimationDef.HslDirectionOption.eDirection_RotateOption:
                                 button.Image = HslApp.ImageManager.GetImage("lg_animationoption.png");
                                 hasIcon = true;
                                 break;
                             default:
                                 {
-                                    if (itemSet.ItemExist(28682) && itemSet.GetUInt(28682) != 0)
+                                    if (itemSet.ItemExist(HslAnimationUtil.SequenceItem) && itemSet.GetUInt(HslAnimationUtil.SequenceItem) != 0)
                                     {
                                         DataSource sequenceSource = frameEngine.DataSourceManager.GetAt("IDD_AnimationOptionSequence");
                                         button.Image = sequenceSource.GetAt(HslAnimationUtil.GetSquenceSelectIndex(itemSet)).Image;
@@ -166,7 +166,7 @@ namespace Hsl.Updater.Animation
                                 }
                         }
                     }
-                    else if (paraSet.GetUInt(28679) == 3)
+                    else if (paraSet.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_MainType) == 3)
                     {
                         DataSource pathTypeSource = frameEngine.DataSourceManager.GetAt(HslAnimationUtil.GetPathTypeImageString(effectId));
                         if (pathTypeSource != null)
@@ -175,7 +175,7 @@ namespace Hsl.Updater.Animation
                             hasIcon = true;
                         }
                     }
-                    else if (itemSet.ItemExist(28682) && itemSet.GetUInt(28682) != 0)
+                    else if (itemSet.ItemExist(HslAnimationUtil.SequenceItem) && itemSet.GetUInt(HslAnimationUtil.SequenceItem) != 0)
                     {
                         DataSource sequenceSource = frameEngine.DataSourceManager.GetAt("IDD_AnimationOptionSequence");
                         if (sequenceSource != null)
