@@ -52,30 +52,30 @@ namespace Hsl.Updater.Animation
                 return;
             }
 
-            if (!paraSet.ItemExist(28672))
+            if (!paraSet.ItemExist((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option))
             {
                 paraSet.Dispose();
                 return;
             }
 
-            int effectId = paraSet.GetUInt(28672);
-            if (!paraSet.ItemExist(28676))
+            int effectId = paraSet.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option);
+            if (!paraSet.ItemExist((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_ParaSet))
             {
                 paraSet.Dispose();
                 return;
             }
 
-            TalretecParameterSet itemSet = paraSet.GetItemSet(28676);
+            TalretecParameterSet itemSet = paraSet.GetItemSet((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_ParaSet);
             if (itemSet == null)
             {
                 paraSet.Dispose();
                 return;
             }
 
-            if (itemSet.ItemExist(28672))
+            if (itemSet.ItemExist((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option))
             {
-                int itemId = itemSet.GetUInt(28672);
-                if (itemId == 0 || itemId == 8)
+                int itemId = itemSet.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option);
+                if (itemId == (int)HslAnimationDef.HslDirectionOption.eDirection_Option || itemId == (int)HslAnimationDef.HslDirectionOption.eDirection_RotateOption)
                 {
                     linear.Visibility = AttrType.Visibility.Visible;
                 }
