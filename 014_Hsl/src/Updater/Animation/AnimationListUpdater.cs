@@ -145,7 +145,7 @@ namespace Hsl.Updater.Animation
 
             // More than one reported effect is still treated as a single effect when both the
             // effect id and the preset class are present.
-            if (selectShapeAnimationProperty > 1 && talretecParameterSet.ItemExist(28672) && talretecParameterSet.ItemExist(28679))
+            if (selectShapeAnimationProperty > 1 && talretecParameterSet.ItemExist((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option) && talretecParameterSet.ItemExist((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_MainType))
             {
                 selectShapeAnimationProperty = 1;
             }
@@ -162,15 +162,15 @@ namespace Hsl.Updater.Animation
             }
             else if (selectShapeAnimationProperty == 1)
             {
-                if (!talretecParameterSet.ItemExist(28672))
+                if (!talretecParameterSet.ItemExist((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option))
                 {
                     galleryList.SelectedIndex = -1;
                     talretecParameterSet.Dispose();
                     return;
                 }
 
-                int animationId = talretecParameterSet.GetUInt(28672);
-                if (!talretecParameterSet.ItemExist(28679))
+                int animationId = talretecParameterSet.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_Option);
+                if (!talretecParameterSet.ItemExist((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_MainType))
                 {
                     talretecParameterSet.Dispose();
                     return;
@@ -178,8 +178,8 @@ namespace Hsl.Updater.Animation
 
                 // The preset class decides which gallery group the effect belongs to; class 0 is
                 // the appear group.
-                HslAnimationDef.HslTimeNodePresetClassType presetClass = (HslAnimationDef.HslTimeNodePresetClassType)talretecParameterSet.GetUInt(28679);
-                if (presetClass == 0)
+                HslAnimationDef.HslTimeNodePresetClassType presetClass = (HslAnimationDef.HslTimeNodePresetClassType)talretecParameterSet.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_MainType);
+                if (presetClass == HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Entr)
                 {
                     effectGroupIndex = (int)AnimationToolBarGroup.AnimationToolbarApperGroup;
                 }
@@ -212,7 +212,7 @@ namespace Hsl.Updater.Animation
                 }
 
                 bool isDefaultEntry = false;
-                if (presetClass == 0)
+                if (presetClass == HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Entr)
                 {
                     selectedIndex = 0;
                     for (; selectedIndex < HslAnimationDef.s_ApperAnimationDefaultListCount; selectedIndex++)
@@ -300,7 +300,7 @@ namespace Hsl.Updater.Animation
                     bool isMappedPathSlot = false;
                     // Class 3 (motion path) ids that are not default entries still map onto one of
                     // the first five gallery slots, so no extra item is added for them.
-                    if (talretecParameterSet.GetUInt(28679) == 3)
+                    if (talretecParameterSet.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_MainType) == (int)HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Path)
                     {
                         isMappedPathSlot = true;
                         switch (animationId)
