@@ -22,16 +22,16 @@ namespace Talretec.Frame.Loader
       // The outMenu flag set by GetImage is shared by both image lookups and never read
       // afterwards.
       bool outMenu = false;
-      Talretec.Controls.Image image1 = this.GetImage(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Image], ref outMenu);
-      Talretec.Controls.Image image2 = this.GetImage(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.SelectedImage], ref outMenu);
+      Talretec.Controls.Image image = this.GetImage(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Image], ref outMenu);
+      Talretec.Controls.Image selectedImage = this.GetImage(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.SelectedImage], ref outMenu);
       bool? nullable = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsChecked]);
       SetWidgetAttrs((Widget) treeViewItem, node);
       if (caption != null)
         treeViewItem.Caption = caption;
-      if (image1 != null)
-        treeViewItem.Image = image1;
-      if (image2 != null)
-        treeViewItem.SelectedImage = image2;
+      if (image != null)
+        treeViewItem.Image = image;
+      if (selectedImage != null)
+        treeViewItem.SelectedImage = selectedImage;
       if (nullable.HasValue)
         treeViewItem.IsChecked = new bool?(nullable.Value);
       if (HasChildNodes(node))
