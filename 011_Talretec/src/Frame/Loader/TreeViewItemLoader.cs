@@ -24,7 +24,7 @@ namespace Talretec.Frame.Loader
       bool outMenu = false;
       Talretec.Controls.Image image = this.GetImage(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Image], ref outMenu);
       Talretec.Controls.Image selectedImage = this.GetImage(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.SelectedImage], ref outMenu);
-      bool? nullable = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsChecked]);
+      bool? isChecked = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsChecked]);
       SetWidgetAttrs((Widget) treeViewItem, node);
       if (caption != null)
         treeViewItem.Caption = caption;
@@ -32,8 +32,8 @@ namespace Talretec.Frame.Loader
         treeViewItem.Image = image;
       if (selectedImage != null)
         treeViewItem.SelectedImage = selectedImage;
-      if (nullable.HasValue)
-        treeViewItem.IsChecked = new bool?(nullable.Value);
+      if (isChecked.HasValue)
+        treeViewItem.IsChecked = new bool?(isChecked.Value);
       if (HasChildNodes(node))
       {
         // Every child is loaded without a name check, and any result that is not a TreeViewItem is
