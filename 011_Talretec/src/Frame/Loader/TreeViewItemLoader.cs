@@ -25,7 +25,7 @@ namespace Talretec.Frame.Loader
       Talretec.Controls.Image image = this.GetImage(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Image], ref outMenu);
       Talretec.Controls.Image selectedImage = this.GetImage(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.SelectedImage], ref outMenu);
       bool? isChecked = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsChecked]);
-      SetWidgetAttrs((Widget) treeViewItem, node);
+      SetWidgetAttrs(treeViewItem, node);
       if (caption != null)
         treeViewItem.Caption = caption;
       if (image != null)
@@ -41,7 +41,7 @@ namespace Talretec.Frame.Loader
         foreach (XmlNode childNode in node.ChildNodes)
           treeViewItem.AddItem(this.FrameEngine.UxXmlLoader.LoadView(childNode) as Talretec.Controls.Widgets.TreeViewItem);
       }
-      return (Talretec.Controls.Views.View) treeViewItem;
+      return treeViewItem;
     }
   }
 }
