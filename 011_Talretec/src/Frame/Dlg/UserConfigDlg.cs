@@ -478,14 +478,14 @@ namespace Talretec.Frame.Dlg
 
                 if (this.commandGroupData != null)
                 {
-                    foreach (var item in this.commandGroupData.Values)
+                    foreach (var groupMap in this.commandGroupData.Values)
                     {
-                        foreach (var item2 in item.Values)
+                        foreach (var commandGroup in groupMap.Values)
                         {
-                            item2.Dispose();
+                            commandGroup.Dispose();
                         }
 
-                        item.Clear();
+                        groupMap.Clear();
                     }
 
                     this.commandGroupData.Clear();
@@ -904,7 +904,7 @@ namespace Talretec.Frame.Dlg
         {
             this.EnableKeyboardSoundCheck();
 
-            var flag = true;
+            var loadNewTheme = true;
             // prevSelectedThemeIndex must be valid here; it is -1 when the current theme was
             // missing from the list.
             var prevTheme = this.themeNameCombo!.GetItemAt(this.prevSelectedThemeIndex)!.Tag as string;
@@ -935,11 +935,11 @@ namespace Talretec.Frame.Dlg
                 else if (result == Controls.MessageBox.Result.Cancel)
                 {
                     this.themeNameCombo.SelectedIndex = this.prevSelectedThemeIndex;
-                    flag = false;
+                    loadNewTheme = false;
                 }
             }
 
-            if (flag)
+            if (loadNewTheme)
             {
                 // The newly selected theme is reloaded from disk: its user file, then the theme
                 // file, then the resource.
@@ -2786,7 +2786,7 @@ namespace Talretec.Frame.Dlg
                         }
                     }
 
-                    Widgets.TreeViewItem item1 = Widgets.TreeViewItem.Create(this.CurrentEngine.ControlEngine);
+                    Widgets.TreeViewItem tabTreeItem = Widgets.TreeViewItem.Create(this.CurrentEngine.ControlEngine);
                     if (styleForTabFiltering == MainMenuItemStyle.Normal ||
                         styleForTabFiltering == MainMenuItemStyle.User)
                     {
@@ -2795,7 +2795,7 @@ namespace Talretec.Frame.Dlg
                         if (menuTab!.Id != "IDC_Edit")
                         {
                             // "편집" 탭은 사용자가 설정 HTS-6896를 하지 못하게 한다.
-                            item1.Style = Widgets.TreeViewItemStyle.CheckableTextOnly;
+                            tabTreeItem.Style = Widgets.TreeViewItemStyle.CheckableTextOnly;
                         }
                     }
 
@@ -2807,23 +2807,23 @@ namespace Talretec.Frame.Dlg
                         LinkedToolBoxId = menuTab.ToolBoxId,
                     };
 
-                    item1.Tag = itemData;
-                    item1.Caption = menuTab.Caption;
+                    tabTreeItem.Tag = itemData;
+                    tabTreeItem.Caption = menuTab.Caption;
                     if (type == ToolBoxTreeItemType.MenuTab_Custom)
                     {
-                        item1.Caption = item1.Caption + this.IDS_CustomMenuTab;
+                        tabTreeItem.Caption = tabTreeItem.Caption + this.IDS_CustomMenuTab;
                     }
 
                     if (menuTab.IsEnabled)
                     {
-                        item1.IsChecked = true;
+                        tabTreeItem.IsChecked = true;
                     }
                     else
                     {
-                        item1.IsChecked = false;
+                        tabTreeItem.IsChecked = false;
                     }
 
-                    item1.IsCheckedChanged += this.tabItem_IsCheckedChanged;
+                    tabTreeItem.IsCheckedChanged += this.tabItem_IsCheckedChanged;
 
                     // A tab is added to the tree only when its linked tool box exists, so tabs
                     // without one are left out.
@@ -2840,17 +2840,17 @@ namespace Talretec.Frame.Dlg
                             }
                         }
 
-                        this.MakeToolBoxSubTree(this.CurrentEngine.ControlEngine, item1, list);
+                        this.MakeToolBoxSubTree(this.CurrentEngine.ControlEngine, tabTreeItem, list);
 
-                        this.toolBoxTree.AddItem(item1);
+                        this.toolBoxTree.AddItem(tabTreeItem);
                         // Tracked items have their check handler removed when the dialog is
                         // disposed.
-                        this.disposingTreeViewItems.Add(item1);
+                        this.disposingTreeViewItems.Add(tabTreeItem);
 
                         if (autoSelect && Engine.FrameSite.CurrentFrame != null && Engine.FrameSite.CurrentFrame.SelectedMenuTabId == itemData.MenuTabId)
                         {
-                            this.toolBoxTree.SelectedItem = item1;
-                            item1.IsExpanded = true;
+                            this.toolBoxTree.SelectedItem = tabTreeItem;
+                            tabTreeItem.IsExpanded = true;
                         }
                     }
                 }
