@@ -2794,7 +2794,7 @@ namespace Talretec.Frame.Dlg
                         // off.
                         if (menuTab!.Id != "IDC_Edit")
                         {
-                            // "편집" 탭은 사용자가 설정 HTS-6896를 하지 못하게 한다.
+                            // "편집" 탭은 사용자가 설정을 하지 못하게 한다.
                             tabTreeItem.Style = Widgets.TreeViewItemStyle.CheckableTextOnly;
                         }
                     }
