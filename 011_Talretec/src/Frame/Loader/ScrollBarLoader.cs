@@ -19,10 +19,10 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             Talretec.Controls.Widgets.ScrollBar scrollBar = Talretec.Controls.Widgets.ScrollBar.Create(this.FrameEngine.ControlEngine);
-            bool? nullable = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsVert]);
+            bool? isVert = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsVert]);
             SetWidgetAttrs((Widget)scrollBar, node);
-            if (nullable.HasValue)
-                scrollBar.Vert = nullable.Value;
+            if (isVert.HasValue)
+                scrollBar.Vert = isVert.Value;
             return (Talretec.Controls.Views.View)scrollBar;
         }
     }
