@@ -23,52 +23,52 @@ namespace Talretec.Frame.Loader
             // Looked up separately from SetCommand because the caption lookup below is given this
             // command.
             Command command = this.FrameEngine.CommandManager.GetCommand(Loader.ConvertString(node.Attributes[Talretec.Frame.UxXml.AttributeName.Command]));
-            bool? nullable1 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsGrid]);
-            bool? nullable2 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsEnableDrop]);
-            bool? nullable3 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsEnableMouseOver]);
-            int? nullable4 = Loader.ConvertInt(node.Attributes[Talretec.Frame.UxXml.AttributeName.RowCount]);
-            int? nullable5 = Loader.ConvertInt(node.Attributes[Talretec.Frame.UxXml.AttributeName.ColCount]);
-            double? nullable6 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.ItemWidth]);
-            double? nullable7 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.ItemHeight]);
-            bool? nullable8 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsFixedColCount]);
-            bool? nullable9 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsEnableZoom]);
-            bool? nullable10 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.HasBorder]);
+            bool? isGrid = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsGrid]);
+            bool? isEnableDrop = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsEnableDrop]);
+            bool? isEnableMouseOver = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsEnableMouseOver]);
+            int? rowCount = Loader.ConvertInt(node.Attributes[Talretec.Frame.UxXml.AttributeName.RowCount]);
+            int? colCount = Loader.ConvertInt(node.Attributes[Talretec.Frame.UxXml.AttributeName.ColCount]);
+            double? itemWidth = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.ItemWidth]);
+            double? itemHeight = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.ItemHeight]);
+            bool? isFixedColCount = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsFixedColCount]);
+            bool? isEnableZoom = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsEnableZoom]);
+            bool? hasBorder = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.HasBorder]);
             // ZoomRatio is parsed but the result is discarded, so the attribute has no effect on
             // the widget.
             Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.ZoomRatio]);
             // The empty-text caption is resolved without a command, unlike the main caption below.
-            string caption1 = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.EmptyText], containerType);
-            string caption2 = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType, command);
+            string emptyText = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.EmptyText], containerType);
+            string caption = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType, command);
             // Common widget attributes are applied before the specific ones, so the specific
             // setters below win where both touch the same property.
             SetWidgetAttrs((Widget)symbol, node);
             symbol.ContainerType = containerType;
-            if (nullable1.HasValue)
-                symbol.IsGrid = nullable1.Value;
-            if (nullable2.HasValue)
-                symbol.IsEnableDrop = nullable2.Value;
-            if (nullable3.HasValue)
-                symbol.IsEnableMouseOver = nullable3.Value;
-            if (nullable4.HasValue)
-                symbol.RowCount = nullable4.Value;
-            if (nullable5.HasValue)
-                symbol.ColCount = nullable5.Value;
-            if (nullable6.HasValue)
-                symbol.ItemWidth = nullable6.Value;
-            if (nullable7.HasValue)
-                symbol.ItemHeight = nullable7.Value;
-            if (nullable8.HasValue)
-                symbol.IsFixColCount = nullable8.Value;
-            if (nullable9.HasValue)
-                symbol.IsEnableZoom = nullable9.Value;
+            if (isGrid.HasValue)
+                symbol.IsGrid = isGrid.Value;
+            if (isEnableDrop.HasValue)
+                symbol.IsEnableDrop = isEnableDrop.Value;
+            if (isEnableMouseOver.HasValue)
+                symbol.IsEnableMouseOver = isEnableMouseOver.Value;
+            if (rowCount.HasValue)
+                symbol.RowCount = rowCount.Value;
+            if (colCount.HasValue)
+                symbol.ColCount = colCount.Value;
+            if (itemWidth.HasValue)
+                symbol.ItemWidth = itemWidth.Value;
+            if (itemHeight.HasValue)
+                symbol.ItemHeight = itemHeight.Value;
+            if (isFixedColCount.HasValue)
+                symbol.IsFixColCount = isFixedColCount.Value;
+            if (isEnableZoom.HasValue)
+                symbol.IsEnableZoom = isEnableZoom.Value;
             // An empty string is treated like a missing attribute, so EmptyText keeps its default.
-            if (!string.IsNullOrEmpty(caption1))
-                symbol.EmptyText = caption1;
-            if (nullable10.HasValue)
-                symbol.BorderVisibility = nullable10.Value;
+            if (!string.IsNullOrEmpty(emptyText))
+                symbol.EmptyText = emptyText;
+            if (hasBorder.HasValue)
+                symbol.BorderVisibility = hasBorder.Value;
             // Unlike EmptyText, an empty caption is still applied; only null is skipped.
-            if (caption2 != null)
-                symbol.Caption = caption2;
+            if (caption != null)
+                symbol.Caption = caption;
             return (Talretec.Controls.Views.View)symbol;
         }
     }
