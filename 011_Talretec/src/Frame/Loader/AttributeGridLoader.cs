@@ -20,22 +20,22 @@ namespace Talretec.Frame.Loader
         {
             Talretec.Controls.Widgets.AttributeGrid attributeGrid = Talretec.Controls.Widgets.AttributeGrid.Create(this.FrameEngine.ControlEngine);
             SetCommand((Widget)attributeGrid, node);
-            bool? nullable1 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsGroup]);
-            bool? nullable2 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsSort]);
-            double? nullable3 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultWidth]);
-            double? nullable4 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultHeight]);
+            bool? isGroup = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsGroup]);
+            bool? isSort = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsSort]);
+            double? defaultWidth = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultWidth]);
+            double? defaultHeight = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultHeight]);
             SetWidgetAttrs((Widget)attributeGrid, node);
             attributeGrid.ContainerType = containerType;
             // DefaultWidth and DefaultHeight take the nullable itself, so a present value is
             // passed through unchanged.
-            if (nullable3.HasValue)
-                attributeGrid.DefaultWidth = nullable3;
-            if (nullable4.HasValue)
-                attributeGrid.DefaultHeight = nullable4;
-            if (nullable1.HasValue)
-                attributeGrid.IsGroup = nullable1.Value;
-            if (nullable2.HasValue)
-                attributeGrid.Sort = nullable2.Value;
+            if (defaultWidth.HasValue)
+                attributeGrid.DefaultWidth = defaultWidth;
+            if (defaultHeight.HasValue)
+                attributeGrid.DefaultHeight = defaultHeight;
+            if (isGroup.HasValue)
+                attributeGrid.IsGroup = isGroup.Value;
+            if (isSort.HasValue)
+                attributeGrid.Sort = isSort.Value;
             return (Talretec.Controls.Views.View)attributeGrid;
         }
     }

@@ -22,12 +22,12 @@ namespace Talretec.Frame.Loader
             // Here the common attributes are applied before the default size is even parsed, so
             // that order differs from the attribute grid.
             SetWidgetAttrs((Widget)dataGrid, node);
-            double? nullable1 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultWidth]);
-            double? nullable2 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultHeight]);
-            if (nullable1.HasValue)
-                dataGrid.DefaultWidth = nullable1;
-            if (nullable2.HasValue)
-                dataGrid.DefaultHeight = nullable2;
+            double? defaultWidth = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultWidth]);
+            double? defaultHeight = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultHeight]);
+            if (defaultWidth.HasValue)
+                dataGrid.DefaultWidth = defaultWidth;
+            if (defaultHeight.HasValue)
+                dataGrid.DefaultHeight = defaultHeight;
             return (Talretec.Controls.Views.View)dataGrid;
         }
     }

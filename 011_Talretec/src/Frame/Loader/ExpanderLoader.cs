@@ -26,31 +26,31 @@ namespace Talretec.Frame.Loader
         // leave the expander empty.
         if (HasChildNodes(node) && node.ChildNodes.Count == 1)
         {
-          XmlNode node1 = node.ChildNodes[0];
-          if (IsCommandItem(node1) || IsPanel(node1) || IsWidget(node1))
-            lazyView.Children.Add(this.FrameEngine.UxXmlLoader.LoadView(node1, containerType));
+          XmlNode childNode = node.ChildNodes[0];
+          if (IsCommandItem(childNode) || IsPanel(childNode) || IsWidget(childNode))
+            lazyView.Children.Add(this.FrameEngine.UxXmlLoader.LoadView(childNode, containerType));
         }
         return lazyView as Talretec.Controls.Views.View;
       }
       Talretec.Controls.Widgets.Expander elem = Talretec.Controls.Widgets.Expander.Create(this.FrameEngine.ControlEngine);
       SetCommand((Widget) elem, node);
       string caption = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType);
-      bool? nullable1 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsExpand]);
-      bool? nullable2 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsChecked]);
-      bool? nullable3 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsSupportAni]);
-      bool? nullable4 = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsForcedUpdate]);
+      bool? isExpand = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsExpand]);
+      bool? isChecked = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsChecked]);
+      bool? isSupportAni = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsSupportAni]);
+      bool? isForcedUpdate = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsForcedUpdate]);
       SetWidgetAttrs((Widget) elem, node);
       elem.ContainerType = containerType;
       if (caption != null)
         elem.Caption = caption;
-      if (nullable1.HasValue)
-        elem.IsExpand = nullable1.Value;
-      if (nullable2.HasValue)
-        elem.IsChecked = new bool?(nullable2.Value);
-      if (nullable3.HasValue)
-        elem.IsSupportAni = nullable3.Value;
-      if (nullable4.HasValue)
-        elem.IsForcedUpdate = nullable4.Value;
+      if (isExpand.HasValue)
+        elem.IsExpand = isExpand.Value;
+      if (isChecked.HasValue)
+        elem.IsChecked = new bool?(isChecked.Value);
+      if (isSupportAni.HasValue)
+        elem.IsSupportAni = isSupportAni.Value;
+      if (isForcedUpdate.HasValue)
+        elem.IsForcedUpdate = isForcedUpdate.Value;
       // A collapsed expander stores its own outer XML so the child can be built later through the
       // lazy path above.
       if (HasChildNodes(node) && node.ChildNodes.Count == 1)
@@ -59,9 +59,9 @@ namespace Talretec.Frame.Loader
         // the widget's default.
         if (elem.IsExpand)
         {
-          XmlNode node1 = node.ChildNodes[0];
-          if (IsCommandItem(node1) || IsPanel(node1) || IsWidget(node1))
-            elem.Child = this.FrameEngine.UxXmlLoader.LoadView(node1, containerType);
+          XmlNode childNode = node.ChildNodes[0];
+          if (IsCommandItem(childNode) || IsPanel(childNode) || IsWidget(childNode))
+            elem.Child = this.FrameEngine.UxXmlLoader.LoadView(childNode, containerType);
         }
         else
           SetLazyViewInfo(elem, node.OuterXml);
