@@ -20,8 +20,8 @@ namespace Talretec.Frame.Loader
         {
             Talretec.Controls.Widgets.ObjectTreeView objectTreeView = Talretec.Controls.Widgets.ObjectTreeView.Create(this.FrameEngine.ControlEngine);
             SetCommand((Widget)objectTreeView, node);
-            double? nullable1 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultWidth]);
-            double? nullable2 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultHeight]);
+            double? defaultWidth = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultWidth]);
+            double? defaultHeight = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultHeight]);
             string caption = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType);
             // Selection mode is always assigned, because the conversion returns a plain value
             // rather than a nullable one.
@@ -30,10 +30,10 @@ namespace Talretec.Frame.Loader
             objectTreeView.ContainerType = containerType;
             if (caption != null)
                 objectTreeView.Caption = caption;
-            if (nullable1.HasValue)
-                objectTreeView.DefaultWidth = nullable1;
-            if (nullable2.HasValue)
-                objectTreeView.DefaultHeight = nullable2;
+            if (defaultWidth.HasValue)
+                objectTreeView.DefaultWidth = defaultWidth;
+            if (defaultHeight.HasValue)
+                objectTreeView.DefaultHeight = defaultHeight;
             objectTreeView.SelectionMode = selectionMode;
             if (HasChildNodes(node))
             {

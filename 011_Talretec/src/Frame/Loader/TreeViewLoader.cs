@@ -19,14 +19,14 @@ namespace Talretec.Frame.Loader
     {
       Talretec.Controls.Widgets.TreeView treeView = Talretec.Controls.Widgets.TreeView.Create(this.FrameEngine.ControlEngine);
       SetCommand((Widget) treeView, node);
-      double? nullable1 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultWidth]);
-      double? nullable2 = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultHeight]);
+      double? defaultWidth = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultWidth]);
+      double? defaultHeight = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultHeight]);
       SetWidgetAttrs((Widget) treeView, node);
       treeView.ContainerType = containerType;
-      if (nullable1.HasValue)
-        treeView.DefaultWidth = nullable1;
-      if (nullable2.HasValue)
-        treeView.DefaultHeight = nullable2;
+      if (defaultWidth.HasValue)
+        treeView.DefaultWidth = defaultWidth;
+      if (defaultHeight.HasValue)
+        treeView.DefaultHeight = defaultHeight;
       TreeAgent treeAgent = (TreeAgent) null;
       if (HasChildNodes(node))
       {

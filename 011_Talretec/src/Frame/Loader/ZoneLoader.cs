@@ -43,22 +43,22 @@ namespace Talretec.Frame.Loader
                 return lazyView as Talretec.Controls.Views.View;
             }
             Talretec.Controls.Widgets.Zone zone = Talretec.Controls.Widgets.Zone.Create(this.FrameEngine.ControlEngine);
-            string caption1 = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType);
-            bool? nullable = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsExpand]);
+            string caption = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType);
+            bool? isExpand = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsExpand]);
             HeaderStyle? headerStyle = Loader.ConvertHeaderStyle(node.Attributes[Talretec.Frame.UxXml.AttributeName.HeaderStyle]);
-            string str = Loader.ConvertString(node.Attributes[Talretec.Frame.UxXml.AttributeName.Updater]);
+            string updaterName = Loader.ConvertString(node.Attributes[Talretec.Frame.UxXml.AttributeName.Updater]);
             SetWidgetAttrs((Widget)zone, node);
             zone.ContainerType = containerType;
-            if (caption1 != null)
-                zone.Caption = caption1;
-            if (nullable.HasValue)
-                zone.IsExpanded = nullable.Value;
+            if (caption != null)
+                zone.Caption = caption;
+            if (isExpand.HasValue)
+                zone.IsExpanded = isExpand.Value;
             if (headerStyle.HasValue)
                 zone.HeaderStyle = headerStyle.Value;
             // An empty or missing updater name leaves the zone without an updater instead of
             // looking one up.
-            if (!string.IsNullOrEmpty(str))
-                zone.Updater = this.FrameEngine.ControlEngine.UpdaterManager.GetAt(str);
+            if (!string.IsNullOrEmpty(updaterName))
+                zone.Updater = this.FrameEngine.ControlEngine.UpdaterManager.GetAt(updaterName);
             if (HasChildNodes(node))
             {
                 foreach (XmlNode childNode in node.ChildNodes)
