@@ -184,13 +184,13 @@ namespace Talretec.Frame.Loader
                 {
                     if (child.HasChildNodes)
                     {
-                        foreach (XmlNode child2 in child.ChildNodes)
+                        foreach (XmlNode toolBarNode in child.ChildNodes)
                         {
-                            if (child2.Name == ElementName.FloatingToolBar)
+                            if (toolBarNode.Name == ElementName.FloatingToolBar)
                             {
                                 // Floating bars are appended; the earlier clear keeps them from
                                 // piling up across reloads.
-                                frameWindow.AddFloatingToolBar(this.FrameEngine.UxXmlLoader.LoadView(child2) as FloatingToolBar);
+                                frameWindow.AddFloatingToolBar(this.FrameEngine.UxXmlLoader.LoadView(toolBarNode) as FloatingToolBar);
                             }
                         }
                     }

@@ -47,9 +47,9 @@ namespace Talretec.Frame.Loader
                 #region 标题栏
                 if (child.Name == ElementName.FrameMenu)
                 {
-                    foreach (XmlNode child2 in child.ChildNodes)
+                    foreach (XmlNode itemNode in child.ChildNodes)
                     {
-                        launcher.AddFrameMenu(this.FrameEngine.UxXmlLoader.LoadView(child2, ContainerType.TitleBar) as Widget);
+                        launcher.AddFrameMenu(this.FrameEngine.UxXmlLoader.LoadView(itemNode, ContainerType.TitleBar) as Widget);
                     }
                 }
                 #endregion
@@ -58,9 +58,9 @@ namespace Talretec.Frame.Loader
                 // so each child is handled once.
                 if (child.Name == ElementName.MenuTab)
                 {
-                    foreach (XmlNode child2 in child.ChildNodes)
+                    foreach (XmlNode itemNode in child.ChildNodes)
                     {
-                        var widget = this.FrameEngine.UxXmlLoader.LoadView(child2, containerType) as Widget;
+                        var widget = this.FrameEngine.UxXmlLoader.LoadView(itemNode, containerType) as Widget;
                         // Width -2 is forced on every tab and category widget, overriding any
                         // width set from the layout.
                         widget.Width = -2;
@@ -71,9 +71,9 @@ namespace Talretec.Frame.Loader
                 #region 顶部分类
                 if (child.Name == ElementName.CategoryTop)
                 {
-                    foreach (XmlNode child2 in child.ChildNodes)
+                    foreach (XmlNode itemNode in child.ChildNodes)
                     {
-                        var widget = this.FrameEngine.UxXmlLoader.LoadView(child2, containerType) as Widget;
+                        var widget = this.FrameEngine.UxXmlLoader.LoadView(itemNode, containerType) as Widget;
                         widget.Width = -2;
                         launcher.AddWidget(widget);
                     }
@@ -82,9 +82,9 @@ namespace Talretec.Frame.Loader
                 #region 底部分类
                 if (child.Name == ElementName.CategoryBottom)
                 {
-                    foreach (XmlNode child2 in child.ChildNodes)
+                    foreach (XmlNode itemNode in child.ChildNodes)
                     {
-                        var widget = this.FrameEngine.UxXmlLoader.LoadView(child2, containerType) as Widget;
+                        var widget = this.FrameEngine.UxXmlLoader.LoadView(itemNode, containerType) as Widget;
                         widget.Width = -2;
                         launcher.AddBottomWidget(widget);
                     }

@@ -48,20 +48,20 @@ namespace Talretec.Frame.Loader
                 #region 快速菜单
                 if (child.Name == ElementName.QuickMenu)
                 {
-                    foreach (XmlNode child2 in child.ChildNodes)
+                    foreach (XmlNode itemNode in child.ChildNodes)
                     {
                         // Quick menu items load as tool bar children, so they get tool bar hover
                         // tips; frame menu items load as title bar children and get none.
-                        titleBar.AddQuickMenu(this.FrameEngine.UxXmlLoader.LoadView(child2, ContainerType.ToolBar) as Widget);
+                        titleBar.AddQuickMenu(this.FrameEngine.UxXmlLoader.LoadView(itemNode, ContainerType.ToolBar) as Widget);
                     }
                 }
                 #endregion
                 #region 其他菜单
                 else if (child.Name == ElementName.FrameMenu)
                 {
-                    foreach (XmlNode child2 in child.ChildNodes)
+                    foreach (XmlNode itemNode in child.ChildNodes)
                     {
-                        titleBar.AddFrameMenu(this.FrameEngine.UxXmlLoader.LoadView(child2, ContainerType.TitleBar) as Widget);
+                        titleBar.AddFrameMenu(this.FrameEngine.UxXmlLoader.LoadView(itemNode, ContainerType.TitleBar) as Widget);
                     }
                 }
                 #endregion
