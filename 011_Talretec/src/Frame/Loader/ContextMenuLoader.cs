@@ -50,13 +50,13 @@ namespace Talretec.Frame.Loader
                                         {
                                             if (HasChildNodes(addinNode))
                                             {
-                                                foreach (XmlNode childNode2 in addinNode.ChildNodes)
+                                                foreach (XmlNode addinChildNode in addinNode.ChildNodes)
                                                 {
-                                                    if (IsIgnoringNode(childNode2))
+                                                    if (IsIgnoringNode(addinChildNode))
                                                         continue;
 
                                                     ilv.Children.Add(
-                                                        this.FrameEngine.UxXmlLoader.LoadView(childNode2, containerType));
+                                                        this.FrameEngine.UxXmlLoader.LoadView(addinChildNode, containerType));
                                                 }
                                                 // Remembers the add-in as already placed, so the
                                                 // trailing pass does not add it again; a second
