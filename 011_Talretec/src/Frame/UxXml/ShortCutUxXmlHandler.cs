@@ -691,17 +691,17 @@ namespace Talretec.Frame.UxXml
             string xpath = xPathBuilder.ToString();
 
             // Number keys may be stored either in the serialised form or in the Key enum name.
-            // xpath2 is kept as a fallback query that uses the enum names.
+            // enumNameXpath is kept as a fallback query that uses the enum names.
             bool isExistNumberKey = false;
             if (shortCut.PrevKey.IsNumberKey() || shortCut.NextKey.IsNumberKey())
             {
                 isExistNumberKey = true;
             }
 
-            string xpath2 = null;
+            string enumNameXpath = null;
             if (isExistNumberKey)
             {
-                xpath2 = xpath;
+                enumNameXpath = xpath;
             }
 
             if (shortCut.Modifiers != ModifierKeys.None)
@@ -711,7 +711,7 @@ namespace Talretec.Frame.UxXml
                 xpath = xpath.Insert(xpath.Length - 1, string.Format(" and @" + AttributeName.Modifiers + "='{0}'", shortCut.Modifiers.ToShortCutUxXmlValue()));
                 if (isExistNumberKey)
                 {
-                    xpath2 = xpath;
+                    enumNameXpath = xpath;
                 }
             }
             if (shortCut.PrevKey != Key.None)
@@ -719,7 +719,7 @@ namespace Talretec.Frame.UxXml
                 xpath = xpath.Insert(xpath.Length - 1, string.Format(" and @" + AttributeName.PrevKey + "='{0}'", shortCut.PrevKey.ToShortCutUxXmlValue()));
                 if (isExistNumberKey)
                 {
-                    xpath2 = xpath2.Insert(xpath2.Length - 1, string.Format(" and @" + AttributeName.PrevKey + "='{0}'", shortCut.PrevKey.ToString()));
+                    enumNameXpath = enumNameXpath.Insert(enumNameXpath.Length - 1, string.Format(" and @" + AttributeName.PrevKey + "='{0}'", shortCut.PrevKey.ToString()));
                 }
             }
             if (shortCut.NextKey != Key.None)
@@ -727,14 +727,14 @@ namespace Talretec.Frame.UxXml
                 xpath = xpath.Insert(xpath.Length - 1, string.Format(" and @" + AttributeName.NextKey + "='{0}'", shortCut.NextKey.ToShortCutUxXmlValue()));
                 if (isExistNumberKey)
                 {
-                    xpath2 = xpath2.Insert(xpath2.Length - 1, string.Format(" and @" + AttributeName.NextKey + "='{0}'", shortCut.NextKey.ToString()));
+                    enumNameXpath = enumNameXpath.Insert(enumNameXpath.Length - 1, string.Format(" and @" + AttributeName.NextKey + "='{0}'", shortCut.NextKey.ToString()));
                 }
             }
             XmlNodeList nodes = Doc.SelectNodes(xpath, UxXmlDef.GetNsMgr(Doc.NameTable));
             // The enum-name query is tried only when the serialised form found nothing.
             if ((nodes == null || nodes.Count == 0) && isExistNumberKey)
             {
-                nodes = Doc.SelectNodes(xpath2, UxXmlDef.GetNsMgr(Doc.NameTable));
+                nodes = Doc.SelectNodes(enumNameXpath, UxXmlDef.GetNsMgr(Doc.NameTable));
             }
 
             if (nodes == null || nodes.Count == 0)
