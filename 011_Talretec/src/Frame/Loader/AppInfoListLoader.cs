@@ -20,12 +20,12 @@ namespace Talretec.Frame.Loader
             // Returns null rather than throwing when handed no node or an element of another name,
             // so callers must handle a null view.
             if (node == null || UxXml.ElementName.AppInfoList != node.Name)
-                return (Talretec.Controls.Views.View)null;
+                return null;
             Talretec.Controls.Widgets.AppInfoList appInfoList = Talretec.Controls.Widgets.AppInfoList.Create(this.FrameEngine.ControlEngine);
             Command command = this.FrameEngine.CommandManager.GetCommand(Loader.ConvertString(node.Attributes[Talretec.Frame.UxXml.AttributeName.Command]));
-            SetWidgetAttrs((Widget)appInfoList, node);
+            SetWidgetAttrs(appInfoList, node);
             appInfoList.CommandRef = command;
-            return (Talretec.Controls.Views.View)appInfoList;
+            return appInfoList;
         }
     }
 }

@@ -19,12 +19,12 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             Talretec.Controls.Widgets.AttributeGrid attributeGrid = Talretec.Controls.Widgets.AttributeGrid.Create(this.FrameEngine.ControlEngine);
-            SetCommand((Widget)attributeGrid, node);
+            SetCommand(attributeGrid, node);
             bool? isGroup = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsGroup]);
             bool? isSort = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsSort]);
             double? defaultWidth = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultWidth]);
             double? defaultHeight = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultHeight]);
-            SetWidgetAttrs((Widget)attributeGrid, node);
+            SetWidgetAttrs(attributeGrid, node);
             attributeGrid.ContainerType = containerType;
             // DefaultWidth and DefaultHeight take the nullable itself, so a present value is
             // passed through unchanged.
@@ -36,7 +36,7 @@ namespace Talretec.Frame.Loader
                 attributeGrid.IsGroup = isGroup.Value;
             if (isSort.HasValue)
                 attributeGrid.Sort = isSort.Value;
-            return (Talretec.Controls.Views.View)attributeGrid;
+            return attributeGrid;
         }
     }
 }

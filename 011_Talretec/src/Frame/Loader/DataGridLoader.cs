@@ -18,17 +18,17 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             Talretec.Controls.Widgets.DataGrid dataGrid = Talretec.Controls.Widgets.DataGrid.Create(this.FrameEngine.ControlEngine);
-            SetCommand((Widget)dataGrid, node);
+            SetCommand(dataGrid, node);
             // Here the common attributes are applied before the default size is even parsed, so
             // that order differs from the attribute grid.
-            SetWidgetAttrs((Widget)dataGrid, node);
+            SetWidgetAttrs(dataGrid, node);
             double? defaultWidth = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultWidth]);
             double? defaultHeight = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultHeight]);
             if (defaultWidth.HasValue)
                 dataGrid.DefaultWidth = defaultWidth;
             if (defaultHeight.HasValue)
                 dataGrid.DefaultHeight = defaultHeight;
-            return (Talretec.Controls.Views.View)dataGrid;
+            return dataGrid;
         }
     }
 }

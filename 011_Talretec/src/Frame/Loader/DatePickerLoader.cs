@@ -18,9 +18,9 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             Talretec.Controls.Widgets.DatePicker datePicker = Talretec.Controls.Widgets.DatePicker.Create(this.FrameEngine.ControlEngine);
-            SetCommand((Widget)datePicker, node);
-            SetWidgetAttrs((Widget)datePicker, node);
-            return (Talretec.Controls.Views.View)datePicker;
+            SetCommand(datePicker, node);
+            SetWidgetAttrs(datePicker, node);
+            return datePicker;
         }
     }
 }

@@ -33,13 +33,13 @@ namespace Talretec.Frame.Loader
         return lazyView as Talretec.Controls.Views.View;
       }
       Talretec.Controls.Widgets.Expander elem = Talretec.Controls.Widgets.Expander.Create(this.FrameEngine.ControlEngine);
-      SetCommand((Widget) elem, node);
+      SetCommand(elem, node);
       string caption = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType);
       bool? isExpand = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsExpand]);
       bool? isChecked = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsChecked]);
       bool? isSupportAni = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsSupportAni]);
       bool? isForcedUpdate = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsForcedUpdate]);
-      SetWidgetAttrs((Widget) elem, node);
+      SetWidgetAttrs(elem, node);
       elem.ContainerType = containerType;
       if (caption != null)
         elem.Caption = caption;
@@ -66,7 +66,7 @@ namespace Talretec.Frame.Loader
         else
           SetLazyViewInfo(elem, node.OuterXml);
       }
-      return (Talretec.Controls.Views.View) elem;
+      return elem;
     }
   }
 }

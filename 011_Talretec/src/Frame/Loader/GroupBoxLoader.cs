@@ -25,7 +25,7 @@ namespace Talretec.Frame.Loader
             string caption = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType);
             string updaterName = Loader.ConvertString(node.Attributes[Talretec.Frame.UxXml.AttributeName.Updater]);
             bool? isRadioOwner = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsRadioOwner]);
-            SetWidgetAttrs((Widget)groupBox, node);
+            SetWidgetAttrs(groupBox, node);
             groupBox.ContainerType = containerType;
             if (isVert.HasValue)
                 groupBox.Vert = isVert.Value;
@@ -44,7 +44,7 @@ namespace Talretec.Frame.Loader
             // throws InvalidCastException.
             foreach (XmlNode childNode in node.ChildNodes)
                 groupBox.Add((Talretec.Controls.Widgets.Widget)this.FrameEngine.UxXmlLoader.LoadView(childNode, containerType));
-            return (Talretec.Controls.Views.View)groupBox;
+            return groupBox;
         }
     }
 }

@@ -19,14 +19,14 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             Talretec.Controls.Widgets.ObjectTreeView objectTreeView = Talretec.Controls.Widgets.ObjectTreeView.Create(this.FrameEngine.ControlEngine);
-            SetCommand((Widget)objectTreeView, node);
+            SetCommand(objectTreeView, node);
             double? defaultWidth = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultWidth]);
             double? defaultHeight = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultHeight]);
             string caption = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType);
             // Selection mode is always assigned, because the conversion returns a plain value
             // rather than a nullable one.
             ListSelectionMode selectionMode = Loader.ConvertSelectionMode(node.Attributes[Talretec.Frame.UxXml.AttributeName.SelectionMode]);
-            SetWidgetAttrs((Widget)objectTreeView, node);
+            SetWidgetAttrs(objectTreeView, node);
             objectTreeView.ContainerType = containerType;
             if (caption != null)
                 objectTreeView.Caption = caption;
@@ -44,7 +44,7 @@ namespace Talretec.Frame.Loader
                         objectTreeView.AddItem(this.FrameEngine.UxXmlLoader.LoadView(childNode) as Talretec.Controls.Widgets.TreeViewItem);
                 }
             }
-            return (Talretec.Controls.Views.View)objectTreeView;
+            return objectTreeView;
         }
     }
 }

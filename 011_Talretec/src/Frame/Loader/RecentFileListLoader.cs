@@ -19,14 +19,14 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
     {
       Talretec.Controls.Widgets.RecentFileList recentFileList = Talretec.Controls.Widgets.RecentFileList.Create(this.FrameEngine.ControlEngine, containerType);
-      SetCommand((Widget) recentFileList, node);
+      SetCommand(recentFileList, node);
       string caption = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType);
-      SetWidgetAttrs((Widget) recentFileList, node);
+      SetWidgetAttrs(recentFileList, node);
       // An empty caption is applied; only null leaves the default.
       if (caption != null)
         recentFileList.Caption = caption;
       recentFileList.ContainerType = containerType;
-      return (Talretec.Controls.Views.View) recentFileList;
+      return recentFileList;
     }
   }
 }

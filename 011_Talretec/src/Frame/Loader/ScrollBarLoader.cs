@@ -20,10 +20,10 @@ namespace Talretec.Frame.Loader
         {
             Talretec.Controls.Widgets.ScrollBar scrollBar = Talretec.Controls.Widgets.ScrollBar.Create(this.FrameEngine.ControlEngine);
             bool? isVert = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsVert]);
-            SetWidgetAttrs((Widget)scrollBar, node);
+            SetWidgetAttrs(scrollBar, node);
             if (isVert.HasValue)
                 scrollBar.Vert = isVert.Value;
-            return (Talretec.Controls.Views.View)scrollBar;
+            return scrollBar;
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             Talretec.Controls.Widgets.Symbol symbol = Talretec.Controls.Widgets.Symbol.Create(this.FrameEngine.ControlEngine);
-            SetCommand((Widget)symbol, node);
+            SetCommand(symbol, node);
             // Looked up separately from SetCommand because the caption lookup below is given this
             // command.
             Command command = this.FrameEngine.CommandManager.GetCommand(Loader.ConvertString(node.Attributes[Talretec.Frame.UxXml.AttributeName.Command]));
@@ -41,7 +41,7 @@ namespace Talretec.Frame.Loader
             string caption = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], containerType, command);
             // Common widget attributes are applied before the specific ones, so the specific
             // setters below win where both touch the same property.
-            SetWidgetAttrs((Widget)symbol, node);
+            SetWidgetAttrs(symbol, node);
             symbol.ContainerType = containerType;
             if (isGrid.HasValue)
                 symbol.IsGrid = isGrid.Value;
@@ -69,7 +69,7 @@ namespace Talretec.Frame.Loader
             // Unlike EmptyText, an empty caption is still applied; only null is skipped.
             if (caption != null)
                 symbol.Caption = caption;
-            return (Talretec.Controls.Views.View)symbol;
+            return symbol;
         }
     }
 }

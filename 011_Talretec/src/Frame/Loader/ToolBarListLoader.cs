@@ -18,8 +18,8 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             Talretec.Controls.Widgets.VisibilityList visibilityList = Talretec.Controls.Widgets.VisibilityList.Create(this.FrameEngine.ControlEngine);
-            SetCommand((Widget)visibilityList, node);
-            SetWidgetAttrs((Widget)visibilityList, node);
+            SetCommand(visibilityList, node);
+            SetWidgetAttrs(visibilityList, node);
             // With no current frame, or before the panels exist, the list is returned with nothing
             // to toggle, so loading order against frame setup matters.
             if (this.FrameEngine.FrameManager.CurrentFrame != null)
@@ -29,7 +29,7 @@ namespace Talretec.Frame.Loader
                 if (this.FrameEngine.FrameManager.CurrentFrame.ToolBarPanel != null)
                     visibilityList.AddVisibiliyObjects(this.FrameEngine.FrameManager.CurrentFrame.ToolBarPanel);
             }
-            return (Talretec.Controls.Views.View)visibilityList;
+            return visibilityList;
         }
     }
 }

@@ -29,8 +29,8 @@ namespace Talretec.Frame.Loader
       double? itemHeight = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.ItemHeight]);
       ItemsAlignType? itemsAlign = Loader.ConvertItemsAlign(node.Attributes[Talretec.Frame.UxXml.AttributeName.ItemsAlign]);
       Color? itemBackground = Loader.ConvertColor(node.Attributes[Talretec.Frame.UxXml.AttributeName.ItemBackground]);
-      SetWidgetAttrs((Widget) toolBoxGallery, node);
-      this.SetHelpToolTip((Widget) toolBoxGallery, containerType);
+      SetWidgetAttrs(toolBoxGallery, node);
+      this.SetHelpToolTip(toolBoxGallery, containerType);
       if (colCount.HasValue)
         toolBoxGallery.ColCount = colCount.Value;
       if (rowCount.HasValue)
@@ -58,7 +58,7 @@ namespace Talretec.Frame.Loader
         // Reset runs once after all children are added, and only when there were children.
         toolBoxGallery.Reset();
       }
-      return (Talretec.Controls.Views.View) toolBoxGallery;
+      return toolBoxGallery;
     }
   }
 }

@@ -18,10 +18,10 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
     {
       Talretec.Controls.Widgets.TreeView treeView = Talretec.Controls.Widgets.TreeView.Create(this.FrameEngine.ControlEngine);
-      SetCommand((Widget) treeView, node);
+      SetCommand(treeView, node);
       double? defaultWidth = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultWidth]);
       double? defaultHeight = Loader.ConvertDouble(node.Attributes[Talretec.Frame.UxXml.AttributeName.DefaultHeight]);
-      SetWidgetAttrs((Widget) treeView, node);
+      SetWidgetAttrs(treeView, node);
       treeView.ContainerType = containerType;
       if (defaultWidth.HasValue)
         treeView.DefaultWidth = defaultWidth;
@@ -38,7 +38,7 @@ namespace Talretec.Frame.Loader
           {
             treeAgent = TreeAgent.Create(this.FrameEngine.ControlEngine, treeView);
             Command command = this.FrameEngine.CommandManager.GetCommand(Loader.ConvertString(childNode.Attributes[Talretec.Frame.UxXml.AttributeName.Command]));
-            SetWidgetAttrs((Widget) treeAgent, childNode);
+            SetWidgetAttrs(treeAgent, childNode);
             treeAgent.CommandRef = command;
           }
           // Items load with the default container type, not the tree's own; other element names
@@ -49,7 +49,7 @@ namespace Talretec.Frame.Loader
       }
       // Assigned even when no TreeAgent element exists, which sets the agent to null.
       treeView.TreeAgent = treeAgent;
-      return (Talretec.Controls.Views.View) treeView;
+      return treeView;
     }
   }
 }

@@ -18,9 +18,9 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             Talretec.Controls.Widgets.WindowList windowList = Talretec.Controls.Widgets.WindowList.Create(this.FrameEngine.ControlEngine);
-            SetCommand((Widget)windowList, node);
-            SetWidgetAttrs((Widget)windowList, node);
-            return (Talretec.Controls.Views.View)windowList;
+            SetCommand(windowList, node);
+            SetWidgetAttrs(windowList, node);
+            return windowList;
         }
     }
 }

@@ -18,12 +18,12 @@ namespace Talretec.Frame.Loader
       XmlNode node, ContainerType containerType = ContainerType.None, params object[] args)
         {
             Talretec.Controls.Widgets.VisibilityList visibilityList = Talretec.Controls.Widgets.VisibilityList.Create(this.FrameEngine.ControlEngine);
-            SetCommand((Widget)visibilityList, node);
-            SetWidgetAttrs((Widget)visibilityList, node);
+            SetCommand(visibilityList, node);
+            SetWidgetAttrs(visibilityList, node);
             // Only the frame is null-checked; the workspace manager is passed without a check.
             if (this.FrameEngine.FrameManager.CurrentFrame != null)
                 visibilityList.AddVisibiliyObjects(this.FrameEngine.FrameManager.CurrentFrame.WorkspaceManager);
-            return (Talretec.Controls.Views.View)visibilityList;
+            return visibilityList;
         }
     }
 }

@@ -47,7 +47,7 @@ namespace Talretec.Frame.Loader
             bool? isExpand = Loader.ConvertNullableBool(node.Attributes[Talretec.Frame.UxXml.AttributeName.IsExpand]);
             HeaderStyle? headerStyle = Loader.ConvertHeaderStyle(node.Attributes[Talretec.Frame.UxXml.AttributeName.HeaderStyle]);
             string updaterName = Loader.ConvertString(node.Attributes[Talretec.Frame.UxXml.AttributeName.Updater]);
-            SetWidgetAttrs((Widget)zone, node);
+            SetWidgetAttrs(zone, node);
             zone.ContainerType = containerType;
             if (caption != null)
                 zone.Caption = caption;
@@ -85,7 +85,7 @@ namespace Talretec.Frame.Loader
                     }
                 }
             }
-            return (Talretec.Controls.Views.View)zone;
+            return zone;
         }
     }
 }
