@@ -30,7 +30,7 @@ namespace Talretec.Frame.Loader
 			// If reading the caption throws, the map is still built and keeps its default caption.
 			try
 			{
-				caption = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], ContainerType.None, (Talretec.Controls.Command)null);
+				caption = this.GetCaption(node, node.Attributes[Talretec.Frame.UxXml.AttributeName.Caption], ContainerType.None, null);
 			}
 			catch (Exception)
 			{

@@ -27,7 +27,7 @@ namespace Talretec.Frame.Loader
         treeView.DefaultWidth = defaultWidth;
       if (defaultHeight.HasValue)
         treeView.DefaultHeight = defaultHeight;
-      TreeAgent treeAgent = (TreeAgent) null;
+      TreeAgent treeAgent = null;
       if (HasChildNodes(node))
       {
         foreach (XmlNode childNode in node.ChildNodes)
