@@ -260,8 +260,7 @@ namespace Talretec.Foundation.UI.Addin
 			{
 				// The check is on ControlEngine, but the call goes through FrameManager, which is
 				// not null-checked.
-				IList<string> shortcuts = FrameEngine.FrameManager.GetShortcutStrings(commandName);
-				return shortcuts;
+				return FrameEngine.FrameManager.GetShortcutStrings(commandName);
 			}
 			return null;
 		}
