@@ -180,8 +180,7 @@ namespace Talretec.Frame.UxXml
             if (pToolBoxElement.Attributes[AttributeName.Guid] == null)
                 return null;
 
-            XmlNode pRtnNode = AppendChildNode(pToolBoxElement.Attributes[AttributeName.Guid].Value, newNode);
-            return pRtnNode;
+            return AppendChildNode(pToolBoxElement.Attributes[AttributeName.Guid].Value, newNode);
         }
 
         public bool RemoveMenuTab(string guid)
