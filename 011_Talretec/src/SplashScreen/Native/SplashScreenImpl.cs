@@ -71,8 +71,7 @@ namespace Talretec.SplashScreen.Native
 
         Brush GetProgressBarBrush()
         {
-            var brush = new SolidColorBrush(Color.FromArgb(204, 125, 125, 125));
-            return brush;
+            return new SolidColorBrush(Color.FromArgb(204, 125, 125, 125));
         }
 
         DrawingGroup progressDrawing = new DrawingGroup();
