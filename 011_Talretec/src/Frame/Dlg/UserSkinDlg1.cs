@@ -653,7 +653,7 @@ namespace Talretec.Frame.Dlg
             // Only skins outside the executable folder get a fixed menu tab height of 1.
             if (((SkinFileData)skinNameCombo.GetSelectedItem()).DirType != DirType.ExeDir)
             {
-                Engine.SkinManager.AddResourceDicAttribute(dic, "_MenuBar.Tab.Height", (double)1);
+                Engine.SkinManager.AddResourceDicAttribute(dic, "_MenuBar.Tab.Height", 1.0);
             }
         }
         private bool ChangedDic(ResourceDictionary dic)
