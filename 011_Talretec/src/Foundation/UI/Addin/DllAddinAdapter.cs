@@ -415,12 +415,12 @@ namespace Talretec.Foundation.UI.Addin
         {
             // The instance is kept only if it implements the actor interface. Otherwise the
             // created object is dropped.
-            object obj = ReflectionUtil.CreateInstance(Assembly, name);
-            if (obj == null) return null;
+            object instance = ReflectionUtil.CreateInstance(Assembly, name);
+            if (instance == null) return null;
 
-            if (obj is ITalretecAddinActor)
+            if (instance is ITalretecAddinActor)
             {
-                return obj as ITalretecAddinActor;
+                return instance as ITalretecAddinActor;
             }
 
             return null;
@@ -433,12 +433,12 @@ namespace Talretec.Foundation.UI.Addin
         /// <returns></returns>
         private ITalretecAddinUpdater CreateAddinUpdaterFromAssembly(string name)
         {
-            object obj = ReflectionUtil.CreateInstance(Assembly, name);
-            if (obj == null) return null;
+            object instance = ReflectionUtil.CreateInstance(Assembly, name);
+            if (instance == null) return null;
 
-            if (obj is ITalretecAddinUpdater)
+            if (instance is ITalretecAddinUpdater)
             {
-                return obj as ITalretecAddinUpdater;
+                return instance as ITalretecAddinUpdater;
             }
 
             return null;
