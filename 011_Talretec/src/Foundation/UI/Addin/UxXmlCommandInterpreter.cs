@@ -41,9 +41,9 @@ namespace Talretec.Foundation.UI.Addin
             if (expression == null)
                 return null;
 
-            string text = expression.Trim();
-            if (text.Length > 2 && text[0] == '{' && text[text.Length - 1] == '}')
-                return text.Substring(1, text.Length - 2).Trim();
+            string trimmed = expression.Trim();
+            if (trimmed.Length > 2 && trimmed[0] == '{' && trimmed[trimmed.Length - 1] == '}')
+                return trimmed.Substring(1, trimmed.Length - 2).Trim();
 
             return null;
         }
