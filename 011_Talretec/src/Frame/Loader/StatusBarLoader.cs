@@ -45,14 +45,14 @@ namespace Talretec.Frame.Loader
             {
                 // Priority is a comma-separated list of ints; "3,,1" yields [3, 1] because empty
                 // entries are dropped, while a non-numeric entry makes int.Parse throw.
-                List<int> list = new List<int>();
+                List<int> priorities = new List<int>();
                 char[] splitChar = new char[] { ',' };
-                foreach (string num in priority.Split(splitChar, System.StringSplitOptions.RemoveEmptyEntries))
+                foreach (string entry in priority.Split(splitChar, System.StringSplitOptions.RemoveEmptyEntries))
                 {
-                    list.Add(int.Parse(num));
+                    priorities.Add(int.Parse(entry));
                 }
 
-                statusBar.Priority = list;
+                statusBar.Priority = priorities;
             }
 
             // 设置界面内容
