@@ -77,22 +77,22 @@ namespace Talretec.Util
 
         private void Write(StreamWriter writer, Data data)
         {
-            string temp = "";
+            string indent = "";
             if (data.depth == 0)
             {
-                temp = "";
+                indent = "";
             }
             else
             {
                 for (int i = 0; i < data.depth; ++i)
                 {
-                    temp += "    ";
+                    indent += "    ";
                 }
             }
 
             // Four spaces per depth level, then seconds right-aligned in eight characters with
             // four decimals: 1234 ms -> "[  1.2340초]".
-            writer.WriteLine(string.Format("{0}[{1, 8:f4}초] {2}", temp, data.milisecond / 1000.0, data.message));
+            writer.WriteLine(string.Format("{0}[{1, 8:f4}초] {2}", indent, data.milisecond / 1000.0, data.message));
         }
 
         private class Data
