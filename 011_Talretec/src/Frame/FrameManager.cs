@@ -551,26 +551,26 @@ namespace Talretec.Frame
                         {
                             return;
                         }
-                        var v = sortedFrames[index];
+                        var frame = sortedFrames[index];
                         // A single frame is maximized instead of sized. Otherwise a maximized
                         // frame is restored first, since a maximized window ignores Left, Top,
                         // Width and Height.
                         if (sortedFrames.Count == 1)
                         {
-                           (v.GetNativeImpl() as Window).WindowState = WindowState.Maximized;
+                           (frame.GetNativeImpl() as Window).WindowState = WindowState.Maximized;
                         }
-                        else if (v.GetWindowState() == WindowState.Maximized)
+                        else if (frame.GetWindowState() == WindowState.Maximized)
                         {
-                           (v.GetNativeImpl() as Window).WindowState = WindowState.Normal;
+                           (frame.GetNativeImpl() as Window).WindowState = WindowState.Normal;
                         }
                         // Minimized frames keep their state and their cell is left empty; index
                         // still moves on, so the remaining frames do not shift into it.
-                        if (v.GetWindowState() != WindowState.Minimized)
+                        if (frame.GetWindowState() != WindowState.Minimized)
                         {
-                            v.Left = rect.Left + left;
-                            v.Width = right - left;
-                            v.Top = rect.Top + top;
-                            v.Height = bottom - top;
+                            frame.Left = rect.Left + left;
+                            frame.Width = right - left;
+                            frame.Top = rect.Top + top;
+                            frame.Height = bottom - top;
                         }
                         index--;
                     }
@@ -592,21 +592,21 @@ namespace Talretec.Frame
                         {
                             return;
                         }
-                        var v = sortedFrames[index];
+                        var frame = sortedFrames[index];
                         if (sortedFrames.Count == 1)
                         {
-                           (v.GetNativeImpl() as Window).WindowState = WindowState.Maximized;
+                           (frame.GetNativeImpl() as Window).WindowState = WindowState.Maximized;
                         }
-                        else if (v.GetWindowState() == WindowState.Maximized)
+                        else if (frame.GetWindowState() == WindowState.Maximized)
                         {
-                           (v.GetNativeImpl() as Window).WindowState = WindowState.Normal;
+                           (frame.GetNativeImpl() as Window).WindowState = WindowState.Normal;
                         }
-                        if (v.GetWindowState() != WindowState.Minimized)
+                        if (frame.GetWindowState() != WindowState.Minimized)
                         {
-                            v.Left = rect.Left + left;
-                            v.Width = right - left;
-                            v.Top = rect.Top + top;
-                            v.Height = bottom - top;
+                            frame.Left = rect.Left + left;
+                            frame.Width = right - left;
+                            frame.Top = rect.Top + top;
+                            frame.Height = bottom - top;
                         }
                         index--;
                     }
@@ -1331,10 +1331,10 @@ namespace Talretec.Frame
             StringBuilder name = new StringBuilder(256);
             // The class name is compared with the HwndWrapper prefix and executable name without
             // regard to case.
-            string s = string.Format("HwndWrapper[{0}.exe;;", appName);
+            string classNamePrefix = string.Format("HwndWrapper[{0}.exe;;", appName);
             NativeMethods.GetClassName(handle, name, 256);
 
-            if (name.ToString().ToLower().StartsWith(s.ToLower()))
+            if (name.ToString().ToLower().StartsWith(classNamePrefix.ToLower()))
                 return true;
 
             return false;
