@@ -39,14 +39,14 @@ namespace Talretec.Foundation.UI.Addin
                 var appVersion = GetAttributeToString(hostElement, UxXml.AttributeName.Version);
                 if (!string.IsNullOrEmpty(appVersion))
                 {
-                    var v = GetAppVersion();
+                    var runningVersion = GetAppVersion();
                     // If the application's file version cannot be read, the add-in is rejected
                     // rather than loaded without a check.
-                    if (v == null) { return null; }
+                    if (runningVersion == null) { return null; }
                     // The add-in is rejected when the version its manifest asks for is higher than
                     // the running application's file version; an empty required version skips this
                     // check.
-                    if (0 < CompareVersion(appVersion, v)) { return null; }
+                    if (0 < CompareVersion(appVersion, runningVersion)) { return null; }
                 }
 
                 var hostsElement = talretecAddinInfoElement.SelectSingleNode(UxXml.ElementName.Hosts);
