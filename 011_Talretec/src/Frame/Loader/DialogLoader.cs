@@ -84,19 +84,19 @@ namespace Talretec.Frame.Loader
                 // Every other child is registered by its type: buttons and separators go to the
                 // button bar, and a Panel becomes the main panel, so the last panel wins and other
                 // types are dropped.
-                View v = this.FrameEngine.UxXmlLoader.LoadView(childNode, ContainerType.Dialog);
+                View childView = this.FrameEngine.UxXmlLoader.LoadView(childNode, ContainerType.Dialog);
                 // 按钮登记
-                if (v is DialogButton) {
-                    dialog.AddDialogButton(v as DialogButton);
+                if (childView is DialogButton) {
+                    dialog.AddDialogButton(childView as DialogButton);
                 }
                 // 按钮登记[分隔线]
-                else if (v is Separator)
+                else if (childView is Separator)
                 {
-                    dialog.AddDialogButton(v as Separator);
+                    dialog.AddDialogButton(childView as Separator);
                 }
                 // 主面板登记
-                else if (v is Panel) {
-                    dialog.MainPanel = v as Panel;
+                else if (childView is Panel) {
+                    dialog.MainPanel = childView as Panel;
                 }
             }            
             return dialog;

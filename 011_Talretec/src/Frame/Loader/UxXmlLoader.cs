@@ -810,9 +810,9 @@ namespace Talretec.Frame.Loader
 
                 // Properties are applied from the grandchildren of the root, meaning the entries
                 // inside each group element. They modify the passed commands in place.
-                foreach (var x in node.ChildNodes)
+                foreach (var entryNode in node.ChildNodes)
                 {
-                    CommandPropertyLoader.Load(commands, x as XmlNode);
+                    CommandPropertyLoader.Load(commands, entryNode as XmlNode);
                 }
             }
         }
