@@ -113,13 +113,13 @@ namespace Talretec.Frame.Dlg
             skinNameCombo = Find("IDC_SkinName", true) as Combo;
             if (skinNameCombo != null)
             {
-                foreach (string s in Engine.PathManager.GetSkinNames())
+                foreach (string skinFile in Engine.PathManager.GetSkinNames())
                 {
-                    skinNameCombo.Add(new SkinFileData(System.IO.Path.GetFileNameWithoutExtension(s), DirType.ExeDir));
+                    skinNameCombo.Add(new SkinFileData(System.IO.Path.GetFileNameWithoutExtension(skinFile), DirType.ExeDir));
                 }
-                foreach (string s in Engine.PathManager.GetAppDataUserSkinNames())
+                foreach (string skinFile in Engine.PathManager.GetAppDataUserSkinNames())
                 {
-                    skinNameCombo.Add(new SkinFileData(System.IO.Path.GetFileNameWithoutExtension(s), DirType.AppDataDir));
+                    skinNameCombo.Add(new SkinFileData(System.IO.Path.GetFileNameWithoutExtension(skinFile), DirType.AppDataDir));
                 }
                 // The current skin may not be in the list; then the default skin is selected and
                 // applied so the combo and the live skin agree.
