@@ -290,8 +290,8 @@ namespace Talretec.Office.Util
         private int ReadInt(string group, string element, int defaultValue)
         {
             int value;
-            string text = IniManager == null ? null : GetString(group, element, "Value");
-            return int.TryParse(text, out value) ? value : defaultValue;
+            string storedText = IniManager == null ? null : GetString(group, element, "Value");
+            return int.TryParse(storedText, out value) ? value : defaultValue;
         }
     }
 }
