@@ -226,7 +226,7 @@ namespace Talretec.Controls.Manager
                 return null;
             }
 
-            //BUG#8214 fileName에 .png 인지 .dib인지 확장자가 있는 형태로 들어 오는 경우가 있음.
+            //fileName에 .png 인지 .dib인지 확장자가 있는 형태로 들어 오는 경우가 있음.
             //패스를 못 찾는 경우 있어서 필요 없는 .png 는 지움. 
             fileName = System.IO.Path.GetFileNameWithoutExtension(fileName);
 
@@ -335,7 +335,7 @@ namespace Talretec.Controls.Manager
                 imagePathMap = this.HelpImagePathMap;
             }
 
-            //BUG#8214 fileName에 .png 인지 .dib인지 확장자가 있는 형태로 들어 오는 경우가 있음.
+            //fileName에 .png 인지 .dib인지 확장자가 있는 형태로 들어 오는 경우가 있음.
             //패스를 못 찾는 경우 있어서 필요 없는 .png 는 지움. 
             fileName = Path.GetFileNameWithoutExtension(fileName);
             return imagePathMap.GetFullPath(fileName);

@@ -505,7 +505,7 @@ namespace Talretec.Controls.Manager
             string path = null;
             string dirName = "Image";
 
-            //BUG#11986 항상, Rtl 파일을 먼저 찾도록 변경
+            //항상, Rtl 파일을 먼저 찾도록 변경
             {
                 // 5. 모드별
                 if (PathManager.DefaultUxXmlName != pathManager.UxXmlName)

@@ -790,7 +790,7 @@ namespace Talretec.Controls.Native
                 // In a non-editable combo, Tab commits the item highlighted in the open list, as
                 // if it had been clicked. ApplyValue is on only around this assignment so the
                 // change raises Commanding.
-                if (e.Key == Key.Tab) //BUG:#2954 ComboBoxItem highlight 된 상태로 Tab key 를 누르면 접근하여 값 Apply.
+                if (e.Key == Key.Tab) //ComboBoxItem highlight 된 상태로 Tab key 를 누르면 접근하여 값 Apply.
                 {
                     //Shift key 는 Modifiers 가 Shift 이고, 아닌 경우가 Default.
                     if (Keyboard.Modifiers == ModifierKeys.None ||
@@ -1497,7 +1497,7 @@ namespace Talretec.Controls.Native
                 scrollViewer.ScrollToVerticalOffset(insert);
             }
         }
-        #region 20171012 현재 언어에 따른 입력언어 변경 #18053
+        #region 20171012 현재 언어에 따른 입력언어 변경
 
         /// <summary>
         /// Sets the preferred IME state, conversion mode and input language for the edit box;

@@ -815,7 +815,6 @@ namespace Hsl.Updater.Format
         {
             base.OnVisible(widget);
             //overriding base method - to consider 대소문자바꾸기 correctly 
-            //SPP-382 
             if (( widget.Engine.Framework.IsOption("TalroTo")))
             {
                 widget.Visibility = AttrType.Visibility.Visible;

@@ -118,14 +118,14 @@ namespace Hsl.Updater.Workspace
                     // shows its own lock state.
                     if (parentItem.IsLocked == true)
                     {
-                        // #00011009 그룹 잠금시 그룹원도 잠금표시..
+                        // 그룹 잠금시 그룹원도 잠금표시..
                         // 부모가 선택되어 있으면 자식 선택도 불가능 하도록 만든다.
                         // 자식 잠금은 부모의 영향을 받기땜에 다른 컬러로 보여지지 않는다.
                         childItem.IsLocked = true;
                     }
                     else
                     {
-                        // #00010984 그룹잠금시 상태바 변경필요 됨.
+                        // 그룹잠금시 상태바 변경필요 됨.
                         // 부모의 영향을 받지 않는 잠금 값을 넘긴다.
                         childItem.IsLocked = isLock;
                     }
