@@ -132,14 +132,14 @@ namespace Hword.Dlg
 			if (combo != null)
 			{
 				this.pageMarginGutterLocationCombo = combo;
-				string text = string.Empty;
+				string gutterLocationText = string.Empty;
 				this.pageMarginGutterLocationCombo.Clear();
-				text = base.Engine.StringManager.GetString("IDS_Left", false);
-				this.pageMarginGutterLocationCombo.Add(new Data(text));
-				text = base.Engine.StringManager.GetString("IDS_Top", false);
-				this.pageMarginGutterLocationCombo.Add(new Data(text));
-				text = base.Engine.StringManager.GetString("IDS_Right", false);
-				this.pageMarginGutterLocationCombo.Add(new Data(text));
+				gutterLocationText = base.Engine.StringManager.GetString("IDS_Left", false);
+				this.pageMarginGutterLocationCombo.Add(new Data(gutterLocationText));
+				gutterLocationText = base.Engine.StringManager.GetString("IDS_Top", false);
+				this.pageMarginGutterLocationCombo.Add(new Data(gutterLocationText));
+				gutterLocationText = base.Engine.StringManager.GetString("IDS_Right", false);
+				this.pageMarginGutterLocationCombo.Add(new Data(gutterLocationText));
 			}
 			Button button = this.Find("IDC_BUTTON_Portrait", true) as Button;
 			Button button2 = this.Find("IDC_BUTTON_Landscape", true) as Button;
@@ -195,33 +195,33 @@ namespace Hword.Dlg
 			if (combo3 != null)
 			{
 				this.labelPagePerBookCombo = combo3;
-				string text2 = string.Empty;
+				string pagePerBookText = string.Empty;
 				this.labelPagePerBookCombo.Clear();
-				text2 = base.Engine.StringManager.GetString("IDS_Auto", false);
-				this.labelPagePerBookCombo.Add(new Data(text2));
-				text2 = base.Engine.StringManager.GetString("IDS_DELETEALL", false);
-				this.labelPagePerBookCombo.Add(new Data(text2));
+				pagePerBookText = base.Engine.StringManager.GetString("IDS_Auto", false);
+				this.labelPagePerBookCombo.Add(new Data(pagePerBookText));
+				pagePerBookText = base.Engine.StringManager.GetString("IDS_DELETEALL", false);
+				this.labelPagePerBookCombo.Add(new Data(pagePerBookText));
 				for (int i = 4; i <= 40; i += 4)
 				{
-					text2 = i.ToString();
-					this.labelPagePerBookCombo.Add(new Data(text2));
+					pagePerBookText = i.ToString();
+					this.labelPagePerBookCombo.Add(new Data(pagePerBookText));
 				}
 				this.labelPagePerBookCombo.SelectedIndex = 0;
-				int @int = base.Set.GetInt(25);
+				int foldSheets = base.Set.GetInt(25);
 				// Stored -4 selects the first item and 0 the second. Other values are matched by
 				// their text among the numeric items. A value not in 4..40 step 4 leaves index 0
 				// selected.
-				if (@int == -4)
+				if (foldSheets == -4)
 				{
 					this.labelPagePerBookCombo.SelectedIndex = 0;
 				}
-				else if (@int == 0)
+				else if (foldSheets == 0)
 				{
 					this.labelPagePerBookCombo.SelectedIndex = 1;
 				}
 				else
 				{
-					int itemIndex = this.labelPagePerBookCombo.GetItemIndex(@int.ToString());
+					int itemIndex = this.labelPagePerBookCombo.GetItemIndex(foldSheets.ToString());
 					if (itemIndex >= 0)
 					{
 						this.labelPagePerBookCombo.SelectedIndex = itemIndex;
@@ -272,13 +272,13 @@ namespace Hword.Dlg
 				printerSettings.PrinterName = printer;
 				if (printerSettings.IsDefaultPrinter)
 				{
-					string text3 = base.Engine.StringManager.GetString("IDS_DefaultBinName", false);
-					Talretec.Controls.Widgets.List list = this.Find("IDC_LIST_FirstPage", true) as Talretec.Controls.Widgets.List;
-					if (list != null)
+					string defaultBinName = base.Engine.StringManager.GetString("IDS_DefaultBinName", false);
+					Talretec.Controls.Widgets.List firstPageWidget = this.Find("IDC_LIST_FirstPage", true) as Talretec.Controls.Widgets.List;
+					if (firstPageWidget != null)
 					{
-						this.firstPageList = list;
+						this.firstPageList = firstPageWidget;
 						this.firstPageList.Clear();
-						this.firstPageList.Add(new Data(text3, null, -1));
+						this.firstPageList.Add(new Data(defaultBinName, null, -1));
 						this.firstPageList.SelectedIndex = 0;
 						foreach (PaperSource paperSource in printerSettings.PaperSources)
 						{
@@ -289,17 +289,17 @@ namespace Hword.Dlg
 							}
 						}
 					}
-					Talretec.Controls.Widgets.List list2 = this.Find("IDC_LIST_OtherPage", true) as Talretec.Controls.Widgets.List;
-					if (list2 != null)
+					Talretec.Controls.Widgets.List otherPageWidget = this.Find("IDC_LIST_OtherPage", true) as Talretec.Controls.Widgets.List;
+					if (otherPageWidget != null)
 					{
-						this.otherPageList = list2;
+						this.otherPageList = otherPageWidget;
 						this.otherPageList.Clear();
-						this.otherPageList.Add(new Data(text3, null, -1));
+						this.otherPageList.Add(new Data(defaultBinName, null, -1));
 						this.otherPageList.SelectedIndex = 0;
-						foreach (PaperSource paperSource2 in printerSettings.PaperSources)
+						foreach (PaperSource otherPaperSource in printerSettings.PaperSources)
 						{
-							this.otherPageList.Add(new Data(paperSource2.SourceName, null, paperSource2.RawKind));
-							if (base.Set.GetInt(27) == paperSource2.RawKind)
+							this.otherPageList.Add(new Data(otherPaperSource.SourceName, null, otherPaperSource.RawKind));
+							if (base.Set.GetInt(27) == otherPaperSource.RawKind)
 							{
 								this.otherPageList.SelectedIndex = this.otherPageList.Count - 1;
 							}
@@ -311,20 +311,20 @@ namespace Hword.Dlg
 			if (combo5 != null)
 			{
 				this.sectionStartCombo = combo5;
-				int int2 = base.Set.GetInt(28);
+				int breakType = base.Set.GetInt(28);
 				// Reverse of the swap written in SectionStartCombo_Commanding: stored 0 shows as
 				// index 2, stored 2 as index 0, and anything else is used directly as the index.
-				if (int2 == 0)
+				if (breakType == 0)
 				{
 					this.sectionStartCombo.SelectedIndex = 2;
 				}
-				else if (int2 == 2)
+				else if (breakType == 2)
 				{
 					this.sectionStartCombo.SelectedIndex = 0;
 				}
 				else
 				{
-					this.sectionStartCombo.SelectedIndex = int2;
+					this.sectionStartCombo.SelectedIndex = breakType;
 				}
 			}
 			Combo combo6 = this.Find("IDC_COMBO_SectionDirection", true) as Combo;
@@ -341,11 +341,11 @@ namespace Hword.Dlg
 			if (check != null)
 			{
 				Binder.BindCheck(check, base.Set, 7, false);
-				int num = 3;
+				int propertyValue = 3;
 				// The endnote option is enabled only when property 63 reports 2. The initial 3
 				// keeps it disabled if the property is not filled in.
-				HwordApp.Instance.EngineSiteProxy.GetProperty(63U, ref num);
-				if (num == 2)
+				HwordApp.Instance.EngineSiteProxy.GetProperty(63U, ref propertyValue);
+				if (propertyValue == 2)
 				{
 					check.IsEnabled = true;
 				}
@@ -484,20 +484,20 @@ namespace Hword.Dlg
 			if (check4 != null)
 			{
 				this.charSpacingDefaultCheck = check4;
-				int int3 = base.Set.GetInt(14);
-				if (int3 == 0)
+				int gridType = base.Set.GetInt(14);
+				if (gridType == 0)
 				{
 					this.charSpacingDefaultCheck.IsChecked = new bool?(false);
 				}
-				else if (int3 == 1)
+				else if (gridType == 1)
 				{
 					this.charSpacingDefaultCheck.IsEnabled = true;
 				}
-				else if (int3 == 2)
+				else if (gridType == 2)
 				{
 					this.charSpacingDefaultCheck.IsChecked = new bool?(false);
 				}
-				else if (int3 == 3)
+				else if (gridType == 3)
 				{
 					this.charSpacingDefaultCheck.IsChecked = new bool?(false);
 				}
@@ -763,25 +763,25 @@ namespace Hword.Dlg
 
 		private void SetCustomPaperControl()
 		{
-			Talretec.Controls.Widgets.Check check = this.Find("IDC_BUTTON_SetCustomPaper_Margin", true) as Talretec.Controls.Widgets.Check;
-			if (check != null)
+			Talretec.Controls.Widgets.Check marginCheck = this.Find("IDC_BUTTON_SetCustomPaper_Margin", true) as Talretec.Controls.Widgets.Check;
+			if (marginCheck != null)
 			{
-				check.Commanding += this.SetCustomPaperCheck_Commanding;
+				marginCheck.Commanding += this.SetCustomPaperCheck_Commanding;
 			}
-			Talretec.Controls.Widgets.Check check2 = this.Find("IDC_BUTTON_SetCustomPaper_Paper", true) as Talretec.Controls.Widgets.Check;
-			if (check2 != null)
+			Talretec.Controls.Widgets.Check paperCheck = this.Find("IDC_BUTTON_SetCustomPaper_Paper", true) as Talretec.Controls.Widgets.Check;
+			if (paperCheck != null)
 			{
-				check2.Commanding += this.SetCustomPaperCheck_Commanding;
+				paperCheck.Commanding += this.SetCustomPaperCheck_Commanding;
 			}
-			Talretec.Controls.Widgets.Check check3 = this.Find("IDC_BUTTON_SetCustomPaper_Layout", true) as Talretec.Controls.Widgets.Check;
-			if (check3 != null)
+			Talretec.Controls.Widgets.Check layoutCheck = this.Find("IDC_BUTTON_SetCustomPaper_Layout", true) as Talretec.Controls.Widgets.Check;
+			if (layoutCheck != null)
 			{
-				check3.Commanding += this.SetCustomPaperCheck_Commanding;
+				layoutCheck.Commanding += this.SetCustomPaperCheck_Commanding;
 			}
-			Talretec.Controls.Widgets.Check check4 = this.Find("IDC_BUTTON_SetCustomPaper_CharAndLine", true) as Talretec.Controls.Widgets.Check;
-			if (check4 != null)
+			Talretec.Controls.Widgets.Check charAndLineCheck = this.Find("IDC_BUTTON_SetCustomPaper_CharAndLine", true) as Talretec.Controls.Widgets.Check;
+			if (charAndLineCheck != null)
 			{
-				check4.Commanding += this.SetCustomPaperCheck_Commanding;
+				charAndLineCheck.Commanding += this.SetCustomPaperCheck_Commanding;
 			}
 		}
 
@@ -793,11 +793,11 @@ namespace Hword.Dlg
 				this.pageTypeCombo.SelectedIndex = -1;
 				return;
 			}
-			float num = HwordUnitConverter.ConvertTwipToMilli((float)this.widthSpin.Cur);
-			float num2 = HwordUnitConverter.ConvertTwipToMilli((float)this.heightSpin.Cur);
+			float widthMm = HwordUnitConverter.ConvertTwipToMilli((float)this.widthSpin.Cur);
+			float heightMm = HwordUnitConverter.ConvertTwipToMilli((float)this.heightSpin.Cur);
 			// Default is the last combo entry, which PageTypeCombo_Commanding treats as custom
 			// size.
-			int num3 = this.pageTypeCombo.Count - 1;
+			int paperTypeIndex = this.pageTypeCombo.Count - 1;
 			for (int i = 0; i < this.PageSizeData.GetLength(0); i++)
 			{
 				if (base.Set.GetInt(19) == 0)
@@ -805,25 +805,25 @@ namespace Hword.Dlg
 					// Sizes are compared in millimetres with a 1 mm tolerance. In landscape the
 					// stored width is compared against the table's second column and the height
 					// against the first.
-					if (Math.Abs(this.PageSizeData[i, 0] - num2) < 1f && Math.Abs(this.PageSizeData[i, 1] - num) < 1f)
+					if (Math.Abs(this.PageSizeData[i, 0] - heightMm) < 1f && Math.Abs(this.PageSizeData[i, 1] - widthMm) < 1f)
 					{
-						num3 = i;
+						paperTypeIndex = i;
 						break;
 					}
 				}
-				else if (Math.Abs(this.PageSizeData[i, 0] - num) < 1f && Math.Abs(this.PageSizeData[i, 1] - num2) < 1f)
+				else if (Math.Abs(this.PageSizeData[i, 0] - widthMm) < 1f && Math.Abs(this.PageSizeData[i, 1] - heightMm) < 1f)
 				{
-					num3 = i;
+					paperTypeIndex = i;
 					break;
 				}
 			}
-			this.pageTypeCombo.SelectedIndex = num3;
+			this.pageTypeCombo.SelectedIndex = paperTypeIndex;
 		}
 
 		private void SetMinSpacing(int fontSize)
 		{
-			int @int = base.Set.GetInt(14);
-			if (@int == 3 || this.charSpacingDefaultCheck.IsChecked == true)
+			int gridType = base.Set.GetInt(14);
+			if (gridType == 3 || this.charSpacingDefaultCheck.IsChecked == true)
 			{
 				// With a base font of 10 this gives a minimum char spacing of 200 (default-spacing
 				// grid or type 3) or 180, and a minimum line spacing of 10*272/10 = 272.
@@ -838,48 +838,48 @@ namespace Hword.Dlg
 
 		private void ChangeOrientation()
 		{
-			double cur = this.widthSpin.Cur;
-			double cur2 = this.heightSpin.Cur;
-			double cur3 = this.topMarginSpin.Cur;
-			double cur4 = this.bottomMarginSpin.Cur;
-			double cur5 = this.leftMarginSpin.Cur;
-			double cur6 = this.rightMarginSpin.Cur;
+			double oldWidth = this.widthSpin.Cur;
+			double oldHeight = this.heightSpin.Cur;
+			double oldTop = this.topMarginSpin.Cur;
+			double oldBottom = this.bottomMarginSpin.Cur;
+			double oldLeft = this.leftMarginSpin.Cur;
+			double oldRight = this.rightMarginSpin.Cur;
 			bool? isChecked = this.portraitButton.IsChecked;
-			bool flag = true;
+			bool checkedValue = true;
 			// Rotating the page by a quarter turn also rotates the margins. When portrait is
 			// checked, top takes right, right takes bottom, bottom takes left and left takes top.
 			// The else branch rotates the other way. Values are written back to the set as ints,
 			// truncating any fraction.
-			if (isChecked.GetValueOrDefault() == flag & isChecked != null)
+			if (isChecked.GetValueOrDefault() == checkedValue & isChecked != null)
 			{
-				this.widthSpin.Cur = cur2;
-				this.heightSpin.Cur = cur;
-				this.bottomMarginSpin.Cur = cur5;
-				this.topMarginSpin.Cur = cur6;
-				this.leftMarginSpin.Cur = cur3;
-				this.rightMarginSpin.Cur = cur4;
-				base.Set.SetInt(4, 4, (int)cur2);
-				base.Set.SetInt(5, 4, (int)cur);
-				base.Set.SetInt(1, 4, (int)cur5);
-				base.Set.SetInt(0, 4, (int)cur6);
-				base.Set.SetInt(2, 4, (int)cur3);
-				base.Set.SetInt(3, 4, (int)cur4);
+				this.widthSpin.Cur = oldHeight;
+				this.heightSpin.Cur = oldWidth;
+				this.bottomMarginSpin.Cur = oldLeft;
+				this.topMarginSpin.Cur = oldRight;
+				this.leftMarginSpin.Cur = oldTop;
+				this.rightMarginSpin.Cur = oldBottom;
+				base.Set.SetInt(4, 4, (int)oldHeight);
+				base.Set.SetInt(5, 4, (int)oldWidth);
+				base.Set.SetInt(1, 4, (int)oldLeft);
+				base.Set.SetInt(0, 4, (int)oldRight);
+				base.Set.SetInt(2, 4, (int)oldTop);
+				base.Set.SetInt(3, 4, (int)oldBottom);
 				base.Set.SetInt(19, 5, 1);
 			}
 			else
 			{
-				this.widthSpin.Cur = cur2;
-				this.heightSpin.Cur = cur;
-				this.bottomMarginSpin.Cur = cur6;
-				this.topMarginSpin.Cur = cur5;
-				this.leftMarginSpin.Cur = cur4;
-				this.rightMarginSpin.Cur = cur3;
-				base.Set.SetInt(4, 4, (int)cur2);
-				base.Set.SetInt(5, 4, (int)cur);
-				base.Set.SetInt(1, 4, (int)cur6);
-				base.Set.SetInt(0, 4, (int)cur5);
-				base.Set.SetInt(2, 4, (int)cur4);
-				base.Set.SetInt(3, 4, (int)cur3);
+				this.widthSpin.Cur = oldHeight;
+				this.heightSpin.Cur = oldWidth;
+				this.bottomMarginSpin.Cur = oldRight;
+				this.topMarginSpin.Cur = oldLeft;
+				this.leftMarginSpin.Cur = oldBottom;
+				this.rightMarginSpin.Cur = oldTop;
+				base.Set.SetInt(4, 4, (int)oldHeight);
+				base.Set.SetInt(5, 4, (int)oldWidth);
+				base.Set.SetInt(1, 4, (int)oldRight);
+				base.Set.SetInt(0, 4, (int)oldLeft);
+				base.Set.SetInt(2, 4, (int)oldBottom);
+				base.Set.SetInt(3, 4, (int)oldTop);
 				base.Set.SetInt(19, 5, 0);
 			}
 			// Two-on-one labels depend on orientation, so they are refreshed after the swap.
@@ -892,12 +892,12 @@ namespace Hword.Dlg
 
 		private void SetCtrlStatus(int pageSel)
 		{
-			string @string = base.Engine.StringManager.GetString("IDS_Top3", false);
-			string string2 = base.Engine.StringManager.GetString("IDS_Bottom3", false);
-			string string3 = base.Engine.StringManager.GetString("IDS_Left", false);
-			string string4 = base.Engine.StringManager.GetString("IDS_Right", false);
-			string string5 = base.Engine.StringManager.GetString("IDS_SHAPE_ALIGN_INSIDE", false);
-			string string6 = base.Engine.StringManager.GetString("IDS_SHAPE_ALIGN_OUTSIDE", false);
+			string topText = base.Engine.StringManager.GetString("IDS_Top3", false);
+			string bottomText = base.Engine.StringManager.GetString("IDS_Bottom3", false);
+			string leftText = base.Engine.StringManager.GetString("IDS_Left", false);
+			string rightText = base.Engine.StringManager.GetString("IDS_Right", false);
+			string insideText = base.Engine.StringManager.GetString("IDS_SHAPE_ALIGN_INSIDE", false);
+			string outsideText = base.Engine.StringManager.GetString("IDS_SHAPE_ALIGN_OUTSIDE", false);
 			// A fourth "inside" item is appended for some layouts. It is removed first so repeated
 			// calls never stack extra items and index 3 always means that appended entry.
 			if (this.pageMarginGutterLocationCombo.Count == 4)
@@ -920,17 +920,17 @@ namespace Hword.Dlg
 			switch (pageSel)
 			{
 			case 0:
-				this.topLabel.Caption = @string;
-				this.bottomLabel.Caption = string2;
-				this.leftLabel.Caption = string3;
-				this.rightLabel.Caption = string4;
+				this.topLabel.Caption = topText;
+				this.bottomLabel.Caption = bottomText;
+				this.leftLabel.Caption = leftText;
+				this.rightLabel.Caption = rightText;
 				this.pageMarginGutterLocationCombo.SelectedIndex = 0;
 				return;
 			case 1:
-				this.topLabel.Caption = @string;
-				this.bottomLabel.Caption = string2;
-				this.leftLabel.Caption = string5;
-				this.rightLabel.Caption = string6;
+				this.topLabel.Caption = topText;
+				this.bottomLabel.Caption = bottomText;
+				this.leftLabel.Caption = insideText;
+				this.rightLabel.Caption = outsideText;
 				this.pageMarginGutterLocationLabel.IsEnabled = false;
 				this.pageMarginGutterLocationCombo.IsEnabled = false;
 				this.pageMarginGutterLocationCombo.SelectedIndex = 0;
@@ -938,42 +938,42 @@ namespace Hword.Dlg
 			case 2:
 			{
 				bool? isChecked = this.portraitButton.IsChecked;
-				bool flag = true;
-				if (isChecked.GetValueOrDefault() == flag & isChecked != null)
+				bool checkedValue = true;
+				if (isChecked.GetValueOrDefault() == checkedValue & isChecked != null)
 				{
-					this.topLabel.Caption = string6;
-					this.bottomLabel.Caption = string5;
-					this.leftLabel.Caption = string3;
-					this.rightLabel.Caption = string4;
+					this.topLabel.Caption = outsideText;
+					this.bottomLabel.Caption = insideText;
+					this.leftLabel.Caption = leftText;
+					this.rightLabel.Caption = rightText;
 					this.pageMarginGutterLocationLabel.IsEnabled = false;
 					this.pageMarginGutterLocationCombo.IsEnabled = false;
 					this.pageMarginGutterLocationCombo.SelectedIndex = 1;
 					return;
 				}
-				this.topLabel.Caption = @string;
-				this.bottomLabel.Caption = string2;
-				this.leftLabel.Caption = string6;
-				this.rightLabel.Caption = string5;
+				this.topLabel.Caption = topText;
+				this.bottomLabel.Caption = bottomText;
+				this.leftLabel.Caption = outsideText;
+				this.rightLabel.Caption = insideText;
 				this.pageMarginGutterLocationLabel.IsEnabled = false;
 				this.pageMarginGutterLocationCombo.IsEnabled = false;
-				this.pageMarginGutterLocationCombo.Add(new Data(string5));
+				this.pageMarginGutterLocationCombo.Add(new Data(insideText));
 				this.pageMarginGutterLocationCombo.SelectedIndex = 3;
 				return;
 			}
 			case 3:
 			case 4:
-				this.topLabel.Caption = @string;
-				this.bottomLabel.Caption = string2;
-				this.leftLabel.Caption = string5;
-				this.rightLabel.Caption = string6;
+				this.topLabel.Caption = topText;
+				this.bottomLabel.Caption = bottomText;
+				this.leftLabel.Caption = insideText;
+				this.rightLabel.Caption = outsideText;
 				this.pageMarginGutterLocationLabel.IsEnabled = false;
 				this.pageMarginGutterLocationCombo.IsEnabled = false;
-				this.pageMarginGutterLocationCombo.Add(new Data(string5));
+				this.pageMarginGutterLocationCombo.Add(new Data(insideText));
 				this.pageMarginGutterLocationCombo.SelectedIndex = 3;
 				{
 					bool? isChecked = this.portraitButton.IsChecked;
-					bool flag = true;
-					if (isChecked.GetValueOrDefault() == flag & isChecked != null)
+					bool checkedValue = true;
+					if (isChecked.GetValueOrDefault() == checkedValue & isChecked != null)
 					{
 						this.landscapeButton.IsEnabled = false;
 					}
@@ -999,7 +999,7 @@ namespace Hword.Dlg
 
 		private void SetCharAndLineStatus()
 		{
-			int @int = base.Set.GetInt(14);
+			int gridType = base.Set.GetInt(14);
 			this.charPerLineLabel.IsEnabled = false;
 			this.charPerLineSpin.IsEnabled = false;
 			this.charPerLineRangeLabel.IsEnabled = false;
@@ -1013,11 +1013,11 @@ namespace Hword.Dlg
 			this.lineSpacingSpin.IsEnabled = false;
 			// Every grid control is disabled first, then each grid type enables its own group: 1
 			// enables all, 2 only lines, 3 char and line counts.
-			if (@int == 0)
+			if (gridType == 0)
 			{
 				this.charSpacingDefaultCheck.IsChecked = new bool?(false);
 			}
-			else if (@int == 1)
+			else if (gridType == 1)
 			{
 				this.numberOfParagraphColumnsLabel.IsEnabled = true;
 				this.numberOfParagraphColumnsSpin.IsEnabled = true;
@@ -1033,7 +1033,7 @@ namespace Hword.Dlg
 				this.lineSpacingLabel.IsEnabled = true;
 				this.lineSpacingSpin.IsEnabled = true;
 			}
-			else if (@int == 2)
+			else if (gridType == 2)
 			{
 				this.linePerPageLabel.IsEnabled = true;
 				this.linePerPageSpin.IsEnabled = true;
@@ -1042,7 +1042,7 @@ namespace Hword.Dlg
 				this.lineSpacingSpin.IsEnabled = true;
 				this.charSpacingDefaultCheck.IsChecked = new bool?(false);
 			}
-			else if (@int == 3)
+			else if (gridType == 3)
 			{
 				this.charPerLineLabel.IsEnabled = true;
 				this.charPerLineSpin.IsEnabled = true;
@@ -1053,10 +1053,10 @@ namespace Hword.Dlg
 				this.charSpacingDefaultCheck.IsChecked = new bool?(false);
 			}
 			bool? isChecked = this.charSpacingDefaultCheck.IsChecked;
-			bool flag = true;
+			bool checkedValue = true;
 			// Default char spacing overrides the group above, locking the column count and char
 			// spacing.
-			if (isChecked.GetValueOrDefault() == flag & isChecked != null)
+			if (isChecked.GetValueOrDefault() == checkedValue & isChecked != null)
 			{
 				this.numberOfParagraphColumnsLabel.IsEnabled = false;
 				this.numberOfParagraphColumnsSpin.IsEnabled = false;
@@ -1070,44 +1070,44 @@ namespace Hword.Dlg
 			TalretecParameterArray itemArray = base.Set.GetItemArray(32);
 			for (int i = 0; i < itemArray.GetCount(); i++)
 			{
-				int @int = itemArray.GetInt(i);
-				string text = string.Empty;
-				switch (@int)
+				int applyTo = itemArray.GetInt(i);
+				string applyToText = string.Empty;
+				switch (applyTo)
 				{
 				case 0:
-					text = base.Engine.StringManager.GetString("IDS_ApplyThisSection", false);
+					applyToText = base.Engine.StringManager.GetString("IDS_ApplyThisSection", false);
 					break;
 				case 1:
-					text = base.Engine.StringManager.GetString("IDS_ApplyThisPointForward", false);
+					applyToText = base.Engine.StringManager.GetString("IDS_ApplyThisPointForward", false);
 					break;
 				case 2:
-					text = base.Engine.StringManager.GetString("IDS_ApplySelectedText", false);
+					applyToText = base.Engine.StringManager.GetString("IDS_ApplySelectedText", false);
 					break;
 				case 3:
-					text = base.Engine.StringManager.GetString("IDS_ApplySelectedSections", false);
+					applyToText = base.Engine.StringManager.GetString("IDS_ApplySelectedSections", false);
 					break;
 				case 4:
-					text = base.Engine.StringManager.GetString("IDS_FINDRANGE_NONE", false);
+					applyToText = base.Engine.StringManager.GetString("IDS_FINDRANGE_NONE", false);
 					break;
 				}
 				// Texts already present are skipped, so combo indexes match array 32 positions
 				// only while that array holds no repeated values. ApplyToCombo_Commanding maps the
 				// index back through the same array.
-				if (this.marginApplyToCombo.GetItemIndex(text) < 0)
+				if (this.marginApplyToCombo.GetItemIndex(applyToText) < 0)
 				{
-					this.marginApplyToCombo.Add(new Data(text));
+					this.marginApplyToCombo.Add(new Data(applyToText));
 				}
-				if (this.pagerApplyToCombo.GetItemIndex(text) < 0)
+				if (this.pagerApplyToCombo.GetItemIndex(applyToText) < 0)
 				{
-					this.pagerApplyToCombo.Add(new Data(text));
+					this.pagerApplyToCombo.Add(new Data(applyToText));
 				}
-				if (this.layoutApplyToCombo.GetItemIndex(text) < 0)
+				if (this.layoutApplyToCombo.GetItemIndex(applyToText) < 0)
 				{
-					this.layoutApplyToCombo.Add(new Data(text));
+					this.layoutApplyToCombo.Add(new Data(applyToText));
 				}
-				if (this.charAndLineApplyToCombo.GetItemIndex(text) < 0)
+				if (this.charAndLineApplyToCombo.GetItemIndex(applyToText) < 0)
 				{
-					this.charAndLineApplyToCombo.Add(new Data(text));
+					this.charAndLineApplyToCombo.Add(new Data(applyToText));
 				}
 			}
 			this.marginApplyToCombo.Commanding += this.ApplyToCombo_Commanding;
@@ -1166,119 +1166,119 @@ namespace Hword.Dlg
 
 		private int GetCharNum()
 		{
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
-			if (this.GetWidth(ref num2) && this.GetHeight(ref num3))
+			int charNum = 0;
+			int width = 0;
+			int height = 0;
+			if (this.GetWidth(ref width) && this.GetHeight(ref height))
 			{
-				int num4 = 0;
-				int num5 = 0;
-				int num6 = 0;
-				int num7 = 0;
-				int num8 = 0;
-				int num9 = 0;
+				int textFlow = 0;
+				int leftMargin = 0;
+				int rightMargin = 0;
+				int topMargin = 0;
+				int bottomMargin = 0;
+				int charSpacing = 0;
 				if (base.Set.ItemExist(30))
 				{
-					num4 = base.Set.GetUInt(30);
+					textFlow = base.Set.GetUInt(30);
 				}
 				if (base.Set.ItemExist(2))
 				{
-					num5 = base.Set.GetInt(2);
+					leftMargin = base.Set.GetInt(2);
 				}
 				if (base.Set.ItemExist(3))
 				{
-					num6 = base.Set.GetInt(3);
+					rightMargin = base.Set.GetInt(3);
 				}
 				if (base.Set.ItemExist(0))
 				{
-					num7 = base.Set.GetInt(0);
+					topMargin = base.Set.GetInt(0);
 				}
 				if (base.Set.ItemExist(1))
 				{
-					num8 = base.Set.GetInt(1);
+					bottomMargin = base.Set.GetInt(1);
 				}
 				if (base.Set.ItemExist(15))
 				{
-					num9 = base.Set.GetInt(15);
+					charSpacing = base.Set.GetInt(15);
 				}
 				int columnNum = this.GetColumnNum();
-				int num12 = base.Set.GetInt(31);
+				int lineLength = base.Set.GetInt(31);
 				if (columnNum > -1)
 				{
-					if (num4 == 1U || num4 == 4U || num4 == 5U)
+					if (textFlow == 1U || textFlow == 4U || textFlow == 5U)
 					{
 						// Text-flow values 1, 4 and 5 lay characters along the page height, so the
 						// line is measured top to bottom. Any other value measures left to right.
-						num12 = num3 - num7 - num8 - (columnNum - 1) * this.defaultColumnSpace;
+						lineLength = height - topMargin - bottomMargin - (columnNum - 1) * this.defaultColumnSpace;
 					}
 					else
 					{
-						num12 = num2 - num5 - num6 - (columnNum - 1) * this.defaultColumnSpace;
+						lineLength = width - leftMargin - rightMargin - (columnNum - 1) * this.defaultColumnSpace;
 					}
 				}
 				// Zero spacing returns 0 chars rather than dividing. The same 0 is what
 				// SetCharNumRange later treats as an unset spin.
-				if (num9 == 0)
+				if (charSpacing == 0)
 				{
 					return 0;
 				}
 				// Integer division throughout. For example, width 11906, left 1800, right 1800, 2
 				// columns and space 425 give 11906-3600-425 = 7881, then 7881/2 = 3940, and with
 				// spacing 210 that is 18 characters. The result is clamped to at least 1.
-				num = num12 / columnNum / num9;
-				if (num < 1)
+				charNum = lineLength / columnNum / charSpacing;
+				if (charNum < 1)
 				{
-					num = 1;
+					charNum = 1;
 				}
 			}
-			return num;
+			return charNum;
 		}
 
 		private int GetLineNum()
 		{
-			int num = 0;
-			int num3 = 0;
-			if (this.GetHeight(ref num3))
+			int lineNum = 0;
+			int height = 0;
+			if (this.GetHeight(ref height))
 			{
-				int num4 = 0;
-				int num5 = 0;
-				int num8 = 0;
+				int topMargin = 0;
+				int bottomMargin = 0;
+				int lineSpacing = 0;
 				if (base.Set.ItemExist(0))
 				{
-					num4 = base.Set.GetInt(0);
+					topMargin = base.Set.GetInt(0);
 				}
 				if (base.Set.ItemExist(1))
 				{
-					num5 = base.Set.GetInt(1);
+					bottomMargin = base.Set.GetInt(1);
 				}
 				if (base.Set.ItemExist(16))
 				{
-					num8 = base.Set.GetInt(16);
+					lineSpacing = base.Set.GetInt(16);
 				}
-				if (num8 == 0)
+				if (lineSpacing == 0)
 				{
 					return 0;
 				}
-				num = (num3 - num4 - num5) / num8;
-				if (num < 1)
+				lineNum = (height - topMargin - bottomMargin) / lineSpacing;
+				if (lineNum < 1)
 				{
-					num = 1;
+					lineNum = 1;
 				}
 			}
-			return num;
+			return lineNum;
 		}
 
 		private void SetCharNumRange()
 		{
-			int num = 1;
-			int num2 = 0;
-			int num3 = 0;
-			int num4 = 0;
-			int num5 = 0;
+			int minChars = 1;
+			int maxChars = 0;
+			int width = 0;
+			int leftMargin = 0;
+			int rightMargin = 0;
 			int columnNum = this.GetColumnNum();
-			int @int = base.Set.GetInt(14);
+			int gridType = base.Set.GetInt(14);
 			// Default char spacing is only offered for grid type 1 with a single column.
-			if (@int == 1 && columnNum == 1)
+			if (gridType == 1 && columnNum == 1)
 			{
 				this.charSpacingDefaultCheck.IsEnabled = true;
 			}
@@ -1286,46 +1286,46 @@ namespace Hword.Dlg
 			{
 				this.charSpacingDefaultCheck.IsEnabled = false;
 			}
-			if (this.GetWidth(ref num3))
+			if (this.GetWidth(ref width))
 			{
 				if (base.Set.ItemExist(2))
 				{
-					num4 = base.Set.GetInt(2);
+					leftMargin = base.Set.GetInt(2);
 				}
 				if (base.Set.ItemExist(3))
 				{
-					num5 = base.Set.GetInt(3);
+					rightMargin = base.Set.GetInt(3);
 				}
 				bool? isChecked = this.charSpacingDefaultCheck.IsChecked;
-				bool flag = true;
-				if (isChecked.GetValueOrDefault() == flag & isChecked != null)
+				bool checkedValue = true;
+				if (isChecked.GetValueOrDefault() == checkedValue & isChecked != null)
 				{
 					// With default spacing checked, the minimum char spacing is used in place of
 					// the stored right margin when measuring the line.
-					num5 = this.minGridCharSpacing;
+					rightMargin = this.minGridCharSpacing;
 				}
-				int num6 = base.Set.GetInt(31);
+				int lineLength = base.Set.GetInt(31);
 				if (columnNum > -1)
 				{
-					num6 = num3 - num4 - num5 - (columnNum - 1) * this.defaultColumnSpace;
+					lineLength = width - leftMargin - rightMargin - (columnNum - 1) * this.defaultColumnSpace;
 				}
 				if (columnNum != 0 && this.minGridCharSpacing != 0)
 				{
-					num2 = num6 / columnNum / this.minGridCharSpacing;
+					maxChars = lineLength / columnNum / this.minGridCharSpacing;
 					isChecked = this.charSpacingDefaultCheck.IsChecked;
-					flag = true;
-					if (isChecked.GetValueOrDefault() == flag & isChecked != null)
+					checkedValue = true;
+					if (isChecked.GetValueOrDefault() == checkedValue & isChecked != null)
 					{
 						// Default spacing raises the lower bound from 1 to 4 characters. The same
 						// rule applies to lines per page.
-						num = 4;
+						minChars = 4;
 					}
 					this.charPerLineRangeLabel.Caption = string.Concat(new object[]
 					{
 						"(",
-						num,
+						minChars,
 						"~",
-						num2,
+						maxChars,
 						")"
 					});
 					double cur = this.charPerLineSpin.Cur;
@@ -1333,14 +1333,14 @@ namespace Hword.Dlg
 					// left alone.
 					if (cur != 0.0)
 					{
-						this.charPerLineSpin.Min = (double)num;
-						this.charPerLineSpin.Max = (double)num2;
-						if ((int)cur > num2)
+						this.charPerLineSpin.Min = (double)minChars;
+						this.charPerLineSpin.Max = (double)maxChars;
+						if ((int)cur > maxChars)
 						{
 							// Clamping the count also recomputes spacing as line length per column
 							// over the new count.
-							this.charPerLineSpin.Cur = (double)num2;
-							this.charSpacingSpin.Cur = num6 / columnNum / this.charPerLineSpin.Cur;
+							this.charPerLineSpin.Cur = (double)maxChars;
+							this.charSpacingSpin.Cur = lineLength / columnNum / this.charPerLineSpin.Cur;
 						}
 					}
 				}
@@ -1354,19 +1354,19 @@ namespace Hword.Dlg
 			{
 				return;
 			}
-			int num = 0;
-			int num2 = 0;
+			int leftMargin = 0;
+			int rightMargin = 0;
 			int columnNum = this.GetColumnNum();
-			int num3 = base.Set.GetInt(31);
+			int lineLength = base.Set.GetInt(31);
 			double min = this.charPerLineSpin.Min;
 			double max = this.charPerLineSpin.Max;
 			if (base.Set.ItemExist(2))
 			{
-				num = base.Set.GetInt(2);
+				leftMargin = base.Set.GetInt(2);
 			}
 			if (base.Set.ItemExist(3))
 			{
-				num2 = base.Set.GetInt(3);
+				rightMargin = base.Set.GetInt(3);
 			}
 			if (columnNum == 0)
 			{
@@ -1374,54 +1374,54 @@ namespace Hword.Dlg
 			}
 			if (columnNum > 0)
 			{
-				num3 = width - num - num2 - (columnNum - 1) * this.defaultColumnSpace;
+				lineLength = width - leftMargin - rightMargin - (columnNum - 1) * this.defaultColumnSpace;
 			}
 			// The minimum spacing is the line length per column over the largest allowed char
 			// count, so spacing and count stay consistent.
-			this.charSpacingSpin.Min = num3 / columnNum / max;
+			this.charSpacingSpin.Min = lineLength / columnNum / max;
 		}
 
 		private void SetLineNumRange()
 		{
-			int num = 1;
-			int num2 = 0;
+			int minLines = 1;
+			int maxLines = 0;
 			int height = 0;
-			int num3 = 0;
-			int num4 = 0;
+			int topMargin = 0;
+			int bottomMargin = 0;
 			if (this.GetHeight(ref height))
 			{
 				if (base.Set.ItemExist(0))
 				{
-					num3 = base.Set.GetInt(0);
+					topMargin = base.Set.GetInt(0);
 				}
 				if (base.Set.ItemExist(1))
 				{
-					num4 = base.Set.GetInt(1);
+					bottomMargin = base.Set.GetInt(1);
 				}
 				// Maximum lines is the text height over the minimum line spacing, integer
 				// division. For example, height 16838 with margins 1440 and 1440 gives 13958/272 =
 				// 51.
-				num2 = (height - num3 - num4) / this.minGridLineSpacing;
+				maxLines = (height - topMargin - bottomMargin) / this.minGridLineSpacing;
 				bool? isChecked = this.charSpacingDefaultCheck.IsChecked;
-				bool flag = true;
-				if (isChecked.GetValueOrDefault() == flag & isChecked != null)
+				bool checkedValue = true;
+				if (isChecked.GetValueOrDefault() == checkedValue & isChecked != null)
 				{
-					num = 4;
+					minLines = 4;
 				}
 				this.linePerPageRangeLabel.Caption = string.Concat(new object[]
 				{
 					"(",
-					num,
+					minLines,
 					"~",
-					num2,
+					maxLines,
 					")"
 				});
-				this.linePerPageSpin.Min = (double)num;
-				this.linePerPageSpin.Max = (double)num2;
+				this.linePerPageSpin.Min = (double)minLines;
+				this.linePerPageSpin.Max = (double)maxLines;
 				double cur = this.linePerPageSpin.Cur;
-				if ((int)cur > num2)
+				if ((int)cur > maxLines)
 				{
-					this.linePerPageSpin.Cur = (double)num2;
+					this.linePerPageSpin.Cur = (double)maxLines;
 				}
 			}
 		}
@@ -1433,85 +1433,85 @@ namespace Hword.Dlg
 			{
 				return;
 			}
-			int num = 0;
-			int num2 = 0;
+			int topMargin = 0;
+			int bottomMargin = 0;
 			double min = this.linePerPageSpin.Min;
 			double max = this.linePerPageSpin.Max;
 			if (base.Set.ItemExist(0))
 			{
-				num = base.Set.GetInt(0);
+				topMargin = base.Set.GetInt(0);
 			}
 			if (base.Set.ItemExist(1))
 			{
-				num2 = base.Set.GetInt(1);
+				bottomMargin = base.Set.GetInt(1);
 			}
-			this.lineSpacingSpin.Min = (double)(height - num - num2) / max;
+			this.lineSpacingSpin.Min = (double)(height - topMargin - bottomMargin) / max;
 		}
 
 		private void SetRightMargin()
 		{
-			double num = 0.0;
-			int num2 = 0;
-			int num3 = 0;
-			int num4 = 0;
-			if (this.GetWidth(ref num2))
+			double charsPerLine = 0.0;
+			int width = 0;
+			int leftMargin = 0;
+			int rightMargin = 0;
+			if (this.GetWidth(ref width))
 			{
 				if (base.Set.ItemExist(2))
 				{
-					num3 = base.Set.GetInt(2);
+					leftMargin = base.Set.GetInt(2);
 				}
 				if (base.Set.ItemExist(3))
 				{
-					num4 = base.Set.GetInt(3);
+					rightMargin = base.Set.GetInt(3);
 				}
-				num = this.charPerLineSpin.Cur;
+				charsPerLine = this.charPerLineSpin.Cur;
 				// Right margin = width - left - chars * 200. For example, 40 chars, width 11906
 				// and left 1800 give 11906-1800-8000 = 2106.
-				num4 = num2 - num3 - (int)num * 10 * 20;
-				this.rightMarginSpin.Cur = (double)num4;
-				base.Set.SetInt(3, 4, num4);
+				rightMargin = width - leftMargin - (int)charsPerLine * 10 * 20;
+				this.rightMarginSpin.Cur = (double)rightMargin;
+				base.Set.SetInt(3, 4, rightMargin);
 			}
 		}
 
 		private void DrawSetupPaperPreview(int activeMargin = 0)
 		{
-			bool flag = false;
+			bool isDontcare = false;
 			// The preview shows "don't care" when any margin, the gutter or the width is absent
 			// from the set. Height (item 5) is not checked.
 			if (!base.Set.ItemExist(0) || !base.Set.ItemExist(1) || !base.Set.ItemExist(2) || !base.Set.ItemExist(3) || !base.Set.ItemExist(6) || !base.Set.ItemExist(4))
 			{
-				flag = true;
+				isDontcare = true;
 			}
-			SetupPaperDlgPreview setupPaperDlgPreview = this.Find("IDC_Preview_Margin", true) as SetupPaperDlgPreview;
-			if (setupPaperDlgPreview != null)
+			SetupPaperDlgPreview marginPreview = this.Find("IDC_Preview_Margin", true) as SetupPaperDlgPreview;
+			if (marginPreview != null)
 			{
-				setupPaperDlgPreview.activeMargin = activeMargin;
-				setupPaperDlgPreview.IsDontcare = flag;
+				marginPreview.activeMargin = activeMargin;
+				marginPreview.IsDontcare = isDontcare;
 				// ToEngineSet is invoked once per preview and must have a subscriber before the
 				// dialog initializes, since OnInitDialog already draws.
-				setupPaperDlgPreview.Set = this.ToEngineSet(base.Set);
-				setupPaperDlgPreview.InvalidateVisual();
+				marginPreview.Set = this.ToEngineSet(base.Set);
+				marginPreview.InvalidateVisual();
 			}
-			SetupPaperDlgPreview setupPaperDlgPreview2 = this.Find("IDC_Preview_Pager", true) as SetupPaperDlgPreview;
-			if (setupPaperDlgPreview2 != null)
+			SetupPaperDlgPreview pagerPreview = this.Find("IDC_Preview_Pager", true) as SetupPaperDlgPreview;
+			if (pagerPreview != null)
 			{
-				setupPaperDlgPreview2.IsDontcare = flag;
-				setupPaperDlgPreview2.Set = this.ToEngineSet(base.Set);
-				setupPaperDlgPreview2.InvalidateVisual();
+				pagerPreview.IsDontcare = isDontcare;
+				pagerPreview.Set = this.ToEngineSet(base.Set);
+				pagerPreview.InvalidateVisual();
 			}
-			SetupPaperDlgPreview setupPaperDlgPreview3 = this.Find("IDC_Preview_Layout", true) as SetupPaperDlgPreview;
-			if (setupPaperDlgPreview3 != null)
+			SetupPaperDlgPreview layoutPreview = this.Find("IDC_Preview_Layout", true) as SetupPaperDlgPreview;
+			if (layoutPreview != null)
 			{
-				setupPaperDlgPreview3.IsDontcare = flag;
-				setupPaperDlgPreview3.Set = this.ToEngineSet(base.Set);
-				setupPaperDlgPreview3.InvalidateVisual();
+				layoutPreview.IsDontcare = isDontcare;
+				layoutPreview.Set = this.ToEngineSet(base.Set);
+				layoutPreview.InvalidateVisual();
 			}
-			SetupPaperDlgPreview setupPaperDlgPreview4 = this.Find("IDC_Preview_CharAndLine", true) as SetupPaperDlgPreview;
-			if (setupPaperDlgPreview4 != null)
+			SetupPaperDlgPreview charAndLinePreview = this.Find("IDC_Preview_CharAndLine", true) as SetupPaperDlgPreview;
+			if (charAndLinePreview != null)
 			{
-				setupPaperDlgPreview4.IsDontcare = flag;
-				setupPaperDlgPreview4.Set = this.ToEngineSet(base.Set);
-				setupPaperDlgPreview4.InvalidateVisual();
+				charAndLinePreview.IsDontcare = isDontcare;
+				charAndLinePreview.Set = this.ToEngineSet(base.Set);
+				charAndLinePreview.InvalidateVisual();
 			}
 		}
 
@@ -1566,25 +1566,25 @@ namespace Hword.Dlg
 
 		private void PortraitButton_Commanding(object sender, EventArgs e)
 		{
-			bool? flag = this.portraitButton.IsChecked;
-			bool flag2 = false;
+			bool? buttonChecked = this.portraitButton.IsChecked;
+			bool uncheckedValue = false;
 			// Both buttons unchecked is the "don't care" state from a set without item 19. The
 			// first click only fixes portrait and returns, without swapping sizes and without
 			// redrawing the preview.
-			if (flag.GetValueOrDefault() == flag2 & flag != null)
+			if (buttonChecked.GetValueOrDefault() == uncheckedValue & buttonChecked != null)
 			{
-				flag = this.landscapeButton.IsChecked;
-				flag2 = false;
-				if (flag.GetValueOrDefault() == flag2 & flag != null)
+				buttonChecked = this.landscapeButton.IsChecked;
+				uncheckedValue = false;
+				if (buttonChecked.GetValueOrDefault() == uncheckedValue & buttonChecked != null)
 				{
 					this.portraitButton.IsChecked = new bool?(true);
 					base.Set.SetInt(19, 5, 1);
 					return;
 				}
 			}
-			flag = this.portraitButton.IsChecked;
-			flag2 = false;
-			if (flag.GetValueOrDefault() == flag2 & flag != null)
+			buttonChecked = this.portraitButton.IsChecked;
+			uncheckedValue = false;
+			if (buttonChecked.GetValueOrDefault() == uncheckedValue & buttonChecked != null)
 			{
 				this.portraitButton.IsChecked = new bool?(true);
 				this.landscapeButton.IsChecked = new bool?(false);
@@ -1601,22 +1601,22 @@ namespace Hword.Dlg
 
 		private void LandscapeButton_Commanding(object sender, EventArgs e)
 		{
-			bool? flag = this.portraitButton.IsChecked;
-			bool flag2 = false;
-			if (flag.GetValueOrDefault() == flag2 & flag != null)
+			bool? buttonChecked = this.portraitButton.IsChecked;
+			bool uncheckedValue = false;
+			if (buttonChecked.GetValueOrDefault() == uncheckedValue & buttonChecked != null)
 			{
-				flag = this.landscapeButton.IsChecked;
-				flag2 = false;
-				if (flag.GetValueOrDefault() == flag2 & flag != null)
+				buttonChecked = this.landscapeButton.IsChecked;
+				uncheckedValue = false;
+				if (buttonChecked.GetValueOrDefault() == uncheckedValue & buttonChecked != null)
 				{
 					this.landscapeButton.IsChecked = new bool?(true);
 					base.Set.SetInt(19, 5, 0);
 					return;
 				}
 			}
-			flag = this.landscapeButton.IsChecked;
-			flag2 = false;
-			if (flag.GetValueOrDefault() == flag2 & flag != null)
+			buttonChecked = this.landscapeButton.IsChecked;
+			uncheckedValue = false;
+			if (buttonChecked.GetValueOrDefault() == uncheckedValue & buttonChecked != null)
 			{
 				this.landscapeButton.IsChecked = new bool?(true);
 				this.portraitButton.IsChecked = new bool?(false);
@@ -1658,12 +1658,12 @@ namespace Hword.Dlg
 			if (this.multiplePagesCombo.SelectedIndex == 3 || this.multiplePagesCombo.SelectedIndex == 4)
 			{
 				this.labelPagePerBookLinear.Visibility = AttrType.Visibility.Visible;
-				int selectedIndex2 = this.labelPagePerBookCombo.SelectedIndex;
+				int pagePerBook = this.labelPagePerBookCombo.SelectedIndex;
 				// Combo index to sheet count: index 0 (Auto) maps to -4, index 1 to 0, and index k
 				// to (k-1)*4, so index 2 is 4 and index 11 is 40. This matches the 4..40 step-4
 				// items added in InitComponent and the reverse mapping there.
-				selectedIndex2 = (selectedIndex2 - 1) * 4;
-				base.Set.SetInt(25, 4, selectedIndex2);
+				pagePerBook = (pagePerBook - 1) * 4;
+				base.Set.SetInt(25, 4, pagePerBook);
 				// Fold layouts disable the apply-to combos in SetCtrlStatus, so the scope is reset
 				// to the first entry first.
 				this.marginApplyToCombo.SelectedIndex = 0;
@@ -1673,10 +1673,10 @@ namespace Hword.Dlg
 				this.labelPagePerBookLinear.Visibility = AttrType.Visibility.Hide;
 			}
 			this.SetCtrlStatus(selectedIndex);
-			int num = this.pageMarginGutterLocationCombo.SelectedIndex;
+			int gutterLocation = this.pageMarginGutterLocationCombo.SelectedIndex;
 			// Index 3 (the appended "inside" entry) matches no case, so items 17 and 18 keep their
 			// previous values for fold and mirrored two-on-one layouts.
-			switch (num)
+			switch (gutterLocation)
 			{
 			case 0:
 				base.Set.SetInt(18, 5, 0);
@@ -1709,21 +1709,21 @@ namespace Hword.Dlg
 			{
 				// Row 0 is read with its columns swapped relative to every other row, so its first
 				// column supplies the height.
-				float num = HwordUnitConverter.ConvertMilliToTwip(this.PageSizeData[selectedIndex, (selectedIndex == 0) ? 1 : 0]);
-				float num2 = HwordUnitConverter.ConvertMilliToTwip(this.PageSizeData[selectedIndex, (selectedIndex == 0) ? 0 : 1]);
+				float portraitWidth = HwordUnitConverter.ConvertMilliToTwip(this.PageSizeData[selectedIndex, (selectedIndex == 0) ? 1 : 0]);
+				float portraitHeight = HwordUnitConverter.ConvertMilliToTwip(this.PageSizeData[selectedIndex, (selectedIndex == 0) ? 0 : 1]);
 				if (base.Set.GetInt(19) == 1)
 				{
-					this.widthSpin.Cur = (double)num;
-					this.heightSpin.Cur = (double)num2;
-					base.Set.SetInt(4, 4, (int)num);
-					base.Set.SetInt(5, 4, (int)num2);
+					this.widthSpin.Cur = (double)portraitWidth;
+					this.heightSpin.Cur = (double)portraitHeight;
+					base.Set.SetInt(4, 4, (int)portraitWidth);
+					base.Set.SetInt(5, 4, (int)portraitHeight);
 				}
 				else
 				{
-					this.widthSpin.Cur = (double)num2;
-					this.heightSpin.Cur = (double)num;
-					base.Set.SetInt(4, 4, (int)num2);
-					base.Set.SetInt(5, 4, (int)num);
+					this.widthSpin.Cur = (double)portraitHeight;
+					this.heightSpin.Cur = (double)portraitWidth;
+					base.Set.SetInt(4, 4, (int)portraitHeight);
+					base.Set.SetInt(5, 4, (int)portraitWidth);
 				}
 				this.DrawSetupPaperPreview(0);
 			}
@@ -1790,8 +1790,8 @@ namespace Hword.Dlg
 			this.layoutApplyToCombo.SelectedIndex = selectedIndex;
 			this.charAndLineApplyToCombo.SelectedIndex = selectedIndex;
 			TalretecParameterArray itemArray = base.Set.GetItemArray(32);
-			int num = itemArray.GetInt(selectedIndex);
-			base.Set.SetInt(20, 4, num);
+			int applyTo = itemArray.GetInt(selectedIndex);
+			base.Set.SetInt(20, 4, applyTo);
 			itemArray.Dispose();
 			itemArray = null;
 		}
@@ -1799,8 +1799,8 @@ namespace Hword.Dlg
 		private void TextDirectionRadio_Commanding(object sender, EventArgs e)
 		{
 			bool? isChecked = this.horizontalRadio.IsChecked;
-			bool flag = true;
-			if (isChecked.GetValueOrDefault() == flag & isChecked != null)
+			bool checkedValue = true;
+			if (isChecked.GetValueOrDefault() == checkedValue & isChecked != null)
 			{
 				// Only 0 and 4 are written, while InitComponent treats both 0 and 3 as horizontal.
 				base.Set.SetInt(30, 6, 0);
@@ -1815,35 +1815,35 @@ namespace Hword.Dlg
 			if (!this.orientationChanged)
 			{
 				isChecked = this.portraitButton.IsChecked;
-				flag = true;
-				bool flag2 = isChecked.GetValueOrDefault() == flag & isChecked != null;
+				checkedValue = true;
+				bool wasPortrait = isChecked.GetValueOrDefault() == checkedValue & isChecked != null;
 				TalretecParameterSet set = base.Set;
 				int itemId = 19;
 				int itemType = 5;
-				int? num;
-				if (!flag2)
+				int? orientation;
+				if (!wasPortrait)
 				{
-					num = new int?(1);
+					orientation = new int?(1);
 				}
 				else
 				{
-					num = new int?(0);
+					orientation = new int?(0);
 				}
-				set.SetInt(itemId, itemType, num.GetValueOrDefault());
-				this.portraitButton.IsChecked = new bool?(!flag2);
-				this.landscapeButton.IsChecked = new bool?(flag2);
-				double cur = this.widthSpin.Cur;
-				double cur2 = this.heightSpin.Cur;
-				double cur3 = this.topMarginSpin.Cur;
-				double cur4 = this.rightMarginSpin.Cur;
-				this.widthSpin.Cur = cur2;
-				this.heightSpin.Cur = cur;
-				this.topMarginSpin.Cur = cur4;
-				this.rightMarginSpin.Cur = cur3;
-				base.Set.SetInt(4, 4, (int)cur2);
-				base.Set.SetInt(5, 4, (int)cur);
-				base.Set.SetInt(0, 4, (int)cur4);
-				base.Set.SetInt(3, 4, (int)cur3);
+				set.SetInt(itemId, itemType, orientation.GetValueOrDefault());
+				this.portraitButton.IsChecked = new bool?(!wasPortrait);
+				this.landscapeButton.IsChecked = new bool?(wasPortrait);
+				double oldWidth = this.widthSpin.Cur;
+				double oldHeight = this.heightSpin.Cur;
+				double oldTop = this.topMarginSpin.Cur;
+				double oldRight = this.rightMarginSpin.Cur;
+				this.widthSpin.Cur = oldHeight;
+				this.heightSpin.Cur = oldWidth;
+				this.topMarginSpin.Cur = oldRight;
+				this.rightMarginSpin.Cur = oldTop;
+				base.Set.SetInt(4, 4, (int)oldHeight);
+				base.Set.SetInt(5, 4, (int)oldWidth);
+				base.Set.SetInt(0, 4, (int)oldRight);
+				base.Set.SetInt(3, 4, (int)oldTop);
 				if (this.multiplePagesCombo.SelectedIndex == 2)
 				{
 					this.SetCtrlStatus(2);
@@ -1868,8 +1868,8 @@ namespace Hword.Dlg
 			}
 			this.SetCharAndLineStatus();
 			bool? isChecked = this.charSpacingDefaultCheck.IsChecked;
-			bool flag = true;
-			if (isChecked.GetValueOrDefault() == flag & isChecked != null)
+			bool checkedValue = true;
+			if (isChecked.GetValueOrDefault() == checkedValue & isChecked != null)
 			{
 				this.SetMinSpacing(this.defaultFontSize);
 				this.SetCharNumRange();
@@ -1882,39 +1882,39 @@ namespace Hword.Dlg
 
 		private void CharPerLineSpin_Commanding(object sender, EventArgs e)
 		{
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
-			double num4 = 0.0;
-			if (this.GetWidth(ref num))
+			int width = 0;
+			int leftMargin = 0;
+			int rightMargin = 0;
+			double charSpacing = 0.0;
+			if (this.GetWidth(ref width))
 			{
 				if (base.Set.ItemExist(2))
 				{
-					num2 = base.Set.GetInt(2);
+					leftMargin = base.Set.GetInt(2);
 				}
 				if (base.Set.ItemExist(3))
 				{
-					num3 = base.Set.GetInt(3);
+					rightMargin = base.Set.GetInt(3);
 				}
 				bool? isChecked = this.charSpacingDefaultCheck.IsChecked;
-				bool flag = false;
-				if (isChecked.GetValueOrDefault() == flag & isChecked != null)
+				bool uncheckedValue = false;
+				if (isChecked.GetValueOrDefault() == uncheckedValue & isChecked != null)
 				{
 					double cur = this.charPerLineSpin.Cur;
 					int columnNum = this.GetColumnNum();
-					int num5 = base.Set.GetInt(31);
+					int lineLength = base.Set.GetInt(31);
 					if (columnNum > -1)
 					{
-						num5 = num - num2 - num3 - (columnNum - 1) * this.defaultColumnSpace;
+						lineLength = width - leftMargin - rightMargin - (columnNum - 1) * this.defaultColumnSpace;
 					}
 					if (columnNum != 0 && cur != 0.0)
 					{
 						// Without default spacing, editing the count re-derives the spacing and
 						// stores it truncated in item 15. With default spacing, the right margin
 						// absorbs the change instead.
-						num4 = num5 / columnNum / cur;
-						this.charSpacingSpin.Cur = num4;
-						base.Set.SetInt(15, 7, (int)num4);
+						charSpacing = lineLength / columnNum / cur;
+						this.charSpacingSpin.Cur = charSpacing;
+						base.Set.SetInt(15, 7, (int)charSpacing);
 					}
 				}
 				else
@@ -1926,34 +1926,34 @@ namespace Hword.Dlg
 
 		private void CharSpacingSpin_Commanding(object sender, EventArgs e)
 		{
-			double num = 0.0;
+			double charsPerLine = 0.0;
 			int width = 0;
-			int num2 = 0;
-			int num3 = 0;
+			int leftMargin = 0;
+			int rightMargin = 0;
 			double charSpacing = 0.0;
 			if (this.GetWidth(ref width))
 			{
 				if (base.Set.ItemExist(2))
 				{
-					num2 = base.Set.GetInt(2);
+					leftMargin = base.Set.GetInt(2);
 				}
 				if (base.Set.ItemExist(3))
 				{
-					num3 = base.Set.GetInt(3);
+					rightMargin = base.Set.GetInt(3);
 				}
 				charSpacing = this.charSpacingSpin.Cur;
 				int columnNum = this.GetColumnNum();
-				int num4 = base.Set.GetInt(31);
+				int lineLength = base.Set.GetInt(31);
 				if (columnNum > -1)
 				{
-					num4 = width - num2 - num3 - (columnNum - 1) * this.defaultColumnSpace;
+					lineLength = width - leftMargin - rightMargin - (columnNum - 1) * this.defaultColumnSpace;
 				}
-				num = num4 / columnNum / charSpacing;
-				if (num < 1.0)
+				charsPerLine = lineLength / columnNum / charSpacing;
+				if (charsPerLine < 1.0)
 				{
-					num = 1.0;
+					charsPerLine = 1.0;
 				}
-				this.charPerLineSpin.Cur = num;
+				this.charPerLineSpin.Cur = charsPerLine;
 			}
 		}
 
@@ -1961,8 +1961,8 @@ namespace Hword.Dlg
 		{
 			this.SetCharAndLineStatus();
 			bool? isChecked = this.charSpacingDefaultCheck.IsChecked;
-			bool flag = true;
-			if (isChecked.GetValueOrDefault() == flag & isChecked != null)
+			bool checkedValue = true;
+			if (isChecked.GetValueOrDefault() == checkedValue & isChecked != null)
 			{
 				this.SetMinSpacing(this.defaultFontSize);
 				this.SetCharNumRange();
@@ -1975,54 +1975,54 @@ namespace Hword.Dlg
 
 		private void LinePerPageSpin_Commanding(object sender, EventArgs e)
 		{
-			double num = 0.0;
+			double linesPerPage = 0.0;
 			int height = 0;
-			int num2 = 0;
-			int num3 = 0;
-			double num4 = 0.0;
-			if (this.GetHeight(ref height))
-			{
-				if (base.Set.ItemExist(0))
-				{
-					num2 = base.Set.GetInt(0);
-				}
-				if (base.Set.ItemExist(1))
-				{
-					num3 = base.Set.GetInt(1);
-				}
-				num = this.linePerPageSpin.Cur;
-				// Line spacing = text height / lines, stored truncated in item 16.
-				num4 = (double)(height - num2 - num3) / num;
-				this.lineSpacingSpin.Cur = num4;
-				base.Set.SetInt(16, 7, (int)num4);
-			}
-		}
-
-		private void LineSpacingSpin_Commanding(object sender, EventArgs e)
-		{
-			double num = 0.0;
-			int height = 0;
-			int num2 = 0;
-			int num3 = 0;
+			int topMargin = 0;
+			int bottomMargin = 0;
 			double lineSpacing = 0.0;
 			if (this.GetHeight(ref height))
 			{
 				if (base.Set.ItemExist(0))
 				{
-					num2 = base.Set.GetInt(0);
+					topMargin = base.Set.GetInt(0);
 				}
 				if (base.Set.ItemExist(1))
 				{
-					num3 = base.Set.GetInt(1);
+					bottomMargin = base.Set.GetInt(1);
+				}
+				linesPerPage = this.linePerPageSpin.Cur;
+				// Line spacing = text height / lines, stored truncated in item 16.
+				lineSpacing = (double)(height - topMargin - bottomMargin) / linesPerPage;
+				this.lineSpacingSpin.Cur = lineSpacing;
+				base.Set.SetInt(16, 7, (int)lineSpacing);
+			}
+		}
+
+		private void LineSpacingSpin_Commanding(object sender, EventArgs e)
+		{
+			double linesPerPage = 0.0;
+			int height = 0;
+			int topMargin = 0;
+			int bottomMargin = 0;
+			double lineSpacing = 0.0;
+			if (this.GetHeight(ref height))
+			{
+				if (base.Set.ItemExist(0))
+				{
+					topMargin = base.Set.GetInt(0);
+				}
+				if (base.Set.ItemExist(1))
+				{
+					bottomMargin = base.Set.GetInt(1);
 				}
 				lineSpacing = this.lineSpacingSpin.Cur;
 				// The reverse derivation clamps to at least one line but does not write the set.
-				num = (double)(height - num2 - num3) / lineSpacing;
-				if (num < 1.0)
+				linesPerPage = (double)(height - topMargin - bottomMargin) / lineSpacing;
+				if (linesPerPage < 1.0)
 				{
-					num = 1.0;
+					linesPerPage = 1.0;
 				}
-				this.linePerPageSpin.Cur = num;
+				this.linePerPageSpin.Cur = linesPerPage;
 			}
 		}
 
@@ -2043,78 +2043,78 @@ namespace Hword.Dlg
 
 		private void SetCustomPaperCheck_Commanding(object sender, EventArgs e)
 		{
-			Talretec.Controls.Widgets.Check check = this.Find("IDC_BUTTON_SetCustomPaper_Margin", true) as Talretec.Controls.Widgets.Check;
-			Talretec.Controls.Widgets.Check check2 = this.Find("IDC_BUTTON_SetCustomPaper_Paper", true) as Talretec.Controls.Widgets.Check;
-			Talretec.Controls.Widgets.Check check3 = this.Find("IDC_BUTTON_SetCustomPaper_Layout", true) as Talretec.Controls.Widgets.Check;
-			Talretec.Controls.Widgets.Check check4 = this.Find("IDC_BUTTON_SetCustomPaper_CharAndLine", true) as Talretec.Controls.Widgets.Check;
-			bool flag = false;
+			Talretec.Controls.Widgets.Check marginCheck = this.Find("IDC_BUTTON_SetCustomPaper_Margin", true) as Talretec.Controls.Widgets.Check;
+			Talretec.Controls.Widgets.Check paperCheck = this.Find("IDC_BUTTON_SetCustomPaper_Paper", true) as Talretec.Controls.Widgets.Check;
+			Talretec.Controls.Widgets.Check layoutCheck = this.Find("IDC_BUTTON_SetCustomPaper_Layout", true) as Talretec.Controls.Widgets.Check;
+			Talretec.Controls.Widgets.Check charAndLineCheck = this.Find("IDC_BUTTON_SetCustomPaper_CharAndLine", true) as Talretec.Controls.Widgets.Check;
+			bool isCustom = false;
 			bool? isChecked = (sender as Talretec.Controls.Widgets.Check).IsChecked;
-			bool flag2 = true;
-			if (isChecked.GetValueOrDefault() == flag2 & isChecked != null)
+			bool checkedValue = true;
+			if (isChecked.GetValueOrDefault() == checkedValue & isChecked != null)
 			{
-				flag = true;
+				isCustom = true;
 			}
 			else
 			{
-				flag = false;
+				isCustom = false;
 			}
-			if (check != null && check2 != null && check3 != null && check4 != null)
+			if (marginCheck != null && paperCheck != null && layoutCheck != null && charAndLineCheck != null)
 			{
-				check.IsChecked = new bool?(flag);
-				check2.IsChecked = new bool?(flag);
+				marginCheck.IsChecked = new bool?(isCustom);
+				paperCheck.IsChecked = new bool?(isCustom);
 				// The four custom-paper checks mirror each other, one per tab.
-				check3.IsChecked = new bool?(flag);
-				check4.IsChecked = new bool?(flag);
+				layoutCheck.IsChecked = new bool?(isCustom);
+				charAndLineCheck.IsChecked = new bool?(isCustom);
 			}
 		}
 
 		private void CheckSetCustomPaper()
 		{
-			Talretec.Controls.Widgets.Check check = this.Find("IDC_BUTTON_SetCustomPaper_Margin", true) as Talretec.Controls.Widgets.Check;
-			if (check != null)
+			Talretec.Controls.Widgets.Check marginCheck = this.Find("IDC_BUTTON_SetCustomPaper_Margin", true) as Talretec.Controls.Widgets.Check;
+			if (marginCheck != null)
 			{
-				bool? isChecked = check.IsChecked;
-				bool flag = false;
+				bool? isChecked = marginCheck.IsChecked;
+				bool uncheckedValue = false;
 				// Only an explicitly unchecked box skips saving. A missing control or an
 				// indeterminate state still writes the user template.
-				if (isChecked.GetValueOrDefault() == flag & isChecked != null)
+				if (isChecked.GetValueOrDefault() == uncheckedValue & isChecked != null)
 				{
 					return;
 				}
 			}
-			string text = Talretec.Controls.Manager.PathManager.ExeDir + "Hword\\Docx\\" + HwordApp.PathManager.CultureName;
-			string filename = text + "\\" + HwordApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
+			string templateDir = Talretec.Controls.Manager.PathManager.ExeDir + "Hword\\Docx\\" + HwordApp.PathManager.CultureName;
+			string filename = templateDir + "\\" + HwordApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
 			// Falls back from the culture-specific template folder to the shared one when the
 			// culture file is absent.
 			if (!File.Exists(filename))
 			{
-				text = Talretec.Controls.Manager.PathManager.ExeDir + "Hword\\Docx";
-				filename = text + "\\" + HwordApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
+				templateDir = Talretec.Controls.Manager.PathManager.ExeDir + "Hword\\Docx";
+				filename = templateDir + "\\" + HwordApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
 			}
-			string text2 = PathUtil.PathToAbsolute("${UserData}\\User\\Hword\\Template\\") + HwordApp.PathManager.CultureName + "\\";
-			Directory.CreateDirectory(text2);
-			text2 = text2 + HwordApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
+			string userTemplate = PathUtil.PathToAbsolute("${UserData}\\User\\Hword\\Template\\") + HwordApp.PathManager.CultureName + "\\";
+			Directory.CreateDirectory(userTemplate);
+			userTemplate = userTemplate + HwordApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
 			// Any previous user template is deleted before the marker writes the new one to the
 			// same path.
-			if (File.Exists(text2))
+			if (File.Exists(userTemplate))
 			{
-				File.Delete(text2);
+				File.Delete(userTemplate);
 			}
 			TalretecParameterSet set = this.ToEngineSet(base.Set);
-			HwordApp.Marker.SetCustomPaper(set, filename, text, text2);
+			HwordApp.Marker.SetCustomPaper(set, filename, templateDir, userTemplate);
 		}
 
 		private void resetButtom_Commanding(object sender, EventArgs e)
 		{
-			string text = Talretec.Controls.Manager.PathManager.ExeDir + "Hword\\Docx\\" + HwordApp.PathManager.CultureName;
-			string filename = text + "\\" + HwordApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
+			string templateDir = Talretec.Controls.Manager.PathManager.ExeDir + "Hword\\Docx\\" + HwordApp.PathManager.CultureName;
+			string filename = templateDir + "\\" + HwordApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
 			if (!File.Exists(filename))
 			{
-				text = Talretec.Controls.Manager.PathManager.ExeDir + "Hword\\Docx";
-				filename = text + "\\" + HwordApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
+				templateDir = Talretec.Controls.Manager.PathManager.ExeDir + "Hword\\Docx";
+				filename = templateDir + "\\" + HwordApp.StringManager.GetString("IDS_DEFAULT_TEMPLATE_NAME", false) + ".hwdt";
 			}
 			TalretecParameterSet set = this.ToEngineSet(base.Set);
-			set = HwordApp.Marker.GetDefaultPaper(set, filename, text);
+			set = HwordApp.Marker.GetDefaultPaper(set, filename, templateDir);
 			// A null result leaves the dialog and its set untouched.
 			if (null == set)
 			{
@@ -2134,95 +2134,95 @@ namespace Hword.Dlg
 
 		protected override void OnOK()
 		{
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
-			int num4 = 0;
-			int num5 = 0;
-			int num6 = 0;
-			int num7 = 0;
+			int height = 0;
+			int width = 0;
+			int topMargin = 0;
+			int bottomMargin = 0;
+			int leftMargin = 0;
+			int rightMargin = 0;
+			int gutterMargin = 0;
 			this.CheckSetCustomPaper();
 			if (base.Set.ItemExist(5))
 			{
-				num = base.Set.GetInt(5);
+				height = base.Set.GetInt(5);
 			}
 			if (base.Set.ItemExist(4))
 			{
-				num2 = base.Set.GetInt(4);
+				width = base.Set.GetInt(4);
 			}
 			// Orientation on OK follows the actual proportions. Equal width and height keep
 			// whatever item 19 already holds.
-			if (num2 > num)
+			if (width > height)
 			{
 				base.Set.SetInt(19, 5, 0);
 			}
-			else if (num2 < num)
+			else if (width < height)
 			{
 				base.Set.SetInt(19, 5, 1);
 			}
 			if (base.Set.ItemExist(0))
 			{
-				num3 = base.Set.GetInt(0);
+				topMargin = base.Set.GetInt(0);
 			}
 			if (base.Set.ItemExist(1))
 			{
-				num4 = base.Set.GetInt(1);
+				bottomMargin = base.Set.GetInt(1);
 			}
 			if (base.Set.ItemExist(2))
 			{
-				num5 = base.Set.GetInt(2);
+				leftMargin = base.Set.GetInt(2);
 			}
 			if (base.Set.ItemExist(3))
 			{
-				num6 = base.Set.GetInt(3);
+				rightMargin = base.Set.GetInt(3);
 			}
 			if (base.Set.ItemExist(6))
 			{
-				num7 = base.Set.GetInt(6);
+				gutterMargin = base.Set.GetInt(6);
 			}
-			string text = HwordApp.StringManager.AppName;
+			string appName = HwordApp.StringManager.AppName;
 			// With the gutter at the top it is subtracted from the height; otherwise it is
 			// subtracted from the width. Either way the text width must be at least 720, or the
 			// dialog stays open with a message. A zero or missing dimension skips its checks.
 			if (base.Set.GetInt(18) == 1)
 			{
-				if (num > 0 && num - num3 - num4 - num7 <= 0)
+				if (height > 0 && height - topMargin - bottomMargin - gutterMargin <= 0)
 				{
-					string @string = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_HEIGHT", false);
-					HwordApp.Framework.ShowMessageBox(@string, text, 48);
+					string message = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_HEIGHT", false);
+					HwordApp.Framework.ShowMessageBox(message, appName, 48);
 					return;
 				}
-				if (num2 > 0 && num2 - num5 - num6 <= 0)
+				if (width > 0 && width - leftMargin - rightMargin <= 0)
 				{
-					string string2 = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_WIDTH", false);
-					HwordApp.Framework.ShowMessageBox(string2, text, 48);
+					string message = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_WIDTH", false);
+					HwordApp.Framework.ShowMessageBox(message, appName, 48);
 					return;
 				}
-				if (num2 > 0 && num2 - num5 - num6 < 720)
+				if (width > 0 && width - leftMargin - rightMargin < 720)
 				{
-					string string5 = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_COLUMN", false);
-					HwordApp.Framework.ShowMessageBox(string5, text, 48);
+					string message = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_COLUMN", false);
+					HwordApp.Framework.ShowMessageBox(message, appName, 48);
 					return;
 				}
 			}
 			else
 			{
-				if (num > 0 && num - num3 - num4 <= 0)
+				if (height > 0 && height - topMargin - bottomMargin <= 0)
 				{
-					string string3 = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_HEIGHT", false);
-					HwordApp.Framework.ShowMessageBox(string3, text, 48);
+					string message = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_HEIGHT", false);
+					HwordApp.Framework.ShowMessageBox(message, appName, 48);
 					return;
 				}
-				if (num2 > 0 && num2 - num5 - num6 - num7 <= 0)
+				if (width > 0 && width - leftMargin - rightMargin - gutterMargin <= 0)
 				{
-					string string4 = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_WIDTH", false);
-					HwordApp.Framework.ShowMessageBox(string4, text, 48);
+					string message = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_WIDTH", false);
+					HwordApp.Framework.ShowMessageBox(message, appName, 48);
 					return;
 				}
-				if (num2 > 0 && num2 - num5 - num6 - num7 < 720)
+				if (width > 0 && width - leftMargin - rightMargin - gutterMargin < 720)
 				{
-					string string6 = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_COLUMN", false);
-					HwordApp.Framework.ShowMessageBox(string6, text, 48);
+					string message = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_COLUMN", false);
+					HwordApp.Framework.ShowMessageBox(message, appName, 48);
 					return;
 				}
 			}
