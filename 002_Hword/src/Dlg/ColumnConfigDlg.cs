@@ -292,10 +292,10 @@ namespace Hword.Dlg
                 numberLabel.Width = actualColNumberWidth;
             }
 
-            var v = Find("IDC_SPIN_NumberOfColumns", true) as Spin;
-            if (v != null)
+            var columnsSpin = Find("IDC_SPIN_NumberOfColumns", true) as Spin;
+            if (columnsSpin != null)
             {
-                numberOfColumnsSpin = v;
+                numberOfColumnsSpin = columnsSpin;
 
                 numberOfColumnsSpin.Focus();
                 numberOfColumnsSpin.Min = 1;
@@ -327,19 +327,19 @@ namespace Hword.Dlg
                 ResetColumnGrid();
             }
 
-            var check = Find("IDC_CHECK_EqualColumnWidth", true) as Check;
-            if (check != null)
+            var equalColumnWidthCheck = Find("IDC_CHECK_EqualColumnWidth", true) as Check;
+            if (equalColumnWidthCheck != null)
             {
-                Binder.BindCheck((ITalretecCheckable)check, Set, (int)ItemId.IDC_EqualColumnWidth, false);
-                check.Commanding += EqualColumnWidthCheck_Commanding;
+                Binder.BindCheck((ITalretecCheckable)equalColumnWidthCheck, Set, (int)ItemId.IDC_EqualColumnWidth, false);
+                equalColumnWidthCheck.Commanding += EqualColumnWidthCheck_Commanding;
             }
 
-            var check2 = Find("IDC_CHECK_StartNewColumn", true) as Check;
-            if (check2 != null)
+            var startNewColumnCheck = Find("IDC_CHECK_StartNewColumn", true) as Check;
+            if (startNewColumnCheck != null)
             {
-                Binder.BindCheck((ITalretecCheckable)check2, Set, (int)ItemId.IDC_StartNewColumn, false);
+                Binder.BindCheck((ITalretecCheckable)startNewColumnCheck, Set, (int)ItemId.IDC_StartNewColumn, false);
                 //첫번째 페이지가 아닌 경우에만 체크 가능
-                check2.IsEnabled = false;
+                startNewColumnCheck.IsEnabled = false;
             }
 
             // 단 설정 적용 범위
