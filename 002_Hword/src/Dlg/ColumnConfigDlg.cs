@@ -205,7 +205,7 @@ namespace Hword.Dlg
 
             if(view != null)
             {
-                Binder.BindSelect((ITalretecSelectEditable)view, Set, (int)ItemId.IDC_Presets, 4);
+                Binder.BindSelect(view, Set, (int)ItemId.IDC_Presets, 4);
 
                 view.Commanding += Presets_Commanding;
 
@@ -220,7 +220,7 @@ namespace Hword.Dlg
 
             if (view != null)
             {
-                Binder.BindSelect((ITalretecSelectEditable)view, Set, (int)ItemId.IDC_Presets, 4);
+                Binder.BindSelect(view, Set, (int)ItemId.IDC_Presets, 4);
 
                 view.Commanding += Presets_Commanding;
 
@@ -235,7 +235,7 @@ namespace Hword.Dlg
 
             if (view != null)
             {
-                Binder.BindSelect((ITalretecSelectEditable)view, Set, (int)ItemId.IDC_Presets, 4);
+                Binder.BindSelect(view, Set, (int)ItemId.IDC_Presets, 4);
 
                 view.Commanding += Presets_Commanding;
 
@@ -250,7 +250,7 @@ namespace Hword.Dlg
 
             if (view != null)
             {
-                Binder.BindSelect((ITalretecSelectEditable)view, Set, (int)ItemId.IDC_Presets, 4);
+                Binder.BindSelect(view, Set, (int)ItemId.IDC_Presets, 4);
 
                 view.Commanding += Presets_Commanding;
 
@@ -265,7 +265,7 @@ namespace Hword.Dlg
 
             if (view != null)
             {
-                Binder.BindSelect((ITalretecSelectEditable)view, Set, (int)ItemId.IDC_Presets, 4);
+                Binder.BindSelect(view, Set, (int)ItemId.IDC_Presets, 4);
 
                 view.Commanding += Presets_Commanding;
 
@@ -303,7 +303,7 @@ namespace Hword.Dlg
                 // keep at least minWidth with zero spacing.
                 numberOfColumnsSpin.Max = (double)Math.Truncate((double)Set.GetInt((int)ItemId.ID_MaxWidth) / minWidth);     // 단 가능한 개수의 최대값
 
-                Binder.BindNumberEdit((ITalretecNumberEditable)numberOfColumnsSpin, Set, (int)ItemId.IDC_NumberOfColumns, 4);
+                Binder.BindNumberEdit(numberOfColumnsSpin, Set, (int)ItemId.IDC_NumberOfColumns, 4);
 
                 numberOfColumnsSpin.Commanding += NumberOfColumnsSpin_Commanding;
             }
@@ -315,7 +315,7 @@ namespace Hword.Dlg
                 if (numberOfColumns == 1)   // 1단일 때 칸선넣기 비활성
                     view.IsEnabled = false;
 
-                Binder.BindCheck((ITalretecCheckable)view, Set, (int)ItemId.IDC_LineBetween, false);
+                Binder.BindCheck(view, Set, (int)ItemId.IDC_LineBetween, false);
 
                 view.Commanding += LineBetweenCheck_Commanding;
             }
@@ -330,14 +330,14 @@ namespace Hword.Dlg
             var equalColumnWidthCheck = Find("IDC_CHECK_EqualColumnWidth", true) as Check;
             if (equalColumnWidthCheck != null)
             {
-                Binder.BindCheck((ITalretecCheckable)equalColumnWidthCheck, Set, (int)ItemId.IDC_EqualColumnWidth, false);
+                Binder.BindCheck(equalColumnWidthCheck, Set, (int)ItemId.IDC_EqualColumnWidth, false);
                 equalColumnWidthCheck.Commanding += EqualColumnWidthCheck_Commanding;
             }
 
             var startNewColumnCheck = Find("IDC_CHECK_StartNewColumn", true) as Check;
             if (startNewColumnCheck != null)
             {
-                Binder.BindCheck((ITalretecCheckable)startNewColumnCheck, Set, (int)ItemId.IDC_StartNewColumn, false);
+                Binder.BindCheck(startNewColumnCheck, Set, (int)ItemId.IDC_StartNewColumn, false);
                 //첫번째 페이지가 아닌 경우에만 체크 가능
                 startNewColumnCheck.IsEnabled = false;
             }
@@ -1450,14 +1450,14 @@ namespace Hword.Dlg
                 double secondValue = widthAndSpacingValue[1].width;
                 
                 // 사용자 오차5 고려
-                if (spacingOneColumn - (double)5 <= defaultSpacing && defaultSpacing <= spacingOneColumn + (double)5)
+                if (spacingOneColumn - 5.0 <= defaultSpacing && defaultSpacing <= spacingOneColumn + 5.0)
                 {
-                    if (secondValue - (double)5 <= (oneValue * 2) + defaultSpacing && (oneValue * 2) + defaultSpacing <= secondValue + (double)5)
+                    if (secondValue - 5.0 <= (oneValue * 2) + defaultSpacing && (oneValue * 2) + defaultSpacing <= secondValue + 5.0)
                     {
                         oneChecked = true;
                         leftChecked = true;
                     }
-                    else if (oneValue - (double)5 <= (secondValue * 2) + defaultSpacing && (secondValue * 2) + defaultSpacing <= oneValue + (double)5)
+                    else if (oneValue - 5.0 <= (secondValue * 2) + defaultSpacing && (secondValue * 2) + defaultSpacing <= oneValue + 5.0)
                     {
                         oneChecked = true;
                         rightChecked = true;
