@@ -226,30 +226,30 @@ namespace Hword.Dlg
 			bool isNotEdit = edit == null;
 			if (!isNotEdit)
 			{
-				Label label = this.Find("IDC_Label_NumberFormat", true) as Label;
-				Combo combo = this.Find("IDC_NumberFormat", true) as Combo;
-				Label label2 = this.Find("IDC_Label_StartAt", true) as Label;
-				Spin spin = this.Find("IDC_StartAt", true) as Spin;
-				bool isMissing = label == null || combo == null || label2 == null || spin == null;
+				Label numberFormatLabel = this.Find("IDC_Label_NumberFormat", true) as Label;
+				Combo numberFormatCombo = this.Find("IDC_NumberFormat", true) as Combo;
+				Label startAtLabel = this.Find("IDC_Label_StartAt", true) as Label;
+				Spin startAtSpin = this.Find("IDC_StartAt", true) as Spin;
+				bool isMissing = numberFormatLabel == null || numberFormatCombo == null || startAtLabel == null || startAtSpin == null;
 				if (!isMissing)
 				{
-					string text = edit.Text;
+					string customText = edit.Text;
 					// Any custom symbol text disables number format and start-at, because the
 					// symbol replaces numbering. Clearing the text enables them again.
-					bool hasText = text.Length > 0;
+					bool hasText = customText.Length > 0;
 					if (hasText)
 					{
-						label.IsEnabled = false;
-						combo.IsEnabled = false;
-						label2.IsEnabled = false;
-						spin.IsEnabled = false;
+						numberFormatLabel.IsEnabled = false;
+						numberFormatCombo.IsEnabled = false;
+						startAtLabel.IsEnabled = false;
+						startAtSpin.IsEnabled = false;
 					}
 					else
 					{
-						label.IsEnabled = true;
-						combo.IsEnabled = true;
-						label2.IsEnabled = true;
-						spin.IsEnabled = true;
+						numberFormatLabel.IsEnabled = true;
+						numberFormatCombo.IsEnabled = true;
+						startAtLabel.IsEnabled = true;
+						startAtSpin.IsEnabled = true;
 					}
 				}
 			}
@@ -450,26 +450,26 @@ namespace Hword.Dlg
 				{
 					TalretecParameterSet talretecParameterSet = talretecParameterArray.GetItemSet(i);
 					NotesOptionDlg.ApplyTo applyTo = (NotesOptionDlg.ApplyTo)talretecParameterSet.GetUInt(522);
-					string text = string.Empty;
+					string applyToText = string.Empty;
 					switch (applyTo)
 					{
 						case NotesOptionDlg.ApplyTo.NEW_SECTION:
-							text = base.Engine.StringManager.GetString("IDS_ApplyThisPointForward", false);
+							applyToText = base.Engine.StringManager.GetString("IDS_ApplyThisPointForward", false);
 							break;
 						case NotesOptionDlg.ApplyTo.SELECTED_TEXT:
-							text = base.Engine.StringManager.GetString("IDS_ApplySelectedText", false);
+							applyToText = base.Engine.StringManager.GetString("IDS_ApplySelectedText", false);
 							break;
 						case NotesOptionDlg.ApplyTo.SELECTED_SECTION:
-							text = base.Engine.StringManager.GetString("IDS_ApplySelectedSections", false);
+							applyToText = base.Engine.StringManager.GetString("IDS_ApplySelectedSections", false);
 							break;
 						case NotesOptionDlg.ApplyTo.ALL_SECTION:
-							text = base.Engine.StringManager.GetString("IDS_FINDRANGE_NONE", false);
+							applyToText = base.Engine.StringManager.GetString("IDS_FINDRANGE_NONE", false);
 							break;
 						default:
-							text = base.Engine.StringManager.GetString("IDS_ApplyThisSection", false);
+							applyToText = base.Engine.StringManager.GetString("IDS_ApplyThisSection", false);
 							break;
 					}
-					applyToCombo.Add(new Data(text, null));
+					applyToCombo.Add(new Data(applyToText, null));
 					// Each item set and the array are disposed once their value has been read.
 					talretecParameterSet.Dispose();
 					talretecParameterSet = null;
@@ -541,16 +541,16 @@ namespace Hword.Dlg
 				{
 					numberingCombo.Clear();
 				}
-				string text = string.Empty;
-				text = base.Engine.StringManager.GetString("IDS_Continuous", false);
-				numberingCombo.Add(new Data(text, null));
-				text = base.Engine.StringManager.GetString("IDS_RestartEachSection", false);
-				numberingCombo.Add(new Data(text, null));
+				string numberingText = string.Empty;
+				numberingText = base.Engine.StringManager.GetString("IDS_Continuous", false);
+				numberingCombo.Add(new Data(numberingText, null));
+				numberingText = base.Engine.StringManager.GetString("IDS_RestartEachSection", false);
+				numberingCombo.Add(new Data(numberingText, null));
 				bool isFootnote = this.IsCheckedFootnote();
 				if (isFootnote)
 				{
-					text = base.Engine.StringManager.GetString("IDS_RestartEachPage", false);
-					numberingCombo.Add(new Data(text, null));
+					numberingText = base.Engine.StringManager.GetString("IDS_RestartEachPage", false);
+					numberingCombo.Add(new Data(numberingText, null));
 				}
 				int numberFormat = 0;
 				int startAt = 0;
