@@ -357,9 +357,9 @@ internal class TabConfigDlg : ParameterSetDlg {
 		ListTab_Commanding(null, null);
 	}
 
-	string Twip2Cm(int num)
+	string Twip2Cm(int twip)
 	{
-		float fchar_num = ConvertTwipToCm(num);
+		float fchar_num = ConvertTwipToCm(twip);
 		if (fchar_num > 0)
 		{
 			// Adds 0.004 before truncating to two decimals so values just under a hundredth round
@@ -396,9 +396,9 @@ internal class TabConfigDlg : ParameterSetDlg {
 		wordPosition = string.Format("{0:0.##} cm", fchar_num);
 	}
 
-	string Twip2mm(int num)
+	string Twip2mm(int twip)
 	{
-		float fchar_num = ConvertTwipToCm(num);
+		float fchar_num = ConvertTwipToCm(twip);
 		if (fchar_num > 0)
 		{
 			// Half a hundredth of a centimetre is added so that truncating to 0.01 cm rounds to
@@ -439,9 +439,9 @@ internal class TabConfigDlg : ParameterSetDlg {
 		wordPosition = string.Format("{0:0.##} mm", fchar_num);
 	}
 
-	private string Twip2Inch(int num)
+	private string Twip2Inch(int twip)
 	{
-		float fchar_num = ConvertTwipToInch(num);
+		float fchar_num = ConvertTwipToInch(twip);
 		if (fchar_num > 0)
 		{
 			fchar_num = fchar_num + (0.01f / 2.5f);
@@ -480,14 +480,14 @@ internal class TabConfigDlg : ParameterSetDlg {
 	}
 
 
-	string Twip2Char(int num)
+	string Twip2Char(int twip)
 	{
 		float fchar_num;
-		if (num != 0)
+		if (twip != 0)
 		{
 			// One character is counted as 200 twips here, the same factor ConvertChToTwip uses.
 			// For example, 400 twips shows as "2 ch".
-			fchar_num = (float)(num) / 200.0f;
+			fchar_num = (float)(twip) / 200.0f;
 		}
 		else
 		{
