@@ -374,8 +374,7 @@ internal class TabConfigDlg : ParameterSetDlg {
 		int nchar_num = (int)(fchar_num * 100);
 		fchar_num = nchar_num / 100.0f;
 
-		string str = string.Format("{0:0.##} cm", fchar_num);
-		return str;
+		return string.Format("{0:0.##} cm", fchar_num);
 	}
 
 	void Num2Cm(int position, ref string wordPosition)
@@ -413,8 +412,7 @@ internal class TabConfigDlg : ParameterSetDlg {
 		int nchar_num = (int)(fchar_num * 100);
 		fchar_num = nchar_num / 100.0f;
 
-		string str = string.Format("{0:0.##} mm", fchar_num * 10);
-		return str;
+		return string.Format("{0:0.##} mm", fchar_num * 10);
 	}
 
 	/// <summary>
@@ -454,8 +452,7 @@ internal class TabConfigDlg : ParameterSetDlg {
 		int nchar_num = (int)(fchar_num * 100);
 		fchar_num = nchar_num / 100.0f;
 
-		string str = string.Format("{0:0.##} \"", fchar_num);
-		return str;
+		return string.Format("{0:0.##} \"", fchar_num);
 	}
 
 	void Num2Inch(int position, ref string wordPosition)
@@ -494,8 +491,7 @@ internal class TabConfigDlg : ParameterSetDlg {
 			fchar_num = (float)(0.0);
 		}
 
-		string str = string.Format("{0:0.##} ch", fchar_num);
-		return str;
+		return string.Format("{0:0.##} ch", fchar_num);
 	}
 
 	void Num2Char(int position, ref string wordPosition)
