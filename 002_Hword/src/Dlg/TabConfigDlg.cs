@@ -488,7 +488,7 @@ internal class TabConfigDlg : ParameterSetDlg {
 		}
 		else
 		{
-			fchar_num = (float)(0.0);
+			fchar_num = 0.0f;
 		}
 
 		return string.Format("{0:0.##} ch", fchar_num);
