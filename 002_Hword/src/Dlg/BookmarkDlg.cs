@@ -117,22 +117,22 @@ namespace Hword.Dlg
         /// </summary>
         private void InitComponent()
         {
-            int num = 0;
-            if (Find("IDC_RADIO_Name", true) is Radio radio)
+            int hiddenBookmarkValue = 0;
+            if (Find("IDC_RADIO_Name", true) is Radio nameRadio)
             {
-                radio.IsChecked = IS_SORT_BY_NAME;
-                radio.Commanding += SortByName_Commanding;
+                nameRadio.IsChecked = IS_SORT_BY_NAME;
+                nameRadio.Commanding += SortByName_Commanding;
             }
-            if (Find("IDC_RADIO_Location", true) is Radio radio2)
+            if (Find("IDC_RADIO_Location", true) is Radio locationRadio)
             {
-                radio2.IsChecked = !IS_SORT_BY_NAME;
-                radio2.Commanding += SortByPosition_Commanding;
+                locationRadio.IsChecked = !IS_SORT_BY_NAME;
+                locationRadio.Commanding += SortByPosition_Commanding;
             }
             // Property 0x6c holds the persisted "show hidden bookmarks" flag as 1 or 0. It is read
             // here and written back in HiddenBookmark_Commanding, so the choice carries over to
             // the next time the dialog opens.
-            HwordApp.Instance.EngineSiteProxy.GetProperty(0x6c, ref num);
-            if (num == 1)
+            HwordApp.Instance.EngineSiteProxy.GetProperty(0x6c, ref hiddenBookmarkValue);
+            if (hiddenBookmarkValue == 1)
             {
                 IS_HIDDEN_BOOKMARK = new bool?(true);
             }
@@ -145,20 +145,20 @@ namespace Hword.Dlg
                 check.IsChecked = IS_HIDDEN_BOOKMARK;
                 check.Commanding += HiddenBookmark_Commanding;
             }
-            if (Find("IDC_Add", false) is DialogButton button)
+            if (Find("IDC_Add", false) is DialogButton addButton)
             {
-                button.Commanding += ExecuteOnAdd;
-                Binder.BindCheck(button, Set, 7, false);
+                addButton.Commanding += ExecuteOnAdd;
+                Binder.BindCheck(addButton, Set, 7, false);
             }
-            if (Find("IDC_DeleteBookMark", false) is DialogButton button2)
+            if (Find("IDC_DeleteBookMark", false) is DialogButton deleteButton)
             {
-                button2.Commanding += ExecuteOnDelete;
-                Binder.BindCheck(button2, Set, 5, false);
+                deleteButton.Commanding += ExecuteOnDelete;
+                Binder.BindCheck(deleteButton, Set, 5, false);
             }
-            if (Find("IDC_Goto", false) is DialogButton button3)
+            if (Find("IDC_Goto", false) is DialogButton goToButton)
             {
-                button3.Commanding += ExecuteOnGoTo;
-                Binder.BindCheck(button3, Set, 6, false);
+                goToButton.Commanding += ExecuteOnGoTo;
+                Binder.BindCheck(goToButton, Set, 6, false);
             }
             if (Find("IDC_LIST_BookmarkList", true) is List list)
             {
@@ -211,28 +211,28 @@ namespace Hword.Dlg
         /// </summary>
         private void OnEditBookname_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (!(Find("IDC_Add", false) is DialogButton button) || !(sender is Edit edit))
+            if (!(Find("IDC_Add", false) is DialogButton addButton) || !(sender is Edit edit))
             {
                 return;
             }
             string text = edit.Text;
             if (text.Length > 0)
             {
-                bool flag = false;
-                int num = text.Length;
-                for (int i = 0; i < num; i++)
+                bool isIncorrect = false;
+                int textLength = text.Length;
+                for (int i = 0; i < textLength; i++)
                 {
                     // The char widens to its UTF-16 code, so non-ASCII letters fall outside every
                     // rejected range and are accepted.
-                    flag = InCorrectChar(text[i], i == 0);
-                    if (flag)
+                    isIncorrect = InCorrectChar(text[i], i == 0);
+                    if (isIncorrect)
                     {
-                        button.IsEnabled = false;
+                        addButton.IsEnabled = false;
                         return;
                     }
                 }
             }
-            button.IsEnabled = !string.IsNullOrEmpty(edit.Text);
+            addButton.IsEnabled = !string.IsNullOrEmpty(edit.Text);
         }
 
         private void OnSelectBookmark_Commanding(object sender, EventArgs e)
@@ -351,38 +351,38 @@ namespace Hword.Dlg
         /// </summary>
         private void UpdateButtonEnable()
         {
-            DialogButton button = Find("IDC_Add", false) as DialogButton;
-            button.IsEnabled = true;
-            if ((Find("IDC_EDIT_BookMarkName", true) is Edit edit) && (string.IsNullOrEmpty(edit.Text) && (button != null)))
+            DialogButton addButton = Find("IDC_Add", false) as DialogButton;
+            addButton.IsEnabled = true;
+            if ((Find("IDC_EDIT_BookMarkName", true) is Edit edit) && (string.IsNullOrEmpty(edit.Text) && (addButton != null)))
             {
-                button.IsEnabled = false;
+                addButton.IsEnabled = false;
             }
-            DialogButton button2 = Find("IDC_DeleteBookMark", false) as DialogButton;
-            button2.IsEnabled = true;
-            DialogButton button3 = Find("IDC_Goto", false) as DialogButton;
-            button3.IsEnabled = true;
+            DialogButton deleteButton = Find("IDC_DeleteBookMark", false) as DialogButton;
+            deleteButton.IsEnabled = true;
+            DialogButton goToButton = Find("IDC_Goto", false) as DialogButton;
+            goToButton.IsEnabled = true;
             if (Find("IDC_LIST_BookmarkList", true) is List list)
             {
                 if (list.SelectedIndex > -1)
                 {
-                    if (button2 != null)
+                    if (deleteButton != null)
                     {
-                        button2.IsEnabled = true;
+                        deleteButton.IsEnabled = true;
                     }
-                    if (button3 != null)
+                    if (goToButton != null)
                     {
-                        button3.IsEnabled = true;
+                        goToButton.IsEnabled = true;
                     }
                 }
                 else
                 {
-                    if (button2 != null)
+                    if (deleteButton != null)
                     {
-                        button2.IsEnabled = false;
+                        deleteButton.IsEnabled = false;
                     }
-                    if (button3 != null)
+                    if (goToButton != null)
                     {
-                        button3.IsEnabled = false;
+                        goToButton.IsEnabled = false;
                     }
                 }
             }
