@@ -198,9 +198,9 @@ namespace Hword.Dlg
                 return;
             }
 
-            string text = editText.Text;
+            string newText = editText.Text;
             // Empty text is never saved, so the stored list stays as it was.
-            if (text.Length == 0)
+            if (newText.Length == 0)
             {
                 return;
             }
@@ -208,23 +208,23 @@ namespace Hword.Dlg
             // The new text goes first and any earlier copy is skipped, so it moves to the top
             // without duplicates. Only the first 8 list items are scanned, giving at most 9
             // entries; e.g. text "A" with list [B, A, C] stores [A, B, C].
-            List<string> list = new List<string>();
-            list.Add(text);
+            List<string> circleTexts = new List<string>();
+            circleTexts.Add(newText);
 
             for (int i = 0; i < editTextList.ItemsSource.Count && i < 8; i++)
             {
                 string caption = editTextList.GetItemAt(i).Caption;
 
-                if (caption.Equals(text))
+                if (caption.Equals(newText))
                     continue;
 
-                list.Add(caption);
+                circleTexts.Add(caption);
             }
 
             HwordRecentManager recentManager = Engine.RecentManager as HwordRecentManager;
             if (recentManager != null)
             {
-                recentManager.SetCircleTextList(list);
+                recentManager.SetCircleTextList(circleTexts);
             }
         }
 
@@ -348,13 +348,13 @@ namespace Hword.Dlg
 
                 if (editText != null && clickedList.SelectedItem != null)
                 {
-                    string text = clickedList.SelectedItem.Caption;
-                    editText.Text = text;
+                    string selectedText = clickedList.SelectedItem.Caption;
+                    editText.Text = selectedText;
                     editText.SelectAll();
 
                     // The set is written directly as well, so it holds the chosen text even if the
                     // edit binding has not updated yet.
-                    Set.SetString((int)ItemId.IDC_EDIT_EditText, text);
+                    Set.SetString((int)ItemId.IDC_EDIT_EditText, selectedText);
                 }
             }
         }
