@@ -48,8 +48,7 @@ namespace Hword.Dlg
 		{
 			Radio footnoteRadio = this.Find("IDC_Footnote", true) as Radio;
 			Radio endnoteRadio = this.Find("IDC_Endnote", true) as Radio;
-			bool hasNoteRadios = footnoteRadio != null && endnoteRadio != null;
-			if (hasNoteRadios)
+			if (footnoteRadio != null && endnoteRadio != null)
 			{
 				footnoteRadio.Commanding += this.Footnote_Commanding;
 				endnoteRadio.Commanding += this.Footnote_Commanding;
@@ -58,13 +57,11 @@ namespace Hword.Dlg
 			}
 			Combo footnotePositionCombo = this.Find("IDC_FootnotePosition", true) as Combo;
 			Combo endnotePositionCombo = this.Find("IDC_EndnotePosition", true) as Combo;
-			bool hasFootnotePosition = footnotePositionCombo != null;
-			if (hasFootnotePosition)
+			if (footnotePositionCombo != null)
 			{
 				footnotePositionCombo.Commanding += this.FootnotePosition_Commanding;
 			}
-			bool hasEndnotePosition = endnotePositionCombo != null;
-			if (hasEndnotePosition)
+			if (endnotePositionCombo != null)
 			{
 				endnotePositionCombo.Commanding += this.EndnotePosition_Commanding;
 			}
@@ -73,8 +70,7 @@ namespace Hword.Dlg
 			Button symbolButton = this.Find("IDC_Symbol", true) as Button;
 			Spin startAtSpin = this.Find("IDC_StartAt", true) as Spin;
 			Combo numberingCombo = this.Find("IDC_Numbering", true) as Combo;
-			bool hasNumberFormat = numberFormatCombo != null;
-			if (hasNumberFormat)
+			if (numberFormatCombo != null)
 			{
 				numberFormatCombo.Add(new Data(base.Engine.StringManager.GetString("IDS_NumberFormat1", false), null));
 				numberFormatCombo.Add(new Data(base.Engine.StringManager.GetString("IDS_NumberFormat2", false), null));
@@ -86,8 +82,7 @@ namespace Hword.Dlg
 				// The last four formats are offered only under the ko-KR culture, so the combo
 				// holds 7 or 11 entries.
 				string name = base.Engine.PathManager.CultureName;
-				bool isKorean = name.Equals("ko-KR");
-				if (isKorean)
+				if (name.Equals("ko-KR"))
 				{
 					numberFormatCombo.Add(new Data(base.Engine.StringManager.GetString("IDS_NumberFormat8", false), null));
 					numberFormatCombo.Add(new Data(base.Engine.StringManager.GetString("IDS_NumberFormat9", false), null));
@@ -97,47 +92,40 @@ namespace Hword.Dlg
 				numberFormatCombo.Commanding += this.NumberFormat_Commanding;
 				Binder.BindSelect(numberFormatCombo as ITalretecSelectEditable, base.Set, 2, 4U);
 			}
-			bool hasDisplayCustom = displayCustomEdit != null;
-			if (hasDisplayCustom)
+			if (displayCustomEdit != null)
 			{
 				displayCustomEdit.InnerTextChanged += this.DisplayCustom_InnerTextChanged;
 				Binder.BindEdit(displayCustomEdit as ITalretecTextEditable, base.Set, 3U, false);
 			}
-			bool hasSymbol = symbolButton != null;
-			if (hasSymbol)
+			if (symbolButton != null)
 			{
 				(symbolButton as MenuItemBase).Commanding += this.Symbol_Commanding;
 			}
-			bool hasStartAt = startAtSpin != null;
-			if (hasStartAt)
+			if (startAtSpin != null)
 			{
 				startAtSpin.TextChanged += this.StartAt_TextChanged;
 				Binder.BindNumberEdit(startAtSpin as ITalretecNumberEditable, base.Set, 4, 4U);
 			}
-			bool hasNumbering = numberingCombo != null;
-			if (hasNumbering)
+			if (numberingCombo != null)
 			{
 				numberingCombo.Commanding += this.Numbering_Commanding;
 				Binder.BindSelect(numberingCombo as ITalretecSelectEditable, base.Set, 5, 4U);
 			}
 			Combo applyToCombo = this.Find("IDC_ApplyTo", true) as Combo;
 			Button applyButton = this.Find("IDC_Apply", true) as Button;
-			bool hasApplyTo = applyToCombo != null;
-			if (hasApplyTo)
+			if (applyToCombo != null)
 			{
 				applyToCombo.Commanding += this.ApplyTo_Commanding;
 				Binder.BindSelect(applyToCombo as ITalretecSelectEditable, base.Set, 6, 4U);
 				this.InitApplyTo(applyToCombo);
 			}
-			bool hasApply = applyButton != null;
-			if (hasApply)
+			if (applyButton != null)
 			{
 				(applyButton as MenuItemBase).Commanding += this.Apply_Commanding;
 				this.InitApply(applyButton);
 			}
 			Button okButton = this.Find("IDC_Ok", true) as Button;
-			bool hasOk = okButton != null;
-			if (hasOk)
+			if (okButton != null)
 			{
 				// OK is disabled while the caret is inside a footnote or endnote story. Apply
 				// stays available.
@@ -236,8 +224,7 @@ namespace Hword.Dlg
 					string customText = edit.Text;
 					// Any custom symbol text disables number format and start-at, because the
 					// symbol replaces numbering. Clearing the text enables them again.
-					bool hasText = customText.Length > 0;
-					if (hasText)
+					if (customText.Length > 0)
 					{
 						numberFormatLabel.IsEnabled = false;
 						numberFormatCombo.IsEnabled = false;
@@ -266,8 +253,7 @@ namespace Hword.Dlg
 			if (accepted)
 			{
 				Edit edit = this.Find("IDC_DisplayCustom", true) as Edit;
-				bool hasEdit = edit != null;
-				if (hasEdit)
+				if (edit != null)
 				{
 					edit.Text = insertSymbolDlg.Set.GetString(0);
 				}
@@ -299,8 +285,7 @@ namespace Hword.Dlg
 				if (!isNotCombo)
 				{
 					combo.SelectedIndex = 0;
-					bool isFootnoteNumbering = this.IsCheckedFootnote();
-					if (isFootnoteNumbering)
+					if (this.IsCheckedFootnote())
 					{
 						HwordApp.Instance.EngineSiteProxy.SetProperty(62U, 0);
 					}
@@ -337,8 +322,7 @@ namespace Hword.Dlg
 				else
 				{
 					HwordApp.Instance.EngineSiteProxy.GetProperty(66U, ref value);
-					bool unchanged = value == selectedIndex;
-					if (unchanged)
+					if (value == selectedIndex)
 					{
 						return;
 					}
@@ -352,8 +336,7 @@ namespace Hword.Dlg
 					// engine. A value set in code raises no StartAt_TextChanged, so the chosen
 					// numbering stays.
 					spin.Value = 1.0;
-					bool isFootnoteStart = this.IsCheckedFootnote();
-					if (isFootnoteStart)
+					if (this.IsCheckedFootnote())
 					{
 						HwordApp.Instance.EngineSiteProxy.SetProperty(61U, 1);
 					}
@@ -387,8 +370,7 @@ namespace Hword.Dlg
 		{
 			// When the caller preset a note type, the kind is fixed. The other radio and the
 			// insertion button are disabled. Type value 0 means footnote, matching Type.FOOTNOTE.
-			bool hasType = base.Set.ItemExist(0);
-			if (hasType)
+			if (base.Set.ItemExist(0))
 			{
 				bool isFootnote = base.Set.GetInt(0) == 0;
 				if (isFootnote)
@@ -402,8 +384,7 @@ namespace Hword.Dlg
 					endnoteRadio.IsChecked = new bool?(true);
 				}
 				DialogButton dialogButton = this.Find("IDC_Insertion", true) as DialogButton;
-				bool hasInsertion = dialogButton != null;
-				if (hasInsertion)
+				if (dialogButton != null)
 				{
 					dialogButton.IsEnabled = false;
 				}
@@ -430,13 +411,11 @@ namespace Hword.Dlg
 		{
 			// Without an apply-to list in item 7, the combo stays empty and disabled, along with
 			// its label.
-			bool hasNoList = !base.Set.ItemExist(7);
-			if (hasNoList)
+			if (!base.Set.ItemExist(7))
 			{
 				applyToCombo.IsEnabled = false;
 				Label label = this.Find("IDC_Label_ApplyTo", true) as Label;
-				bool hasLabel = label != null;
-				if (hasLabel)
+				if (label != null)
 				{
 					label.IsEnabled = false;
 				}
@@ -490,8 +469,7 @@ namespace Hword.Dlg
 		{
 			Combo footnotePositionCombo = this.Find("IDC_FootnotePosition", true) as Combo;
 			Combo endnotePositionCombo = this.Find("IDC_EndnotePosition", true) as Combo;
-			bool hasPositions = footnotePositionCombo != null && endnotePositionCombo != null;
-			if (hasPositions)
+			if (footnotePositionCombo != null && endnotePositionCombo != null)
 			{
 				bool isFootnote = this.IsCheckedFootnote();
 				if (isFootnote)
@@ -531,13 +509,11 @@ namespace Hword.Dlg
 			Spin startAtSpin = this.Find("IDC_StartAt", true) as Spin;
 			Combo numberingCombo = this.Find("IDC_Numbering", true) as Combo;
 			Combo applyToCombo = this.Find("IDC_ApplyTo", true) as Combo;
-			bool hasNumberingControls = numberFormatCombo != null && startAtSpin != null && numberingCombo != null && applyToCombo != null;
-			if (hasNumberingControls)
+			if (numberFormatCombo != null && startAtSpin != null && numberingCombo != null && applyToCombo != null)
 			{
 				// The numbering list is rebuilt each time because "restart each page" exists only
 				// for footnotes. An endnote combo has 2 entries and a footnote combo has 3.
-				bool hasItems = numberingCombo.Count > 0;
-				if (hasItems)
+				if (numberingCombo.Count > 0)
 				{
 					numberingCombo.Clear();
 				}
@@ -546,8 +522,7 @@ namespace Hword.Dlg
 				numberingCombo.Add(new Data(numberingText, null));
 				numberingText = base.Engine.StringManager.GetString("IDS_RestartEachSection", false);
 				numberingCombo.Add(new Data(numberingText, null));
-				bool isFootnote = this.IsCheckedFootnote();
-				if (isFootnote)
+				if (this.IsCheckedFootnote())
 				{
 					numberingText = base.Engine.StringManager.GetString("IDS_RestartEachPage", false);
 					numberingCombo.Add(new Data(numberingText, null));
@@ -556,8 +531,7 @@ namespace Hword.Dlg
 				int startAt = 0;
 				int numbering = 0;
 				int applyTo = 0;
-				bool isFootnoteProperties = this.IsCheckedFootnote();
-				if (isFootnoteProperties)
+				if (this.IsCheckedFootnote())
 				{
 					HwordApp.Instance.EngineSiteProxy.GetProperty(60U, ref numberFormat);
 					HwordApp.Instance.EngineSiteProxy.GetProperty(61U, ref startAt);
