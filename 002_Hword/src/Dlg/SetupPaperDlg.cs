@@ -74,64 +74,64 @@ namespace Hword.Dlg
 				SetupPaperDlg.mActivePage = tab.SelectedIndex;
 			}
 			this.activePageTab_Commanding(tab, null);
-			Spin spin = this.Find("IDC_SPIN_TopMargin", true) as Spin;
-			if (spin != null)
+			Spin topMarginWidget = this.Find("IDC_SPIN_TopMargin", true) as Spin;
+			if (topMarginWidget != null)
 			{
-				this.topMarginSpin = spin;
+				this.topMarginSpin = topMarginWidget;
 				this.topMarginSpin.Min = 0.0;
 				this.topMarginSpin.Max = (double)SetupPaperDlg.marginMax;
 				Binder.BindNumberEdit(this.topMarginSpin, base.Set, 0, 3);
 			}
-			Spin spin2 = this.Find("IDC_SPIN_BottomMargin", true) as Spin;
-			if (spin2 != null)
+			Spin bottomMarginWidget = this.Find("IDC_SPIN_BottomMargin", true) as Spin;
+			if (bottomMarginWidget != null)
 			{
-				this.bottomMarginSpin = spin2;
+				this.bottomMarginSpin = bottomMarginWidget;
 				this.bottomMarginSpin.Min = 0.0;
 				this.bottomMarginSpin.Max = (double)SetupPaperDlg.marginMax;
 				Binder.BindNumberEdit(this.bottomMarginSpin, base.Set, 1, 3);
 			}
-			Spin spin3 = this.Find("IDC_SPIN_LeftMargin", true) as Spin;
-			if (spin3 != null)
+			Spin leftMarginWidget = this.Find("IDC_SPIN_LeftMargin", true) as Spin;
+			if (leftMarginWidget != null)
 			{
-				this.leftMarginSpin = spin3;
+				this.leftMarginSpin = leftMarginWidget;
 				// Left and right margins have a floor of 240, while top and bottom may reach 0.
 				this.leftMarginSpin.Min = 240.0;
 				this.leftMarginSpin.Max = (double)SetupPaperDlg.marginMax;
 				Binder.BindNumberEdit(this.leftMarginSpin, base.Set, 2, 3);
 			}
-			Spin spin4 = this.Find("IDC_SPIN_RightMargin", true) as Spin;
-			if (spin4 != null)
+			Spin rightMarginWidget = this.Find("IDC_SPIN_RightMargin", true) as Spin;
+			if (rightMarginWidget != null)
 			{
-				this.rightMarginSpin = spin4;
+				this.rightMarginSpin = rightMarginWidget;
 				this.rightMarginSpin.Min = 240.0;
 				this.rightMarginSpin.Max = (double)SetupPaperDlg.marginMax;
 				this.rightMarginSpin.Commanding += this.RightSpin_Commanding;
 				Binder.BindNumberEdit(this.rightMarginSpin, base.Set, 3, 3);
 			}
-			Spin spin5 = this.Find("IDC_SPIN_PageMarginGutter", true) as Spin;
-			if (spin5 != null)
+			Spin gutterWidget = this.Find("IDC_SPIN_PageMarginGutter", true) as Spin;
+			if (gutterWidget != null)
 			{
-				spin5.Min = 0.0;
-				spin5.Max = (double)SetupPaperDlg.marginMax;
-				Binder.BindNumberEdit(spin5, base.Set, 6, 3);
+				gutterWidget.Min = 0.0;
+				gutterWidget.Max = (double)SetupPaperDlg.marginMax;
+				Binder.BindNumberEdit(gutterWidget, base.Set, 6, 3);
 			}
-			Talretec.Controls.Widgets.Label label = this.Find("IDC_LABEL_Top", true) as Talretec.Controls.Widgets.Label;
-			Talretec.Controls.Widgets.Label label2 = this.Find("IDC_LABEL_Bottom", true) as Talretec.Controls.Widgets.Label;
-			Talretec.Controls.Widgets.Label label3 = this.Find("IDC_LABEL_Left", true) as Talretec.Controls.Widgets.Label;
-			Talretec.Controls.Widgets.Label label4 = this.Find("IDC_LABEL_Right", true) as Talretec.Controls.Widgets.Label;
-			Talretec.Controls.Widgets.Label label5 = this.Find("IDC_LABEL_PageMarginGutterLocation", true) as Talretec.Controls.Widgets.Label;
-			if (label != null && label2 != null && label3 != null && label4 != null && label5 != null)
+			Talretec.Controls.Widgets.Label topLabelWidget = this.Find("IDC_LABEL_Top", true) as Talretec.Controls.Widgets.Label;
+			Talretec.Controls.Widgets.Label bottomLabelWidget = this.Find("IDC_LABEL_Bottom", true) as Talretec.Controls.Widgets.Label;
+			Talretec.Controls.Widgets.Label leftLabelWidget = this.Find("IDC_LABEL_Left", true) as Talretec.Controls.Widgets.Label;
+			Talretec.Controls.Widgets.Label rightLabelWidget = this.Find("IDC_LABEL_Right", true) as Talretec.Controls.Widgets.Label;
+			Talretec.Controls.Widgets.Label gutterLocationLabelWidget = this.Find("IDC_LABEL_PageMarginGutterLocation", true) as Talretec.Controls.Widgets.Label;
+			if (topLabelWidget != null && bottomLabelWidget != null && leftLabelWidget != null && rightLabelWidget != null && gutterLocationLabelWidget != null)
 			{
-				this.topLabel = label;
-				this.bottomLabel = label2;
-				this.leftLabel = label3;
-				this.rightLabel = label4;
-				this.pageMarginGutterLocationLabel = label5;
+				this.topLabel = topLabelWidget;
+				this.bottomLabel = bottomLabelWidget;
+				this.leftLabel = leftLabelWidget;
+				this.rightLabel = rightLabelWidget;
+				this.pageMarginGutterLocationLabel = gutterLocationLabelWidget;
 			}
-			Combo combo = this.Find("IDC_COMBO_PageMarginGutterLocation", true) as Combo;
-			if (combo != null)
+			Combo gutterLocationWidget = this.Find("IDC_COMBO_PageMarginGutterLocation", true) as Combo;
+			if (gutterLocationWidget != null)
 			{
-				this.pageMarginGutterLocationCombo = combo;
+				this.pageMarginGutterLocationCombo = gutterLocationWidget;
 				string gutterLocationText = string.Empty;
 				this.pageMarginGutterLocationCombo.Clear();
 				gutterLocationText = base.Engine.StringManager.GetString("IDS_Left", false);
@@ -141,12 +141,12 @@ namespace Hword.Dlg
 				gutterLocationText = base.Engine.StringManager.GetString("IDS_Right", false);
 				this.pageMarginGutterLocationCombo.Add(new Data(gutterLocationText));
 			}
-			Button button = this.Find("IDC_BUTTON_Portrait", true) as Button;
-			Button button2 = this.Find("IDC_BUTTON_Landscape", true) as Button;
-			if (button != null && button2 != null)
+			Button portraitWidget = this.Find("IDC_BUTTON_Portrait", true) as Button;
+			Button landscapeWidget = this.Find("IDC_BUTTON_Landscape", true) as Button;
+			if (portraitWidget != null && landscapeWidget != null)
 			{
-				this.portraitButton = button;
-				this.landscapeButton = button2;
+				this.portraitButton = portraitWidget;
+				this.landscapeButton = landscapeWidget;
 				// A set without item 19 means mixed orientation. Both buttons are cleared and the
 				// grid controls are disabled further down.
 				if (!base.Set.ItemExist(19))
@@ -166,10 +166,10 @@ namespace Hword.Dlg
 					this.landscapeButton.IsChecked = new bool?(true);
 				}
 			}
-			Combo combo2 = this.Find("IDC_COMBO_MultiplePages", true) as Combo;
-			if (combo2 != null)
+			Combo multiplePagesWidget = this.Find("IDC_COMBO_MultiplePages", true) as Combo;
+			if (multiplePagesWidget != null)
 			{
-				this.multiplePagesCombo = combo2;
+				this.multiplePagesCombo = multiplePagesWidget;
 				if (base.Set.GetInt(21) == 1)
 				{
 					this.multiplePagesCombo.SelectedIndex = 1;
@@ -191,10 +191,10 @@ namespace Hword.Dlg
 					this.multiplePagesCombo.SelectedIndex = 0;
 				}
 			}
-			Combo combo3 = this.Find("IDC_COMBO_LabelPagePerBook", true) as Combo;
-			if (combo3 != null)
+			Combo pagePerBookWidget = this.Find("IDC_COMBO_LabelPagePerBook", true) as Combo;
+			if (pagePerBookWidget != null)
 			{
-				this.labelPagePerBookCombo = combo3;
+				this.labelPagePerBookCombo = pagePerBookWidget;
 				string pagePerBookText = string.Empty;
 				this.labelPagePerBookCombo.Clear();
 				pagePerBookText = base.Engine.StringManager.GetString("IDS_Auto", false);
@@ -241,26 +241,26 @@ namespace Hword.Dlg
 					}
 				}
 			}
-			Spin spin6 = this.Find("IDC_SPIN_Width", true) as Spin;
-			if (spin6 != null)
+			Spin widthWidget = this.Find("IDC_SPIN_Width", true) as Spin;
+			if (widthWidget != null)
 			{
-				this.widthSpin = spin6;
+				this.widthSpin = widthWidget;
 				this.widthSpin.Min = (double)SetupPaperDlg.marginMin;
 				this.widthSpin.Max = (double)SetupPaperDlg.marginMax;
 				Binder.BindNumberEdit(this.widthSpin, base.Set, 4, 4);
 			}
-			Spin spin7 = this.Find("IDC_SPIN_Height", true) as Spin;
-			if (spin7 != null)
+			Spin heightWidget = this.Find("IDC_SPIN_Height", true) as Spin;
+			if (heightWidget != null)
 			{
-				this.heightSpin = spin7;
+				this.heightSpin = heightWidget;
 				this.heightSpin.Min = (double)SetupPaperDlg.marginMin;
 				this.heightSpin.Max = (double)SetupPaperDlg.marginMax;
 				Binder.BindNumberEdit(this.heightSpin, base.Set, 5, 4);
 			}
-			Combo combo4 = this.Find("IDC_COMBO_PageType", true) as Combo;
-			if (combo4 != null)
+			Combo pageTypeWidget = this.Find("IDC_COMBO_PageType", true) as Combo;
+			if (pageTypeWidget != null)
 			{
-				this.pageTypeCombo = combo4;
+				this.pageTypeCombo = pageTypeWidget;
 			}
 			this.SetPaperType();
 			PrinterSettings printerSettings = new PrinterSettings();
@@ -307,10 +307,10 @@ namespace Hword.Dlg
 					}
 				}
 			}
-			Combo combo5 = this.Find("IDC_COMBO_SectionStart", true) as Combo;
-			if (combo5 != null)
+			Combo sectionStartWidget = this.Find("IDC_COMBO_SectionStart", true) as Combo;
+			if (sectionStartWidget != null)
 			{
-				this.sectionStartCombo = combo5;
+				this.sectionStartCombo = sectionStartWidget;
 				int breakType = base.Set.GetInt(28);
 				// Reverse of the swap written in SectionStartCombo_Commanding: stored 0 shows as
 				// index 2, stored 2 as index 0, and anything else is used directly as the index.
@@ -327,68 +327,68 @@ namespace Hword.Dlg
 					this.sectionStartCombo.SelectedIndex = breakType;
 				}
 			}
-			Combo combo6 = this.Find("IDC_COMBO_SectionDirection", true) as Combo;
-			if (combo6 != null)
+			Combo sectionDirectionWidget = this.Find("IDC_COMBO_SectionDirection", true) as Combo;
+			if (sectionDirectionWidget != null)
 			{
 				if (!base.Set.ItemExist(29))
 				{
 					base.Set.SetInt(29, 5, 0);
 				}
-				combo6.SelectedIndex = base.Set.GetInt(29);
-				Binder.BindSelect(combo6, base.Set, 29, 5);
+				sectionDirectionWidget.SelectedIndex = base.Set.GetInt(29);
+				Binder.BindSelect(sectionDirectionWidget, base.Set, 29, 5);
 			}
-			Talretec.Controls.Widgets.Check check = this.Find("IDC_CHECK_SuppressEndnote", true) as Talretec.Controls.Widgets.Check;
-			if (check != null)
+			Talretec.Controls.Widgets.Check suppressEndnoteWidget = this.Find("IDC_CHECK_SuppressEndnote", true) as Talretec.Controls.Widgets.Check;
+			if (suppressEndnoteWidget != null)
 			{
-				Binder.BindCheck(check, base.Set, 7, false);
+				Binder.BindCheck(suppressEndnoteWidget, base.Set, 7, false);
 				int propertyValue = 3;
 				// The endnote option is enabled only when property 63 reports 2. The initial 3
 				// keeps it disabled if the property is not filled in.
 				HwordApp.Instance.EngineSiteProxy.GetProperty(63U, ref propertyValue);
 				if (propertyValue == 2)
 				{
-					check.IsEnabled = true;
+					suppressEndnoteWidget.IsEnabled = true;
 				}
 				else
 				{
-					check.IsEnabled = false;
+					suppressEndnoteWidget.IsEnabled = false;
 				}
 			}
-			Talretec.Controls.Widgets.Check check2 = this.Find("IDC_CHECK_DifferentOddAndEven", true) as Talretec.Controls.Widgets.Check;
-			if (check2 != null)
+			Talretec.Controls.Widgets.Check differentOddAndEvenWidget = this.Find("IDC_CHECK_DifferentOddAndEven", true) as Talretec.Controls.Widgets.Check;
+			if (differentOddAndEvenWidget != null)
 			{
-				Binder.BindCheck(check2, base.Set, 8, false);
-				check2.Commanding += this.DifferentOddAndEvenCheck_Commanding;
+				Binder.BindCheck(differentOddAndEvenWidget, base.Set, 8, false);
+				differentOddAndEvenWidget.Commanding += this.DifferentOddAndEvenCheck_Commanding;
 			}
-			Talretec.Controls.Widgets.Check check3 = this.Find("IDC_CHECK_DifferentFirstPage", true) as Talretec.Controls.Widgets.Check;
-			if (check3 != null)
+			Talretec.Controls.Widgets.Check differentFirstPageWidget = this.Find("IDC_CHECK_DifferentFirstPage", true) as Talretec.Controls.Widgets.Check;
+			if (differentFirstPageWidget != null)
 			{
-				Binder.BindCheck(check3, base.Set, 9, true);
+				Binder.BindCheck(differentFirstPageWidget, base.Set, 9, true);
 			}
-			Spin spin8 = this.Find("IDC_SPIN_HeaderList", true) as Spin;
-			if (spin8 != null)
+			Spin headerWidget = this.Find("IDC_SPIN_HeaderList", true) as Spin;
+			if (headerWidget != null)
 			{
-				Binder.BindNumberEdit(spin8, base.Set, 10, 3);
+				Binder.BindNumberEdit(headerWidget, base.Set, 10, 3);
 			}
-			Spin spin9 = this.Find("IDC_SPIN_FooterList", true) as Spin;
-			if (spin9 != null)
+			Spin footerWidget = this.Find("IDC_SPIN_FooterList", true) as Spin;
+			if (footerWidget != null)
 			{
-				Binder.BindNumberEdit(spin9, base.Set, 11, 3);
+				Binder.BindNumberEdit(footerWidget, base.Set, 11, 3);
 			}
-			Combo combo7 = this.Find("IDC_COMBO_VerticalAlignment", true) as Combo;
-			if (combo7 != null)
+			Combo verticalAlignmentWidget = this.Find("IDC_COMBO_VerticalAlignment", true) as Combo;
+			if (verticalAlignmentWidget != null)
 			{
-				Binder.BindSelect(combo7, base.Set, 12, 3);
+				Binder.BindSelect(verticalAlignmentWidget, base.Set, 12, 3);
 			}
-			Talretec.Controls.Widgets.Radio radio = this.Find("IDC_RADIO_Horizontal", true) as Talretec.Controls.Widgets.Radio;
-			if (radio != null)
+			Talretec.Controls.Widgets.Radio horizontalWidget = this.Find("IDC_RADIO_Horizontal", true) as Talretec.Controls.Widgets.Radio;
+			if (horizontalWidget != null)
 			{
-				this.horizontalRadio = radio;
+				this.horizontalRadio = horizontalWidget;
 			}
-			Talretec.Controls.Widgets.Radio radio2 = this.Find("IDC_RADIO_Vertical", true) as Talretec.Controls.Widgets.Radio;
-			if (radio2 != null)
+			Talretec.Controls.Widgets.Radio verticalWidget = this.Find("IDC_RADIO_Vertical", true) as Talretec.Controls.Widgets.Radio;
+			if (verticalWidget != null)
 			{
-				this.verticalRadio = radio2;
+				this.verticalRadio = verticalWidget;
 			}
 			if (!base.Set.ItemExist(30))
 			{
@@ -405,15 +405,15 @@ namespace Hword.Dlg
 				this.verticalRadio.IsChecked = new bool?(true);
 				this.horizontalRadio.IsChecked = new bool?(false);
 			}
-			Talretec.Controls.Widgets.Label label6 = this.Find("IDC_LABEL_NumberOfParagraphColumns", true) as Talretec.Controls.Widgets.Label;
-			if (label6 != null)
+			Talretec.Controls.Widgets.Label columnsLabelWidget = this.Find("IDC_LABEL_NumberOfParagraphColumns", true) as Talretec.Controls.Widgets.Label;
+			if (columnsLabelWidget != null)
 			{
-				this.numberOfParagraphColumnsLabel = label6;
+				this.numberOfParagraphColumnsLabel = columnsLabelWidget;
 			}
-			Spin spin10 = this.Find("IDC_SPIN_NumberOfParagraphColumns", true) as Spin;
-			if (spin10 != null)
+			Spin columnsWidget = this.Find("IDC_SPIN_NumberOfParagraphColumns", true) as Spin;
+			if (columnsWidget != null)
 			{
-				this.numberOfParagraphColumnsSpin = spin10;
+				this.numberOfParagraphColumnsSpin = columnsWidget;
 				Binder.BindNumberEdit(this.numberOfParagraphColumnsSpin, base.Set, 13, 8);
 				// More than four columns cannot be shown in the spin, so it is marked don't care
 				// instead.
@@ -422,56 +422,56 @@ namespace Hword.Dlg
 					this.numberOfParagraphColumnsSpin.IsDontCare = true;
 				}
 			}
-			Talretec.Controls.Widgets.Radio radio3 = this.Find("IDC_RADIO_GridTypeNone", true) as Talretec.Controls.Widgets.Radio;
-			if (radio3 != null)
+			Talretec.Controls.Widgets.Radio gridTypeWidget = this.Find("IDC_RADIO_GridTypeNone", true) as Talretec.Controls.Widgets.Radio;
+			if (gridTypeWidget != null)
 			{
 				if (!base.Set.ItemExist(14))
 				{
 					base.Set.SetInt(14, 6, 0);
 				}
-				Binder.BindSelect(radio3, base.Set, 14, 6);
+				Binder.BindSelect(gridTypeWidget, base.Set, 14, 6);
 			}
-			Talretec.Controls.Widgets.Label label7 = this.Find("IDC_LABEL_CharPerLine", true) as Talretec.Controls.Widgets.Label;
-			if (label7 != null)
+			Talretec.Controls.Widgets.Label charPerLineLabelWidget = this.Find("IDC_LABEL_CharPerLine", true) as Talretec.Controls.Widgets.Label;
+			if (charPerLineLabelWidget != null)
 			{
-				this.charPerLineLabel = label7;
+				this.charPerLineLabel = charPerLineLabelWidget;
 				if (this.orientationDontcare)
 				{
 					this.charPerLineLabel.IsEnabled = false;
 				}
 			}
-			Spin spin11 = this.Find("IDC_SPIN_CharPerLine", true) as Spin;
-			if (spin11 != null)
+			Spin charPerLineWidget = this.Find("IDC_SPIN_CharPerLine", true) as Spin;
+			if (charPerLineWidget != null)
 			{
-				this.charPerLineSpin = spin11;
+				this.charPerLineSpin = charPerLineWidget;
 				if (this.orientationDontcare)
 				{
 					this.charPerLineSpin.IsEnabled = false;
 				}
 				this.charPerLineSpin.Cur = (double)this.GetCharNum();
 			}
-			Talretec.Controls.Widgets.Label label8 = this.Find("IDC_LABEL_CharPerLineRange", true) as Talretec.Controls.Widgets.Label;
-			if (label8 != null)
+			Talretec.Controls.Widgets.Label charPerLineRangeWidget = this.Find("IDC_LABEL_CharPerLineRange", true) as Talretec.Controls.Widgets.Label;
+			if (charPerLineRangeWidget != null)
 			{
-				this.charPerLineRangeLabel = label8;
+				this.charPerLineRangeLabel = charPerLineRangeWidget;
 				if (this.orientationDontcare)
 				{
 					this.charPerLineRangeLabel.IsEnabled = false;
 				}
 			}
-			Talretec.Controls.Widgets.Label label9 = this.Find("IDC_LABEL_CharSpacing", true) as Talretec.Controls.Widgets.Label;
-			if (label9 != null)
+			Talretec.Controls.Widgets.Label charSpacingLabelWidget = this.Find("IDC_LABEL_CharSpacing", true) as Talretec.Controls.Widgets.Label;
+			if (charSpacingLabelWidget != null)
 			{
-				this.charSpacingLabel = label9;
+				this.charSpacingLabel = charSpacingLabelWidget;
 				if (this.orientationDontcare)
 				{
 					this.charSpacingLabel.IsEnabled = false;
 				}
 			}
-			Spin spin12 = this.Find("IDC_SPIN_CharSpacing", true) as Spin;
-			if (spin12 != null)
+			Spin charSpacingWidget = this.Find("IDC_SPIN_CharSpacing", true) as Spin;
+			if (charSpacingWidget != null)
 			{
-				this.charSpacingSpin = spin12;
+				this.charSpacingSpin = charSpacingWidget;
 				if (this.orientationDontcare)
 				{
 					this.charSpacingSpin.IsEnabled = false;
@@ -480,10 +480,10 @@ namespace Hword.Dlg
 				this.charSpacingSpin.Max = 31680.0;
 				Binder.BindNumberEdit(this.charSpacingSpin, base.Set, 15, 7);
 			}
-			Talretec.Controls.Widgets.Check check4 = this.Find("IDC_CHECK_CharSpacingDefault", true) as Talretec.Controls.Widgets.Check;
-			if (check4 != null)
+			Talretec.Controls.Widgets.Check charSpacingDefaultWidget = this.Find("IDC_CHECK_CharSpacingDefault", true) as Talretec.Controls.Widgets.Check;
+			if (charSpacingDefaultWidget != null)
 			{
-				this.charSpacingDefaultCheck = check4;
+				this.charSpacingDefaultCheck = charSpacingDefaultWidget;
 				int gridType = base.Set.GetInt(14);
 				if (gridType == 0)
 				{
@@ -502,47 +502,47 @@ namespace Hword.Dlg
 					this.charSpacingDefaultCheck.IsChecked = new bool?(false);
 				}
 			}
-			Talretec.Controls.Widgets.Label label10 = this.Find("IDC_LABEL_LinePerPage", true) as Talretec.Controls.Widgets.Label;
-			if (label10 != null)
+			Talretec.Controls.Widgets.Label linePerPageLabelWidget = this.Find("IDC_LABEL_LinePerPage", true) as Talretec.Controls.Widgets.Label;
+			if (linePerPageLabelWidget != null)
 			{
-				this.linePerPageLabel = label10;
+				this.linePerPageLabel = linePerPageLabelWidget;
 				if (this.orientationDontcare)
 				{
 					this.linePerPageLabel.IsEnabled = false;
 				}
 			}
-			Spin spin13 = this.Find("IDC_SPIN_LinePerPage", true) as Spin;
-			if (spin13 != null)
+			Spin linePerPageWidget = this.Find("IDC_SPIN_LinePerPage", true) as Spin;
+			if (linePerPageWidget != null)
 			{
-				this.linePerPageSpin = spin13;
+				this.linePerPageSpin = linePerPageWidget;
 				if (this.orientationDontcare)
 				{
 					this.linePerPageSpin.IsEnabled = false;
 				}
 				this.linePerPageSpin.Cur = (double)this.GetLineNum();
 			}
-			Talretec.Controls.Widgets.Label label11 = this.Find("IDC_LABEL_LinePerPageRange", true) as Talretec.Controls.Widgets.Label;
-			if (label11 != null)
+			Talretec.Controls.Widgets.Label linePerPageRangeWidget = this.Find("IDC_LABEL_LinePerPageRange", true) as Talretec.Controls.Widgets.Label;
+			if (linePerPageRangeWidget != null)
 			{
-				this.linePerPageRangeLabel = label11;
+				this.linePerPageRangeLabel = linePerPageRangeWidget;
 				if (this.orientationDontcare)
 				{
 					this.linePerPageRangeLabel.IsEnabled = false;
 				}
 			}
-			Talretec.Controls.Widgets.Label label12 = this.Find("IDC_LABEL_LineSpacing", true) as Talretec.Controls.Widgets.Label;
-			if (label12 != null)
+			Talretec.Controls.Widgets.Label lineSpacingLabelWidget = this.Find("IDC_LABEL_LineSpacing", true) as Talretec.Controls.Widgets.Label;
+			if (lineSpacingLabelWidget != null)
 			{
-				this.lineSpacingLabel = label12;
+				this.lineSpacingLabel = lineSpacingLabelWidget;
 				if (this.orientationDontcare)
 				{
 					this.lineSpacingLabel.IsEnabled = false;
 				}
 			}
-			Spin spin14 = this.Find("IDC_SPIN_LineSpacing", true) as Spin;
-			if (spin14 != null)
+			Spin lineSpacingWidget = this.Find("IDC_SPIN_LineSpacing", true) as Spin;
+			if (lineSpacingWidget != null)
 			{
-				this.lineSpacingSpin = spin14;
+				this.lineSpacingSpin = lineSpacingWidget;
 				if (this.orientationDontcare)
 				{
 					this.lineSpacingSpin.IsEnabled = false;
@@ -557,24 +557,24 @@ namespace Hword.Dlg
 			this.SetLineNumRange();
 			this.SetLineSpacingRange();
 			this.SetCharAndLineStatus();
-			Combo combo8 = this.Find("IDC_COMBO_MarginApplyTo", true) as Combo;
-			Combo combo9 = this.Find("IDC_COMBO_PagerApplyTo", true) as Combo;
-			Combo combo10 = this.Find("IDC_COMBO_LayoutApplyTo", true) as Combo;
-			Combo combo11 = this.Find("IDC_COMBO_CharAndLineApplyTo", true) as Combo;
-			Talretec.Controls.Widgets.Label label13 = this.Find("IDC_LABEL_MarginApplyTo", true) as Talretec.Controls.Widgets.Label;
-			Talretec.Controls.Widgets.Label label14 = this.Find("IDC_LABEL_PagerApplyTo", true) as Talretec.Controls.Widgets.Label;
-			Talretec.Controls.Widgets.Label label15 = this.Find("IDC_LABEL_LayoutApplyTo", true) as Talretec.Controls.Widgets.Label;
-			Talretec.Controls.Widgets.Label label16 = this.Find("IDC_LABEL_CharAndLineApplyTo", true) as Talretec.Controls.Widgets.Label;
-			if (combo8 != null && combo9 != null && combo10 != null && combo11 != null && label13 != null && label14 != null && label15 != null && label16 != null)
+			Combo marginApplyToWidget = this.Find("IDC_COMBO_MarginApplyTo", true) as Combo;
+			Combo pagerApplyToWidget = this.Find("IDC_COMBO_PagerApplyTo", true) as Combo;
+			Combo layoutApplyToWidget = this.Find("IDC_COMBO_LayoutApplyTo", true) as Combo;
+			Combo charAndLineApplyToWidget = this.Find("IDC_COMBO_CharAndLineApplyTo", true) as Combo;
+			Talretec.Controls.Widgets.Label marginApplyToLabelWidget = this.Find("IDC_LABEL_MarginApplyTo", true) as Talretec.Controls.Widgets.Label;
+			Talretec.Controls.Widgets.Label pagerApplyToLabelWidget = this.Find("IDC_LABEL_PagerApplyTo", true) as Talretec.Controls.Widgets.Label;
+			Talretec.Controls.Widgets.Label layoutApplyToLabelWidget = this.Find("IDC_LABEL_LayoutApplyTo", true) as Talretec.Controls.Widgets.Label;
+			Talretec.Controls.Widgets.Label charAndLineApplyToLabelWidget = this.Find("IDC_LABEL_CharAndLineApplyTo", true) as Talretec.Controls.Widgets.Label;
+			if (marginApplyToWidget != null && pagerApplyToWidget != null && layoutApplyToWidget != null && charAndLineApplyToWidget != null && marginApplyToLabelWidget != null && pagerApplyToLabelWidget != null && layoutApplyToLabelWidget != null && charAndLineApplyToLabelWidget != null)
 			{
-				this.marginApplyToCombo = combo8;
-				this.pagerApplyToCombo = combo9;
-				this.layoutApplyToCombo = combo10;
-				this.charAndLineApplyToCombo = combo11;
-				this.marginApplyToLabel = label13;
-				this.pagerApplyToLabel = label14;
-				this.layoutApplyToLabel = label15;
-				this.charAndLineApplyToLabel = label16;
+				this.marginApplyToCombo = marginApplyToWidget;
+				this.pagerApplyToCombo = pagerApplyToWidget;
+				this.layoutApplyToCombo = layoutApplyToWidget;
+				this.charAndLineApplyToCombo = charAndLineApplyToWidget;
+				this.marginApplyToLabel = marginApplyToLabelWidget;
+				this.pagerApplyToLabel = pagerApplyToLabelWidget;
+				this.layoutApplyToLabel = layoutApplyToLabelWidget;
+				this.charAndLineApplyToLabel = charAndLineApplyToLabelWidget;
 				this.InitApplyToList();
 				this.SetCtrlStatus(this.multiplePagesCombo.SelectedIndex);
 			}
@@ -610,34 +610,34 @@ namespace Hword.Dlg
 				this.topMarginSpin.Commanding += this.TopSpin_Commanding;
 				this.topMarginSpin.GotFocused += this.TopSpin_Commanding;
 			}
-			Spin spin = this.Find("IDC_SPIN_BottomMargin", true) as Spin;
-			if (spin != null)
+			Spin bottomMarginWidget = this.Find("IDC_SPIN_BottomMargin", true) as Spin;
+			if (bottomMarginWidget != null)
 			{
-				spin.Commanding += this.BottomSpin_Commanding;
-				spin.GotFocused += this.BottomSpin_Commanding;
+				bottomMarginWidget.Commanding += this.BottomSpin_Commanding;
+				bottomMarginWidget.GotFocused += this.BottomSpin_Commanding;
 			}
-			Spin spin2 = this.Find("IDC_SPIN_LeftMargin", true) as Spin;
-			if (spin2 != null)
+			Spin leftMarginWidget = this.Find("IDC_SPIN_LeftMargin", true) as Spin;
+			if (leftMarginWidget != null)
 			{
-				spin2.Commanding += this.LeftSpin_Commanding;
-				spin2.GotFocused += this.LeftSpin_Commanding;
+				leftMarginWidget.Commanding += this.LeftSpin_Commanding;
+				leftMarginWidget.GotFocused += this.LeftSpin_Commanding;
 			}
 			if (this.rightMarginSpin != null)
 			{
 				this.rightMarginSpin.Commanding += this.RightSpin_Commanding;
 				this.rightMarginSpin.GotFocused += this.RightSpin_Commanding;
 			}
-			Spin spin3 = this.Find("IDC_SPIN_PageMarginGutter", true) as Spin;
-			if (spin3 != null)
+			Spin gutterWidget = this.Find("IDC_SPIN_PageMarginGutter", true) as Spin;
+			if (gutterWidget != null)
 			{
-				spin3.Commanding += this.PageMarginGutterSpin_Commanding;
-				spin3.GotFocused += this.PageMarginGutterSpin_Commanding;
+				gutterWidget.Commanding += this.PageMarginGutterSpin_Commanding;
+				gutterWidget.GotFocused += this.PageMarginGutterSpin_Commanding;
 			}
-			Talretec.Controls.Widgets.Label label = this.Find("IDC_LABEL_Top", true) as Talretec.Controls.Widgets.Label;
-			Talretec.Controls.Widgets.Label label2 = this.Find("IDC_LABEL_Bottom", true) as Talretec.Controls.Widgets.Label;
-			Talretec.Controls.Widgets.Label label3 = this.Find("IDC_LABEL_Left", true) as Talretec.Controls.Widgets.Label;
-			Talretec.Controls.Widgets.Label label4 = this.Find("IDC_LABEL_Right", true) as Talretec.Controls.Widgets.Label;
-			Talretec.Controls.Widgets.Label label5 = this.Find("IDC_LABEL_PageMarginGutterLocation", true) as Talretec.Controls.Widgets.Label;
+			Talretec.Controls.Widgets.Label topLabelWidget = this.Find("IDC_LABEL_Top", true) as Talretec.Controls.Widgets.Label;
+			Talretec.Controls.Widgets.Label bottomLabelWidget = this.Find("IDC_LABEL_Bottom", true) as Talretec.Controls.Widgets.Label;
+			Talretec.Controls.Widgets.Label leftLabelWidget = this.Find("IDC_LABEL_Left", true) as Talretec.Controls.Widgets.Label;
+			Talretec.Controls.Widgets.Label rightLabelWidget = this.Find("IDC_LABEL_Right", true) as Talretec.Controls.Widgets.Label;
+			Talretec.Controls.Widgets.Label gutterLocationLabelWidget = this.Find("IDC_LABEL_PageMarginGutterLocation", true) as Talretec.Controls.Widgets.Label;
 			if (this.pageMarginGutterLocationCombo != null)
 			{
 				this.pageMarginGutterLocationCombo.Commanding += this.PageMarginGutterLocationCombo_Commanding;
@@ -690,15 +690,15 @@ namespace Hword.Dlg
 			{
 				this.sectionStartCombo.Commanding += this.SectionStartCombo_Commanding;
 			}
-			Talretec.Controls.Widgets.Check check = this.Find("IDC_CHECK_DifferentOddAndEven", true) as Talretec.Controls.Widgets.Check;
-			if (check != null)
+			Talretec.Controls.Widgets.Check differentOddAndEvenWidget = this.Find("IDC_CHECK_DifferentOddAndEven", true) as Talretec.Controls.Widgets.Check;
+			if (differentOddAndEvenWidget != null)
 			{
-				check.Commanding += this.DifferentOddAndEvenCheck_Commanding;
+				differentOddAndEvenWidget.Commanding += this.DifferentOddAndEvenCheck_Commanding;
 			}
-			Button button = this.Find("IDC_BUTTON_OutlineShadow", true) as Button;
-			if (button != null)
+			Button outlineShadowWidget = this.Find("IDC_BUTTON_OutlineShadow", true) as Button;
+			if (outlineShadowWidget != null)
 			{
-				button.Commanding += this.OutlineShadowButton_Commanding;
+				outlineShadowWidget.Commanding += this.OutlineShadowButton_Commanding;
 			}
 			if (this.horizontalRadio != null)
 			{
@@ -712,10 +712,10 @@ namespace Hword.Dlg
 			{
 				this.numberOfParagraphColumnsSpin.Commanding += this.NumberOfParagraphColumnsSpin_Commanding;
 			}
-			Talretec.Controls.Widgets.Radio radio = this.Find("IDC_RADIO_GridTypeNone", true) as Talretec.Controls.Widgets.Radio;
-			if (radio != null)
+			Talretec.Controls.Widgets.Radio gridTypeWidget = this.Find("IDC_RADIO_GridTypeNone", true) as Talretec.Controls.Widgets.Radio;
+			if (gridTypeWidget != null)
 			{
-				radio.Commanding += this.GridTypeRadio_Commanding;
+				gridTypeWidget.Commanding += this.GridTypeRadio_Commanding;
 			}
 			if (this.charPerLineSpin != null)
 			{
@@ -737,15 +737,15 @@ namespace Hword.Dlg
 			{
 				this.lineSpacingSpin.Commanding += this.LineSpacingSpin_Commanding;
 			}
-			Button button2 = this.Find("IDC_BUTTON_GridLine", true) as Button;
-			if (button2 != null)
+			Button gridLineWidget = this.Find("IDC_BUTTON_GridLine", true) as Button;
+			if (gridLineWidget != null)
 			{
-				button2.Commanding += this.gridLineButton_Commanding;
+				gridLineWidget.Commanding += this.gridLineButton_Commanding;
 			}
-			Button button3 = this.Find("IDC_BUTTON_FontStyle", true) as Button;
-			if (button3 != null)
+			Button fontStyleWidget = this.Find("IDC_BUTTON_FontStyle", true) as Button;
+			if (fontStyleWidget != null)
 			{
-				button3.Commanding += this.fontStyleButton_Commanding;
+				fontStyleWidget.Commanding += this.fontStyleButton_Commanding;
 			}
 			this.SetMinSpacing(this.defaultFontSize);
 			this.SetCharNumRange();
@@ -754,10 +754,10 @@ namespace Hword.Dlg
 			this.SetLineSpacingRange();
 			this.SetCharAndLineStatus();
 			this.SetCustomPaperControl();
-			Button button4 = this.Find("IDC_BUTTON_Reset", true) as Button;
-			if (button4 != null)
+			Button resetWidget = this.Find("IDC_BUTTON_Reset", true) as Button;
+			if (resetWidget != null)
 			{
-				button4.Commanding += this.resetButtom_Commanding;
+				resetWidget.Commanding += this.resetButtom_Commanding;
 			}
 		}
 
