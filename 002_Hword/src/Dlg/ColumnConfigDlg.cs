@@ -690,45 +690,45 @@ namespace Hword.Dlg
 
             results.Add(label);
 
-            var v1 = Spin.Create(HwordApp.ControlEngine);
-            v1.ContainerType = ContainerType.Dialog;    // Spin의 입력 최대, 최솟값을 계산할 때 어떤 컨테이너 타입형식을 사용할 것인지 지정
-            v1.Unit = UnitType.Inch;             // 초깃값 설정 및 입력된 값을 가져올 때 어떤 단위 타입으로 가져올 것인지 결정
-            v1.Increase = 1;                            // 하나의 step 단위가 얼마인지
+            var widthSpin = Spin.Create(HwordApp.ControlEngine);
+            widthSpin.ContainerType = ContainerType.Dialog;    // Spin의 입력 최대, 최솟값을 계산할 때 어떤 컨테이너 타입형식을 사용할 것인지 지정
+            widthSpin.Unit = UnitType.Inch;             // 초깃값 설정 및 입력된 값을 가져올 때 어떤 단위 타입으로 가져올 것인지 결정
+            widthSpin.Increase = 1;                            // 하나의 step 단위가 얼마인지
             // Spin values are HWPUNIT, with 1440 per inch. The spin's Id holds the row index that
             // the Commanding handlers parse back.
-            v1.BaseUnit = 1440;                         // 기본 단위
-            v1.Precision = 1;	
-            v1.Id = index.ToString();
-            v1.VertAlign = AttrType.VertAlign.Center;
-            v1.HasUnitCh = true;                        // 단위 문자를 표시할 지 결정(v2.Ratio, v3.Ratio을 바꾸면 간격이 변경)
-            v1.Ratio = (int)HwordApp.Marker.GetDefaultCharWidth() * 5;// 표시 되는 텍스트의 문자간격을 조절(단위 문자가 있을 시만 해당)
-            int d = 0;
-            HwordApp.Instance.EngineSiteProxy.GetProperty((uint)HwordSitePropertyID.SDP_UnitType, ref d);
+            widthSpin.BaseUnit = 1440;                         // 기본 단위
+            widthSpin.Precision = 1;	
+            widthSpin.Id = index.ToString();
+            widthSpin.VertAlign = AttrType.VertAlign.Center;
+            widthSpin.HasUnitCh = true;                        // 단위 문자를 표시할 지 결정(v2.Ratio, v3.Ratio을 바꾸면 간격이 변경)
+            widthSpin.Ratio = (int)HwordApp.Marker.GetDefaultCharWidth() * 5;// 표시 되는 텍스트의 문자간격을 조절(단위 문자가 있을 시만 해당)
+            int unitType = 0;
+            HwordApp.Instance.EngineSiteProxy.GetProperty((uint)HwordSitePropertyID.SDP_UnitType, ref unitType);
             // A positive unit-type property switches both spins to character units.
-            if (d > 0)// Character 단위일 때
+            if (unitType > 0)// Character 단위일 때
             {
-                v1.Unit = Talretec.Controls.UnitType.Character;
+                widthSpin.Unit = Talretec.Controls.UnitType.Character;
             }
-            v1.Commanding += WidthSpin_Commanding;
-            results.Add(v1);
+            widthSpin.Commanding += WidthSpin_Commanding;
+            results.Add(widthSpin);
 
-            var v2 = Spin.Create(HwordApp.ControlEngine);
-            v2.ContainerType = ContainerType.Dialog;    // Spin의 입력 최대, 최솟값을 계산할 때 어떤 컨테이너 타입형식을 사용할 것인지 지정
-            v2.Unit = UnitType.Inch;             // 초깃값 설정 및 입력된 값을 가져올 때 어떤 단위 타입으로 가져올 것인지 결정
-            v2.Increase = 1;                            // 하나의 step 단위가 얼마인지
-            v2.BaseUnit = 1440;                         // 기본 단위
-            v2.Precision = 1;	
-            v2.Id = index.ToString();
-            v2.VertAlign = AttrType.VertAlign.Center;
-            v2.HasUnitCh = true;                        // 단위 문자를 표시할 지 결정(v2.Ratio, v3.Ratio을 바꾸면 간격이 변경)
-            v2.Ratio = (int)HwordApp.Marker.GetDefaultCharWidth() * 5;// 표시 되는 텍스트의 문자간격을 조절(단위 문자가 있을 시만 해당)
-            HwordApp.Instance.EngineSiteProxy.GetProperty((uint)HwordSitePropertyID.SDP_UnitType, ref d);
-            if (d > 0)// Character 단위일 때
+            var spacingSpin = Spin.Create(HwordApp.ControlEngine);
+            spacingSpin.ContainerType = ContainerType.Dialog;    // Spin의 입력 최대, 최솟값을 계산할 때 어떤 컨테이너 타입형식을 사용할 것인지 지정
+            spacingSpin.Unit = UnitType.Inch;             // 초깃값 설정 및 입력된 값을 가져올 때 어떤 단위 타입으로 가져올 것인지 결정
+            spacingSpin.Increase = 1;                            // 하나의 step 단위가 얼마인지
+            spacingSpin.BaseUnit = 1440;                         // 기본 단위
+            spacingSpin.Precision = 1;	
+            spacingSpin.Id = index.ToString();
+            spacingSpin.VertAlign = AttrType.VertAlign.Center;
+            spacingSpin.HasUnitCh = true;                        // 단위 문자를 표시할 지 결정(v2.Ratio, v3.Ratio을 바꾸면 간격이 변경)
+            spacingSpin.Ratio = (int)HwordApp.Marker.GetDefaultCharWidth() * 5;// 표시 되는 텍스트의 문자간격을 조절(단위 문자가 있을 시만 해당)
+            HwordApp.Instance.EngineSiteProxy.GetProperty((uint)HwordSitePropertyID.SDP_UnitType, ref unitType);
+            if (unitType > 0)// Character 단위일 때
             {
-                v2.Unit = Talretec.Controls.UnitType.Character;
+                spacingSpin.Unit = Talretec.Controls.UnitType.Character;
             }
-            v2.Commanding += SpacingSpin_Commanding;
-            results.Add(v2);
+            spacingSpin.Commanding += SpacingSpin_Commanding;
+            results.Add(spacingSpin);
 
             return results;
         }
@@ -814,9 +814,9 @@ namespace Hword.Dlg
                 if (columns != null)
                 {
                     var numberLabel = columns[0] as Label;
-                    var v1 = columns[1] as Spin;
-                    var v2 = columns[2] as Spin;
-                    if (numberLabel != null && v1 != null && v2 != null)
+                    var widthSpin = columns[1] as Spin;
+                    var spacingSpin = columns[2] as Spin;
+                    if (numberLabel != null && widthSpin != null && spacingSpin != null)
                     {
                         spacingValue = widthAndSpacingValue[0].spacing;
                         if (spacingValue == -1 || double.IsNaN(spacingValue))
@@ -1295,19 +1295,19 @@ namespace Hword.Dlg
                 if (columns != null)
                 {
                     var numberLabel = columns[0] as Label;
-                    var v1 = columns[1] as Spin;
-                    var v2 = columns[2] as Spin;
-                    if (numberLabel != null && v1 != null && v2 != null)
+                    var widthSpin = columns[1] as Spin;
+                    var spacingSpin = columns[2] as Spin;
+                    if (numberLabel != null && widthSpin != null && spacingSpin != null)
                     {
-                        v1.Cur = (float)widthAndSpacingValue[i].width;
-                        v2.Cur = (float)widthAndSpacingValue[i].spacing;
+                        widthSpin.Cur = (float)widthAndSpacingValue[i].width;
+                        spacingSpin.Cur = (float)widthAndSpacingValue[i].spacing;
 
                         if (i == (numberOfColumns - 1))
                         {
                             // The last spacing is AUTO, so its spin shows a don't-care state
                             // instead of the value -1.
-                            v2.IsEnabled = false;
-                            v2.IsDontCare = true;
+                            spacingSpin.IsEnabled = false;
+                            spacingSpin.IsDontCare = true;
                         }
                     }
                 }
@@ -1360,15 +1360,15 @@ namespace Hword.Dlg
                 }
             }
 
-            var eqaulCheck2 = Find("IDC_CHECK_EqualColumnWidth", true) as Check;
-            if (eqaulCheck2 != null)
+            var equalWidthCheck = Find("IDC_CHECK_EqualColumnWidth", true) as Check;
+            if (equalWidthCheck != null)
             {
                 // With a single column there is nothing to equalize, so the equal-width check is
                 // disabled.
                 if (numberOfColumns == 1)
-                    eqaulCheck2.IsEnabled = false;
+                    equalWidthCheck.IsEnabled = false;
                 else
-                    eqaulCheck2.IsEnabled = true;
+                    equalWidthCheck.IsEnabled = true;
             }
         }
 
