@@ -209,11 +209,11 @@ namespace Hword.Dlg
                 {
                     editLinear.Add(CreateItem(i + 1));
                 }
-                Edit text = Find("IDC_Text" + (i + 1), true) as Edit;
-                if (text != null)
+                Edit textEdit = Find("IDC_Text" + (i + 1), true) as Edit;
+                if (textEdit != null)
                 {
-                    text.TextChanged += OnEditText_TextChanged;
-                    text.KeyDown += OnEditText_KeyDown;
+                    textEdit.TextChanged += OnEditText_TextChanged;
+                    textEdit.KeyDown += OnEditText_KeyDown;
                 }
                 Edit rubyText = Find("IDC_RubyText" + (i + 1), true) as Edit;
                 if (rubyText != null)

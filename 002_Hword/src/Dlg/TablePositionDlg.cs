@@ -167,7 +167,7 @@ namespace Hword.Dlg
 					verticalPositionCombo.SelectedIndex = type;
 				}
 
-				int type2 = Set.GetInt((int)ItemId.IDC_VerticalBaseType);
+				int verticalBaseType = Set.GetInt((int)ItemId.IDC_VerticalBaseType);
 				Binder.BindSelect(verticalBaseTypeCombo, Set, (int)ItemId.IDC_VerticalBaseType, (int)SetArg.Apply.OnChange);
 
 				verticalBaseTypeCombo.Commanding += VerticalBaseTypeCombo_Commanding;
