@@ -52,7 +52,7 @@ namespace Hsl.Controls.Widget
 
     static HslAnimationTimelineListImpl()
     {
-      FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof (HslAnimationTimelineListImpl), (PropertyMetadata) new FrameworkPropertyMetadata((object) typeof (HslAnimationTimelineListImpl)));
+      FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof (HslAnimationTimelineListImpl), new FrameworkPropertyMetadata(typeof (HslAnimationTimelineListImpl)));
     }
 
     public HslAnimationTimelineListImpl()
@@ -72,8 +72,8 @@ namespace Hsl.Controls.Widget
     {
       // The peer is cached so every request returns the same one, and Dispose releases it.
       if (this.automationPeer == null)
-        this.automationPeer = (WrapperSelectorAutomationPeer) new LanneliaAnimationTimelineListImplAutomationPeer(this);
-      return (AutomationPeer) this.automationPeer;
+        this.automationPeer = new LanneliaAnimationTimelineListImplAutomationPeer(this);
+      return this.automationPeer;
     }
 
     public void Dispose() => this.Dispose(true);
@@ -88,23 +88,23 @@ namespace Hsl.Controls.Widget
         // update the play button.
         this.SelectionChanged -= new SelectionChangedEventHandler(this.SelectedItemEventHandler);
         this.RemoveCaretAdorner(true);
-        this.m_Notifier = (ITimeLineNotify) null;
-        this.m_Ruler = (HslAnimationTimelineRuler) null;
-        this.m_PlayButton = (Talretec.Controls.Widgets.Button) null;
-        this.updateSite = (ITimeLineCtrlSite) null;
-        this.InsertData = (HslTimeLineInsertData) null;
+        this.m_Notifier = null;
+        this.m_Ruler = null;
+        this.m_PlayButton = null;
+        this.updateSite = null;
+        this.InsertData = null;
         this.m_LButtonDownStartPoint = new Point?();
-        this.m_CaretAdornerLayer = (AdornerLayer) null;
-        this.m_CaretAdorner = (LanneliaThumbnailCaretAdorner) null;
-        this.m_MoveData = (HslTimeLineMoveData) null;
+        this.m_CaretAdornerLayer = null;
+        this.m_CaretAdorner = null;
+        this.m_MoveData = null;
         if (this.SelectionMode == System.Windows.Controls.SelectionMode.Single)
-          this.SelectedItem = (object) null;
+          this.SelectedItem = null;
         else if (this.SelectedItems != null && this.SelectedItems.Count > 0)
           this.SelectedItems.Clear();
         // Rows are disposed before the collection is cleared.
         if (this.Items != null)
         {
-          foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in (System.Collections.IEnumerable) this.Items)
+          foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in this.Items)
           {
             if (animationTimelineListItem != null)
               animationTimelineListItem.Dispose();
@@ -112,11 +112,11 @@ namespace Hsl.Controls.Widget
           this.Items.Clear();
         }
         this.automationPeer?.Dispose();
-        this.automationPeer = (WrapperSelectorAutomationPeer) null;
-        this.scrollViewer = (LanneliaAnimationScrollViewer) null;
+        this.automationPeer = null;
+        this.scrollViewer = null;
         this.toolTip.IsOpen = false;
         this.toolTip?.Dispose();
-        this.toolTip = (ExtendToolTip) null;
+        this.toolTip = null;
       }
       this.disposed = true;
     }
@@ -144,7 +144,7 @@ namespace Hsl.Controls.Widget
     /// </summary>
     public uint GetCurrentContextMenuItemNodeType()
     {
-      foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in (System.Collections.IEnumerable) this.Items)
+      foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in this.Items)
       {
         if (animationTimelineListItem.GetTimelineControl() != null)
         {
@@ -164,7 +164,7 @@ namespace Hsl.Controls.Widget
       Rect itemRect = new Rect();
       try
       {
-        itemRect = item.TransformToAncestor((Visual) this).TransformBounds(new Rect(new Point(0.0, 0.0), item.RenderSize));
+        itemRect = item.TransformToAncestor(this).TransformBounds(new Rect(new Point(0.0, 0.0), item.RenderSize));
       }
       catch (Exception ex)
       {
@@ -176,7 +176,7 @@ namespace Hsl.Controls.Widget
     public List<LanneliaAnimationTimelineListItem> GetEffectGroupItems(int listIndex)
     {
       List<LanneliaAnimationTimelineListItem> effectGroupItems = new List<LanneliaAnimationTimelineListItem>();
-      foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in (System.Collections.IEnumerable) this.Items)
+      foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in this.Items)
       {
         if (animationTimelineListItem.TimeLineBarDatas[0].ListIndex == listIndex)
           effectGroupItems.Add(animationTimelineListItem);
@@ -270,7 +270,7 @@ namespace Hsl.Controls.Widget
       if (this.m_MouseMoveStyle != MouseMoveStyle.Drag || !this.m_LButtonDownStartPoint.HasValue)
         return;
       this.SetCursor(2);
-      Point position = e.GetPosition((IInputElement) this);
+      Point position = e.GetPosition(this);
       if (new Rect(new Point(0.0, 0.0), this.RenderSize).Contains(position))
       {
         this.m_MoveData = this.GetMoveItem(position);
@@ -287,7 +287,7 @@ namespace Hsl.Controls.Widget
     {
       if (this.m_MouseMoveStyle != MouseMoveStyle.Default || e.LeftButton != MouseButtonState.Pressed || !this.m_LButtonDownStartPoint.HasValue)
         return;
-      Point position = e.GetPosition((IInputElement) this);
+      Point position = e.GetPosition(this);
       // A drag starts only once the pointer passes the system drag distance on either axis, and
       // only with at least one row selected.
       if (Math.Abs(position.X - this.m_LButtonDownStartPoint.Value.X) <= SystemParameters.MinimumHorizontalDragDistance && Math.Abs(position.Y - this.m_LButtonDownStartPoint.Value.Y) <= SystemParameters.MinimumVerticalDragDistance || this.SelectedItems.Count < 1)
@@ -317,7 +317,7 @@ namespace Hsl.Controls.Widget
       {
         if (this.m_MouseMoveStyle == MouseMoveStyle.Drag)
         {
-          Point position = e.GetPosition((IInputElement) this);
+          Point position = e.GetPosition(this);
           // Dropping outside the list ends the drag without a move.
           if (new Rect(new Point(0.0, 0.0), this.RenderSize).Contains(position))
           {
@@ -326,7 +326,7 @@ namespace Hsl.Controls.Widget
               this.OnExecuteMoveItem(dragInsertIndex);
           }
           this.SetCursor(-1);
-          ((UIElement) this).ReleaseMouseCapture();
+          this.ReleaseMouseCapture();
           this.RemoveCaretAdorner(true);
           this.m_MouseMoveStyle = MouseMoveStyle.Default;
           e.Handled = true;
@@ -337,8 +337,8 @@ namespace Hsl.Controls.Widget
           // inside a multi-selection selects only that row.
           if (this.SelectedItems.Count > 1)
           {
-            LanneliaAnimationTimelineListItem container = ItemsControl.ContainerFromElement((ItemsControl) this, e.OriginalSource as DependencyObject) as LanneliaAnimationTimelineListItem;
-            if (!this.IsPressedShiftOrCtrl && this.SelectedItems.Contains((object) container))
+            LanneliaAnimationTimelineListItem container = ItemsControl.ContainerFromElement(this, e.OriginalSource as DependencyObject) as LanneliaAnimationTimelineListItem;
+            if (!this.IsPressedShiftOrCtrl && this.SelectedItems.Contains(container))
               this.SelectCurrentItem(container);
           }
         }
@@ -346,7 +346,7 @@ namespace Hsl.Controls.Widget
       }
     }
 
-    protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e) => this.m_LButtonDownStartPoint = new Point?(e.GetPosition((IInputElement) this));
+    protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e) => this.m_LButtonDownStartPoint = new Point?(e.GetPosition(this));
 
     protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
     {
@@ -355,13 +355,13 @@ namespace Hsl.Controls.Widget
         this.IsPressedShiftOrCtrl = false;
         if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift) || Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl))
           this.IsPressedShiftOrCtrl = true;
-        LanneliaAnimationTimelineListItem container = ItemsControl.ContainerFromElement((ItemsControl) this, e.OriginalSource as DependencyObject) as LanneliaAnimationTimelineListItem;
+        LanneliaAnimationTimelineListItem container = ItemsControl.ContainerFromElement(this, e.OriginalSource as DependencyObject) as LanneliaAnimationTimelineListItem;
         // With several rows selected, a plain click on an already selected row keeps the selection
         // so the group can be dragged. The mouse-up handler collapses it to that row if no drag
         // happened.
         if (this.SelectedItems.Count > 1)
         {
-          if (this.IsPressedShiftOrCtrl || !this.SelectedItems.Contains((object) container))
+          if (this.IsPressedShiftOrCtrl || !this.SelectedItems.Contains(container))
             this.SelectCurrentItem(container);
         }
         else
@@ -382,11 +382,11 @@ namespace Hsl.Controls.Widget
       {
         // Rows with LayoutType 1 and SlideType 2 or 3 get neither a selection change nor a context
         // menu from a right-click.
-        if (!(ItemsControl.ContainerFromElement((ItemsControl) this, e.OriginalSource as DependencyObject) is LanneliaAnimationTimelineListItem container) || container.TimeLineBarDatas[0].LayoutType == 1U && ((int) container.TimeLineBarDatas[0].SlideType == 2 || (int) container.TimeLineBarDatas[0].SlideType == 3))
+        if (!(ItemsControl.ContainerFromElement(this, e.OriginalSource as DependencyObject) is LanneliaAnimationTimelineListItem container) || container.TimeLineBarDatas[0].LayoutType == 1U && ((int) container.TimeLineBarDatas[0].SlideType == 2 || (int) container.TimeLineBarDatas[0].SlideType == 3))
           return;
         if (this.SelectedItems.Count > 1)
         {
-          if (!this.SelectedItems.Contains((object) container))
+          if (!this.SelectedItems.Contains(container))
             this.SelectCurrentItem(container);
         }
         else
@@ -404,7 +404,7 @@ namespace Hsl.Controls.Widget
     private void SelectedItemEventHandler(object sender, RoutedEventArgs e)
     {
       int num = -1;
-      foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in (System.Collections.IEnumerable) this.Items)
+      foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in this.Items)
       {
         if (animationTimelineListItem != null)
         {
@@ -424,7 +424,7 @@ namespace Hsl.Controls.Widget
       if (this.SelectedItems != null)
       {
         int num1 = 0;
-        foreach (LanneliaAnimationTimelineListItem selectedItem in (System.Collections.IEnumerable) this.SelectedItems)
+        foreach (LanneliaAnimationTimelineListItem selectedItem in this.SelectedItems)
         {
           HslTimeLineContextButtonImpl timelineContextButton1 = selectedItem.GetTimelineContextButton();
           if (timelineContextButton1 != null)
@@ -482,7 +482,7 @@ namespace Hsl.Controls.Widget
       if (this.scrollViewer == null || item == null || this.scrollViewer.IsAnimateVerticalScroll || this.scrollViewer.IsAnimateHorizontalScroll)
         return false;
       this.scrollViewer.IsAnimate = false;
-      if (((UIElement) this.scrollViewer.AniVerticalScrollBar).IsVisible)
+      if (this.scrollViewer.AniVerticalScrollBar.IsVisible)
       {
         Rect itemRect = this.GetItemRect(item);
         // The item top is relative to the list, so adding the current offset gives the absolute
@@ -579,7 +579,7 @@ namespace Hsl.Controls.Widget
           type = AddSelectType.Shift;
         else if (Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl))
           type = AddSelectType.Ctrl;
-        this.SelectItem((object) item, type);
+        this.SelectItem(item, type);
         if (item.GetTimelineControl() == null)
           return;
         item.GetTimelineControl().SetMyScrollPos();
@@ -593,8 +593,8 @@ namespace Hsl.Controls.Widget
       // The notifier receives the selected rows' indices in ascending order, whatever order they
       // were selected in.
       List<int> intList = new List<int>();
-      foreach (LanneliaAnimationTimelineListItem selectedItem in (System.Collections.IEnumerable) this.SelectedItems)
-        intList.Add(this.Items.IndexOf((object) selectedItem));
+      foreach (LanneliaAnimationTimelineListItem selectedItem in this.SelectedItems)
+        intList.Add(this.Items.IndexOf(selectedItem));
       intList.Sort();
       this.m_Notifier.NotifyChangeOrder(intList, moveIndex);
     }
@@ -621,7 +621,7 @@ namespace Hsl.Controls.Widget
             bool isTop = false;
             if (itemRect.Contains(pt))
               isTop = true;
-            HslTimeLineMoveData hslTimeLineMoveData = new HslTimeLineMoveData(this.Items.IndexOf((object) animationTimelineListItem), isTop, true);
+            HslTimeLineMoveData hslTimeLineMoveData = new HslTimeLineMoveData(this.Items.IndexOf(animationTimelineListItem), isTop, true);
             // IsUpdate is false when the insert position is unchanged, so the caret adorner is not
             // rebuilt on every mouse move.
             if (this.GetDragInsertIndex(this.m_MoveData) == this.GetDragInsertIndex(hslTimeLineMoveData))
@@ -672,13 +672,13 @@ namespace Hsl.Controls.Widget
             --index;
           if (!(this.Items[index] is LanneliaAnimationTimelineListItem element))
             return;
-          this.m_CaretAdornerLayer = AdornerLayer.GetAdornerLayer((Visual) element);
+          this.m_CaretAdornerLayer = AdornerLayer.GetAdornerLayer(element);
           if (this.m_CaretAdornerLayer == null)
             return;
           this.m_CaretAdorner = new LanneliaThumbnailCaretAdorner(element, new Point(0.0, 0.0));
           // IsEnd places the caret below the row, for drops in its lower half.
           this.m_CaretAdorner.IsEnd = !this.m_MoveData.IsTop;
-          this.m_CaretAdornerLayer.Add((Adorner) this.m_CaretAdorner);
+          this.m_CaretAdornerLayer.Add(this.m_CaretAdorner);
         }
       }
     }
@@ -691,8 +691,8 @@ namespace Hsl.Controls.Widget
     {
       if (this.m_CaretAdornerLayer != null && this.m_CaretAdorner != null)
       {
-        this.m_CaretAdornerLayer.Remove((Adorner) this.m_CaretAdorner);
-        this.m_CaretAdorner = (LanneliaThumbnailCaretAdorner) null;
+        this.m_CaretAdornerLayer.Remove(this.m_CaretAdorner);
+        this.m_CaretAdorner = null;
       }
       if (!isClearData)
         return;
@@ -708,7 +708,7 @@ namespace Hsl.Controls.Widget
     {
       List<LanneliaAnimationTimelineListItem> visibleItems = new List<LanneliaAnimationTimelineListItem>();
       bool flag = false;
-      foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in (System.Collections.IEnumerable) this.Items)
+      foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in this.Items)
       {
         if (animationTimelineListItem != null)
         {
