@@ -213,19 +213,19 @@ namespace Hsl.Controls.Widget
     {
       if (this.m_PlayButton == null)
         return;
-      string str;
+      string caption;
       // Caption priority: a running preview shows cancel, then no selection, one row, or several
       // rows.
       if (this.IsAnimationPreviewRun)
-        str = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_CancelTranslate", false);
+        caption = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_CancelTranslate", false);
       else if (this.SelectedItems.Count == 0)
-        str = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_WS_ANIM_PLAY_ALL", false);
+        caption = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_WS_ANIM_PLAY_ALL", false);
       else if (this.SelectedItems.Count == 1)
-        str = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_WS_ANIM_PLAY_FROM", false);
+        caption = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_WS_ANIM_PLAY_FROM", false);
       else
-        str = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_WS_ANIM_PLAY_SELECT", false);
-      this.m_PlayButton.Caption = str;
-      this.m_PlayButton.ToolTip = str;
+        caption = LanneliaControlEngineSite.Instance.Engine.StringManager.GetString("IDS_WS_ANIM_PLAY_SELECT", false);
+      this.m_PlayButton.Caption = caption;
+      this.m_PlayButton.ToolTip = caption;
     }
 
     /// <summary>
@@ -399,11 +399,11 @@ namespace Hsl.Controls.Widget
     /// <summary>
     /// Every row's context button and guideline is reset first. Only the last selected row then
     /// gets a visible button, and its ListIndex picks the group to highlight. Rows with LayoutType
-    /// 1 and SlideType 2 or 3 never show the button. If no row qualifies, num stays -1.
+    /// 1 and SlideType 2 or 3 never show the button. If no row qualifies, groupListIndex stays -1.
     /// </summary>
     private void SelectedItemEventHandler(object sender, RoutedEventArgs e)
     {
-      int num = -1;
+      int groupListIndex = -1;
       foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in this.Items)
       {
         if (animationTimelineListItem != null)
@@ -423,18 +423,18 @@ namespace Hsl.Controls.Widget
       }
       if (this.SelectedItems != null)
       {
-        int num1 = 0;
+        int selectionIndex = 0;
         foreach (LanneliaAnimationTimelineListItem selectedItem in this.SelectedItems)
         {
-          HslTimeLineContextButtonImpl timelineContextButton1 = selectedItem.GetTimelineContextButton();
-          if (timelineContextButton1 != null)
+          HslTimeLineContextButtonImpl selectedContextButton = selectedItem.GetTimelineContextButton();
+          if (selectedContextButton != null)
           {
             if (selectedItem.TimeLineBarDatas[0].LayoutType == 1U && ((int) selectedItem.TimeLineBarDatas[0].SlideType == 2 || (int) selectedItem.TimeLineBarDatas[0].SlideType == 3))
-              timelineContextButton1.Visibility = System.Windows.Visibility.Hidden;
-            else if (num1 == this.SelectedItems.Count - 1)
+              selectedContextButton.Visibility = System.Windows.Visibility.Hidden;
+            else if (selectionIndex == this.SelectedItems.Count - 1)
             {
-              timelineContextButton1.Visibility = System.Windows.Visibility.Visible;
-              num = selectedItem.TimeLineBarDatas[0].ListIndex;
+              selectedContextButton.Visibility = System.Windows.Visibility.Visible;
+              groupListIndex = selectedItem.TimeLineBarDatas[0].ListIndex;
             }
           }
           else if (selectedItem.TimeLineBarDatas[0].LayoutType == 1U && ((int) selectedItem.TimeLineBarDatas[0].SlideType == 2 || (int) selectedItem.TimeLineBarDatas[0].SlideType == 3))
@@ -443,20 +443,20 @@ namespace Hsl.Controls.Widget
           }
           else
           {
-            if (num1 == this.SelectedItems.Count - 1)
+            if (selectionIndex == this.SelectedItems.Count - 1)
             {
               selectedItem.isContextButtonShow = true;
-              num = selectedItem.TimeLineBarDatas[0].ListIndex;
+              groupListIndex = selectedItem.TimeLineBarDatas[0].ListIndex;
             }
           }
-          ++num1;
+          ++selectionIndex;
           // After the loop, the last selected row is scrolled into view if it lies outside the
           // viewport.
-          if (num1 == this.SelectedItems.Count && selectedItem.GetTimelineControl() != null && !this.IsVisibleItem(selectedItem))
+          if (selectionIndex == this.SelectedItems.Count && selectedItem.GetTimelineControl() != null && !this.IsVisibleItem(selectedItem))
             this.ResetScrollPos(selectedItem);
         }
       }
-      foreach (LanneliaAnimationTimelineListItem effectGroupItem in this.GetEffectGroupItems(num))
+      foreach (LanneliaAnimationTimelineListItem effectGroupItem in this.GetEffectGroupItems(groupListIndex))
       {
         HslTimeLineControl timelineControl = effectGroupItem.GetTimelineControl();
         timelineControl?.drawGuideline(true);
@@ -488,10 +488,10 @@ namespace Hsl.Controls.Widget
         // The item top is relative to the list, so adding the current offset gives the absolute
         // target. It is clamped to [0, ScrollableHeight]. Example: offset 120 and top -40 give 80;
         // offset 0 and top 300 with ScrollableHeight 250 give 250.
-        double num = this.scrollViewer.VerticalScrollOffset + itemRect.Top;
-        double verticalScrollOffset = Math.Max(num, 0.0);
-        double val2 = Math.Min(verticalScrollOffset, this.scrollViewer.ScrollableHeight);
-        this.scrollViewer.TargetVerticalOffset = val2;
+        double itemOffset = this.scrollViewer.VerticalScrollOffset + itemRect.Top;
+        double verticalScrollOffset = Math.Max(itemOffset, 0.0);
+        double clampedOffset = Math.Min(verticalScrollOffset, this.scrollViewer.ScrollableHeight);
+        this.scrollViewer.TargetVerticalOffset = clampedOffset;
       }
       else
         this.scrollViewer.TargetVerticalOffset = 0.0;
@@ -530,28 +530,28 @@ namespace Hsl.Controls.Widget
         case AddSelectType.Shift:
           if (this.SelectedItems.Count > 0)
           {
-            int num1;
+            int anchorIndex;
             if (this.LastSelectedItemIndex >= 0)
             {
-              num1 = this.LastSelectedItemIndex;
+              anchorIndex = this.LastSelectedItemIndex;
             }
             else
             {
               ItemCollection items = this.Items;
               System.Collections.IList selectedItems = this.SelectedItems;
-              object obj = selectedItems[selectedItems.Count - 1];
-              num1 = items.IndexOf(obj);
+              object lastSelectedItem = selectedItems[selectedItems.Count - 1];
+              anchorIndex = items.IndexOf(lastSelectedItem);
             }
             int itemIndex = this.Items.IndexOf(value);
-            int num2 = Math.Min(num1, itemIndex);
-            int num3 = Math.Max(num1, itemIndex);
+            int rangeIndex = Math.Min(anchorIndex, itemIndex);
+            int rangeEnd = Math.Max(anchorIndex, itemIndex);
             if (this.SelectedItems.Count > 0)
               this.SelectedItems.Clear();
-            this.SelectedItems.Add(this.Items.GetItemAt(num1));
-            for (; num2 <= num3; ++num2)
+            this.SelectedItems.Add(this.Items.GetItemAt(anchorIndex));
+            for (; rangeIndex <= rangeEnd; ++rangeIndex)
             {
-              if (num2 != num1)
-                this.SelectedItems.Add(this.Items.GetItemAt(num2));
+              if (rangeIndex != anchorIndex)
+                this.SelectedItems.Add(this.Items.GetItemAt(rangeIndex));
             }
             // LastSelectedItemIndex is not changed here, so repeated Shift-clicks keep extending
             // from the same anchor.
@@ -707,17 +707,17 @@ namespace Hsl.Controls.Widget
     private List<LanneliaAnimationTimelineListItem> GetVisibleItems()
     {
       List<LanneliaAnimationTimelineListItem> visibleItems = new List<LanneliaAnimationTimelineListItem>();
-      bool flag = false;
+      bool foundVisible = false;
       foreach (LanneliaAnimationTimelineListItem animationTimelineListItem in this.Items)
       {
         if (animationTimelineListItem != null)
         {
           if (this.IsVisibleItem(animationTimelineListItem))
           {
-            flag = true;
+            foundVisible = true;
             visibleItems.Add(animationTimelineListItem);
           }
-          else if (flag)
+          else if (foundVisible)
             break;
         }
       }
