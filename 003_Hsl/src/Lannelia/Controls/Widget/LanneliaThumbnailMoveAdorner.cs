@@ -225,28 +225,28 @@ namespace Lannelia.Controls.Widget
                     {
                         break;
                     }
-                    System.Windows.Shapes.Rectangle rect1 = new System.Windows.Shapes.Rectangle();
-                    rect1.Fill = visualBrush;
-                    rect1.Stroke = (Brush)LanneliaControlEngineSite.Instance.Engine.SkinManager.Dic["Thumbnail.Item.Border.Move"];
-                    rect1.StrokeThickness = 1;
-                    rect1.Width = originRect.Width;
-                    rect1.Height = originRect.Height;
-                    rect1.IsHitTestVisible = false;
+                    System.Windows.Shapes.Rectangle backCopy = new System.Windows.Shapes.Rectangle();
+                    backCopy.Fill = visualBrush;
+                    backCopy.Stroke = (Brush)LanneliaControlEngineSite.Instance.Engine.SkinManager.Dic["Thumbnail.Item.Border.Move"];
+                    backCopy.StrokeThickness = 1;
+                    backCopy.Width = originRect.Width;
+                    backCopy.Height = originRect.Height;
+                    backCopy.IsHitTestVisible = false;
 
-                    m_VisualChilds.Add(rect1);
+                    m_VisualChilds.Add(backCopy);
                 }
             }
 
-            System.Windows.Shapes.Rectangle rect2 = new System.Windows.Shapes.Rectangle();
-            rect2.Fill = visualBrush;
-            rect2.Stroke = (Brush)LanneliaControlEngineSite.Instance.Engine.SkinManager.Dic["Thumbnail.Item.Border.Move"];
+            System.Windows.Shapes.Rectangle frontCopy = new System.Windows.Shapes.Rectangle();
+            frontCopy.Fill = visualBrush;
+            frontCopy.Stroke = (Brush)LanneliaControlEngineSite.Instance.Engine.SkinManager.Dic["Thumbnail.Item.Border.Move"];
             // The front copy gets a thicker stroke than the back copies.
-            rect2.StrokeThickness = 2;
-            rect2.Width = originRect.Width;
-            rect2.Height = originRect.Height;
-            rect2.IsHitTestVisible = false;
+            frontCopy.StrokeThickness = 2;
+            frontCopy.Width = originRect.Width;
+            frontCopy.Height = originRect.Height;
+            frontCopy.IsHitTestVisible = false;
 
-            m_VisualChilds.Add(rect2);
+            m_VisualChilds.Add(frontCopy);
 
             //有页数量
             if(itemCount > 1)
