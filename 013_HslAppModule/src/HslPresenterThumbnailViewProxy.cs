@@ -143,10 +143,10 @@ namespace HslAppModule
 
     #region IDisposable
     [HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       // Only the managed presenter reference is dropped; the navigator pointer is left as is.
-      if (A_0)
+      if (disposing)
       {
         // free managed resources
     

@@ -150,9 +150,9 @@ namespace HslAppModule
     }
     #region IDisposable
     [HandleProcessCorruptedStateExceptions]
-    protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         // free managed resources
     

@@ -71,11 +71,11 @@ namespace HslAppModule
     }
     #region IDisposable
     [HandleProcessCorruptedStateExceptions]
-    protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       // Both branches only drop the reference, so disposing from a finalizer or explicitly has the
       // same effect.
-      if (A_0)
+      if (disposing)
       {
         // free managed resources
     

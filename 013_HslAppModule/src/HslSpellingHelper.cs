@@ -128,10 +128,10 @@ namespace HslAppModule
     }
     #region IDisposable
     [HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       // Both dispose paths run the same cleanup, eac.
-      if (A_0)
+      if (disposing)
       {
         // free managed resources
     
