@@ -58,11 +58,11 @@ namespace HslAppModule
     public virtual unsafe bool IsHideSlide(int pageIndex)
     {
       CHslShowPage* model;
-      CHslShowNavigator* model2 = m_pNaviagtor;
+      CHslShowNavigator* navigator = m_pNaviagtor;
 
-      if (null != model2)
+      if (null != navigator)
       {
-        model = Module1.dro(model2, (uint) pageIndex);
+        model = Module1.dro(navigator, (uint) pageIndex);
         // Only pages where drf returns 0 are examined; other pages count as not hidden.
         if ((null != model) && (0 == Module1.drf(model)))
         {
@@ -75,21 +75,21 @@ namespace HslAppModule
     public virtual unsafe bool IsAnimationTransition(int pageIndex)
     {
       CHslShowPage* model;
-      CHslNextTransitionInfo* model2;
-      CHslShowNavigator* model3 = m_pNaviagtor;
+      CHslNextTransitionInfo* transitionInfo;
+      CHslShowNavigator* navigator = m_pNaviagtor;
 
-      if (null != model3)
+      if (null != navigator)
       {
-        model = Module1.dro(model3, (uint) pageIndex);
+        model = Module1.dro(navigator, (uint) pageIndex);
         if ((null != model) && (0 == Module1.drf(model)))
         {
           CHslTiming* timing = Module1.drk(model, 0);
-          model2 = Module1.drj(model);
+          transitionInfo = Module1.drj(model);
           // A page counts as animated if it has timing, or if it has no timing but a
           // next-transition record whose first int is nonzero.
           if (null == timing)
           {
-            if ((null == model2) || (0 == *((int*) model2)))
+            if ((null == transitionInfo) || (0 == *((int*) transitionInfo)))
             {
               return  false;
             }
@@ -103,15 +103,15 @@ namespace HslAppModule
     public virtual unsafe bool IsEditedSlide(int pageIndex)
     {
       CHslActiveSlide* model;
-      CHslShowPage* model2;
-      CHslShowNavigator* model3 = m_pNaviagtor;
+      CHslShowPage* page;
+      CHslShowNavigator* navigator = m_pNaviagtor;
 
-      if (null != model3)
+      if (null != navigator)
       {
-        model2 = Module1.dro(model3, (uint) pageIndex);
-        if (null != model2)
+        page = Module1.dro(navigator, (uint) pageIndex);
+        if (null != page)
         {
-          model = Module1.drl(model2);
+          model = Module1.drl(page);
           if (null != model)
           {
             return ((0 != Module1.dtm((CHslBaseSlide*) model)) ? 1 : 0) != 0;
@@ -191,11 +191,11 @@ namespace HslAppModule
     private unsafe IHslMarker* GetNativeMarker()
     {
       CHslFramePresentator* model;
-      HslPresenterProxy model2 = m_Presenter;
+      HslPresenterProxy presenter = m_Presenter;
 
-      if (null != model2)
+      if (null != presenter)
       {
-        model = model2.GetNativePresenter();
+        model = presenter.GetNativePresenter();
         if (null != model)
         {
           return  Module1.duq(model);
@@ -206,10 +206,10 @@ namespace HslAppModule
     private unsafe IHslFrameShowManager* GetNativeFrameShowManager()
     {
       CHslFramePresentator* model;
-      HslPresenterProxy model2 = m_Presenter;
-      if (null != model2)
+      HslPresenterProxy presenter = m_Presenter;
+      if (null != presenter)
       {
-        model = model2.GetNativePresenter();
+        model = presenter.GetNativePresenter();
         if (null != model)
         {
           return  Module1.dus(model);

@@ -63,7 +63,7 @@ namespace HslAppModule
     }
     public unsafe void OnScroll(int bar, int commandType, int pos)
     {
-      uint num;
+      uint scrollCode;
       CHslNewPresentatorNoteView* model = m_NoteView;
       
       if (null != model)
@@ -72,13 +72,13 @@ namespace HslAppModule
         // in the high byte with 0xFF low. For command 3: bar 0 gives 0xFF03, bar 1 gives 0x03FF.
         if (bar == 0)
         {
-          num = unchecked((byte) commandType) | 0xFF00u;
+          scrollCode = unchecked((byte) commandType) | 0xFF00u;
         }
         else
         {
-          num = (unchecked((ushort) (((byte) commandType) << 8))) | 0xFFu;
+          scrollCode = (unchecked((ushort) (((byte) commandType) << 8))) | 0xFFu;
         }
-        Module1.doa(model, num, (uint) pos, 1);
+        Module1.doa(model, scrollCode, (uint) pos, 1);
       }
     }
     [return: MarshalAs(UnmanagedType.U1)]
@@ -175,10 +175,10 @@ namespace HslAppModule
     public unsafe Show.IHslMarker* GetNativeMarker()
     {
       Show.CHslFramePresentator* model;
-      HslPresenterProxy model2 = m_Presenter;
-      if (null != model2)
+      HslPresenterProxy presenter = m_Presenter;
+      if (null != presenter)
       {
-        model = model2.GetNativePresenter();
+        model = presenter.GetNativePresenter();
         if (null != model)
         {
           return Module1.duq(model);
@@ -189,10 +189,10 @@ namespace HslAppModule
     public unsafe Show.IHslFrameShowManager*  GetNativeFrameShowManager()
     {
       Show.CHslFramePresentator* model;
-      HslPresenterProxy model2 = m_Presenter;
-      if (null != model2)
+      HslPresenterProxy presenter = m_Presenter;
+      if (null != presenter)
       {
-        model = model2.GetNativePresenter();
+        model = presenter.GetNativePresenter();
         if (null != model)
         {
           return Module1.dus(model);

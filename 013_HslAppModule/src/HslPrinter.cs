@@ -53,10 +53,10 @@ namespace HslAppModule
     public unsafe int DoPrinterPropertyDlg(System.IntPtr parentWindowHandle)
     {
       HWND__* model;
-      CHslPrinter* model2 = m_Native;
+      CHslPrinter* printer = m_Native;
       
       model = (HWND__*) parentWindowHandle.ToPointer();
-      return  Module1.dql(model2, model);
+      return  Module1.dql(printer, model);
     }
     public unsafe void SetVirtualPrinter([MarshalAs(UnmanagedType.U1)] bool isVirtual, int index, short defaultSource)
     {
@@ -100,13 +100,13 @@ namespace HslAppModule
     public unsafe short GetDefaultSource(ref short defaultSource)
     {
       CHslPrinter* model;
-      CHslPrinter* model2 = m_Native;
+      CHslPrinter* printer = m_Native;
       
-      if (null == model2)
+      if (null == printer)
       {
         return 0;
       }
-      model = model2;
+      model = printer;
       // Returns the 16-bit value at offset 46 and writes the one at offset 44 into defaultSource;
       // with no printer it returns 0 and leaves defaultSource unchanged.
       short num = *((short*) ((nint) model + 46));

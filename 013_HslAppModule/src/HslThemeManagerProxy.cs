@@ -106,15 +106,15 @@ namespace HslAppModule
     private unsafe void DisposeUnmanaged()
     {
       CHslThemeManager* model;
-      CHslThemeManager* model2 = m_Native;
+      CHslThemeManager* themeManager = m_Native;
 
-      if (null != model2)
+      if (null != themeManager)
       {
         // Only an instance this proxy created itself is destroyed and freed; a borrowed manager is
         // just forgotten.
         if (m_IsCreate)
         {
-          model = (CHslThemeManager*) model2;
+          model = (CHslThemeManager*) themeManager;
           // The native cleanup runs before the 24-byte block is freed; reversing them would call
           // into freed memory.
           Module1.duv((ThemeManager*) model);
