@@ -230,10 +230,10 @@ namespace Hsl.Controls.Widget
             int nItemCount = this.GetCount();
             if (index >= 0 && index < nItemCount)
             {
-                object obj = this.GetImpl().Items[index];
-                if (obj is LanneliaAnimationTimelineListItem)
+                object rowItem = this.GetImpl().Items[index];
+                if (rowItem is LanneliaAnimationTimelineListItem)
                 {
-                    return (obj as LanneliaAnimationTimelineListItem).TimeLineBarDatas[0];
+                    return (rowItem as LanneliaAnimationTimelineListItem).TimeLineBarDatas[0];
                 }
             }
 
@@ -515,10 +515,10 @@ namespace Hsl.Controls.Widget
             int nCount = this.GetImpl().Items.Count;
             if (nCount > 0)
             {
-                object obj = this.GetImpl().Items.GetItemAt(nCount - 1);
-                if (obj is LanneliaAnimationTimelineListItem)
+                object rowItem = this.GetImpl().Items.GetItemAt(nCount - 1);
+                if (rowItem is LanneliaAnimationTimelineListItem)
                 {
-                    return (obj as LanneliaAnimationTimelineListItem).TimeLineBarDatas[0].ProgressIndex;
+                    return (rowItem as LanneliaAnimationTimelineListItem).TimeLineBarDatas[0].ProgressIndex;
                 }
             }
 
