@@ -669,7 +669,7 @@ namespace Hsl.Controls.Widget
         /// </summary>
         public bool CancelEditing()
         {
-            bool flag = false;
+            bool isCancelled = false;
             if (this.ViewModel.ModifyIndentType != IndentType.None)
             {
                 if (CancelMoveIndent != null)
@@ -677,7 +677,7 @@ namespace Hsl.Controls.Widget
                     CancelMoveIndent(this, null);
                 }
                 this.ViewModel.ModifyIndentType = IndentType.None;
-                flag = true;
+                isCancelled = true;
             }
             if (this.ViewModel.ModifyUserTabType != UserTabType.None)
             {
@@ -686,7 +686,7 @@ namespace Hsl.Controls.Widget
                     CancelMoveUserTab(this, null);
                 }
                 this.ViewModel.ModifyUserTabType = UserTabType.None;
-                flag = true;
+                isCancelled = true;
             }
             if (this.ViewModel.ModifyStandardTabType != StandardTabType.None)
             {
@@ -695,13 +695,13 @@ namespace Hsl.Controls.Widget
                     CancelMoveStandardTab(this, null);
                 }
                 this.ViewModel.ModifyStandardTabType = StandardTabType.None;
-                flag = true;
+                isCancelled = true;
             }
-            if (flag)
+            if (isCancelled)
             {
                 this.ReleaseMouseCapture();
             }
-            return flag;
+            return isCancelled;
         }
         #endregion
 
