@@ -79,14 +79,14 @@ namespace Hsl.Controls.Widget
 
         private static void DrawText(StringManager stringManager, DrawingContext dc, System.Windows.Media.Color brushColor, Rect rect)
         {
-            var str = stringManager.GetString("IDS_ColorSetGroupPickerDefaultChar", false);
+            var defaultChar = stringManager.GetString("IDS_ColorSetGroupPickerDefaultChar", false);
             var cultureInfo = new CultureInfo("en-us");
             var fs = FlowDirection.LeftToRight;
             var tf = new Typeface(stringManager.GetString("IDS_ColorSetGroupPickerDefaultFont", false));
             var size = 16.0;
             var brush = new SolidColorBrush(brushColor);
 
-            var text = new FormattedText(str, cultureInfo, fs, tf, size, brush, CoordinateUtil.PixelsPerDip);
+            var text = new FormattedText(defaultChar, cultureInfo, fs, tf, size, brush, CoordinateUtil.PixelsPerDip);
             text.SetFontWeight(FontWeights.Bold);
 
             var padding = new Size(6.0, 4.0);
