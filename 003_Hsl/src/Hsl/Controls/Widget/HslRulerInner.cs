@@ -97,8 +97,8 @@ namespace Hsl.Controls.Widget
             double sizeOneMm = sizeFiveMm * 2;
 
             double minSize = m_FontSize / 2 + 2;
-            double minSize1 = minSize / 2;
-            double minSize2 = minSize1 / 2;
+            double halfMinSize = minSize / 2;
+            double quarterMinSize = halfMinSize / 2;
 
             Pen drawPen = new Pen((Brush)LanneliaControlEngineSite.Instance.Engine.SkinManager.Dic["Ruler.Graduation"], 1);
             drawPen.Thickness = CoordinateUtil.PixelToDip(1, true);
@@ -110,9 +110,9 @@ namespace Hsl.Controls.Widget
             {
                 markerType = 1; markerCount = nTwoCm * 10; markerSize = sizeTwoCm;
             }
-            else if (sizeTwoCm <= minSize1)
+            else if (sizeTwoCm <= halfMinSize)
             {
-                if (sizeTwoCm <= minSize2)
+                if (sizeTwoCm <= quarterMinSize)
                 {
                     markerType = 10; markerCount = nOneMm * 10; markerSize = sizeOneMm;
                 }

@@ -132,11 +132,11 @@ namespace Lannelia.Controls.Widget
 			int nOneMm = nFiveMm / 2;
 			double sizeOneMm = sizeFiveMm * 2;
 
-			// With a 9 pt font, minSize is 6.5, minSize1 3.25 and minSize2 1.625; these thresholds
+			// With a 9 pt font, minSize is 6.5, halfMinSize 3.25 and quarterMinSize 1.625; these thresholds
 			// choose among the spacings below.
 			double minSize = m_FontSize / 2 + 2;
-			double minSize1 = minSize / 2;
-			double minSize2 = minSize1 / 2;
+			double halfMinSize = minSize / 2;
+			double quarterMinSize = halfMinSize / 2;
 
 			Pen drawPen = new Pen((Brush)LanneliaControlEngineSite.Instance.Engine.SkinManager.Dic["Ruler.Graduation"], 1);
 			drawPen.Thickness = CoordinateUtil.PixelToDip(1, false);
@@ -152,10 +152,10 @@ namespace Lannelia.Controls.Widget
 				DrawMarker(drawingContext, drawPen, zeroPosition, nTwoCm, sizeTwoCm, nMarkerType, m_DrawNumberCount, true);	//아래그리기
 				DrawMarker(drawingContext, drawPen, zeroPosition, nTwoCm, sizeTwoCm, nMarkerType, m_DrawNumberCount, false); //윗쪽 그리기
 			}
-			else if (sizeTwoCm <= minSize1)
+			else if (sizeTwoCm <= halfMinSize)
 			{
 				int nSixMMType;
-				if (sizeTwoCm <= minSize2)
+				if (sizeTwoCm <= quarterMinSize)
 				{
 					nSixMMType = 10;
 					nOneMm *= 10;
