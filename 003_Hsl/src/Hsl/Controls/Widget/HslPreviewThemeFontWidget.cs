@@ -230,8 +230,8 @@ namespace Hsl.Controls.Widget
         /// </summary>
         private string GetMinorFontString()
         {
-            string latinStr1 = null;
-            string latinStr2 = null;
+            string firstLineText = null;
+            string secondLineText = null;
             string keyDot = null;
             switch (Type)
             {
@@ -242,13 +242,13 @@ namespace Hsl.Controls.Widget
                         bool b_IsLatin = cultureName == "ko-KR" || cultureName == "ja-JP" || cultureName == "zh-TW" || cultureName == "zh-CN";
                         if (b_IsLatin)
                         {
-                            latinStr1 = Engine.StringManager.GetString("IDS_ThemeFontPreviewKoreanBody");
-                            latinStr2 = Engine.StringManager.GetString("IDS_ThemeFontPreviewKoreanBody");
+                            firstLineText = Engine.StringManager.GetString("IDS_ThemeFontPreviewKoreanBody");
+                            secondLineText = Engine.StringManager.GetString("IDS_ThemeFontPreviewKoreanBody");
                         }
                         else
                         {
-                            latinStr1 = "본문";
-                            latinStr2 = "본문";
+                            firstLineText = "본문";
+                            secondLineText = "본문";
                         }
                     }
                     break;
@@ -259,13 +259,13 @@ namespace Hsl.Controls.Widget
                         bool b_IsEastAsian = cultureName == "en-US" || cultureName == "de-DE" || cultureName == "pt-PT" || cultureName == "ru-RU" || cultureName == "es-ES" || cultureName == "pt-BR";
                         if (b_IsEastAsian)
                         {
-                            latinStr1 = Engine.StringManager.GetString("IDS_ThemeFontPreviewLatinBody");
-                            latinStr2 = Engine.StringManager.GetString("IDS_ThemeFontPreviewLatinBody");
+                            firstLineText = Engine.StringManager.GetString("IDS_ThemeFontPreviewLatinBody");
+                            secondLineText = Engine.StringManager.GetString("IDS_ThemeFontPreviewLatinBody");
                         }
                         else
                         {
-                            latinStr1 = "body";
-                            latinStr2 = "body";
+                            firstLineText = "body";
+                            secondLineText = "body";
                         }
                     }
                     break;
@@ -275,13 +275,13 @@ namespace Hsl.Controls.Widget
                         var cultureName = Engine.Framework.GetCulture();
                         if (cultureName == "ar-SA" || cultureName == "fa-IR")
                         {
-                            latinStr1 = Engine.StringManager.GetString("IDS_ThemeFontPreviewComplexBody");
-                            latinStr2 = Engine.StringManager.GetString("IDS_ThemeFontPreviewComplexBody");
+                            firstLineText = Engine.StringManager.GetString("IDS_ThemeFontPreviewComplexBody");
+                            secondLineText = Engine.StringManager.GetString("IDS_ThemeFontPreviewComplexBody");
                         }
                         else
                         {
-                            latinStr1 = "النص";
-                            latinStr2 = "النص";
+                            firstLineText = "النص";
+                            secondLineText = "النص";
                         }
                     }
                     break;
@@ -294,7 +294,7 @@ namespace Hsl.Controls.Widget
 
             // Two bulleted lines of the same text, such as "• body \n• body". The bullets are
             // always present, so the result is never empty, even when Type is unknown.
-            string stringMaj = string.Format("{0} {1} \n{2} {3}", keyDot, latinStr1, keyDot, latinStr2);
+            string stringMaj = string.Format("{0} {1} \n{2} {3}", keyDot, firstLineText, keyDot, secondLineText);
 
             return stringMaj;
         }
