@@ -195,8 +195,8 @@ namespace Lannelia.Controls.Widget
                                 }
                             }
 
-                            Size constraint2 = constraint;
-                            constraint2.Width += verticalWidth;
+                            Size widenedConstraint = constraint;
+                            widenedConstraint.Width += verticalWidth;
 
                             Size childSize = new Size(0, 0);
                             foreach (var child in Children)
@@ -212,7 +212,7 @@ namespace Lannelia.Controls.Widget
                                         // its item size.
                                         var cpItemSize = cpanel.ItemSize;
                                         cpanel.ItemSize = new Size(0, 0);
-                                        cpanel.Measure(constraint2);
+                                        cpanel.Measure(widenedConstraint);
                                         childSize.Width += cpanel.DesiredSize.Width;
                                         childSize.Height += cpanel.DesiredSize.Height;
                                         cpanel.ItemSize = cpItemSize;
@@ -258,8 +258,8 @@ namespace Lannelia.Controls.Widget
                                 }
                             }
 
-                            Size constraint2 = constraint;
-                            constraint2.Height += horizontHeight;
+                            Size tallerConstraint = constraint;
+                            tallerConstraint.Height += horizontHeight;
 
                             Size childSize = new Size(0, 0);
                             foreach (var child in Children)
@@ -272,7 +272,7 @@ namespace Lannelia.Controls.Widget
                                     {
                                         var cpItemSize = cpanel.ItemSize;
                                         cpanel.ItemSize = new Size(0, 0);
-                                        cpanel.Measure(constraint2);
+                                        cpanel.Measure(tallerConstraint);
                                         childSize.Width += cpanel.DesiredSize.Width;
                                         childSize.Height += cpanel.DesiredSize.Height;
                                         cpanel.ItemSize = cpItemSize;
@@ -847,8 +847,8 @@ namespace Lannelia.Controls.Widget
                     continue;
                 }
 
-                var order2 = GetOrder(child);
-                if (nextIndex != order2)
+                var childOrder = GetOrder(child);
+                if (nextIndex != childOrder)
                 {
                     SetOrder(child, nextIndex);
                 }
