@@ -476,14 +476,14 @@ namespace Lannelia.Controls.Widget
                     rect.X -= 30;
                     rect.Width += 60;
                     rect.Height = this.GetObjectEnd() - this.GetObjectStart();
-                    Point p2 = CoordinateUtil.PixelPointToDipPoint(this.PointToScreen(p));
+                    Point screenDipPoint = CoordinateUtil.PixelPointToDipPoint(this.PointToScreen(p));
                     if (this.MoveUserTab != null)
                     {
                         LanneliaChangeUserTabEventArgs args = new LanneliaChangeUserTabEventArgs();
                         // Inside the zone the clamped position is reported and IsAddUserTab is
                         // set; outside it the position stays at its default and the tab is treated
                         // as dragged off.
-                        if (rect.Contains(p2))
+                        if (rect.Contains(screenDipPoint))
                         {
                             args.Position = pos;
                             this.ViewModel.IsAddUserTab = true;
