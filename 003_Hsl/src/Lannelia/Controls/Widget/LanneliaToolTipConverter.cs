@@ -148,13 +148,13 @@ namespace Lannelia.Controls.Widget
 		{
 			// The value must be a bool; a null or other type throws an invalid cast.
 			bool isExpanded = (bool)value;
-			string str = "IDS_ExpandSection";
+			string toolTipKey = "IDS_ExpandSection";
 
 			if (isExpanded == true)
 			{
-				str = "IDS_CollapseSection";
+				toolTipKey = "IDS_CollapseSection";
 			}
-			return LanneliaControlEngineSite.Instance.Engine.StringManager.GetString(str, false);
+			return LanneliaControlEngineSite.Instance.Engine.StringManager.GetString(toolTipKey, false);
 		}
 
 		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
