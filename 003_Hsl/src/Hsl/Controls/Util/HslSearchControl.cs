@@ -23,7 +23,7 @@ namespace Hsl.Controls.Util
 			// 자신이 필요할 때
 			if (isSelf && (element.GetType() == type))
 			{
-				return (Visual)element;
+				return element;
 			}
 			Visual vParent = VisualTreeHelper.GetParent(element) as Visual;
 			if (vParent != null)
