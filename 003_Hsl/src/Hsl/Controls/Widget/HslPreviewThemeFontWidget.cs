@@ -239,8 +239,8 @@ namespace Hsl.Controls.Widget
                     {
                         // 본문
                         var cultureName = Engine.Framework.GetCulture();
-                        bool b_IsLatin = cultureName == "ko-KR" || cultureName == "ja-JP" || cultureName == "zh-TW" || cultureName == "zh-CN";
-                        if (b_IsLatin)
+                        bool b_IsEastAsian = cultureName == "ko-KR" || cultureName == "ja-JP" || cultureName == "zh-TW" || cultureName == "zh-CN";
+                        if (b_IsEastAsian)
                         {
                             firstLineText = Engine.StringManager.GetString("IDS_ThemeFontPreviewKoreanBody");
                             secondLineText = Engine.StringManager.GetString("IDS_ThemeFontPreviewKoreanBody");
@@ -256,8 +256,8 @@ namespace Hsl.Controls.Widget
                     {
                         // body
                         var cultureName = Engine.Framework.GetCulture();
-                        bool b_IsEastAsian = cultureName == "en-US" || cultureName == "de-DE" || cultureName == "pt-PT" || cultureName == "ru-RU" || cultureName == "es-ES" || cultureName == "pt-BR";
-                        if (b_IsEastAsian)
+                        bool b_IsLatin = cultureName == "en-US" || cultureName == "de-DE" || cultureName == "pt-PT" || cultureName == "ru-RU" || cultureName == "es-ES" || cultureName == "pt-BR";
+                        if (b_IsLatin)
                         {
                             firstLineText = Engine.StringManager.GetString("IDS_ThemeFontPreviewLatinBody");
                             secondLineText = Engine.StringManager.GetString("IDS_ThemeFontPreviewLatinBody");
