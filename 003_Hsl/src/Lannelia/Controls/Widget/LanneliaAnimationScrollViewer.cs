@@ -257,24 +257,24 @@ namespace Lannelia.Controls.Widget
                 // The step is rounded to three places so small scroll bar steps compare exactly: a
                 // step of 1 is treated as a page move and a step of 0.1 as a line move. Any other
                 // change, such as a thumb drag, is taken as the new target.
-                double temp = Math.Round(newValue - oldValue, 3);
-                if (temp == 1.0)
+                double step = Math.Round(newValue - oldValue, 3);
+                if (step == 1.0)
                 {
                     // A page step moves by one viewport height from the old value. For example,
                     // with old value 40 and a viewport of 300, the target becomes 340.
                     TargetVerticalOffset = oldValue + ViewportHeight;
                 }
-                else if (temp == -1.0)
+                else if (step == -1.0)
                 {
                     TargetVerticalOffset = oldValue - ViewportHeight;
                 }
-                else if (temp == 0.1)
+                else if (step == 0.1)
                 {
                     // A line step moves by a fixed 16 units, matching the arrow key step in
                     // ScrollViewer_PreviewKeyDown.
                     TargetVerticalOffset = oldValue + 16;
                 }
-                else if (temp == -0.1)
+                else if (step == -0.1)
                 {
                     TargetVerticalOffset = oldValue - 16;
                 }
@@ -293,20 +293,20 @@ namespace Lannelia.Controls.Widget
             {
                 // Same page and line step mapping as the vertical bar, using the viewport width
                 // for page steps.
-                double temp = Math.Round(newValue - oldValue, 3);
-                if (temp == 1.0)
+                double step = Math.Round(newValue - oldValue, 3);
+                if (step == 1.0)
                 {
                     TargetHorizontalOffset = oldValue + ViewportWidth;
                 }
-                else if (temp == -1.0)
+                else if (step == -1.0)
                 {
                     TargetHorizontalOffset = oldValue - ViewportWidth;
                 }
-                else if (temp == 0.1)
+                else if (step == 0.1)
                 {
                     TargetHorizontalOffset = oldValue + 16;
                 }
-                else if (temp == -0.1)
+                else if (step == -0.1)
                 {
                     TargetHorizontalOffset = oldValue - 16;
                 }
