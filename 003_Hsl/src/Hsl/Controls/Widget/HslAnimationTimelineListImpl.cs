@@ -592,11 +592,11 @@ namespace Hsl.Controls.Widget
         return;
       // The notifier receives the selected rows' indices in ascending order, whatever order they
       // were selected in.
-      List<int> intList = new List<int>();
+      List<int> selectedIndexes = new List<int>();
       foreach (LanneliaAnimationTimelineListItem selectedItem in this.SelectedItems)
-        intList.Add(this.Items.IndexOf(selectedItem));
-      intList.Sort();
-      this.m_Notifier.NotifyChangeOrder(intList, moveIndex);
+        selectedIndexes.Add(this.Items.IndexOf(selectedItem));
+      selectedIndexes.Sort();
+      this.m_Notifier.NotifyChangeOrder(selectedIndexes, moveIndex);
     }
 
     private HslTimeLineMoveData GetMoveItem(Point pt)
