@@ -373,18 +373,18 @@ namespace Hsl.Controls.Widget
         public bool SetSelectedIndex(List<KeyValuePair<int, int>> selectItems)
         {
             bool bRet = false;
-            HslAnimationTimelineListImpl item = this.GetImpl();
-            item.IsEventLock = true;
+            HslAnimationTimelineListImpl timelineImpl = this.GetImpl();
+            timelineImpl.IsEventLock = true;
 
-            if (item.SelectedItems.Count > 0)
+            if (timelineImpl.SelectedItems.Count > 0)
             {
-                item.SelectedItems.Clear();
-                item.LastSelectedItemIndex = -1;
+                timelineImpl.SelectedItems.Clear();
+                timelineImpl.LastSelectedItemIndex = -1;
             }
 
             List<int> selectInts = new List<int>();
             int nIndex = 0;
-            foreach (LanneliaAnimationTimelineListItem listItem in item.Items)
+            foreach (LanneliaAnimationTimelineListItem listItem in timelineImpl.Items)
             {
                 foreach (KeyValuePair<int, int> pair in selectItems)
                 {
@@ -403,7 +403,7 @@ namespace Hsl.Controls.Widget
                 notify.Notify_SelectItems(selectInts);
                 bRet = true;
             }
-            item.IsEventLock = false;
+            timelineImpl.IsEventLock = false;
 
             return bRet;
         }
