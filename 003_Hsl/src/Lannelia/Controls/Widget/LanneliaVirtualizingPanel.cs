@@ -341,18 +341,18 @@ namespace Lannelia.Controls.Widget
                         {
                             if (ScrollOwner is LanneliaAnimationScrollViewer)
                             {
-                                var s = ScrollOwner as LanneliaAnimationScrollViewer;
-                                bool isAni = s.IsAnimate;
-                                s.IsAnimate = false;
+                                var animationScrollViewer = ScrollOwner as LanneliaAnimationScrollViewer;
+                                bool isAni = animationScrollViewer.IsAnimate;
+                                animationScrollViewer.IsAnimate = false;
                                 if (Orientation == Orientation.Vertical)
                                 {
-                                    s.TargetVerticalOffset = m_Offset.Y;
+                                    animationScrollViewer.TargetVerticalOffset = m_Offset.Y;
                                 }
                                 else
                                 {
-                                    s.TargetHorizontalOffset = m_Offset.X;
+                                    animationScrollViewer.TargetHorizontalOffset = m_Offset.X;
                                 }
-                                s.IsAnimate = isAni;
+                                animationScrollViewer.IsAnimate = isAni;
                             }
                         }), DispatcherPriority.Render, null);
                     }
@@ -1278,7 +1278,7 @@ namespace Lannelia.Controls.Widget
                     // becomes 450 once items are 150 high.
                     if (ScrollOwner != null && ScrollOwner is LanneliaAnimationScrollViewer)
                     {
-                        var s = ScrollOwner as LanneliaAnimationScrollViewer;
+                        var animationScrollViewer = ScrollOwner as LanneliaAnimationScrollViewer;
 
                         if (Orientation == Orientation.Vertical)
                         {
@@ -1306,7 +1306,7 @@ namespace Lannelia.Controls.Widget
 
                             // The animated scroll viewer is given the target directly so that its
                             // own offset agrees with the one restored here.
-                            s.TargetVerticalOffset = m_Offset.Y;
+                            animationScrollViewer.TargetVerticalOffset = m_Offset.Y;
                         }
                         else
                         {
@@ -1326,7 +1326,7 @@ namespace Lannelia.Controls.Widget
                                 m_Offset.X = m_Extent.Width - m_Viewport.Width;
                             }
 
-                            s.TargetHorizontalOffset = m_Offset.X;
+                            animationScrollViewer.TargetHorizontalOffset = m_Offset.X;
                         }
                     }
                 }
