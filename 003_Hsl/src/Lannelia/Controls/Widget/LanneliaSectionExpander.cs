@@ -568,9 +568,9 @@ namespace Lannelia.Controls.Widget
 
             if (panel != null)
             {
-                foreach (object o in panel.Children)
+                foreach (object child in panel.Children)
                 {
-                    LanneliaSectionExpander expander = HslSearchControl.GetDescendantByType((UIElement)o, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
+                    LanneliaSectionExpander expander = HslSearchControl.GetDescendantByType((UIElement)child, typeof(LanneliaSectionExpander)) as LanneliaSectionExpander;
                     if (expander != null)
                     {
                         expander.IsChecked = false;
