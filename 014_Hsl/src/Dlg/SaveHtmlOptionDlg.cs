@@ -36,10 +36,10 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
 
     protected override void OnOK()
     {
-        int num = base.Set.GetUInt(0);
+        int targetMode = base.Set.GetUInt(0);
         // Only the range mode needs checking; if the range is invalid an error is shown and the
         // dialog stays open.
-        if (num == 2)
+        if (targetMode == 2)
         {
             Edit edit = Find("IDC_Range") as Edit;
             if (edit == null)
@@ -50,8 +50,8 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
             base.Set.GetUInt(3);
             if (!SetPageRange(edit.Text))
             {
-                string @string = HslApp.StringManager.GetString("IDS_ERR_PAGE_RANGE");
-                MessageBox.Show(HslApp.ControlEngine, @string,
+                string rangeError = HslApp.StringManager.GetString("IDS_ERR_PAGE_RANGE");
+                MessageBox.Show(HslApp.ControlEngine, rangeError,
                     HslApp.ControlEngine.StringManager.AppName);
                 return;
             }
@@ -72,14 +72,14 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
         int count = itemArray.GetCount();
         for (int i = 0; i < count; i++)
         {
-            string @string = itemArray.GetString(i);
-            m_ConfigTitleList.Add(@string);
+            string configTitle = itemArray.GetString(i);
+            m_ConfigTitleList.Add(configTitle);
         }
     }
 
     private void InitTargetControl()
     {
-        int num = base.Set.GetUInt(0);
+        int targetMode = base.Set.GetUInt(0);
         Edit edit = Find("IDC_Range") as Edit;
         if (edit == null)
         {
@@ -94,7 +94,7 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
 
         edit.IsEnabled = false;
         combo.IsEnabled = false;
-        switch (num)
+        switch (targetMode)
         {
             case 2:
                 edit.IsEnabled = true;
@@ -111,29 +111,29 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
     /// </summary>
     private bool SetPageRange(string rangeStr)
     {
-        string[] array = rangeStr.Split(new char[1] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-        List<int> list = new List<int>();
-        if (array == null || array.Length == 0)
+        string[] pieces = rangeStr.Split(new char[1] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+        List<int> pages = new List<int>();
+        if (pieces == null || pieces.Length == 0)
         {
             return false;
         }
 
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < pieces.Length; i++)
         {
-            string text = array[i];
-            if (text.Contains("-"))
+            string piece = pieces[i];
+            if (piece.Contains("-"))
             {
                 // Only the first '-' splits the piece, so in "1-2-3" the right part "2-3" fails
                 // the number check.
-                int num = text.IndexOf("-");
-                string text2 = text.Substring(0, num);
-                string text3 = text.Substring(num + 1);
-                if (IsValidNumber(text2) && IsValidNumber(text3))
+                int dashIndex = piece.IndexOf("-");
+                string firstText = piece.Substring(0, dashIndex);
+                string lastText = piece.Substring(dashIndex + 1);
+                if (IsValidNumber(firstText) && IsValidNumber(lastText))
                 {
-                    int num2 = Convert.ToInt32(text3);
-                    for (int j = Convert.ToInt32(text2); j <= num2; j++)
+                    int lastPage = Convert.ToInt32(lastText);
+                    for (int j = Convert.ToInt32(firstText); j <= lastPage; j++)
                     {
-                        list.Add(j);
+                        pages.Add(j);
                     }
                 }
                 else
@@ -141,9 +141,9 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
                     return false;
                 }
             }
-            else if (IsValidNumber(text))
+            else if (IsValidNumber(piece))
             {
-                list.Add(Convert.ToInt32(text));
+                pages.Add(Convert.ToInt32(piece));
             }
             else
             {
@@ -153,10 +153,10 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
 
         // The array is built only after every piece has passed, so item 4 is left unchanged
         // whenever parsing fails.
-        TalretecParameterArray talretecParameterArray = new TalretecParameterArray(list.Count);
-        for (int k = 0; k < list.Count; k++)
+        TalretecParameterArray talretecParameterArray = new TalretecParameterArray(pages.Count);
+        for (int k = 0; k < pages.Count; k++)
         {
-            talretecParameterArray.SetUInt(k, 8, list[k]);
+            talretecParameterArray.SetUInt(k, 8, pages[k]);
         }
 
         base.Set.SetItemArray(4, talretecParameterArray);
@@ -184,8 +184,8 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
             }
         }
 
-        int num = base.Set.GetUInt(3);
-        if (!int.TryParse(splitStr, out int num2) || num2 > num || num2 == 0)
+        int totalPageCount = base.Set.GetUInt(3);
+        if (!int.TryParse(splitStr, out int page) || page > totalPageCount || page == 0)
         {
             return false;
         }
@@ -207,10 +207,10 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
             return;
         }
 
-        int num = m_ConfigTitleList.Count;
-        if (num != 0)
+        int titleCount = m_ConfigTitleList.Count;
+        if (titleCount != 0)
         {
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < titleCount; i++)
             {
                 Data data = new Data(m_ConfigTitleList[i]);
                 combo.Add(data);
@@ -225,25 +225,25 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
 
     private void SetupBinder()
     {
-        ITalretecSelectEditable commitable =
+        ITalretecSelectEditable targetSelect =
             Find("IDC_Target") as ITalretecSelectEditable;
-        if (commitable != null)
+        if (targetSelect != null)
         {
-            Binder.BindSelect(commitable, base.Set, 0, 6);
+            Binder.BindSelect(targetSelect, base.Set, 0, 6);
         }
 
-        ITalretecTextEditable commitable2 =
+        ITalretecTextEditable rangeEdit =
             Find("IDC_Range") as ITalretecTextEditable;
-        if (commitable2 != null)
+        if (rangeEdit != null)
         {
-            Binder.BindEdit(commitable2, base.Set, 1);
+            Binder.BindEdit(rangeEdit, base.Set, 1);
         }
 
-        ITalretecSelectEditable commitable3 =
+        ITalretecSelectEditable customSelect =
             Find("IDC_Custom") as ITalretecSelectEditable;
-        if (commitable3 != null)
+        if (customSelect != null)
         {
-            Binder.BindSelect(commitable3, base.Set, 2, 8);
+            Binder.BindSelect(customSelect, base.Set, 2, 8);
         }
     }
 
