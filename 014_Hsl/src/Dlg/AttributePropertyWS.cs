@@ -622,7 +622,7 @@ namespace Hsl.Dlg
                 }
                 else
                 {
-                    List<Talretec.Controls.Native.AttrItem> attrItems2 = new List<Talretec.Controls.Native.AttrItem>();
+                    List<Talretec.Controls.Native.AttrItem> otherAttrItems = new List<Talretec.Controls.Native.AttrItem>();
                     for (int i = 0; i < count; ++i)
                     {
                         var shapeAttrItem = axObjectProperty.GetProperty(i);
@@ -632,7 +632,7 @@ namespace Hsl.Dlg
                             Talretec.Controls.Native.AttrItem attrItem = new Talretec.Controls.Native.AttrItem();
                             if (MakeAttrItem(itemName, attrItem, shapeAttrItem))
                             {
-                                attrItems2.Add(attrItem);
+                                otherAttrItems.Add(attrItem);
                             }
                         }
                     }
@@ -649,15 +649,15 @@ namespace Hsl.Dlg
                         }
                         else
                         {
-                            foreach (var item2 in attrItems2)
+                            foreach (var otherItem in otherAttrItems)
                             {
-                                if (item.Caption == item2.Caption)
+                                if (item.Caption == otherItem.Caption)
                                 {
                                     if (!item.IsDontCare && item != null)
                                     {
                                         // A caption whose type differs between objects is kept but
                                         // marked don't-care, not removed.
-                                        if (item.DataType != item2.DataType)
+                                        if (item.DataType != otherItem.DataType)
                                         {
                                             item.IsDontCare = true;
                                             break;
@@ -669,18 +669,18 @@ namespace Hsl.Dlg
                                                 // Example: widths of 100 and 120 mark the row
                                                 // don't-care; two objects both at 100 leave the
                                                 // value showing.
-                                                if (item.Data == null || (int)item.Data == (int)item2.Data)
+                                                if (item.Data == null || (int)item.Data == (int)otherItem.Data)
                                                     break;
                                                 item.IsDontCare = true;
                                                 break;
                                             case Talretec.Controls.Native.ItemType.Float:
-                                                if (item.Data == null || (double)item.Data == (double)item2.Data)
+                                                if (item.Data == null || (double)item.Data == (double)otherItem.Data)
                                                     break;
                                                 item.IsDontCare = true;
                                                 break;
                                             case Talretec.Controls.Native.ItemType.StringList:
                                                 var cmbdata1 = item.Data as Talretec.Controls.Native.ComboData;
-                                                var cmbdata2 = item2.Data as Talretec.Controls.Native.ComboData;
+                                                var cmbdata2 = otherItem.Data as Talretec.Controls.Native.ComboData;
 
                                                 if (cmbdata1 == null || cmbdata2 == null || cmbdata1.SelectedIndex == cmbdata2.SelectedIndex)
                                                     break;
@@ -688,26 +688,26 @@ namespace Hsl.Dlg
 
                                                 break;
                                             case Talretec.Controls.Native.ItemType.Bool:
-                                                if (item.Data == null || (int)item.Data == (int)item2.Data)
+                                                if (item.Data == null || (int)item.Data == (int)otherItem.Data)
                                                     break;
                                                 item.IsDontCare = true;
 
                                                 break;
                                             case Talretec.Controls.Native.ItemType.Text:
-                                                if (item.Data == null || (string)item.Data == (string)item2.Data)
+                                                if (item.Data == null || (string)item.Data == (string)otherItem.Data)
                                                     break;
                                                 item.IsDontCare = true;
 
                                                 break;
                                             case Talretec.Controls.Native.ItemType.Color:
-                                                if (item.Data == null || (Color)item.Data == (Color)item2.Data)
+                                                if (item.Data == null || (Color)item.Data == (Color)otherItem.Data)
                                                     break;
                                                 item.IsDontCare = true;
 
                                                 break;
                                             case Talretec.Controls.Native.ItemType.UserDefineData:
                                                 var buttondata1 = item.Data as Talretec.Controls.Native.UserData;
-                                                var buttondata2 = item2.Data as Talretec.Controls.Native.UserData;
+                                                var buttondata2 = otherItem.Data as Talretec.Controls.Native.UserData;
                                                 if (buttondata1 != null && buttondata2 != null && buttondata1.Text != buttondata2.Text)
                                                     item.IsDontCare = true;
                                                 break;
@@ -725,8 +725,8 @@ namespace Hsl.Dlg
                             deleteItems.Add(item);
                         }
                     }
-                    attrItems2.Clear();
-                    attrItems2 = null;
+                    otherAttrItems.Clear();
+                    otherAttrItems = null;
                     // deleteItems is not emptied between objects, so Remove may be called again
                     // for an item already gone; that call just returns false.
                     foreach (var item in deleteItems)
