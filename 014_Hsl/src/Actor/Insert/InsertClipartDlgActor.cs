@@ -74,13 +74,13 @@ namespace Hsl.Actor.Insert
                 {
                     return false;
                 }
-                string appDirectory = this.GetAppDirectory(type, false);
-                string appDirectory2 = this.GetAppDirectory(type, true);
-                if (string.IsNullOrEmpty(appDirectory) || string.IsNullOrEmpty(appDirectory2))
+                string sysDirectory = this.GetAppDirectory(type, false);
+                string userDirectory = this.GetAppDirectory(type, true);
+                if (string.IsNullOrEmpty(sysDirectory) || string.IsNullOrEmpty(userDirectory))
                 {
                     return false;
                 }
-                this.clipartManager.SetPath(appDirectory, appDirectory2);
+                this.clipartManager.SetPath(sysDirectory, userDirectory);
                 this.clipartManager.SetSectionName(this.Dlg.SysSectionName, this.Dlg.UserSectionName);
                 if (!this.clipartManager.LoadCategory())
                 {
@@ -91,13 +91,13 @@ namespace Hsl.Actor.Insert
                 {
                     return true;
                 }
-                int categoryIdCount = this.clipartManager.GetCategoryIdCount(this.Dlg.UserSectionName);
+                int userCategoryCount = this.clipartManager.GetCategoryIdCount(this.Dlg.UserSectionName);
                 string categoryIdStr = string.Empty;
                 // User categories are added before system categories, so they come first in the
                 // list.
-                if (categoryIdCount > 0)
+                if (userCategoryCount > 0)
                 {
-                    for (int i = 0; i < categoryIdCount; i++)
+                    for (int i = 0; i < userCategoryCount; i++)
                     {
                         categoryIdStr = this.clipartManager.GetCategoryIdStr(this.Dlg.UserSectionName, i);
                         if (categoryIdStr != null)
@@ -106,14 +106,14 @@ namespace Hsl.Actor.Insert
                         }
                     }
                 }
-                int categoryIdCount2 = this.clipartManager.GetCategoryIdCount(this.Dlg.SysSectionName);
+                int sysCategoryCount = this.clipartManager.GetCategoryIdCount(this.Dlg.SysSectionName);
                 // A count of -1 from the system section fails the whole load; the user count has
                 // no such check.
-                if (categoryIdCount2 == -1)
+                if (sysCategoryCount == -1)
                 {
                     return false;
                 }
-                for (int j = 0; j < categoryIdCount2; j++)
+                for (int j = 0; j < sysCategoryCount; j++)
                 {
                     DirectoryInfo directoryInfo = new DirectoryInfo(TalretecOfficeModule.PathUtil.PathToAbsolute(this.clipartManager.GetCategoryValueStr(this.Dlg.SysSectionName, j)));
                     // System categories whose folder does not exist on disk are skipped.
@@ -141,45 +141,45 @@ namespace Hsl.Actor.Insert
                 {
                     return false;
                 }
-                string text = this.currentCatList.SelectedItem.ToString();
-                if (string.IsNullOrEmpty(text))
+                string categoryName = this.currentCatList.SelectedItem.ToString();
+                if (string.IsNullOrEmpty(categoryName))
                 {
                     return false;
                 }
                 // Every tab other than Standard is passed to LoadItem as type 1.
-                int type2 = (type == InsertClipartDlg.TabType.Standard) ? 0 : 1;
-                if (!this.clipartManager.LoadItem(text, type2))
+                int itemType = (type == InsertClipartDlg.TabType.Standard) ? 0 : 1;
+                if (!this.clipartManager.LoadItem(categoryName, itemType))
                 {
                     return false;
                 }
                 // Negative counts are clamped to 0 so the index split below stays valid.
-                int num = Math.Max(this.clipartManager.GetItemIdCount(this.Dlg.UserSectionName), 0);
-                int itemIdCount = Math.Max(this.clipartManager.GetItemIdCount(this.Dlg.SysSectionName), 0);
-                // User items take indexes 0 to num-1 and system items come after them. With 3 user
+                int userItemCount = Math.Max(this.clipartManager.GetItemIdCount(this.Dlg.UserSectionName), 0);
+                int sysItemCount = Math.Max(this.clipartManager.GetItemIdCount(this.Dlg.SysSectionName), 0);
+                // User items take indexes 0 to userItemCount-1 and system items come after them. With 3 user
                 // and 5 system items, i = 4 reads system item 1.
-                int num2 = num + itemIdCount;
-                string str = string.Empty;
-                string str2 = string.Empty;
-                for (int i = 0; i < num2; i++)
+                int totalItemCount = userItemCount + sysItemCount;
+                string imagePath = string.Empty;
+                string itemId = string.Empty;
+                for (int i = 0; i < totalItemCount; i++)
                 {
-                    if (i < num)
+                    if (i < userItemCount)
                     {
-                        str2 = this.clipartManager.GetItemIdStr(this.Dlg.UserSectionName, i);
-                        str = this.clipartManager.GetItemValueStr(this.Dlg.UserSectionName, i);
+                        itemId = this.clipartManager.GetItemIdStr(this.Dlg.UserSectionName, i);
+                        imagePath = this.clipartManager.GetItemValueStr(this.Dlg.UserSectionName, i);
                     }
                     else
                     {
-                        str2 = this.clipartManager.GetItemIdStr(this.Dlg.SysSectionName, i - num);
-                        str = this.clipartManager.GetItemValueStr(this.Dlg.SysSectionName, i - num);
+                        itemId = this.clipartManager.GetItemIdStr(this.Dlg.SysSectionName, i - userItemCount);
+                        imagePath = this.clipartManager.GetItemValueStr(this.Dlg.SysSectionName, i - userItemCount);
                     }
                     // Entries with no id or no path are skipped, as are files that do not exist.
-                    if (!string.IsNullOrEmpty(str2) && !string.IsNullOrEmpty(str))
+                    if (!string.IsNullOrEmpty(itemId) && !string.IsNullOrEmpty(imagePath))
                     {
-                        str = TalretecOfficeModule.PathUtil.PathToAbsolute(str);
-                        Image image = this.GetImage(str);
+                        imagePath = TalretecOfficeModule.PathUtil.PathToAbsolute(imagePath);
+                        Image image = this.GetImage(imagePath);
                         if (image != null)
                         {
-                            this.currentImgList.Add(new Data(str2, image, str));
+                            this.currentImgList.Add(new Data(itemId, image, imagePath));
                         }
                     }
                 }
@@ -211,7 +211,7 @@ namespace Hsl.Actor.Insert
                 }
                 int count = assetFileInfo.Count;
                 string clipart_name = string.Empty;
-                string text = string.Empty;
+                string imagePath = string.Empty;
                 StringBuilder stringBuilder = new StringBuilder();
                 for (int i = 0; i < count; i++)
                 {
@@ -220,16 +220,16 @@ namespace Hsl.Actor.Insert
                     // The file name is joined straight onto the directory, so the directory must
                     // end with a separator.
                     stringBuilder.AppendFormat("{0}{1}", this.Dlg.DownloadClipartDirectory, assetFileInfo[i].FileName);
-                    text = stringBuilder.ToString();
-                    if (!string.IsNullOrEmpty(clipart_name) && !string.IsNullOrEmpty(text))
+                    imagePath = stringBuilder.ToString();
+                    if (!string.IsNullOrEmpty(clipart_name) && !string.IsNullOrEmpty(imagePath))
                     {
-                        text = TalretecOfficeModule.PathUtil.PathToAbsolute(text);
-                        if (!string.IsNullOrEmpty(text) && System.IO.File.Exists(text))
+                        imagePath = TalretecOfficeModule.PathUtil.PathToAbsolute(imagePath);
+                        if (!string.IsNullOrEmpty(imagePath) && System.IO.File.Exists(imagePath))
                         {
-                            Image image = this.GetImage(text);
+                            Image image = this.GetImage(imagePath);
                             if (image != null)
                             {
-                                list.Add(new Data(clipart_name, image, text));
+                                list.Add(new Data(clipart_name, image, imagePath));
                             }
                         }
                     }
