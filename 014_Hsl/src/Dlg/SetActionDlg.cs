@@ -1119,20 +1119,20 @@ namespace Hsl.Dlg
                     }
                     else
                     {                                             //사용자소리 사운드.
-                        bool flag = false;
+                        bool found = false;
                         int i = 0;
                         foreach(string str in UserSoundNames)
                         {
                             // Names are compared with case sensitivity and the current culture.
                             if(string.Compare(fileName, str) == 0)
                             {
-                                flag = true;
+                                found = true;
                                 break;
                             }
                             i++;
                         }
 
-                        if(flag == true)
+                        if(found == true)
                             soundCombo.SelectedIndex = i + 2;                 // 2는 none, stop option
                         else
                             soundCombo.SelectedIndex = 0;
@@ -1254,22 +1254,22 @@ namespace Hsl.Dlg
                 {
                     Set.SetUInt((int)ItemId.IDC_HyperlinkType_CustomShow_Index, type: (int)TalretecParameterSetModule.TalretecTypeEnum.UInt, value: showType);
 
-                    string str2 = "";
+                    string showName = "";
 
                     HslFrame frame = HslApp.Instance.Current;
                     if (frame != null)
                     {
-                        str2 = frame.GetCustomShowsName(showType);
+                        showName = frame.GetCustomShowsName(showType);
                     }
 
                     if (hyperlinkCombo.ItemsSource.Count == HyperlinkComboUserDataIndex)
                     {
-                        Data data1 = new Data(str2);
+                        Data data1 = new Data(showName);
                         hyperlinkCombo.Add(data1);
                     }
                     else
                     {
-                        hyperlinkCombo.ItemsSource.GetAt(HyperlinkComboUserDataIndex).Caption = str2;
+                        hyperlinkCombo.ItemsSource.GetAt(HyperlinkComboUserDataIndex).Caption = showName;
                     }
                     hyperlinkCombo.SelectedIndex = HyperlinkComboUserDataIndex;
 
