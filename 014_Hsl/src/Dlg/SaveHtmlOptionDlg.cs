@@ -36,7 +36,7 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
 
     protected override void OnOK()
     {
-        int targetMode = base.Set.GetUInt(0);
+        int targetMode = base.Set.GetUInt((int)ItemId.IDC_Target);
         // Only the range mode needs checking; if the range is invalid an error is shown and the
         // dialog stays open.
         if (targetMode == 2)
@@ -47,7 +47,7 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
                 return;
             }
 
-            base.Set.GetUInt(3);
+            base.Set.GetUInt((int)ItemId.IDC_TotalPageCount);
             if (!SetPageRange(edit.Text))
             {
                 string rangeError = HslApp.StringManager.GetString("IDS_ERR_PAGE_RANGE");
@@ -68,7 +68,7 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
 
     private void MakeConfigTitleList()
     {
-        TalretecParameterArray itemArray = base.Set.GetItemArray(5);
+        TalretecParameterArray itemArray = base.Set.GetItemArray((int)ItemId.IDC_ConfigTitleArray);
         int count = itemArray.GetCount();
         for (int i = 0; i < count; i++)
         {
@@ -79,7 +79,7 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
 
     private void InitTargetControl()
     {
-        int targetMode = base.Set.GetUInt(0);
+        int targetMode = base.Set.GetUInt((int)ItemId.IDC_Target);
         Edit edit = Find("IDC_Range") as Edit;
         if (edit == null)
         {
@@ -159,7 +159,7 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
             talretecParameterArray.SetUInt(k, 8, pages[k]);
         }
 
-        base.Set.SetItemArray(4, talretecParameterArray);
+        base.Set.SetItemArray((int)ItemId.IDC_PageArray, talretecParameterArray);
         return true;
     }
 
@@ -184,7 +184,7 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
             }
         }
 
-        int totalPageCount = base.Set.GetUInt(3);
+        int totalPageCount = base.Set.GetUInt((int)ItemId.IDC_TotalPageCount);
         if (!int.TryParse(splitStr, out int page) || page > totalPageCount || page == 0)
         {
             return false;
@@ -229,21 +229,21 @@ internal class SaveHtmlOptionDlg : ParameterSetDlg
             Find("IDC_Target") as ITalretecSelectEditable;
         if (targetSelect != null)
         {
-            Binder.BindSelect(targetSelect, base.Set, 0, 6);
+            Binder.BindSelect(targetSelect, base.Set, (int)ItemId.IDC_Target, 6);
         }
 
         ITalretecTextEditable rangeEdit =
             Find("IDC_Range") as ITalretecTextEditable;
         if (rangeEdit != null)
         {
-            Binder.BindEdit(rangeEdit, base.Set, 1);
+            Binder.BindEdit(rangeEdit, base.Set, (int)ItemId.IDC_Range);
         }
 
         ITalretecSelectEditable customSelect =
             Find("IDC_Custom") as ITalretecSelectEditable;
         if (customSelect != null)
         {
-            Binder.BindSelect(customSelect, base.Set, 2, 8);
+            Binder.BindSelect(customSelect, base.Set, (int)ItemId.IDC_Custom, 8);
         }
     }
 
