@@ -274,22 +274,22 @@ namespace Hsl.Dlg
                         // At position 0 the whole text is parsed, and the parse then fails.
                         int pos = playCombo.Text.IndexOf(speedSecondUnit);
 
-                        string text;
+                        string durationText;
 
                         if (pos > 0)
                         {
-                            text = playCombo.Text.Substring(0, pos);
+                            durationText = playCombo.Text.Substring(0, pos);
                         }
                         else
                         {
-                            text = playCombo.Text;
+                            durationText = playCombo.Text;
                         }
 
                         double dur = 0;
 
                         // Accepted range is 0.01–600 seconds. For example, "2.5" passes, and "0"
                         // or "601" fails.
-                        if (!double.TryParse(text, out dur) || dur < 0.01 || dur > 600)
+                        if (!double.TryParse(durationText, out dur) || dur < 0.01 || dur > 600)
                         {
                             Tab animationTab = this.Find(ItemId.IDC_AnimationTab.ToString(), true) as Tab;
 
@@ -1256,29 +1256,29 @@ namespace Hsl.Dlg
                             return;
                         }
 
-                        string item;
+                        string caption;
 
                         // Size items must stay in this order to match the 25/50/150/400 mapping in
                         // fontSizeCombo_Commanding.
-                        item = this.Engine.StringManager.GetString("IDS_AnimationEffectFontSizeVerySmall");
-                        combo.Add(new Data(item));
+                        caption = this.Engine.StringManager.GetString("IDS_AnimationEffectFontSizeVerySmall");
+                        combo.Add(new Data(caption));
 
-                        item = this.Engine.StringManager.GetString("IDS_AnimationEffectFontSizeSmall");
-                        combo.Add(new Data(item));
+                        caption = this.Engine.StringManager.GetString("IDS_AnimationEffectFontSizeSmall");
+                        combo.Add(new Data(caption));
 
-                        item = this.Engine.StringManager.GetString("IDS_AnimationEffectFontSizeLarge");
-                        combo.Add(new Data(item));
+                        caption = this.Engine.StringManager.GetString("IDS_AnimationEffectFontSizeLarge");
+                        combo.Add(new Data(caption));
 
-                        item = this.Engine.StringManager.GetString("IDS_AnimationEffectFontSizeVeryLarge");
-                        combo.Add(new Data(item));
+                        caption = this.Engine.StringManager.GetString("IDS_AnimationEffectFontSizeVeryLarge");
+                        combo.Add(new Data(caption));
 
                         // Style item order defines the 1-based stored value: instantly = 1,
                         // gradually = 2.
-                        item = this.Engine.StringManager.GetString("IDS_AnimationEffectFontSizeStyleInstantly");
-                        styleCombo.Add(new Data(item));
+                        caption = this.Engine.StringManager.GetString("IDS_AnimationEffectFontSizeStyleInstantly");
+                        styleCombo.Add(new Data(caption));
 
-                        item = this.Engine.StringManager.GetString("IDS_AnimationEffectFontSizeStyleGradually");
-                        styleCombo.Add(new Data(item));
+                        caption = this.Engine.StringManager.GetString("IDS_AnimationEffectFontSizeStyleGradually");
+                        styleCombo.Add(new Data(caption));
                     }
                     break;
 
@@ -1311,7 +1311,7 @@ namespace Hsl.Dlg
                             return;
                         }
 
-                        string item = this.Engine.StringManager.GetString("IDS_UserCustom", true);
+                        string customCaption = this.Engine.StringManager.GetString("IDS_UserCustom", true);
 
                         // The last item is the user-defined entry at index 4.
                         // RotationCombo_Commanding and RotationSpin_Commanding rely on that
@@ -1320,7 +1320,7 @@ namespace Hsl.Dlg
                         combo.Add(new Data("180˚"));
                         combo.Add(new Data("360˚"));
                         combo.Add(new Data("720˚"));
-                        combo.Add(new Data(item));
+                        combo.Add(new Data(customCaption));
                     }
                     break;
 
@@ -1449,14 +1449,14 @@ namespace Hsl.Dlg
 
             if (this.Set.ItemExist((int)ItemId.IDC_FontName))
             {
-                string item = this.Set.GetString((int)ItemId.IDC_FontName);
-                int pos = combo.FindString(item);
+                string fontName = this.Set.GetString((int)ItemId.IDC_FontName);
+                int pos = combo.FindString(fontName);
 
                 // A font not in the list is still shown as free text with no selection.
                 if (pos == -1)
                 {
                     combo.SelectedIndex = -1;
-                    combo.Text = item;
+                    combo.Text = fontName;
                 }
                 else
                 {
@@ -1490,7 +1490,7 @@ namespace Hsl.Dlg
             }
 
 
-            string text;
+            string sizeText;
             int pos = -1;
 
             float fontSize = 18;
@@ -1501,31 +1501,31 @@ namespace Hsl.Dlg
 
                 if (fontSize == 25)
                 {
-                    text = "25%";
+                    sizeText = "25%";
                     pos = 0;
                 }
                 else if (fontSize == 50)
                 {
-                    text = "50%";
+                    sizeText = "50%";
                     pos = 1;
                 }
                 else if (fontSize == 150)
                 {
-                    text = "150%";
+                    sizeText = "150%";
                     pos = 2;
                 }
                 else if (fontSize == 400)
                 {
-                    text = "400%";
+                    sizeText = "400%";
                     pos = 3;
                 }
                 else
                 {
-                    text = string.Format("{0:F2}", fontSize);
+                    sizeText = string.Format("{0:F2}", fontSize);
                 }
 
                 combo.SelectedIndex = pos;
-                combo.Text = text;
+                combo.Text = sizeText;
             }
             else
             {
@@ -1705,7 +1705,7 @@ namespace Hsl.Dlg
                 return;
             }
 
-            string text;
+            string opacityText;
             int pos = -1;
 
             float opacity = 25;
@@ -1716,31 +1716,31 @@ namespace Hsl.Dlg
 
                 if (opacity == 25)
                 {
-                    text = "25%";
+                    opacityText = "25%";
                     pos = 0;
                 }
                 else if (opacity == 50)
                 {
-                    text = "50%";
+                    opacityText = "50%";
                     pos = 1;
                 }
                 else if (opacity == 75)
                 {
-                    text = "75%";
+                    opacityText = "75%";
                     pos = 2;
                 }
                 else if (opacity == 100)
                 {
-                    text = "100%";
+                    opacityText = "100%";
                     pos = 3;
                 }
                 else
                 {
-                    text = string.Format("{0:N0}%", opacity);
+                    opacityText = string.Format("{0:N0}%", opacity);
                 }
 
                 combo.SelectedIndex = pos;
-                combo.Text = text;
+                combo.Text = opacityText;
             }
             else
             {
@@ -2106,7 +2106,7 @@ namespace Hsl.Dlg
                 case (int)HslDef.AnimationSoundType.SoundFromFile:
                     if (this.Set.ItemExist((int)ItemId.IDC_SoundFilePath))
                     {
-                        string item = this.Set.GetString((int)ItemId.IDC_SoundFilePath);
+                        string soundFilePath = this.Set.GetString((int)ItemId.IDC_SoundFilePath);
                         bool isExist = false;
 
                         int pos = 0;
@@ -2114,7 +2114,7 @@ namespace Hsl.Dlg
                         // The file path is compared case-sensitively with each user sound name.
                         foreach (string userSoundName in this.UserSoundNames)
                         {
-                            if (string.Compare(item, userSoundName) == 0)
+                            if (string.Compare(soundFilePath, userSoundName) == 0)
                             {
                                 isExist = true;
                                 break;
@@ -2134,13 +2134,13 @@ namespace Hsl.Dlg
 
                             if (soundList != null)
                             {
-                                soundList.InsertExternalSoundItem(item, true);
+                                soundList.InsertExternalSoundItem(soundFilePath, true);
                                 this.UserSoundNames = soundList.GetUserSoundNames();
                             }
 
                             // An unknown file is registered as a user sound and shown by file name
                             // at the first user position.
-                            combo.Insert(2, new Data(System.IO.Path.GetFileName(item)));
+                            combo.Insert(2, new Data(System.IO.Path.GetFileName(soundFilePath)));
                             combo.SelectedIndex = 2;
                         }
                     }
@@ -2246,7 +2246,7 @@ namespace Hsl.Dlg
                 isUsePlayTime = this.Set.GetUInt((int)ItemId.IDC_IsUsePlayTime);
             }
 
-            string item, speedSecond;
+            string caption, speedSecond;
             StringBuilder speedSecondText;
 
             // Use the playing time.
@@ -2256,103 +2256,103 @@ namespace Hsl.Dlg
                 speedSecondText = new StringBuilder();
 
                 // Slow slow.
-                item = this.Engine.StringManager.GetString("IDS_AnimationSpeedSlowSlow");
+                caption = this.Engine.StringManager.GetString("IDS_AnimationSpeedSlowSlow");
 
                 if (!string.IsNullOrEmpty(speedSecond))
                 {
                     speedSecondText.AppendFormat(speedSecond, 5);
                 }
 
-                speedSecondText.AppendFormat("({0})", item);
+                speedSecondText.AppendFormat("({0})", caption);
 
-                item = speedSecondText.ToString();
-                combo.Add(new Data(item));
+                caption = speedSecondText.ToString();
+                combo.Add(new Data(caption));
                 speedSecondText.Clear();
 
                 // Slow.
-                item = this.Engine.StringManager.GetString("IDS_AnimationSpeedSlow");
+                caption = this.Engine.StringManager.GetString("IDS_AnimationSpeedSlow");
 
                 if (!string.IsNullOrEmpty(speedSecond))
                 {
                     speedSecondText.AppendFormat(speedSecond, 3);
                 }
 
-                speedSecondText.AppendFormat("({0})", item);
+                speedSecondText.AppendFormat("({0})", caption);
 
-                item = speedSecondText.ToString();
-                combo.Add(new Data(item));
+                caption = speedSecondText.ToString();
+                combo.Add(new Data(caption));
                 speedSecondText.Clear();
 
                 // Normal.
-                item = this.Engine.StringManager.GetString("IDS_AnimationSpeedNormal");
+                caption = this.Engine.StringManager.GetString("IDS_AnimationSpeedNormal");
 
                 if (!string.IsNullOrEmpty(speedSecond))
                 {
                     speedSecondText.AppendFormat(speedSecond, 2);
                 }
 
-                speedSecondText.AppendFormat("({0})", item);
-                item = speedSecondText.ToString();
-                combo.Add(new Data(item));
+                speedSecondText.AppendFormat("({0})", caption);
+                caption = speedSecondText.ToString();
+                combo.Add(new Data(caption));
                 speedSecondText.Clear();
 
                 // Fast.
-                item = this.Engine.StringManager.GetString("IDS_AnimationSpeedFast");
+                caption = this.Engine.StringManager.GetString("IDS_AnimationSpeedFast");
 
                 if (!string.IsNullOrEmpty(speedSecond))
                 {
                     speedSecondText.AppendFormat(speedSecond, 1);
                 }
 
-                speedSecondText.AppendFormat("({0})", item);
-                item = speedSecondText.ToString();
-                combo.Add(new Data(item));
+                speedSecondText.AppendFormat("({0})", caption);
+                caption = speedSecondText.ToString();
+                combo.Add(new Data(caption));
                 speedSecondText.Clear();
 
                 // Fast fast.
-                item = this.Engine.StringManager.GetString("IDS_AnimationSpeedFastFast");
+                caption = this.Engine.StringManager.GetString("IDS_AnimationSpeedFastFast");
 
                 if (!string.IsNullOrEmpty(speedSecond))
                 {
                     speedSecondText.AppendFormat(speedSecond, 0.5);
                 }
 
-                speedSecondText.AppendFormat("({0})", item);
-                item = speedSecondText.ToString();
-                combo.Add(new Data(item));
+                speedSecondText.AppendFormat("({0})", caption);
+                caption = speedSecondText.ToString();
+                combo.Add(new Data(caption));
                 speedSecondText.Clear();
 
                 // Keyframe interval.
-                item = this.Engine.StringManager.GetString("IDS_AnimationRepeatNextClick");
-                combo.Add(new Data(item));
+                caption = this.Engine.StringManager.GetString("IDS_AnimationRepeatNextClick");
+                combo.Add(new Data(caption));
 
                 // Keyframe list.
-                item = this.Engine.StringManager.GetString("IDS_AnimationRepeatLoop");
-                combo.Add(new Data(item));
+                caption = this.Engine.StringManager.GetString("IDS_AnimationRepeatLoop");
+                combo.Add(new Data(caption));
             }
             else
             {
                 // Add items without the playing time.
 
                 // Slow slow.
-                item = this.Engine.StringManager.GetString("IDS_AnimationSpeedSlowSlow");
-                combo.Add(new Data(item));
+                caption = this.Engine.StringManager.GetString("IDS_AnimationSpeedSlowSlow");
+                combo.Add(new Data(caption));
 
                 // Slow.
-                item = this.Engine.StringManager.GetString("IDS_AnimationSpeedSlow");
-                combo.Add(new Data(item));
+                caption = this.Engine.StringManager.GetString("IDS_AnimationSpeedSlow");
+                combo.Add(new Data(caption));
 
                 // Normal.
-                item = this.Engine.StringManager.GetString("IDS_AnimationSpeedNormal");
-                combo.Add(new Data(item));
+                caption = this.Engine.StringManager.GetString("IDS_AnimationSpeedNormal");
+                combo.Add(new Data(caption));
 
                 // Fast.
-                item = this.Engine.StringManager.GetString("IDS_AnimationSpeedFast");
-                combo.Add(new Data(item));
+                caption = this.Engine.StringManager.GetString("IDS_AnimationSpeedFast");
+                combo.Add(new Data(caption));
 
                 // Fast fast.
-                item = this.Engine.StringManager.GetString("IDS_AnimationSpeedFastFast");
-                combo.Add(new Data(item));
+                caption = this.Engine.StringManager.GetString("IDS_AnimationSpeedFastFast");
+                combo.Add(new Data(caption));
             }
         }
 
@@ -2411,8 +2411,8 @@ namespace Hsl.Dlg
                             return;
                         }
 
-                        int item = this.Set.GetUInt((int)ItemId.IDC_Duration);
-                        int pos = HslActionUtil.GetSpeedIndexByHslDur(item);
+                        int duration = this.Set.GetUInt((int)ItemId.IDC_Duration);
+                        int pos = HslActionUtil.GetSpeedIndexByHslDur(duration);
 
                         if (pos != -1)
                         {
@@ -2426,7 +2426,7 @@ namespace Hsl.Dlg
 
                             if (!string.IsNullOrEmpty(speedSecond))
                             {
-                                building.AppendFormat(speedSecond, item / 1000f);
+                                building.AppendFormat(speedSecond, duration / 1000f);
                             }
 
                             text = building.ToString();
@@ -2537,10 +2537,10 @@ namespace Hsl.Dlg
                             return;
                         }
 
-                        int item = this.Set.GetUInt((int)ItemId.IDC_Repeat);
+                        int repeatCount = this.Set.GetUInt((int)ItemId.IDC_Repeat);
                         int pos = -1;
 
-                        switch (item)
+                        switch (repeatCount)
                         {
                             case 0:
                                 pos = (int)Hsl.Define.RepeatIndex.None;
@@ -2568,14 +2568,14 @@ namespace Hsl.Dlg
 
                             default:
                                 // A count of 1 or less means no repetition.
-                                if (item == 1 || item <= 0)
+                                if (repeatCount == 1 || repeatCount <= 0)
                                 {
                                     pos = (int)Hsl.Define.RepeatIndex.None;
                                 }
                                 else
                                 {
                                     StringBuilder textBuilding = new StringBuilder();
-                                    textBuilding.AppendFormat("{0}", item);
+                                    textBuilding.AppendFormat("{0}", repeatCount);
                                     combo.SelectedIndex = -1;
                                     combo.Text = textBuilding.ToString();
                                     return;
