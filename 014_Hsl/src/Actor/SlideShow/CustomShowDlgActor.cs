@@ -21,10 +21,10 @@ namespace Hsl.Actor.SlideShow
                 return true;
             if (!base.OnInit(command))
                 return false;
-            ((Dlg.CustomShowDlg)(object)this.Dlg).ExecuteNew += new System.Windows.RoutedEventHandler(CustomShowDlgActor_ExecuteNew);
-            ((Dlg.CustomShowDlg)(object)this.Dlg).ExecuteEdit += new System.Windows.RoutedEventHandler(CustomShowDlgActor_ExecuteEdit);
-            ((Dlg.CustomShowDlg)(object)this.Dlg).ExecuteDuplicate += new System.Windows.RoutedEventHandler(CustomShowDlgActor_ExecuteDuplicate);
-            ((Dlg.CustomShowDlg)(object)this.Dlg).ExecuteDelete += new System.Windows.RoutedEventHandler(CustomShowDlgActor_ExecuteDelete);
+            ((Dlg.CustomShowDlg)this.Dlg).ExecuteNew += new System.Windows.RoutedEventHandler(CustomShowDlgActor_ExecuteNew);
+            ((Dlg.CustomShowDlg)this.Dlg).ExecuteEdit += new System.Windows.RoutedEventHandler(CustomShowDlgActor_ExecuteEdit);
+            ((Dlg.CustomShowDlg)this.Dlg).ExecuteDuplicate += new System.Windows.RoutedEventHandler(CustomShowDlgActor_ExecuteDuplicate);
+            ((Dlg.CustomShowDlg)this.Dlg).ExecuteDelete += new System.Windows.RoutedEventHandler(CustomShowDlgActor_ExecuteDelete);
             return true;
         }
         protected override IParameterSetConverter OnCreateParameterSetConverter()
