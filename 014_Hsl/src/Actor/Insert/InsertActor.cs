@@ -141,7 +141,7 @@ namespace Hsl.Actor.Insert
 			InsertOLEDlg ioDlg = new InsertOLEDlg(HslApp.FrameManager.CurrentFrame.GetWindowHandle(true));
 
 			// The engineSet passed in is replaced by the action's defaults.
-			TalretecAction action = HslApp.Instance.Current.CreateAction(33440);
+			TalretecAction action = HslApp.Instance.Current.CreateAction(Hsl.Define.HslAID.HSLAID_INSERT_OLE);
 			engineSet = new TalretecParameterSet(0);
 			action.GetDefault(engineSet);
 

@@ -380,7 +380,7 @@ namespace Hsl.Actor.Insert
             {
                 InsertClipartDlg insertClipartDlg = this.Dlg as InsertClipartDlg;
                 // Only this action id runs the dialog modeless.
-                if (this.ActionId == 33266)
+                if (this.ActionId == HslAID.HSLAID_INSERT_CLIPART_ITEM)
                 {
                     this.IsModeless = true;
                 }

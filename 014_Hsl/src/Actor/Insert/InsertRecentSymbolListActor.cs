@@ -40,7 +40,7 @@ namespace Hsl.Actor.Insert
             });
             // Uses a fixed action id instead of ActionId, so the insert does not depend on the
             // command that started this actor.
-            TalretecAction talretecAction = currentMainFrame.CreateAction(33795);
+            TalretecAction talretecAction = currentMainFrame.CreateAction(HslAID.HSLAID_INSERT_RECENT_SYMBOL);
             TalretecParameterSet talretecParameterSet = new TalretecParameterSet(0);
             talretecParameterSet.SetString(28672, @string);
             if (talretecAction.Execute(talretecParameterSet))

@@ -131,7 +131,7 @@ namespace Hsl.Actor.SlideShow
             TalretecParameterSet set = new TalretecParameterSet((int)DlgSetId.CreateCustomShowDlg);
             set.SetInt((int)ParameterSetId_SlideShowCustom.SlideShowIndex, (int)TalretecParameterType.Int32, lstCustomShow.SelectedIndex);
 
-            TalretecAction Action = HslActionManager.GetInstance().CreateAction(Frame.FrameProxy.GetMarker(), 34320);
+            TalretecAction Action = HslActionManager.GetInstance().CreateAction(Frame.FrameProxy.GetMarker(), Hsl.Define.HslAID.HSLAID_COPY_SHOW_CONFIG);
             Action.Execute(set);
             InitCustomShowSet(set);
             set.Dispose();
