@@ -21,15 +21,15 @@ namespace Hsl.Actor.Shape
             var uiHelper = app.GetUIHelper();
             if (uiHelper == null)
                 return false;
-            bool? value = null;  //是否按比例缩放
-            var obj = uiHelper.GetNvPrSet();
-            if (obj != null)
+            bool? lockAspectRatio = null;  //是否按比例缩放
+            var nvPrSet = uiHelper.GetNvPrSet();
+            if (nvPrSet != null)
             {
-                value = Talretec.Office.Util.NvPrUtil.GetCheck(obj, 40963);
+                lockAspectRatio = Talretec.Office.Util.NvPrUtil.GetCheck(nvPrSet, 40963);
             }
             // A null flag, because no property set was returned, is treated the same as false: the
             // value is accepted without the ratio check.
-            if (value == true)
+            if (lockAspectRatio == true)
             {
                 double size = 0;
                 double handle;
@@ -85,13 +85,13 @@ namespace Hsl.Actor.Shape
             {
                 ShapeHeightWidget = spin.Parent.Find("IDC_ShapeHeight",true);
             }
-            var spin2 = ShapeHeightWidget as Talretec.Controls.Widgets.Spin;
-            if (spin2 == null)
+            var heightSpin = ShapeHeightWidget as Talretec.Controls.Widgets.Spin;
+            if (heightSpin == null)
                 return false;
 
             // When the ratio check fails, the width spin is refreshed and the command stops before
             // anything is sent to the document.
-            if (!ShapeWidthValueRestrict.IsActionValue(spin,spin2))
+            if (!ShapeWidthValueRestrict.IsActionValue(spin,heightSpin))
             {
                 spin.Update(2);
                 return false;
@@ -132,13 +132,13 @@ namespace Hsl.Actor.Shape
             {
                 ShapeWidthWidget = spin.Parent.Find("IDC_ShapeWidth", true);
             }
-            var spin2 = ShapeWidthWidget as Talretec.Controls.Widgets.Spin;
-            if (spin2 == null)
+            var widthSpin = ShapeWidthWidget as Talretec.Controls.Widgets.Spin;
+            if (widthSpin == null)
                 return false;
 
             // The same ratio rule applies with the roles swapped: the width spin is the one that
             // must stay within its maximum.
-            if (!ShapeWidthValueRestrict.IsActionValue(spin, spin2))
+            if (!ShapeWidthValueRestrict.IsActionValue(spin, widthSpin))
             {
                 spin.Update(2);
                 return false;
