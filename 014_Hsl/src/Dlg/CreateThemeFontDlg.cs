@@ -369,16 +369,16 @@ namespace Hsl.Dlg
 			if (previewEaFont != null)
 			{
 				// 한국어가 아닐 경우 인덱스가 한글 미리보기는 3,4/ 영어 미리보기는 1,2
-				int import1 = (int)ItemId.IDC_KoreanTitleFont;
-				int import2 = (int)ItemId.IDC_KoreanBodyFont;
+				int titleFontId = (int)ItemId.IDC_KoreanTitleFont;
+				int bodyFontId = (int)ItemId.IDC_KoreanBodyFont;
 				if (previewEaFont.Type == HslPreviewThemeFontWidget.LanguageType.Latin)
 				{
-					import1 = (int)ItemId.IDC_EnglishTitleFont;
-					import2 = (int)ItemId.IDC_EnglishBodyFont;
+					titleFontId = (int)ItemId.IDC_EnglishTitleFont;
+					bodyFontId = (int)ItemId.IDC_EnglishBodyFont;
 				}
 
-				previewEaFont.MajorFontName = Set.GetString(import1);
-				previewEaFont.MinorFontName = Set.GetString(import2);
+				previewEaFont.MajorFontName = Set.GetString(titleFontId);
+				previewEaFont.MinorFontName = Set.GetString(bodyFontId);
 				previewEaFont.InvalidateVisual();
 			}
 		}
@@ -392,16 +392,16 @@ namespace Hsl.Dlg
 			if (previewLatinFont != null)
 			{
 				// 한국어가 아닐 경우 인덱스가 영어 미리보기는 3,4/ 한글 미리보기는 1,2
-				int import1 = (int)ItemId.IDC_EnglishTitleFont;
-				int import2 = (int)ItemId.IDC_EnglishBodyFont;
+				int titleFontId = (int)ItemId.IDC_EnglishTitleFont;
+				int bodyFontId = (int)ItemId.IDC_EnglishBodyFont;
 				if (previewLatinFont.Type == HslPreviewThemeFontWidget.LanguageType.EastAsian)
 				{
-					import1 = (int)ItemId.IDC_KoreanTitleFont;
-					import2 = (int)ItemId.IDC_KoreanBodyFont;
+					titleFontId = (int)ItemId.IDC_KoreanTitleFont;
+					bodyFontId = (int)ItemId.IDC_KoreanBodyFont;
 				}
 
-				previewLatinFont.MajorFontName = Set.GetString(import1);
-				previewLatinFont.MinorFontName = Set.GetString(import2);
+				previewLatinFont.MajorFontName = Set.GetString(titleFontId);
+				previewLatinFont.MinorFontName = Set.GetString(bodyFontId);
 				previewLatinFont.InvalidateVisual();
 			}
 		}
