@@ -210,28 +210,28 @@ namespace Hsl.Dlg
 				enable = false;
 			}
 
-			var btnId = Find("IDC_EditButton", true) as Button;
-			if (btnId != null)
+			var editButton = Find("IDC_EditButton", true) as Button;
+			if (editButton != null)
 			{
-				btnId.IsEnabled = enable;
+				editButton.IsEnabled = enable;
 			}
 
-			var btnId2 = Find("IDC_DuplicateButton", true) as Button;
-			if (btnId2 != null)
+			var duplicateButton = Find("IDC_DuplicateButton", true) as Button;
+			if (duplicateButton != null)
 			{
-				btnId2.IsEnabled = enable;
+				duplicateButton.IsEnabled = enable;
 			}
 
-			var btnId3 = Find("IDC_DeleteButton", true) as Button;
-			if (btnId3 != null)
+			var deleteButton = Find("IDC_DeleteButton", true) as Button;
+			if (deleteButton != null)
 			{
-				btnId3.IsEnabled = enable;
+				deleteButton.IsEnabled = enable;
 			}
 
-			var btnId4 = Find("IDC_Ok", true) as DialogButton;
-			if (btnId4 != null)
+			var okButton = Find("IDC_Ok", true) as DialogButton;
+			if (okButton != null)
 			{
-				btnId4.IsEnabled = enable;
+				okButton.IsEnabled = enable;
 			}
 		}
 
