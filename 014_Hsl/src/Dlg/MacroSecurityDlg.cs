@@ -67,17 +67,17 @@ namespace Hsl.Dlg
             ITalretecSelectable ctrl = this.Find(ItemId.IDC_SecurityLevel.ToString(), true) as ITalretecSelectable;
             if (ctrl != null)
             {
-                if (ctrl.SelectedIndex == (int)0)
+                if (ctrl.SelectedIndex == 0)
                 {
                     // Radio order is the reverse of strength: index 0 blocks macros silently, 1
                     // blocks with a notice, 2 allows all.
                     this.Set.SetUInt((int)SetId.Main, 8, (uint)MacroSecurityLevel.eExceptMacro);
                 }
-                else if (ctrl.SelectedIndex == (int)1)
+                else if (ctrl.SelectedIndex == 1)
                 {
                     this.Set.SetUInt((int)SetId.Main, 8, (uint)MacroSecurityLevel.eExceptMacroNoti);
                 }
-                else if (ctrl.SelectedIndex == (int)2)
+                else if (ctrl.SelectedIndex == 2)
                 {
                     this.Set.SetUInt((int)SetId.Main, 8, (uint)MacroSecurityLevel.eAllMacro);
                 }

@@ -30,7 +30,7 @@ namespace Hsl.Actor.Animation
 
         protected override IParameterSetConverter OnCreateParameterSetConverter()
         {
-            return new ParameterSetConverter((int)0, SetId);
+            return new ParameterSetConverter(0, SetId);
         }
 
         protected override bool OnInit(HslCommand command)

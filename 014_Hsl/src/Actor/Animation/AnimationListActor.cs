@@ -142,8 +142,8 @@ namespace Hsl.Actor.Animation
             // Carries the chosen effect id. The option list actors build the same layout for the
             // same kind of action.
             var parameterSet = new TalretecParameterSet(707);
-            parameterSet.SetUInt((int)16384, (int)9, effectId);
-            parameterSet.SetUInt((int)16385, (int)6, 0);
+            parameterSet.SetUInt(16384, 9, effectId);
+            parameterSet.SetUInt(16385, 6, 0);
             result = frame.ExecuteSetAction(actionId, parameterSet);
             if (result)
             {
@@ -152,7 +152,7 @@ namespace Hsl.Actor.Animation
                 frame.FrameWindow.Dispatcher.BeginInvoke(new System.Action(delegate ()
                 {
                     if (frame.WorkspaceSite != null)
-                        frame.WorkspaceSite.SetFocus((int)53258);
+                        frame.WorkspaceSite.SetFocus(53258);
                 }), System.Windows.Threading.DispatcherPriority.Send);
             }
 

@@ -518,7 +518,7 @@ namespace Hsl.Actor.Animation
             // Any running preview is stopped before the pane is toggled.
             frame.StopPreviewShow();
 
-            var isVisible = frame.WorkspaceSite.IsVisible((int)53258);
+            var isVisible = frame.WorkspaceSite.IsVisible(53258);
 
             // Before the pane is shown, its selection is refreshed from the shape selection, but
             // only when it holds no items.

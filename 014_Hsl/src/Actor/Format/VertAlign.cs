@@ -34,7 +34,7 @@ namespace Hsl.Actor.Format
             }
 
 			set.SetInt(16385, 5, (int)base_typing );
-			set.SetInt(16400, 5, m_IsVertCenter ? (int)1 : (int)0);
+			set.SetInt(16400, 5, m_IsVertCenter ? 1 : 0);
 			return true;
 		}
 
