@@ -79,7 +79,7 @@ namespace Hsl.Actor.Animation
                 if (workspaceManager == null)
                     return;
 
-                frame.ExecuteSetAction((int)34332, pSet);
+                frame.ExecuteSetAction(HslAID.HSLAID_APPLY_ANIMATION_ETC, pSet);
                 var animator = new HslAppModule.HslWSAnimationBase(workspaceManager.GetAnimationBase());
                 animator.Notify_RunCurrentPreview();
             }
@@ -101,7 +101,7 @@ namespace Hsl.Actor.Animation
                 if (pSet == null)
                     return;
 
-                frame.ExecuteSetAction((int)34332, pSet);
+                frame.ExecuteSetAction(HslAID.HSLAID_APPLY_ANIMATION_ETC, pSet);
             }
         }
 

@@ -561,7 +561,7 @@ namespace Hsl.Actor.Animation
 
             pSet.SetUInt(28682, 6, selectedCid);
 
-            var success = frame.ExecuteSetAction(34359, pSet);
+            var success = frame.ExecuteSetAction(HslAID.HSLAID_ANIMATION_CHANGE_TRIGGER, pSet);
 
             pSet.Dispose();
             pSet = null;
@@ -609,7 +609,7 @@ namespace Hsl.Actor.Animation
 
             pSet.SetUInt(28672, 6, selectedStartByNum);
 
-            var success = frame.ExecuteSetAction(34352, pSet);
+            var success = frame.ExecuteSetAction(HslAID.HSLAID_ANIMATION_CHANGE_START_BY, pSet);
 
             pSet.Dispose();
             pSet = null;
@@ -661,7 +661,7 @@ namespace Hsl.Actor.Animation
 
             pSet.SetUInt(28676, 6, selectedSeconds);
 
-            var success = frame.ExecuteSetAction(34353, pSet);
+            var success = frame.ExecuteSetAction(HslAID.HSLAID_ANIMATION_CHANGE_DURATION, pSet);
 
             pSet.Dispose();
             pSet = null;
@@ -692,7 +692,7 @@ namespace Hsl.Actor.Animation
 
             pSet.SetUInt(28673, 6, selectedSeconds);
 
-            var success = frame.ExecuteSetAction(34354, pSet);
+            var success = frame.ExecuteSetAction(HslAID.HSLAID_ANIMATION_CHANGE_DELAY, pSet);
 
             pSet.Dispose();
             pSet = null;
