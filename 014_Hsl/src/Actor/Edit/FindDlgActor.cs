@@ -140,7 +140,7 @@ namespace Hsl.Actor.Edit
                                                 PropertyType.Pointer, handle);
             }
 
-            TalretecAction action = frame.CreateAction(32931);
+            TalretecAction action = frame.CreateAction(Hsl.Define.HslAID.HSLAID_EDIT_REPEAT_LAST_FIND);
             action.Execute(engineSet);
             // Disposed right after Execute; the action is not reused between clicks.
             action.Dispose();
@@ -174,7 +174,7 @@ namespace Hsl.Actor.Edit
                                                 PropertyType.Pointer, handle);
             }
 
-            TalretecAction action = frame.CreateAction(32974);
+            TalretecAction action = frame.CreateAction(Hsl.Define.HslAID.HSLAID_EDIT_FIND_ALL);
             action.Execute(engineSet);
             action.Dispose();
 
@@ -206,7 +206,7 @@ namespace Hsl.Actor.Edit
                                                 PropertyType.Pointer, handle);
             }
 
-            TalretecAction action = frame.CreateAction(32932);
+            TalretecAction action = frame.CreateAction(Hsl.Define.HslAID.HSLAID_EDIT_EXEC_REPLACE);
             action.Execute(engineSet);
             action.Dispose();
 
@@ -238,7 +238,7 @@ namespace Hsl.Actor.Edit
                                                 PropertyType.Pointer, handle);
             }
 
-            TalretecAction action = frame.CreateAction(32933);
+            TalretecAction action = frame.CreateAction(Hsl.Define.HslAID.HSLAID_EDIT_ALL_REPLACE);
             action.Execute(engineSet);
             action.Dispose();
 

@@ -16,7 +16,7 @@ namespace Hsl.Actor.Edit
         {
             // Owned by the current frame window, so it opens modal over that frame.
             PasteSpecialOLEDlg dlg = new PasteSpecialOLEDlg(HslApp.FrameManager.CurrentFrame.GetWindowHandle(true));
-            TalretecAction queryAction = HslApp.Instance.Current.CreateAction(32940);
+            TalretecAction queryAction = HslApp.Instance.Current.CreateAction(Hsl.Define.HslAID.HSLAID_PASTE_SPECIAL);
 
             // The caller's set is replaced with a new one filled with the action's defaults before
             // the user's choice is written in.
