@@ -42,7 +42,7 @@ namespace Hsl.Actor.Background
             param.SetItemSet(28672, dsParamType);
 
             // EXEC ACTION
-            var ret = frame.ExecuteSetAction(34073, param);
+            var ret = frame.ExecuteSetAction(HslAID.HSLAID_BACKGROUND_PROPERTY, param);
             // Only the outer set is disposed; dsParamType is left alone.
             param.Dispose();
 

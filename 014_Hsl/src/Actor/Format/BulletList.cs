@@ -46,7 +46,7 @@ namespace Hsl.Actor.Format
                 return false;
             }
 
-            bool run = hslFrame.ExecuteSetAction(33797, set);
+            bool run = hslFrame.ExecuteSetAction(HslAID.HSLAID_BULLET, set);
             // The set returned by the UI helper is disposed here after the action runs, so it must
             // not be reused afterwards.
             set.Dispose();

@@ -45,7 +45,7 @@ namespace Hsl.Actor.Format
 			// The set is built from the dialog's current values on every click and disposed after
 			// use.
 			TalretecParameterSet set = ParameterSetConverter.ToEngineSet(Dlg.Set);
-			frame.ExecuteSetAction(33863, set);
+			frame.ExecuteSetAction(HslAID.HSLAID_REPLACE_FONT_TYPEFACE, set);
 			set.Dispose();
 		}
 

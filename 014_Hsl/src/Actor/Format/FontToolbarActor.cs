@@ -97,7 +97,7 @@ namespace Hsl.Actor.Format
             TalretecParameterSet set = new TalretecParameterSet(619);
             set.SetFloat(16395, 10, value);
 
-            bool ret = frame.ExecuteSetAction(33868, set);
+            bool ret = frame.ExecuteSetAction(HslAID.HSLAID_SET_TEXT_FONT_SIZE, set);
             set.Dispose();
             set = null;
             return ret;
