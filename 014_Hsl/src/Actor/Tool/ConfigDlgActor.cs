@@ -67,7 +67,7 @@ namespace Hsl.Actor.Tool
                 return;
             }
 
-            TalretecParameterSetModule.TalretecAction talretecAction = hslFrame.CreateAction(34821);//프레임에 액션을 가져온다.
+            TalretecParameterSetModule.TalretecAction talretecAction = hslFrame.CreateAction(Hsl.Define.HslAID.HSLAID_RESET_ENVIRONMENT);//프레임에 액션을 가져온다.
             // The action is disposed right after Execute. It is not disposed if Execute throws.
             talretecAction.Execute(null);
             talretecAction.Dispose();

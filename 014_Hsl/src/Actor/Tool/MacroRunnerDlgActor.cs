@@ -98,7 +98,7 @@ namespace Hsl.Actor.Tool
             TalretecParameterSet set = new TalretecParameterSet(716);
             set.SetString(16385, macroName);
 
-            return frame.ExecuteSetAction(53602, set);
+            return frame.ExecuteSetAction(Hsl.Define.HslAID.HSLAID_MACRO_EDIT, set);
         }
 
         private bool SendScriptEditorDeleteMacro()
@@ -119,7 +119,7 @@ namespace Hsl.Actor.Tool
             TalretecParameterSet set = new TalretecParameterSet(716);
             set.SetString(16385, name);
 
-            return frame.ExecuteSetAction(53603, set);
+            return frame.ExecuteSetAction(Hsl.Define.HslAID.HSLAID_MACRO_DELETE, set);
         }
 
         /// <summary>
