@@ -198,7 +198,7 @@ namespace Hsl.Actor
     {
         protected override bool OnExecute(TalretecParameterSetModule.TalretecParameterSet set)
         {
-            if (HslApp.Framework.WarningMessageUsingKey("IDS_CLIPBOARD_DELETE_ALL_QUESTION", "IDS_Clipboard", Talretec.Controls.Framework.MB_YESNO) == 6)
+            if (HslApp.Framework.WarningMessageUsingKey("IDS_CLIPBOARD_DELETE_ALL_QUESTION", "IDS_Clipboard", Talretec.Controls.Framework.MB_YESNO) == Talretec.Controls.Framework.IDYES)
             {
                 TalretecOfficeModule.ClipboardManagerProxy.GetInstance().DeleteAllItems();
             }

@@ -193,7 +193,7 @@ namespace Hsl.Dlg
 
 			if (!isFontEmbeddedCheck)
 			{
-				((Talretec.Controls.Framework)HslApp.Framework).WarningMessage(HslApp.StringManager.GetString("IDS_EMBEDDEDFONT_WARNING", false), "", 0);
+				((Talretec.Controls.Framework)HslApp.Framework).WarningMessage(HslApp.StringManager.GetString("IDS_EMBEDDEDFONT_WARNING", false), "", Talretec.Controls.Framework.MB_OK);
 
 				Check autoSaveCheck = this.Find("IDC_EmbeddedFontSave", true) as Check;	// 체크 유지하기
 				if (null != autoSaveCheck)
@@ -484,11 +484,11 @@ namespace Hsl.Dlg
 		{
 			string queststr = this.Engine.StringManager.GetString("IDS_ResetFontListQuestion", true);
 			string captionstr = this.Engine.StringManager.GetString("IDS_SetFontList", true);
-			int retVal = this.Engine.Framework.WarningMessage(queststr, captionstr, 4);
+			int retVal = this.Engine.Framework.WarningMessage(queststr, captionstr, Talretec.Controls.Framework.MB_YESNO);
 
 			// A return code of 6 means Yes for the style-4 prompt. Any other answer leaves the
 			// font list untouched.
-			if (retVal == 6) //Yes
+			if (retVal == Talretec.Controls.Framework.IDYES) //Yes
 			{
 				Talretec.Office.Controls.OfficeControlEngine officeControlEngine = HslApp.ControlEngine as Talretec.Office.Controls.OfficeControlEngine;
 				officeControlEngine.FontListInfoManager.ResetList();

@@ -518,9 +518,9 @@ namespace Hsl.Dlg
             string caption = (sender as Button).Caption;
             // The button code and the expected result 6 are passed to and compared with the
             // framework's WarningMessage. Only a result of 6 goes on to delete.
-            int button = 4;
+            int button = Talretec.Controls.Framework.MB_YESNO;
 
-            if (this.Engine.Framework.WarningMessage(text, caption, button) == 6)
+            if (this.Engine.Framework.WarningMessage(text, caption, button) == Talretec.Controls.Framework.IDYES)
             {
                 List curCategory = this.Find("IDC_CurCategoryList", true) as List;
                 if (curCategory == null)
