@@ -514,13 +514,13 @@ namespace Hsl.Dlg
         //     删除分类按钮，删除目标类型分类，并更新后面的项
         private void deleteCategoryBtn_Commanding(object sender, EventArgs e)
         {
-            string text = HslApp.StringManager.GetString("IDS_DeleteFontListQuestion", true);
+            string question = HslApp.StringManager.GetString("IDS_DeleteFontListQuestion", true);
             string caption = (sender as Button).Caption;
             // The button code and the expected result 6 are passed to and compared with the
             // framework's WarningMessage. Only a result of 6 goes on to delete.
             int button = Talretec.Controls.Framework.MB_YESNO;
 
-            if (this.Engine.Framework.WarningMessage(text, caption, button) == Talretec.Controls.Framework.IDYES)
+            if (this.Engine.Framework.WarningMessage(question, caption, button) == Talretec.Controls.Framework.IDYES)
             {
                 List curCategory = this.Find("IDC_CurCategoryList", true) as List;
                 if (curCategory == null)

@@ -55,9 +55,9 @@ internal sealed class SaveConfigDlg : ParameterSetDlg
                 fileName = HslApp.StringManager.GetString("IDS_Presentation1");
             }
 
-            string text = HslApp.StringManager.GetString("IDS_PPTXFileType");
+            string extension = HslApp.StringManager.GetString("IDS_PPTXFileType");
             // Index 0 is pptx, 1 is ppt, 2 is the slide type; any other value falls back to pptx.
-            text = currentSaveFilterIndex switch
+            extension = currentSaveFilterIndex switch
             {
                 0 => HslApp.StringManager.GetString("IDS_PPTXFileType"),
                 1 => HslApp.StringManager.GetString("IDS_PPTFileType"),
@@ -67,7 +67,7 @@ internal sealed class SaveConfigDlg : ParameterSetDlg
 
             // The extension string replaces whatever extension the fallback name has, giving the
             // file name suggested by the save dialog.
-            HslFileDialogManager.Instance.ResetSaveFilter(currentSaveFilterIndex, Path.ChangeExtension(fileName, text));
+            HslFileDialogManager.Instance.ResetSaveFilter(currentSaveFilterIndex, Path.ChangeExtension(fileName, extension));
         }
         base.OnOK();
     }

@@ -267,21 +267,21 @@ namespace Hsl.Actor.Insert
             {
                 // Any non-zero value in item 24 means e-mail.
                 bool isEmail = dlgSet.GetUInt(24) != 0;
-                string text = "";
+                string linkAddress = "";
                 if (isEmail)
                 {
                     string address = dlgSet.GetString(30);
                     string subject = dlgSet.GetString(28);
                     StringBuilder stringBuilder = new StringBuilder();
                     stringBuilder.AppendFormat("{0}?subject={1}", address, subject);
-                    text = stringBuilder.ToString();
+                    linkAddress = stringBuilder.ToString();
                 }
                 else
                 {
-                    text = dlgSet.GetString(25);
+                    linkAddress = dlgSet.GetString(25);
                 }
                 TalretecParameterSetModule.TalretecParameterSet webSet = new TalretecParameterSetModule.TalretecParameterSet(537);
-                webSet.SetString(16385, text);
+                webSet.SetString(16385, linkAddress);
                 webSet.SetUInt(16384, 6, isEmail ? 1 : 0);
                 engineSet.SetItemSet(16395, webSet);
                 if (isEmail)
@@ -291,14 +291,14 @@ namespace Hsl.Actor.Insert
                     // each address appears once in order of first use.
                     List<string> recentEmailList = HslApp.Instance.AppProperty.GetProperty(Hsl.Define.HslDef.HslFrameProperty.HSL_PROPERTY_RECENT_EMAIL_LIST) as List<string>;
                     if (recentEmailList == null) recentEmailList = new List<string>();
-                    if (recentEmailList.IndexOf(text) == -1) recentEmailList.Add(text);
+                    if (recentEmailList.IndexOf(linkAddress) == -1) recentEmailList.Add(linkAddress);
                     HslApp.Instance.AppProperty.SetProperty(Hsl.Define.HslDef.HslFrameProperty.HSL_PROPERTY_RECENT_EMAIL_LIST, recentEmailList);
                 }
                 else
                 {
                     List<string> recentWebList = HslApp.Instance.AppProperty.GetProperty(Hsl.Define.HslDef.HslFrameProperty.HSL_PROPERTY_RECENT_WEB_LIST) as List<string>;
                     if (recentWebList == null) recentWebList = new List<string>();
-                    if (recentWebList.IndexOf(text) == -1) recentWebList.Add(text);
+                    if (recentWebList.IndexOf(linkAddress) == -1) recentWebList.Add(linkAddress);
                     HslApp.Instance.AppProperty.SetProperty(Hsl.Define.HslDef.HslFrameProperty.HSL_PROPERTY_RECENT_WEB_LIST, recentWebList);
                 }
             }
