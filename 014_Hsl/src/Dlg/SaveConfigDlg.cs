@@ -170,94 +170,94 @@ internal sealed class SaveConfigDlg : ParameterSetDlg
 
     private void SetupBinder()
     {
-        if (Find("IDC_MakeBackupFile") is ITalretecCheckable checkable)
+        if (Find("IDC_MakeBackupFile") is ITalretecCheckable makeBackupCheck)
         {
-            Binder.BindCheck(checkable, base.Set, 0);
+            Binder.BindCheck(makeBackupCheck, base.Set, 0);
         }
 
-        if (Find("IDC_MakeBackupSavePath") is ITalretecTextable textable)
+        if (Find("IDC_MakeBackupSavePath") is ITalretecTextable backupPathText)
         {
-            Binder.BindText(textable, base.Set, 1);
+            Binder.BindText(backupPathText, base.Set, 1);
         }
 
-        if (Find("IDC_SetPasswordSave") is ITalretecCheckable checkable2)
+        if (Find("IDC_SetPasswordSave") is ITalretecCheckable passwordSaveCheck)
         {
-            Binder.BindCheck(checkable2, base.Set, 4);
+            Binder.BindCheck(passwordSaveCheck, base.Set, 4);
         }
 
-        if (Find("IDC_NotifySaveTempFolder") is ITalretecCheckable checkable3)
+        if (Find("IDC_NotifySaveTempFolder") is ITalretecCheckable notifyTempFolderCheck)
         {
-            Binder.BindCheck(checkable3, base.Set, 5);
+            Binder.BindCheck(notifyTempFolderCheck, base.Set, 5);
         }
 
-        if (Find("IDC_CleanMasterSlide") is ITalretecCheckable checkable4)
+        if (Find("IDC_CleanMasterSlide") is ITalretecCheckable cleanMasterSlideCheck)
         {
-            Binder.BindCheck(checkable4, base.Set, 6);
+            Binder.BindCheck(cleanMasterSlideCheck, base.Set, 6);
         }
 
-        if (Find("IDC_SaveFileFormatCombo") is ITalretecSelectEditable selectEditable)
+        if (Find("IDC_SaveFileFormatCombo") is ITalretecSelectEditable fileFormatSelect)
         {
             // The trailing number passed to BindSelect and BindNumberEdit is forwarded unchanged
             // to the binder.
-            Binder.BindSelect(selectEditable, base.Set, 7, 9);
+            Binder.BindSelect(fileFormatSelect, base.Set, 7, 9);
         }
 
-        if (Find("IDC_EmbeddedFontSaveEnable") is ITalretecCheckable checkable5)
+        if (Find("IDC_EmbeddedFontSaveEnable") is ITalretecCheckable embeddedFontEnableCheck)
         {
-            Binder.BindCheck(checkable5, base.Set, 12);
+            Binder.BindCheck(embeddedFontEnableCheck, base.Set, 12);
         }
 
-        if (Find("IDC_EmbeddedFontSave") is ITalretecCheckable checkable6)
+        if (Find("IDC_EmbeddedFontSave") is ITalretecCheckable embeddedFontCheck)
         {
-            Binder.BindCheck(checkable6, base.Set, 13);
+            Binder.BindCheck(embeddedFontCheck, base.Set, 13);
         }
 
-        if (Find("IDC_CheckAutoSaveTempFile") is ITalretecCheckable checkable7)
+        if (Find("IDC_CheckAutoSaveTempFile") is ITalretecCheckable autoSaveCheck)
         {
-            Binder.BindCheck(checkable7, base.Set, 8);
+            Binder.BindCheck(autoSaveCheck, base.Set, 8);
         }
 
-        if (Find("IDC_AutoSaveTempFile") is ITalretecNumberEditable numberEditable)
+        if (Find("IDC_AutoSaveTempFile") is ITalretecNumberEditable autoSaveEdit)
         {
-            Binder.BindNumberEdit(numberEditable, base.Set, 9, 8);
+            Binder.BindNumberEdit(autoSaveEdit, base.Set, 9, 8);
         }
 
-        if (Find("IDC_CheckAutoSaveTempFileIdle") is ITalretecCheckable checkable8)
+        if (Find("IDC_CheckAutoSaveTempFileIdle") is ITalretecCheckable autoSaveIdleCheck)
         {
-            Binder.BindCheck(checkable8, base.Set, 10);
+            Binder.BindCheck(autoSaveIdleCheck, base.Set, 10);
         }
 
-        if (Find("IDC_AutoSaveTempFileIdle") is ITalretecNumberEditable numberEditable2)
+        if (Find("IDC_AutoSaveTempFileIdle") is ITalretecNumberEditable autoSaveIdleEdit)
         {
-            Binder.BindNumberEdit(numberEditable2, base.Set, 11, 8);
+            Binder.BindNumberEdit(autoSaveIdleEdit, base.Set, 11, 8);
         }
     }
 
     private void InitCommanding()
     {
-        if (Find("IDC_MakeBackupFile") is Check check)
+        if (Find("IDC_MakeBackupFile") is Check makeBackupCheck)
         {
-            check.Commanding += MakeBackupCheck_Commanding;
+            makeBackupCheck.Commanding += MakeBackupCheck_Commanding;
         }
 
-        if (Find("IDC_CheckAutoSaveTempFile") is Check check2)
+        if (Find("IDC_CheckAutoSaveTempFile") is Check autoSaveCheck)
         {
-            check2.Commanding += AutoSaveCheck_Commanding;
+            autoSaveCheck.Commanding += AutoSaveCheck_Commanding;
         }
 
-        if (Find("IDC_CheckAutoSaveTempFileIdle") is Check check3)
+        if (Find("IDC_CheckAutoSaveTempFileIdle") is Check autoSaveIdleCheck)
         {
-            check3.Commanding += AutoSaveIdleCheck_Commanding;
+            autoSaveIdleCheck.Commanding += AutoSaveIdleCheck_Commanding;
         }
 
-        if (Find("IDC_MakeBackupBrowser") is Talretec.Controls.Widgets.Button button)
+        if (Find("IDC_MakeBackupBrowser") is Talretec.Controls.Widgets.Button browseButton)
         {
-            button.Commanding += SaveBrowserButton_Commanding;
+            browseButton.Commanding += SaveBrowserButton_Commanding;
         }
 
-        if (Find("IDC_MakeBackupDefault") is Talretec.Controls.Widgets.Button button2)
+        if (Find("IDC_MakeBackupDefault") is Talretec.Controls.Widgets.Button defaultButton)
         {
-            button2.Commanding += BasisButton_Commanding;
+            defaultButton.Commanding += BasisButton_Commanding;
         }
     }
 
