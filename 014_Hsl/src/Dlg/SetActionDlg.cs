@@ -377,35 +377,35 @@ namespace Hsl.Dlg
             // custom show, 8 URL and 9 other file, and the index switches in
             // OnSelectComboHyperlink, OnSelectRadioHyperlink and InitShowJumpControlData depend on
             // it. An optional user entry goes at index 10.
-            Data data1 = new Data(Engine.StringManager.GetString("IDS_NextSlide", Talretec.Controls.ContainerType.Dialog));
-            hyperlinkCombo.Add(data1);
+            Data nextSlideEntry = new Data(Engine.StringManager.GetString("IDS_NextSlide", Talretec.Controls.ContainerType.Dialog));
+            hyperlinkCombo.Add(nextSlideEntry);
 
-            Data data2 = new Data(Engine.StringManager.GetString("IDS_HptType", Talretec.Controls.ContainerType.Dialog));
-            hyperlinkCombo.Add(data2);
+            Data hptTypeEntry = new Data(Engine.StringManager.GetString("IDS_HptType", Talretec.Controls.ContainerType.Dialog));
+            hyperlinkCombo.Add(hptTypeEntry);
 
-            Data data3 = new Data(Engine.StringManager.GetString("IDS_FirstSlide", Talretec.Controls.ContainerType.Dialog));
-            hyperlinkCombo.Add(data3);
+            Data firstSlideEntry = new Data(Engine.StringManager.GetString("IDS_FirstSlide", Talretec.Controls.ContainerType.Dialog));
+            hyperlinkCombo.Add(firstSlideEntry);
 
-            Data data4 = new Data(Engine.StringManager.GetString("IDS_LastSlide", Talretec.Controls.ContainerType.Dialog));
-            hyperlinkCombo.Add(data4);
+            Data lastSlideEntry = new Data(Engine.StringManager.GetString("IDS_LastSlide", Talretec.Controls.ContainerType.Dialog));
+            hyperlinkCombo.Add(lastSlideEntry);
 
-            Data data5 = new Data(Engine.StringManager.GetString("IDS_LastSlideViewed", Talretec.Controls.ContainerType.Dialog));
-            hyperlinkCombo.Add(data5);
+            Data lastViewedEntry = new Data(Engine.StringManager.GetString("IDS_LastSlideViewed", Talretec.Controls.ContainerType.Dialog));
+            hyperlinkCombo.Add(lastViewedEntry);
 
-            Data data6 = new Data(Engine.StringManager.GetString("IDS_ShowEnd", Talretec.Controls.ContainerType.Dialog));
-            hyperlinkCombo.Add(data6);
+            Data showEndEntry = new Data(Engine.StringManager.GetString("IDS_ShowEnd", Talretec.Controls.ContainerType.Dialog));
+            hyperlinkCombo.Add(showEndEntry);
 
-            Data data7 = new Data(Engine.StringManager.GetString("IDS_Slide...", Talretec.Controls.ContainerType.Dialog));
-            hyperlinkCombo.Add(data7);
+            Data slideEntry = new Data(Engine.StringManager.GetString("IDS_Slide...", Talretec.Controls.ContainerType.Dialog));
+            hyperlinkCombo.Add(slideEntry);
 
-            Data data8 = new Data(Engine.StringManager.GetString("IDS_ReconstructureShow", Talretec.Controls.ContainerType.Dialog));
-            hyperlinkCombo.Add(data8);
+            Data customShowEntry = new Data(Engine.StringManager.GetString("IDS_ReconstructureShow", Talretec.Controls.ContainerType.Dialog));
+            hyperlinkCombo.Add(customShowEntry);
 
-            Data data9 = new Data(Engine.StringManager.GetString("IDS_URL...", Talretec.Controls.ContainerType.Dialog));
-            hyperlinkCombo.Add(data9);
+            Data urlEntry = new Data(Engine.StringManager.GetString("IDS_URL...", Talretec.Controls.ContainerType.Dialog));
+            hyperlinkCombo.Add(urlEntry);
 
-            Data data10 = new Data(Engine.StringManager.GetString("IDS_AnotherFile", Talretec.Controls.ContainerType.Dialog));
-            hyperlinkCombo.Add(data10);
+            Data otherFileEntry = new Data(Engine.StringManager.GetString("IDS_AnotherFile", Talretec.Controls.ContainerType.Dialog));
+            hyperlinkCombo.Add(otherFileEntry);
         }
 
         // 프로그램 실행에 대한 컨트롤을 초기화한다.
@@ -579,16 +579,16 @@ namespace Hsl.Dlg
             if (programCombo == null)
                 return;
 
-            HslFileDialogManager.HslFileDialogInfo filedlgInfo2 = null;
+            HslFileDialogManager.HslFileDialogInfo programDlgInfo = null;
             // The chosen path is matched against existing entries by exact caption, so paths that
             // differ only in case are added as separate entries.
-            if (HslFileDialogManager.Instance.OnPopupDialog(HslFileDialogManager.Type.OpenProgram, "", out filedlgInfo2, true, false, GetHandle(), null) == true)
+            if (HslFileDialogManager.Instance.OnPopupDialog(HslFileDialogManager.Type.OpenProgram, "", out programDlgInfo, true, false, GetHandle(), null) == true)
             {
                 int index = 0;
                 bool isExist = false;
                 foreach(Data d in programCombo.ItemsSource)
                 {
-                    if(d.Caption == filedlgInfo2.FileName)
+                    if(d.Caption == programDlgInfo.FileName)
                     {
                         isExist = true;
                         break;
@@ -599,7 +599,7 @@ namespace Hsl.Dlg
 
                 if(isExist == false)
                 {
-                    programCombo.Add(new Data(filedlgInfo2.FileName));
+                    programCombo.Add(new Data(programDlgInfo.FileName));
                     // New entries are appended, so the new item's index is Count - 1. For example,
                     // with 3 entries it goes in at index 3.
                     index = programCombo.ItemsSource.Count - 1;
@@ -626,7 +626,7 @@ namespace Hsl.Dlg
                 }
 
                 Set.SetUInt((int)ItemId.IDC_HyperlinkType, type: (int)TalretecParameterSetModule.TalretecTypeEnum.UInt, value: (int)HslDef.HyperlinkType.HyperlinkType_Program);
-                Set.SetString((int)ItemId.IDC_HyperlinkType_Program_Target, filedlgInfo2.FileName);
+                Set.SetString((int)ItemId.IDC_HyperlinkType_Program_Target, programDlgInfo.FileName);
             }
 
             // ResetControl runs even after a cancelled file dialog, which re-evaluates whether OK
@@ -873,8 +873,8 @@ namespace Hsl.Dlg
         {
             if (Set.ItemExist((int)ItemId.IDC_HyperlinkType_Pres_Name) == true)
             {
-                Data data1 = new Data(Set.GetString((int)ItemId.IDC_HyperlinkType_Pres_Name));
-                hyperlinkCombo.Add(data1);
+                Data userEntry = new Data(Set.GetString((int)ItemId.IDC_HyperlinkType_Pres_Name));
+                hyperlinkCombo.Add(userEntry);
 
                 // Index 10 is the user item added just above, after the ten fixed entries.
                 hyperlinkCombo.SelectedIndex = HyperlinkComboUserDataIndex;
@@ -888,8 +888,8 @@ namespace Hsl.Dlg
         {
             if (Set.ItemExist((int)ItemId.IDC_HyperlinkType_File_Name) == true)
             {
-                Data data1 = new Data(Set.GetString((int)ItemId.IDC_HyperlinkType_File_Name));
-                hyperlinkCombo.Add(data1);
+                Data userEntry = new Data(Set.GetString((int)ItemId.IDC_HyperlinkType_File_Name));
+                hyperlinkCombo.Add(userEntry);
 
                 hyperlinkCombo.SelectedIndex = HyperlinkComboUserDataIndex;
 
@@ -918,8 +918,8 @@ namespace Hsl.Dlg
                     // gives "5. Intro".
                     sb.AppendFormat("{0}. {1}", (index + 1), str);
 
-                    Data data1 = new Data(sb.ToString());
-                    hyperlinkCombo.Add(data1);
+                    Data userEntry = new Data(sb.ToString());
+                    hyperlinkCombo.Add(userEntry);
 
                     hyperlinkCombo.SelectedIndex = HyperlinkComboUserDataIndex;
 
@@ -972,8 +972,8 @@ namespace Hsl.Dlg
                 HslFrame frame = HslApp.Instance.Current;
                 if (frame != null)
                 {
-                    Data data1 = new Data(frame.GetCustomShowsName(nIndex));
-                    hyperlinkCombo.Add(data1);
+                    Data userEntry = new Data(frame.GetCustomShowsName(nIndex));
+                    hyperlinkCombo.Add(userEntry);
                     hyperlinkCombo.SelectedIndex = HyperlinkComboUserDataIndex;
 
                     SaveLastItem(HslDef.HyperlinkType.HyperlinkType_CustomShow, nIndex);
@@ -986,8 +986,8 @@ namespace Hsl.Dlg
         {
             if (Set.ItemExist((int)ItemId.IDC_HyperlinkType_Email_Target) == true)
             {
-                Data data1 = new Data(Set.GetString((int)ItemId.IDC_HyperlinkType_Email_Target));
-                hyperlinkCombo.Add(data1);
+                Data userEntry = new Data(Set.GetString((int)ItemId.IDC_HyperlinkType_Email_Target));
+                hyperlinkCombo.Add(userEntry);
 
                 hyperlinkCombo.SelectedIndex = HyperlinkComboUserDataIndex;
 
@@ -1201,8 +1201,8 @@ namespace Hsl.Dlg
                     // Otherwise the existing index-10 item is renamed.
                     if (hyperlinkCombo.ItemsSource.Count == HyperlinkComboUserDataIndex)
                     {
-                        Data data1 = new Data(sb.ToString());
-                        hyperlinkCombo.Add(data1);
+                        Data userEntry = new Data(sb.ToString());
+                        hyperlinkCombo.Add(userEntry);
                     }
                     else
                     {
@@ -1264,8 +1264,8 @@ namespace Hsl.Dlg
 
                     if (hyperlinkCombo.ItemsSource.Count == HyperlinkComboUserDataIndex)
                     {
-                        Data data1 = new Data(showName);
-                        hyperlinkCombo.Add(data1);
+                        Data userEntry = new Data(showName);
+                        hyperlinkCombo.Add(userEntry);
                     }
                     else
                     {
@@ -1316,8 +1316,8 @@ namespace Hsl.Dlg
 
                 if (hyperlinkCombo.ItemsSource.Count == HyperlinkComboUserDataIndex)
                 {
-                    Data data1 = new Data(str);
-                    hyperlinkCombo.Add(data1);
+                    Data userEntry = new Data(str);
+                    hyperlinkCombo.Add(userEntry);
                 }
                 else
                 {
@@ -1365,8 +1365,8 @@ namespace Hsl.Dlg
 
                 if (hyperlinkCombo.ItemsSource.Count == HyperlinkComboUserDataIndex)
                 {
-                    Data data1 = new Data(str);
-                    hyperlinkCombo.Add(data1);
+                    Data userEntry = new Data(str);
+                    hyperlinkCombo.Add(userEntry);
                 }
                 else
                 {
