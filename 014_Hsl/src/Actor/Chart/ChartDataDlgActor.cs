@@ -109,15 +109,15 @@ namespace Hsl.Actor.Chart
 
             // Here the array is created with the label count rather than an item id as in the cell
             // handler.
-            TalretecParameterArray para2 = new TalretecParameterArray(args.ListColLabels.Count);
+            TalretecParameterArray colLabels = new TalretecParameterArray(args.ListColLabels.Count);
             for (int i = 0; i < args.ListColLabels.Count; i++)
             {
-                para2.SetString(i, args.ListColLabels[i]);
+                colLabels.SetString(i, args.ListColLabels[i]);
             }
-            para.SetItemArray(28675, para2);
+            para.SetItemArray(28675, colLabels);
 
             frame.ExecuteSetAction(45833, para);
-            para2.Dispose();
+            colLabels.Dispose();
             para.Dispose();
         }
 
@@ -136,15 +136,15 @@ namespace Hsl.Actor.Chart
             para.SetInt(28677, 4, args.Index);
             para.SetString(28679, args.SeriesName);
 
-            TalretecParameterArray para2 = new TalretecParameterArray(args.ListColLabels.Count);
+            TalretecParameterArray colLabels = new TalretecParameterArray(args.ListColLabels.Count);
             for (int i = 0; i < args.ListColLabels.Count; i++)
             {
-                para2.SetString(i, args.ListColLabels[i]);
+                colLabels.SetString(i, args.ListColLabels[i]);
             }
-            para.SetItemArray(28675, para2);
+            para.SetItemArray(28675, colLabels);
 
             frame.ExecuteSetAction(45832, para);
-            para2.Dispose();
+            colLabels.Dispose();
             para.Dispose();
         }
 

@@ -300,14 +300,14 @@ namespace Hsl.Actor.Insert
 			public TalretecParameterSet ToEngineSet(TalretecParameterSet dlgSet)
 			{
 				TalretecParameterSetModule.TalretecParameterSet set = new TalretecParameterSetModule.TalretecParameterSet(engineSetId);
-				TalretecParameterSetModule.TalretecParameterSet dlgSet1 = new TalretecParameterSetModule.TalretecParameterSet(12292);
+				TalretecParameterSetModule.TalretecParameterSet fileListSet = new TalretecParameterSetModule.TalretecParameterSet(12292);
 				TalretecParameterSetModule.TalretecParameterArray strArry = new TalretecParameterSetModule.TalretecParameterArray(1);
 
 				// The string at dialog index 0 becomes the single entry in the file list.
 				strArry.SetString(0, dlgSet.GetString(0));
 
-				dlgSet1.SetItemArray(28672, strArry);
-				set.SetItemSet(28672, dlgSet1);
+				fileListSet.SetItemArray(28672, strArry);
+				set.SetItemSet(28672, fileListSet);
 
 				return set;
 			}

@@ -22,11 +22,11 @@ namespace Hsl.Actor.Insert
             
             TalretecParameterSet talretecParameterSet = new TalretecParameterSet(base.SetId);
             talretecParameterSet.SetUInt(28673, 6, 0);
-            TalretecParameterSet talretecParameterSet2 = new TalretecParameterSet(12289);
-            talretecParameterSet2.SetUInt(28672, 9, 8);
+            TalretecParameterSet buttonKindSet = new TalretecParameterSet(12289);
+            buttonKindSet.SetUInt(28672, 9, 8);
             // The gallery item index is passed through as the button kind.
-            talretecParameterSet2.SetUInt(28673, 9, itemIndex);
-            talretecParameterSet.SetItemSet(28672, talretecParameterSet2);
+            buttonKindSet.SetUInt(28673, 9, itemIndex);
+            talretecParameterSet.SetItemSet(28672, buttonKindSet);
             return talretecParameterSet;
         }
     }

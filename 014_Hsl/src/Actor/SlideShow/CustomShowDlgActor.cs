@@ -37,11 +37,11 @@ namespace Hsl.Actor.SlideShow
         /// </summary>
         void CustomShowDlgActor_ExecuteNew(object sender, System.Windows.RoutedEventArgs e)
         {
-            HslCommand command1 = HslApp.CommandManager.GetCommand("CreateCustomShowDlg") as HslCommand;
-            if (null == command1)
+            HslCommand createCommand = HslApp.CommandManager.GetCommand("CreateCustomShowDlg") as HslCommand;
+            if (null == createCommand)
                 return;
             CreateCustomShowDlgActor actor = new CreateCustomShowDlgActor();
-            actor.Init(command1);
+            actor.Init(createCommand);
             if (!IsInit)
                 return;
             TalretecParameterSet set = new TalretecParameterSet((int)DlgSetId.CreateCustomShowDlg);
@@ -81,11 +81,11 @@ namespace Hsl.Actor.SlideShow
             List lstCustomShow = sender as List;
             if (null == lstCustomShow)
                 return;
-            HslCommand command1 = HslApp.CommandManager.GetCommand("CreateCustomShowDlg") as HslCommand;
-            if (null == command1)
+            HslCommand createCommand = HslApp.CommandManager.GetCommand("CreateCustomShowDlg") as HslCommand;
+            if (null == createCommand)
                 return;
             CreateCustomShowDlgActor actor = new CreateCustomShowDlgActor();
-            actor.Init(command1);
+            actor.Init(createCommand);
             if (!IsInit)
                 return;
             TalretecParameterSet set = new TalretecParameterSet((int)DlgSetId.CreateCustomShowDlg);
