@@ -35,7 +35,7 @@ internal sealed class SaveConfigDlg : ParameterSetDlg
     {
         // Item 7 holds the format combo selection, already updated through the binder by the time
         // OK is pressed.
-        var currentSaveFilterIndex = base.Set.GetUInt(7);
+        var currentSaveFilterIndex = base.Set.GetUInt((int)ItemId.IDC_SaveFileFormatCombo);
         // The save filter is reset only when the default format actually changed during this
         // dialog.
         if (SaveFormatIndex != currentSaveFilterIndex)
@@ -99,7 +99,7 @@ internal sealed class SaveConfigDlg : ParameterSetDlg
                 edit.Text = folderBrowserDialog.SelectedPath;
                 // The edit text is written straight into item 1, since setting it from code may
                 // not go through the binder.
-                base.Set.SetString(1, edit.Text);
+                base.Set.SetString((int)ItemId.IDC_MakeBackupSavePath, edit.Text);
             }
         }
     }
@@ -111,7 +111,7 @@ internal sealed class SaveConfigDlg : ParameterSetDlg
         {
             edit.Text = "";
             // An empty backup path stands for the default backup location.
-            base.Set.SetString(1, edit.Text);
+            base.Set.SetString((int)ItemId.IDC_MakeBackupSavePath, edit.Text);
         }
     }
 
@@ -160,7 +160,7 @@ internal sealed class SaveConfigDlg : ParameterSetDlg
     private void InitControl()
     {
         // Keeps the starting format so OnOK can tell whether it changed.
-        SaveFormatIndex = base.Set.GetUInt(7);
+        SaveFormatIndex = base.Set.GetUInt((int)ItemId.IDC_SaveFileFormatCombo);
         EnableButtons("IDC_MakeBackupFile", "IDC_MakeBackupLabel", "IDC_MakeBackupSavePath", "IDC_MakeBackupBrowser",
             "IDC_MakeBackupDefault");
         // Only these two pairs are synced at start-up; the auto-save controls change state only
@@ -172,64 +172,64 @@ internal sealed class SaveConfigDlg : ParameterSetDlg
     {
         if (Find("IDC_MakeBackupFile") is ITalretecCheckable makeBackupCheck)
         {
-            Binder.BindCheck(makeBackupCheck, base.Set, 0);
+            Binder.BindCheck(makeBackupCheck, base.Set, (int)ItemId.IDC_MakeBackupFile);
         }
 
         if (Find("IDC_MakeBackupSavePath") is ITalretecTextable backupPathText)
         {
-            Binder.BindText(backupPathText, base.Set, 1);
+            Binder.BindText(backupPathText, base.Set, (int)ItemId.IDC_MakeBackupSavePath);
         }
 
         if (Find("IDC_SetPasswordSave") is ITalretecCheckable passwordSaveCheck)
         {
-            Binder.BindCheck(passwordSaveCheck, base.Set, 4);
+            Binder.BindCheck(passwordSaveCheck, base.Set, (int)ItemId.IDC_SetPasswordSave);
         }
 
         if (Find("IDC_NotifySaveTempFolder") is ITalretecCheckable notifyTempFolderCheck)
         {
-            Binder.BindCheck(notifyTempFolderCheck, base.Set, 5);
+            Binder.BindCheck(notifyTempFolderCheck, base.Set, (int)ItemId.IDC_NotifySaveTempFolder);
         }
 
         if (Find("IDC_CleanMasterSlide") is ITalretecCheckable cleanMasterSlideCheck)
         {
-            Binder.BindCheck(cleanMasterSlideCheck, base.Set, 6);
+            Binder.BindCheck(cleanMasterSlideCheck, base.Set, (int)ItemId.IDC_CleanMasterSlide);
         }
 
         if (Find("IDC_SaveFileFormatCombo") is ITalretecSelectEditable fileFormatSelect)
         {
             // The trailing number passed to BindSelect and BindNumberEdit is forwarded unchanged
             // to the binder.
-            Binder.BindSelect(fileFormatSelect, base.Set, 7, 9);
+            Binder.BindSelect(fileFormatSelect, base.Set, (int)ItemId.IDC_SaveFileFormatCombo, 9);
         }
 
         if (Find("IDC_EmbeddedFontSaveEnable") is ITalretecCheckable embeddedFontEnableCheck)
         {
-            Binder.BindCheck(embeddedFontEnableCheck, base.Set, 12);
+            Binder.BindCheck(embeddedFontEnableCheck, base.Set, (int)ItemId.IDC_EmbeddedFontSaveEnable);
         }
 
         if (Find("IDC_EmbeddedFontSave") is ITalretecCheckable embeddedFontCheck)
         {
-            Binder.BindCheck(embeddedFontCheck, base.Set, 13);
+            Binder.BindCheck(embeddedFontCheck, base.Set, (int)ItemId.IDC_EmbeddedFontSave);
         }
 
         if (Find("IDC_CheckAutoSaveTempFile") is ITalretecCheckable autoSaveCheck)
         {
-            Binder.BindCheck(autoSaveCheck, base.Set, 8);
+            Binder.BindCheck(autoSaveCheck, base.Set, (int)ItemId.IDC_CheckAutoSaveTempFile);
         }
 
         if (Find("IDC_AutoSaveTempFile") is ITalretecNumberEditable autoSaveEdit)
         {
-            Binder.BindNumberEdit(autoSaveEdit, base.Set, 9, 8);
+            Binder.BindNumberEdit(autoSaveEdit, base.Set, (int)ItemId.IDC_AutoSaveTempFile, 8);
         }
 
         if (Find("IDC_CheckAutoSaveTempFileIdle") is ITalretecCheckable autoSaveIdleCheck)
         {
-            Binder.BindCheck(autoSaveIdleCheck, base.Set, 10);
+            Binder.BindCheck(autoSaveIdleCheck, base.Set, (int)ItemId.IDC_CheckAutoSaveTempFileIdle);
         }
 
         if (Find("IDC_AutoSaveTempFileIdle") is ITalretecNumberEditable autoSaveIdleEdit)
         {
-            Binder.BindNumberEdit(autoSaveIdleEdit, base.Set, 11, 8);
+            Binder.BindNumberEdit(autoSaveIdleEdit, base.Set, (int)ItemId.IDC_AutoSaveTempFileIdle, 8);
         }
     }
 
