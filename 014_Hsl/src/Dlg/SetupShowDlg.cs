@@ -296,12 +296,12 @@ namespace Hsl.Dlg
                     Talretec.Controls.HelpUtil.DoDlgHelp(this.Engine, "/slide_show/presentor.htm");
                     
                     // 현재 상태에서 도움말의 표시모니터가 안뜨는 경우가 있다. 강제로 이동
-                    string   lpPath1 = "RunDll32.exe";
-                    string   lpPath2 = "shell32.dll Control_RunDLL desk.cpl,,3";
+                    string   program = "RunDll32.exe";
+                    string   arguments = "shell32.dll Control_RunDLL desk.cpl,,3";
                     
                     // Opens the system display settings directly, because the help page does not
                     // always bring up the display-monitor section.
-                    Talretec.Controls.Native.NativeMethods.ShellExecute((System.IntPtr)0, "open", lpPath1, lpPath2, null, Talretec.Controls.Native.ShowCommands.SW_SHOW);
+                    Talretec.Controls.Native.NativeMethods.ShellExecute((System.IntPtr)0, "open", program, arguments, null, Talretec.Controls.Native.ShowCommands.SW_SHOW);
 
                 }
 
@@ -384,33 +384,33 @@ namespace Hsl.Dlg
 
         private void StampSize_Commanding(object sender, System.EventArgs e)
         {
-            Talretec.Controls.Widgets.Spin  spin1 = sender as Talretec.Controls.Widgets.Spin;
-            Talretec.Controls.Widgets.Spin  spin2 = null;
+            Talretec.Controls.Widgets.Spin  changedSpin = sender as Talretec.Controls.Widgets.Spin;
+            Talretec.Controls.Widgets.Spin  pairedSpin = null;
             int     id = 0;
 
-            if (spin1 == null || this.checkSpin == null || this.checkSpin2 == null)
+            if (changedSpin == null || this.checkSpin == null || this.checkSpin2 == null)
                 return;
 
-            double  value = spin1.Value;
+            double  value = changedSpin.Value;
 
             // With the lock on, changing one side derives the other from the saved width/height
             // ratio. For example, with a ratio of 2.0, a width of 100 gives a height of 50, and a
             // height of 40 gives a width of 80.
             if (this.checkSpin.IsChecked.Value == true)
             {
-                if (spin1.Id == "IDC_StampWidth")
+                if (changedSpin.Id == "IDC_StampWidth")
                 {
-                    spin2 = (this.Find("IDC_StampHeight") as Talretec.Controls.Widgets.Spin);
-                    if (spin2 != null)
-                        value = spin1.Value / this.m_StampRatio1;
+                    pairedSpin = (this.Find("IDC_StampHeight") as Talretec.Controls.Widgets.Spin);
+                    if (pairedSpin != null)
+                        value = changedSpin.Value / this.m_StampRatio1;
 
                     id = (int)ItemId.IDC_StampHeight;
                 }
-                else if (spin1.Id == "IDC_StampHeight")
+                else if (changedSpin.Id == "IDC_StampHeight")
                 {
-                    spin2 = (this.Find("IDC_StampWidth") as Talretec.Controls.Widgets.Spin);
-                    if (spin2 != null)
-                        value = spin1.Value * this.m_StampRatio1;
+                    pairedSpin = (this.Find("IDC_StampWidth") as Talretec.Controls.Widgets.Spin);
+                    if (pairedSpin != null)
+                        value = changedSpin.Value * this.m_StampRatio1;
 
                     id = (int)ItemId.IDC_StampWidth;
                 }
@@ -424,19 +424,19 @@ namespace Hsl.Dlg
 
             if (this.checkSpin2.IsChecked.Value == true)
             {
-                if (spin1.Id == "IDC_StampWidth2")
+                if (changedSpin.Id == "IDC_StampWidth2")
                 {
-                    spin2 = (this.Find("IDC_StampHeight2") as Talretec.Controls.Widgets.Spin);
-                    if (spin2 != null)
-                        value = spin1.Value / this.m_StampRatio2;
+                    pairedSpin = (this.Find("IDC_StampHeight2") as Talretec.Controls.Widgets.Spin);
+                    if (pairedSpin != null)
+                        value = changedSpin.Value / this.m_StampRatio2;
 
                     id = (int)ItemId.IDC_StampHeight2;
                 }
-                else if (spin1.Id == "IDC_StampHeight2")
+                else if (changedSpin.Id == "IDC_StampHeight2")
                 {
-                    spin2 = (this.Find("IDC_StampWidth2") as Talretec.Controls.Widgets.Spin);
-                    if (spin2 != null)
-                        value = spin1.Value * this.m_StampRatio2;
+                    pairedSpin = (this.Find("IDC_StampWidth2") as Talretec.Controls.Widgets.Spin);
+                    if (pairedSpin != null)
+                        value = changedSpin.Value * this.m_StampRatio2;
 
                     id = (int)ItemId.IDC_StampWidth2;
                 }
@@ -446,18 +446,18 @@ namespace Hsl.Dlg
                 this.InitStampRatio("IDC_StampWidth2", "IDC_StampHeight2", ref this.m_StampRatio2);
             }
 
-            if (spin2 != null)
+            if (pairedSpin != null)
             {
                 // The derived value is clamped to the partner spin's range before it is assigned.
                 // If it hits a limit, the locked ratio is no longer held exactly.
-                value = System.Math.Min(value, spin2.Max);
-                value = System.Math.Max(value, spin2.Min);
+                value = System.Math.Min(value, pairedSpin.Max);
+                value = System.Math.Max(value, pairedSpin.Min);
 
-                spin2.Value = value;
+                pairedSpin.Value = value;
 
                 // The parameter set holds whole units, so the derived double is rounded, not
                 // truncated.
-                this.Set.SetInt(id, (int)Talretec.OfficeParameter.EParamType.mProperty, (int)System.Math.Round(spin2.Value));
+                this.Set.SetInt(id, (int)Talretec.OfficeParameter.EParamType.mProperty, (int)System.Math.Round(pairedSpin.Value));
             }
         }
 
