@@ -759,13 +759,13 @@ namespace Hsl.Actor
                     break;
                 case "ShowPageListDlg":
                 case "ShowHelpDlg":
-                    Talretec.Office.Dlg.DlgFactory factory1 = new Talretec.Office.Dlg.DlgFactory(HslApp.ControlEngine);
-                    if (factory1 == null)
+                    Talretec.Office.Dlg.DlgFactory showDlgFactory = new Talretec.Office.Dlg.DlgFactory(HslApp.ControlEngine);
+                    if (showDlgFactory == null)
                     {
                         break;
                     }
 
-                    this.Dlg = factory1.Create(command.DlgName);
+                    this.Dlg = showDlgFactory.Create(command.DlgName);
                     if (this.Dlg == null)
                     {
                         break;
@@ -773,13 +773,13 @@ namespace Hsl.Actor
                     (this.Dlg as Hsl.Dlg.ShowParameterSetDlg).Init();
                     break;
                 case "DocSecurityDlg_HShow":
-                    Talretec.Office.Dlg.DlgFactory factory2 = new Talretec.Office.Dlg.DlgFactory(HslApp.ControlEngine);
-                    if(factory2 == null)
+                    Talretec.Office.Dlg.DlgFactory securityDlgFactory = new Talretec.Office.Dlg.DlgFactory(HslApp.ControlEngine);
+                    if(securityDlgFactory == null)
                     {
                         break;
                     }
 
-                    this.Dlg = factory2.Create(command.DlgName);
+                    this.Dlg = securityDlgFactory.Create(command.DlgName);
                     if(this.Dlg == null)
                     {
                         break;

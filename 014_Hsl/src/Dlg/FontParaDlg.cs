@@ -2713,8 +2713,8 @@ namespace Hsl.Dlg
             // updated whenever the Korean font changes.
             if (id == (int)ItemId.IDC_Korean)
             {
-                IncSearchCombo combo2 = this.Find(Hsl.Control.ControlId.IDC_English, true) as IncSearchCombo;
-                if (combo2 != null && combo2.Text == strUseLocalFont)
+                IncSearchCombo englishCombo = this.Find(Hsl.Control.ControlId.IDC_English, true) as IncSearchCombo;
+                if (englishCombo != null && englishCombo.Text == strUseLocalFont)
                 {
                     this.Set.SetString((int)ItemId.IDC_English, comboText);
                 }

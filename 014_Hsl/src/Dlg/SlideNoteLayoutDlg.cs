@@ -45,18 +45,18 @@ namespace Hsl.Dlg
         {
             base.OnInitDialog();
 
-            Talretec.Controls.Widgets.Check check1 = (Talretec.Controls.Widgets.Check)this.Find("IDC_Area", true);
-            if (check1 == null)
+            Talretec.Controls.Widgets.Check areaCheck = (Talretec.Controls.Widgets.Check)this.Find("IDC_Area", true);
+            if (areaCheck == null)
             {
                 return;
             }
-            Talretec.Controls.Widgets.Check check2 = (Talretec.Controls.Widgets.Check)this.Find("IDC_Body", true);
-            if (check1 == null)
+            Talretec.Controls.Widgets.Check bodyCheck = (Talretec.Controls.Widgets.Check)this.Find("IDC_Body", true);
+            if (areaCheck == null)
             {
                 return;
             }
-            Talretec.Controls.Widgets.Check check3 = (Talretec.Controls.Widgets.Check)this.Find("IDC_Apply", true);
-            if (check3 == null)
+            Talretec.Controls.Widgets.Check applyCheck = (Talretec.Controls.Widgets.Check)this.Find("IDC_Apply", true);
+            if (applyCheck == null)
             {
                 return;
             }
