@@ -15,27 +15,27 @@ namespace Hsl.Actor.Format
         {
             TalretecParameterSet set = new TalretecParameterSet(this.SetId);
 
-            int item = 0;
+            int marginItem = 0;
             switch (this.ActionId)
             {
-                case 33937:
-                    item = 16396;
+                case HslAID.HSLAID_TEXT_INSET_MARGIN_LEFT:
+                    marginItem = 16396;
                     break;
-                case 33938:
-                    item = 16397;
+                case HslAID.HSLAID_TEXT_INSET_MARGIN_TOP:
+                    marginItem = 16397;
                     break;
-                case 33939:
-                    item = 16398;
+                case HslAID.HSLAID_TEXT_INSET_MARGIN_RIGHT:
+                    marginItem = 16398;
                     break;
-                case 33940:
-                    item = 16399;
+                case HslAID.HSLAID_TEXT_INSET_MARGIN_BOTTOM:
+                    marginItem = 16399;
                     break;
                 default:
                     // Any other action id returns null, and no margin is sent.
                     return null;
             }
 
-            set.SetFloat(item, 10, Convert.ToSingle(value));
+            set.SetFloat(marginItem, 10, Convert.ToSingle(value));
             return set;
         }
     }
