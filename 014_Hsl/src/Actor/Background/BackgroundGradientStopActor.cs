@@ -57,14 +57,14 @@ namespace Hsl.Actor.Background
       // The slider always returns an array of stops, so values is never null here.
       var values = slider.GetGradientStops();
 
-      var array = new TalretecParameterSetModule.TalretecParameterArray(values.Length);
+      var stopArray = new TalretecParameterSetModule.TalretecParameterArray(values.Length);
 
-      if (values != null && array != null)
+      if (values != null && stopArray != null)
       {
 
         for (int i = 0; i < values.Length; i++)
         {
-          var value = values[i].Offset;
+          var offset = values[i].Offset;
           // Alpha arrives as a percentage and is stored as a fraction, so 50 becomes 0.5.
           var alpha = values[i].Alpha/100.0f;
           var colorSet = Talretec.Office.Util.ParameterSetUtil.ToColorParameterSet(values[i].ColorInfo);
@@ -72,19 +72,19 @@ namespace Hsl.Actor.Background
           // the stop.
           if (colorSet != null)
           {
-            var item = new TalretecParameterSetModule.TalretecParameterSet(32784);
-            if (item != null)
+            var stopSet = new TalretecParameterSetModule.TalretecParameterSet(32784);
+            if (stopSet != null)
             {
-              item.SetItemSet(40961, colorSet);
-              item.SetFloat(40962, 10, alpha);
-              item.SetFloat(40963, 10, (float)value);
-              array.SetItemSet(i, item);
+              stopSet.SetItemSet(40961, colorSet);
+              stopSet.SetFloat(40962, 10, alpha);
+              stopSet.SetFloat(40963, 10, (float)offset);
+              stopArray.SetItemSet(i, stopSet);
             }
           }
         }
        
       }
-      level3.SetItemArray(40968,array);
+      level3.SetItemArray(40968,stopArray);
       level2.SetItemSet(40964, level3);
       // Fill type 2 goes on the same 32788 set that carries the gradient data.
       level2.SetUInt(40962, 6, 2);
