@@ -137,10 +137,10 @@ namespace Talretec.Controls.Manager
         {
             get
             {
-                string str = this.IniManager.GetValue(this.PathManager.AppName, "IsJumpList", "IsJumpList", "value");
+                string storedValue = this.IniManager.GetValue(this.PathManager.AppName, "IsJumpList", "IsJumpList", "value");
                 // No stored value counts as enabled. Only "true" or "True" enable it when a value
                 // is present.
-                if (string.IsNullOrEmpty(str) || str == "true" || str == "True")
+                if (string.IsNullOrEmpty(storedValue) || storedValue == "true" || storedValue == "True")
                     return true;
                 return false;
             }
@@ -162,8 +162,8 @@ namespace Talretec.Controls.Manager
         {
             get
             {
-                string str = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "IsBallonTip", "value");
-                if (string.IsNullOrEmpty(str) || str == "true" || str == "True")
+                string storedValue = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "IsBallonTip", "value");
+                if (string.IsNullOrEmpty(storedValue) || storedValue == "true" || storedValue == "True")
                     return true;
                 return false;
             }
@@ -177,8 +177,8 @@ namespace Talretec.Controls.Manager
         {
             get
             {
-                string str = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "IsShowToastTip", "value");
-                if (string.IsNullOrEmpty(str) || str == "true" || str == "True")
+                string storedValue = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "IsShowToastTip", "value");
+                if (string.IsNullOrEmpty(storedValue) || storedValue == "true" || storedValue == "True")
                     return true;
                 return false;
             }
@@ -192,10 +192,10 @@ namespace Talretec.Controls.Manager
         {
             get
             {
-                string str = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "IsShowRecentFileList", "value");
-                if (string.IsNullOrEmpty(str))
+                string storedValue = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "IsShowRecentFileList", "value");
+                if (string.IsNullOrEmpty(storedValue))
                     return true;
-                if (str == "true" || str == "True")
+                if (storedValue == "true" || storedValue == "True")
                     return true;
                 return false;
             }
@@ -209,11 +209,11 @@ namespace Talretec.Controls.Manager
         {
             get
             {
-                string str = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "UseOtherAppRecentFileList", "value");
+                string storedValue = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "UseOtherAppRecentFileList", "value");
                 // No stored value counts as disabled for this option, unlike most flags here.
-                if (string.IsNullOrEmpty(str))
+                if (string.IsNullOrEmpty(storedValue))
                     return false;
-                if (str == "true" || str == "True")
+                if (storedValue == "true" || storedValue == "True")
                     return true;
                 return false;
             }
@@ -226,10 +226,10 @@ namespace Talretec.Controls.Manager
         {
             get
             {
-                string str = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "UseTempFileRecentFileList", "value");
-                if (string.IsNullOrEmpty(str))
+                string storedValue = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "UseTempFileRecentFileList", "value");
+                if (string.IsNullOrEmpty(storedValue))
                     return false;
-                if (str == "true" || str == "True")
+                if (storedValue == "true" || storedValue == "True")
                     return true;
                 return false;
             }
@@ -242,10 +242,10 @@ namespace Talretec.Controls.Manager
         {
             get
             {
-                string str = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "IsFontNamePreview", "value");
-                if (string.IsNullOrEmpty(str))
+                string storedValue = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "IsFontNamePreview", "value");
+                if (string.IsNullOrEmpty(storedValue))
                     return true;
-                if (str == "true" || str == "True")
+                if (storedValue == "true" || storedValue == "True")
                     return true;
                 return false;
             }
@@ -276,10 +276,10 @@ namespace Talretec.Controls.Manager
         {
             get
             {
-                string str = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "IsCategoryFontNameCombo", "value");
-                if (string.IsNullOrEmpty(str))
+                string storedValue = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "IsCategoryFontNameCombo", "value");
+                if (string.IsNullOrEmpty(storedValue))
                     return true;
-                if (str == "true" || str == "True")
+                if (storedValue == "true" || storedValue == "True")
                     return true;
                 return false;
             }
@@ -293,10 +293,10 @@ namespace Talretec.Controls.Manager
         {
             get
             {
-                string str = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "HasRecentFontName", "value");
-                if (string.IsNullOrEmpty(str))
+                string storedValue = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "HasRecentFontName", "value");
+                if (string.IsNullOrEmpty(storedValue))
                     return true;
-                if (str == "true" || str == "True")
+                if (storedValue == "true" || storedValue == "True")
                     return true;
                 return false;
             }
@@ -310,10 +310,10 @@ namespace Talretec.Controls.Manager
         {
             get
             {
-                string str = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "DramezaFontsOnTop", "value");
-                if (string.IsNullOrEmpty(str))
+                string storedValue = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "DramezaFontsOnTop", "value");
+                if (string.IsNullOrEmpty(storedValue))
                     return true;
-                if (str == "true" || str == "True")
+                if (storedValue == "true" || storedValue == "True")
                     return true;
                 return false;
             }
@@ -327,11 +327,11 @@ namespace Talretec.Controls.Manager
         {
             get
             {
-                string str = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "MaxRecentFileCount", "value");
-                if (string.IsNullOrEmpty(str))
+                string storedValue = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "MaxRecentFileCount", "value");
+                if (string.IsNullOrEmpty(storedValue))
                     return 9;
                 // int.Parse throws on a non-numeric stored value. No value gives 9.
-                return int.Parse(str);
+                return int.Parse(storedValue);
             }
             set
             {
@@ -343,10 +343,10 @@ namespace Talretec.Controls.Manager
         {
             get
             {
-                string str = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "MaxRecentFontCount", "value");
-                if (string.IsNullOrEmpty(str))
+                string storedValue = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "MaxRecentFontCount", "value");
+                if (string.IsNullOrEmpty(storedValue))
                     return 5;
-                return int.Parse(str);
+                return int.Parse(storedValue);
             }
             set
             {
@@ -358,11 +358,11 @@ namespace Talretec.Controls.Manager
         {
             get
             {
-                string str = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "OptionEditSmartTag", "value");
-                if (string.IsNullOrEmpty(str))
+                string storedValue = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "OptionEditSmartTag", "value");
+                if (string.IsNullOrEmpty(storedValue))
                     return true;
                 // "1" is also accepted as true. The setter writes "True" or "False".
-                if (str == "1" || str == "true" || str == "True")
+                if (storedValue == "1" || storedValue == "true" || storedValue == "True")
                     return true;
                 return false;
             }
@@ -390,22 +390,22 @@ namespace Talretec.Controls.Manager
                 return;
 
             List<RecentFileData> recentFileList = this.GetRecentFileListInfos();
-            RecentFileData tmp = null;
+            RecentFileData existingEntry = null;
 
-            foreach (RecentFileData alpha in recentFileList)
+            foreach (RecentFileData storedEntry in recentFileList)
             {
-                if (data.PathName == alpha.PathName)
+                if (data.PathName == storedEntry.PathName)
                 {
                     // Re-opening a file keeps its pinned state, because the incoming data takes
                     // IsFixed from the stored entry before that entry is removed.
-                    data.IsFixed = alpha.IsFixed;
-                    tmp = alpha;
+                    data.IsFixed = storedEntry.IsFixed;
+                    existingEntry = storedEntry;
                     break;
                 }
             }
 
-            if (null != tmp)
-                recentFileList.Remove(tmp);
+            if (null != existingEntry)
+                recentFileList.Remove(existingEntry);
 
             // The newest entry goes first, so list order is most recent first and truncation from
             // the end removes the oldest.
@@ -478,9 +478,9 @@ namespace Talretec.Controls.Manager
             if (string.IsNullOrEmpty(appName) || allFileList == null || allFileList.Count == 0)
                 return;
             int appFileCount = 0;
-            foreach (RecentFileData allFile in allFileList)
+            foreach (RecentFileData recentFile in allFileList)
             {
-                if (appName == allFile.AppName)
+                if (appName == recentFile.AppName)
                     ++appFileCount;
             }
             // At most 50 entries are kept per application. Only unpinned entries are dropped,
@@ -574,13 +574,13 @@ namespace Talretec.Controls.Manager
 
         public bool GetAppInfo(string group, string key, ref string val)
         {
-            string str = this.IniManager.GetValue(this.PathManager.AppName, group, key, "value");
-            if (str == null)
+            string storedValue = this.IniManager.GetValue(this.PathManager.AppName, group, key, "value");
+            if (storedValue == null)
             {
                 val = "";
                 return false;
             }
-            val = str;
+            val = storedValue;
             return true;
         }
 
@@ -720,10 +720,10 @@ namespace Talretec.Controls.Manager
                 WorkspaceInfo workspaceInfo = new WorkspaceInfo(documentElement.Attributes["id"].Value);
                 // A "dock" attribute must be present whenever "id" is. Any value other than left
                 // or right falls back to Bottom.
-                string lower = documentElement.Attributes["dock"].Value.ToLower();
-                if ("left" == lower)
+                string dockName = documentElement.Attributes["dock"].Value.ToLower();
+                if ("left" == dockName)
                     workspaceInfo.Dock = Dock.Left;
-                else if ("right" == lower)
+                else if ("right" == dockName)
                     workspaceInfo.Dock = Dock.Right;
                 else
                     workspaceInfo.Dock = Dock.Bottom;
@@ -795,15 +795,15 @@ namespace Talretec.Controls.Manager
         {
             // A null or empty id uses the shared "ColorThemeInfo" element, and otherwise the
             // converted id names the element. Both the clear and the write use the same name.
-            string str = ConvertId(id);
+            string themeElementName = ConvertId(id);
             bool isCachedCompleted = this.IniManager.IsCachedCompleted;
             if (!isCachedCompleted)
                 this.IniManager.Lock();
-            if (string.IsNullOrEmpty(str))
+            if (string.IsNullOrEmpty(themeElementName))
                 this.IniManager.Clear(this.PathManager.AppName, "ColorThemeInfos", "ColorThemeInfo");
             else
-                this.IniManager.Clear(this.PathManager.AppName, "ColorThemeInfos", str);
-            this.IniManager.AddData(this.PathManager.AppName, "ColorThemeInfos", ColorThemeInfoToXml(info, str));
+                this.IniManager.Clear(this.PathManager.AppName, "ColorThemeInfos", themeElementName);
+            this.IniManager.AddData(this.PathManager.AppName, "ColorThemeInfos", ColorThemeInfoToXml(info, themeElementName));
             if (isCachedCompleted)
                 return;
             this.IniManager.Unlock();
@@ -811,23 +811,23 @@ namespace Talretec.Controls.Manager
 
         public ColorThemeInfo GetColorThemeInfo(string id = null, int index = 0)
         {
-            string str = ConvertId(id);
+            string themeElementName = ConvertId(id);
             ColorThemeInfo colorThemeInfo = null;
             bool isCachedCompleted = this.IniManager.IsCachedCompleted;
             if (!isCachedCompleted)
                 this.IniManager.Lock();
             // When no theme is stored yet, a default one with the requested index is created and
             // persisted immediately. Later reads then return the stored one.
-            if ((string.IsNullOrEmpty(str) ? this.IniManager.GetElementCount(this.PathManager.AppName, "ColorThemeInfos", "ColorThemeInfo") : this.IniManager.GetElementCount(this.PathManager.AppName, "ColorThemeInfos", str)) == 0)
+            if ((string.IsNullOrEmpty(themeElementName) ? this.IniManager.GetElementCount(this.PathManager.AppName, "ColorThemeInfos", "ColorThemeInfo") : this.IniManager.GetElementCount(this.PathManager.AppName, "ColorThemeInfos", themeElementName)) == 0)
             {
                 colorThemeInfo = new ColorThemeInfo();
                 colorThemeInfo.Index = index;
                 // The cache lock is already held here when the cache is incomplete.
                 // SetColorThemeInfo then checks IsCachedCompleted again on its own.
-                this.SetColorThemeInfo(colorThemeInfo, str);
+                this.SetColorThemeInfo(colorThemeInfo, themeElementName);
             }
             else
-                colorThemeInfo = string.IsNullOrEmpty(str) ? XmlToColorThemeInfo(this.IniManager.GetElement(this.PathManager.AppName, "ColorThemeInfos", "ColorThemeInfo", 0)) : XmlToColorThemeInfo(this.IniManager.GetElement(this.PathManager.AppName, "ColorThemeInfos", str, 0));
+                colorThemeInfo = string.IsNullOrEmpty(themeElementName) ? XmlToColorThemeInfo(this.IniManager.GetElement(this.PathManager.AppName, "ColorThemeInfos", "ColorThemeInfo", 0)) : XmlToColorThemeInfo(this.IniManager.GetElement(this.PathManager.AppName, "ColorThemeInfos", themeElementName, 0));
             if (!isCachedCompleted)
                 this.IniManager.Unlock();
             return colorThemeInfo;
@@ -1049,14 +1049,14 @@ namespace Talretec.Controls.Manager
 
         public List<InsertSymbolPageInfo> GetInsertSymbolPageInfos(string appName)
         {
-            string elementName1 = "InsertSymbolPageInfos";
+            string symbolPageGroup = "InsertSymbolPageInfos";
             string name = "InsertSymbolPageInfo";
             List<InsertSymbolPageInfo> symbolPageInfoList = new List<InsertSymbolPageInfo>();
             bool isCachedCompleted = this.IniManager.IsCachedCompleted;
             if (!isCachedCompleted)
                 this.IniManager.Lock();
             string strFileName = appName.ToString();
-            int elementCount = this.IniManager.GetElementCount(strFileName, elementName1, name);
+            int elementCount = this.IniManager.GetElementCount(strFileName, symbolPageGroup, name);
             if (0 < elementCount)
             {
                 for (int index = 0; index < elementCount; ++index)
@@ -1146,7 +1146,7 @@ namespace Talretec.Controls.Manager
 
         public List<string> GetRecentSymbols(string appName)
         {
-            string elementName1 = "RecentSymbols";
+            string recentSymbolsGroup = "RecentSymbols";
             string name = "RecentSymbol";
             string attributeName = "Symbol";
             List<string> recentSymbolList = new List<string>();
@@ -1154,12 +1154,12 @@ namespace Talretec.Controls.Manager
             if (!isCachedCompleted)
                 this.IniManager.Lock();
             string strFileName = appName.ToString();
-            int elementCount = this.IniManager.GetElementCount(strFileName, elementName1, name);
+            int elementCount = this.IniManager.GetElementCount(strFileName, recentSymbolsGroup, name);
             if (0 < elementCount)
             {
                 for (int index = 0; index < elementCount; ++index)
                 {
-                    string symbol = RecentManager.XmlToData(this.IniManager.GetElement(strFileName, elementName1, name, index), attributeName);
+                    string symbol = RecentManager.XmlToData(this.IniManager.GetElement(strFileName, recentSymbolsGroup, name, index), attributeName);
                     // Empty symbols are skipped, so the returned list can be shorter than the
                     // element count.
                     if (!string.IsNullOrEmpty(symbol))
@@ -1175,7 +1175,7 @@ namespace Talretec.Controls.Manager
           string appName,
           bool dontNotShowAgain)
         {
-            string elementName1 = "LauncherInfos";
+            string launcherGroup = "LauncherInfos";
             string name = "LauncherInfo";
             string attributeName = "DontShowAgain";
             if (string.IsNullOrEmpty(appName))
@@ -1185,8 +1185,8 @@ namespace Talretec.Controls.Manager
                 this.IniManager.Lock();
             string strFileName = appName.ToString();
             // Only one LauncherInfo is kept per application.
-            this.IniManager.Clear(strFileName, elementName1, name);
-            this.IniManager.AddData(strFileName, elementName1, DataToXml(name, attributeName, dontNotShowAgain.ToString()));
+            this.IniManager.Clear(strFileName, launcherGroup, name);
+            this.IniManager.AddData(strFileName, launcherGroup, DataToXml(name, attributeName, dontNotShowAgain.ToString()));
             if (isCachedCompleted)
                 return;
             this.IniManager.Unlock();
@@ -1199,13 +1199,13 @@ namespace Talretec.Controls.Manager
             if (!isCachedCompleted)
                 this.IniManager.Lock();
             string strFileName = appName.ToString();
-            string elementName1 = "LauncherInfos";
+            string launcherGroup = "LauncherInfos";
             string name = "LauncherInfo";
-            int elementCount = this.IniManager.GetElementCount(strFileName, elementName1, name);
+            int elementCount = this.IniManager.GetElementCount(strFileName, launcherGroup, name);
             if (0 < elementCount)
             {
                 // The last element is read, so the most recent write wins if several exist.
-                string dontShowAgainText = RecentManager.XmlToData(this.IniManager.GetElement(appName, elementName1, name, elementCount - 1), "DontShowAgain");
+                string dontShowAgainText = RecentManager.XmlToData(this.IniManager.GetElement(appName, launcherGroup, name, elementCount - 1), "DontShowAgain");
                 if (!string.IsNullOrEmpty(dontShowAgainText))
                     result = bool.Parse(dontShowAgainText);
             }
@@ -1217,8 +1217,8 @@ namespace Talretec.Controls.Manager
         public void ClearAutomationClientSerializeData(string name)
         {
             string strFileName = this.PathManager.AppName;
-            string elementName1 = "AutomationClient";
-            string elementName2 = "Serialize";
+            string automationClientGroup = "AutomationClient";
+            string serializeElement = "Serialize";
             string[] attributeNames = new string[2]
             {
         "name",
@@ -1230,30 +1230,30 @@ namespace Talretec.Controls.Manager
         this.PathManager.CultureName
             };
             this.IniManager.Lock();
-            this.IniManager.RemoveElement(strFileName, elementName1, elementName2, attributeNames, attributeValues);
+            this.IniManager.RemoveElement(strFileName, automationClientGroup, serializeElement, attributeNames, attributeValues);
             this.IniManager.Unlock();
         }
 
         public string GetAutomationClientSerializeData(string name)
         {
             string strFileName = this.PathManager.AppName;
-            string elementName1 = "AutomationClient";
-            string elementName2 = "Serialize";
-            string attributeName1 = "name";
-            string attributeName2 = "culture";
-            string empty = string.Empty;
+            string automationClientGroup = "AutomationClient";
+            string serializeElement = "Serialize";
+            string nameAttribute = "name";
+            string cultureAttribute = "culture";
+            string serializeXml = string.Empty;
             this.IniManager.Lock();
-            int elementCount = this.IniManager.GetElementCount(strFileName, elementName1, elementName2);
+            int elementCount = this.IniManager.GetElementCount(strFileName, automationClientGroup, serializeElement);
             for (int index = 0; index < elementCount; ++index)
             {
-                string str = this.IniManager.GetValue(strFileName, elementName1, elementName2, index, attributeName1);
+                string entryName = this.IniManager.GetValue(strFileName, automationClientGroup, serializeElement, index, nameAttribute);
                 // An entry matches only on both name and the current culture. If several match,
                 // the last one wins. Nothing matching returns string.Empty.
-                if (!string.IsNullOrEmpty(str) && str.Equals(name) && this.IniManager.GetValue(strFileName, elementName1, elementName2, index, attributeName2).Equals(this.PathManager.CultureName))
-                    empty = this.IniManager.GetElement(strFileName, elementName1, elementName2, index);
+                if (!string.IsNullOrEmpty(entryName) && entryName.Equals(name) && this.IniManager.GetValue(strFileName, automationClientGroup, serializeElement, index, cultureAttribute).Equals(this.PathManager.CultureName))
+                    serializeXml = this.IniManager.GetElement(strFileName, automationClientGroup, serializeElement, index);
             }
             this.IniManager.Unlock();
-            return empty;
+            return serializeXml;
         }
 
         public void AddAutomationClientSerializeData(string name, string xml)
@@ -1270,33 +1270,33 @@ namespace Talretec.Controls.Manager
         public void ClearPrinterSettings()
         {
             string strFileName = "Common";
-            string elementName1 = "PrinterSettings";
-            string elementName2 = "Printer";
-            string elementName3 = "VirtualPrinter";
-            string elementName4 = "InsertVirtualPrinter";
-            string elementName5 = "InstallVirtualPrinterFlag";
+            string printerSettingsGroup = "PrinterSettings";
+            string printerElement = "Printer";
+            string virtualPrinterElement = "VirtualPrinter";
+            string insertVirtualPrinterElement = "InsertVirtualPrinter";
+            string installFlagElement = "InstallVirtualPrinterFlag";
             this.IniManager.Lock();
-            this.IniManager.Clear(strFileName, elementName1, elementName2, true);
-            this.IniManager.Clear(strFileName, elementName1, elementName3, true);
-            this.IniManager.Clear(strFileName, elementName1, elementName4, true);
-            this.IniManager.Clear(strFileName, elementName1, elementName5, true);
+            this.IniManager.Clear(strFileName, printerSettingsGroup, printerElement, true);
+            this.IniManager.Clear(strFileName, printerSettingsGroup, virtualPrinterElement, true);
+            this.IniManager.Clear(strFileName, printerSettingsGroup, insertVirtualPrinterElement, true);
+            this.IniManager.Clear(strFileName, printerSettingsGroup, installFlagElement, true);
             this.IniManager.Unlock();
         }
 
         public int CheckVirtualPrinterAtInstall()
         {
             string strFileName = "Common";
-            string elementName1 = "PrinterSettings";
-            string elementName2 = "InsertVirtualPrinter";
-            return this.IniManager.GetElementCount(strFileName, elementName1, elementName2, true);
+            string printerSettingsGroup = "PrinterSettings";
+            string insertVirtualPrinterElement = "InsertVirtualPrinter";
+            return this.IniManager.GetElementCount(strFileName, printerSettingsGroup, insertVirtualPrinterElement, true);
         }
 
         public void InsertVirtualPrinterAtInstall()
         {
             string strFileName = "Common";
-            string elementName1 = "PrinterSettings";
-            string elementName2 = "InsertVirtualPrinter";
-            string elementName3 = "VirtualPrinter";
+            string printerSettingsGroup = "PrinterSettings";
+            string insertVirtualPrinterElement = "InsertVirtualPrinter";
+            string virtualPrinterElement = "VirtualPrinter";
             string[] attributeNames = new string[4]
             {
         "name",
@@ -1305,10 +1305,10 @@ namespace Talretec.Controls.Manager
         "defaultSourceOriginal"
             };
             this.IniManager.Lock();
-            int elementCount = this.IniManager.GetElementCount(strFileName, elementName1, elementName2, true);
+            int elementCount = this.IniManager.GetElementCount(strFileName, printerSettingsGroup, insertVirtualPrinterElement, true);
             for (int index = 0; index < elementCount; ++index)
             {
-                string element = this.IniManager.GetElement(strFileName, elementName1, elementName2, index, true);
+                string element = this.IniManager.GetElement(strFileName, printerSettingsGroup, insertVirtualPrinterElement, index, true);
                 if (!string.IsNullOrEmpty(element))
                 {
                     string printerName = RecentManager.XmlToData(element, "name");
@@ -1327,11 +1327,11 @@ namespace Talretec.Controls.Manager
               defaultSourceVirtual,
               "0"
                         };
-                        this.IniManager.AddData(strFileName, elementName1, elementName3, attributeNames, attributeValues, true);
+                        this.IniManager.AddData(strFileName, printerSettingsGroup, virtualPrinterElement, attributeNames, attributeValues, true);
                         // After a removal the index steps back and the count is read again.
-                        this.IniManager.RemoveElement(strFileName, elementName1, elementName2, "name", printerName, true);
+                        this.IniManager.RemoveElement(strFileName, printerSettingsGroup, insertVirtualPrinterElement, "name", printerName, true);
                         --index;
-                        elementCount = this.IniManager.GetElementCount(strFileName, elementName1, elementName2, true);
+                        elementCount = this.IniManager.GetElementCount(strFileName, printerSettingsGroup, insertVirtualPrinterElement, true);
                     }
                 }
             }
@@ -1344,13 +1344,13 @@ namespace Talretec.Controls.Manager
         public int FindVirtualPrinterLinkAtInstall(string link)
         {
             string strFileName = "Common";
-            string elementName1 = "PrinterSettings";
-            string elementName2 = "Printer";
+            string printerSettingsGroup = "PrinterSettings";
+            string printerElement = "Printer";
             this.IniManager.Lock();
-            int elementCount = this.IniManager.GetElementCount(strFileName, elementName1, elementName2, true);
+            int elementCount = this.IniManager.GetElementCount(strFileName, printerSettingsGroup, printerElement, true);
             for (int index = 0; index < elementCount; ++index)
             {
-                string element = this.IniManager.GetElement(strFileName, elementName1, elementName2, index, true);
+                string element = this.IniManager.GetElement(strFileName, printerSettingsGroup, printerElement, index, true);
                 if (!string.IsNullOrEmpty(element) && RecentManager.XmlToData(element, "name").CompareTo(link) == 0)
                 {
                     this.IniManager.Unlock();
@@ -1365,19 +1365,19 @@ namespace Talretec.Controls.Manager
         public void AddPrinterSettingsRealPrinter(ref List<string> list)
         {
             string strFileName = "Common";
-            string elementName1 = "PrinterSettings";
-            string elementName2 = "Printer";
+            string printerSettingsGroup = "PrinterSettings";
+            string printerElement = "Printer";
             string[] attributeNames = new string[1] { "name" };
             this.IniManager.Lock();
             // The stored real printers are replaced by the list, and null or empty names are
             // skipped.
-            this.IniManager.Clear(strFileName, elementName1, elementName2, true);
-            foreach (string str in list)
+            this.IniManager.Clear(strFileName, printerSettingsGroup, printerElement, true);
+            foreach (string printerName in list)
             {
-                if (!string.IsNullOrEmpty(str))
+                if (!string.IsNullOrEmpty(printerName))
                 {
-                    string[] attributeValues = new string[1] { str };
-                    this.IniManager.AddData(strFileName, elementName1, elementName2, attributeNames, attributeValues, true);
+                    string[] attributeValues = new string[1] { printerName };
+                    this.IniManager.AddData(strFileName, printerSettingsGroup, printerElement, attributeNames, attributeValues, true);
                 }
             }
             this.IniManager.Unlock();
@@ -1389,17 +1389,17 @@ namespace Talretec.Controls.Manager
                 return;
             list.Clear();
             string strFileName = "Common";
-            string elementName1 = "PrinterSettings";
-            string elementName2 = "Printer";
+            string printerSettingsGroup = "PrinterSettings";
+            string printerElement = "Printer";
             this.IniManager.Lock();
-            int elementCount = this.IniManager.GetElementCount(strFileName, elementName1, elementName2, true);
+            int elementCount = this.IniManager.GetElementCount(strFileName, printerSettingsGroup, printerElement, true);
             for (int index = 0; index < elementCount; ++index)
             {
-                string element = this.IniManager.GetElement(strFileName, elementName1, elementName2, index, true);
+                string element = this.IniManager.GetElement(strFileName, printerSettingsGroup, printerElement, index, true);
                 if (!string.IsNullOrEmpty(element))
                 {
-                    string xmlRootName = RecentManager.XmlToData(element, "name");
-                    list.Add(xmlRootName);
+                    string printerName = RecentManager.XmlToData(element, "name");
+                    list.Add(printerName);
                 }
             }
             this.IniManager.Unlock();
@@ -1409,8 +1409,8 @@ namespace Talretec.Controls.Manager
           ref List<VirtualPrinterInfo> list)
         {
             string strFileName = "Common";
-            string elementName1 = "PrinterSettings";
-            string elementName2 = "VirtualPrinter";
+            string printerSettingsGroup = "PrinterSettings";
+            string virtualPrinterElement = "VirtualPrinter";
             string[] attributeNames = new string[4]
             {
         "name",
@@ -1421,7 +1421,7 @@ namespace Talretec.Controls.Manager
             this.IniManager.Lock();
             // The stored virtual printers are replaced. Null entries are skipped, and the short
             // fields are written as decimal text.
-            this.IniManager.Clear(strFileName, elementName1, elementName2, true);
+            this.IniManager.Clear(strFileName, printerSettingsGroup, virtualPrinterElement, true);
             foreach (VirtualPrinterInfo virtualPrinterInfo in list)
             {
                 if (virtualPrinterInfo != null)
@@ -1433,7 +1433,7 @@ namespace Talretec.Controls.Manager
             string.Format("{0}", virtualPrinterInfo.DefaultSourceVirtual),
             string.Format("{0}", virtualPrinterInfo.DefaultSourceOriginal)
                     };
-                    this.IniManager.AddData(strFileName, elementName1, elementName2, attributeNames, attributeValues, true);
+                    this.IniManager.AddData(strFileName, printerSettingsGroup, virtualPrinterElement, attributeNames, attributeValues, true);
                 }
             }
             this.IniManager.Unlock();
@@ -1446,13 +1446,13 @@ namespace Talretec.Controls.Manager
                 return;
             list.Clear();
             string strFileName = "Common";
-            string elementName1 = "PrinterSettings";
-            string elementName2 = "VirtualPrinter";
+            string printerSettingsGroup = "PrinterSettings";
+            string virtualPrinterElement = "VirtualPrinter";
             this.IniManager.Lock();
-            int elementCount = this.IniManager.GetElementCount(strFileName, elementName1, elementName2, true);
+            int elementCount = this.IniManager.GetElementCount(strFileName, printerSettingsGroup, virtualPrinterElement, true);
             for (int index = 0; index < elementCount; ++index)
             {
-                string element = this.IniManager.GetElement(strFileName, elementName1, elementName2, index, true);
+                string element = this.IniManager.GetElement(strFileName, printerSettingsGroup, virtualPrinterElement, index, true);
                 if (!string.IsNullOrEmpty(element))
                 {
                     VirtualPrinterInfo virtualPrinterInfo = XmlToVirtualPrinterInfo(element);
@@ -1482,11 +1482,11 @@ namespace Talretec.Controls.Manager
 
         public UnitType? GetDefaultUnit()
         {
-            string str = this.IniManager.GetValue("Common", "Control", "DefaultUnit", "value", true);
-            if (str == null)
+            string storedUnit = this.IniManager.GetValue("Common", "Control", "DefaultUnit", "value", true);
+            if (storedUnit == null)
                 return new UnitType?();
             // The unit is stored as its integer value. Null means no unit was ever saved.
-            return new UnitType?((UnitType)int.Parse(str));
+            return new UnitType?((UnitType)int.Parse(storedUnit));
         }
 
         public void SetDefaultUnit(UnitType unitType)
@@ -1508,8 +1508,8 @@ namespace Talretec.Controls.Manager
             if (!isCachedCompleted)
                 this.IniManager.Lock();
             this.IniManager.Clear(this.PathManager.AppName, "QuickSearchs", "");
-            foreach (string str1 in quickSearchs)
-                this.IniManager.AddString(this.PathManager.AppName, "QuickSearchs", str1);
+            foreach (string quickSearch in quickSearchs)
+                this.IniManager.AddString(this.PathManager.AppName, "QuickSearchs", quickSearch);
             if (isCachedCompleted)
                 return;
             this.IniManager.Unlock();
@@ -1527,14 +1527,14 @@ namespace Talretec.Controls.Manager
 
         public WindowState? GetFrameState(string id)
         {
-            WindowState? local = new WindowState?(WindowState.Normal);
-            string str = this.IniManager.GetValue(this.PathManager.AppName, "WindowStates", "WindowState", "State");
+            WindowState? frameState = new WindowState?(WindowState.Normal);
+            string storedState = this.IniManager.GetValue(this.PathManager.AppName, "WindowStates", "WindowState", "State");
             // Enum.Parse throws on a name that is not a WindowState. No stored value gives Normal.
-            if (!string.IsNullOrEmpty(str))
-                local = new WindowState?((WindowState)Enum.Parse(typeof(WindowState), str));
-            if (!local.HasValue)
+            if (!string.IsNullOrEmpty(storedState))
+                frameState = new WindowState?((WindowState)Enum.Parse(typeof(WindowState), storedState));
+            if (!frameState.HasValue)
                 return new WindowState?();
-            return local;
+            return frameState;
         }
 
         private static bool GetPositionInfo(
@@ -1825,9 +1825,9 @@ namespace Talretec.Controls.Manager
 
         public bool GetToolBoxPanelVisibility()
         {
-            string lower;
-            if (!string.IsNullOrEmpty(lower = this.IniManager.GetValue(this.PathManager.AppName, "ToolBoxPanels", "ToolBoxPanel", "visible")))
-                return lower.ToLower() == "true";
+            string visibleText;
+            if (!string.IsNullOrEmpty(visibleText = this.IniManager.GetValue(this.PathManager.AppName, "ToolBoxPanels", "ToolBoxPanel", "visible")))
+                return visibleText.ToLower() == "true";
             return true;
         }
 
@@ -1865,13 +1865,13 @@ namespace Talretec.Controls.Manager
             string element = this.IniManager.GetElement(this.PathManager.AppName, "ToolBarInfos", "ToolBarInfo", id);
             if (element != null)
             {
-                Dictionary<string, string> xml = RecentManager.XmlToData(element);
-                if (xml != null && xml["visible"] != null)
+                Dictionary<string, string> attributes = RecentManager.XmlToData(element);
+                if (attributes != null && attributes["visible"] != null)
                 {
-                    string str;
-                    if (!string.IsNullOrEmpty(str = xml["visible"]))
+                    string visibleText;
+                    if (!string.IsNullOrEmpty(visibleText = attributes["visible"]))
                     {
-                        if (str.ToLower() == "true")
+                        if (visibleText.ToLower() == "true")
                             result = true;
                         else
                             result = false;
@@ -1948,17 +1948,17 @@ namespace Talretec.Controls.Manager
             int elementCount = this.IniManager.GetElementCount(strFileName.ToString(), groupName, elementName);
             if (elementCount != 0)
             {
-                Dictionary<string, string> xml = (Dictionary<string, string>)null;
+                Dictionary<string, string> attributes = (Dictionary<string, string>)null;
                 for (int index = 0; index < elementCount; ++index)
                 {
-                    xml = RecentManager.XmlToData(this.IniManager.GetElement(strFileName.ToString(), groupName, elementName, index));
+                    attributes = RecentManager.XmlToData(this.IniManager.GetElement(strFileName.ToString(), groupName, elementName, index));
                     if (attrName.Length != 0)
                     {
-                        if (xml.ContainsKey(attrName))
-                            stringList.Add(xml[attrName]);
+                        if (attributes.ContainsKey(attrName))
+                            stringList.Add(attributes[attrName]);
                     }
-                    else if (xml.ContainsKey("Value"))
-                        stringList.Add(xml["Value"]);
+                    else if (attributes.ContainsKey("Value"))
+                        stringList.Add(attributes["Value"]);
                 }
             }
             if (!isCachedCompleted)
@@ -2022,12 +2022,12 @@ namespace Talretec.Controls.Manager
             XmlNode documentElement = xmlDocument.DocumentElement;
             if (documentElement == null)
                 return null;
-            string empty = string.Empty;
+            string attributeValue = string.Empty;
             // A missing attribute gives an empty string. Null is returned only when there is no
             // root.
             if (documentElement.Attributes[rootName] != null)
-                empty = documentElement.Attributes[rootName].Value;
-            return empty;
+                attributeValue = documentElement.Attributes[rootName].Value;
+            return attributeValue;
         }
 
         protected static List<string> XmlToData(string xml, string[] attributes)
@@ -2116,12 +2116,12 @@ namespace Talretec.Controls.Manager
 
         public int GetLastShowBannerIndex()
         {
-            string str = this.IniManager.GetValue(this.PathManager.AppName, "MalangMalang", "LastShowBannerIndex", "value");
-            if (!string.IsNullOrEmpty(str))
+            string storedIndex = this.IniManager.GetValue(this.PathManager.AppName, "MalangMalang", "LastShowBannerIndex", "value");
+            if (!string.IsNullOrEmpty(storedIndex))
             {
                 int result = 0;
                 // A non-numeric value reads as 0, the same as no value.
-                int.TryParse(str, out result);
+                int.TryParse(storedIndex, out result);
                 return result;
             }
             return 0;
@@ -2164,12 +2164,12 @@ namespace Talretec.Controls.Manager
             XmlNode documentElement = xmlDocument.DocumentElement;
             if (documentElement == null)
                 return false;
-            string str = string.Empty;
+            string isAlreadyText = string.Empty;
             XmlNode xmlNode = documentElement.SelectSingleNode(string.Format("{0}/ConfigInfo/EasterEgg", appName));
             if (xmlNode != null && xmlNode.Attributes["isAlready"] != null)
-                str = xmlNode.Attributes["isAlready"].Value;
-            if (!string.IsNullOrEmpty(str))
-                return str.ToLower() == "true";
+                isAlreadyText = xmlNode.Attributes["isAlready"].Value;
+            if (!string.IsNullOrEmpty(isAlreadyText))
+                return isAlreadyText.ToLower() == "true";
             return false;
         }
 
@@ -2180,9 +2180,9 @@ namespace Talretec.Controls.Manager
 
         public bool GetIsStartedEasterEgg()
         {
-            string lower;
-            if (!string.IsNullOrEmpty(lower = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "EasterEgg", "isStarted")))
-                return lower.ToLower() == "true";
+            string isStartedText;
+            if (!string.IsNullOrEmpty(isStartedText = this.IniManager.GetValue(this.PathManager.AppName, "ConfigInfo", "EasterEgg", "isStarted")))
+                return isStartedText.ToLower() == "true";
             return false;
         }
     }
