@@ -103,8 +103,8 @@ namespace Hsl.Controls.Widget
 
         private void DrawMajorFont(DrawingContext dc)
         {
-            string stringMaj = GetMajorFontString();
-            if (string.IsNullOrEmpty(stringMaj))
+            string titleText = GetMajorFontString();
+            if (string.IsNullOrEmpty(titleText))
                 return;
 
             FlowDirection direction = FlowDirection.LeftToRight;
@@ -114,7 +114,7 @@ namespace Hsl.Controls.Widget
             }
 
             CultureInfo culture = new CultureInfo("en-us");
-            FormattedText formattedTextMaj = new FormattedText(stringMaj, culture, direction, new Typeface(MajorFontName), m_FontSize, Brushes.Black, CoordinateUtil.PixelsPerDip);
+            FormattedText formattedTextMaj = new FormattedText(titleText, culture, direction, new Typeface(MajorFontName), m_FontSize, Brushes.Black, CoordinateUtil.PixelsPerDip);
 
             Point centerPoint = new Point(TitleRect.Left + TitleRect.Width / 2, TitleRect.Top + TitleRect.Height / 2);
 
@@ -133,8 +133,8 @@ namespace Hsl.Controls.Widget
 
         private void DrawMinorFont(DrawingContext dc)
         {
-            string stringMin = GetMinorFontString();
-            if (string.IsNullOrEmpty(stringMin))
+            string bodyText = GetMinorFontString();
+            if (string.IsNullOrEmpty(bodyText))
                 return;
 
             Point originPoint = BodyRect.TopLeft;
@@ -153,7 +153,7 @@ namespace Hsl.Controls.Widget
 
             CultureInfo culture = new CultureInfo("en-us");
             SolidColorBrush notSelectedBrush = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)137, (byte)137, (byte)137));
-            FormattedText formattedTextMin = new FormattedText(stringMin, culture, direction, new Typeface(MinorFontName), m_FontSize, notSelectedBrush, CoordinateUtil.PixelsPerDip);
+            FormattedText formattedTextMin = new FormattedText(bodyText, culture, direction, new Typeface(MinorFontName), m_FontSize, notSelectedBrush, CoordinateUtil.PixelsPerDip);
 
             dc.DrawText(formattedTextMin, originPoint);
         }
@@ -294,9 +294,9 @@ namespace Hsl.Controls.Widget
 
             // Two bulleted lines of the same text, such as "• body \n• body". The bullets are
             // always present, so the result is never empty, even when Type is unknown.
-            string stringMaj = string.Format("{0} {1} \n{2} {3}", keyDot, firstLineText, keyDot, secondLineText);
+            string bodyText = string.Format("{0} {1} \n{2} {3}", keyDot, firstLineText, keyDot, secondLineText);
 
-            return stringMaj;
+            return bodyText;
         }
 
         #region Inner Enum
