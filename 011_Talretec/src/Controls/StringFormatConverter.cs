@@ -53,27 +53,27 @@ namespace Talretec.Controls
                         strBuilder.Remove(i, 2);
                         if (next == 's' || next == 'c')
                         {
-                            string strPoint = string.Format("{{{0}}}", count.ToString());
-                            strBuilder.Insert(i, strPoint);
+                            string placeholder = string.Format("{{{0}}}", count.ToString());
+                            strBuilder.Insert(i, placeholder);
                             // Skips past the inserted placeholder so its braces are never
                             // rescanned.
-                            i += strPoint.Length;
+                            i += placeholder.Length;
                         }
                         else
                         {
                             // 'u' has no .NET specifier and maps to 'd'; 'c' never reaches here
                             // because it is handled with 's' above.
-                            string strPoint = string.Format("{{{0}:{1}}}", count.ToString()
+                            string placeholder = string.Format("{{{0}:{1}}}", count.ToString()
                                 , ((next == 'u') ? 'd' : ((next == 'c') ? 's' : next)));
-                            strBuilder.Insert(i, strPoint);
-                            i += strPoint.Length;
+                            strBuilder.Insert(i, placeholder);
+                            i += placeholder.Length;
                         }
                         ++count;
                     }
                     else if ('0' <= next && next <= '9')
                     {
-                        int numPos = 1;
-                        // Counts digits up to the specifier letter; numPos is the length of the
+                        int widthLength = 1;
+                        // Counts digits up to the specifier letter; widthLength is the length of the
                         // width text, e.g. 2 for "%05d".
                         for (int j = i + 2; j < strBuilder.Length; ++j)
                         {
@@ -93,32 +93,32 @@ namespace Talretec.Controls
                             {
                                 return format;
                             }
-                            ++numPos;
+                            ++widthLength;
                         }
                         // No specifier letter after the digits; the original template is returned.
-                        if (strBuilder.Length - 1 <= i + numPos)
+                        if (strBuilder.Length - 1 <= i + widthLength)
                         {
                             return format;
                         }
-                        string widthText = strBuilder.ToString(i + 1, numPos);
-                        next = strBuilder[i + numPos + 1];
+                        string widthText = strBuilder.ToString(i + 1, widthLength);
+                        next = strBuilder[i + widthLength + 1];
                         strBuilder.Remove(i, widthText.Length + 2);
                         // Leading zero becomes a zero-padded specifier, e.g. "%05d" becomes
                         // "{0:d5}"; otherwise a width gives alignment, e.g. "%5d" becomes
                         // "{0,5:d}".
                         if ('0' == widthText[0])
                         {
-                            string strPoint = string.Format("{{{0}:{1}{2}}}", count.ToString()
+                            string placeholder = string.Format("{{{0}:{1}{2}}}", count.ToString()
                                 , ((next == 'u') ? 'd' : ((next == 'c') ? 's' : next)), widthText.Substring(1));
-                            strBuilder.Insert(i, strPoint);
-                            i += strPoint.Length;
+                            strBuilder.Insert(i, placeholder);
+                            i += placeholder.Length;
                         }
                         else
                         {
-                            string strPoint = string.Format("{{{0},{1}:{2}}}", count.ToString(), widthText
+                            string placeholder = string.Format("{{{0},{1}:{2}}}", count.ToString(), widthText
                                 , ((next == 'u') ? 'd' : ((next == 'c') ? 's' : next)));
-                            strBuilder.Insert(i, strPoint);
-                            i += strPoint.Length;
+                            strBuilder.Insert(i, placeholder);
+                            i += placeholder.Length;
                         }
                         ++count;
                     }
@@ -140,10 +140,10 @@ namespace Talretec.Controls
                         {
                             return format;
                         }
-                        string strPoint = string.Format("{{{0}:f{1}}}", count.ToString(), strBuilder[i + 2]);
+                        string placeholder = string.Format("{{{0}:f{1}}}", count.ToString(), strBuilder[i + 2]);
                         strBuilder.Remove(i, 4);
-                        strBuilder.Insert(i, strPoint);
-                        i += strPoint.Length;
+                        strBuilder.Insert(i, placeholder);
+                        i += placeholder.Length;
                         ++count;
                     }
                     else
