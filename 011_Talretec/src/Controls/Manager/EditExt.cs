@@ -291,10 +291,10 @@ namespace Talretec.Controls.Manager
 
             // The selection is replaced by the symbol, so its length is taken away when the new
             // length is checked against MaxLength.
-            var checkstr = menuable.SelectedText;
-            var str = site.OpenSymbolDlg(checkstr);
+            var selectedText = menuable.SelectedText;
+            var symbolText = site.OpenSymbolDlg(selectedText);
 
-            if (!string.IsNullOrEmpty(str))
+            if (!string.IsNullOrEmpty(symbolText))
             {
                 bool isOverText = false;
 
@@ -305,21 +305,21 @@ namespace Talretec.Controls.Manager
                 }
                 else if (menuable.Text.Length <= menuable.MaxLength)
                 {
-                    var result = menuable.Text.Length + str.Length - checkstr.Length;
-                    if (result <= menuable.MaxLength)
+                    var newLength = menuable.Text.Length + symbolText.Length - selectedText.Length;
+                    if (newLength <= menuable.MaxLength)
                     {
                         isOverText = true;
                     }
                     else
                     {
                         // The symbol text is cut to fit. Example: MaxLength 10, Text 9, selection
-                        // 0, symbol length 3 gives result 12 and diffcount 2, so 1 character goes
+                        // 0, symbol length 3 gives newLength 12 and diffcount 2, so 1 character goes
                         // in. If diffcount is at least the symbol length, nothing fits and nothing
                         // is inserted.
-                        var diffcount = result - menuable.MaxLength;
-                        if (diffcount < str.Length)
+                        var diffcount = newLength - menuable.MaxLength;
+                        if (diffcount < symbolText.Length)
                         {
-                            str = str.Substring(0, str.Length - diffcount);
+                            symbolText = symbolText.Substring(0, symbolText.Length - diffcount);
                             isOverText = true;
                         }
                     }
@@ -328,7 +328,7 @@ namespace Talretec.Controls.Manager
                 // Despite its name, isOverText is true when the text fits and may be inserted.
                 if (isOverText)
                 {
-                    menuable.SelectedText = str;
+                    menuable.SelectedText = symbolText;
                     menuable.Select(menuable.SelectionStart + menuable.SelectionLength, 0);//콤보박스의 경우, 선택된 텍스트의 끝으로 커서를 이동
                 }
             }
