@@ -451,12 +451,12 @@ namespace Talretec.Controls.Native
             // Index -1 means no item is selected and nothing is searched.
             if (listImpl.SelectedIndex != -1)
             {
-                string strItem = this.ItemsSource.GetAt(listImpl.SelectedIndex).Caption;
-                partEdit.Text = strItem;
+                string itemCaption = this.ItemsSource.GetAt(listImpl.SelectedIndex).Caption;
+                partEdit.Text = itemCaption;
                 SelectAll();
                 // The drop-down closes before Commanding fires, so handlers see it closed.
                 partExpander.IsSubmenuOpen = false;
-                OnCommanding(strItem);
+                OnCommanding(itemCaption);
             }
         }
 
@@ -520,13 +520,13 @@ namespace Talretec.Controls.Native
             }
         }
         #region Commands
-        void OnCommanding(string str)
+        void OnCommanding(string searchText)
         {
             // Copied to a local so a handler removed on another thread cannot null the event
             // between check and call.
             ItemEventHandler<string> commanding = Commanding;
             if (commanding != null)
-                commanding(this, str);
+                commanding(this, searchText);
         }
 
         public event ItemEventHandler<string> Commanding;
