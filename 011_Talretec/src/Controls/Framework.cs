@@ -267,18 +267,18 @@ namespace Talretec.Controls {
 			string[] btnNames = null;
 			string[] separator = new string[] { "\t" };
 			// msg must not be null, or Split throws.
-			string[] strlist = msg.Split(separator, StringSplitOptions.RemoveEmptyEntries);
-			if (1 < strlist.Length) {
-				btnNames = new string[strlist.Length - 1];
+			string[] msgParts = msg.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+			if (1 < msgParts.Length) {
+				btnNames = new string[msgParts.Length - 1];
 				bool first = true;
 				int n = 0;
-				foreach (string str in strlist) {
+				foreach (string msgPart in msgParts) {
 					if (true == first) {
 						first = false;
-						msg = str;
+						msg = msgPart;
 					}
 					else {
-						btnNames[n++] = str;
+						btnNames[n++] = msgPart;
 					}
 				}
 			}
@@ -288,12 +288,12 @@ namespace Talretec.Controls {
 			// answer in the dialog file under the DontAgain element for this application.
 			bool isCheckDontAgain = string.IsNullOrEmpty(dontAgainKey) ? false : true;
 			if (isCheckDontAgain) {
-				IniManager tmpIni = new IniManager(this.Engine.PathManager.DialogPath, false);
-				var da = tmpIni.GetElement(this.Engine.PathManager.AppName, "DontAgain", dontAgainKey, false);
+				IniManager dialogIni = new IniManager(this.Engine.PathManager.DialogPath, false);
+				var dontAgainEntry = dialogIni.GetElement(this.Engine.PathManager.AppName, "DontAgain", dontAgainKey, false);
 				// The key was stored earlier, so no box is shown. The result is the first positive
 				// button of the style: OK, Yes, Abort or Retry. This is a fixed choice, not the
 				// button the user actually clicked back then.
-				if (null != da) {
+				if (null != dontAgainEntry) {
 					switch (buttonStyle) {
 						case MessageBox.ButtonStyle.Ok: return Framework.IDOK;
 						case MessageBox.ButtonStyle.OkCancel: return Framework.IDOK;
@@ -311,11 +311,11 @@ namespace Talretec.Controls {
 				if (true == pair.Value) {
 					// The dialog file is re-checked under the lock before adding, so two boxes
 					// closing together with the same key do not write duplicate entries.
-					tmpIni.Lock();
-					if (null == tmpIni.GetElement(this.Engine.PathManager.AppName, "DontAgain", dontAgainKey, false)) {
-						tmpIni.AddElement(this.Engine.PathManager.AppName, "DontAgain", dontAgainKey, false);
+					dialogIni.Lock();
+					if (null == dialogIni.GetElement(this.Engine.PathManager.AppName, "DontAgain", dontAgainKey, false)) {
+						dialogIni.AddElement(this.Engine.PathManager.AppName, "DontAgain", dontAgainKey, false);
 					}
-					tmpIni.Unlock();
+					dialogIni.Unlock();
 				}
 			}
 			else {
