@@ -691,12 +691,12 @@ namespace Talretec.Controls {
 				progressDlgs.Add(id, progress);
 				progress.Value = val;
 
-				bool bres = progress.Result;
+				bool progressResult = progress.Result;
 
 				progressDlgs[id].Dispose();
 				progressDlgs.Remove(id);
 
-				return bres;
+				return progressResult;
 			}
 			else {
 				ProgressDlg progress = null;
@@ -739,15 +739,15 @@ namespace Talretec.Controls {
 		/// 3 open it is 4. Ids can be reused after a dialog closes, and they never collide with -1.
 		/// </summary>
 		private int CreateNewProgressId() {
-			int nResult = 0;
+			int maxId = 0;
 
 			foreach (KeyValuePair<int, ProgressDlg> progress in progressDlgs) {
-				if (nResult < progress.Value.Id) {
-					nResult = progress.Value.Id;
+				if (maxId < progress.Value.Id) {
+					maxId = progress.Value.Id;
 				}
 			}
 
-			return nResult + 1;
+			return maxId + 1;
 		}
 
 		/// <summary>
@@ -1013,37 +1013,37 @@ namespace Talretec.Controls {
 		/// An unknown category gives an empty string.
 		/// </summary>
 		private string GetManagingFolder(int category) {
-			string strResult = "";
+			string managingFolder = "";
 			switch (category) {
 				case (int)AssetCategory.HWP_FORM:
-					strResult = string.Format(@"{0}\HwpTemplate", strResult);
+					managingFolder = string.Format(@"{0}\HwpTemplate", managingFolder);
 					break;
 				case (int)AssetCategory.HCELL_FORM:
-					strResult = string.Format(@"{0}\HcellTemplate", strResult);
+					managingFolder = string.Format(@"{0}\HcellTemplate", managingFolder);
 					break;
 				case (int)AssetCategory.HWORD_FORM:
-					strResult = string.Format(@"{0}\HwordTemplate", strResult);
+					managingFolder = string.Format(@"{0}\HwordTemplate", managingFolder);
 					break;
 				case (int)AssetCategory.HSHOW_FORM:
-					strResult = string.Format(@"{0}\HshowTemplate", strResult);
+					managingFolder = string.Format(@"{0}\HshowTemplate", managingFolder);
 					break;
 				case (int)AssetCategory.CLIPART:
-					strResult = string.Format(@"{0}\Clipart", strResult);
+					managingFolder = string.Format(@"{0}\Clipart", managingFolder);
 					break;
 				case (int)AssetCategory.DRAW_ART:
-					strResult = string.Format(@"{0}\DrawArt", strResult);
+					managingFolder = string.Format(@"{0}\DrawArt", managingFolder);
 					break;
 				case (int)AssetCategory.FONT:
-					strResult = string.Format(@"{0}\Font", strResult);
+					managingFolder = string.Format(@"{0}\Font", managingFolder);
 					break;
 				case (int)AssetCategory.HWP_FONT:
-					strResult = string.Format(@"{0}\HwpFont", strResult);
+					managingFolder = string.Format(@"{0}\HwpFont", managingFolder);
 					break;
 				case (int)AssetCategory.UTILITY:
-					strResult = string.Format(@"{0}\Utility", strResult);
+					managingFolder = string.Format(@"{0}\Utility", managingFolder);
 					break;
 			}
-			return strResult;
+			return managingFolder;
 		}
 
 		/// <summary>
