@@ -278,9 +278,9 @@ namespace Talretec.Controls.Widgets
 
         public static ListView Create(Engine engine, List<ListViewHeaderData> header, DataTable data)
         {
-            var obj = new ListView(engine, header, data);
-            obj.Init();
-            return obj;
+            var listView = new ListView(engine, header, data);
+            listView.Init();
+            return listView;
         }
 
         protected override void Init()

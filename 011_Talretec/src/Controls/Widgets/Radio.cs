@@ -75,9 +75,9 @@ namespace Talretec.Controls.Widgets
 
         public static Radio Create(Engine engine)
         {
-            var obj = new Radio(engine);
-            obj.Init();
-            return obj;
+            var radio = new Radio(engine);
+            radio.Init();
+            return radio;
         }
         
         protected override void Init()
