@@ -517,7 +517,7 @@ namespace Talretec.Controls.Manager
             }
         }
 
-        private void LogWrite(string str)
+        private void LogWrite(string message)
         {
         }
 

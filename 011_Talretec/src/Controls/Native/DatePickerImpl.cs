@@ -1367,20 +1367,20 @@ namespace Talretec.Controls.Native
             if (String.IsNullOrWhiteSpace(dateFormat))
                 return DateTime.Today;
             
-            string[] sp = dateFormat.Split(SplitChar);
-            if (sp.Length != 3)
+            string[] dateParts = dateFormat.Split(SplitChar);
+            if (dateParts.Length != 3)
                 return DateTime.Today;
 
-            foreach (string num in sp)
+            foreach (string datePart in dateParts)
             {
-                if (!IsDigit(num))
+                if (!IsDigit(datePart))
                 {
                     return DateTime.Today;
                 }
             }
 
             DateTime ret;
-            if (!DateTime.TryParse(string.Format("{0}-{1}-{2}", sp[0], sp[1], sp[2]), out ret))
+            if (!DateTime.TryParse(string.Format("{0}-{1}-{2}", dateParts[0], dateParts[1], dateParts[2]), out ret))
                 return DateTime.Today;
             else
                 return ret;

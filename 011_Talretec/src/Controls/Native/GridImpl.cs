@@ -197,11 +197,11 @@ namespace Talretec.Controls.Native
         {
             if (null != this.Children)
             {
-                foreach (object obj in this.Children)
+                foreach (object child in this.Children)
                 {
-                    if (obj is FrameworkElement)
+                    if (child is FrameworkElement)
                     {
-                        (obj as FrameworkElement).IsVisibleChanged -= new DependencyPropertyChangedEventHandler(child_IsVisibleChanged);
+                        (child as FrameworkElement).IsVisibleChanged -= new DependencyPropertyChangedEventHandler(child_IsVisibleChanged);
                     }
                 }
             }

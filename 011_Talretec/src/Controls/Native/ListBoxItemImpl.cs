@@ -38,19 +38,19 @@ namespace Talretec.Controls.Native
             // makes the Substring length negative and throws.
             if (!string.IsNullOrEmpty(Text) && Text.Contains(OpenBoldBracket) && Text.Contains(CloseBoldBracket))
             {
-                string str = this.Text;
+                string markedText = this.Text;
                 // Clearing Text raises the change handler again, which returns at once as no
                 // markers remain, and leaves Inlines empty before the runs are added.
                 this.Text = "";
 
-                int openBracketIndex = str.IndexOf(OpenBoldBracket);
-                int closeBracketIndex = str.IndexOf(CloseBoldBracket);
+                int openBracketIndex = markedText.IndexOf(OpenBoldBracket);
+                int closeBracketIndex = markedText.IndexOf(CloseBoldBracket);
 
-                this.Inlines.Add(new Run(str.Substring(0, openBracketIndex)));
+                this.Inlines.Add(new Run(markedText.Substring(0, openBracketIndex)));
                 // The offsets 3 and 4 are the lengths of "(b)" and "(/b)". For "ab(b)cd(/b)e" the
                 // runs are "ab", bold "cd", and "e".
-                this.Inlines.Add(new Bold(new Run(str.Substring(openBracketIndex + 3, closeBracketIndex - (openBracketIndex + 3)))));
-                this.Inlines.Add(new Run(str.Substring(closeBracketIndex + 4)));
+                this.Inlines.Add(new Bold(new Run(markedText.Substring(openBracketIndex + 3, closeBracketIndex - (openBracketIndex + 3)))));
+                this.Inlines.Add(new Run(markedText.Substring(closeBracketIndex + 4)));
             }
         }
 
