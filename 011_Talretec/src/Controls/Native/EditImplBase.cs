@@ -168,10 +168,10 @@ namespace Talretec.Controls.Native
                         {
                             // At most three colon-separated fields; "1:2:3:4" leaves "3:4" in the
                             // last field, which fails the parse.
-                            string[] _times = time.Split(new char[] { ':' }, 3);
-                            foreach (var _time in _times)
+                            string[] timeFields = time.Split(new char[] { ':' }, 3);
+                            foreach (var timeField in timeFields)
                             {
-                                string timeNumber = _time.TrimStart(new char[] { '0' });
+                                string timeNumber = timeField.TrimStart(new char[] { '0' });
                                 if (timeNumber.Length > 0 && !UInt32.TryParse(timeNumber, out number))
                                 {
                                     e.Handled = true;
@@ -376,12 +376,12 @@ namespace Talretec.Controls.Native
             {
                 // The text as it will be once the selection is replaced, used for the colon and
                 // dot checks.
-                string pastText = this.Text.Remove(this.SelectionStart, this.SelectionLength);
+                string remainingText = this.Text.Remove(this.SelectionStart, this.SelectionLength);
                 // A second "." is not caught here; it falls through to the number check and fails.
                 // A dot is refused when a ':' follows the caret, so fractions only go at the end.
                 if (e.Text == "." && !this.Text.Contains("."))
                 {
-                    if (pastText.IndexOf(":", this.CaretIndex) != -1)
+                    if (remainingText.IndexOf(":", this.CaretIndex) != -1)
                     {
                         e.Handled = true;
                     }
@@ -393,7 +393,7 @@ namespace Talretec.Controls.Native
                 else if (e.Text == ":")
                 {
                     // More than two colons already present means hours:minutes:seconds is full.
-                    if (pastText.Split(new char[] { ':' }).Length > 2)
+                    if (remainingText.Split(new char[] { ':' }).Length > 2)
                     {
                         e.Handled = true;
                     }
