@@ -1948,7 +1948,7 @@ namespace Talretec.Controls.Manager
             int elementCount = this.IniManager.GetElementCount(strFileName.ToString(), groupName, elementName);
             if (elementCount != 0)
             {
-                Dictionary<string, string> attributes = (Dictionary<string, string>)null;
+                Dictionary<string, string> attributes = null;
                 for (int index = 0; index < elementCount; ++index)
                 {
                     attributes = RecentManager.XmlToData(this.IniManager.GetElement(strFileName.ToString(), groupName, elementName, index));
@@ -2055,7 +2055,7 @@ namespace Talretec.Controls.Manager
             xmlDocument.LoadXml(xml);
             XmlNode documentElement = xmlDocument.DocumentElement;
             if (documentElement == null)
-                return (Dictionary<string, string>)null;
+                return null;
             // XML forbids duplicate attribute names, so Add cannot hit an existing key.
             IEnumerator enumerator = documentElement.Attributes.GetEnumerator();
             while (enumerator.MoveNext())
