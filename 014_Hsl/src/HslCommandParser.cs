@@ -149,19 +149,19 @@ namespace Hsl
             {
                 // Matching ignores case, but values stored from bare arguments use the original
                 // text, while values after s=, d= and t= are stored lower-cased.
-                string str = tmpStr.ToLower();
-                if (str.Length == 0)
+                string lowerArg = tmpStr.ToLower();
+                if (lowerArg.Length == 0)
                 {
                     continue;
                 }
 
                 // '/' selects the command and '-' sets an option for the current command, so
                 // options only apply when they come after their command.
-                switch (str[0])
+                switch (lowerArg[0])
                 {
                     case '/':
                         {
-                            string strCmd = str.Substring(1);
+                            string strCmd = lowerArg.Substring(1);
                             // ppt open
                             if (strCmd.Equals("o"))
                             {
@@ -215,7 +215,7 @@ namespace Hsl
                         } // end scope
                     case '-':
                         {
-                            string strCmd = str.Substring(1);
+                            string strCmd = lowerArg.Substring(1);
                             // The branch is chosen by the command set so far; the same letter
                             // means different things under different commands, such as -s.
                             if ((HslShellCommand == CommandPrint) ||
@@ -437,29 +437,29 @@ namespace Hsl
         /// Maps the requested slides per page (1, 2, 3, 4, 6, 9) to an index from 1 to 6; 6 gives
         /// 5, 9 gives 6, and any other value gives 1.
         /// </summary>
-        private int GetPageCount(string str)
+        private int GetPageCount(string pagesPerSheet)
         {
-            if (str.Equals("1"))
+            if (pagesPerSheet.Equals("1"))
             {
                 return 1;
             }
-            else if (str.Equals("2"))
+            else if (pagesPerSheet.Equals("2"))
             {
                 return 2;
             }
-            else if (str.Equals("3"))
+            else if (pagesPerSheet.Equals("3"))
             {
                 return 3;
             }
-            else if (str.Equals("4"))
+            else if (pagesPerSheet.Equals("4"))
             {
                 return 4;
             }
-            else if (str.Equals("6"))
+            else if (pagesPerSheet.Equals("6"))
             {
                 return 5;
             }
-            else if (str.Equals("9"))
+            else if (pagesPerSheet.Equals("9"))
             {
                 return 6;
             }
@@ -469,17 +469,17 @@ namespace Hsl
         /// <summary>
         /// An empty or unknown code falls back to Color, the same as Init sets.
         /// </summary>
-        private PrintColorType GetColorType(string str)
+        private PrintColorType GetColorType(string colorCode)
         {
-            if (str.Equals("1"))
+            if (colorCode.Equals("1"))
             {
                 return PrintColorType.Color;
             }
-            else if (str.Equals("2"))
+            else if (colorCode.Equals("2"))
             {
                 return PrintColorType.Gray;
             }
-            else if (str.Equals("3"))
+            else if (colorCode.Equals("3"))
             {
                 return PrintColorType.BlackWhite;
             }
