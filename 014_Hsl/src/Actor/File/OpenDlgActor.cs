@@ -30,9 +30,9 @@ namespace Hsl.Actor.File
                 // multi-selection opens all files.
                 TalretecParameterArray parray = new TalretecParameterArray(fileDialogInfo.FileNames.Length);
                 int i = 0;
-                foreach (string str in fileDialogInfo.FileNames)
+                foreach (string fileName in fileDialogInfo.FileNames)
                 {
-                    parray.SetString(i++, str);
+                    parray.SetString(i++, fileName);
                 }
                 engineSet.SetItemArray((int)Hsl.Define.HDEngineSet.eHDEngineSetId.HWPParam_IDM_FILE_OPEN_List, parray);
                 // Stored as 1 or 0 in a four-byte unsigned item.

@@ -18,7 +18,7 @@ namespace Hsl.Actor.Insert
         protected override void OnUpdateEngineSet(TalretecParameterSetModule.TalretecParameterSet engineSet)
         {
             // The value read here is never used.
-            var str = engineSet.GetString(28672);
+            var symbolText = engineSet.GetString(28672);
         }
     }
 }
