@@ -218,8 +218,8 @@ namespace Hsl.Dlg
 
             if (state == EnableWebState.Fail)
             {
-                string str = HslApp.ControlEngine.StringManager.GetString("IDS_TRANS_STATUS_NETWORK_CONNECTION_FAILED");
-                HslApp.ControlEngine.Framework.WarningMessage(str, HslApp.ControlEngine.StringManager.AppName);
+                string failedMessage = HslApp.ControlEngine.StringManager.GetString("IDS_TRANS_STATUS_NETWORK_CONNECTION_FAILED");
+                HslApp.ControlEngine.Framework.WarningMessage(failedMessage, HslApp.ControlEngine.StringManager.AppName);
                 return false;
             }                
             else if (state == EnableWebState.Cancel)
@@ -313,9 +313,9 @@ namespace Hsl.Dlg
 
             // 번역 언어 데이터를 지우고 재 초기화
             translateLangCombo.Clear();
-            foreach (string str in translateList)
+            foreach (string languageName in translateList)
             {
-                translateLangCombo.Add(new Data(str));
+                translateLangCombo.Add(new Data(languageName));
             }
 
             // 항상 처음 번역 언어를 선택하고 하이라이팅한다.
@@ -502,9 +502,9 @@ namespace Hsl.Dlg
             }
 
             docLangCombo.Clear();
-            foreach (string str in docLangList)
+            foreach (string languageName in docLangList)
             {
-                docLangCombo.Add(new Data(str));
+                docLangCombo.Add(new Data(languageName));
             }
 
             // 빠른 설정 값이 있으면 저장된 값으로 초기화, 문서 언어/번역 언어 콤보에 항목추가 및 선택된 언어 코드 셋팅
@@ -537,9 +537,9 @@ namespace Hsl.Dlg
 
             // 번역 언어 데이터를 지우고 재 초기화
             transLangCombo.Clear();
-            foreach (string str in transLangList)
+            foreach (string languageName in transLangList)
             {
-                transLangCombo.Add(new Data(str));
+                transLangCombo.Add(new Data(languageName));
             }
 
             // 최근 선택한 번역 언어 셋팅
