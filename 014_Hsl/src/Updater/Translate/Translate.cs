@@ -332,13 +332,13 @@ namespace Hsl.Updater.Translate
 
 
                 // 번역된 문장
-                string str = dataList[i].translatedText;
+                string translatedText = dataList[i].translatedText;
 
                 Talretec.Controls.Data data = new Talretec.Controls.Data();
                 if (data == null)
                     break;
 
-                data.Caption = str;
+                data.Caption = translatedText;
                 data.Tag = dataList[i];
 
                 list.Add(data);
