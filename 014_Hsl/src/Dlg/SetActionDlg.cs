@@ -648,8 +648,8 @@ namespace Hsl.Dlg
             {
                 // This expects the macro combo to hold a valid selection. The macro radio is
                 // disabled when the combo is empty.
-                string str = pcbo.ItemsSource.GetAt(pcbo.SelectedIndex).Caption.ToString();
-                Set.SetString((int)ItemId.IDC_HyperlinkType_Macro_Name, str);
+                string macroName = pcbo.ItemsSource.GetAt(pcbo.SelectedIndex).Caption.ToString();
+                Set.SetString((int)ItemId.IDC_HyperlinkType_Macro_Name, macroName);
             }
         }
 
@@ -657,8 +657,8 @@ namespace Hsl.Dlg
         private void OnSelectComboMacro(Combo combo)
         {
             Set.SetUInt((int)ItemId.IDC_HyperlinkType, type: (int)TalretecParameterSetModule.TalretecTypeEnum.UInt, value: (int)HslDef.HyperlinkType.HyperlinkType_Macro);
-            string str = combo.ItemsSource.GetAt(combo.SelectedIndex).Caption.ToString();
-            Set.SetString((int)ItemId.IDC_HyperlinkType_Macro_Name, str);
+            string macroName = combo.ItemsSource.GetAt(combo.SelectedIndex).Caption.ToString();
+            Set.SetString((int)ItemId.IDC_HyperlinkType_Macro_Name, macroName);
         }
 
         // hyperlink combo 이벤트
@@ -745,8 +745,8 @@ namespace Hsl.Dlg
         private void OnSelectComboProgram(Combo combo)
         {
             Set.SetUInt((int)ItemId.IDC_HyperlinkType, type: (int)TalretecParameterSetModule.TalretecTypeEnum.UInt, value: (int)HslDef.HyperlinkType.HyperlinkType_Program);
-            string str = combo.ItemsSource.GetAt(combo.SelectedIndex).Caption.ToString();
-            Set.SetString((int)ItemId.IDC_HyperlinkType_Program_Target, str);
+            string programTarget = combo.ItemsSource.GetAt(combo.SelectedIndex).Caption.ToString();
+            Set.SetString((int)ItemId.IDC_HyperlinkType_Program_Target, programTarget);
         }
 
         // 하이퍼링크에 대한 이전 콤보 인덱스를 선택한다.
@@ -911,12 +911,12 @@ namespace Hsl.Dlg
                     if (index == -1)
                         return;
 
-                    string str = frame.GetSlidePageTitle(index, false);
+                    string slideTitle = frame.GetSlidePageTitle(index, false);
 
                     StringBuilder sb = new StringBuilder();
                     // The slide number is shown 1-based. For example, index 4 with title "Intro"
                     // gives "5. Intro".
-                    sb.AppendFormat("{0}. {1}", (index + 1), str);
+                    sb.AppendFormat("{0}. {1}", (index + 1), slideTitle);
 
                     Data userEntry = new Data(sb.ToString());
                     hyperlinkCombo.Add(userEntry);
@@ -1032,9 +1032,9 @@ namespace Hsl.Dlg
 
                 // If no frame list was found, this reads whatever UserSoundNames last held, which
                 // stays null on first use.
-                foreach(string str in UserSoundNames)
+                foreach(string soundName in UserSoundNames)
                 {
-                    soundCombo.Add(new Data(str));
+                    soundCombo.Add(new Data(soundName));
                 }
             }
         }
@@ -1053,9 +1053,9 @@ namespace Hsl.Dlg
                 if (list != null)
                     SoundNames = list.GetSoundNames();
 
-                foreach(string str in SoundNames)
+                foreach(string soundName in SoundNames)
                 {
-                    soundCombo.Add(new Data(str));
+                    soundCombo.Add(new Data(soundName));
                 }
             }
         }
@@ -1121,10 +1121,10 @@ namespace Hsl.Dlg
                     {                                             //사용자소리 사운드.
                         bool found = false;
                         int i = 0;
-                        foreach(string str in UserSoundNames)
+                        foreach(string soundName in UserSoundNames)
                         {
                             // Names are compared with case sensitivity and the current culture.
-                            if(string.Compare(fileName, str) == 0)
+                            if(string.Compare(fileName, soundName) == 0)
                             {
                                 found = true;
                                 break;
@@ -1192,10 +1192,10 @@ namespace Hsl.Dlg
                 {
                     Set.SetString((int)ItemId.IDC_HyperlinkType_SlideJump_PageID, value: id);
 
-                    string str = frame.GetSlidePageTitle(index, false);
+                    string slideTitle = frame.GetSlidePageTitle(index, false);
 
                     StringBuilder sb = new StringBuilder();
-                    sb.AppendFormat("{0}. {1}", (index + 1), str);
+                    sb.AppendFormat("{0}. {1}", (index + 1), slideTitle);
 
                     // A Count of exactly 10 means no user item exists yet, so one is added.
                     // Otherwise the existing index-10 item is renamed.
@@ -1304,24 +1304,24 @@ namespace Hsl.Dlg
             {
                 Set.SetUInt((int)ItemId.IDC_HyperlinkType, type: (int)TalretecParameterSetModule.TalretecTypeEnum.UInt, value: (int)HslDef.HyperlinkType.HyperlinkType_UrlOrEmail);
                 
-                string str = dlg.Set.GetString(0);
-                if (!frame.CheckWebURL(str) && !frame.IsMail(str))
+                string linkAddress = dlg.Set.GetString(0);
+                if (!frame.CheckWebURL(linkAddress) && !frame.IsMail(linkAddress))
                 {
                     StringBuilder sb = new StringBuilder("http://");
-                    sb.Append(str);
-                    str = sb.ToString();
+                    sb.Append(linkAddress);
+                    linkAddress = sb.ToString();
                 }
 
-                Set.SetString((int)ItemId.IDC_HyperlinkType_Email_Target, value: str);
+                Set.SetString((int)ItemId.IDC_HyperlinkType_Email_Target, value: linkAddress);
 
                 if (hyperlinkCombo.ItemsSource.Count == HyperlinkComboUserDataIndex)
                 {
-                    Data userEntry = new Data(str);
+                    Data userEntry = new Data(linkAddress);
                     hyperlinkCombo.Add(userEntry);
                 }
                 else
                 {
-                    hyperlinkCombo.ItemsSource.GetAt(HyperlinkComboUserDataIndex).Caption = str;
+                    hyperlinkCombo.ItemsSource.GetAt(HyperlinkComboUserDataIndex).Caption = linkAddress;
                 }
                 hyperlinkCombo.SelectedIndex = HyperlinkComboUserDataIndex;
 
@@ -1346,31 +1346,31 @@ namespace Hsl.Dlg
             if (HslFileDialogManager.Instance.OnPopupDialog(HslFileDialogManager.Type.OpenHyperlink, "", out filedlgInfo, true, false, GetHandle(), null) == true)
             {
                 HslDef.HyperlinkType type = HslDef.HyperlinkType.HyperlinkType_File;
-                string str = filedlgInfo.FileName;                              //파일이름
+                string linkFilePath = filedlgInfo.FileName;                              //파일이름
 
                 // Document formats are stored as a presentation link; any other file is stored as
                 // a plain file link.
-                if (HslPathUtil.IsDocumentFileFormat(str))
+                if (HslPathUtil.IsDocumentFileFormat(linkFilePath))
                 {
                     type  = HslDef.HyperlinkType.HyperlinkType_Pres;
                     
                     Set.SetUInt((int)ItemId.IDC_HyperlinkType, type: (int)TalretecParameterSetModule.TalretecTypeEnum.UInt, value: (int)type);
-                    Set.SetString((int)ItemId.IDC_HyperlinkType_Pres_Name, value: str);
+                    Set.SetString((int)ItemId.IDC_HyperlinkType_Pres_Name, value: linkFilePath);
                 }
                 else
                 {
                     Set.SetUInt((int)ItemId.IDC_HyperlinkType, type: (int)TalretecParameterSetModule.TalretecTypeEnum.UInt, value: (int)type);
-                    Set.SetString((int)ItemId.IDC_HyperlinkType_File_Name, value: str);
+                    Set.SetString((int)ItemId.IDC_HyperlinkType_File_Name, value: linkFilePath);
                 }
 
                 if (hyperlinkCombo.ItemsSource.Count == HyperlinkComboUserDataIndex)
                 {
-                    Data userEntry = new Data(str);
+                    Data userEntry = new Data(linkFilePath);
                     hyperlinkCombo.Add(userEntry);
                 }
                 else
                 {
-                    hyperlinkCombo.ItemsSource.GetAt(HyperlinkComboUserDataIndex).Caption = str;
+                    hyperlinkCombo.ItemsSource.GetAt(HyperlinkComboUserDataIndex).Caption = linkFilePath;
                 }
                 hyperlinkCombo.SelectedIndex = HyperlinkComboUserDataIndex;
 
@@ -1398,8 +1398,8 @@ namespace Hsl.Dlg
             HslFileDialogManager.HslFileDialogInfo filedlgInfo = null;
             if (HslFileDialogManager.Instance.OnPopupDialog(HslFileDialogManager.Type.OpenWaveSound, "", out filedlgInfo, true, false, GetHandle(), null) == true)
             {
-                string str = filedlgInfo.FileName;   
-                if(!HslPathUtil.IsSoundFileType(str))
+                string soundFilePath = filedlgInfo.FileName;   
+                if(!HslPathUtil.IsSoundFileType(soundFilePath))
                 {
                     Engine.Framework.WarningMessageUsingKey("IDS_FileReadError");
                     soundCombo.SelectedIndex = 0;
@@ -1408,14 +1408,14 @@ namespace Hsl.Dlg
                
                 // The chosen file is added to the frame's sound list, so the combo is rebuilt and
                 // its indices move.
-                list.InsertExternalSoundItem(str, true);
+                list.InsertExternalSoundItem(soundFilePath, true);
                 
                 soundCombo.Clear();
                 InitSoundComboCtrl();
 
                 // Only the file name is stored. InitSoundControlData then finds it among the
                 // rebuilt entries.
-                string file = System.IO.Path.GetFileName(str);
+                string file = System.IO.Path.GetFileName(soundFilePath);
                 Set.SetString((int)ItemId.IDC_HyperlinkType_AudioFile_Name, value: file);
 
                 InitSoundControlData();
