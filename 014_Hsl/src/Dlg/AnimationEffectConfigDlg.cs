@@ -1847,53 +1847,53 @@ namespace Hsl.Dlg
             bool bAllUnset = true;
 
             // Bolder.
-            string str = this.Engine.StringManager.GetString("IDS_Animation_Propertie_FontStyle_Bold");
+            string styleLabel = this.Engine.StringManager.GetString("IDS_Animation_Propertie_FontStyle_Bold");
 
             if (bIncludedBold)
             {
-                textStyleString.AppendFormat("{0} ", str);
+                textStyleString.AppendFormat("{0} ", styleLabel);
                 // An active style is offered with the "unset" label, and an inactive one with
                 // "set".
-                styleString.AppendFormat("{0} {1}", str, strUnset);
+                styleString.AppendFormat("{0} {1}", styleLabel, strUnset);
                 bAllUnset = false;
             }
             else
             {
-                styleString.AppendFormat("{0} {1}", str, strSet);
+                styleString.AppendFormat("{0} {1}", styleLabel, strSet);
             }
 
             combo.Add(new Data(styleString.ToString()));
             styleString.Clear();
 
             // Italic.
-            str = this.Engine.StringManager.GetString("IDS_Animation_Propertie_FontStyle_Italic");
+            styleLabel = this.Engine.StringManager.GetString("IDS_Animation_Propertie_FontStyle_Italic");
 
             if (bIncludedItalic)
             {
-                textStyleString.AppendFormat("{0} ", str);
-                styleString.AppendFormat("{0} {1}", str, strUnset);
+                textStyleString.AppendFormat("{0} ", styleLabel);
+                styleString.AppendFormat("{0} {1}", styleLabel, strUnset);
                 bAllUnset = false;
             }
             else
             {
-                styleString.AppendFormat("{0} {1}", str, strSet);
+                styleString.AppendFormat("{0} {1}", styleLabel, strSet);
             }
 
             combo.Add(new Data(styleString.ToString()));
             styleString.Clear();
 
             // Underline.
-            str = this.Engine.StringManager.GetString("IDS_Animation_Propertie_FontStyle_Underline");
+            styleLabel = this.Engine.StringManager.GetString("IDS_Animation_Propertie_FontStyle_Underline");
 
             if (bIncludedUnderline)
             {
-                textStyleString.AppendFormat("{0} ", str);
-                styleString.AppendFormat("{0} {1}", str, strUnset);
+                textStyleString.AppendFormat("{0} ", styleLabel);
+                styleString.AppendFormat("{0} {1}", styleLabel, strUnset);
                 bAllUnset = false;
             }
             else
             {
-                styleString.AppendFormat("{0} {1}", str, strSet);
+                styleString.AppendFormat("{0} {1}", styleLabel, strSet);
             }
 
             combo.Add(new Data(styleString.ToString()));
@@ -1901,8 +1901,8 @@ namespace Hsl.Dlg
 
             if (bAllUnset)
             {
-                str = this.Engine.StringManager.GetString("IDS_NONE");
-                textStyleString.AppendFormat("{0}", str);
+                styleLabel = this.Engine.StringManager.GetString("IDS_NONE");
+                textStyleString.AppendFormat("{0}", styleLabel);
             }
 
             return textStyleString.ToString();

@@ -315,7 +315,7 @@ namespace Hsl.Dlg
             }
         }
 
-        private void OnSelectEdit(object obj, EventArgs e)
+        private void OnSelectEdit(object sender, EventArgs e)
         {
             var editName = this.Find(ItemId.IDC_Macro_Name.ToString(), true) as Edit;
             if (editName == null)
