@@ -407,9 +407,9 @@ namespace Hsl.Updater.Shape
                 };
                 // Every preset is cleared first, so an index with no column leaves nothing
                 // checked.
-                foreach (string str in idc)
+                foreach (string presetId in idc)
                 {
-                    (((Panel)widget).Find(str, true) as ITalretecCheckable).IsChecked = false;
+                    (((Panel)widget).Find(presetId, true) as ITalretecCheckable).IsChecked = false;
                 }
 
                 // -1 means no column. The range check below then skips the check step.
@@ -491,9 +491,9 @@ namespace Hsl.Updater.Shape
                     "IDC_Effect4",
                     "IDC_Effect5",
             };
-            foreach (string str in idc)
+            foreach (string presetId in idc)
             {
-                (((Panel)widget).Find(str, true) as ITalretecCheckable).IsChecked = false;
+                (((Panel)widget).Find(presetId, true) as ITalretecCheckable).IsChecked = false;
             }
 
             int col = -1;
@@ -639,9 +639,9 @@ namespace Hsl.Updater.Shape
                     "IDC_Effect4",
                     "IDC_Effect5",
             };
-            foreach (string str in idc)
+            foreach (string presetId in idc)
             {
-                (((Panel)widget).Find(str, true) as ITalretecCheckable).IsChecked = false;
+                (((Panel)widget).Find(presetId, true) as ITalretecCheckable).IsChecked = false;
             }
 
             int col = -1;
