@@ -40,9 +40,9 @@ namespace Hsl.Updater.Shape
                 return;
             }
 
-            string str = uiHelper.GetReplaceTextContent();
+            string replaceContent = uiHelper.GetReplaceTextContent();
             // Content is written exactly as the helper returns it.
-            edit.Text = str;
+            edit.Text = replaceContent;
         }
     }
 }

@@ -41,9 +41,9 @@ namespace Hsl.Updater.Shape
                 return;
             }
 
-            string str = uiHelper.GetReplaceTextTitle();
+            string replaceTitle = uiHelper.GetReplaceTextTitle();
             // The helper's title is written as returned, with no null handling here.
-            edit.Text = str;
+            edit.Text = replaceTitle;
         }
     }
 }
