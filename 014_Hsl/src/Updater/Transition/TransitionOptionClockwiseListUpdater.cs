@@ -59,13 +59,13 @@ namespace Hsl.Updater.Transition
             // the labels null but keeps the count.
             for (int i = 1; i <= maxCnt; i = i + 1)
             {
-                string str = null;
+                string entryLabel = null;
                 if (!string.IsNullOrEmpty(description))
                 {
-                    str = string.Format(description, i);
+                    entryLabel = string.Format(description, i);
                 }
                         
-                Data item = new Data(str);
+                Data item = new Data(entryLabel);
                 wid.ItemsSource.Add(item);
 
                 if (curDirection == i)

@@ -368,13 +368,13 @@ namespace Hsl.Updater.Transition
                         {
                             // If the format string is missing or empty, the entry is still added
                             // with a null label so that the indices stay aligned.
-                            string str = null;
+                            string entryLabel = null;
                             if (!string.IsNullOrEmpty(description))
                             {
-                                str = string.Format(description, i);
+                                entryLabel = string.Format(description, i);
                             }
                                     
-                            Data item = new Data(str);
+                            Data item = new Data(entryLabel);
                             list.ItemsSource.Add(item);
 
                             if (curDirection == i)
