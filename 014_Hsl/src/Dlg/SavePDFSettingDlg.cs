@@ -279,8 +279,8 @@ namespace Hsl.Dlg
             }
             // check number
             int maxNum = (int)Set.GetUInt((int)ItemId.IDC_EndPageNum);
-            if (!int.TryParse(splitStr, out int num)) return false;
-            if (num > maxNum || 0 == num) return false;
+            if (!int.TryParse(splitStr, out int pageNumber)) return false;
+            if (pageNumber > maxNum || 0 == pageNumber) return false;
             return true;
         }
 
