@@ -119,11 +119,11 @@ namespace Hsl.Updater
             info.Data.Image.DispatcherOperation = Application.Current.Dispatcher.BeginInvoke(GetDispatcherPriority(), new UpdateItemDelegate(UpdateItem), info);
             // The operation is reset when it completes or is aborted, so later requests can queue
             // again.
-            info.Data.Image.DispatcherOperation.Aborted += (object obj, EventArgs args) =>
+            info.Data.Image.DispatcherOperation.Aborted += (object sender, EventArgs args) =>
                 {
                     Image.ResetDispatcherOperation(info.Data.Image);
                 };
-            info.Data.Image.DispatcherOperation.Completed += (object obj, EventArgs args) =>
+            info.Data.Image.DispatcherOperation.Completed += (object sender, EventArgs args) =>
             {
                 Image.ResetDispatcherOperation(info.Data.Image);
             };
