@@ -403,11 +403,11 @@ namespace Hsl.Presenter
         {
             if(e.Key == Key.Return)
             {
-                string text = PART_SlideArea_Bottom_Edit1.Text;
+                string pageText = PART_SlideArea_Bottom_Edit1.Text;
                 int page = 0;
                 // Text that is not a number is ignored. The typed page is one-based and sent as
                 // zero-based, so 5 becomes 4. Range checks are left to the proxy.
-                if(int.TryParse(text, out page))
+                if(int.TryParse(pageText, out page))
                 {
                     m_PresenterProxy.PageEditClick(page-1);
                 }
