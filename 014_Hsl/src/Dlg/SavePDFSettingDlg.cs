@@ -239,11 +239,11 @@ namespace Hsl.Dlg
         private bool IsValidCheckPageNumber(string rangeStr)
         {
             // range check
-            string[] strs = rangeStr.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-            if (null == strs || 0 == strs.Length) return false;
-            for (int i = 0; i < strs.Length; ++i)
+            string[] rangeItems = rangeStr.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            if (null == rangeItems || 0 == rangeItems.Length) return false;
+            for (int i = 0; i < rangeItems.Length; ++i)
             {
-                string splitStr = strs[i];
+                string splitStr = rangeItems[i];
                 // when splitStr contain ‘-’ char
                 if (splitStr.Contains("-"))
                 {
