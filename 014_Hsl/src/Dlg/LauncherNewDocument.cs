@@ -398,11 +398,11 @@ namespace Hsl.Dlg
             // Both the aborted and the completed paths reset the stored operation, so a later
             // request for the same image can queue a new load instead of being refused by the
             // pending-operation check.
-            info.Data.Image.DispatcherOperation.Aborted += (obj, args) =>
+            info.Data.Image.DispatcherOperation.Aborted += (operation, args) =>
             {
                 Talretec.Controls.Image.ResetDispatcherOperation(info.Data.Image);
             };
-            info.Data.Image.DispatcherOperation.Completed += (obj, args) =>
+            info.Data.Image.DispatcherOperation.Completed += (operation, args) =>
             {
                 Talretec.Controls.Image.ResetDispatcherOperation(info.Data.Image);
             };
@@ -452,11 +452,11 @@ namespace Hsl.Dlg
                 }
             }), DispatcherPriority.Background, null);
 
-            info.Data.Image.DispatcherOperation.Aborted += (obj, args) =>
+            info.Data.Image.DispatcherOperation.Aborted += (operation, args) =>
             {
                 Talretec.Controls.Image.ResetDispatcherOperation(info.Data.Image);
             };
-            info.Data.Image.DispatcherOperation.Completed += (obj, args) =>
+            info.Data.Image.DispatcherOperation.Completed += (operation, args) =>
             {
                 Talretec.Controls.Image.ResetDispatcherOperation(info.Data.Image);
             };
