@@ -38,18 +38,18 @@ namespace Hsl.Updater.Chart
                     isEnabled = false;
                 }
             }
-            double value = 1;
+            double crossesAt = 1;
             if (axisSet.ItemExist(40970))//CrossesAt
             {
-                value = axisSet.GetDouble(40970);
+                crossesAt = axisSet.GetDouble(40970);
             }
             //专题要求，最小为1
-            if (value < 1) value = 1;
+            if (crossesAt < 1) crossesAt = 1;
             ITalretecTextEditable text = widget as ITalretecTextEditable;
             if (text != null)
             {
                 text.IsEnabled = isEnabled;
-                text.Text = value.ToString();
+                text.Text = crossesAt.ToString();
             }
             axisSet.Dispose();
             axisSet = null;

@@ -25,7 +25,7 @@ namespace Hsl.Updater.Chart
                 return -1;
             }
             TalretecParameterSet axisSet = paraSet.GetItemSet(40961);
-            int value = -1;
+            int selectedIndex = -1;
             if (axisSet.ItemExist(40969))//XlAxisCrosses
             {
                 int index = (int)axisSet.GetUInt(40969);
@@ -33,10 +33,10 @@ namespace Hsl.Updater.Chart
                 switch (index)
                 {
                     case 0:
-                        value = 0;
+                        selectedIndex = 0;
                         break;
                     case 1:
-                        value = 2;
+                        selectedIndex = 2;
                         break;
                 }
             }
@@ -44,13 +44,13 @@ namespace Hsl.Updater.Chart
             // entry.
             if (axisSet.ItemExist(40970))//CrossesAt
             {
-                value = 1;
+                selectedIndex = 1;
             }
             axisSet.Dispose();
             axisSet = null;
             paraSet.Dispose();
             paraSet = null;
-            return value;
+            return selectedIndex;
         }
     }
 }

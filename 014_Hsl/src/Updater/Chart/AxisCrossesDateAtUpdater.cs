@@ -38,22 +38,22 @@ namespace Hsl.Updater.Chart
                     isEnabled = false;
                 }
             }
-            string value = "";
+            string crossesAtText = "";
             // Text is read from the outer set, not the axis set, and the time-scale string is
             // preferred over CrossesAt.
             if (paraSet.ItemExist(40972))//CrossesAt_IsTimeScale
             {
-                value = paraSet.GetString(40972);
+                crossesAtText = paraSet.GetString(40972);
             }
             else if (paraSet.ItemExist(40970))//CrossesAt
             {
-                value = paraSet.GetString(40970);
+                crossesAtText = paraSet.GetString(40970);
             }
             ITalretecTextEditable text = widget as ITalretecTextEditable;
             if (text != null)
             {
                 text.IsEnabled = isEnabled;
-                text.Text = value;
+                text.Text = crossesAtText;
             }
             axisSet.Dispose();
             axisSet = null;

@@ -25,30 +25,30 @@ namespace Hsl.Updater.Chart
                 return -1;
             }
             TalretecParameterSet axisSet = paraSet.GetItemSet(40961);
-            int value = -1;
+            int selectedIndex = -1;
             if (axisSet.ItemExist(40969))//XlAxisCrosses
             {
                 int index = (int)axisSet.GetUInt(40969);
                 switch (index)
                 {
                     case 0:
-                        value = 0;
+                        selectedIndex = 0;
                         break;
                     case 1:
-                        value = 2;
+                        selectedIndex = 2;
                         break;
                 }
             }
             // CrossesAt takes precedence over the mode code and selects index 1.
             if (axisSet.ItemExist(40970))//CrossesAt
             {
-                value = 1;
+                selectedIndex = 1;
             }
             axisSet.Dispose();
             axisSet = null;
             paraSet.Dispose();
             paraSet = null;
-            return value;
+            return selectedIndex;
         }
     }
 }

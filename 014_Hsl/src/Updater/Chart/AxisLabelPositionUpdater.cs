@@ -88,7 +88,7 @@ namespace Hsl.Updater.Chart
             TalretecParameterSet paraSet = uiHelper.GetChartSet(HslAppModule.ParameterType.chapt_axis);
             if (paraSet == null)
                 return -1;
-            int value = 0;
+            int labelPosition = 0;
             //判断数值坐标轴
             if (paraSet.ItemExist(40966))//XlAxisType_value
             {
@@ -98,7 +98,7 @@ namespace Hsl.Updater.Chart
                     TalretecParameterSet sclaeSet = axisSet.GetItemSet(40961);
                     if (sclaeSet.ItemExist(40968))//TickLabelPosition
                     {
-                        value = (int)sclaeSet.GetUInt(40968);
+                        labelPosition = (int)sclaeSet.GetUInt(40968);
                     }
                     sclaeSet.Dispose();
                     sclaeSet = null;
@@ -115,7 +115,7 @@ namespace Hsl.Updater.Chart
                     TalretecParameterSet sclaeSet = axisSet.GetItemSet(40961);
                     if (sclaeSet.ItemExist(40968))//TickLabelPosition
                     {
-                        value = (int)sclaeSet.GetUInt(40968);
+                        labelPosition = (int)sclaeSet.GetUInt(40968);
                     }
                     sclaeSet.Dispose();
                     sclaeSet = null;
@@ -132,7 +132,7 @@ namespace Hsl.Updater.Chart
                     TalretecParameterSet sclaeSet = axisSet.GetItemSet(40961);
                     if (sclaeSet.ItemExist(40968))//TickLabelPosition
                     {
-                        value = (int)sclaeSet.GetUInt(40968);
+                        labelPosition = (int)sclaeSet.GetUInt(40968);
                     }
                     sclaeSet.Dispose();
                     sclaeSet = null;
@@ -147,16 +147,16 @@ namespace Hsl.Updater.Chart
             {
                 // In 3D, code 3 (None) becomes index 1 and code 0 stays 0; codes 1 and 2 pass
                 // through unchanged.
-                if (value == (int)Position.AxisLabelNext)
+                if (labelPosition == (int)Position.AxisLabelNext)
                 {
-                    value = 0;
+                    labelPosition = 0;
                 }
-                else if (value == (int)Position.None)
+                else if (labelPosition == (int)Position.None)
                 {
-                    value = 1;
+                    labelPosition = 1;
                 }
             }
-            return value;
+            return labelPosition;
         }
     }
 }

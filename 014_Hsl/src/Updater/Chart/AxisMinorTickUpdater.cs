@@ -25,7 +25,7 @@ namespace Hsl.Updater.Chart
                 return -1;
             // Stays 0 when no axis kind or no MinorUnitIsAuto item is present, so the combo then
             // shows its first entry.
-            int value = 0;
+            int minorUnitIsAuto = 0;
             //判断数值坐标轴
             if (paraSet.ItemExist(40966))//XlAxisType_value
             {
@@ -37,7 +37,7 @@ namespace Hsl.Updater.Chart
                     {
                         // The stored flag is used directly as the index, so it must stay within
                         // the combo's item count.
-                        value = sclaeSet.GetUInt(40967);
+                        minorUnitIsAuto = sclaeSet.GetUInt(40967);
                     }
                     sclaeSet.Dispose();
                     sclaeSet = null;
@@ -54,7 +54,7 @@ namespace Hsl.Updater.Chart
                     TalretecParameterSet sclaeSet = axisSet.GetItemSet(40961);
                     if (sclaeSet.ItemExist(40967))// MinorUnitIsAuto
                     {
-                        value = sclaeSet.GetUInt(40967);
+                        minorUnitIsAuto = sclaeSet.GetUInt(40967);
                     }
                     sclaeSet.Dispose();
                     sclaeSet = null;
@@ -71,7 +71,7 @@ namespace Hsl.Updater.Chart
                     TalretecParameterSet sclaeSet = axisSet.GetItemSet(40961);
                     if (sclaeSet.ItemExist(40967))// MinorUnitIsAuto
                     {
-                        value = sclaeSet.GetUInt(40967);
+                        minorUnitIsAuto = sclaeSet.GetUInt(40967);
                     }
                     sclaeSet.Dispose();
                     sclaeSet = null;
@@ -83,7 +83,7 @@ namespace Hsl.Updater.Chart
             // disposes what it opened.
             paraSet.Dispose();
             paraSet = null;
-            return value;
+            return minorUnitIsAuto;
         }
 
     }

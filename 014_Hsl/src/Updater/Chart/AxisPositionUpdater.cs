@@ -23,7 +23,7 @@ namespace Hsl.Updater.Chart
             TalretecParameterSet paraSet = uiHelper.GetChartSet(HslAppModule.ParameterType.chapt_axis);
             if (paraSet == null)
                 return -1;
-            int value = 0;
+            int axisPosition = 0;
             //判断分类坐标轴
             if (paraSet.ItemExist(40967))//XlAxisType_category
             {
@@ -31,7 +31,7 @@ namespace Hsl.Updater.Chart
                 // Category and time axes keep the position under different keys, 40967 and 40973.
                 if (axisSet.ItemExist(40967))//XlAxisPosition
                 {
-                    value = axisSet.GetInt(40967);
+                    axisPosition = axisSet.GetInt(40967);
                 }
                 axisSet.Dispose();
                 axisSet = null;
@@ -41,7 +41,7 @@ namespace Hsl.Updater.Chart
                 TalretecParameterSet axisSet = paraSet.GetItemSet(40968);
                 if (axisSet.ItemExist(40973))//XlAxisPosition
                 {
-                    value = axisSet.GetInt(40973);
+                    axisPosition = axisSet.GetInt(40973);
                 }
                 axisSet.Dispose();
                 axisSet = null;
@@ -51,7 +51,7 @@ namespace Hsl.Updater.Chart
 
             // A missing item also leaves value 0 and so selects index 1.
             int index = 0;
-            if (value == 0)
+            if (axisPosition == 0)
             {
                 index = 1;//X轴位于上边
             }

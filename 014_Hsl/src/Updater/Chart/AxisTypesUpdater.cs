@@ -22,7 +22,7 @@ namespace Hsl.Updater.Chart
             TalretecParameterSet paraSet = uiHelper.GetChartSet(HslAppModule.ParameterType.chapt_axis);
             if (paraSet == null)
                 return -1;
-            int value = 0;
+            int selectedIndex = 0;
             //判断分类坐标轴
             if (paraSet.ItemExist(40967))//XlAxisType_category
             {
@@ -34,15 +34,15 @@ namespace Hsl.Updater.Chart
                     // other code leaves 0.
                     if (index == 0)//XlAxisGroup_Primary
                     {
-                        value = 1;//自动
+                        selectedIndex = 1;//自动
                     }
                     else if (index == 1) //XlAxisGroup_ShowValueOnCategory
                     {
-                        value = 0;//分类编号
+                        selectedIndex = 0;//分类编号
                     }
                     else if (index == 2)//XlAxisGroup_ShowValueOnCategoryByText           
                     {
-                        value = 2;//文本坐标轴
+                        selectedIndex = 2;//文本坐标轴
                     }
                 }
                 axisSet.Dispose();
@@ -58,11 +58,11 @@ namespace Hsl.Updater.Chart
                     // 2.
                     if (axisSet.GetInt(40974) == 1)
                     {
-                        value = 0;//日期坐标轴
+                        selectedIndex = 0;//日期坐标轴
                     }
                     else
                     {
-                        value = 2;//文本坐标轴
+                        selectedIndex = 2;//文本坐标轴
                     }
                 }
                 axisSet.Dispose();
@@ -70,7 +70,7 @@ namespace Hsl.Updater.Chart
             }
             paraSet.Dispose();
             paraSet = null;
-            return value;
+            return selectedIndex;
         }
     }
 }

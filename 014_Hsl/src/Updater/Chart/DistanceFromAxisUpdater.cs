@@ -33,10 +33,10 @@ namespace Hsl.Updater.Chart
                 paraSet = null;
                 return;
             }
-            int value = paraSet.GetUInt(40966);
+            int distance = paraSet.GetUInt(40966);
             ITalretecTextEditable text = widget as ITalretecTextEditable;
             if (text != null)
-                text.Text = value.ToString();
+                text.Text = distance.ToString();
             //3D图表，该选项不可用
             if (uiHelper.Is3DChart())
             {

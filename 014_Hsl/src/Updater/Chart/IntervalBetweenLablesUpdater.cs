@@ -23,15 +23,15 @@ namespace Hsl.Updater.Chart
             TalretecParameterSet paraSet = uiHelper.GetChartSet(HslAppModule.ParameterType.chapt_axisLabel);
             if (paraSet == null)
                 return -1;
-            int value = 0;
+            int selectedIndex = 0;
             // Any stored value other than 1 counts as manual.
             if (paraSet.ItemExist(40965) && paraSet.GetUInt(40965) != 1)//TickLabelSpacingAuto
             {
-                value = 1;
+                selectedIndex = 1;
             }
             paraSet.Dispose();
             paraSet = null;
-            return value;
+            return selectedIndex;
         }
     }
 }

@@ -31,10 +31,10 @@ namespace Hsl.Updater.Chart
                 return;
             }
             // The value is written as a plain integer string, for example 8 becomes "8".
-            int value = paraSet.GetUInt(40963);
+            int tickMarkSpacing = paraSet.GetUInt(40963);
             ITalretecTextEditable text = widget as ITalretecTextEditable;
             if (text != null)
-                text.Text = value.ToString();
+                text.Text = tickMarkSpacing.ToString();
             paraSet.Dispose();
             paraSet = null;
         }

@@ -25,8 +25,8 @@ namespace Hsl.Updater.Chart
             bool isVisible = false;
             if (paraSet.ItemExist(40979))
             {
-                int value = paraSet.GetInt(40979);
-                switch (value)
+                int chartType = paraSet.GetInt(40979);
+                switch (chartType)
                 {
                     case 5://Xy2DLineChart
                     case 7://Xy2DScatterChart

@@ -26,14 +26,14 @@ namespace Hsl.Updater.Chart
             if (paraSet == null)
                 return;
             // A missing IconSize leaves 0 shown for an enabled box.
-            int value = 0;
+            int markerSize = 0;
             int type = 0;
             if (paraSet.ItemExist(40983))//XlMarkersValue
             {
                 TalretecParameterSet markerSet = paraSet.GetItemSet(40983);
                 if (markerSet.ItemExist(40962))//IconSize
                 {
-                    value = (int)markerSet.GetUInt(40962);
+                    markerSize = (int)markerSet.GetUInt(40962);
                 }
                 if (markerSet.ItemExist(40961))//IconType
                 {
@@ -53,7 +53,7 @@ namespace Hsl.Updater.Chart
                 else
                 {
                     text.IsEnabled = true;
-                    text.Value = value;
+                    text.Value = markerSize;
                 }
             }
             paraSet.Dispose();

@@ -23,7 +23,7 @@ namespace Hsl.Updater.Chart
             if (paraSet == null)
                 return -1;
             // Index 2 is used for every style except 11, which gives 0, and 10, which gives 1.
-            int value = 2; //默认是自动
+            int selectedIndex = 2; //默认是自动
             if (paraSet.ItemExist(40983))//XlMarkersValue
             {
                 TalretecParameterSet markerSet = paraSet.GetItemSet(40983);
@@ -32,11 +32,11 @@ namespace Hsl.Updater.Chart
                     int type = (int)markerSet.GetUInt(40961);
                     if (type == 11)//XlMarkerStyle_None
                     {
-                        value = 0; //无标记类型
+                        selectedIndex = 0; //无标记类型
                     }
                     else if (type == 10)//XlMarkerStyle_Automatic
                     {
-                        value = 1; //颜色下的默认值
+                        selectedIndex = 1; //颜色下的默认值
                     }
                 }
                 markerSet.Dispose();
@@ -44,7 +44,7 @@ namespace Hsl.Updater.Chart
             }
             paraSet.Dispose();
             paraSet = null;
-            return value;
+            return selectedIndex;
         }
     }
 }

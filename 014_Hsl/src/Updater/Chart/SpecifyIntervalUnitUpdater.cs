@@ -29,17 +29,17 @@ namespace Hsl.Updater.Chart
             {
                 isEnabled = true;
             }
-            int value = 0;
+            int labelSpacing = 0;
             // Text shows "0" when no value is stored.
             if (paraSet.ItemExist(40964))//TickLabelSpacingValue
             {
-                value = paraSet.GetUInt(40964);
+                labelSpacing = paraSet.GetUInt(40964);
             }
             ITalretecTextEditable text = widget as ITalretecTextEditable;
             if (text != null)
             {
                 text.IsEnabled = isEnabled;
-                text.Text = value.ToString();
+                text.Text = labelSpacing.ToString();
             }
             paraSet.Dispose();
             paraSet = null;

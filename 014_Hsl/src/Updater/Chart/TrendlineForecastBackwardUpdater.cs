@@ -42,16 +42,16 @@ namespace Hsl.Updater.Chart
 				textEditable.IsEnabled = true;
 				if (trendLinePS.ItemExist((int)ChartErrybarIndex.CHART_ERRYBAR_BACKNOTED))
 				{
-					double value = trendLinePS.GetDouble((int)ChartErrybarIndex.CHART_ERRYBAR_BACKNOTED);
+					double backwardPeriods = trendLinePS.GetDouble((int)ChartErrybarIndex.CHART_ERRYBAR_BACKNOTED);
 					string point = "";
 					// Whole numbers get a trailing decimal separator and zero, so 2 shows as 2.0
 					// in the current culture.
-					if (value % 1 == 0)
+					if (backwardPeriods % 1 == 0)
 					{
 						point = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + "0";
 					}
 
-					textEditable.Text = value.ToString() + point;
+					textEditable.Text = backwardPeriods.ToString() + point;
 				}
 			}
 
@@ -138,10 +138,10 @@ namespace Hsl.Updater.Chart
 				int trendlineType = trendLinePS.GetUInt((int)ChartErrybarIndex.CHART_ERRYBAR_DIR);
 				if (trendLinePS.GetUInt((int)ChartErrybarIndex.CHART_ERRYBAR_USEINTERCEPT) == (int)TrendLineUseInterceptState.TrendLineUseInterceptState_Use)
 				{
-					double value = trendLinePS.GetDouble((int)ChartErrybarIndex.CHART_ERRYBAR_INTERCEPT);
+					double intercept = trendLinePS.GetDouble((int)ChartErrybarIndex.CHART_ERRYBAR_INTERCEPT);
 					// The format keeps one to four decimals, so 2 shows as 2.0 and 1.23456 as
 					// 1.2346.
-					textEdit.Text = String.Format("{0:0.0###}", value);
+					textEdit.Text = String.Format("{0:0.0###}", intercept);
 					textEdit.IsEnabled = true;
 				}
 				else

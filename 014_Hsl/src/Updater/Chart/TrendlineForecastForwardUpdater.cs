@@ -42,16 +42,16 @@ namespace Hsl.Updater.Chart
 
 				if (trendLinePS.ItemExist((int)ChartErrybarIndex.CHART_ERRYBAR_FLOWGUARD))
 				{
-					double value = trendLinePS.GetDouble((int)ChartErrybarIndex.CHART_ERRYBAR_FLOWGUARD);
+					double forwardPeriods = trendLinePS.GetDouble((int)ChartErrybarIndex.CHART_ERRYBAR_FLOWGUARD);
 					string point = "";
 					// Whole numbers get a trailing decimal separator and zero, so 3 shows as 3.0
 					// in the current culture.
-					if (value % 1 == 0)
+					if (forwardPeriods % 1 == 0)
 					{
 						point = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator + "0";
 					}
 
-					textEditable.Text = value.ToString() + point;
+					textEditable.Text = forwardPeriods.ToString() + point;
 				}
 			}
 
