@@ -75,7 +75,7 @@ namespace Hsl.Communicator
 
         void ShowMessageBoxTimeout(string message, string title, int timeout)
         {
-            HslApp.ControlEngine.Framework.ShowMessageBox(message, title, 0, null, timeout);
+            HslApp.ControlEngine.Framework.ShowMessageBox(message, title, Talretec.Controls.Framework.MB_OK, null, timeout);
         }
 
     }

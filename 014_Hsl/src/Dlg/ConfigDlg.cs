@@ -505,9 +505,9 @@ namespace Hsl.Dlg
 
 		private void ResetEnvironmentButton_Commanding(object sender, EventArgs e)
 		{
-			int retVal = this.Engine.Framework.InfoMessageUsingKey("IDS_AskResetEnvironment", "", 1);
+			int retVal = this.Engine.Framework.InfoMessageUsingKey("IDS_AskResetEnvironment", "", Talretec.Controls.Framework.MB_OKCANCEL);
 			// A return code of 2 means No. Any other answer proceeds with the reset.
-			if (retVal == 2) //No
+			if (retVal == Talretec.Controls.Framework.IDCANCEL) //No
 			{
 				return;
 			}
