@@ -226,7 +226,7 @@ namespace Hsl.View
 			ps.SetUInt(16384, 8, args.MoveIndex);
 			ps.SetUInt(16388, 8, args.SectionIndex);
 			ps.SetUInt(16387, 6, 1);
-			frame.ExecuteSetAction(34170, ps);
+			frame.ExecuteSetAction(HslAID.HSLAID_MOVE_SLIDE_PAGE, ps);
 			ps.Dispose();
 		}
 
@@ -241,7 +241,7 @@ namespace Hsl.View
 			{
 				return;
 			}
-			TalretecAction act = frame.CreateAction(34067);
+			TalretecAction act = frame.CreateAction(HslAID.HSLAID_COPY_SELECTED_SLIDE);
 			if (act == null)
 			{
 				return;
@@ -272,7 +272,7 @@ namespace Hsl.View
 			TalretecParameterSet ps = new TalretecParameterSet(599);
 			ps.SetUInt(16384, 8, args.SectionIndex);
 			ps.SetUInt(16385, 8, args.MoveIndex);
-			frame.ExecuteSetAction(34186, ps);
+			frame.ExecuteSetAction(HslAID.HNCAID_SLIDE_SECTION_MOVE, ps);
 			ps.Dispose();
 		}
 
@@ -310,7 +310,7 @@ namespace Hsl.View
 				{
 					return;
 				}
-				frame.ExecuteAction(53315);
+				frame.ExecuteAction(HslAID.HSLAID_NORMAL_VIEW);
 			}
 		}
 
