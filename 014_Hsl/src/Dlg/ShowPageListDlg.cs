@@ -71,7 +71,7 @@ namespace Hsl.Dlg
                     // Any entry skipped when filling the list changes how the two line up.
                     hps.SetUInt( 16385, 8, selectedIndex );
                     
-                    frame.ExecuteSetAction( 35073, hps );
+                    frame.ExecuteSetAction( Hsl.Define.HslAID.HSLAID_SHOW_GOTO_NAVIGATOR_PAGE_INDEX, hps );
                 } // using
             } // if
 

@@ -153,7 +153,7 @@ namespace Hsl.Presenter
             if (ownerFrame != null)
             {
                 this.isClosing = true;
-                ownerFrame.ExecuteAction(34501);
+                ownerFrame.ExecuteAction(Hsl.Define.HslAID.HSLAID_SHOW_QUIT_RUN_SHOW);
             }
         }
         void frameWindow_Closed(object sender, EventArgs e)

@@ -66,7 +66,7 @@ namespace Hsl.Presenter
             {
                 return;
             }
-            frame.ExecuteAction(34518);
+            frame.ExecuteAction(Hsl.Define.HslAID.HSLAID_SHOW_TRAY_WINDOW);
         }
 
 
@@ -442,7 +442,7 @@ namespace Hsl.Presenter
         /// </summary>
         void ZoomDlg_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            HslCommand command = HslApp.CommandManager.GetCommand(53324) as HslCommand;
+            HslCommand command = HslApp.CommandManager.GetCommand(Hsl.Define.HslAID.HSLAID_ZOOM) as HslCommand;
 
             if (null == command)
             {
