@@ -446,18 +446,18 @@ namespace Hsl.Updater.Format
             HslUIHelper helper = frame.GetUIHelper();
             if (helper == null)
                 return;
-            int sel1 = -1, sel2 = -1;
-            // sel1 picks the expander by position in the linear and sel2 the item in its list;
-            // they are applied only when the helper reports success.
-            if (helper.GetThemeColorIndex(ref sel1, ref sel2))
+            int expanderIndex = -1, itemIndex = -1;
+            // expanderIndex picks the expander by position in the linear and itemIndex the item in
+            // its list; they are applied only when the helper reports success.
+            if (helper.GetThemeColorIndex(ref expanderIndex, ref itemIndex))
             {
-                Expander expander = linear.GetAt(sel1) as Expander;
+                Expander expander = linear.GetAt(expanderIndex) as Expander;
                 if (expander == null)
                     return;
                 List list = expander.Child as List;
                 if (list == null)
                     return;
-                list.SelectedIndex = sel2;
+                list.SelectedIndex = itemIndex;
             }
         }
         void RearrangeControl(Widget widget)
