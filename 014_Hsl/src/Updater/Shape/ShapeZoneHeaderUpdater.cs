@@ -300,34 +300,34 @@ namespace Hsl.Updater.Shape
             HslUIHelper uiHelper = frame.GetUIHelper();
             if (uiHelper == null) return;
 
-            Linear panel = widget.Find("IDC_Shape3DPanel", true) as Linear;
-            if (panel == null)
+            Linear shape3DPanel = widget.Find("IDC_Shape3DPanel", true) as Linear;
+            if (shape3DPanel == null)
                 return;
 
-            Linear panel2 = widget.Find("IDC_Chart3DPanel", true) as Linear;
-            if (panel2 == null)
+            Linear chart3DPanel = widget.Find("IDC_Chart3DPanel", true) as Linear;
+            if (chart3DPanel == null)
                 return;
 
             // A value of -1 means no chart form is selected, so the shape 3-D rules apply.
-            int res1 = uiHelper.GetSelectedChartForm();
+            int chartForm = uiHelper.GetSelectedChartForm();
 
-            if (res1 != -1)
+            if (chartForm != -1)
             {
-                panel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                shape3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
 
                 // Only forms 2, 3, 5, 6, 7 and 8 show the chart 3-D panel.
-                if (res1 == 2
-                    || res1 == 3
-                    || res1 == 5
-                    || res1 == 6
-                    || res1 == 7
-                    || res1 == 8)
+                if (chartForm == 2
+                    || chartForm == 3
+                    || chartForm == 5
+                    || chartForm == 6
+                    || chartForm == 7
+                    || chartForm == 8)
                 {
-                    panel2.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                    chart3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
                 }
                 else
                 {
-                    panel2.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                    chart3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
                 }
             }
             else
@@ -336,14 +336,14 @@ namespace Hsl.Updater.Shape
                 // selection.
                 if (!TalretecOfficeModule.Render3DUtil.IsStarted() || !uiHelper.IsEnableSp3D())
                 {
-                    panel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                    shape3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
                 }
                 else
                 {
-                    panel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
+                    shape3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Visible;
                 }
 
-                panel2.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
+                chart3DPanel.Visibility = Talretec.Foundation.Interface.AttrType.Visibility.Collapsed;
             }
         }
     }
