@@ -494,10 +494,10 @@ namespace Hsl
       {
         ScreenShotDlg screenShotDlg = new ScreenShotDlg(HslApp.ControlEngine);
         bool? dialogResult = screenShotDlg.ShowDialog();
-        bool flag = true;
+        bool expectedResult = true;
         // Continues only when the dialog result is exactly true. False and null (closed without a
         // result) both fall through to the empty reply.
-        if (dialogResult.GetValueOrDefault() == flag & dialogResult.HasValue)
+        if (dialogResult.GetValueOrDefault() == expectedResult & dialogResult.HasValue)
         {
           BitmapSource selectedBitmap = screenShotDlg.GetSelectedBitmap();
           if (selectedBitmap != null)
