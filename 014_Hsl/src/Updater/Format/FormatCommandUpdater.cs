@@ -285,15 +285,15 @@ namespace Hsl.Updater.Format
                 Linear parent = list.Parent.Parent as Linear;
                 if (parent != null && parent.Count > 1)
                 {
-                    string caption1 = HslApp.StringManager.GetString("IDS_Edit");
-                    string caption2 = HslApp.StringManager.GetString("IDS_Remove");
+                    string editCaption = HslApp.StringManager.GetString("IDS_Edit");
+                    string removeCaption = HslApp.StringManager.GetString("IDS_Remove");
                     Talretec.Controls.Views.ContextMenu contextmenu = HslApp.ContextMenuManager.Load(iConresID, false);
                     // A caption that resolves to null or empty is skipped, so no blank menu entry
                     // is added.
-                    if (!string.IsNullOrEmpty(caption1))
-                        contextmenu.Add(caption1, "EditFont", null);
-                    if (!string.IsNullOrEmpty(caption2))
-                        contextmenu.Add(caption2, "RemoveFont", null);
+                    if (!string.IsNullOrEmpty(editCaption))
+                        contextmenu.Add(editCaption, "EditFont", null);
+                    if (!string.IsNullOrEmpty(removeCaption))
+                        contextmenu.Add(removeCaption, "RemoveFont", null);
 
                     HslApp.ContextMenuManager.Open(contextmenu, widget, widget);
 

@@ -177,18 +177,18 @@ namespace Hsl.Updater.Picture
                 return;
             }
 
-            for (int index1 = 0; index1 < itemCount; ++index1)
+            for (int presetIndex = 0; presetIndex < itemCount; ++presetIndex)
             {
-                if (imageEffectThumbnailList.ContainsKey(index1))
+                if (imageEffectThumbnailList.ContainsKey(presetIndex))
                 {
-                    Image image = imageEffectThumbnailList[index1];
+                    Image image = imageEffectThumbnailList[presetIndex];
                     if (image == null)
                         continue;
 
                     // The thumbnail is cloned so that the list item and the cache each hold their
                     // own image.
                     Data item = new Data(
-                        OnGetDrawItemCaption(0, index1),
+                        OnGetDrawItemCaption(0, presetIndex),
                         (ITalretecImage)image.Clone());
 
                     listCtrl.Add(item);

@@ -56,9 +56,9 @@ class StatusBarZoomDlgUpdater : HslUpdater
         }
 
         // Caption is the zoom number with a percent sign, e.g. 75 becomes "75%".
-        var text = new System.Text.StringBuilder();
-        text.AppendFormat("{0}%", uiHelper.GetZoom());
+        var zoomCaption = new System.Text.StringBuilder();
+        zoomCaption.AppendFormat("{0}%", uiHelper.GetZoom());
 
-        button.Caption = text.ToString();
+        button.Caption = zoomCaption.ToString();
     }
 }
