@@ -508,7 +508,7 @@ namespace Hsl
             // The bitmap is written to a temporary PNG and then read back byte by byte, so the
             // add-in receives encoded PNG bytes rather than raw pixels.
             string tempGuidFileName = Talretec.Office.Util.PathUtil.GetTempGuidFileName("png");
-            Talretec.Controls.Image image = new Talretec.Controls.Image((ImageSource) selectedBitmap);
+            Talretec.Controls.Image image = new Talretec.Controls.Image(selectedBitmap);
             if (image.SavePng(tempGuidFileName))
             {
               FileStream fileStream = new FileStream(tempGuidFileName, FileMode.Open);
