@@ -45,19 +45,19 @@ namespace Hsl
     public HslFrameEngine()
       : base(false)
     {
-      this.CommandManager.CommandFactory = (ICommandFactory) new HslCommandFactory();
+      this.CommandManager.CommandFactory = new HslCommandFactory();
       HslCommandManager hslCommandManager = new HslCommandManager();
-      this.CommandManager.AppCommandManager = (IAppCommandManager) hslCommandManager;
+      this.CommandManager.AppCommandManager = hslCommandManager;
       this.CommandManager.AppDRMManager = (IAppDRMManager) hslCommandManager;
       // The control engine must exist before the context menu, recent and space config managers,
       // because these are assigned onto it.
-      this.ControlEngine = (Engine) new OfficeDlgControlEngine((Talretec.Office.Dlg.OfficeFramework) new HslOfficeFramework(), false, false, false, false, false);
-      this.ControlEngine.ContextMenuManager = (ContextMenuManager) new HslContextMenuManager(this.ControlEngine);
+      this.ControlEngine = new OfficeDlgControlEngine(new HslOfficeFramework(), false, false, false, false, false);
+      this.ControlEngine.ContextMenuManager = new HslContextMenuManager(this.ControlEngine);
       this.ControlEngine.RecentManager = (RecentManager) new HslRecentManager();
       (this.ControlEngine as Talretec.Office.Controls.OfficeControlEngine).TalretecSpaceConfigManager = (Talretec.Office.Controls.Manager.TalretecSpaceConfigManager) new HslSpaceConfigManager();
     }
 
-    public override FrameEngine Create() => (FrameEngine) new HslFrameEngine();
+    public override FrameEngine Create() => new HslFrameEngine();
 
     public override bool Init(
       string productName,
@@ -71,24 +71,24 @@ namespace Hsl
       // The base initialisation runs first, so the loader, frame manager and control engine used
       // below are ready.
       base.Init(productName, versionName, appName, uxXmlName, skinName, cultureName, helpMainUrl);
-      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewThemeFontWidget", (ViewLoader) new Hsl.Loader.HslPreviewThemeFontWidgetLoader(this));
-      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewThemeColorSchemeWidget", (ViewLoader) new Hsl.Loader.HslPreviewThemeColorSchemeWidgetLoader(this));
-      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewStampImage", (ViewLoader) new Hsl.Loader.HslPreviewStampImageLoader(this));
-      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewHyperlinkSlide", (ViewLoader) new Hsl.Loader.HslPreviewHyperlinkSlideLoader(this));
-      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewAudioWave", (ViewLoader) new Hsl.Loader.HslPreviewAudioWaveLoader(this));
-      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewAlbum", (ViewLoader) new Hsl.Loader.HslPreviewAlbumLoader(this));
-      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewHeaderFooter", (ViewLoader) new Hsl.Loader.HslPreviewHeaderFooterLoader(this));
-      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewFontPage", (ViewLoader) new Hsl.Loader.HslPreviewFontPageLoader(this));
-      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewThemeShow", (ViewLoader) new Hsl.Loader.HslPreviewThemeShowLoader(this));
-      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslAnimationTimelineList", (ViewLoader) new Hsl.Loader.HslAnimationTimelineListLoader(this));
-      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslAnimationTimelineRuler", (ViewLoader) new Hsl.Loader.HslAnimationTimelineRulerLoader(this));
-      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslTimeLineContextButton", (ViewLoader) new Hsl.Loader.HslTimeLineContextButtonLoader(this));
-      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslTimeLineLeftScrollButton", (ViewLoader) new Hsl.Loader.HslTimeLineLeftScrollButtonLoader(this));
-      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslTimeLineRightScrollButton", (ViewLoader) new Hsl.Loader.HslTimeLineRightScrollButtonLoader(this));
-      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslCommentTreeView", (ViewLoader) new Hsl.Loader.HslCommentTreeViewLoader(this));
-      this.UxXmlLoader.RegisterWorkspaceItemFactory((IWorkspaceItemFactory) new HslWorkspaceItemFactory());
-      this.ControlEngine.ContextMenuManager.RegisterFactory((IContextMenuFactory) new ContextMenuFactory(this.ControlEngine));
-      LoaderRegister.Register((FrameEngine) this);
+      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewThemeFontWidget", new Hsl.Loader.HslPreviewThemeFontWidgetLoader(this));
+      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewThemeColorSchemeWidget", new Hsl.Loader.HslPreviewThemeColorSchemeWidgetLoader(this));
+      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewStampImage", new Hsl.Loader.HslPreviewStampImageLoader(this));
+      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewHyperlinkSlide", new Hsl.Loader.HslPreviewHyperlinkSlideLoader(this));
+      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewAudioWave", new Hsl.Loader.HslPreviewAudioWaveLoader(this));
+      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewAlbum", new Hsl.Loader.HslPreviewAlbumLoader(this));
+      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewHeaderFooter", new Hsl.Loader.HslPreviewHeaderFooterLoader(this));
+      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewFontPage", new Hsl.Loader.HslPreviewFontPageLoader(this));
+      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslPreviewThemeShow", new Hsl.Loader.HslPreviewThemeShowLoader(this));
+      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslAnimationTimelineList", new Hsl.Loader.HslAnimationTimelineListLoader(this));
+      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslAnimationTimelineRuler", new Hsl.Loader.HslAnimationTimelineRulerLoader(this));
+      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslTimeLineContextButton", new Hsl.Loader.HslTimeLineContextButtonLoader(this));
+      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslTimeLineLeftScrollButton", new Hsl.Loader.HslTimeLineLeftScrollButtonLoader(this));
+      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslTimeLineRightScrollButton", new Hsl.Loader.HslTimeLineRightScrollButtonLoader(this));
+      this.UxXmlLoader.Register(UxXmlLoader.NodeType.Widget, "HslCommentTreeView", new Hsl.Loader.HslCommentTreeViewLoader(this));
+      this.UxXmlLoader.RegisterWorkspaceItemFactory(new HslWorkspaceItemFactory());
+      this.ControlEngine.ContextMenuManager.RegisterFactory(new ContextMenuFactory(this.ControlEngine));
+      LoaderRegister.Register(this);
       this.FrameManager.RegisterEventHandler("IDC_Clipboard", "Initialized", new ViewEventHandler(HslFrameEngine.clipboard_Initialized));
       this.FrameManager.RegisterEventHandler("IDC_Clipboard", "Uninitialized", new ViewEventHandler(HslFrameEngine.clipboard_Uninitialized));
       this.FrameManager.RegisterEventHandler("IDC_WORKSPACE_Dic", "VisibilityChanged", new ViewEventHandler(HslFrameEngine.item_VisibilityChanged));
@@ -251,9 +251,9 @@ namespace Hsl
       // theme exists, because user themes are counted first. Any other group stays at 0.
       int groupIndex = 0;
       string menuName;
-      if (((Widget) list).Id == "IDC_UserThemeGroup")
+      if (list.Id == "IDC_UserThemeGroup")
         groupIndex = 1;
-      else if (((Widget) list).Id == "IDC_DefaultThemeGroup")
+      else if (list.Id == "IDC_DefaultThemeGroup")
       {
         groupIndex = 1;
         HslThemeManagerProxy themeManager = marker.GetThemeManager();
@@ -269,7 +269,7 @@ namespace Hsl
         case HslDef.HslSlideType.HslSlidePage:
           // On a slide page, a theme from any group other than the current one gets the default
           // menus.
-          if (((Widget) list).Id != "IDC_CurrentThemeGroup")
+          if (list.Id != "IDC_CurrentThemeGroup")
           {
             menuName = current.GetSlideMasterCount() <= 1 ? "IDC_ThemeMasterPageDefaultMenu" : "IDC_ThemeMasterPageMasterDefaultMenu";
             break;
