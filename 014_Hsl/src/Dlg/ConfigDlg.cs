@@ -506,8 +506,8 @@ namespace Hsl.Dlg
 		private void ResetEnvironmentButton_Commanding(object sender, EventArgs e)
 		{
 			int retVal = this.Engine.Framework.InfoMessageUsingKey("IDS_AskResetEnvironment", "", Talretec.Controls.Framework.MB_OKCANCEL);
-			// A return code of 2 means No. Any other answer proceeds with the reset.
-			if (retVal == Talretec.Controls.Framework.IDCANCEL) //No
+			// Cancel leaves the environment as it is; OK proceeds with the reset.
+			if (retVal == Talretec.Controls.Framework.IDCANCEL)
 			{
 				return;
 			}
