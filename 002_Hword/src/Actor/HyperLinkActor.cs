@@ -28,7 +28,7 @@ namespace Hword.Actor
                 }
                 //弹出对话框
                 string file = HwordApp.StringManager.GetString("IDS_OLESecurityMsg", false);
-                iDlgReturn = HwordApp.Framework.ShowMessageBox(file, null, 51);
+                iDlgReturn = HwordApp.Framework.ShowMessageBox(file, null, Talretec.Controls.Framework.MB_YESNOCANCEL | Talretec.Controls.Framework.MB_ICONWARNING);
 
             }
             // A successful first run keeps IDOK, so none of the branches below change anything.

@@ -624,7 +624,7 @@ namespace Hword.Dlg
                     {
                         string caption = HwordApp.StringManager.GetString("IDS_FormField_DropDown", false);
                         string message = string.Format(HwordApp.StringManager.GetFormatString("IDS_DROPDOWN_LIMIT_COUNT", ContainerType.None), 25);
-                        HwordApp.Framework.ShowMessageBox(message, caption, 48);
+                        HwordApp.Framework.ShowMessageBox(message, caption, Talretec.Controls.Framework.MB_ICONWARNING);
                     }
                     else
                     {

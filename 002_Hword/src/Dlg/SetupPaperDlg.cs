@@ -2189,19 +2189,19 @@ namespace Hword.Dlg
 				if (height > 0 && height - topMargin - bottomMargin - gutterMargin <= 0)
 				{
 					string message = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_HEIGHT", false);
-					HwordApp.Framework.ShowMessageBox(message, appName, 48);
+					HwordApp.Framework.ShowMessageBox(message, appName, Talretec.Controls.Framework.MB_ICONWARNING);
 					return;
 				}
 				if (width > 0 && width - leftMargin - rightMargin <= 0)
 				{
 					string message = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_WIDTH", false);
-					HwordApp.Framework.ShowMessageBox(message, appName, 48);
+					HwordApp.Framework.ShowMessageBox(message, appName, Talretec.Controls.Framework.MB_ICONWARNING);
 					return;
 				}
 				if (width > 0 && width - leftMargin - rightMargin < 720)
 				{
 					string message = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_COLUMN", false);
-					HwordApp.Framework.ShowMessageBox(message, appName, 48);
+					HwordApp.Framework.ShowMessageBox(message, appName, Talretec.Controls.Framework.MB_ICONWARNING);
 					return;
 				}
 			}
@@ -2210,19 +2210,19 @@ namespace Hword.Dlg
 				if (height > 0 && height - topMargin - bottomMargin <= 0)
 				{
 					string message = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_HEIGHT", false);
-					HwordApp.Framework.ShowMessageBox(message, appName, 48);
+					HwordApp.Framework.ShowMessageBox(message, appName, Talretec.Controls.Framework.MB_ICONWARNING);
 					return;
 				}
 				if (width > 0 && width - leftMargin - rightMargin - gutterMargin <= 0)
 				{
 					string message = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_WIDTH", false);
-					HwordApp.Framework.ShowMessageBox(message, appName, 48);
+					HwordApp.Framework.ShowMessageBox(message, appName, Talretec.Controls.Framework.MB_ICONWARNING);
 					return;
 				}
 				if (width > 0 && width - leftMargin - rightMargin - gutterMargin < 720)
 				{
 					string message = base.Engine.StringManager.GetString("IDS_PAGE_SETUP_ERROR_COLUMN", false);
-					HwordApp.Framework.ShowMessageBox(message, appName, 48);
+					HwordApp.Framework.ShowMessageBox(message, appName, Talretec.Controls.Framework.MB_ICONWARNING);
 					return;
 				}
 			}
