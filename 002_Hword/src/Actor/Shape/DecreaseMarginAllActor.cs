@@ -55,8 +55,8 @@ namespace Hword.Actor.Shape
 			Talretec.Controls.Widgets.Spin spin = view.Parent.Parent.Find(id, true) as Talretec.Controls.Widgets.Spin;
 			if (spin == null)
 				return 0f;
-			string str = Talretec.Controls.UnitTypeConverter.ValueToString(spin.Value, spin.Unit, spin.BaseUnit, spin.Precision, spin.Ratio);
-			Double dVal = Convert.ToDouble(str);
+			string valueText = Talretec.Controls.UnitTypeConverter.ValueToString(spin.Value, spin.Unit, spin.BaseUnit, spin.Precision, spin.Ratio);
+			Double dVal = Convert.ToDouble(valueText);
 			float lRet = Hword.Util.HwordUnitConverter.ConvertEmuToTwip(HwordUtil.CalcDecrease(spin, dVal));
 			return lRet;
 		}
