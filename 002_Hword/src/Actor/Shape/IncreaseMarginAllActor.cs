@@ -56,8 +56,7 @@ namespace Hword.Actor.Shape
 				return 0f;
 			string valueText = Talretec.Controls.UnitTypeConverter.ValueToString(spin.Value, spin.Unit, spin.BaseUnit, spin.Precision, spin.Ratio);
 			Double dVal = Convert.ToDouble(valueText);
-            float lRet = Hword.Util.HwordUnitConverter.ConvertEmuToTwip(HwordUtil.CalcIncrease(spin, dVal));
-			return lRet;
+            return Hword.Util.HwordUnitConverter.ConvertEmuToTwip(HwordUtil.CalcIncrease(spin, dVal));
 		}
 	}
 }
