@@ -169,8 +169,7 @@ namespace Hword.Actor
             if (spellingSubjectHelper == null)
                 return null;
 
-            IList<string> list = spellingSubjectHelper.GetSuggestionWordList();
-            return list;
+            return spellingSubjectHelper.GetSuggestionWordList();
         }
 
         public void OnExit()

@@ -84,8 +84,7 @@ namespace MathEditor.Actor
 
             // Subclasses may remap the group and item before execution.
             OnModifyIndex(selectEditable.Id, ref groupIndex, ref itemIndex);
-            bool retVal = MathEditorApp.Instance.Frame.ExecuteGroupItemSelected(nCtrlID, groupIndex, itemIndex, false);
-            return retVal;
+            return MathEditorApp.Instance.Frame.ExecuteGroupItemSelected(nCtrlID, groupIndex, itemIndex, false);
         }
     }
 }

@@ -65,8 +65,7 @@ namespace Hword.Actor.Format
             int NumberStyleCount = NumberStyleValueList.Count;
             if((index >= 0) && (index < NumberStyleCount))
             {
-                int value = NumberStyleValueList[index].Value;
-                return value;
+                return NumberStyleValueList[index].Value;
             }
             return -1;
         }

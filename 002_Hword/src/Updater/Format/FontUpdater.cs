@@ -397,8 +397,7 @@ namespace Hword.Updater.Format
                 return -1;
 
             // -1 means the selection has no highlight, and the list then selects nothing.
-            int nIndex = HwordApp.Marker.GetCharShapeHighlightIndex();
-            return nIndex;
+            return HwordApp.Marker.GetCharShapeHighlightIndex();
         }
     }
 
