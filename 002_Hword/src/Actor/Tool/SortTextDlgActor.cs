@@ -318,10 +318,10 @@ namespace Hword.Actor.Tool
                 {
                     int order1 = dlgSet.GetInt((int)PS_PopupSortText.PS_PopupSortText_SortBy);
                     if(order1 > -1) {
-                        string str1		= dlg.GetComboItem("IDC_COMBO_SortBy1", order1);
-                        bResult = (str1 != null);
+                        string sortKeyName1		= dlg.GetComboItem("IDC_COMBO_SortBy1", order1);
+                        bResult = (sortKeyName1 != null);
                         if(bResult) {
-                            fieldarray.SetString(0,str1);
+                            fieldarray.SetString(0,sortKeyName1);
                         }
                     }
                 }
@@ -331,10 +331,10 @@ namespace Hword.Actor.Tool
                 {
                     int order2 = dlgSet.GetInt( (int)PS_PopupSortText.PS_PopupSortText_RowSortBy2 );
                     if(order2 > -1) {
-                        string str2		= dlg.GetComboItem("IDC_COMBO_SortBy2", order2);
-                        bResult = (str2 != null);
+                        string sortKeyName2		= dlg.GetComboItem("IDC_COMBO_SortBy2", order2);
+                        bResult = (sortKeyName2 != null);
                         if(bResult) {
-                            fieldarray.SetString(1,str2);
+                            fieldarray.SetString(1,sortKeyName2);
                         }
                     }
                 }
@@ -344,10 +344,10 @@ namespace Hword.Actor.Tool
                 {
                     int order3 = dlgSet.GetInt( (int)PS_PopupSortText.PS_PopupSortText_RowSortBy3 );
                     if(order3 > -1) {
-                        string str3		= dlg.GetComboItem("IDC_COMBO_SortBy3", order3);
-                        bResult = (str3 != null);
+                        string sortKeyName3		= dlg.GetComboItem("IDC_COMBO_SortBy3", order3);
+                        bResult = (sortKeyName3 != null);
                         if(bResult) {
-                            fieldarray.SetString(2, str3);
+                            fieldarray.SetString(2, sortKeyName3);
                         }
                     }
                 }
@@ -366,10 +366,10 @@ namespace Hword.Actor.Tool
                 {
                     int next1= dlgSet.GetInt(2);
                     if(next1 > -1) {
-                        string str1		= dlg.GetComboItem("IDC_COMBO_SortNext1", next1);
-                        bResult 		= (str1 != null);
+                        string nextKeyName1		= dlg.GetComboItem("IDC_COMBO_SortNext1", next1);
+                        bResult 		= (nextKeyName1 != null);
                         if(bResult) {
-                            nextarray.SetString(0,str1);
+                            nextarray.SetString(0,nextKeyName1);
                         }
                     }
                 }
@@ -379,10 +379,10 @@ namespace Hword.Actor.Tool
                 {
                     int next2 = dlgSet.GetInt(6);
                     if(next2 > -1) {
-                        string str2		= dlg.GetComboItem("IDC_COMBO_SortNext2", next2);
-                        bResult = (str2 != null);
+                        string nextKeyName2		= dlg.GetComboItem("IDC_COMBO_SortNext2", next2);
+                        bResult = (nextKeyName2 != null);
                         if(bResult) {
-                            nextarray.SetString(1, str2);
+                            nextarray.SetString(1, nextKeyName2);
                         }
                     }
                 }
@@ -392,10 +392,10 @@ namespace Hword.Actor.Tool
                 {
                     int next3 = dlgSet.GetInt(10);
                     if(next3 > -1) {
-                        string str3		= dlg.GetComboItem("IDC_COMBO_SortNext3", next3);
-                        bResult = (str3 != null);
+                        string nextKeyName3		= dlg.GetComboItem("IDC_COMBO_SortNext3", next3);
+                        bResult = (nextKeyName3 != null);
                         if(bResult) {
-                            nextarray.SetString(2, str3);
+                            nextarray.SetString(2, nextKeyName3);
                         }
                     }
                 }
