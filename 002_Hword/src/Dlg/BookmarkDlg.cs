@@ -165,9 +165,9 @@ namespace Hword.Dlg
                 string[] bookmarkNames = HwordApp.Marker.GetBookmarkNames(IS_SORT_BY_NAME.Value, IS_HIDDEN_BOOKMARK.Value);
                 if (bookmarkNames != null)
                 {
-                    foreach (string str in bookmarkNames)
+                    foreach (string bookmarkName in bookmarkNames)
                     {
-                        list.Add(new Data(str));
+                        list.Add(new Data(bookmarkName));
                     }
                     if (list.Count > 0)
                     {
@@ -302,9 +302,9 @@ namespace Hword.Dlg
                 if (bookmarkNames != null)
                 {
                     list.Clear();
-                    foreach (string str2 in bookmarkNames)
+                    foreach (string bookmarkName in bookmarkNames)
                     {
-                        list.Add(new Data(str2));
+                        list.Add(new Data(bookmarkName));
                     }
                 }
                 if ((caption != null) && (caption.Length > 0))

@@ -92,9 +92,9 @@ namespace Hword.Dlg
                 string[] fieldNames = HwordApp.Marker.GetAllMailMergeColumnNames();
                 if (fieldNames != null)
                 {
-                    foreach (string str in fieldNames)
+                    foreach (string fieldName in fieldNames)
                     {
-                        this.messageTo.Add(new Data(str));
+                        this.messageTo.Add(new Data(fieldName));
                     }
                 }
             }

@@ -134,9 +134,9 @@ namespace Hword.Dlg
         {
             DataSource dataSource = new DataSource(HwordApp.ControlEngine);
             string[] fieldNames = HwordApp.Marker.GetAllMailMergeRealColumnNames();
-            foreach (var str in fieldNames)
+            foreach (var fieldName in fieldNames)
             {
-                Data data = new Data(str);
+                Data data = new Data(fieldName);
                 dataSource.Add(data);
             }
 
