@@ -340,9 +340,9 @@ namespace Hword.Dlg
                         gap = MAX_LENGTH;
                     }
 
-                    string str = StringFormatConverter.ToCSharpFormat(Engine.StringManager.GetString("IDS_AlertMaxLength"), gap);
+                    string message = StringFormatConverter.ToCSharpFormat(Engine.StringManager.GetString("IDS_AlertMaxLength"), gap);
 
-                    HwordApp.Framework.InfoMessage(str);
+                    HwordApp.Framework.InfoMessage(message);
 
                     // Returning here skips base.OnOK, so the dialog stays open for the user to
                     // correct the default value. Items already written above remain in the Set.
@@ -350,9 +350,9 @@ namespace Hword.Dlg
                 }
                 else if (maxLen <= 0 && defaultText.Length > MAX_LENGTH)
                 {
-                    string str = StringFormatConverter.ToCSharpFormat(Engine.StringManager.GetString("IDS_AlertMaxLength"), MAX_LENGTH);
+                    string message = StringFormatConverter.ToCSharpFormat(Engine.StringManager.GetString("IDS_AlertMaxLength"), MAX_LENGTH);
 
-                    HwordApp.Framework.InfoMessage(str);
+                    HwordApp.Framework.InfoMessage(message);
 
                     return;
                 }

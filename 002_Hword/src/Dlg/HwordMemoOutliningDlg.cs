@@ -180,15 +180,15 @@ namespace Hword.Dlg
         {
             if (numberStyleCombo != null && numberFormatEdit != null)
             {
-                string str = numberFormatEdit.Text;
-                int length = str.Length;
+                string numberFormat = numberFormatEdit.Text;
+                int length = numberFormat.Length;
                 for (int i = 0; i < length; i++)
                 {
-                    if (str[i] == '%')
+                    if (numberFormat[i] == '%')
                     {
-                        if (i + 1 < length && (str[i + 1] == '0' || str[i + 1] == '1' || str[i + 1] == '2' || str[i + 1] == '3' ||
-                            str[i + 1] == '4' || str[i + 1] == '5' || str[i + 1] == '6' || str[i + 1] == '7' ||
-                            str[i + 1] == '8' || str[i + 1] == '9'))
+                        if (i + 1 < length && (numberFormat[i + 1] == '0' || numberFormat[i + 1] == '1' || numberFormat[i + 1] == '2' || numberFormat[i + 1] == '3' ||
+                            numberFormat[i + 1] == '4' || numberFormat[i + 1] == '5' || numberFormat[i + 1] == '6' || numberFormat[i + 1] == '7' ||
+                            numberFormat[i + 1] == '8' || numberFormat[i + 1] == '9'))
                         {
                             if (numberStyleCombo.SelectedIndex != 0)
                             {

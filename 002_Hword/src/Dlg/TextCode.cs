@@ -219,15 +219,15 @@ namespace Hword.Dlg
                     var Encoding = System.Text.Encoding.GetEncoding((int)codepage);
                     // The file's raw bytes are decoded in the chosen encoding, so the preview shows
                     // how the file reads in it.
-                    var str = Encoding.GetString(previewBytes);
-                    if (str.Length > MAX_PREVIEW_TEXT)
+                    var previewText = Encoding.GetString(previewBytes);
+                    if (previewText.Length > MAX_PREVIEW_TEXT)
                     {
-                        str = str.Substring(0, MAX_PREVIEW_TEXT);
+                        previewText = previewText.Substring(0, MAX_PREVIEW_TEXT);
                     }
                     var rich = Find("IDC_Preview", true) as RichEdit;
                     if (rich != null)
                     {
-                        rich.Text = str;
+                        rich.Text = previewText;
                     }
                 }
             }
