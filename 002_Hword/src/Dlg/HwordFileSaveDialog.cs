@@ -68,7 +68,7 @@ namespace Hword.Dlg
             return true;
         }
 
-        private void HwordFileSaveDialog_TypeChanged(object obj, TypeChangedEventArgs e)
+        private void HwordFileSaveDialog_TypeChanged(object sender, TypeChangedEventArgs e)
         {
             string type = GetSelectedFileType();
             // Matches on the filter pattern text, so any type whose pattern contains "*.pdf"

@@ -138,12 +138,12 @@ namespace Hword.Updater
 
             // Clearing the operation on abort or completion lets a later RequestSource schedule
             // the redraw again.
-            info.Data.Image.DispatcherOperation.Aborted += (object obj, EventArgs args) =>
+            info.Data.Image.DispatcherOperation.Aborted += (object operation, EventArgs args) =>
             {
                 Image.ResetDispatcherOperation(info.Data.Image);
             };
 
-            info.Data.Image.DispatcherOperation.Completed += (object obj, EventArgs args) =>
+            info.Data.Image.DispatcherOperation.Completed += (object operation, EventArgs args) =>
             {
                 Image.ResetDispatcherOperation(info.Data.Image);
             };
