@@ -47,13 +47,13 @@ namespace Hword.Actor.Format
         /// </summary>
         protected override int OnPopup(ref TalretecParameterSet engineSet)
         {
-            string str = "";
+            string textRange = "";
             int id = PsID.ID_TextRange;
             if (engineSet != null && engineSet.ItemExist(id))
             {
-                str = engineSet.GetString(id);
+                textRange = engineSet.GetString(id);
             }
-            if (str.Length == 0)
+            if (textRange.Length == 0)
             {
                 ((Talretec.Controls.Framework)HwordApp.Framework).ErrorMessageUsingKey("IDS_HorizontalDisplayText");
                 return 0;

@@ -56,10 +56,10 @@ namespace Hword.Actor.Format
             public TalretecParameterSet ToDlgSet(TalretecParameterSet engineSet)
             {
                 TalretecParameterSet result = new TalretecParameterSet(dlgSetId);
-                string str = "";
+                string twoLinesText = "";
                 if (engineSet.ItemExist(514))
-                    str = engineSet.GetString(514);
-                result.SetString(0, str);
+                    twoLinesText = engineSet.GetString(514);
+                result.SetString(0, twoLinesText);
 
                 int isApplied = 0;
                 if (engineSet.ItemExist(512))
@@ -92,8 +92,8 @@ namespace Hword.Actor.Format
             {
                 TalretecParameterSet result = new TalretecParameterSet(engineSetId);
 
-                string str = dlgSet.GetString(0);
-                result.SetString(514, str);
+                string twoLinesText = dlgSet.GetString(0);
+                result.SetString(514, twoLinesText);
 
                 int isApplied = dlgSet.GetInt(3);
                 result.SetInt(512, 5, isApplied);
