@@ -315,13 +315,13 @@ namespace Hword.Actor
             // cancels the save before anything is written.
             if (fileType != "DOCX" && fileType != "DOC" && fileType != "HWDT")
             {
-                string d = "";
-                if ((!string.IsNullOrEmpty(doc.Password(d, -2))) || (!string.IsNullOrEmpty(doc.Password(d, 2))))
+                string emptyPassword = "";
+                if ((!string.IsNullOrEmpty(doc.Password(emptyPassword, -2))) || (!string.IsNullOrEmpty(doc.Password(emptyPassword, 2))))
                 {
                     if (HwordApp.Framework.WarningMessageUsingKey("IDS_DO_SAVE_NORWPASSWORD_DOC", "", MessageButtons.OKCANCEL) == MessageButtonResult.OK)
                     {
-                        doc.Password(d, 1);
-                        doc.Password(d, 1);
+                        doc.Password(emptyPassword, 1);
+                        doc.Password(emptyPassword, 1);
                     }
                     else
                     {
@@ -584,13 +584,13 @@ namespace Hword.Actor
             bool saveSucceed = false;
             if (fileType != "DOCX" && fileType != "DOC" && fileType != "HWDT")
             {
-                string d = "";
-                if ((!string.IsNullOrEmpty(doc.Password(d, -2))) || (!string.IsNullOrEmpty(doc.Password(d, 2))))
+                string emptyPassword = "";
+                if ((!string.IsNullOrEmpty(doc.Password(emptyPassword, -2))) || (!string.IsNullOrEmpty(doc.Password(emptyPassword, 2))))
                 {
                     if (HwordApp.Framework.WarningMessageUsingKey("IDS_DO_SAVE_NORWPASSWORD_DOC", "", MessageButtons.OKCANCEL) == MessageButtonResult.OK)
                     {
-                        doc.Password(d, 1);
-                        doc.Password(d, 1);
+                        doc.Password(emptyPassword, 1);
+                        doc.Password(emptyPassword, 1);
                     }
                     else
                     {
@@ -856,15 +856,15 @@ namespace Hword.Actor
 
             if (fileType != "DOCX" && fileType != "DOC" && fileType != "HWDT")
             {
-                string d = "";
-                if ((!string.IsNullOrEmpty(doc.Password(d, -2))) || (!string.IsNullOrEmpty(doc.Password(d, 2))))
+                string emptyPassword = "";
+                if ((!string.IsNullOrEmpty(doc.Password(emptyPassword, -2))) || (!string.IsNullOrEmpty(doc.Password(emptyPassword, 2))))
                 {
                     if (HwordApp.Framework.WarningMessageUsingKey("IDS_DO_SAVE_NORWPASSWORD_DOC", "", MessageButtons.OKCANCEL) == MessageButtonResult.OK)
                     {
-                        // This pair differs from the other save commands, which call Password(d,
-                        // 1) twice.
-                        doc.Password(d, 1);
-                        doc.Password(d, -1);
+                        // This pair differs from the other save commands, which call
+                        // Password(emptyPassword, 1) twice.
+                        doc.Password(emptyPassword, 1);
+                        doc.Password(emptyPassword, -1);
                     }
                     else
                     {
