@@ -78,11 +78,11 @@ namespace Hword
                     return;
                 }
 
-                string strtemp = outputInfo.FileName;
+                string dataSourcePath = outputInfo.FileName;
 
                 // Only the first chosen file is used. Choosing a new path disables OK again, so
                 // the test has to be run again for it.
-                loadDataSource.Text = strtemp;
+                loadDataSource.Text = dataSourcePath;
 
                 // TestContion的确认信息没有弹出框，所以只有通过确认后才能弹出
                 okButton.IsEnabled = false;

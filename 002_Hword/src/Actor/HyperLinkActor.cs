@@ -27,8 +27,8 @@ namespace Hword.Actor
                     return false;
                 }
                 //弹出对话框
-                string file = HwordApp.StringManager.GetString("IDS_OLESecurityMsg", false);
-                iDlgReturn = HwordApp.Framework.ShowMessageBox(file, null, Talretec.Controls.Framework.MB_YESNOCANCEL | Talretec.Controls.Framework.MB_ICONWARNING);
+                string message = HwordApp.StringManager.GetString("IDS_OLESecurityMsg", false);
+                iDlgReturn = HwordApp.Framework.ShowMessageBox(message, null, Talretec.Controls.Framework.MB_YESNOCANCEL | Talretec.Controls.Framework.MB_ICONWARNING);
 
             }
             // A successful first run keeps IDOK, so none of the branches below change anything.

@@ -406,18 +406,18 @@ namespace Hword.Updater
                 // (HwordViewParameter::HWORD_ZOOM_FIT_PAGE < display part >
                 // 0 : 사용자 지정   1 : 쪽 맞춤  2 : 폭맞춤)
                 string message;
-                int m = parameterSet.GetUInt((int)HwordViewParameter.HWORD_PARAM_ZOOM_TYPE);//0x0200
+                int zoomType = parameterSet.GetUInt((int)HwordViewParameter.HWORD_PARAM_ZOOM_TYPE);//0x0200
                 // The fit modes show a text label; only a custom zoom falls through to a rounded
                 // percentage such as "125%".
-                if (m == (int)HwordViewParameter.HWORD_ZOOM_FIT_WIDTH)
+                if (zoomType == (int)HwordViewParameter.HWORD_ZOOM_FIT_WIDTH)
                 {
                     message = HwordApp.StringManager.GetString("IDS_ZoomWidth");
                 }
-                else if (m == (int)HwordViewParameter.HWORD_ZOOM_FIT_PAGE)
+                else if (zoomType == (int)HwordViewParameter.HWORD_ZOOM_FIT_PAGE)
                 {
                     message = HwordApp.StringManager.GetString("IDS_ZoomFit");
                 }
-                else if (m == (int)HwordViewParameter.HWORD_ZOOM_FIT_TEXT)
+                else if (zoomType == (int)HwordViewParameter.HWORD_ZOOM_FIT_TEXT)
                 {
                     message = HwordApp.StringManager.GetString("IDS_ZoomFitText");
                 }
