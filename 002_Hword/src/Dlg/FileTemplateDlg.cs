@@ -166,8 +166,8 @@ namespace Hword.Dlg
                     for (int i = 0; i < nUserCount; i++)
                     {
                         string categoryId = manager.GetCategoryIdStr(user_section_name, i);
-                        Data data1 = new Data(categoryId);
-                        packageGroup.Add(data1);
+                        Data categoryData = new Data(categoryId);
+                        packageGroup.Add(categoryData);
                     }
                 }
 
@@ -177,8 +177,8 @@ namespace Hword.Dlg
                     for (int i = 0; i < nCount; i++)
                     {
                         string categoryId = manager.GetCategoryIdStr(sys_section_name, i);
-                        Data data1 = new Data(categoryId);
-                        packageGroup.Add(data1);
+                        Data categoryData = new Data(categoryId);
+                        packageGroup.Add(categoryData);
                     }
                 }
                 packageGroup.Commanding += new EventHandler(packageGroup_Commanding);
