@@ -236,53 +236,53 @@ namespace Hword.Actor
         /// for example index 1 gives 14 and index 9 gives 41. Unknown indexes fall back to 0,
         /// decimal.
         /// </summary>
-        int SelToStyle(int nInt)
+        int SelToStyle(int listIndex)
         {
-            int FMT;
+            int engineStyle;
 
-            switch (nInt)
+            switch (listIndex)
             {
-                case 0: FMT = 0; break;
-                case 1: FMT = 14; break;
-                case 2: FMT = 4; break;
-                case 3: FMT = 3; break;
-                case 4: FMT = 2; break;
-                case 5: FMT = 1; break;
-                case 6: FMT = 9; break;
-                case 7: FMT = 24; break;
-                case 8: FMT = 25; break;
-                case 9: FMT = 41; break;
-                case 10: FMT = 42; break;
-                default: FMT = 0; break;
+                case 0: engineStyle = 0; break;
+                case 1: engineStyle = 14; break;
+                case 2: engineStyle = 4; break;
+                case 3: engineStyle = 3; break;
+                case 4: engineStyle = 2; break;
+                case 5: engineStyle = 1; break;
+                case 6: engineStyle = 9; break;
+                case 7: engineStyle = 24; break;
+                case 8: engineStyle = 25; break;
+                case 9: engineStyle = 41; break;
+                case 10: engineStyle = 42; break;
+                default: engineStyle = 0; break;
             }
 
-            return FMT;
+            return engineStyle;
         }
 
         /// <summary>
         /// Inverse of SelToStyle; both tables must be edited together or the dialog shows a
         /// different style than was stored.
         /// </summary>
-        int StyleToSel(int nInt)
+        int StyleToSel(int engineStyle)
         {
-            int nSel;
-            switch (nInt)
+            int listIndex;
+            switch (engineStyle)
             {
-                case 0: nSel = 0; break;
-                case 14: nSel = 1; break;
-                case 4: nSel = 2; break;
-                case 3: nSel = 3; break;
-                case 2: nSel = 4; break;
-                case 1: nSel = 5; break;
-                case 9: nSel = 6; break;
-                case 24: nSel = 7; break;
-                case 25: nSel = 8; break;
-                case 41: nSel = 9; break;
-                case 42: nSel = 10; break;
-                default: nSel = 0; break;
+                case 0: listIndex = 0; break;
+                case 14: listIndex = 1; break;
+                case 4: listIndex = 2; break;
+                case 3: listIndex = 3; break;
+                case 2: listIndex = 4; break;
+                case 1: listIndex = 5; break;
+                case 9: listIndex = 6; break;
+                case 24: listIndex = 7; break;
+                case 25: listIndex = 8; break;
+                case 41: listIndex = 9; break;
+                case 42: listIndex = 10; break;
+                default: listIndex = 0; break;
             }
 
-            return nSel;
+            return listIndex;
         }
 
         /// <summary>
