@@ -1107,20 +1107,20 @@ namespace Hword.Actor.Format
             {
                 TalretecParameterSet shadowPar = new TalretecParameterSet( 82 );
 
-                TalretecParameterSet tmp = null;
+                TalretecParameterSet shadowItemSet = null;
                 // Item 58 is optional, but item 60 is read without a check, so a dialog set that
                 // lacks 60 fails at this point.
                 if( dlgSet.ItemExist( 58 ) )
                 {
-                    tmp = dlgSet.GetItemSet( 58 );
-                    shadowPar.SetItemSet( 512, tmp );
-                    tmp.Dispose();
-                    tmp = null;
+                    shadowItemSet = dlgSet.GetItemSet( 58 );
+                    shadowPar.SetItemSet( 512, shadowItemSet );
+                    shadowItemSet.Dispose();
+                    shadowItemSet = null;
                 }
-                tmp = dlgSet.GetItemSet( 60 );
-                shadowPar.SetItemSet( 515, tmp );
-                tmp.Dispose();
-                tmp = null;
+                shadowItemSet = dlgSet.GetItemSet( 60 );
+                shadowPar.SetItemSet( 515, shadowItemSet );
+                shadowItemSet.Dispose();
+                shadowItemSet = null;
 
                 int type1 = dlgSet.GetInt( 59 );
                 shadowPar.SetInt( 514, 5, type1 );

@@ -99,12 +99,12 @@ namespace Hword.Actor.Format
                 }
                 dlgSet.SetFloat(HWordDlgCombineCharDef.c_TextCharSize, 10, size);
 
-                int temp = 0;
+                int charType = 0;
                 if (engineSet.ItemExist(PsID.ID_Tv2CharType))
                 {
-                    temp = engineSet.GetUInt(PsID.ID_Tv2CharType); ;
+                    charType = engineSet.GetUInt(PsID.ID_Tv2CharType); ;
                 }
-                dlgSet.SetUInt(HWordDlgCombineCharDef.c_TextEncloseIndex, 9, temp);
+                dlgSet.SetUInt(HWordDlgCombineCharDef.c_TextEncloseIndex, 9, charType);
 
                 return dlgSet;
             }

@@ -191,9 +191,9 @@ namespace Hword.Actor.Tool
                 }
                 if (dlgSet.ItemExist(DLGID_CHECK_IF_AUTO_SAVE_BY_SIZE))
                 {
-                    int temp = dlgSet.GetInt(DLGID_CHECK_IF_AUTO_SAVE_BY_SIZE);
+                    int autoSaveBySize = dlgSet.GetInt(DLGID_CHECK_IF_AUTO_SAVE_BY_SIZE);
                     autoSaveAttribSet.SetInt(1,
-                        5, temp);
+                        5, autoSaveBySize);
                 }
                 if (dlgSet.ItemExist(DLGID_EDIT_AUTO_SAVE_SIZE))
                 {
