@@ -33,8 +33,8 @@ namespace Hword.Updater
             if (colorButton == null)
                 return;
 
-            object o = HwordApp.Instance.AppProperty.GetProperty(this.property);
-            TalretecParameterSet colorParameterSet = o as TalretecParameterSet;
+            object propertyValue = HwordApp.Instance.AppProperty.GetProperty(this.property);
+            TalretecParameterSet colorParameterSet = propertyValue as TalretecParameterSet;
 
             ColorInfo colorInfo = OnGetColorInfo(colorParameterSet);
 

@@ -72,12 +72,12 @@ namespace Hword.Updater.Shape
 				}
 				// Stored alpha is a 0..1 fraction, and the stop keeps its complement as a
 				// percentage. Example: a stored 0.25 becomes 100 - 25 = 75.
-				double t = color.GetFloat (HwordDefine.Default.ParameterName.NAME_TEXT_GRADIENT_STOP_ALPHA);
-				t = (100.0d - t * 100.0d);
+				double alpha = color.GetFloat (HwordDefine.Default.ParameterName.NAME_TEXT_GRADIENT_STOP_ALPHA);
+				alpha = (100.0d - alpha * 100.0d);
 				if (gradient_color != null) {
 					gradient_color.ColorSchemeRef = colorScheme;
 					gradientColorInfo [i] = new GradientStopData (gradient_color, colorPos);
-					gradientColorInfo [i].Alpha = (float)t;
+					gradientColorInfo [i].Alpha = (float)alpha;
 				}
 				paraSetColor.Dispose ();
 				paraSetColor = null;

@@ -68,14 +68,14 @@ namespace Hword.Updater.Table
 			// shown without it.
 			if (colorScheme != null)
 			{
-				Talretec.Controls.Widgets.ColorScheme temp = ParameterSetUtil.ToColorScheme(colorScheme);
+				Talretec.Controls.Widgets.ColorScheme colorSchemeRef = ParameterSetUtil.ToColorScheme(colorScheme);
 				if(colorInfo == null)
                 {
                     btn.ColorInfo = null;
                     return;
                 }
                 else
-					colorInfo.ColorSchemeRef = temp;
+					colorInfo.ColorSchemeRef = colorSchemeRef;
 			}
 
             btn.ColorInfo = colorInfo;
