@@ -16,11 +16,11 @@ namespace Hword.Actor.Page
             if (frame == null)
                 return false;
 
-            List s = args.Sender as List;
-            if (s == null)
+            List list = args.Sender as List;
+            if (list == null)
                 return false;
 
-            int selectedIndex = s.SelectedIndex;
+            int selectedIndex = list.SelectedIndex;
             // SelectedIndex below zero means no selection; returning false keeps the helper from
             // ever seeing a negative index.
             if (selectedIndex < 0)

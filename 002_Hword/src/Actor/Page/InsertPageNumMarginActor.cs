@@ -16,11 +16,11 @@ namespace Hword.Actor.Page
             if (frame == null)
                 return false;
 
-            List s = args.Sender as List;
-            if (s == null)
+            List list = args.Sender as List;
+            if (list == null)
                 return false;
 
-            int selectedIndex = s.SelectedIndex;
+            int selectedIndex = list.SelectedIndex;
             // Without a selection there is nothing to insert, so a negative index ends the command
             // here.
             if (selectedIndex < 0)

@@ -16,11 +16,11 @@ namespace Hword.Actor.Page
             if (frame == null)
                 return false;
 
-            List s = args.Sender as List;
-            if (s == null)
+            List list = args.Sender as List;
+            if (list == null)
                 return false;
 
-            int selectedIndex = s.SelectedIndex;
+            int selectedIndex = list.SelectedIndex;
             // Negative index means no list item is selected, so nothing is inserted and false is
             // returned.
             if (selectedIndex < 0)

@@ -16,11 +16,11 @@ namespace Hword.Actor.Page
             if (frame == null)
                 return false;
 
-            List s = args.Sender as List;
-            if (s == null)
+            List list = args.Sender as List;
+            if (list == null)
                 return false;
 
-            int selectedIndex = s.SelectedIndex;
+            int selectedIndex = list.SelectedIndex;
             // A negative index means nothing is selected, so the command is dropped instead of
             // sending an invalid item.
             if (selectedIndex < 0)
