@@ -1867,11 +1867,11 @@ namespace Hword.Dlg
             if (!Uri.IsWellFormedUriString(url, UriKind.Absolute))
                 return false;
 
-            Uri tmp;
-            if (!Uri.TryCreate(url, UriKind.Absolute, out tmp))
+            Uri uri;
+            if (!Uri.TryCreate(url, UriKind.Absolute, out uri))
                 return false;
 
-            return tmp.Scheme == Uri.UriSchemeHttp || tmp.Scheme == Uri.UriSchemeHttps;
+            return uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps;
         }
     }
 }

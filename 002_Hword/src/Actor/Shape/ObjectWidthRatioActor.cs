@@ -30,21 +30,21 @@ namespace Hword.Actor.Shape
             float inputValue = (float)value;
 
             HwordUIHelper helper = HwordFrame.GetUIHelper();
-            ParameterSet t = helper.GetParameterSet(ParameterType.TYPE_SIZE_ROATE, -1, -1);
+            ParameterSet sizeSet = helper.GetParameterSet(ParameterType.TYPE_SIZE_ROATE, -1, -1);
 
             bool lockFlage = false;
-            if (t.ItemExist(talretecSizeParameterSet.PARA_LOCK))
+            if (sizeSet.ItemExist(talretecSizeParameterSet.PARA_LOCK))
             {
-                int lockVal = t.GetUInt(talretecSizeParameterSet.PARA_LOCK);
+                int lockVal = sizeSet.GetUInt(talretecSizeParameterSet.PARA_LOCK);
                 // Only a lock value of exactly 1 counts as locked.
                 lockFlage = (lockVal == 1) ? true : false;
             }
 
             ParameterSet ps = new ParameterSet(SetId);
-            bool parasetExist = t.ItemExist(talretecSizeParameterSet.PARA_SAVESIZE);
+            bool parasetExist = sizeSet.ItemExist(talretecSizeParameterSet.PARA_SAVESIZE);
             if (lockFlage && parasetExist)
             {
-                ParameterSet saveSizeParaset = t.GetItemSet(talretecSizeParameterSet.PARA_SAVESIZE);
+                ParameterSet saveSizeParaset = sizeSet.GetItemSet(talretecSizeParameterSet.PARA_SAVESIZE);
                 if (saveSizeParaset == null)
                 {
                     // A missing saved size returns an empty set, so no size is changed.
@@ -53,13 +53,13 @@ namespace Hword.Actor.Shape
 
                 if (saveSizeParaset.ItemExist(talretecSizeParameterSet.PARA_XINIT))
                 {
-                    bool keepSacle = t.GetInt(talretecSizeParameterSet.PARA_KEEP) == 1 ? true : false;
+                    bool keepSacle = sizeSet.GetInt(talretecSizeParameterSet.PARA_KEEP) == 1 ? true : false;
                     float xinit = saveSizeParaset.GetFloat(talretecSizeParameterSet.PARA_XINIT);
                     //原先存的大小胡长宽比
                     if (keepSacle)
                     {
-                        float x = t.GetFloat(talretecSizeParameterSet.PARA_SIZEX);
-                        float y = t.GetFloat(talretecSizeParameterSet.PARA_SIZEY);
+                        float x = sizeSet.GetFloat(talretecSizeParameterSet.PARA_SIZEX);
+                        float y = sizeSet.GetFloat(talretecSizeParameterSet.PARA_SIZEY);
 
                         // With keep-scale on, the height moves by the same number of percentage
                         // points as the width. Example: saved 200x100, current 300x120, input 160:
@@ -79,11 +79,11 @@ namespace Hword.Actor.Shape
                     ps.SetFloat(talretecSizeParameterSet.PARA_SIZEX, 10, xinit);
                 }
             }
-            else if (t.ItemExist(talretecSizeParameterSet.PARA_SIZEX))
+            else if (sizeSet.ItemExist(talretecSizeParameterSet.PARA_SIZEX))
             {
                 // Not locked, or locked without a saved size: the current width is scaled, so 400
                 // at 50 gives 200.
-                float x = t.GetFloat(talretecSizeParameterSet.PARA_SIZEX);
+                float x = sizeSet.GetFloat(talretecSizeParameterSet.PARA_SIZEX);
                 x = x * inputValue * 0.01f;
                 ps.SetFloat(talretecSizeParameterSet.PARA_SIZEX, 10, x);
             }
