@@ -318,11 +318,11 @@ namespace Hword.Dlg
 
             // These handlers are attached after BeginInvoke returns. The operation runs later on
             // this same dispatcher thread, so it cannot finish before they are attached.
-            info.Data.Image.DispatcherOperation.Aborted += (obj, args) =>
+            info.Data.Image.DispatcherOperation.Aborted += (operation, args) =>
             {
                 Image.ResetDispatcherOperation(info.Data.Image);
             };
-            info.Data.Image.DispatcherOperation.Completed += (obj, args) =>
+            info.Data.Image.DispatcherOperation.Completed += (operation, args) =>
             {
                 Image.ResetDispatcherOperation(info.Data.Image);
             };

@@ -120,8 +120,8 @@ namespace MathEditor.Updater
 
             // The pending operation is released whether it finishes or is aborted, so a later
             // request can queue again.
-            info.Data.Image.DispatcherOperation.Aborted += (obj, args) => { Image.ResetDispatcherOperation(info.Data.Image); };
-            info.Data.Image.DispatcherOperation.Completed += (obj, args) => { Image.ResetDispatcherOperation(info.Data.Image); };
+            info.Data.Image.DispatcherOperation.Aborted += (operation, args) => { Image.ResetDispatcherOperation(info.Data.Image); };
+            info.Data.Image.DispatcherOperation.Completed += (operation, args) => { Image.ResetDispatcherOperation(info.Data.Image); };
         }
 
         /// <summary>

@@ -256,8 +256,8 @@ namespace Hword.Updater.Style
                 }
             }), GetDispatcherPriority());
 
-            info.Data.Image.DispatcherOperation.Aborted += (obj, args) => Talretec.Controls.Image.ResetDispatcherOperation(info.Data.Image);
-            info.Data.Image.DispatcherOperation.Completed += (obj, args) => Talretec.Controls.Image.ResetDispatcherOperation(info.Data.Image);
+            info.Data.Image.DispatcherOperation.Aborted += (operation, args) => Talretec.Controls.Image.ResetDispatcherOperation(info.Data.Image);
+            info.Data.Image.DispatcherOperation.Completed += (operation, args) => Talretec.Controls.Image.ResetDispatcherOperation(info.Data.Image);
         }
 
         protected override bool IsOwnerDrawItemClear()
