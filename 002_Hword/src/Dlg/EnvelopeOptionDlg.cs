@@ -594,8 +594,8 @@ namespace Hword.Dlg
             // 收信地址内容框上边距最小值
             float receiveTopMin = 0;
 
-            // 中间变量temp，各边距的最大值
-            float temp = 0;
+            // 中间变量maxSpacing，各边距的最大值
+            float maxSpacing = 0;
 
             // 最大值不足时追加的固定值
             int defaultMoreMax = 58;
@@ -604,16 +604,16 @@ namespace Hword.Dlg
             int receiveRightReserve = 425;
 
             // 对收信地址内容框左边距最大值进行初始化
-            temp = this.changeEnvelopeWidth - pageRightMargin - receiveFrameWidth - receiveRightReserve;
+            maxSpacing = this.changeEnvelopeWidth - pageRightMargin - receiveFrameWidth - receiveRightReserve;
 
             // 赋值到receiveLeftSpacing
             this.receiveLeftSpacing.Min = defaultMinLeftSpacing;
             // The maximum can fall below the 1440 minimum on a narrow envelope with a wide frame.
             // It is not corrected here, unlike the other three maxima.
-            this.receiveLeftSpacing.Max = temp;
+            this.receiveLeftSpacing.Max = maxSpacing;
             // A stored value outside Min..Max is not clamped. The box switches to automatic and
             // the spin shows its don't-care value instead.
-            if (this.changeReceiveLeftSpacing >= defaultMinLeftSpacing && this.changeReceiveLeftSpacing <= temp)
+            if (this.changeReceiveLeftSpacing >= defaultMinLeftSpacing && this.changeReceiveLeftSpacing <= maxSpacing)
             {
                 this.receiveLeftSpacing.Cur = this.changeReceiveLeftSpacing;
                 this.autoReceiveLeftSpacing.IsChecked = false;
@@ -637,15 +637,15 @@ namespace Hword.Dlg
             receiveTopMin = receiveTopMin > defaultMaxTopSpacing ? defaultMaxTopSpacing : receiveTopMin;
 
             // 收信地址框上边距最大值
-            temp = this.changeEnvelopeHeight - pageBottomMargin - receiveFrameHeight;
+            maxSpacing = this.changeEnvelopeHeight - pageBottomMargin - receiveFrameHeight;
 
             // 对收信地址框上边距的最大值进行修正
-            temp = temp > receiveTopMin ? temp : receiveTopMin + defaultMoreMax;
+            maxSpacing = maxSpacing > receiveTopMin ? maxSpacing : receiveTopMin + defaultMoreMax;
 
             // 赋值到receiveTopSpacing
             this.receiveTopSpacing.Min = receiveTopMin;
-            this.receiveTopSpacing.Max = temp;
-            if (this.changeReceiveTopSpacing >= receiveTopMin && this.changeReceiveTopSpacing <= temp)
+            this.receiveTopSpacing.Max = maxSpacing;
+            if (this.changeReceiveTopSpacing >= receiveTopMin && this.changeReceiveTopSpacing <= maxSpacing)
             {
                 this.receiveTopSpacing.Cur = this.changeReceiveTopSpacing;
                 this.autoReceiveTopSpacing.IsChecked = false;
@@ -661,16 +661,16 @@ namespace Hword.Dlg
             }
 
             // 寄信地址内容框左边距最大值
-            temp = this.changeEnvelopeWidth / 2 - returnFrameWidth;
+            maxSpacing = this.changeEnvelopeWidth / 2 - returnFrameWidth;
 
             // 修正寄信地址内容框左边距最大值
-            temp = temp > MinValue ? temp : MinValue + defaultMoreMax;
+            maxSpacing = maxSpacing > MinValue ? maxSpacing : MinValue + defaultMoreMax;
 
             // 赋值到returnLeftSpacing
             this.returnLeftSpacing.Min = MinValue;
-            this.returnLeftSpacing.Max = temp;
+            this.returnLeftSpacing.Max = maxSpacing;
 
-            if (this.changeReturnLeftSpacing >= MinValue && this.changeReturnLeftSpacing <= temp)
+            if (this.changeReturnLeftSpacing >= MinValue && this.changeReturnLeftSpacing <= maxSpacing)
             {
                 this.returnLeftSpacing.Cur = this.changeReturnLeftSpacing;
                 this.autoReturnLeftSpacing.IsChecked = false;
@@ -686,15 +686,15 @@ namespace Hword.Dlg
             }
 
             // 计算寄信地址框上边距最大值
-            temp = this.changeEnvelopeHeight - pageBottomMargin - receiveFrameHeight - returnFrameHeight;
+            maxSpacing = this.changeEnvelopeHeight - pageBottomMargin - receiveFrameHeight - returnFrameHeight;
 
             // 修正寄信地址框上边距最大值
-            temp = temp > defaultMinTopSpacing ? temp : defaultMinTopSpacing + defaultMoreMax;
+            maxSpacing = maxSpacing > defaultMinTopSpacing ? maxSpacing : defaultMinTopSpacing + defaultMoreMax;
 
             // 赋值到returnTopSpacing
             this.returnTopSpacing.Min = defaultMinTopSpacing;
-            this.returnTopSpacing.Max = temp;
-            if (this.changeReturnTopSpacing >= defaultMinTopSpacing && this.changeReturnTopSpacing <= temp)
+            this.returnTopSpacing.Max = maxSpacing;
+            if (this.changeReturnTopSpacing >= defaultMinTopSpacing && this.changeReturnTopSpacing <= maxSpacing)
             {
                 this.returnTopSpacing.Cur = this.changeReturnTopSpacing;
                 this.autoReturnTopSpacing.IsChecked = false;
@@ -786,8 +786,8 @@ namespace Hword.Dlg
             // The preview text shows which address the font applies to before the shared font
             // dialog opens.
             TalretecParameterSet objSet = base.Set.GetItemSet((int)ItemId.ID_EnvelopeReceiveRunFormat);
-            string temp = base.Engine.StringManager.GetString("IDS_MAILMERGE_RECEIVE_ADDRESS");
-            objSet.SetString((uint)PropertyType.PT_FontPreview, temp);
+            string previewText = base.Engine.StringManager.GetString("IDS_MAILMERGE_RECEIVE_ADDRESS");
+            objSet.SetString((uint)PropertyType.PT_FontPreview, previewText);
 
             HwordCommand objCommand = (HwordCommand)HwordApp.CommandManager.GetCommand("FontDlg");
             // A null result means the font dialog was cancelled, and the stored format stays as it
@@ -820,8 +820,8 @@ namespace Hword.Dlg
         {
             // The preview text names the sender address for the shared font dialog.
             TalretecParameterSet objSet = base.Set.GetItemSet((int)ItemId.ID_EnvelopeReturnRunFormat);
-            string temp = base.Engine.StringManager.GetString("IDS_MAILMERGE_RETURN_ADDRESS");
-            objSet.SetString((uint)PropertyType.PT_FontPreview, temp);
+            string previewText = base.Engine.StringManager.GetString("IDS_MAILMERGE_RETURN_ADDRESS");
+            objSet.SetString((uint)PropertyType.PT_FontPreview, previewText);
 
             HwordCommand objCommand = (HwordCommand)HwordApp.CommandManager.GetCommand("FontDlg");
             // A null result means the font dialog was cancelled, and the stored format stays as it
