@@ -23,11 +23,11 @@ namespace Hword.Util
     }
     public sealed class MB_ICONST
     {
-        public const int MB_ICONEXCLAMATION = 1;
+        public const int MB_ICONEXCLAMATION = 0x30;
     }
     public sealed class MB_TYPE
     {
-        public const int MB_OK = 1;
+        public const int MB_OK = 0;
     }
     public sealed class ShapeConst
     {
