@@ -700,7 +700,7 @@ namespace Hword.Dlg
             widthSpin.Precision = 1;	
             widthSpin.Id = index.ToString();
             widthSpin.VertAlign = AttrType.VertAlign.Center;
-            widthSpin.HasUnitCh = true;                        // 단위 문자를 표시할 지 결정(v2.Ratio, v3.Ratio을 바꾸면 간격이 변경)
+            widthSpin.HasUnitCh = true;                        // 단위 문자를 표시할 지 결정(widthSpin.Ratio, spacingSpin.Ratio을 바꾸면 간격이 변경)
             widthSpin.Ratio = (int)HwordApp.Marker.GetDefaultCharWidth() * 5;// 표시 되는 텍스트의 문자간격을 조절(단위 문자가 있을 시만 해당)
             int unitType = 0;
             HwordApp.Instance.EngineSiteProxy.GetProperty((uint)HwordSitePropertyID.SDP_UnitType, ref unitType);
@@ -720,7 +720,7 @@ namespace Hword.Dlg
             spacingSpin.Precision = 1;	
             spacingSpin.Id = index.ToString();
             spacingSpin.VertAlign = AttrType.VertAlign.Center;
-            spacingSpin.HasUnitCh = true;                        // 단위 문자를 표시할 지 결정(v2.Ratio, v3.Ratio을 바꾸면 간격이 변경)
+            spacingSpin.HasUnitCh = true;                        // 단위 문자를 표시할 지 결정(widthSpin.Ratio, spacingSpin.Ratio을 바꾸면 간격이 변경)
             spacingSpin.Ratio = (int)HwordApp.Marker.GetDefaultCharWidth() * 5;// 표시 되는 텍스트의 문자간격을 조절(단위 문자가 있을 시만 해당)
             HwordApp.Instance.EngineSiteProxy.GetProperty((uint)HwordSitePropertyID.SDP_UnitType, ref unitType);
             if (unitType > 0)// Character 단위일 때
@@ -1360,15 +1360,15 @@ namespace Hword.Dlg
                 }
             }
 
-            var equalWidthCheck = Find("IDC_CHECK_EqualColumnWidth", true) as Check;
-            if (equalWidthCheck != null)
+            var equalColumnWidthCheck = Find("IDC_CHECK_EqualColumnWidth", true) as Check;
+            if (equalColumnWidthCheck != null)
             {
                 // With a single column there is nothing to equalize, so the equal-width check is
                 // disabled.
                 if (numberOfColumns == 1)
-                    equalWidthCheck.IsEnabled = false;
+                    equalColumnWidthCheck.IsEnabled = false;
                 else
-                    equalWidthCheck.IsEnabled = true;
+                    equalColumnWidthCheck.IsEnabled = true;
             }
         }
 

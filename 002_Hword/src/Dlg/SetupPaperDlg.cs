@@ -207,21 +207,21 @@ namespace Hword.Dlg
 					this.labelPagePerBookCombo.Add(new Data(pagePerBookText));
 				}
 				this.labelPagePerBookCombo.SelectedIndex = 0;
-				int foldSheets = base.Set.GetInt(25);
+				int pagePerBook = base.Set.GetInt(25);
 				// Stored -4 selects the first item and 0 the second. Other values are matched by
 				// their text among the numeric items. A value not in 4..40 step 4 leaves index 0
 				// selected.
-				if (foldSheets == -4)
+				if (pagePerBook == -4)
 				{
 					this.labelPagePerBookCombo.SelectedIndex = 0;
 				}
-				else if (foldSheets == 0)
+				else if (pagePerBook == 0)
 				{
 					this.labelPagePerBookCombo.SelectedIndex = 1;
 				}
 				else
 				{
-					int itemIndex = this.labelPagePerBookCombo.GetItemIndex(foldSheets.ToString());
+					int itemIndex = this.labelPagePerBookCombo.GetItemIndex(pagePerBook.ToString());
 					if (itemIndex >= 0)
 					{
 						this.labelPagePerBookCombo.SelectedIndex = itemIndex;
@@ -341,11 +341,11 @@ namespace Hword.Dlg
 			if (suppressEndnoteWidget != null)
 			{
 				Binder.BindCheck(suppressEndnoteWidget, base.Set, 7, false);
-				int propertyValue = 3;
+				int endnotePosition = 3;
 				// The endnote option is enabled only when property 63 reports 2. The initial 3
 				// keeps it disabled if the property is not filled in.
-				HwordApp.Instance.EngineSiteProxy.GetProperty(63U, ref propertyValue);
-				if (propertyValue == 2)
+				HwordApp.Instance.EngineSiteProxy.GetProperty(63U, ref endnotePosition);
+				if (endnotePosition == 2)
 				{
 					suppressEndnoteWidget.IsEnabled = true;
 				}
