@@ -78,7 +78,7 @@ namespace Hword
             // 注册controls库和模块的旧控件
             LoaderRegister.Register(this);
 
-            // 默认隐藏AI相关的菜单，并将右键菜单和上下文菜单中的“搜索此文本”相关菜单做隐藏处理
+            // 默认隐藏AI相关的菜单（OfficeTalk 工作区和翻译命令）
             CommandManager.SetIsCustom("OfficeTalkWorkspace", false);
             //AI翻译功能
             CommandManager.SetIsCustom("TranslatePara", false);
