@@ -505,7 +505,7 @@ namespace Talretec.Controls.Manager
             string path = null;
             string dirName = "Image";
 
-            //항상, Rtl 파일을 먼저 찾도록 변경
+            //항상 Rtl 파일을 먼저 찾는다.
             {
                 // 5. 모드별
                 if (PathManager.DefaultUxXmlName != pathManager.UxXmlName)

@@ -890,12 +890,12 @@ namespace Talretec.Controls.Manager
           string appName,
           string id = null)
         {
-            string elementName = "UserColors";
+            string userColorsGroup = "UserColors";
             List<ColorInfo> colorInfoList = new List<ColorInfo>();
-            int colorCount = id != null ? this.IniManager.GetElementCount(appName, elementName, id) : this.IniManager.GetElementCount(appName, elementName, "Color");
+            int colorCount = id != null ? this.IniManager.GetElementCount(appName, userColorsGroup, id) : this.IniManager.GetElementCount(appName, userColorsGroup, "Color");
             for (int index = 0; index < colorCount; ++index)
             {
-                ColorInfo info = id != null ? XmlToColor(this.IniManager.GetElement(appName, elementName, id, index)) : XmlToColor(this.IniManager.GetElement(appName, elementName, "Color", index));
+                ColorInfo info = id != null ? XmlToColor(this.IniManager.GetElement(appName, userColorsGroup, id, index)) : XmlToColor(this.IniManager.GetElement(appName, userColorsGroup, "Color", index));
                 if (info != null)
                     colorInfoList.Add(info);
             }
@@ -908,7 +908,7 @@ namespace Talretec.Controls.Manager
           int maxCount,
           string id = null)
         {
-            string elementName = "UserColors";
+            string userColorsGroup = "UserColors";
             // A trailing white entry is dropped before saving, so white in the last slot is never
             // stored.
             if (0 < colors.Count && colors[colors.Count - 1].ArgbValue == Colors.White)
@@ -916,11 +916,11 @@ namespace Talretec.Controls.Manager
             // With an id, colours are kept under elements named by that id, so several palettes
             // can share one UserColors group.
             if (id != null)
-                this.IniManager.Clear(appName, elementName, id);
+                this.IniManager.Clear(appName, userColorsGroup, id);
             else
-                this.IniManager.Clear(appName, elementName, "Color");
+                this.IniManager.Clear(appName, userColorsGroup, "Color");
             for (int index = 0; index < colors.Count; ++index)
-                this.IniManager.AddData(appName, elementName, ColorToXml(colors[index], id));
+                this.IniManager.AddData(appName, userColorsGroup, ColorToXml(colors[index], id));
         }
 
         protected static string ColorToXml(ColorInfo color, string id = null)

@@ -73,9 +73,9 @@ namespace Talretec.Frame.Loader
                 // 快捷菜单登记
                 if (childNode.Name == UxXml.ElementName.QuickMenu && childNode.ChildNodes != null)
                 {
-                    foreach (XmlNode quickMenuNode in childNode.ChildNodes)
+                    foreach (XmlNode quickMenuItemNode in childNode.ChildNodes)
                     {
-                        View view = this.FrameEngine.UxXmlLoader.LoadView(quickMenuNode, ContainerType.ToolBar);
+                        View view = this.FrameEngine.UxXmlLoader.LoadView(quickMenuItemNode, ContainerType.ToolBar);
                         if (view != null) dialog.AddQuickMenu(view as Widget);
                     }
                     continue;
