@@ -57,16 +57,16 @@ namespace HslAppModule
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual unsafe bool IsHideSlide(int pageIndex)
     {
-      CHslShowPage* model;
+      CHslShowPage* page;
       CHslShowNavigator* navigator = m_pNaviagtor;
 
       if (null != navigator)
       {
-        model = Module1.dro(navigator, (uint) pageIndex);
+        page = Module1.dro(navigator, (uint) pageIndex);
         // Only pages where drf returns 0 are examined; other pages count as not hidden.
-        if ((null != model) && (0 == Module1.drf(model)))
+        if ((null != page) && (0 == Module1.drf(page)))
         {
-          return ((0 != Module1.drg(model)) ? 1 : 0) != 0;
+          return ((0 != Module1.drg(page)) ? 1 : 0) != 0;
         }
       }
       return  false;
@@ -74,17 +74,17 @@ namespace HslAppModule
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual unsafe bool IsAnimationTransition(int pageIndex)
     {
-      CHslShowPage* model;
+      CHslShowPage* page;
       CHslNextTransitionInfo* transitionInfo;
       CHslShowNavigator* navigator = m_pNaviagtor;
 
       if (null != navigator)
       {
-        model = Module1.dro(navigator, (uint) pageIndex);
-        if ((null != model) && (0 == Module1.drf(model)))
+        page = Module1.dro(navigator, (uint) pageIndex);
+        if ((null != page) && (0 == Module1.drf(page)))
         {
-          CHslTiming* timing = Module1.drk(model, 0);
-          transitionInfo = Module1.drj(model);
+          CHslTiming* timing = Module1.drk(page, 0);
+          transitionInfo = Module1.drj(page);
           // A page counts as animated if it has timing, or if it has no timing but a
           // next-transition record whose first int is nonzero.
           if (null == timing)
@@ -102,7 +102,7 @@ namespace HslAppModule
     [return: MarshalAs(UnmanagedType.U1)]
     public virtual unsafe bool IsEditedSlide(int pageIndex)
     {
-      CHslActiveSlide* model;
+      CHslActiveSlide* activeSlide;
       CHslShowPage* page;
       CHslShowNavigator* navigator = m_pNaviagtor;
 
@@ -111,10 +111,10 @@ namespace HslAppModule
         page = Module1.dro(navigator, (uint) pageIndex);
         if (null != page)
         {
-          model = Module1.drl(page);
-          if (null != model)
+          activeSlide = Module1.drl(page);
+          if (null != activeSlide)
           {
-            return ((0 != Module1.dtm((CHslBaseSlide*) model)) ? 1 : 0) != 0;
+            return ((0 != Module1.dtm((CHslBaseSlide*) activeSlide)) ? 1 : 0) != 0;
           }
         }
       }
