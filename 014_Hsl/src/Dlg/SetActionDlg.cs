@@ -380,8 +380,8 @@ namespace Hsl.Dlg
             Data nextSlideEntry = new Data(Engine.StringManager.GetString("IDS_NextSlide", Talretec.Controls.ContainerType.Dialog));
             hyperlinkCombo.Add(nextSlideEntry);
 
-            Data hptTypeEntry = new Data(Engine.StringManager.GetString("IDS_HptType", Talretec.Controls.ContainerType.Dialog));
-            hyperlinkCombo.Add(hptTypeEntry);
+            Data prevSlideEntry = new Data(Engine.StringManager.GetString("IDS_HptType", Talretec.Controls.ContainerType.Dialog));
+            hyperlinkCombo.Add(prevSlideEntry);
 
             Data firstSlideEntry = new Data(Engine.StringManager.GetString("IDS_FirstSlide", Talretec.Controls.ContainerType.Dialog));
             hyperlinkCombo.Add(firstSlideEntry);

@@ -12,7 +12,7 @@ namespace HslAppModule
     public string GetItemIdStr(string userSectionName, int i) { return StandInState.Get<string>(this, "ItemIdStr", userSectionName, i); }
     public string GetItemValueStr(string userSectionName, int i) { return StandInState.Get<string>(this, "ItemValueStr", userSectionName, i); }
     public bool LoadCategory() { return default(bool); }
-    public bool LoadItem(string categoryName, int tabType) { return default(bool); }
+    public bool LoadItem(string categoryName, int itemType) { return default(bool); }
     public void SetPath(string appDirectory, string userDataDirectory) { StandInState.Set(this, "Path", appDirectory, userDataDirectory); }
     public void SetSectionName(string sysSectionName, string userSectionName) { StandInState.Set(this, "SectionName", sysSectionName, userSectionName); }
   }

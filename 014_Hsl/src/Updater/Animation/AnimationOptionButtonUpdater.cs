@@ -166,7 +166,7 @@ namespace Hsl.Updater.Animation
                                 }
                         }
                     }
-                    else if (paraSet.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_MainType) == 3)
+                    else if (paraSet.GetUInt((int)HslAnimationDef.HslAnimationProperty.eAnimationProperty_MainType) == (int)HslAnimationDef.HslTimeNodePresetClassType.eTimeNodePresetClassType_Path)
                     {
                         DataSource pathTypeSource = frameEngine.DataSourceManager.GetAt(HslAnimationUtil.GetPathTypeImageString(effectId));
                         if (pathTypeSource != null)
