@@ -260,7 +260,7 @@ using HslAddSelectPageEventArgs = Lannelia.Controls.Widget.LanneliaAddSelectPage
             // right after the action runs.
             parameterSet.SetUInt(16385, 8, index);
 
-            Site.ExecuteAction(Hsl.Define.HslAID.HSLAID_SHOW_GOTO_NAVIGATOR_PAGE_INDEX/* ID_PAGE_SHOW_JUMPTO */, parameterSet);
+            Site.ExecuteAction(Hsl.Define.HslAID.HSLAID_SHOW_GOTO_NAVIGATOR_PAGE_INDEX, parameterSet);
 
             parameterSet.Dispose();
             parameterSet = null;

@@ -234,7 +234,7 @@ namespace Hsl.View
             if (frame == null)
                 return;
             
-            TalretecAction action = frame.CreateAction(Hsl.Define.HslAID.HSLAID_COPY_SELECTED_SLIDE);                    // 移动页面排序
+            TalretecAction action = frame.CreateAction(Hsl.Define.HslAID.HSLAID_COPY_SELECTED_SLIDE);
             if(action == null)
                 return;
             TalretecParameterSet parameter = new TalretecParameterSet(590);

@@ -49,7 +49,7 @@ namespace Hsl.Updater.Chart
             paraSet.Dispose();
             paraSet = null;
 
-            // A missing item also leaves value 0 and so selects index 1.
+            // A missing item also leaves axisPosition at 0 and so selects index 1.
             int index = 0;
             if (axisPosition == 0)
             {
