@@ -195,12 +195,12 @@ namespace Hsl.Dlg
 			{
 				((Talretec.Controls.Framework)HslApp.Framework).WarningMessage(HslApp.StringManager.GetString("IDS_EMBEDDEDFONT_WARNING", false), "", Talretec.Controls.Framework.MB_OK);
 
-				Check autoSaveCheck = this.Find("IDC_EmbeddedFontSave", true) as Check;	// 체크 유지하기
-				if (null != autoSaveCheck)
+				Check embeddedFontSaveCheck = this.Find("IDC_EmbeddedFontSave", true) as Check;	// 체크 유지하기
+				if (null != embeddedFontSaveCheck)
 				{
-					autoSaveCheck.IsEventLock = true;
-					autoSaveCheck.SetCheckState(false);
-					autoSaveCheck.IsEventLock = false;
+					embeddedFontSaveCheck.IsEventLock = true;
+					embeddedFontSaveCheck.SetCheckState(false);
+					embeddedFontSaveCheck.IsEventLock = false;
 				}
 			}
 		}
