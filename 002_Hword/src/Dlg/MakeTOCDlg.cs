@@ -81,18 +81,18 @@ namespace Hword.Dlg
             {
                 // IsChecked can be null for a three-state check; null is treated the same as
                 // unchecked.
-                bool flag = check.IsChecked == true;
+                bool showPageNumber = check.IsChecked == true;
                 Check rightAlignCheck = Find("IDC_CHECK_RightAlignPageNumberPostText", true) as Check;
                 if (rightAlignCheck != null)
                 {
                     // Enabling the leader combo here follows only the show-page-number state, so
                     // with right-align unchecked the combo can still be enabled after this runs.
-                    rightAlignCheck.IsEnabled = flag;
+                    rightAlignCheck.IsEnabled = showPageNumber;
                 }
                 Combo leaderCombo = Find("IDC_COMBO_TabLeaderCombo", true) as Combo;
                 if (leaderCombo != null)
                 {
-                    leaderCombo.IsEnabled = flag;
+                    leaderCombo.IsEnabled = showPageNumber;
                 }
             }
         }
