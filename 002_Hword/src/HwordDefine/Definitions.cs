@@ -23,11 +23,11 @@ namespace Hword.Util
     }
     public sealed class MB_ICONST
     {
-        public const int MB_ICONEXCLAMATION = 0x30;
+        public const int MB_ICONEXCLAMATION = Talretec.Controls.Framework.MB_ICONWARNING;
     }
     public sealed class MB_TYPE
     {
-        public const int MB_OK = 0;
+        public const int MB_OK = Talretec.Controls.Framework.MB_OK;
     }
     public sealed class ShapeConst
     {
