@@ -697,6 +697,7 @@ namespace HwordDefine.Default
     {
         public const int kColorFillType = 1;
         public const int kNoFill = 2;
+        public const int kGradientFillType = 3;
     }
     public sealed class TalretecGlowBaseItemID
     {

@@ -46,7 +46,7 @@ namespace Hword.Actor.Shape
         private bool OnRunGradiantFill(HwordFrame frame)
         {
             TalretecParameterSet set = new TalretecParameterSet((int)TalretecActionSet.kSetObjLineStyle);
-            TalretecParameterSet fillSet = new TalretecParameterSet((int)TalretecFillItemID.kColorFillType);
+            TalretecParameterSet fillSet = new TalretecParameterSet((int)TalretecFillItemID.kGradientFillType);
             fillSet.SetUInt((int)TalretecLineStyleItemID.kCustomDash, (int)TalretecPenDashType.kPenDashTypeSolid, (int)TalretecCompoundFlags.kCompoundLineSingle);
             set.SetItemSet((int)TalretecShapeItemID.kFill, fillSet);
             bool isExecute = frame.ExecuteSetAction((int)TalretecShapeActionSet.kShapeOulineFill, set);
