@@ -1707,10 +1707,8 @@ namespace Hword.Dlg
 			// The last entry is custom size and changes nothing.
 			if (selectedIndex + 1 != this.pageTypeCombo.Count)
 			{
-				// Row 0 is read with its columns swapped relative to every other row, so its first
-				// column supplies the height.
-				float portraitWidth = HwordUnitConverter.ConvertMilliToTwip(this.PageSizeData[selectedIndex, (selectedIndex == 0) ? 1 : 0]);
-				float portraitHeight = HwordUnitConverter.ConvertMilliToTwip(this.PageSizeData[selectedIndex, (selectedIndex == 0) ? 0 : 1]);
+				float portraitWidth = HwordUnitConverter.ConvertMilliToTwip(this.PageSizeData[selectedIndex, 0]);
+				float portraitHeight = HwordUnitConverter.ConvertMilliToTwip(this.PageSizeData[selectedIndex, 1]);
 				if (base.Set.GetInt(19) == 1)
 				{
 					this.widthSpin.Cur = (double)portraitWidth;
