@@ -871,9 +871,6 @@ namespace Hword.Dlg
                 int applyToIndex = base.Set.GetInt((int)PageBordersDlg.ItemId.IDC_COMBO_ShadeApplyTo);
                 combo.SelectedIndex = this.GetApplyToIndex(applyToIndex);
                 combo.Commanding += ApplyToShade_Commanding;
-                // Stores the shading apply-to value in the page-border field. FillPropertySet
-                // later sends it as the page apply-to.
-                this.mApplyToPageBorder = applyToIndex;
             }
         }
 		private void PreviewCommanding(object sender, MouseButtonEventArgs e)
