@@ -55,6 +55,7 @@ namespace Hword.Util
         public const long SH_ANG = 22;
         public const long SH_DST = 23;
         public const long SH_SKW = 24;
+        public const long SH_SIZE = 25;
     }
     /// <summary>
     /// Values of the table position dialog: the type code of items applied at once, the item that

@@ -140,10 +140,10 @@ namespace Hword.Updater.Shape
             }
 
             float shadow_size = 0.0f;
-            if (shadow_set.ItemExist(ShapeConst.SHADOW_EFFECT))
+            if (shadow_set.ItemExist(ShapeConst.SH_SIZE))
             {
                 // Size is stored as a fraction, like alpha, so 1.2 becomes 120.
-                shadow_size = shadow_set.GetFloat(ShapeConst.SHADOW_EFFECT) * 100;
+                shadow_size = shadow_set.GetFloat(ShapeConst.SH_SIZE) * 100;
             }
 
             var size_slider = linear.Find("IDC_ShadowSizeSlider") as Slider;
