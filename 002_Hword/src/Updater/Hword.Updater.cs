@@ -446,7 +446,7 @@ namespace Hword.Updater
         /// the index into the IDD_PaperType data source, so both lists must keep the same order.
         /// </summary>
         static float[,] PageSizeData = new float[,] { 
-                                                      { 335.3f, 279.4f }, { 215.9f, 279.4f }, { 182f, 257f }, 
+                                                      { 279.4f, 335.3f }, { 215.9f, 279.4f }, { 182f, 257f }, 
                                                       { 257f, 364f}, { 210f, 297f }, { 297f, 420f }, 
                                                       { 215.9f, 355.6f }, { 105f, 148f }, { 148f, 210f },
                                                       { 148f, 225f }, { 176f, 248f }, { 184.1f, 266.7f }, 
