@@ -113,6 +113,21 @@ namespace Model.Tests
         }
 
         [Fact]
+        public void SaveWritesSlideDrawingChildrenInSchemaOrder()
+        {
+            Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));
+            Shape shape = Shape.Create(eShapeType.rect, Transformation.Create(Rect.Create(0, 0, 914400, 914400), null));
+            shape.Brush = HatchBrush.Create(eHatchStyle.cross, Color.CreateFromRgb(255, 0, 0), Color.CreateFromRgb(0, 0, 255));
+            doc.Slides[0].Forms.Add(shape, true);
+
+            string package = Path.Combine(TestFiles.NewFolder(), "out.pptx");
+            Writer.Create(doc).Save(package);
+
+            string slide = TestFiles.Part(package, "ppt/slides/slide1.xml");
+            AssertInOrder(slide, "<a:fgClr", "<a:bgClr");
+        }
+
+        [Fact]
         public void SaveRefusesAFolderThatDoesNotExist()
         {
             Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));
@@ -120,6 +135,17 @@ namespace Model.Tests
 
             Assert.ThrowsAny<Exception>(() => Writer.Create(doc).Save(package));
             Assert.False(File.Exists(package));
+        }
+
+        private static void AssertInOrder(string xml, params string[] parts)
+        {
+            int at = 0;
+            foreach (string part in parts)
+            {
+                int next = xml.IndexOf(part, at, StringComparison.Ordinal);
+                Assert.True(next >= 0, part + " missing or out of order");
+                at = next;
+            }
         }
     }
 }

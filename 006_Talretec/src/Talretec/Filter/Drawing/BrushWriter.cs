@@ -195,17 +195,17 @@ namespace Talretec.Filter.Drawing
 			Writer.StartElement(DrawingMLPrefix, "pattFill");
 			if (brush.Style != null)
 				Writer.Attrib("prst", TypeConverter.ToString(brush.Style.Value));
-			if (brush.BackColor != null)
-			{
-				Writer.StartElement(DrawingMLPrefix, "bgClr");
-				ColorWriter.Write(Writer, this.DrawingMLPrefix, brush.BackColor);
-				Writer.EndElement(); // </a:bgClr>
-			}
 			if (brush.ForeColor != null)
 			{
 				Writer.StartElement(DrawingMLPrefix, "fgClr");
 				ColorWriter.Write(Writer, this.DrawingMLPrefix, brush.ForeColor);
 				Writer.EndElement(); // </a:fgClr>
+			}
+			if (brush.BackColor != null)
+			{
+				Writer.StartElement(DrawingMLPrefix, "bgClr");
+				ColorWriter.Write(Writer, this.DrawingMLPrefix, brush.BackColor);
+				Writer.EndElement(); // </a:bgClr>
 			}
 			Writer.EndElement(); // </a:pattFill>
 		}
