@@ -118,6 +118,9 @@ namespace Model.Tests
             Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));
             Shape shape = Shape.Create(eShapeType.rect, Transformation.Create(Rect.Create(0, 0, 914400, 914400), null));
             shape.Brush = HatchBrush.Create(eHatchStyle.cross, Color.CreateFromRgb(255, 0, 0), Color.CreateFromRgb(0, 0, 255));
+            shape.Pen = Pen.Create(Color.CreateFromRgb(0, 0, 0), 12700);
+            shape.Pen.LineJoinStyle = eLineJoinStyle.round;
+            shape.Pen.DashStyle = eDashStyle.dash;
             doc.Slides[0].Forms.Add(shape, true);
 
             string package = Path.Combine(TestFiles.NewFolder(), "out.pptx");
@@ -125,6 +128,7 @@ namespace Model.Tests
 
             string slide = TestFiles.Part(package, "ppt/slides/slide1.xml");
             AssertInOrder(slide, "<a:fgClr", "<a:bgClr");
+            AssertInOrder(slide, "<a:ln ", "<a:prstDash", "<a:round", "</a:ln>");
         }
 
         [Fact]

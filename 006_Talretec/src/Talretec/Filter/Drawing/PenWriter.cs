@@ -4,7 +4,7 @@ using Talretec.Office.Util;
 namespace Talretec.Filter.Drawing
 {
     /// <summary>
-    /// Writes a Pen as a DrawingML ln element: attributes first, then fill, join, dash and arrow
+    /// Writes a Pen as a DrawingML ln element: attributes first, then fill, dash, join and arrow
     /// children in that order.
     /// </summary>
     internal sealed class PenWriter
@@ -87,6 +87,14 @@ namespace Talretec.Filter.Drawing
                 BrushWriter.Create(this.Writer, this.DrawingMLPrefix, this.DrawingMLPrefix).Write(pen.Brush, dpi);
 
                 // 선택 항목.
+                if (pen.DashStyle != null)
+                {
+                    this.Writer.StartElement(this.DrawingMLPrefix, "prstDash");
+                    {
+                        this.Writer.Attrib("val", TypeConverter.ToString(pen.DashStyle.Value));
+                    }
+                    this.Writer.EndElement();
+                }
                 if (pen.LineJoinStyle != null)
                 {
                     // Only one join child can be written; a join style outside these three cases
@@ -126,16 +134,8 @@ namespace Talretec.Filter.Drawing
                     }
                 }
 
-                // Dash, head end and tail end come after the fill and join in ln, so keep these
-                // blocks below the brush and join output.
-                if (pen.DashStyle != null)
-                {
-                    this.Writer.StartElement(this.DrawingMLPrefix, "prstDash");
-                    {
-                        this.Writer.Attrib("val", TypeConverter.ToString(pen.DashStyle.Value));
-                    }
-                    this.Writer.EndElement();
-                }
+                // Head end and tail end come after the fill, dash and join in ln, so keep these
+                // blocks below the brush, dash and join output.
                 if (pen.StartArrowStyle != null)
                 {
                     this.Writer.StartElement(this.DrawingMLPrefix, "headEnd");
