@@ -121,6 +121,17 @@ namespace Model.Tests
             shape.Pen = Pen.Create(Color.CreateFromRgb(0, 0, 0), 12700);
             shape.Pen.LineJoinStyle = eLineJoinStyle.round;
             shape.Pen.DashStyle = eDashStyle.dash;
+            shape.Geometry = Geometry.Create();
+            shape.Geometry.Guides = List<Guide>.Create();
+            shape.Geometry.Guides.Add(Guide.CreateAvLst("adj", "val 0"));
+            shape.Geometry.Guides.Add(Guide.CreateGdLst("g1", "val 1"));
+            shape.Geometry.Adjusts = List<Adjust>.Create();
+            shape.Geometry.Adjusts.Add(XYAdjust.Create(Position.Create(Variable.Create(0), Variable.Create(0))));
+            shape.Geometry.ConnectionSites = List<ConnectionSite>.Create();
+            shape.Geometry.ConnectionSites.Add(ConnectionSite.Create(Variable.Create(0), Position.Create(Variable.Create(0), Variable.Create(0))));
+            shape.Geometry.ContentsPos = ContentsPos.Create(Variable.Create(0), Variable.Create(0), Variable.Create(1), Variable.Create(1));
+            shape.Geometry.Paths = List<Talretec.Model.Drawing.Path>.Create();
+            shape.Geometry.Paths.Add(Talretec.Model.Drawing.Path.Create());
             doc.Slides[0].Forms.Add(shape, true);
 
             string package = Path.Combine(TestFiles.NewFolder(), "out.pptx");
@@ -129,6 +140,7 @@ namespace Model.Tests
             string slide = TestFiles.Part(package, "ppt/slides/slide1.xml");
             AssertInOrder(slide, "<a:fgClr", "<a:bgClr");
             AssertInOrder(slide, "<a:ln ", "<a:prstDash", "<a:round", "</a:ln>");
+            AssertInOrder(slide, "<a:custGeom", "<a:avLst", "<a:gdLst", "<a:ahLst", "<a:cxnLst", "<a:rect", "<a:pathLst", "</a:custGeom>");
         }
 
         [Fact]

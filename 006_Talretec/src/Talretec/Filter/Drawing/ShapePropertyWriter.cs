@@ -159,14 +159,14 @@ namespace Talretec.Filter.Drawing
                 // Inside custGeom the children go avLst, gdLst, ahLst, cxnLst, rect, pathLst in
                 // the schema, so the order written here is what a reader will receive.
                 Writer.StartElement(DrawingMLPrefix, "custGeom");
-                WriteAhList(geometry.Adjusts);
                 // The same Guides list feeds both avLst and gdLst; each writer keeps only the
                 // guides of its own type, so one list can hold both kinds.
                 WriteAvList(geometry.Guides);
-                WriteCxnList(geometry.ConnectionSites);
                 WriteGdList(geometry.Guides);
-                WritePathList(geometry.Paths);
+                WriteAhList(geometry.Adjusts);
+                WriteCxnList(geometry.ConnectionSites);
                 WriteRect(geometry.ContentsPos);
+                WritePathList(geometry.Paths);
                 Writer.EndElement();
             }
         }
