@@ -133,6 +133,11 @@ namespace Model.Tests
             shape.Geometry.Paths = List<Talretec.Model.Drawing.Path>.Create();
             shape.Geometry.Paths.Add(Talretec.Model.Drawing.Path.Create());
             doc.Slides[0].Forms.Add(shape, true);
+            Connection connection = Connection.Create();
+            connection.Transformation = Transformation.Create(Rect.Create(0, 0, 914400, 914400), null);
+            connection.Start = Connectee.Create(2, 0);
+            connection.Last = Connectee.Create(2, 2);
+            doc.Slides[0].Forms.Add(connection, true);
 
             string package = Path.Combine(TestFiles.NewFolder(), "out.pptx");
             Writer.Create(doc).Save(package);
@@ -141,6 +146,7 @@ namespace Model.Tests
             AssertInOrder(slide, "<a:fgClr", "<a:bgClr");
             AssertInOrder(slide, "<a:ln ", "<a:prstDash", "<a:round", "</a:ln>");
             AssertInOrder(slide, "<a:custGeom", "<a:avLst", "<a:gdLst", "<a:ahLst", "<a:cxnLst", "<a:rect", "<a:pathLst", "</a:custGeom>");
+            AssertInOrder(slide, "<a:stCxn", "<a:endCxn");
         }
 
         [Fact]

@@ -89,17 +89,17 @@ namespace Talretec.Filter.Drawing
 
 			Writer.StartElement(Prefix, "cNvCxnSpPr");
 			this.WriteLocks(connection.Locks);
-			// endCxn is written before stCxn. Both are optional, and each writes the linked shape
+			// stCxn is written before endCxn. Both are optional, and each writes the linked shape
 			// id and its connection site index.
-			if (connection.Last != null)
-			{
-				Writer.StartElement(DrawingMLPrefix, "endCxn", Attrib.Create("id", TypeConverter.ToString(connection.Last.Id)), Attrib.Create("idx", TypeConverter.ToString(connection.Last.Index)));
-				Writer.EndElement(); // </a:endCxn>
-			}
 			if (connection.Start != null)
 			{
 				Writer.StartElement(DrawingMLPrefix, "stCxn", Attrib.Create("id", TypeConverter.ToString(connection.Start.Id)), Attrib.Create("idx", TypeConverter.ToString(connection.Start.Index)));
 				Writer.EndElement(); // </a:stCxn>
+			}
+			if (connection.Last != null)
+			{
+				Writer.StartElement(DrawingMLPrefix, "endCxn", Attrib.Create("id", TypeConverter.ToString(connection.Last.Id)), Attrib.Create("idx", TypeConverter.ToString(connection.Last.Index)));
+				Writer.EndElement(); // </a:endCxn>
 			}
 			Writer.EndElement(); // </p:cNvCxnSpPr>
 		}
