@@ -150,6 +150,21 @@ namespace Model.Tests
         }
 
         [Fact]
+        public void SaveWritesThemeElementsBeforeObjectDefaults()
+        {
+            ObjectDefaults defaults = ObjectDefaults.Create();
+            defaults[eDefaultType.spDef] = DefaultShapeDefinition.Create(ShapeProperty.Create(), null);
+            Theme preset = PresetTheme.MsDefault("Arial", Emu.Length);
+            Doc doc = PresetDoc.Blank(Theme.Create("T", defaults, preset.ColorScheme, preset.FormatScheme, preset.FontScheme));
+
+            string package = Path.Combine(TestFiles.NewFolder(), "out.pptx");
+            Writer.Create(doc).Save(package);
+
+            string xml = TestFiles.Part(package, "ppt/theme/theme1.xml");
+            AssertInOrder(xml, "<a:themeElements", "</a:themeElements>", "<a:objectDefaults", "<a:spDef", "<a:spPr", "<a:bodyPr", "<a:lstStyle", "</a:spDef>", "</a:objectDefaults>", "</a:theme>");
+        }
+
+        [Fact]
         public void SaveRefusesAFolderThatDoesNotExist()
         {
             Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));

@@ -79,10 +79,10 @@ namespace Talretec.Filter.Drawing
           Writer.Attrib("name", theme.Name);
 
         //theme Element
-        WriteObjectDefaults(theme.ObjectDefaults);
         WriteThemeElements(theme.ColorScheme
                          , theme.FormatScheme
                          , theme.FontScheme);
+        WriteObjectDefaults(theme.ObjectDefaults);
       }
       Writer.EndElement();
     }
@@ -109,6 +109,7 @@ namespace Talretec.Filter.Drawing
       if (objectDefaults == null)
         return;
 
+      Writer.StartElement(DrawingMLPrefix, "objectDefaults");
       // Order is spDef, lnDef, txDef whatever the enum order; each missing definition is skipped.
       WriteDefaultShapeDefinition(objectDefaults[eDefaultType.spDef]
                                 , TypeConverter.ToString(eDefaultType.spDef));
@@ -118,10 +119,11 @@ namespace Talretec.Filter.Drawing
 
       WriteDefaultShapeDefinition(objectDefaults[eDefaultType.txDef]
                                 , TypeConverter.ToString(eDefaultType.txDef));
+      Writer.EndElement();
     }
 
     /// <summary>
-    /// Writes one default shape definition as empty bodyPr and lstStyle, then spPr and style. A
+    /// Writes one default shape definition as spPr, then empty bodyPr and lstStyle, then style. A
     /// null definition writes nothing at all, not even the wrapper element.
     /// </summary>
     private void WriteDefaultShapeDefinition(DefaultShapeDefinition def
@@ -134,14 +136,6 @@ namespace Talretec.Filter.Drawing
 
       Writer.StartElement(DrawingMLPrefix, elementName);
       {
-        //bodyPr
-        Writer.StartElement(DrawingMLPrefix, "bodyPr");
-        Writer.EndElement();
-
-        //lstStyle
-        Writer.StartElement(DrawingMLPrefix, "lstStyle");
-        Writer.EndElement();
-
         //spPr
         ShapePropertyWriter shapePropertyWriter = ShapePropertyWriter.Create(Writer
                                                                            , DrawingMLPrefix
@@ -151,6 +145,14 @@ namespace Talretec.Filter.Drawing
                                                                            , ImageSaveManager
                                                                            , Dpi);
         shapePropertyWriter.Write(def.ShapeProperty);
+
+        //bodyPr
+        Writer.StartElement(DrawingMLPrefix, "bodyPr");
+        Writer.EndElement();
+
+        //lstStyle
+        Writer.StartElement(DrawingMLPrefix, "lstStyle");
+        Writer.EndElement();
 
         //style
         StyleWriter.Write(Writer, DrawingMLPrefix, DrawingMLPrefix, def.Style);
