@@ -165,6 +165,26 @@ namespace Model.Tests
         }
 
         [Fact]
+        public void SaveGivesEveryLayoutOfEveryMasterItsOwnId()
+        {
+            Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));
+            SlideMaster second = SlideMaster.Create(PresetTheme.MsDefault("Arial", Emu.Length));
+            second.Layouts.Add(Layout.Create(eLayoutType.blank));
+            doc.SlideMasters[0].Layouts.Add(Layout.Create(eLayoutType.title));
+            doc.SlideMasters.Add(second);
+
+            string package = Path.Combine(TestFiles.NewFolder(), "out.pptx");
+            Writer.Create(doc).Save(package);
+
+            string first = TestFiles.Part(package, "ppt/slideMasters/slideMaster1.xml");
+            string last = TestFiles.Part(package, "ppt/slideMasters/slideMaster2.xml");
+            Assert.Contains("<p:sldLayoutId id=\"2147483650\" r:id=\"rId2\"", first);
+            Assert.Contains("<p:sldLayoutId id=\"2147483651\" r:id=\"rId3\"", first);
+            Assert.Contains("<p:sldLayoutId id=\"2147483652\" r:id=\"rId2\"", last);
+            Assert.Contains("Target=\"../slideLayouts/slideLayout3.xml\"", TestFiles.Part(package, "ppt/slideMasters/_rels/slideMaster2.xml.rels"));
+        }
+
+        [Fact]
         public void SaveRefusesAFolderThatDoesNotExist()
         {
             Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));

@@ -745,10 +745,11 @@ namespace Talretec.Filter.Presentation
 				for (int i = 0; i < slideMaster.Layouts.Count; i++)
 				{
 					writer.StartElement("p", "sldLayoutId");
-					// Layout ids depend on both the master count and the layout's index. This
-					// keeps them apart from the master ids that ToMasterId gives in the
-					// presentation part.
-					writer.Attrib("id", PresentationTypeConverter.ToLayoutId(masterCount, i));
+					// Layout ids depend on both the master count and the layout's index among the
+					// layouts of all masters so far, which is the count registered before this one's
+					// relationship is added below. This keeps them apart from each other and from
+					// the master ids that ToMasterId gives in the presentation part.
+					writer.Attrib("id", PresentationTypeConverter.ToLayoutId(masterCount, slideLayoutSaveManager.Collection.Count));
 					writer.Attrib("r", "id", Talretec.Filter.Drawing.TypeConverter.ToRId(rels.Add(RelationshipType.SlideLayout, slideMaster.Layouts[i], SlideLayoutTargetCreator.Create(slideLayoutSaveManager))));
 					writer.EndElement();
 				}
