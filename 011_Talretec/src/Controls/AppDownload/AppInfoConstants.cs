@@ -43,8 +43,7 @@ namespace Talretec.Controls.AppDownload
         public static string[] EssentialShortCutName = new string[5];
         public static string[] EssentialAppsToolTip = new string[5];
         /// <summary>
-        /// This initializer runs before IntAddinSetup's, which is declared further down, so the
-        /// last slot holds null, not the setup name.
+        /// Only the last slot, Hpdf, downloads through the internal add-in setup.
         /// </summary>
         public static readonly string[] EssentialAppsDownloadURL = { null, null, null, null, IntAddinSetup };
         public static string[] EssentialIsDownloading = new string[5];
@@ -74,11 +73,11 @@ namespace Talretec.Controls.AppDownload
         public static string[] ToolsShortCutName = new string[8];
         public static string[] ToolsAppsToolTip = new string[8];
         /// <summary>
-        /// Also initialized before IntAddinSetup, so every entry here is null as well.
+        /// The add-in tools (tags 201 to 205) download through the internal add-in setup.
         /// </summary>
         public static readonly string[] ToolsAppsDownloadURL = { null, IntAddinSetup, IntAddinSetup, IntAddinSetup, IntAddinSetup, null, null, null };
         public static string[] ToolsIsDownloading = new string[8];
-        public static string IntAddinSetup = @"HOffice120_InternalAddin120";
+        public const string IntAddinSetup = @"HOffice120_InternalAddin120";
         /// <summary>
         /// These index lists hold the tag values from EssentialAppsTag and ToolsAppsTag, not array
         /// positions.
