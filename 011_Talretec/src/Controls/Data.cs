@@ -1595,7 +1595,7 @@ namespace Talretec.Controls
             Datas.Insert(index, data);
             (data as Data).RefCount++;
             (data as Data).DataSource = this;
-            (data as Data).DataSourceIndex = Datas.Count - 1;
+            (data as Data).DataSourceIndex = index;
         }
 
         /// <summary>
