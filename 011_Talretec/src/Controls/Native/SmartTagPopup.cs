@@ -110,9 +110,9 @@ namespace Talretec.Controls.Native
         protected override void OnPreviewMouseDown(MouseButtonEventArgs e)
         {
             // The first click on an inactive parent only activates it and is consumed; the popup
-            // sees clicks after that. parentWindow is set in OnOpened, so this assumes the popup
-            // has been opened.
-            if (!parentWindow.IsActive)
+            // sees clicks after that. parentWindow is set in OnOpened and is null when the popup
+            // has no enclosing window or has been disposed; such a click is passed on as it is.
+            if (parentWindow != null && !parentWindow.IsActive)
             {
                 parentWindow.Activate();
                 e.Handled = true;
