@@ -163,6 +163,7 @@ namespace Talretec.Controls.Panels
 			GetImpl().Children.Add(((widget as Views.View).GetNativeImpl() as System.Windows.UIElement));
 			this.children.Add(widget as Widget);
 			widget.Parent = this;
+			ApplyItemMargin(widget as Widget);
 		}
 
 		public override int Count
@@ -231,6 +232,7 @@ namespace Talretec.Controls.Panels
 			widget.Parent = this;
 			GetImpl().Children.Insert(index, widget.GetNativeImpl());
 			this.children.Insert(index, widget);
+			ApplyItemMargin(widget);
 		}
 
 		/// <summary>
