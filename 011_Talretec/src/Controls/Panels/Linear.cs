@@ -156,6 +156,7 @@ namespace Talretec.Controls.Panels
             // add lands in row 2.
             GetImpl().Add(widget as Widget, GetImpl().RowCount - 1, GetImpl().ColCount - 1, 1, 1, 0);
             widget.Parent = this;
+            ApplyItemMargin(widget as Widget);
         }
 
         public override int Count => GetImpl().Count;
@@ -227,6 +228,7 @@ namespace Talretec.Controls.Panels
                 GetImpl().Add(widget, 0, index, 1, 1);
             }
             widget.Parent = this;
+            ApplyItemMargin(widget);
         }
 
         /// <summary>
