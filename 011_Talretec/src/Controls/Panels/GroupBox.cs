@@ -231,6 +231,7 @@ namespace Talretec.Controls.Panels
             // the group box, not the panel.
             GetPanel().Add(widget);
             widget.Parent = this;
+            ApplyItemMargin(widget as Widget);
 
         }
 
