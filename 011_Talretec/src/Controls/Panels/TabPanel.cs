@@ -155,6 +155,7 @@ namespace Talretec.Controls.Panels
 
             widget.Parent = this;
             this.children.Add((Widget)widget);
+            ApplyItemMargin((Widget)widget);
         }
 
         public override int Count
