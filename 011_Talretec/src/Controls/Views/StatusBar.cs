@@ -300,6 +300,7 @@ namespace Talretec.Controls.Views
                 if (availableWidth < 0)
                 {
                     item.Visibility = AttrType.Visibility.Collapsed;
+                    availableWidth += width;
                 }
             }
         }
