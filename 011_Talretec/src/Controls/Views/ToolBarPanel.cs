@@ -130,8 +130,8 @@ namespace Talretec.Controls.Views
                 return;
             }
 
-            // Subscribed before visibility is set, so the restored visibility also goes through
-            // the panel's recompute.
+            // Setting Visibility raises no VisibilityChanged, so the panel is recomputed once the
+            // toolbar is a child; later changes come through the event.
             toolBar.VisibilityChanged += this.toolBar_VisibilityChanged;
 
             // A toolbar without an id has no stored state, so the whole panel is simply shown.
@@ -146,6 +146,7 @@ namespace Talretec.Controls.Views
                 toolBar.Visibility = visible ? AttrType.Visibility.Visible : AttrType.Visibility.Collapsed;
             }
             this.GetMainPanel().Add(toolBar);
+            this.toolBar_VisibilityChanged(toolBar, EventArgs.Empty);
         }
 
         private void toolBar_VisibilityChanged(object sender, EventArgs e)
