@@ -387,8 +387,7 @@ namespace Talretec.Frame.Loader
         /// <createdate>2010-08-29</createdate>
         public override Controls.Views.View Load(System.Xml.XmlNode node, Controls.ContainerType containerType = Controls.ContainerType.None, params object[] args)
         {
-            // Lazy path for dialog buttons. Unlike the other button loaders, this loop has no
-            // compatibility option check, so every child node is passed to LoadView.
+            // Lazy path for dialog buttons, the same as the other button loaders.
             if (args.Length == 1 && args[0] is Controls.Views.ILazyView)
             {
                 Controls.Views.ILazyView lazyView = args[0] as Controls.Views.ILazyView;
@@ -397,6 +396,9 @@ namespace Talretec.Frame.Loader
                 {
                     foreach (XmlNode childNode in node.ChildNodes)
                     {
+                        if (childNode.Name == UxXml.ElementName.CompatOptions)
+                            continue;
+
                         // Children are loaded with the caller's container type. Only the widget
                         // created below is forced to the dialog button container type.
                         lazyView.Children.Add(this.FrameEngine.UxXmlLoader.LoadView(childNode, containerType));
