@@ -26,7 +26,7 @@ namespace Hsl.Actor.Format {
             if (colorSet == null) return null;
             // The fill is marked as a solid colour and the colour set is nested under it, then the
             // fill under the highlight item.
-            fillSet.SetUInt((int)EN_ITEM_SET_ID.Shape_Format_Fill_None, (int)EN_ITEM_VALUE_ID.VALUE_FILLTYPEINFO, (int)TalretecColorParameterSet.ColorType.Color);
+            fillSet.SetUInt((int)EN_ITEM_SET_ID.Shape_Format_Fill_None, (int)EN_ITEM_VALUE_ID.VALUE_FILLTYPEINFO, (int)FillType.Talretec_SolidFill);
             fillSet.SetItemSet((int)EN_ITEM_SET_ID.Shape_Format_Fill_None_Color, colorSet);
             set.SetItemSet((int)EN_ITEM_SET_ID.Text_Format_Highlight, fillSet);
             return set;
