@@ -25,7 +25,7 @@ namespace Hsl.Actor.SlideShow
             // returns true.
             if (Helper.GetMonitorInfoDesc().Count < 2)
             {
-                if (MessageBox.Show(HslApp.ControlEngine, HslApp.ControlEngine.StringManager.GetString("IDS_PRESENTATOR_MONITOR_COUNT"), HslApp.ControlEngine.StringManager.AppName, MessageBox.ButtonStyle.OkCancel, MessageBox.IconStyle.Warning) == MessageBox.Result.No)
+                if (MessageBox.Show(HslApp.ControlEngine, HslApp.ControlEngine.StringManager.GetString("IDS_PRESENTATOR_MONITOR_COUNT"), HslApp.ControlEngine.StringManager.AppName, MessageBox.ButtonStyle.YesNo, MessageBox.IconStyle.Warning) == MessageBox.Result.No)
                 {
                     // Opens the help page, then the Windows display settings panel so a second
                     // monitor can be set up.
