@@ -20,8 +20,8 @@ namespace Hsl
 
 		public TimerPlus(System.Threading.TimerCallback callback, object state, TimeSpan dueTime, TimeSpan period)
 		{
-			_timer = new Timer(Callback, state, dueTime, period);
 			_realCallback = callback;
+			_timer = new Timer(Callback, state, dueTime, period);
 			_period = period;
 			_next = DateTime.Now.Add(dueTime);
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using Hsl;
 using Xunit;
@@ -35,6 +36,21 @@ namespace Hsl.Tests
             {
                 Assert.True(fired.Wait(TimeSpan.FromSeconds(5)));
             }
+        }
+
+        [Fact]
+        public void A_timer_due_at_once_fires_its_callback()
+        {
+            // A timer due at once may fire on a pool thread before its constructor has returned.
+            const int count = 200000;
+            var timers = new List<TimerPlus>(count);
+            using (CountdownEvent fired = new CountdownEvent(count))
+            {
+                for (int i = 0; i < count; i++)
+                    timers.Add(new TimerPlus(state => fired.Signal(), null, TimeSpan.Zero, TimeSpan.FromMilliseconds(-1)));
+                Assert.True(fired.Wait(TimeSpan.FromSeconds(30)));
+            }
+            timers.ForEach(timer => timer.Dispose());
         }
 
         [Fact]
