@@ -45,9 +45,9 @@ namespace Hsl.Updater.Chart
             }
 
             if (ischecked)
-                edit.IsEnabled = false;
-            else
                 edit.IsEnabled = true;
+            else
+                edit.IsEnabled = false;
 
             // A missing value shows as 0. ToString uses the current culture's number format.
             double MinValue = 0;
