@@ -5,7 +5,8 @@ using TalretecParameterSetModule;
 namespace Hsl.Updater.Chart
 {
     /// <summary>
-    /// Fills the maximum-date text box and disables it when the axis set's automatic flag is 1.
+    /// Fills the maximum-date text box and disables it unless the axis set's flag is 1, which
+    /// marks a fixed maximum (the automatic check box then shows unticked).
     /// </summary>
     class AxisMaxDateUpdater : HslUpdater
     {
@@ -34,15 +35,16 @@ namespace Hsl.Updater.Chart
             }
             TalretecParameterSet axisSet = chartSet.GetItemSet(40961);
 
-            // An absent flag counts as not automatic, which leaves the box editable.
+            // A flag of 1 marks a fixed maximum, which leaves the box editable; an absent flag
+            // counts as automatic, as AxisMaxDateAutoUpdater reads it.
             bool b = false;
             if (axisSet.ItemExist(40963) && axisSet.GetUInt(40963) == 1)
                 b = true;
 
             if (b)
-                textEditable.IsEnabled = false;
-            else
                 textEditable.IsEnabled = true;
+            else
+                textEditable.IsEnabled = false;
 
             string strData = "";
             // A missing stored string shows as empty rather than keeping stale text.

@@ -44,9 +44,9 @@ namespace Hsl.Updater.Chart
 
             // The enabled state must match AxisMaxValueAutoUpdater's inverted flag.
             if (ischecked)
-                edit.IsEnabled = false;
-            else
                 edit.IsEnabled = true;
+            else
+                edit.IsEnabled = false;
 
             double MaxValue = 0;
             if (subset.ItemExist(40964))

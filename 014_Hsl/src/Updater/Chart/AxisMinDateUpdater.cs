@@ -36,15 +36,16 @@ namespace Hsl.Updater.Chart
             }
             TalretecParameterSet axisSet = chartSet.GetItemSet(40961);
 
-            // An absent flag counts as not automatic, which leaves the box editable.
+            // A flag of 1 marks a fixed minimum, which leaves the box editable; an absent flag
+            // counts as automatic, as AxisMinDateAutoUpdater reads it.
             bool b = false;
             if (axisSet.ItemExist(40961) && axisSet.GetUInt(40961) == 1)
                 b = true;
 
             if (b)
-                textEditable.IsEnabled = false;
-            else
                 textEditable.IsEnabled = true;
+            else
+                textEditable.IsEnabled = false;
 
             string strData = "";
             // A missing stored string shows as an empty box instead of keeping the previous

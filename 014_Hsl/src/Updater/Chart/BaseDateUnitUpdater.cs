@@ -5,8 +5,8 @@ using TalretecParameterSetModule;
 namespace Hsl.Updater.Chart
 {
     /// <summary>
-    /// Selects the base date unit in a list and disables the list when the base date automatic flag
-    /// is 1.
+    /// Selects the base date unit in a list and disables the list unless the base date flag is 1,
+    /// which marks a fixed unit (the automatic check box then shows unticked).
     /// </summary>
     class BaseDateUnitUpdater : HslUpdater
     {
@@ -38,9 +38,9 @@ namespace Hsl.Updater.Chart
             if (selectableEditable != null)
             {
                 if (b)
-                    selectableEditable.IsEnabled = false;
-                else
                     selectableEditable.IsEnabled = true;
+                else
+                    selectableEditable.IsEnabled = false;
                 selectableEditable.SelectedIndex = nData;
             }
 

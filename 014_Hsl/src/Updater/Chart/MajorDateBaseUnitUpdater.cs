@@ -5,8 +5,8 @@ using TalretecParameterSetModule;
 namespace Hsl.Updater.Chart
 {
     /// <summary>
-    /// Selects the major date base unit in a list and disables the list when the major date
-    /// automatic flag is 1.
+    /// Selects the major date base unit in a list and disables the list while the major date unit
+    /// is automatic: the flag is there and not 1, as MajorDateUnitAutoUpdater reads it.
     /// </summary>
     class MajorDateBaseUnitUpdater : HslUpdater
     {
@@ -24,7 +24,7 @@ namespace Hsl.Updater.Chart
             if (chartSet == null)
                 return;
             bool b = false;
-            if (chartSet.ItemExist(40962) && chartSet.GetUInt(40962) == 1)
+            if (chartSet.ItemExist(40962) && chartSet.GetUInt(40962) != 1)
                 b = true;
             
             // The stored value is used as the list index, and an absent value selects the first

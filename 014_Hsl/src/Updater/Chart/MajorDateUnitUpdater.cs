@@ -5,7 +5,8 @@ using TalretecParameterSetModule;
 namespace Hsl.Updater.Chart
 {
     /// <summary>
-    /// Shows the major date unit value and disables it when the automatic flag is 1.
+    /// Shows the major date unit value and disables it while the unit is automatic: the flag is
+    /// there and not 1, as MajorDateUnitAutoUpdater reads it.
     /// </summary>
     class MajorDateUnitUpdater : HslUpdater
     {
@@ -24,7 +25,7 @@ namespace Hsl.Updater.Chart
                 return;
             bool b = false;
             // A missing flag counts as not automatic.
-            if (chartSet.ItemExist(40962) && chartSet.GetUInt(40962) == 1)
+            if (chartSet.ItemExist(40962) && chartSet.GetUInt(40962) != 1)
                 b = true;
 
             // A missing value shows as 0.

@@ -5,7 +5,8 @@ using TalretecParameterSetModule;
 namespace Hsl.Updater.Chart
 {
     /// <summary>
-    /// Shows the major unit as text and disables the box when the major-unit automatic flag is 1.
+    /// Shows the major unit as text and disables the box unless the major-unit flag is 1, which
+    /// marks a fixed unit (the automatic check box then shows unticked).
     /// </summary>
     class MajorUnitUpdater : HslUpdater
     {
@@ -45,9 +46,9 @@ namespace Hsl.Updater.Chart
                 b = true;
 
             if (b)
-                textEditable.IsEnabled = false;
-            else
                 textEditable.IsEnabled = true;
+            else
+                textEditable.IsEnabled = false;
             
             // The number is formatted with the current culture, so the decimal separator follows
             // the user's locale.

@@ -5,8 +5,8 @@ using TalretecParameterSetModule;
 namespace Hsl.Updater.Chart
 {
     /// <summary>
-    /// Selects the minor date base unit in a list and disables the list when the minor date
-    /// automatic flag is 1.
+    /// Selects the minor date base unit in a list and disables the list while the minor date unit
+    /// is automatic: the flag is there and not 1, as MinorDateUnitAutoUpdater reads it.
     /// </summary>
     class MinorDateBaseUnitUpdater : HslUpdater
     {
@@ -24,7 +24,7 @@ namespace Hsl.Updater.Chart
             if (chartSet == null)
                 return;
             bool b = false;
-            if (chartSet.ItemExist(40964) && chartSet.GetUInt(40964) == 1)
+            if (chartSet.ItemExist(40964) && chartSet.GetUInt(40964) != 1)
                 b = true;
 
             // The stored value is used as the list index, and an absent value selects the first

@@ -5,7 +5,8 @@ using TalretecParameterSetModule;
 namespace Hsl.Updater.Chart
 {
     /// <summary>
-    /// Shows the minor date unit value and disables it when the minor date automatic flag is 1.
+    /// Shows the minor date unit value and disables it while the unit is automatic: the flag is
+    /// there and not 1, as MinorDateUnitAutoUpdater reads it.
     /// </summary>
     class MinorDateUnitUpdater : HslUpdater
     {
@@ -24,7 +25,7 @@ namespace Hsl.Updater.Chart
                 return;
             bool b = false;
             // A missing flag counts as not automatic.
-            if (chartSet.ItemExist(40964) && chartSet.GetUInt(40964) == 1)
+            if (chartSet.ItemExist(40964) && chartSet.GetUInt(40964) != 1)
                 b = true;
 
             // A missing value shows as 0.

@@ -5,7 +5,8 @@ using TalretecParameterSetModule;
 namespace Hsl.Updater.Chart
 {
     /// <summary>
-    /// Shows the minor unit as text and disables the box when the minor-unit automatic flag is 1.
+    /// Shows the minor unit as text and disables the box unless the minor-unit flag is 1, which
+    /// marks a fixed unit (the automatic check box then shows unticked).
     /// </summary>
     class MinorUnitUpdater : HslUpdater
     {
@@ -45,9 +46,9 @@ namespace Hsl.Updater.Chart
                 b = true;
 
             if (b)
-                textEditable.IsEnabled = false;
-            else
                 textEditable.IsEnabled = true;
+            else
+                textEditable.IsEnabled = false;
 
             // The number is formatted with the current culture.
             double data = chartSet.GetDouble(40967);
