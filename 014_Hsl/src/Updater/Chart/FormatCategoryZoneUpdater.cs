@@ -86,7 +86,7 @@ namespace Hsl.Updater.Chart
         private string GetFormatCode(ref bool isFormatLink)
         {
             ParameterType type = ParameterType.ParameterInvalid;
-            // DataLabel reads the trendline text set and Trendline reads the data-label set; the
+            // DataLabel reads the data-label set and Trendline the trendline text set; the
             // branches below rely on this pairing.
             switch (objType)
             {
@@ -94,10 +94,10 @@ namespace Hsl.Updater.Chart
                     type = ParameterType.ParameterChartAxisText;
                     break;
                 case NumberFormatManager.ObjectType.DataLabel:
-                    type = ParameterType.ParameterChartTrendLineText;
+                    type = ParameterType.ParameterChartDataLabel;
                     break;
                 case NumberFormatManager.ObjectType.Trendline:
-                    type = ParameterType.ParameterChartDataLabel;
+                    type = ParameterType.ParameterChartTrendLineText;
                     break;
             }
 
