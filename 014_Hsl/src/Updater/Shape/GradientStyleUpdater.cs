@@ -40,24 +40,24 @@ namespace Hsl.Updater.Shape
             }
 
             int style = -1;
-            // GRADIENTFILL and GRADIENTLINE both query the shape brush; the pen flag alone tells
-            // them apart.
+            // SHAPE_FILL_GRADIENT and SHAPE_LINE_GRADIENT both query the shape brush; the pen flag
+            // alone tells them apart.
             switch (type)
             {
-                case ParameterType.HSL_PARAMETER_TYPE_GRADIENTFILL:
-                case ParameterType.HSL_PARAMETER_TYPE_GRADIENTLINE:
+                case ParameterType.SHAPE_FILL_GRADIENT:
+                case ParameterType.SHAPE_LINE_GRADIENT:
                     {
                         style = uiHelper.GetGradientStyle(IsPen);
                     }
                     break;
-                case ParameterType.HSL_PARAMETER_TYPEL_NATIVE_TEXTFILL:
-                case ParameterType.HSL_PARAMETER_TYPEL_NATIVE_TEXTLINE:
+                case ParameterType.TEXT_FILL_GRADIENT:
+                case ParameterType.TEXT_LINE_GRADIENT:
                     {
                         style = uiHelper.GetTextGradientStyle(IsPen);
                     }
                     break;
-                case ParameterType.HSL_PARAMETER_TYPEL_NATIVE_CHARTMARKERELINE:
-                case ParameterType.HSL_PARAMETER_TYPEL_NATIVE_CHARTMARKERFILL:
+                case ParameterType.MARKER_LINE_GRADIENT:
+                case ParameterType.MARKER_FILL_GRADIENT:
                     {
                         style = uiHelper.GetChartMarkerGradientStyle(IsPen);
                     }
