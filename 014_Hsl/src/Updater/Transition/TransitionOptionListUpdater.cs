@@ -327,10 +327,12 @@ namespace Hsl.Updater.Transition
                         int cnt = AddListItem(ref list, ref frame, transitionID);
 
                         transitionID = 24;
-                        // As with the split group, only the last block's in-block index is added,
-                        // so for 9, 20 or 21 the result is offset by the square block's match.
+                        // As with the split group, only the last block's in-block index is added:
+                        // the cross block has the square's attributes, so for 9 it is the same
+                        // index. Circle and diamond are single entries and take none.
                         cnt = AddListItem(ref list, ref frame, transitionID);
-                        selectedIndex += cnt;
+                        if (selectedIndex >= 2)
+                            selectedIndex += cnt;
                     }
                     break;
 
