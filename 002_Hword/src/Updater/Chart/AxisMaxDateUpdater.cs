@@ -43,11 +43,11 @@ namespace Hword.Updater.Chart
 			}
 			if (f)
 			{
-				editable.IsEnabled = false;
+				editable.IsEnabled = true;
 			}
 			else
 			{
-				editable.IsEnabled = true;
+				editable.IsEnabled = false;
 			}
 			string v = "";
 			// The maximum is read from itemSetValue using a date-axis value id.

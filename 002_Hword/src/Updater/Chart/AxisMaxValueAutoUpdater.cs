@@ -5,8 +5,8 @@ namespace Hword.Updater.Chart
 	internal class AxisMaxValueAutoUpdater : HwordCheckableUpdater
 	{
 		/// <summary>
-		/// Returns the inverse of the auto-maximum flag, so the box is checked when a fixed maximum
-		/// is in use.
+		/// Returns the inverse of the AutoMax flag, which is 1 while a fixed maximum is in use, so the
+		/// box is checked while the maximum is automatic.
 		/// </summary>
 		protected override bool OnIsChecked()
 		{

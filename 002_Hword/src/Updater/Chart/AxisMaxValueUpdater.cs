@@ -36,7 +36,8 @@ namespace Hword.Updater.Chart
 			}
 			var itemSetValue = set.GetItemSet((int)EChartFormatAxisParamId.EChartFormatAxisParamId_Value);
 			bool f = false;
-			// A missing AutoMax item counts as not automatic, so the box stays editable.
+			// AutoMax is 1 while the maximum is fixed, as AxisMaxValueAutoUpdater reads it; a missing one
+			// counts as automatic, so the box is disabled.
 			if (itemSetValue.ItemExist((int)EChartAxisValueParamId.EChartAxisValueParamId_AutoMax) &&
 				1 == itemSetValue.GetUInt((int)EChartAxisValueParamId.EChartAxisValueParamId_AutoMax))
 			{
@@ -44,11 +45,11 @@ namespace Hword.Updater.Chart
 			}
 			if (f)
 			{
-				editable.IsEnabled = false;
+				editable.IsEnabled = true;
 			}
 			else
 			{
-				editable.IsEnabled = true;
+				editable.IsEnabled = false;
 			}
 			// A missing maximum is shown as 0.
 			double v = 0.0;

@@ -5,8 +5,8 @@ namespace Hword.Updater.Chart
 	internal class AxisMinValueAutoUpdater : HwordCheckableUpdater
 	{
 		/// <summary>
-		/// Returns the inverse of the auto-minimum flag, so the box is checked when a fixed minimum
-		/// is in use.
+		/// Returns the inverse of the AutoMin flag, which is 1 while a fixed minimum is in use, so the
+		/// box is checked while the minimum is automatic.
 		/// </summary>
 		protected override bool OnIsChecked()
 		{

@@ -36,7 +36,8 @@ namespace Hword.Updater.Chart
 			}
 			var itemSetValue = set.GetItemSet((int)EChartFormatAxisParamId.EChartFormatAxisParamId_Value);
 			bool f = false;
-			// A missing AutoMin item counts as not automatic, so the box stays editable.
+			// AutoMin is 1 while the minimum is fixed, as AxisMinValueAutoUpdater reads it; a missing one
+			// counts as automatic, so the box is disabled.
 			if (itemSetValue.ItemExist((int)EChartAxisValueParamId.EChartAxisValueParamId_AutoMin) &&
 				1 == itemSetValue.GetUInt((int)EChartAxisValueParamId.EChartAxisValueParamId_AutoMin))
 			{
@@ -44,11 +45,11 @@ namespace Hword.Updater.Chart
 			}
 			if (f)
 			{
-				editable.IsEnabled = false;
+				editable.IsEnabled = true;
 			}
 			else
 			{
-				editable.IsEnabled = true;
+				editable.IsEnabled = false;
 			}
 			// A missing minimum is shown as 0.
 			double v = 0.0;
