@@ -101,7 +101,7 @@ namespace Talretec.Controls.Native
 
             // Whenever the popup would take keyboard focus, focus is sent back to the current
             // frame so typing keeps going to the document.
-            if (this.Engine.FrameSite.CurrentFrame != null && !this.IsKeyboardFocusWithin && !this.Engine.FrameSite.CurrentFrame.GetNativeImpl().IsKeyboardFocused)
+            if (this.Engine != null && this.Engine.FrameSite.CurrentFrame != null && !this.IsKeyboardFocusWithin && !this.Engine.FrameSite.CurrentFrame.GetNativeImpl().IsKeyboardFocused)
             {
                 this.Engine.FrameSite.CurrentFrame.Focus();
             }
@@ -125,7 +125,7 @@ namespace Talretec.Controls.Native
         {
             base.OnPreviewMouseLeftButtonDown(e);
 
-            if (this.Engine.FrameSite.CurrentFrame != null && !this.IsKeyboardFocusWithin)
+            if (this.Engine != null && this.Engine.FrameSite.CurrentFrame != null && !this.IsKeyboardFocusWithin)
             {
                 this.Engine.FrameSite.CurrentFrame.Focus();
             }
