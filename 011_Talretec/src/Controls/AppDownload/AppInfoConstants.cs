@@ -73,7 +73,7 @@ namespace Talretec.Controls.AppDownload
         public static string[] ToolsShortCutName = new string[8];
         public static string[] ToolsAppsToolTip = new string[8];
         /// <summary>
-        /// The add-in tools (tags 201 to 205) download through the internal add-in setup.
+        /// The add-in tools (tags 201, 202, 203 and 205) download through the internal add-in setup.
         /// </summary>
         public static readonly string[] ToolsAppsDownloadURL = { null, IntAddinSetup, IntAddinSetup, IntAddinSetup, IntAddinSetup, null, null, null };
         public static string[] ToolsIsDownloading = new string[8];
