@@ -80,6 +80,20 @@ namespace Model.Tests
         }
 
         [Fact]
+        public void SaveWritesAHueOffsetInAngleUnits()
+        {
+            Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));
+            Shape shape = Shape.Create(eShapeType.rect, Transformation.Create(Rect.Create(0, 0, 914400, 914400), null));
+            shape.Brush = SolidBrush.Create(Color.CreateFromRgb(255, 0, 0, MapPair<eColorEffectType, float>.Create(eColorEffectType.hueOff, 30f)));
+            doc.Slides[0].Forms.Add(shape, true);
+
+            string package = Path.Combine(TestFiles.NewFolder(), "out.pptx");
+            Writer.Create(doc).Save(package);
+
+            Assert.Contains("<a:hueOff val=\"1800000\"", TestFiles.Part(package, "ppt/slides/slide1.xml"));
+        }
+
+        [Fact]
         public void SaveWritesOneImageContentTypeForExtensionsThatDifferInCase()
         {
             string folder = TestFiles.NewFolder();

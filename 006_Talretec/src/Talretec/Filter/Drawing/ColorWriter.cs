@@ -115,14 +115,14 @@ namespace Talretec.Filter.Drawing
 					case eColorEffectType.shade:
 					case eColorEffectType.tint:
 					case eColorEffectType.hueMod:
-					case eColorEffectType.hueOff:
 						// Most adjustments are ratios. The element name is the enum name itself.
 						writer.StartElement(drawingMLPrefix, TypeConverter.ToString(pair.Key), Attrib.Create("val", TypeConverter.ToString(UnitConverter.RatioToEmu(pair.Value))));
 						writer.EndElement(); // </a:pair.Key>
 						break;
-					// Hue is an angle, so it goes through DegreeToEmu instead of the ratio
-					// scaling.
+					// Hue and its offset are angles, so they go through DegreeToEmu instead of the
+					// ratio scaling.
 					case eColorEffectType.hue:
+					case eColorEffectType.hueOff:
 						writer.StartElement(drawingMLPrefix, TypeConverter.ToString(pair.Key), Attrib.Create("val", TypeConverter.ToString(UnitConverter.DegreeToEmu(pair.Value))));
 						writer.EndElement(); // </a:pair.Key>
 						break;
