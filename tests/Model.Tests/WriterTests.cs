@@ -208,6 +208,21 @@ namespace Model.Tests
             Assert.False(File.Exists(package));
         }
 
+        [Fact]
+        public void SaveThatFailsKeepsTheFileItWasToReplace()
+        {
+            string folder = TestFiles.NewFolder();
+            string png = TestFiles.Png(folder, "gone.png", 4, 4, System.Drawing.Color.Red);
+            Doc doc = PresetDoc.Blank(PresetTheme.MsDefault("Arial", Emu.Length));
+            doc.Slides[0].Forms.Add(Picture.CreateFromFile(true, png, Transformation.Create(Rect.Create(0, 0, 914400, 914400), null)), true);
+            File.Delete(png);
+            string package = Path.Combine(folder, "out.pptx");
+            File.WriteAllText(package, "old");
+
+            Assert.ThrowsAny<Exception>(() => Writer.Create(doc).Save(package));
+            Assert.Equal("old", File.ReadAllText(package));
+        }
+
         private static void AssertInOrder(string xml, params string[] parts)
         {
             int at = 0;

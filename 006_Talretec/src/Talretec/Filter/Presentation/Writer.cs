@@ -53,13 +53,6 @@ namespace Talretec.Filter.Presentation
 			Talretec.Base.Type.Debug.AssertThrow(0 < this.Doc.SlideMasters.Count, Talretec.Base.Type.ErrorCode.OutOfRange);
 			#endregion
 
-			// If the target's folder exists, whatever is at pathName is removed before the new
-			// package is built. This is checked against the folder, not the file.
-			if (Talretec.Util.PathUtil.ExistsFolder(Talretec.Util.PathUtil.ParseFolderName(pathName)))
-			{
-				Talretec.Util.PathUtil.Remove(pathName);
-			}
-
 			// The temporary folder is placed beside the target rather than in the system temp
 			// area. It takes a generated name, so it does not clash with existing files there.
 			string tempPath = Talretec.Util.PathUtil.Combine(Talretec.Util.PathUtil.ParseFolderName(pathName), Talretec.Util.PathUtil.GetTempName());
@@ -280,6 +273,14 @@ namespace Talretec.Filter.Presentation
 			// parts.
 			WriteRelationship(Talretec.Util.PathUtil.Combine(rootRelsPath, ".rels"), rootRels);
 			WriteContentTypes(Talretec.Util.PathUtil.Combine(tempPath, "[Content_Types].xml"), contentTypes);
+
+			// If the target's folder exists, whatever is at pathName is removed only now that every
+			// part is built, so a save that fails on the way leaves the old file as it was. This is
+			// checked against the folder, not the file.
+			if (Talretec.Util.PathUtil.ExistsFolder(Talretec.Util.PathUtil.ParseFolderName(pathName)))
+			{
+				Talretec.Util.PathUtil.Remove(pathName);
+			}
 
 			// The target file's folder is what gets zipped, so everything the package needs must
 			// be inside tempPath by this point. The temporary folder is removed only after zipping
