@@ -33,8 +33,7 @@ namespace Talretec.Controls.Views
         {
             get
             {
-                // Built once and cached. Items added after the first build are never sorted in,
-                // because nothing resets the cache.
+                // Built on first use and cached; Add resets the cache, so added items are sorted in.
                 if (Items.Count != 0 && sortedItemsByPriority == null)
                 {
                     // Missing priorities are filled with zeros where the lowest priority sits.
@@ -205,6 +204,7 @@ namespace Talretec.Controls.Views
                 Items.Add(widget);
             }
             widget.GetNativeImpl().SizeChanged += new SizeChangedEventHandler(childItem_SizeChanged);
+            sortedItemsByPriority = null;
 
             ResetItemVisibility(GetImpl().ContentWidth);
         }
