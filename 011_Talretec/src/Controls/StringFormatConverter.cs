@@ -29,6 +29,8 @@ namespace Talretec.Controls
                 return string.Empty;
             }
 
+            // Braces are text in a C template, so they are doubled to stay text in string.Format.
+            format = format.Replace("{", "{{").Replace("}", "}}");
             int firstPosition = format.IndexOf('%');
             if (firstPosition == -1)
             {
@@ -83,8 +85,8 @@ namespace Talretec.Controls
                                 if (next == 's' || next == 'c' || next == '.')
                                 {
                                     // Width with 's', 'c' or a precision is not converted, and the
-                                    // whole template comes back untouched, including specifiers
-                                    // already converted.
+                                    // whole template comes back unconverted but for its doubled
+                                    // braces, including specifiers already converted.
                                     return format;
                                 }
                                 break;
@@ -95,7 +97,8 @@ namespace Talretec.Controls
                             }
                             ++widthLength;
                         }
-                        // No specifier letter after the digits; the original template is returned.
+                        // No specifier letter after the digits; the template is returned with only
+                        // its braces doubled.
                         if (strBuilder.Length - 1 <= i + widthLength)
                         {
                             return format;
@@ -125,7 +128,8 @@ namespace Talretec.Controls
                     else if (next == '.')
                     {
                         // Only the form "%.Nf" with a single digit is accepted, e.g. "%.2f"
-                        // becomes "{0:f2}"; anything else returns the original template.
+                        // becomes "{0:f2}"; anything else returns the template with only its
+                        // braces doubled.
                         if (strBuilder.Length <= i + 3)
                         {
                             return format;

@@ -96,7 +96,7 @@ namespace Talretec.Controls.Native
             string id = change >= 0 ? "IDS_ColorLighter" : "IDS_ColorDarker";
             string format = stringManager != null ? stringManager.GetString(id) : null;
             if (string.IsNullOrEmpty(format))
-                format = change >= 0 ? "Lighter {0}%" : "Darker {0}%";
+                format = change >= 0 ? "Lighter %d%" : "Darker %d%";
 
             return string.Format("{0}, {1}", baseColor.Desc, string.Format(StringFormatConverter.ToCSharpFormat(format), percent));
         }
