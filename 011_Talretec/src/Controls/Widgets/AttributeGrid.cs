@@ -184,6 +184,7 @@ namespace Talretec.Controls.Widgets
 							args.AddedDatas.Add(cell);
 						}
 					}
+					this.Engine.ActorManager.Run(args);
 				}
 				// Subscribers get the grid as sender, not the impl.
 				EventHandler handler = Commanding;
