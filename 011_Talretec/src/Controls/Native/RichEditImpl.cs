@@ -853,10 +853,8 @@ namespace Talretec.Controls.Native
             if (tp == null)
                 return -1;
 
-            // The document start returns -1 rather than 0, so a caret at the very start reads as
-            // -1.
-            return Document.ContentStart.CompareTo(tp) == 0 ? -1 :
-                new TextRange(Document.ContentStart, tp).Text.Length;
+            // The document start reads as 0, the length of the empty text before it.
+            return new TextRange(Document.ContentStart, tp).Text.Length;
         }
         #endregion ##### Custom HotKey #####
 
@@ -922,8 +920,7 @@ namespace Talretec.Controls.Native
             // insert할 run의 서식을 설정했기 때문에 run이 새로 건설된 상황이므로 innlines을 비운 뒤 다시 insert한다.
             ph.Inlines.Clear();
 
-            // An offset past the end, or a caret at the start giving -1, would be out of range;
-            // the count is used when too large, but -1 passes through to Insert.
+            // An offset past the end would be out of range, so the count is used instead.
             runlist.Insert(runlist.Count < current_position ? runlist.Count : current_position, run);
 
             ph.Inlines.AddRange(runlist);
