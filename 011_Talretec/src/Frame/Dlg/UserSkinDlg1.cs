@@ -707,7 +707,7 @@ namespace Talretec.Frame.Dlg
             {
                 return false;
             }
-            if (previewImage.Image != null && previewImage.Image.Source.Equals(toolBoxBrush == null ? null : (BitmapSource)toolBoxBrush.ImageSource))
+            if (previewImage.Image != null && object.Equals(previewImage.Image.Source, toolBoxBrush == null ? null : (BitmapSource)toolBoxBrush.ImageSource))
             {
                 return false;
             }
