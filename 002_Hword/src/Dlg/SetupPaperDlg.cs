@@ -1216,9 +1216,9 @@ namespace Hword.Dlg
 						lineLength = width - leftMargin - rightMargin - (columnNum - 1) * this.defaultColumnSpace;
 					}
 				}
-				// Zero spacing returns 0 chars rather than dividing. The same 0 is what
-				// SetCharNumRange later treats as an unset spin.
-				if (charSpacing == 0)
+				// Zero columns or zero spacing returns 0 chars rather than dividing. The same 0 is
+				// what SetCharNumRange later treats as an unset spin.
+				if (columnNum == 0 || charSpacing == 0)
 				{
 					return 0;
 				}
