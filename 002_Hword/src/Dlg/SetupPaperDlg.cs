@@ -1946,6 +1946,10 @@ namespace Hword.Dlg
 				{
 					lineLength = width - leftMargin - rightMargin - (columnNum - 1) * this.defaultColumnSpace;
 				}
+				if (columnNum == 0)
+				{
+					return;
+				}
 				charsPerLine = lineLength / columnNum / charSpacing;
 				if (charsPerLine < 1.0)
 				{
