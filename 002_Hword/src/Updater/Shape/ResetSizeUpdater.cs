@@ -85,7 +85,7 @@ namespace Hword.Updater.Shape
 						pLabel.Caption = (inch * 6).ToString("#.##") + " pi";
 						break;
                     case HwordCoreDef.UnitType.UNIT_PIXEL:
-						pLabel.Caption = HwordUnitConverter.ConvertTwipToMilli(curValue).ToString("#.##") + " px";
+						pLabel.Caption = (inch * 96).ToString("#.##") + " px";
 						break;
                     default:
 						break;
