@@ -21,11 +21,11 @@ namespace Hword.Updater.Shape
         {
             HwordUIHelper uiHelper = HwordFrame.GetUIHelper();
             if (uiHelper == null) return;
-            TalretecParameterSet paraSet = uiHelper.GetParameterSet(ParameterType.PARA_OBJECT, -1, -1);
+            using TalretecParameterSet paraSet = uiHelper.GetParameterSet(ParameterType.PARA_OBJECT, -1, -1);
             // Returns without calling ChangeAlignString when the shape has no text value or flow
             // type, so the widget keeps its previous caption.
             if (!paraSet.ItemExist(HwordDefine.Default.ParameterName.NAME_SHAPE_TEXT_VALUE)) return;
-            TalretecParameterSet setShapeText = paraSet.GetItemSet(HwordDefine.Default.ParameterName.NAME_SHAPE_TEXT_VALUE);
+            using TalretecParameterSet setShapeText = paraSet.GetItemSet(HwordDefine.Default.ParameterName.NAME_SHAPE_TEXT_VALUE);
 			if(!setShapeText.ItemExist(HwordDefine.Default.ParameterName.NAME_SHAPE_TEXT_FLOW_TYPE)) return;
 			int nType = setShapeText.GetInt(HwordDefine.Default.ParameterName.NAME_SHAPE_TEXT_FLOW_TYPE);
             
