@@ -96,6 +96,7 @@ namespace Hword.Updater.Shape
 				default:
 					break;
 			}
+			set.Dispose();
 
 			string id_on = null;
 
