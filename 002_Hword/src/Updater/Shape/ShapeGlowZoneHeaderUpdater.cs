@@ -110,6 +110,7 @@ namespace Hword.Updater.Shape
 			{
 				glow_id = "IDC_Effect0";
 			}
+			glowSet.Dispose();
 
 			if (glow_id != null)
 			{
