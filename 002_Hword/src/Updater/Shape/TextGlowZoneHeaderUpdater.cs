@@ -62,7 +62,7 @@ namespace Hword.Updater.Shape
                 }
             }
 
-            var paraSet = frame.GetParameterSet(ParameterType.TexeffectSetID, -1, -1);
+            using var paraSet = frame.GetParameterSet(ParameterType.TexeffectSetID, -1, -1);
             if (paraSet == null)
                 return;
             String strCtrlName = null;
