@@ -150,11 +150,14 @@ namespace Hsl.Actor.File
                             marker.UnlockDocumentFile(false);
                         }
 
-                        // Saving over the document's own read-only path only shows a warning and
-                        // then loops.
+                        // Saving over the document's own read-only path shows a warning, then
+                        // reopens the dialog; in dialog-less mode it fails because the path cannot
+                        // change.
                         if (marker.IsReadOnlyFile() && string.Compare(saveFilePath, docFilePath) == 0)
                         {
                             ShowCannotWriteReadOnlyMessage(saveFilePath);
+                            if (!isShowFileDlg)
+                                return false;
                         }
                         // 이미 열려 있는 파일일 때, 선택 - 예 or 다시 선택 ( ( 기존 )파일이 이미 열려 있습니다. 새로 선택하시겠습니까? )
                         else if (string.Compare(saveFilePath, docFilePath) != 0 && 
