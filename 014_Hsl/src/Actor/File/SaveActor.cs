@@ -127,14 +127,18 @@ namespace Hsl.Actor.File
 
                         MessageBox.Show(HslApp.ControlEngine, info, HslApp.ControlEngine.StringManager.AppName,
                                         MessageBox.ButtonStyle.Ok, MessageBox.IconStyle.Warning);
+                        if (!isShowFileDlg)
+                            return false;
                     }
                     else if ((marker.IsEmbeddedFontSave() && false == HslPathUtil.IsEnableFontEmbeddingFile(saveFilePath))
                         && !ShowEmbeddedFontWarningMessageBox(saveFilePath))
                     {
                         // A declined embedded-font warning relocks the current file and loops
-                        // back, reopening the dialog or asking again with the same path.
+                        // back to reopen the dialog; in dialog-less mode the save fails.
                         if (docFilePath != null && docFilePath != "")
                             marker.LockDocumentFile();
+                        if (!isShowFileDlg)
+                            return false;
                     }
                     else if (HslPathUtil.IsThemeFile(saveFilePath))
                     {
@@ -164,7 +168,8 @@ namespace Hsl.Actor.File
                             HslApp.Instance.FindDocumentOpened(saveFilePath) != -1)
                         {
                             //사용자가 다시 파일을 선택함을 시도함
-                            if (ShowAlreadyMessageBox(saveFilePath))
+                            // Without a dialog the path cannot change, so the save gives up.
+                            if (ShowAlreadyMessageBox(saveFilePath) && isShowFileDlg)
                                 continue;
                             else
                             {
