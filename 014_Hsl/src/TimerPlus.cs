@@ -13,8 +13,8 @@ namespace Hsl
 		private readonly System.Threading.Timer _timer;
 		private TimeSpan _period;
 		/// <summary>
-		/// _next is set only at construction and in Change. It does not move forward after each
-		/// periodic tick, so DueTime turns negative after the first tick.
+		/// _next is set at construction and in Change, and moves one period on at each tick. After
+		/// the tick of a timer without a period (-1 ms) it lies just past, so DueTime is negative.
 		/// </summary>
 		private DateTime _next;
 
@@ -27,6 +27,7 @@ namespace Hsl
 		}
 		private void Callback(object state)
 		{
+			_next = DateTime.Now.Add(_period);
 			_realCallback(state);
 		}
 

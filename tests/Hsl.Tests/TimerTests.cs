@@ -39,6 +39,18 @@ namespace Hsl.Tests
         }
 
         [Fact]
+        public void A_tick_moves_the_next_tick_one_period_on()
+        {
+            using (ManualResetEventSlim fired = new ManualResetEventSlim())
+            using (TimerPlus timer = new TimerPlus(state => fired.Set(), null, TimeSpan.FromMilliseconds(10), TimeSpan.FromMinutes(10)))
+            {
+                Assert.True(fired.Wait(TimeSpan.FromSeconds(5)));
+                AssertAbout(TimeSpan.FromMinutes(10), timer.DueTime);
+                Assert.True(timer.Next > DateTime.Now.AddMinutes(9));
+            }
+        }
+
+        [Fact]
         public void A_timer_due_at_once_fires_its_callback()
         {
             // A timer due at once may fire on a pool thread before its constructor has returned.
