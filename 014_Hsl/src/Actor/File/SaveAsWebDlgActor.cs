@@ -98,6 +98,10 @@ namespace Hsl.Actor.File
 
                 int showCount = frame.GetCustomShowsCount();
                 TalretecParameterArray pArray = new TalretecParameterArray(showCount);
+                for (int i = 0; i < showCount; i++)
+                {
+                    pArray.SetString(i, frame.GetCustomShowsName(i));
+                }
 
                 int pageCount = marker.GetPageCount((int)slideType);
 
@@ -108,16 +112,10 @@ namespace Hsl.Actor.File
                 if (EngineSet != null)
                 {
                     TalretecParameterSet oEngineShowSlideSet = EngineSet.GetItemSet((int)Hsl.Define.HDEngineSet.eHDEngineSetId.HwpParamUserSelectSlide);
-                    // Show names and previous selections are filled only if a stored selection
-                    // exists; otherwise the array keeps its size but is unfilled and defaults are
-                    // 0 and empty.
+                    // Previous selections are filled only if a stored selection exists;
+                    // otherwise the defaults are 0 and empty.
                     if (oEngineShowSlideSet != null)
                     {
-                        for (int i = 0; i < showCount; i++)
-                        {
-                            pArray.SetString(i, frame.GetCustomShowsName(i));                            
-                        }
-
                         showSlideSel = (int)oEngineShowSlideSet.GetUInt((int)Hsl.Define.HDEngineSet.eHDEngineSetId.HwpParamShowSlideSel);
                         userSlide = oEngineShowSlideSet.GetString((int)Hsl.Define.HDEngineSet.eHDEngineSetId.HwpParamUserSlide);
                         showIndexSlide = (int)oEngineShowSlideSet.GetUInt((int)Hsl.Define.HDEngineSet.eHDEngineSetId.HwpParamShowIndexSlide);
