@@ -75,20 +75,26 @@ namespace Hsl
 			TruncateLastFileList(fileList);
 
 			// The clear, add and save steps run under the ini lock so readers never see the list
-			// half rewritten. If any step throws, Unlock is never reached.
+			// half rewritten. Unlock runs even if a step throws.
 			base.IniManager.Lock();
-			base.IniManager.Clear("HShow", "LastFileListInfos", "LastFileListInfo", false);
-
-			List<string> xmls = new List<string>();
-
-			for (int i = 0; i < fileList.Count; i++)
+			try
 			{
-				xmls.Add(HShowLastFileListInfoToXml(fileList[i]));
-			}
+				base.IniManager.Clear("HShow", "LastFileListInfos", "LastFileListInfo", false);
 
-			base.IniManager.AddDatas("HShow", "LastFileListInfos", xmls, false);
-			base.IniManager.Save(base.PathManager.AppName);
-			base.IniManager.Unlock();
+				List<string> xmls = new List<string>();
+
+				for (int i = 0; i < fileList.Count; i++)
+				{
+					xmls.Add(HShowLastFileListInfoToXml(fileList[i]));
+				}
+
+				base.IniManager.AddDatas("HShow", "LastFileListInfos", xmls, false);
+				base.IniManager.Save(base.PathManager.AppName);
+			}
+			finally
+			{
+				base.IniManager.Unlock();
+			}
 		}
 
 		public static List<RecentFileData> GetHShowLastFileListInfos(IniManager iniManager)
