@@ -458,13 +458,19 @@ namespace Hsl.Actor.Format
                 //Bullet Type
                 {
                     // An index past the presets means a custom character: the code is taken from
-                    // dialog item 15, and the font from item 18 when it is present.
+                    // dialog item 15, and the font from item 18 when it is present. A code that
+                    // ToDlgSet folded from the stored private-use form (item 16) gets its prefix back.
                     if (selectedIndex > BulletStyleCodes.Length)
                     {
+                        int userCode = dlgSet.GetUInt(15);
+                        if (UnicodeToWingdingsBulletCode(dlgSet.GetUInt(16)) != dlgSet.GetUInt(16))
+                        {
+                            userCode = WingsBulletCodeToUnicode(userCode);
+                        }
                         bulletSet.SetUInt(16389, 5,
                             16);
                         bulletSet.SetUInt(16385, 7,
-                            dlgSet.GetUInt(15));
+                            userCode);
                         if (dlgSet.ItemExist(18))
                         {
                             string fontName = dlgSet.GetString(18);
