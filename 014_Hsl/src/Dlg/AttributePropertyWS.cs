@@ -128,8 +128,9 @@ namespace Hsl.Dlg
 
         private void attributeGrid_KeyDown(object sender, KeyEventArgs e)
         {
-            var attrItem = sender as Talretec.Controls.Native.AttrItem;
-            if (attrItem.DataType != Talretec.Controls.Native.ItemType.UserDefineData)
+            // The grid raises the key with itself as sender; the row pressed on is its selected item.
+            var attrItem = attributeGrid.SelectedItem;
+            if (attrItem == null || attrItem.DataType != Talretec.Controls.Native.ItemType.UserDefineData)
                 return;
 
             var hslAxAttrItem = attrItem.Tag as HslAppModule.HslAxAttrItem;
