@@ -197,8 +197,9 @@ namespace Hsl.Dlg
 
         void attributeGrid_DlgRunnerClicked(object sender, RoutedEventArgs e)
         {
-            var attrItem = sender as Talretec.Controls.Native.AttrItem;
-            if (attrItem.DataType != Talretec.Controls.Native.ItemType.UserDefineData)
+            // The grid raises the click with the clicked button as sender; its row item is the button's data context.
+            var attrItem = (sender as FrameworkElement)?.DataContext as Talretec.Controls.Native.AttrItem;
+            if (attrItem == null || attrItem.DataType != Talretec.Controls.Native.ItemType.UserDefineData)
                 return;
 
             var hslAxAttrItem = attrItem.Tag as HslAppModule.HslAxAttrItem;
