@@ -127,8 +127,6 @@ namespace Hsl.Actor.File
 
                         MessageBox.Show(HslApp.ControlEngine, info, HslApp.ControlEngine.StringManager.AppName,
                                         MessageBox.ButtonStyle.Ok, MessageBox.IconStyle.Warning);
-                        if (!isShowFileDlg)
-                            return false;
                     }
                     else if ((marker.IsEmbeddedFontSave() && false == HslPathUtil.IsEnableFontEmbeddingFile(saveFilePath))
                         && !ShowEmbeddedFontWarningMessageBox(saveFilePath))
@@ -137,8 +135,6 @@ namespace Hsl.Actor.File
                         // back to reopen the dialog; in dialog-less mode the save fails.
                         if (docFilePath != null && docFilePath != "")
                             marker.LockDocumentFile();
-                        if (!isShowFileDlg)
-                            return false;
                     }
                     else if (HslPathUtil.IsThemeFile(saveFilePath))
                     {
@@ -160,8 +156,6 @@ namespace Hsl.Actor.File
                         if (marker.IsReadOnlyFile() && string.Compare(saveFilePath, docFilePath) == 0)
                         {
                             ShowCannotWriteReadOnlyMessage(saveFilePath);
-                            if (!isShowFileDlg)
-                                return false;
                         }
                         // 이미 열려 있는 파일일 때, 선택 - 예 or 다시 선택 ( ( 기존 )파일이 이미 열려 있습니다. 새로 선택하시겠습니까? )
                         else if (string.Compare(saveFilePath, docFilePath) != 0 && 
@@ -220,6 +214,11 @@ namespace Hsl.Actor.File
                         }
                     }
                 }
+
+                // Without a dialog the path cannot change, so a path refused above fails the save
+                // instead of being asked for again.
+                if (!isShowFileDlg)
+                    return false;
             } // while(true)
 
             // The confirmed path replaces the proposed one in the engine set for the save step.
