@@ -59,7 +59,7 @@ namespace Talretec.Controls
 		/// <summary>
 		/// A value below -1 closes the dialog, exactly -1 means indeterminate, above 100 closes it
 		/// and sets Result, and anything else is a percentage. Every value except the closing ones
-		/// shows the dialog if it is not already shown.
+		/// shows the dialog unless it is already shown or has been closed.
 		/// </summary>
 		public double Value {
 			get { return impl.Value; }
@@ -263,7 +263,8 @@ namespace Talretec.Controls
 
 		private void Show()
 		{
-			if (TryCanceled && !IsShow) {
+			// A closed dialog has disposed its site (Close), so it is not shown again.
+			if ((TryCanceled || progressEngineSite == null) && !IsShow) {
 				return;
 			}
 
@@ -300,7 +301,7 @@ namespace Talretec.Controls
 		}
 
 		/// <summary>
-		/// Disposes the worker and the site, so a later Show creates a new worker with no site.
+		/// Disposes the worker and the site, so a later Show does not reopen the dialog.
 		/// </summary>
 		private void Close()
 		{
