@@ -49,7 +49,7 @@ namespace Hsl.Actor.Background
         return false;
       }
 
-      var level3 = new TalretecParameterSetModule.TalretecParameterSet(40964);
+      var level3 = new TalretecParameterSetModule.TalretecParameterSet(32785);
       if (level3 == null)
       {
         return false;
