@@ -29,7 +29,7 @@ namespace Hword.Updater.Shape
 				return false;
 			}
 
-			if (marker.GetSelectionType() != SelectionType.SELECTION_PICTURE)
+			if (marker.GetSelectionType() != SelectionType.SEL_PICTURE)
 			{
 				return false;
 			}
