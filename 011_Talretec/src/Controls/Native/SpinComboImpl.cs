@@ -464,8 +464,8 @@ namespace Talretec.Controls.Native
 
             this.IsVisibleChanged -= SpinComboImpl_IsVisibleChanged;
 
-            // Calling Dispose on a delegate fails to compile, and an event with no subscribers
-            // would be null.
+            // Dispose on an event's delegate is the extension in ExtensionMethods, which also
+            // takes the null of an event with no subscribers.
             Commanding.Dispose();
             RepeatUp.Dispose();
             RepeatDown.Dispose();
